@@ -1,0 +1,9 @@
+using System;
+
+namespace FOG.Common.Utilities
+{
+    public class FogGeoprocessingException : Exception
+    {
+        public FogGeoprocessingException(string message) : base(message) { }
+    }
+}

@@ -1,0 +1,30 @@
+using FOG.Project.Customization;
+
+namespace Fog.Extension.Customization.DynamicLayer
+{
+    /// <summary>
+    /// Container for values that change in time based on given time index
+    /// </summary>
+    public abstract class DataStorageByTime
+    {
+        /// <summary>
+        /// Returns the value for a time step; implementations decide what happens for unknown
+        /// steps.
+        /// </summary>
+        public abstract bool TryGetValue(long timeMoment, out object value);
+        /// <summary>
+        /// Adds every stored value to the histogram; values must convert to double.
+        /// </summary>
+        public abstract void AddFriquenciesToHystogram(DynamicResultHystogram hystogram);
+
+        public static MultiValueDataStorage MakeVariableDataStorage()
+        {
+            return new MultiValueDataStorage();
+        }
+
+        public static ConstantDataStorage MakeConstantDataStorage()
+        {
+            return new ConstantDataStorage();
+        }
+    }
+}

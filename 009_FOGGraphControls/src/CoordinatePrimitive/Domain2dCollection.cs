@@ -1,0 +1,15 @@
+using System;
+using System.Collections.Generic;
+
+namespace FOG.GraphControls.CoordinatePrimitive
+{
+    /// <summary>
+    /// Implements object set.
+    /// Contains collection of domain 2D.
+    /// Implements Domain2dCollection (<see cref="FOG.Interfaces.IDomain2dCollection"/>).
+    /// </summary>
+    [Serializable]
+    public class Domain2dCollection : Dictionary<string, Interfaces.IDomain2D>, Interfaces.IDomain2dCollection
+    {
+    }
+}

@@ -1,0 +1,13 @@
+namespace FOG.Interfaces
+{
+    public enum AssignmentDialogType
+    {
+        Standard,
+
+        ManholeInvertToPipeInvert,
+
+        PipeInvertToManholeInvert,
+
+        ManholeDistanceTo
+    }
+}

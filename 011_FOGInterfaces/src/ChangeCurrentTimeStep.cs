@@ -1,0 +1,6 @@
+namespace FOG.Interfaces {
+	/// <summary>
+	/// The time step is passed as a long.
+	/// </summary>
+	public delegate void ChangeCurrentTimeStep(long currentTimeStep);
+}

@@ -1,0 +1,3 @@
+namespace FOG.Interfaces {
+	public delegate void ChangeGroupValueEventHandler(string field, object value);
+}

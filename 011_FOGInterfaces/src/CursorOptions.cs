@@ -1,0 +1,7 @@
+namespace FOG.Interfaces {
+	public enum CursorOptions {
+		All,
+		Selected,
+		Unselected
+	}
+}

@@ -1,0 +1,11 @@
+namespace FOG.Interfaces
+{
+    public enum DemoModeUsage
+    {
+        Forbidden,
+
+        Decreasive,
+
+        Full
+    }
+}

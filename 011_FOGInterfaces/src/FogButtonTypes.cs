@@ -1,0 +1,9 @@
+namespace FOG.Interfaces {
+	public enum FogButtonTypes {
+		Simple,
+		Radio,
+		Toolbar,
+		Form,
+		SimpleAlwaysEnabled
+	}
+}

@@ -1,0 +1,15 @@
+namespace FOG.Interfaces
+{
+    public enum FogCatchmentRelationshipType
+    {
+        None,
+
+        OneCatchmentToOneConnectionPoint,
+
+        OneCatchmentToManyConnectionPoints,
+
+        ManyCatchmentsToOneConnectionPoint,
+
+        ManyCatchmentsToManyConnectionPoints
+    }
+}

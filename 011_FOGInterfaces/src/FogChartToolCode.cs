@@ -1,0 +1,17 @@
+namespace FOG.Interfaces {
+	public enum FogChartToolCode {
+		/// <summary>
+		/// None is -1 so that EditMode can keep 0. Do not assume that default(FogChartToolCode)
+		/// means no tool.
+		/// </summary>
+		None = -1,
+		EditMode = 0,
+		Select = 1,
+		Pan = 2,
+		ZoomIn = 3,
+		ZoomOut = 4,
+		Add = 5,
+		Modify = 6,
+		Delete = 7
+	}
+}

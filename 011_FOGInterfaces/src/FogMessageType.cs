@@ -1,0 +1,11 @@
+namespace FOG.Interfaces
+{
+    public enum FogMessageType
+    {
+        Info,
+
+        Warning,
+
+        Error
+    }
+}

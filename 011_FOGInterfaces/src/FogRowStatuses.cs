@@ -1,0 +1,10 @@
+namespace FOG.Interfaces {
+	public enum FogRowStatuses {
+		Unknown,
+		Created,
+		Deleted,
+		Modified,
+		Unchanged,
+		Invalid
+	}
+}

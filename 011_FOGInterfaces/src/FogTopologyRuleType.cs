@@ -1,0 +1,11 @@
+namespace FOG.Interfaces
+{
+    public enum FogTopologyRuleType
+    {
+        None,
+
+        AreaNoGaps,
+
+        AreaNoOverlap
+    }
+}

@@ -1,0 +1,9 @@
+namespace FOG.Interfaces
+{
+    public interface IAreaAssignmentError
+    {
+        string FeatureId { get; }
+
+        string ErrorText { get; }
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+using System.Windows.Forms;
+
+namespace FOG.Interfaces
+{
+    public interface IControlProvider: IDisposable
+    {
+        Control GetUiControl();
+
+        void OnActivating();
+
+        void OnActivated();
+    }
+}

@@ -1,0 +1,10 @@
+namespace FOG.Interfaces
+{
+    public interface IFogProjectLicense
+    {
+        /// <summary>
+        /// Demo-mode usage of the license.
+        /// </summary>
+        DemoModeUsage GetDemoModeUsage();
+    }
+}

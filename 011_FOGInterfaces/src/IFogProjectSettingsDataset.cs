@@ -1,0 +1,12 @@
+using ESRI.ArcGIS.Geodatabase;
+
+namespace FOG.Interfaces
+{
+    public interface IFogProjectSettingsDataset
+    {
+        /// <summary>
+        /// Tasks of the project settings.
+        /// </summary>
+        IFOGTasks Tasks { get; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace FOG.Interfaces
+{
+    public interface IFogProjectWorkspaceLocation
+    {
+        // Pfad des Projekt-Modells
+        string ModelName { get;}
+    }
+}

@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+
+namespace FOG.Interfaces
+{
+	/// <summary>
+	/// Runs simulations and manages their results.
+	/// </summary>
+	public interface IFogSimulation
+	{
+		/// <summary>
+		/// Tables that a simulation reads as its base input.
+		/// </summary>
+		IList<string> BaseSimulationTableNames { get; }
+		IFogResultManager ResultManager { get; }
+		void StartSimulation();
+		void Import(IFogProject project);
+		void Export(IFogProject project);
+		IFogWindowCollection TimeSeriesViewerWindows { get; }
+		IFogTimeSeriesViewer TimeSeriesViewer { get; }
+		/// <summary>
+		/// Raised when a simulation starts and when it finishes.
+		/// </summary>
+		event StartSimulationEventHandler OnStartSimulation;
+		event FinishSimulationEventHandler OnFinishSimulation;
+	}
+}

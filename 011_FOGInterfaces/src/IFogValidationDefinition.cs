@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+
+namespace FOG.Interfaces
+{
+    public interface IFogValidationDefinition: IFogLayerValidationDefinition
+    {
+        /// <summary>
+        /// Validators run for this definition.
+        /// </summary>
+        IList<IFogValidator> Validators { get;}
+    }
+}

@@ -1,0 +1,10 @@
+namespace FOG.Interfaces
+{
+    public interface IRenamable
+    {
+        /// <summary>
+        /// Assigns a new id to the object.
+        /// </summary>
+        void AssignId(string newId);
+    }
+}

@@ -1,0 +1,13 @@
+namespace FOG.Interfaces
+{
+    /// <summary>
+    /// Holds the name of the external table that fields are associated with.
+    /// </summary>
+    public interface ITableFieldAssoсiations
+    {
+        /// <summary>
+        /// Имя внешней таблицы.
+        /// </summary>
+        string ExternalTableName { get; }
+    }
+}

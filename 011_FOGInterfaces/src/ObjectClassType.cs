@@ -1,0 +1,61 @@
+using System.Runtime.Serialization;
+using System.Xml.Serialization;
+
+namespace FOG.Interfaces
+{
+    /// <summary>
+    /// Типы объектов сохраняемых в контентной БД вычисллений. Используется при сохранении Site/Catchment-объектов
+    /// Имя записи в поле "ObjectType" таблицы "ModelData" для контентной БД вычислений
+    /// которые описывают принадлежность данной записи к тому или иному типу объекта.
+    /// Если это все-таки контент, а не syntrans, моделируемый объект.
+    /// </summary>
+    [DataContract(Namespace = "http://www.vendor.example", Name = "ObjectClassType")]
+    public enum ObjectClassType
+    {
+        /// <summary>
+        /// Both XmlEnum and EnumMember spell the stored ObjectType names. Renaming one breaks how
+        /// existing ModelData records are read. Each name matches its member, so XML and
+        /// DataContract serialization write the same text. The numeric values should stay as they
+        /// are as well.
+        /// </summary>
+        [XmlEnum(Name = "Unknown")]
+        [EnumMember(Value = "Unknown")]
+        Unknown = 0,
+
+        [XmlEnum(Name = "CrossSection")]
+        [EnumMember(Value = "CrossSection")]
+        CrossSection = 1,
+
+        [XmlEnum(Name="TabularData")]
+        [EnumMember(Value = "TabularData")]
+        TabularData = 2,
+
+        [XmlEnum(Name = "TimeSeries")]
+        [EnumMember(Value = "TimeSeries")]
+        TimeSeries = 3,
+
+        [XmlEnum(Name = "Structure")]
+        [EnumMember(Value = "Structure")]
+        Structure = 4,
+
+        [XmlEnum(Name = "Catchment")]
+        [EnumMember(Value = "Catchment")]
+        Catchment = 5,
+
+        [XmlEnum(Name = "Site")]
+        [EnumMember(Value = "Site")]
+        Site = 6,
+
+        [XmlEnum(Name = "Simulation")]
+        [EnumMember(Value = "Simulation")]
+        Simulation = 7,
+
+        [XmlEnum(Name = "Parameter")]
+        [EnumMember(Value = "Parameter")]
+        Parameter = 8,
+
+        [XmlEnum(Name = "Auxiliary")]
+        [EnumMember(Value = "Auxiliary")]
+        Auxiliary = 9
+    }
+}

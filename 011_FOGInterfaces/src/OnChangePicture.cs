@@ -1,0 +1,7 @@
+namespace FOG.Interfaces
+{
+    /// <summary>
+    /// Генерируется при изменении картинки.
+    /// </summary>
+    public delegate void OnChangePicture();
+}

@@ -1,0 +1,7 @@
+namespace FOG.Interfaces
+{
+    /// <summary>
+    /// При изменении гиграфика.
+    /// </summary>
+    public delegate void OnGraphChanged();
+}

@@ -1,0 +1,28 @@
+namespace FOG.Interfaces
+{
+    /// <summary>
+    /// Тип объекта на который указывает строковый объект.
+    /// </summary>
+    public enum RowLinkTarget : short
+    {
+        /// <summary>
+        /// Неизвестно.
+        /// </summary>
+        Unknown = 0,
+
+        /// <summary>
+        /// Колодец.
+        /// </summary>
+        Manhole = 1,
+        
+        /// <summary>
+        /// Труба.
+        /// </summary>
+        Pipe = 2,
+
+        /// <summary>
+        /// Пересекающая труба.
+        /// </summary>
+        CrossingPipe = 3
+    }
+}

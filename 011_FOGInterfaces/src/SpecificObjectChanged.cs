@@ -1,0 +1,7 @@
+namespace FOG.Interfaces
+{
+    /// <summary>
+    /// Произошло изменение специфичных объектов.
+    /// </summary>
+    public delegate void SpecificObjectChanged();
+}

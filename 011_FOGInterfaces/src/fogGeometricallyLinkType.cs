@@ -1,0 +1,27 @@
+namespace FOG.Interfaces
+{
+    /// <summary>
+    /// fogNone is 0, so an unset link type means no geometric linking. The other members decide
+    /// which point of a pipe's geometry is used to find the linked objects.
+    /// </summary>
+    public enum fogGeometricallyLinkType
+    {
+        /// <summary>
+        /// Тип связи, где трубы не указывают на объекты.
+        /// </summary>
+        fogNone = 0,
+        /// <summary>
+        /// Трубы имеющие одинаковые концы указывают на одни и те же объекты.
+        /// </summary>
+        fogEqual = 1,
+        /// <summary>
+        /// Труба, указывает на объекты, которые пересекаются с определенной вершиной входящей в ее
+        /// линию построения.
+        /// </summary>
+        fogVertex = 2,
+        /// <summary>
+        /// Трубы указывают на объекты, содержащие его точки.
+        /// </summary>
+        fogCenterPoint = 3
+    }
+}

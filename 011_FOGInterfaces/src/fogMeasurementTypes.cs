@@ -1,0 +1,23 @@
+namespace FOG.Interfaces
+{
+    /// <summary>
+    /// Measured type.
+    /// </summary>
+    public enum fogMeasurementTypes : short
+    {
+        /// <summary>
+        /// Value has been measured.
+        /// </summary>
+        Measured = 1,
+
+        /// <summary>
+        /// Value has been assigned manually.
+        /// </summary>
+        Assigned,
+
+        /// <summary>
+        /// No value.
+        /// </summary>
+        NoValue
+    }
+}

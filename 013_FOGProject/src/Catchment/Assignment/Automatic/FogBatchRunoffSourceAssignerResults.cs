@@ -1,0 +1,46 @@
+using System.Collections.Generic;
+using FOG.Interfaces;
+
+namespace FOG.Project.Catchment.Assignment.Automatic
+{
+    /// <summary>
+    /// Accumulates results; Add merges the results of another assigner into this one.
+    /// </summary>
+    public class FogBatchRunoffSourceAssignerResults : IFogBatchRunoffSourceAssignerResults
+    {
+        public FogBatchRunoffSourceAssignerResults()
+        {
+            NewlyCreatedOids = new Dictionary<string, IList<int>>();
+        }
+
+        public IDictionary<string, IList<int>> NewlyCreatedOids { get; private set; }
+
+        public bool WereSourcesWithEmptyNamesFoundAndIgnored { get; set; }
+
+        public void Add(IFogBatchRunoffSourceAssignerResults otherResult)
+        {
+            // The flag is ORed, so once any part has ignored empty names the combined result
+            // reports it.
+            WereSourcesWithEmptyNamesFoundAndIgnored |= otherResult.WereSourcesWithEmptyNamesFoundAndIgnored;
+            AddNewlyCreatedOids(otherResult.NewlyCreatedOids);
+        }
+
+        public void AddNewlyCreatedOids(IDictionary<string, IList<int>> newlyCreatedOids)
+        {
+            if (newlyCreatedOids == null) return;
+            foreach (var kvp in newlyCreatedOids)
+            {
+                // Dictionary.Add throws when the same layer name arrives from two merged results.
+                NewlyCreatedOids.Add(kvp.Key, kvp.Value);
+            }
+        }
+
+        /// <summary>
+        /// Only the empty-names flag is reported; the created OIDs go to the selection instead.
+        /// </summary>
+        public void SubmitReport(IFogAutomaticAssignmentReportCollector reportCollector)
+        {
+            reportCollector.WereSourcesWithEmptyNamesFoundAndIgnored = WereSourcesWithEmptyNamesFoundAndIgnored;
+        }
+    }
+}

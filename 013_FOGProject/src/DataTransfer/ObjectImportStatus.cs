@@ -1,0 +1,16 @@
+using System;
+
+namespace FOG.Project.DataTransfer
+{
+    /// <summary>
+    /// Flags, so an updated object may also carry UpdatedGeometry.
+    /// </summary>
+    [Flags]
+    public enum ObjectImportStatus
+    {
+        None = 0,
+        New = 0x1,
+        Updated = 0x2,
+        UpdatedGeometry = 0x4
+    }
+}

@@ -1,0 +1,28 @@
+using FOG.Interfaces;
+
+using ESRI.ArcGIS.Geodatabase;
+using System.Windows;
+using FOG.Entities.Structures;
+using FOG.Project.ArcFOG.Forms;
+
+namespace FOG.Project
+{
+    public abstract class FOGBaseCatchmentObjectGroup : FogObjectGroup
+    {
+        protected override void OnAfterDelete(FOG.Interfaces.IFOGGroupObjectNamesList objectNamesToDelete)
+        {
+            // Any exception here is discarded silently, so callers never learn the delete
+            // follow-up failed.
+            try
+            {
+                m_project.Structure.Catchment.OnAfterCatchmentsDeleted(objectNamesToDelete);
+                // Runs after the catchment structure is updated, so if that call throws, the base
+                // cleanup is skipped because the catch swallows everything.
+                base.OnAfterDelete(objectNamesToDelete);
+            }
+            catch
+            {
+            }
+        }
+    }
+}

@@ -1,0 +1,50 @@
+using FOG.Common;
+using FOG.Common.Extensions;
+using FOG.Common.Config.Network.Graph;
+using FOG.Common.Output;
+using FOG.Database.ORMapper;
+using FOG.Database.ORMapper.Criterion;
+using FOG.Domain.Associations;
+using FOG.Domain.Network;
+using FOG.Domain.Time;
+using FOG.Infrastructure.Network.Kernels;
+using FOG.Infrastructure.Network.Tasks;
+using FOG.Infrastructure.Time;
+using FOG.Infrastructure.Time.Kernels;
+using FOG.Infrastructure.Time.Tasks;
+using FOG.Interfaces;
+using FOG.Interfaces.Associations;
+using FOG.Interfaces.Associations.Network;
+using FOG.Interfaces.Events;
+using FOG.Interfaces.General;
+using FOG.Interfaces.Logging;
+using FOG.Interfaces.Network;
+using FOG.Interfaces.Operations.General;
+using FOG.Interfaces.Output;
+using FOG.Interfaces.Time;
+using FOG.Interfaces.Time.DataHandling;
+using FOG.Project.Network.Assign;
+using log4net;
+
+namespace FOG.Project.Network.Interpolate
+{
+    /// <summary>
+    /// Base for interpolation workflows; it exposes the longitudinal profile dialog commands
+    /// factory so subclasses can run profile dialog commands.
+    /// </summary>
+    public abstract class InterpolationWorkflow : ProfileCommandWorkflow 
+    {
+        protected InterpolationWorkflow(IFogProject project, ApplicationContext context)
+            : base(project, context)
+        {
+            // Taken from the project when the workflow is built, so a later change to the
+            // project's factory is not seen unless this property is set again.
+            ProfileDialogCommandsFactory = CurrentProject.LongitudalProfileDialogCommandsFactory;
+        }
+
+        /// <summary>
+        /// Settable so a different factory can replace the one copied from the project.
+        /// </summary>
+        public ILongitudalProfileDialogCommandsFactory ProfileDialogCommandsFactory { get; set; }
+    }
+}

@@ -1,0 +1,16 @@
+using System.Windows.Forms;
+using FOG.Common;
+using FOG.Common.Window;
+using FOG.Interfaces;
+using FOG.Interfaces.GUI;
+using FOG.Interfaces.Objects;
+
+namespace FOG.Project.Objects
+{
+    /// <summary>
+    /// Empty class with no members; it holds no state and defines no behavior.
+    /// </summary>
+    class FogObjectInfoTabControlConstructor
+    {
+    }
+}

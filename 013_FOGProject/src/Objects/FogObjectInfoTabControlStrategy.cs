@@ -1,0 +1,17 @@
+using FOG.Common;
+using FOG.Common.Window;
+using FOG.Interfaces;
+using FOG.Interfaces.GUI;
+using FOG.Interfaces.Objects;
+using System.Windows.Forms;
+using System.Windows;
+
+namespace FOG.Project.Objects
+{
+    /// <summary>
+    /// Empty class with no members; it holds no state and defines no behavior.
+    /// </summary>
+    class FogObjectInfoTabControlStrategy
+    {
+    }
+}

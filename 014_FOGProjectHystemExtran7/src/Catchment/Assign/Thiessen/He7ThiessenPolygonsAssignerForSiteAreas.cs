@@ -1,0 +1,28 @@
+using ESRI.ArcGIS.Geometry;
+using FOG.Interfaces;
+using FOG.Project.HystemExtran7.Catchment.Assign.Automatic;
+using FOG.Project.HystemExtran7.Catchment.Data;
+using FOG.Project.HystemExtran7.Catchment.ExportImport;
+
+namespace FOG.Project.HystemExtran7.Catchment.Assign.Thiessen
+{
+  /// <summary>
+  /// Builds the sub-areas created when a site area is split by Thiessen polygons.
+  /// </summary>
+  internal class He7ThiessenPolygonsAssignerForSiteAreas : 
+    ThiessenPolygonsAssigner<He7SiteAreaDescription>
+  {
+    public He7ThiessenPolygonsAssignerForSiteAreas(IFogStructure structure) : base(structure) => this.AreaDescriptionFactory = (IFogRunoffAreaDescriptionFactory<He7SiteAreaDescription>) new He7SiteAreaDescriptionFactory();
+
+    protected override He7SiteAreaDescription CreateNewAreaDescription(
+      He7SiteAreaDescription parentArea, int oid, string id, IGeometry geometryForConnectionPoint, 
+      IHe7PartialAreaAssignment connectionPointAssignment)
+    {
+      He7SiteAreaDescription newArea = this.AreaDescriptionFactory.CreateNewArea(id, geometryForConnectionPoint, (IRunoffAreaDescription) parentArea);
+      newArea.OID = oid;
+      // A null point assignment leaves the sub-area unassigned rather than failing.
+      newArea.Assignment = connectionPointAssignment != null ? new He7SingleRunoffAreaAssignment(connectionPointAssignment) : (He7SingleRunoffAreaAssignment) null;
+      return newArea;
+    }
+  }
+}

@@ -1,0 +1,51 @@
+using ESRI.ArcGIS.Geodatabase;
+using ESRI.ArcGIS.Geometry;
+using FOG.Interfaces;
+using FOG.Project.Catchment;
+using FOG.Project.FOG4HystemExtran;
+using FOG.Project.FOG4HystemExtran.Catchment.Assign;
+using FOG.Project.HystemExtran7.Catchment.Assign.Columns;
+using FOG.Project.HystemExtran7.Catchment.Assign.Thiessen;
+using FOG.Project.HystemExtran7.Catchment.Assign;
+
+namespace FOG.Project.HystemExtran7.Catchment
+{
+    /// <summary>
+    /// Creates the catchment descriptions for Thiessen pieces. The inlet assignment comes from the
+    /// connection point that owns each piece.
+    /// </summary>
+    internal class BoundsIgnoreThiessenPolygonsCatchmentAssigner : BoundsIgnoreThiessenPolygonsAssigner<He7CatchmentDescription>
+    {
+        public BoundsIgnoreThiessenPolygonsCatchmentAssigner( IFogStructure structure )
+            : base( structure )
+        {
+            AreaDescriptionFactory = new He7CatchmentDescriptionFactory();
+        }
+
+        protected override He7CatchmentDescription CreateNewAreaDescription(He7CatchmentDescription parentArea, 
+                                                                        int oid,
+                                                                        string id,
+                                                                        IGeometry geometryForConnectionPoint, 
+                                                                        IHePartialAreaAssignment connectionPointAssignment)
+        {
+            var result = AreaDescriptionFactory.CreateNewArea(id, geometryForConnectionPoint, parentArea);
+            // Storm or sanitary inlets are filled according to the connection point's sewer type.
+            result.Assignment = new He7RunoffAreaAssignment(connectionPointAssignment);
+            result.OID = oid;
+            return result;
+        }
+
+        protected override He7CatchmentDescription CreateRealParentAreaDescription(He7CatchmentDescription unionArea, 
+                                                                               IFeature parentFeature, 
+                                                                               string id,
+                                                                               IGeometry geometryForConnectionPoint, 
+                                                                               IHePartialAreaAssignment connectionPointAssignment)
+        {
+            // The parent keeps its existing feature, and its assignment is replaced by the one
+            // from the connection point.
+            var result = AreaDescriptionFactory.CreateExistingArea(parentFeature, id, geometryForConnectionPoint, AreaElement);
+            result.Assignment = new He7RunoffAreaAssignment(connectionPointAssignment);
+            return result;
+        }
+    }
+}

@@ -1,0 +1,24 @@
+using FOG.Interfaces;
+using FOG.Project.HystemExtran7.SpecificObjects.Parameters.Area;
+using Evdania.Extran.Data.DataObjects;
+
+
+namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
+{
+    /// <summary>
+    /// Road areas always get the gradient area type, whatever parameter set string is passed in.
+    /// </summary>
+    internal sealed class He7RoadAreaExporter : He7AreaWithRealGeometryExporter
+    {
+        public He7RoadAreaExporter(IFogProject project)
+            : base(project)
+        {
+            ExportedElement = Structure[He7ElementsStructure.El_Road];
+        }
+
+        protected override EFlaechentyp GetFlaechentyp(string parameterSet)
+        {
+            return EFlaechentyp.Gefaelle;
+        }
+    }
+}

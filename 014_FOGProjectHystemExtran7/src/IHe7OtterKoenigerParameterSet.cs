@@ -1,0 +1,13 @@
+using FOG.Interfaces;
+using FOG;
+
+namespace FOG.Project.HystemExtran7
+{
+  internal interface IHe7OtterKoenigerParameterSet : IFogParameterSet
+  {
+    /// <summary>
+    /// Rows are addressed by unique id.
+    /// </summary>
+    IFogUniqueIdRowProviderDataset<IHe7OtterKoeniger> Dataset { get; }
+  }
+}

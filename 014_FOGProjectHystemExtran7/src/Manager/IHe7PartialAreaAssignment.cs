@@ -1,0 +1,12 @@
+namespace FOG.Project.HystemExtran7.Manager
+{
+  using FOG.Interfaces;
+
+  /// <summary>
+  /// Area assignment that also stores the sewer type of its connection point.
+  /// </summary>
+  internal interface IHe7PartialAreaAssignment : IFogSingleConnectionRunoffAreaAssignment
+  {
+    HeSewerType ConnectionPointType { get; set; }
+  }
+}

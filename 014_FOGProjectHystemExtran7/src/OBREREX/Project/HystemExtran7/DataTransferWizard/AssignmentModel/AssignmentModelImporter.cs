@@ -1,0 +1,66 @@
+using System.Collections.Generic;
+using OBREREX.Common;
+using OBREREX.Common.ArcGisSystem;
+using OBREREX.Interfaces;
+using OBREREX.Project.DataTransfer;
+using OBREREX.Project.HystemExtran7.ConnectionLines;
+using OBREREX.Project.HystemExtran7.Properties;
+
+namespace OBREREX.Project.HystemExtran7.DataTransferWizard.AssignmentModel
+{
+	/// <summary>
+	/// Base for importers that reset the assignment model before a full import; the structure is
+	/// fixed at construction.
+	/// </summary>
+	internal abstract class AssignmentModelImporter
+	{
+		public IObrerexStructure Structure { get; private set; }
+
+		protected AssignmentModelImporter( IObrerexStructure structure )
+		{
+			Structure = structure;
+		}
+
+		/// <summary>
+		/// Only the create/update/delete mode clears anything; any other mode leaves inlets and
+		/// connection lines untouched.
+		/// </summary>
+		public void PrepareModelForImport( ImportDataTransferMode transferMode, IDictionary<string, IObrerexProjectTableImportInfo> sourceTables )
+		{
+			if ( transferMode != ImportDataTransferMode.CreateUpdateAndDelete )
+			{
+				return;
+			}
+
+			// Connection points are cleared only when pipes are among the imported tables, since
+			// they are derived from pipes.
+			if ( sourceTables.ContainsKey( "Pipe" ) )
+			{
+				ClearPreviousInlets();
+			}
+
+			ClearAssignmentVisualizations( sourceTables );
+		}
+
+		private void ClearPreviousInlets()
+		{
+			GdbUtils.ClearFeatureClass(
+				Structure["ConnectionPoint"].ESRIFeatureClass );
+		}
+
+		/// <summary>
+		/// Connection lines are removed in both directions for every imported table, so no line
+		/// survives that points at or from a replaced object.
+		/// </summary>
+		private void ClearAssignmentVisualizations( IDictionary<string, IObrerexProjectTableImportInfo> sourceTables )
+		{
+			var connectionLineBuilder = new He7ConnectionLineBuilder( Structure );
+			foreach ( var tableName in sourceTables.Keys )
+			{
+				var element = Structure[tableName];
+				connectionLineBuilder.DeleteAllConnectionLinesForSourceElement( element );
+				connectionLineBuilder.DeleteAllConnectionLinesForTargetElement( element );
+			}
+		}
+	}
+}

@@ -1,0 +1,35 @@
+using System.Collections.Generic;
+using ESRI.ArcGIS.Geodatabase;
+using OBREREX.Interfaces;
+
+namespace OBREREX.Project.HystemExtran7.DataTransferWizard.AssignmentModel
+{
+	/// <summary>
+	/// Groups changed ids per element so each element's visualization is rebuilt once rather than
+	/// per row.
+	/// </summary>
+	internal class BatchConnectionVisualizationUpdater
+	{
+		private readonly Dictionary<IObrerexElement, ElementConnectionVisualizationUpdater> m_updaters =
+			new Dictionary<IObrerexElement, ElementConnectionVisualizationUpdater>();
+
+		public void RegisterConnectionChange( IObrerexElement element, IRowBuffer row )
+		{
+			ElementConnectionVisualizationUpdater updater;
+			if ( !m_updaters.TryGetValue( element, out updater ) )
+			{
+				m_updaters[element] = updater = new ElementConnectionVisualizationUpdater( element );
+			}
+
+			updater.RegisterConnectionChange( row );
+		}
+
+		public void UpdateAllAssignments()
+		{
+			foreach ( var updater in m_updaters.Values )
+			{
+				updater.UpdateAllAssignments();
+			}
+		}
+	}
+}

@@ -1,0 +1,33 @@
+using OBREREX.Common;
+using OBREREX.Common.Controls;
+using OBREREX.Common.Utilities;
+using OBREREX.Context.OBREREX4HystemExtran;
+using OBREREX.DataTransferWizard;
+using OBREREX.DataTransferWizard.DataViewer;
+using OBREREX.Fogis.OBREREX4HystemExtran;
+using OBREREX.Interfaces;
+using OBREREX.Interfaces.GeometricNetwork;
+using OBREREX.Project.DataTransfer;
+using OBREREX.Project.OBREREX4HystemExtran;
+using OBREREX.Project.HystemExtran7.ObjectModel.Elements;
+using OBREREX.Project.HystemExtran7.Properties;
+
+namespace OBREREX.Project.HystemExtran7.DataTransferWizard
+{
+    /// <summary>
+    /// Association factory for HystemExtran 7 that hands the default importer the structure and
+    /// this factory.
+    /// </summary>
+    internal sealed class He7DefaultAssociationFactory : HeAssociationsFactory
+    {
+        public He7DefaultAssociationFactory(IObrerexStructure structure)
+            : base(structure)
+        {
+        }
+
+        protected override SmartImporter InstantiateImporter()
+        {
+            return new He7DefaultImporter(Structure, this);
+        }
+    }
+}

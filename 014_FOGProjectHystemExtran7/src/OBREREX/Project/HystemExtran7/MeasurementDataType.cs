@@ -1,0 +1,16 @@
+namespace OBREREX.Project.HystemExtran7
+{
+    /// <summary>
+    /// DataTypeEnum
+    /// </summary>
+    enum MeasurementDataType
+    {
+        /// <summary>
+        /// Values follow declaration order (0, 1, 2); reordering changes them.
+        /// </summary>
+        Precipitation,
+        Waterlevel,
+        Inflow
+
+    }
+}

@@ -1,0 +1,75 @@
+namespace OBREREX.Project.HystemExtran7.Objects.Measure
+{
+  using System;
+  using System.Windows.Forms;
+
+  using OBREREX;
+  using OBREREX.Common;
+  using OBREREX.Common.Properties;
+  using OBREREX.Interfaces;
+  using OBREREX.Project.Objects;
+
+  /// <summary>
+  /// UserControl for a Measure dockable window
+  /// </summary>
+  public partial class He7MeasureControl : ObrerexObjectControl
+  {
+    public He7MeasureControl()
+    {
+      this.InitializeComponent();
+      this.ControlHelpCode = ObrerexHelpCodes.HelpCode_Measure;
+    }
+
+    public He7MeasureControl(
+      IObrerexObject obrerexObject,
+      string groupName,
+      IObrerexObjectGroupFactory objectGroupFactory)
+      : this()
+    {
+      // Required to support data binding
+      this.InitializeControlBindingToElement(objectGroupFactory, groupName);
+      this.AddControlStrategy(new ObrerexDataControlStrategy(
+        "MeasureID",
+        ObrerexObjectPropertyType.Text,
+        this.txtMeasureID));
+      this.AddControlStrategy(new ObrerexDataControlStrategy(
+        "ElevationChange",
+        ObrerexObjectPropertyType.Double,
+        this.numOverflowHeight));
+      this.AddControlStrategy(new ObrerexDataControlStrategy(
+        "Absolute",
+        ObrerexObjectPropertyType.Boolean,
+        this.chkAbsolute));
+
+      this.AddControlStrategy(new ObrerexFindControlStrategy(
+        "MeasureID",
+        "Measures",
+        this.btnMeasureIDFind));
+
+      // Without an object, identifier entry and its lookup button are disabled, while the
+      // elevation change and absolute flag stay editable.
+      if (obrerexObject == null)
+      {
+        this.txtMeasureID.Enabled =
+          this.btnMeasureIDFind.Enabled = false;
+      }
+
+      // CheckedChanged fires only when the check state changes, so the unit label is set once here
+      // to match the state the box starts with.
+      this.lblUnitElevationChange.Text =
+        this.chkAbsolute.Checked ? Resources.UNIT_M_NN : Resources.UNIT_M;
+
+      this.Init(obrerexObject);
+    }
+
+    /// <summary>
+    /// Keeps the unit label in step with the flag: checked shows sea-level metres, unchecked plain
+    /// metres.
+    /// </summary>
+    private void chkAbsolute_CheckedChanged(object sender, EventArgs e)
+    {
+      this.lblUnitElevationChange.Text =
+        this.chkAbsolute.Checked ? Resources.UNIT_M_NN : Resources.UNIT_M;
+    }
+  }
+}

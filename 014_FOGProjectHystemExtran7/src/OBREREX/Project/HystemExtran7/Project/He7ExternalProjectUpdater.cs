@@ -1,0 +1,34 @@
+using System.ComponentModel.Composition;
+using OBREREX.Interfaces;
+using OBREREX.Project.OBREREX4HystemExtran.Project.Updater;
+using OBREREX.Project.ProjectManagement.Update;
+
+namespace OBREREX.Project.HystemExtran7.Project
+{
+	/// <summary>
+	/// Exported through MEF so the import list can find this updater without a direct reference.
+	/// </summary>
+	[Export(typeof (IObrerexExternalProjectUpdator))]
+	public class He7ExternalProjectUpdater : HeExternalProjectUpdater
+	{
+		public He7ExternalProjectUpdater()
+		{
+			Caption = @"Hystem Extran 7";
+			TypeName = @"HystemExtran7";
+			// Because we use Hystem Data Manager
+			ProjectType = ProjectTypes.Hystem7;
+		}
+
+		protected override void InitializeTemplateDataset(IObrerexProjectTemplateDatasetInitialize templateDatasetInitialize)
+		{
+			templateDatasetInitialize.MapDocument = "HystemExtran7.mxd";
+		}
+
+		protected override void Validate()
+		{
+			base.Validate();
+
+			((IObrerexProjectTemplateSynonims)(object)TemplateDataset).AddSpatialReferenceSynonim("GCS_WGS_1984", "WGS");
+		}
+	}
+}

@@ -1,0 +1,77 @@
+using ESRI.ArcGIS.Geodatabase;
+using OBREREX.Interfaces;
+using System;
+using System.Linq;
+
+namespace OBREREX.Project.HystemExtran7.SpecificObjects.CrossingSections
+{
+    /// <summary>
+    /// A profile defined by a point table. Opened and Closed are stored in a single field and are
+    /// always opposites.
+    /// </summary>
+    internal class He7OriginalCrossSection : He7CrossSection, IHe7OriginalCrossSection
+    {
+        public He7OriginalCrossSection(IObrerexRow row)
+            : base(row)
+        {
+            IsStandardazied = false;
+        }
+
+        public He7OriginalCrossSection(IRowBuffer esriRow, IObrerexElement element)
+            : base(esriRow, element)
+        {
+            IsStandardazied = false;
+        }
+
+        public bool Opened
+        {
+            get
+            {
+                // A null OPENED value reads as false, so the section then counts as closed.
+                return Row.GetNullableRowValue<bool>(He7StructureConstants.OriginalCrossSections.OPENED) ?? false;
+            }
+            set
+            {
+                SetRowValue(He7StructureConstants.OriginalCrossSections.OPENED, value, () => Opened);
+            }
+        }
+
+        public override bool Closed
+        {
+            get
+            {
+                return Opened == false;
+            }
+            set
+            {
+                // Setting Closed writes the inverted value to OPENED. No separate closed field
+                // exists.
+                Opened = value == false;
+            }
+        }
+
+        protected override void UpdateTableAssociatedParameters()
+        {
+            UpdateTotalHeight();
+        }
+
+        private void UpdateTotalHeight()
+        {
+            double maxValue = double.MinValue;
+            double minValue = double.MaxValue;
+            foreach (IObrerexCrossSectionTablePoint tableValue in TableValues)
+            {
+                maxValue = Math.Max(maxValue, tableValue.Y);
+                minValue = Math.Min(minValue, tableValue.Y);
+            }
+            // With no table points, max stays at double.MinValue and is below min, so Height
+            // becomes null instead of a huge value. For Y values 0.2, 1.5 and 0.7, Height = 1.5 -
+            // 0.2 = 1.3.
+            Height = maxValue < minValue ? (double?)null : maxValue - minValue;
+        }
+
+        public override void ScaleToFitVisualSize(double width, double height)
+        {
+        }
+    }
+}

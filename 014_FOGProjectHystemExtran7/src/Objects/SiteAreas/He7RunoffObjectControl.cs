@@ -1,0 +1,22 @@
+using FOG.Common;
+using FOG.Common.FOGAddIn.Controls;
+using FOG.Interfaces;
+using FOG.Project.FOG4HystemExtran;
+using FOG.Project.HystemExtran7.Objects.SubNodes;
+
+namespace FOG.Project.HystemExtran7.Objects.SiteAreas
+{
+	internal class He7RunoffObjectControl : FogObjectControl
+	{
+		protected override IFogObjectMapSelectionProcessor CreateMapSelectionProcessor()
+		{
+			// Single and group editing need different map selection processors, both sharing the
+			// project structure.
+			if (IsSingleItemEditing)
+			{
+				return new He7SingleRunoffObjectMapSelectionProcessor {Structure = ObjectGroupFactory.Project.Structure};
+			}
+			return new He7GroupRunoffObjectMapSelectionProcessor {Structure = ObjectGroupFactory.Project.Structure};
+		}
+	}
+}

@@ -1,0 +1,37 @@
+using FOG.Common.ArcGisSystem;
+using FOG.Interfaces;
+using FOG.Project.Objects;
+using FOG.Project.HystemExtran7.Objects.Raster;
+using FOG.Project.HystemExtran7.Properties;
+using ESRI.ArcGIS.Geodatabase;
+
+
+namespace FOG.Project.HystemExtran7.Objects.SpecialResolutionArea
+{
+    /// <summary>
+    /// Object group for special resolution zones, keyed by ResZoneID, with the same key as the
+    /// object's text property.
+    /// </summary>
+    internal sealed class He7SpecialResolutionZoneObjectGroup : FogObjectGroup
+    {
+        public He7SpecialResolutionZoneObjectGroup(IFogProject project, IFogObjectGroupFactory groupFactory) : base()
+        {
+            base.Init(project, 
+                      groupFactory,
+                      this, 
+                      HydraulicNodeHandling.He7ObjectGroupCollection.SpecialResolutionZones,
+                      Resources.SPECIAL_RESOLUTION_ZONE_GROUP_NAME,
+                      Resources.SPECIAL_RESOLUTION_ZONE_GROUP_NAME, 
+                      "ResZoneID");            
+                      
+            // CanSimpleCreate is false, so zones cannot be created through the simple create path.
+            this.CanSimpleCreate = false;
+            m_associatedGroupNames.Add(HydraulicNodeHandling.He7ObjectGroupCollection.SpecialResolutionZones);
+        }
+
+        protected override IFogObject CreateObjectAsExisting(string parentGroup, IFeature feature, IFogObjectGroup objectGroup, IFogProject project)
+        {            
+            return new He7SpecialResolutionZoneObject(parentGroup, feature, objectGroup, project);
+        }
+    }
+}

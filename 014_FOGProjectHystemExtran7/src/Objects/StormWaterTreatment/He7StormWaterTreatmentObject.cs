@@ -1,0 +1,312 @@
+using System;
+using System.Collections.Generic;
+
+using ESRI.ArcGIS.Geodatabase;
+using ESRI.ArcGIS.Geometry;
+
+using FOG.Common;
+using FOG.Common.ArcGisSystem;
+using FOG.Interfaces;
+using FOG.Interfaces.FogValidation;
+using FOG.Project.HystemExtran7.ConnectionLines;
+using FOG.Project.HystemExtran7.Controls.StormWaterTreatment;
+
+
+namespace FOG.Project.HystemExtran7.Objects.StormWaterTreatment
+{
+    /// <summary>
+    /// Point feature for a stormwater treatment. The screen coordinates and the calculated throttle
+    /// flow are derived values, not stored fields.
+    /// </summary>
+    public sealed class He7StormWaterTreatmentObject : He7FogObjectForGroupIntegration
+    {
+        public const string X_COORDINATE = "XCoordinate";
+        public const string Y_COORDINATE = "YCoordinate";
+        public const string CALCULATED_THROTTLE_FLOW_RATE = "CalculatedThrottleFlowRate";
+
+        /// <summary>
+        /// Coordinate edits count as changes only after SetCoordinates has filled them from the
+        /// feature.
+        /// </summary>
+        private bool m_usingCalculatedCoordinates;
+        private bool m_coordinatesChanged;
+
+        private readonly IFeature m_feature;
+
+        public He7StormWaterTreatmentObject(string parentGroup, IFeature feature, IFogObjectGroup objectGroup, IFogProject project) : base(parentGroup, feature, objectGroup, project)
+        {
+            m_feature = feature;
+
+            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_STORMWATERTREATMENTID, FogObjectPropertyType.Text));
+            AddProperty(new SecondaryKeyProperty(PROPERTY_INLETID, FogObjectPropertyType.Text, "Pipe", He7PipeObjectGroup.FIELD_PIPEID));
+            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_AREA1, FogObjectPropertyType.Real));
+            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_AREA2, FogObjectPropertyType.Real));
+            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_DRAINAGEPERCENTAGE, FogObjectPropertyType.SmallInteger));
+            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_HYDRAULICCONDUCTIVITY1, FogObjectPropertyType.Real));
+            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_HYDRAULICCONDUCTIVITY2, FogObjectPropertyType.Real));
+            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_OVERFLOWTOSEWERSYSTEM, FogObjectPropertyType.Boolean));
+            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_OVERFLOWTROUGHTODITCH, FogObjectPropertyType.Boolean));
+            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_PLANNINGSTATE, FogObjectPropertyType.Enum));
+            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_REMARK, FogObjectPropertyType.Text));
+            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_STREET, FogObjectPropertyType.Text) { LookupTable = new PropertyLookupTable(He7ObjectGroupCollection.Streets, He7StreetObject.FIELD_STREETID) });
+            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_THROTTLEFLOWRATE, FogObjectPropertyType.Real));
+            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_TYPE, FogObjectPropertyType.Enum));
+            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_VOLUME1, FogObjectPropertyType.Real));
+            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_VOLUME2, FogObjectPropertyType.Real));
+            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_MAXCATCHMENTYIELDFACTOR, FogObjectPropertyType.Real));
+            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_MINTHROTTLEFLOWRATE, FogObjectPropertyType.Real));
+            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_EVAPORATIONFACTOR, FogObjectPropertyType.Real));
+
+            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_TIMEPATTERNID, FogObjectPropertyType.NaturalKey) { LookupTable = new PropertyLookupTable(He7ObjectGroupCollection.FlowPatterns, He7FlowPatternObjectGroup.PROPERTY_TIMEPATTERNID) });
+
+            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_EMPTYINGDURINGRAIN, FogObjectPropertyType.Boolean));
+            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_EMPTYINGTYPE, FogObjectPropertyType.Enum));
+            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_EMPTYINGDIRECT, FogObjectPropertyType.Real));
+            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_EMPTYINGNUMBEROFINHABITANTS, FogObjectPropertyType.Integer));
+            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_EMPTYINGWATERCONSUMPTION, FogObjectPropertyType.Real));
+
+            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_DRAINPIPEELEVATIONABOVEDITCHINVERT, FogObjectPropertyType.Real));
+
+            AddProperty(new CalculatedProperty(X_COORDINATE, FogObjectPropertyType.Real));
+            AddProperty(new CalculatedProperty(Y_COORDINATE, FogObjectPropertyType.Real));
+            AddProperty(new CalculatedProperty(CALCULATED_THROTTLE_FLOW_RATE, FogObjectPropertyType.Real));
+            // InitReplacingNulls runs after every property has been added, and before the throttle
+            // flow is calculated from them.
+            InitReplacingNulls();
+
+            SetValue(CALCULATED_THROTTLE_FLOW_RATE, CalcThrottleFlowRate());
+        }
+
+        protected override IFogObjectControl InstantiateControl()
+        {
+            return new He7StormWaterTreatmentControl(this, Group.GroupName, this.Group.GroupFactory);
+        }
+
+        public override IFogValidationResult ValidateValue(string sName, object value, IFOGValuesDictionary additionalValues)
+        {
+            return this.Structure.Validators.ValidateForLiveWarning(this, sName, value);
+        }
+
+        public override void SetValueNoValidation(string propertyName, object value)
+        {
+            base.SetValueNoValidation(propertyName, value);
+
+            // Only after SetCoordinates do coordinate edits mark the object modified and make
+            // Store move the point.
+            if (propertyName == X_COORDINATE || propertyName == Y_COORDINATE)
+            {
+                if (m_usingCalculatedCoordinates)
+                {
+                    IsModified = true;
+                    m_coordinatesChanged = true;
+                }
+            }
+
+            // The calculated throttle flow depends on these two inputs, so it is recalculated
+            // whenever either one is set.
+            if (propertyName == PROPERTY_MINTHROTTLEFLOWRATE || propertyName == PROPERTY_MAXCATCHMENTYIELDFACTOR)
+            {
+                SetValue(CALCULATED_THROTTLE_FLOW_RATE, CalcThrottleFlowRate());
+            }
+        }
+
+        /// <summary>
+        /// Throttle flow is the larger of the minimum flow and the drained area in ha times the
+        /// yield factor. Example: 25,000 m² gives 2.5 ha; times 4 gives 10; with a minimum of 6 the
+        /// result is 10.
+        /// </summary>
+        private double CalcThrottleFlowRate()
+        {
+            double totalArea = 0d;
+
+            HashSet<string> siteAreaElementNames = new HashSet<string>();
+            siteAreaElementNames.Add("Building");
+            siteAreaElementNames.Add("Road");
+            siteAreaElementNames.Add("Green");
+            siteAreaElementNames.Add("Water");
+            siteAreaElementNames.Add("VirtualArea");
+
+            // Only site-area elements are summed here; catchments do not add to the drained area.
+            foreach (var siteAreaElementName in siteAreaElementNames)
+            {
+                var element = Structure[siteAreaElementName];
+
+                var whereClause = FogQueryConstructor.FieldEquals(element, PROPERTY_STORMWATERTREATMENTID, ID);
+                var queryFilter = GdbUtils.CreateQueryFilter(FogQueryConstructor.MakeFieldsList(element, true, true, PROPERTY_STORMWATERTREATMENTID), whereClause);
+
+                using (FOGCursor cursor = FOGCursor.MakeSearchCursor(element, queryFilter, true))
+                {
+                    foreach (IFeature feature in cursor.Features)
+                    {
+                        var area = feature.Shape as IArea;
+                        // Empty or non-area shapes, and shapes with zero area, do not add to the
+                        // total.
+                        if (area != null && area.Area > 0d)
+                        {
+                            totalArea += area.Area;
+                        }
+                    }
+                }
+            }
+
+            totalArea /= 10000;     // convert to ha
+
+            // A null minimum or factor counts as 0, so with both null the result is 0.
+            var minThrottleFlowRate = this.GetNullableValue<double>(PROPERTY_MINTHROTTLEFLOWRATE) ?? default(double);
+            var maxCatchmentYieldFactor = this.GetNullableValue<double>(PROPERTY_MAXCATCHMENTYIELDFACTOR) ?? default(double);
+
+            return Math.Max(minThrottleFlowRate, totalArea * maxCatchmentYieldFactor);
+        }        
+
+        public void SetCoordinates()
+        {
+            // The cast throws if the shape is not a point.
+            IPoint p = (IPoint)m_feature.Shape;
+
+            SetValueNoValidation(X_COORDINATE, p.X);
+            SetValueNoValidation(Y_COORDINATE, p.Y);
+
+            m_usingCalculatedCoordinates = true;
+        }
+
+        /// <summary>
+        /// The old ID and inlet are read from the row before base.Store overwrites it, so changes
+        /// can be detected afterwards.
+        /// </summary>
+        public override bool Store()
+        {
+            string oldId = Row.GetRowValue<string>(He7StormWaterTreatmentObject.PROPERTY_STORMWATERTREATMENTID);
+            string oldInlet = Row.GetRowValue<string>(He7StormWaterTreatmentObject.PROPERTY_INLETID);
+            // The geometry is taken from the coordinates before storing, so the new point is saved
+            // together with the attributes.
+            bool geometryChanged = UpdateGeometry();
+
+            bool stored = base.Store();
+            if (stored)
+            {
+                var newInlet = GetValue<string>(He7StormWaterTreatmentObject.PROPERTY_INLETID);
+
+                // A renamed ID would leave connection lines keyed to the old name, so they are
+                // rebuilt under the new one.
+                if (oldId != ID)
+                {
+                    UpdateConnectionLines(oldId, ID);
+                }
+
+                if (oldInlet != newInlet || geometryChanged)
+                {
+                    UpdateConnectionLines();
+                }
+
+                // Inlets are passed on only when the inlet itself changed; moving the point alone
+                // does not change them.
+                if (oldInlet != newInlet)
+                {
+                    UpdateSiteAreaInlets(newInlet);
+                    UpdateCatchmentAreaInlets(newInlet);
+                }
+            }
+
+            return stored;
+        }
+
+        /// <summary>
+        /// Returns true only when the coordinate fields were edited; a null coordinate becomes 0.
+        /// </summary>
+        private bool UpdateGeometry()
+        {
+            if (!m_coordinatesChanged)
+            {
+                return false;
+            }
+
+            var xCoordinate = this.GetNullableValue<double>(X_COORDINATE) ?? default(double);
+            var yCoordinate = this.GetNullableValue<double>(Y_COORDINATE) ?? default(double);
+
+            Geometry = GeometryUtils.CreatePoint(
+                xCoordinate,
+                yCoordinate,
+                this.Element.ESRISpatialReference);
+            return true;
+        }
+
+        /// <summary>
+        /// The lines for the old ID are removed both where the treatment is the target and where it
+        /// is the source, then rebuilt for the new ID, with the treatment as source and its inlet
+        /// pipe as target.
+        /// </summary>
+        private void UpdateConnectionLines(string oldId, string newId)
+        {
+            var connectionLineBuilder = new He7ConnectionLineBuilder(Structure);
+
+            var stormwaterTreatmentElement = Structure[He7ObjectGroupCollection.StormwaterTreatment];
+
+            connectionLineBuilder.DeleteAllConnectionsForTargetObject(stormwaterTreatmentElement, oldId);
+            connectionLineBuilder.UpdateConnectionsForTargetObjects(Structure[He7ObjectGroupCollection.StormwaterTreatment], newId);
+
+            connectionLineBuilder.DeleteAllConnectionsForSourceObjects(this.Element, oldId);
+            connectionLineBuilder.UpdateConnectingLineForSingleSource(
+                    new He7ConnectionLineType
+                    {
+                        SourceElement = Structure[He7ObjectGroupCollection.StormwaterTreatment],
+                        TargetElement = Structure["Pipe"],
+                        SourceForeignKeys = { PROPERTY_INLETID },
+                    },
+                    newId,
+                    oldId);
+        }
+
+        private void UpdateConnectionLines()
+        {
+            var connectionLineBuilder = new He7ConnectionLineBuilder(Structure);
+            connectionLineBuilder.UpdateConnectionsForTargetObjects(Element, ID);
+
+            UpdateConnectionLinesWhereStormwaterTreatmentIsSource();
+        }
+
+        /// <summary>
+        /// Deletes before building so the outgoing lines are not duplicated.
+        /// </summary>
+        private void UpdateConnectionLinesWhereStormwaterTreatmentIsSource()
+        {
+            var connectionLineBuilder = new He7ConnectionLineBuilder(Structure);
+            connectionLineBuilder.DeleteAllConnectionsForSourceObjects(this.Element, ID);
+            connectionLineBuilder.BuildForSourceObjects(this.Element, ID);
+        }
+
+        /// <summary>
+        /// Each site area is stored on its own, one Store call per object.
+        /// </summary>
+        private void UpdateSiteAreaInlets(string newInlet)
+        {
+            var groupNames = new[]
+                             {
+                                 He7SiteAreaObjectGroupCollection.Building,
+                                 He7SiteAreaObjectGroupCollection.Green,
+                                 He7SiteAreaObjectGroupCollection.Road,
+                                 He7SiteAreaObjectGroupCollection.Water,
+                                 He7SiteAreaObjectGroupCollection.VirtualArea
+                             };
+
+            foreach (string groupName in groupNames)
+            {
+                foreach (IFogObject siteArea in GetAssociatedObjects(groupName))
+                {
+                    siteArea.SetValueNoValidation(He7SiteAreaObject.PROPERTY_STORMINLETID, newInlet);
+                    siteArea.Store();
+                }
+            }
+        }
+
+        private void UpdateCatchmentAreaInlets(string newInlet)
+        {
+            string groupName = He7CatchmentObjectGroup.GROUP_NAME_CATCHMENT;
+
+            foreach (var catchment in GetAssociatedObjects(groupName))
+            {
+                catchment.SetValueNoValidation(He7CatchmentObject.PROPERTY_STORMINLETID, newInlet);
+                catchment.Store();
+            }
+        }
+    }
+}

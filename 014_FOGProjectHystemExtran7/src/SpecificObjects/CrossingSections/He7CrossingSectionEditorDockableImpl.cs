@@ -1,0 +1,62 @@
+extern alias FOGControls;
+using System.Windows.Forms;
+using ESRI.ArcGIS.Carto;
+using ESRI.ArcGIS.Display;
+using ESRI.ArcGIS.Framework;
+using ESRI.ArcGIS.Geodatabase;
+using FOG.Common;
+using FOG.Common.Controls;
+using FOG.Design;
+using FOG.Design.Configuration;
+using FOG.Design.Extensions;
+using FOG.Extensions.ArcGIS.Utilities;
+using FOG.GraphControls;
+using FOG.GraphControls.Controls;
+using FOG.GraphControls.Controls.CrossSection;
+using FOG.GraphControls.Controls.Utilities;
+using FOG.GraphControls.Controls.Utilities.Tools;
+using FOG.GraphControls.CoordinatePrimitive;
+using FOG.GraphControls.RenderingStyle;
+using FOG.Interfaces;
+using FOG.Project.Commands;
+using FOG.Project.Configuration;
+using FOG.Project.Dockables;
+using FOG.Project.FOG4HystemExtran.Commands;
+using FOG.Project.FOG4HystemExtran.Properties;
+using FOG.Project.SpecificObjects.ArcGis;
+using FOG.Project.SpecificObjects.CrossingSection;
+using FOG.Project.SpecificObjects.SpecificObjects.TabularCommon.Commands;
+using FOG.Project.Utilities;
+using Evdania.Framework.Configuration;
+using ESRI.ArcGIS.Framework;
+
+namespace FOG.Project.HystemExtran7.SpecificObjects.CrossingSections
+{
+    internal class He7CrossingSectionEditorDockableImpl : FogDockableWindowImpl
+    {
+        public He7CrossingSectionEditorDockableImpl()
+        {
+            // The editor control is created here so Caption and WindowUserData can read it before
+            // Initialize is called.
+            ImplementingControl = new He7CrossingSectionEditor();
+            Caption = ((He7CrossingSectionEditor)ImplementingControl).Caption;
+        }
+
+        /// <summary>
+        /// Hands the editor control itself to callers, so code holding the dockable window can
+        /// reach the editor directly.
+        /// </summary>
+        public override object WindowUserData
+        {
+            get { return ImplementingControl; }
+        }
+
+        /// <summary>
+        /// Only forwards to the editor; the dockable window keeps no application state of its own.
+        /// </summary>
+        public override void Initialize(IFogApplication fogApplication, IApplication application)
+        {
+            ((He7CrossingSectionEditor)ImplementingControl).Initialize(fogApplication, application);
+        }
+    }
+}

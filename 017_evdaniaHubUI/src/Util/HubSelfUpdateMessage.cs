@@ -1,0 +1,6 @@
+using Microsoft.Toolkit.Mvvm.Messaging.Messages;
+using evdania.Hub.Service;
+
+namespace evdania.Hub.UI.Util;
+
+internal class HubSelfUpdateMessage(EvdaniaHubVersionDto value) : ValueChangedMessage<EvdaniaHubVersionDto>(value);
