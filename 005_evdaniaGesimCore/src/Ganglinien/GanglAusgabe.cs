@@ -1,4 +1,5 @@
 using System;
+using Evdania.IO;
 
 namespace evdania.Gesim.Core.Ganglinien
 {
