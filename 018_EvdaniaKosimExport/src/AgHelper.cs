@@ -114,7 +114,7 @@ namespace Evdania.Kosim.Export
         }
         catch (Exception ex)
         {
-          Logger.Log.Message(ex);
+          Evdania.IO.Logger.Log.Message(ex);
           Export.ErrorCount++;
           continue;
         }
