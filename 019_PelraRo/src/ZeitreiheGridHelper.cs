@@ -11,7 +11,7 @@ namespace PelraRo
     //realisiert das Prüfen auf Wiederholung des Stundenintervalls
     public class PelraRoBindingList : ZeitreiheBindingList
     {
-        public PelraRoBindingList(Extran.Data.DataObjects.ZeitreiheDO regenreihe, int iIntervall) :
+        public PelraRoBindingList(Evdania.Extran.Data.DataObjects.ZeitreiheDO regenreihe, int iIntervall) :
             base(regenreihe)
         {
             m_Intervall = iIntervall;

@@ -12,6 +12,9 @@ namespace Evdania.Extran.Data.DataObjects
     {
         private readonly List<BusinessEntity> _entities = new List<BusinessEntity>();
 
+        /// <summary>Display name of the height reference system, e.g. "m NN".</summary>
+        public string HoehenbezugssystemDisplay { get; set; } = "m NN";
+
         /// <summary>Creates an entity of the given kind and adds it to the model.</summary>
         public T CreateEntity<T>() where T : BusinessEntity, new()
         {

@@ -1,0 +1,100 @@
+// Stands in for the maker's library Evdania.Extran.Data.DataObjects (classes ZeitreiheDO, RegenreiheDO, MessdatenDO and enum EZeitreihe).
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using Evdania.Basestructures;
+using Evdania.Business.Framework;
+
+namespace Evdania.Extran.Data.DataObjects
+{
+    /// <summary>What a time series holds.</summary>
+    public enum EZeitreihe
+    {
+        Zufluss = 0,
+        Durchfluss,
+        Wasserstand,
+        Regenreihe,
+        Regenvorhersage,
+        Temperatur,
+        SteuerungHoeheAbsolut,
+        SteuerungHoeheRelativ,
+        SBG,
+        SWG,
+        Druck,
+        Lage,
+        SLG
+    }
+
+    /// <summary>
+    /// A time series: pairs of time and value (null for a missing value). AktualisiereGrenzen
+    /// brings Beginn, Ende and the value range up to date with the series.
+    /// </summary>
+    public class ZeitreiheDO : BusinessEntity, INotifyPropertyChanged
+    {
+        private EZeitreihe _typ;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        public EZeitreihe Typ
+        {
+            get { return _typ; }
+            set
+            {
+                if (_typ != value)
+                {
+                    _typ = value;
+                    OnPropertyChanged("Typ");
+                }
+            }
+        }
+
+        public List<EvdaniaKeyValuePair<DateTime, double?>> Datenreihe { get; set; }
+
+        /// <summary>The model the series belongs to.</summary>
+        public object EvdaniaSystem { get; set; }
+
+        public DateTime Beginn { get; private set; }
+
+        public DateTime Ende { get; private set; }
+
+        public double? Minimum { get; private set; }
+
+        public double? Maximum { get; private set; }
+
+        public bool IsModified { get; private set; }
+
+        public void AktualisiereGrenzen()
+        {
+            var reihe = Datenreihe ?? new List<EvdaniaKeyValuePair<DateTime, double?>>();
+            Beginn = reihe.Count > 0 ? reihe.Min(p => p.Key) : DateTime.MinValue;
+            Ende = reihe.Count > 0 ? reihe.Max(p => p.Key) : DateTime.MinValue;
+            var werte = reihe.Where(p => p.Value.HasValue).Select(p => p.Value.Value).ToList();
+            Minimum = werte.Count > 0 ? werte.Min() : (double?)null;
+            Maximum = werte.Count > 0 ? werte.Max() : (double?)null;
+        }
+
+        public void SetModified()
+        {
+            IsModified = true;
+        }
+
+        protected void OnPropertyChanged(string name)
+        {
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(name));
+        }
+    }
+
+    /// <summary>A rain series.</summary>
+    public class RegenreiheDO : ZeitreiheDO
+    {
+    }
+
+    /// <summary>Measured data, taken at a network element (by reference or by name).</summary>
+    public class MessdatenDO : ZeitreiheDO
+    {
+        public ElementDO ElementRef { get; set; }
+
+        public string Element { get; set; }
+    }
+}
