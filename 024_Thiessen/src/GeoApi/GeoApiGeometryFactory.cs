@@ -21,11 +21,6 @@ namespace ThiessenGeometry
             set { Default = value; }
         }
 
-        internal GeometryFactory Factory
-        {
-            get { return m_factory; }
-        }
-
         #region Engine shapes
 
         public IEnginePoint CreateEnginePoint(double x, double y)
@@ -41,38 +36,6 @@ namespace ThiessenGeometry
         public IEnginePolygon CreateEngineShape(MultiPolygon multiPolygon)
         {
             return new GeoApiPolygon { InternalShape = multiPolygon };
-        }
-
-        /// <summary>
-        /// Wraps a polygonal result; a single polygon becomes a multipolygon of one part and any
-        /// non-polygonal part is dropped.
-        /// </summary>
-        internal IEnginePolygon CreateEngineShape(Geometry polygonal)
-        {
-            return CreateEngineShape(ToMultiPolygon(polygonal));
-        }
-
-        internal MultiPolygon ToMultiPolygon(Geometry polygonal)
-        {
-            if (polygonal is MultiPolygon multiPolygon)
-            {
-                return multiPolygon;
-            }
-
-            var polygons = new List<Polygon>();
-            for (int i = 0; i < polygonal.NumGeometries; i++)
-            {
-                if (polygonal.GetGeometryN(i) is Polygon polygon && !polygon.IsEmpty)
-                {
-                    polygons.Add(polygon);
-                }
-                else if (polygonal.GetGeometryN(i) is MultiPolygon part)
-                {
-                    polygons.AddRange(part.Geometries.Cast<Polygon>());
-                }
-            }
-
-            return m_factory.CreateMultiPolygon(polygons.ToArray());
         }
 
         #endregion
