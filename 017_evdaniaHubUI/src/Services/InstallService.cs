@@ -11,7 +11,7 @@ using evdania.Hub.UI.CLI.HubCli.InstallCommand;
 using evdania.Hub.Service;
 using evdania.Hub.UI.Util;
 using evdania.Hub.UI.Util.Messages;
-using Microsoft.Toolkit.Mvvm.Messaging;
+using CommunityToolkit.Mvvm.Messaging;
 using MahApps.Metro.Controls;
 using Microsoft.Win32;
 using Ookii.Dialogs.Wpf;

@@ -52,11 +52,11 @@ public class HttpClientDownloadWithProgress : IDisposable
     private HttpClient GetProxyHttpClient()
     {
         Http2Handler httpClientHandler = !_proxySettings.UseProxy
-            ? new Http2Handler { AutomaticDecompression = DecompressionMethods.All }
+            ? new Http2Handler { AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate }
             : new Http2Handler
             {
                 Proxy = new WebProxy(new Uri($"{_proxySettings.Url}:{_proxySettings.Port}")),
-                AutomaticDecompression = DecompressionMethods.All
+                AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate
             };
 
         if (!string.IsNullOrEmpty(_proxySettings.UserName) &&
@@ -75,7 +75,7 @@ public class HttpClientDownloadWithProgress : IDisposable
 
         long? totalBytes = response.Content.Headers.ContentLength;
 
-        await using Stream contentStream = await response.Content.ReadAsStreamAsync(_cancellationToken);
+        using Stream contentStream = await response.Content.ReadAsStreamAsync();
 
         await ProcessContentStream(totalBytes, contentStream);
     }
@@ -87,7 +87,7 @@ public class HttpClientDownloadWithProgress : IDisposable
         byte[] buffer = new byte[8192];
         bool isMoreToRead = true;
 
-        await using FileStream fileStream = new(_destinationFilePath, FileMode.Create, FileAccess.Write,
+        using FileStream fileStream = new(_destinationFilePath, FileMode.Create, FileAccess.Write,
             FileShare.None, 8192, true);
         do
         {

@@ -19,7 +19,7 @@ public static class HttpClientExtensions
         using HttpResponseMessage response =
             await client.GetAsync(requestUri, HttpCompletionOption.ResponseHeadersRead, cancellationToken);
         long? contentLength = response.Content.Headers.ContentLength;
-        await using Stream download = await response.Content.ReadAsStreamAsync(cancellationToken);
+        using Stream download = await response.Content.ReadAsStreamAsync();
 
         // No progress reporting, just copy and leave
         if (progress is null || !contentLength.HasValue)

@@ -8,9 +8,9 @@ using evdania.Hub.UI.Util;
 using evdania.Hub.UI.Util.Messages;
 using evdania.Hub.UI.Util.ValidationRules;
 using Serilog;
-using Microsoft.Toolkit.Mvvm.ComponentModel;
-using Microsoft.Toolkit.Mvvm.Input;
-using Microsoft.Toolkit.Mvvm.Messaging;
+using CommunityToolkit.Mvvm.ComponentModel;
+using CommunityToolkit.Mvvm.Input;
+using CommunityToolkit.Mvvm.Messaging;
 
 namespace evdania.Hub.UI.ViewModels
 {

@@ -25,9 +25,9 @@ using evdania.Hub.UI.Util.Messages;
 using evdania.Hub.UI.Util.ValidationRules;
 using evdania.Hub.UI.Views;
 using Evdania.Util.Core;
-using Microsoft.Toolkit.Mvvm.ComponentModel;
-using Microsoft.Toolkit.Mvvm.Input;
-using Microsoft.Toolkit.Mvvm.Messaging;
+using CommunityToolkit.Mvvm.ComponentModel;
+using CommunityToolkit.Mvvm.Input;
+using CommunityToolkit.Mvvm.Messaging;
 using Serilog;
 
 #endregion

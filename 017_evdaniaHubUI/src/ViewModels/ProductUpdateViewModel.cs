@@ -1,5 +1,5 @@
-using Microsoft.Toolkit.Mvvm.ComponentModel;
-using Microsoft.Toolkit.Mvvm.Input;
+using CommunityToolkit.Mvvm.ComponentModel;
+using CommunityToolkit.Mvvm.Input;
 using Serilog;
 using System;
 using System.Diagnostics;
@@ -23,7 +23,7 @@ internal partial class ProductUpdateViewModel : ObservableObject
 
 	public Action? ServiceUpdateDownloadAndInstallMethod { get; set; }
 
-	[ICommand]
+	[RelayCommand]
 	private void OpenFeatureUpdate()
 	{
 		// Each missing detail is logged and the method returns before any dialog is built.

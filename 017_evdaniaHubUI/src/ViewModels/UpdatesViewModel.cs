@@ -1,8 +1,8 @@
 using System.Diagnostics;
 using System.Windows.Input;
-using Microsoft.Toolkit.Mvvm.ComponentModel;
-using Microsoft.Toolkit.Mvvm.Input;
-using Microsoft.Toolkit.Mvvm.Messaging;
+using CommunityToolkit.Mvvm.ComponentModel;
+using CommunityToolkit.Mvvm.Input;
+using CommunityToolkit.Mvvm.Messaging;
 using evdania.Hub.UI.Properties;
 using evdania.Hub.UI.Services;
 using evdania.Hub.UI.Util.Messages;

@@ -1,4 +1,4 @@
-using Microsoft.Toolkit.Mvvm.Messaging.Messages;
+using CommunityToolkit.Mvvm.Messaging.Messages;
 
 namespace evdania.Hub.UI.Util.Messages;
 

@@ -1,5 +1,5 @@
 using System.Reactive;
-using Microsoft.Toolkit.Mvvm.Messaging.Messages;
+using CommunityToolkit.Mvvm.Messaging.Messages;
 
 namespace evdania.Hub.UI.Util.Messages;
 
