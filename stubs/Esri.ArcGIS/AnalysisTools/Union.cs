@@ -1,0 +1,7 @@
+// Stands in for the ArcObjects library ESRI.ArcGIS.AnalysisTools (Union).
+namespace ESRI.ArcGIS.AnalysisTools
+{
+    public class Union
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stands in for the ArcObjects library ESRI.ArcGIS.Carto (LegendClassClass).
+namespace ESRI.ArcGIS.Carto
+{
+    public class LegendClassClass : ESRI.ArcGIS.Carto.ILegendClass
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stands in for the ArcObjects library ESRI.ArcGIS.Carto (LegendGroupClass).
+namespace ESRI.ArcGIS.Carto
+{
+    public class LegendGroupClass : ESRI.ArcGIS.Carto.ILegendGroup
+    {
+    }
+}

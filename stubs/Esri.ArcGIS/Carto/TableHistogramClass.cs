@@ -1,0 +1,7 @@
+// Stands in for the ArcObjects library ESRI.ArcGIS.Carto (TableHistogramClass).
+namespace ESRI.ArcGIS.Carto
+{
+    public class TableHistogramClass : ESRI.ArcGIS.Carto.ITableHistogram
+    {
+    }
+}

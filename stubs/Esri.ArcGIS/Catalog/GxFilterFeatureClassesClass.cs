@@ -1,0 +1,7 @@
+// Stands in for the ArcObjects library ESRI.ArcGIS.Catalog (GxFilterFeatureClassesClass).
+namespace ESRI.ArcGIS.Catalog
+{
+    public class GxFilterFeatureClassesClass
+    {
+    }
+}

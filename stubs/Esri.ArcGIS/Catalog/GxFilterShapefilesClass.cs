@@ -1,0 +1,7 @@
+// Stands in for the ArcObjects library ESRI.ArcGIS.Catalog (GxFilterShapefilesClass).
+namespace ESRI.ArcGIS.Catalog
+{
+    public class GxFilterShapefilesClass
+    {
+    }
+}

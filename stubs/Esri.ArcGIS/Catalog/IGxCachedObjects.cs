@@ -1,0 +1,7 @@
+// Stands in for the ArcObjects library ESRI.ArcGIS.Catalog (IGxCachedObjects).
+namespace ESRI.ArcGIS.Catalog
+{
+    public interface IGxCachedObjects
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stands in for the ArcObjects library ESRI.ArcGIS.CatalogUI (GxDialogClass).
+namespace ESRI.ArcGIS.CatalogUI
+{
+    public class GxDialogClass : ESRI.ArcGIS.CatalogUI.IGxDialog
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stands in for the ArcObjects library ESRI.ArcGIS.ConversionTools (CADToGeodatabase).
+namespace ESRI.ArcGIS.ConversionTools
+{
+    public class CADToGeodatabase
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stands in for the ArcObjects library ESRI.ArcGIS.DataManagementTools (AddSpatialIndex).
+namespace ESRI.ArcGIS.DataManagementTools
+{
+    public class AddSpatialIndex
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stands in for the ArcObjects library ESRI.ArcGIS.Display (IDisplay).
+namespace ESRI.ArcGIS.Display
+{
+    public interface IDisplay
+    {
+    }
+}

@@ -1,0 +1,8 @@
+// Stands in for the ArcObjects library ESRI.ArcGIS.Display (esriDrawPhase).
+namespace ESRI.ArcGIS.Display
+{
+    public enum esriDrawPhase
+    {
+        esriDPGeography = 0,
+    }
+}

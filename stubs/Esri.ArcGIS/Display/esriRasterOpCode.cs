@@ -1,0 +1,8 @@
+// Stands in for the ArcObjects library ESRI.ArcGIS.Display (esriRasterOpCode).
+namespace ESRI.ArcGIS.Display
+{
+    public enum esriRasterOpCode
+    {
+
+    }
+}

@@ -1,0 +1,7 @@
+// Stands in for the ArcObjects library ESRI.ArcGIS.Framework (IApplicationStatus).
+namespace ESRI.ArcGIS.Framework
+{
+    public interface IApplicationStatus
+    {
+    }
+}

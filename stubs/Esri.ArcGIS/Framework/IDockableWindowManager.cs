@@ -1,0 +1,7 @@
+// Stands in for the ArcObjects library ESRI.ArcGIS.Framework (IDockableWindowManager).
+namespace ESRI.ArcGIS.Framework
+{
+    public interface IDockableWindowManager
+    {
+    }
+}

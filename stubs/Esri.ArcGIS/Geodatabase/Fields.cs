@@ -1,0 +1,7 @@
+// Stands in for the ArcObjects library ESRI.ArcGIS.Geodatabase (Fields).
+namespace ESRI.ArcGIS.Geodatabase
+{
+    public class Fields : ESRI.ArcGIS.Geodatabase.FieldsClass
+    {
+    }
+}

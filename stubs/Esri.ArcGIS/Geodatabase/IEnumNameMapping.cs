@@ -1,0 +1,7 @@
+// Stands in for the ArcObjects library ESRI.ArcGIS.Geodatabase (IEnumNameMapping).
+namespace ESRI.ArcGIS.Geodatabase
+{
+    public interface IEnumNameMapping
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stands in for the ArcObjects library ESRI.ArcGIS.Geodatabase (IFeatureClass).
+namespace ESRI.ArcGIS.Geodatabase
+{
+    public class IFeatureClass
+    {
+    }
+}

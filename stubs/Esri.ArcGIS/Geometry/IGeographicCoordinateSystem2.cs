@@ -1,0 +1,7 @@
+// Stands in for the ArcObjects library ESRI.ArcGIS.Geometry (IGeographicCoordinateSystem2).
+namespace ESRI.ArcGIS.Geometry
+{
+    public interface IGeographicCoordinateSystem2
+    {
+    }
+}

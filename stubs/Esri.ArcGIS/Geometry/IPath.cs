@@ -1,0 +1,7 @@
+// Stands in for the ArcObjects library ESRI.ArcGIS.Geometry (IPath).
+namespace ESRI.ArcGIS.Geometry
+{
+    public interface IPath
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stands in for the ArcObjects library ESRI.ArcGIS.Geometry (PntClass).
+namespace ESRI.ArcGIS.Geometry
+{
+    public class PntClass : ESRI.ArcGIS.Geometry.IPnt
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stands in for the ArcObjects library ESRI.ArcGIS.Geometry (SpatialReferenceEnvironment).
+namespace ESRI.ArcGIS.Geometry
+{
+    public class SpatialReferenceEnvironment : ESRI.ArcGIS.Geometry.SpatialReferenceEnvironmentClass
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stands in for the ArcObjects library ESRI.ArcGIS.Geometry (UnknownCoordinateSystemClass).
+namespace ESRI.ArcGIS.Geometry
+{
+    public class UnknownCoordinateSystemClass : ESRI.ArcGIS.Geometry.IUnknownCoordinateSystem
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stands in for the ArcObjects library ESRI.ArcGIS.Maplex (IPointPlacementPriorities).
+namespace ESRI.ArcGIS.Maplex
+{
+    public interface IPointPlacementPriorities
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stands in for the ArcObjects library ESRI.ArcGIS.SystemUI (ICommand).
+namespace ESRI.ArcGIS.SystemUI
+{
+    public interface ICommand
+    {
+    }
+}

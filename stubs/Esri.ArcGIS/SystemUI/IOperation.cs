@@ -1,0 +1,7 @@
+// Stands in for the ArcObjects library ESRI.ArcGIS.SystemUI (IOperation).
+namespace ESRI.ArcGIS.SystemUI
+{
+    public interface IOperation
+    {
+    }
+}

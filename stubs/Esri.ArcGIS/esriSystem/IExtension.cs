@@ -1,0 +1,7 @@
+// Stands in for the ArcObjects library ESRI.ArcGIS.esriSystem (IExtension).
+namespace ESRI.ArcGIS.esriSystem
+{
+    public interface IExtension
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stands in for the ArcObjects library ESRI.ArcGIS.esriSystem (NamesEnumeratorClass).
+namespace ESRI.ArcGIS.esriSystem
+{
+    public class NamesEnumeratorClass
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stands in for the ArcObjects library ESRI.ArcGIS.esriSystem (UIDClass).
+namespace ESRI.ArcGIS.esriSystem
+{
+    public class UIDClass : ESRI.ArcGIS.esriSystem.IUID
+    {
+    }
+}

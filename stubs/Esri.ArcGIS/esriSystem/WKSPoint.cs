@@ -1,0 +1,7 @@
+// Stands in for the ArcObjects library ESRI.ArcGIS.esriSystem (WKSPoint).
+namespace ESRI.ArcGIS.esriSystem
+{
+    public struct WKSPoint
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stands in for the ArcObjects library ESRI.ArcGIS.esriSystem (WKSPointZ).
+namespace ESRI.ArcGIS.esriSystem
+{
+    public struct WKSPointZ
+    {
+    }
+}

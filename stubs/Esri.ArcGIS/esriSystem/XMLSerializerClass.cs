@@ -1,0 +1,7 @@
+// Stands in for the ArcObjects library ESRI.ArcGIS.esriSystem (XMLSerializerClass).
+namespace ESRI.ArcGIS.esriSystem
+{
+    public class XMLSerializerClass : ESRI.ArcGIS.esriSystem.IXMLSerializer
+    {
+    }
+}
