@@ -3,5 +3,6 @@ namespace ESRI.ArcGIS.Framework
 {
     public interface IApplicationStatus
     {
+        bool Initialized { get; }
     }
 }

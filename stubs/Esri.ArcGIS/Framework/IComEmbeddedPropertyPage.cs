@@ -3,5 +3,7 @@ namespace ESRI.ArcGIS.Framework
 {
     public interface IComEmbeddedPropertyPage
     {
+        object CreateCompatibleObject(object kind);
+        void QueryObject(object theObject);
     }
 }

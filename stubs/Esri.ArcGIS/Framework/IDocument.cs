@@ -3,5 +3,11 @@ namespace ESRI.ArcGIS.Framework
 {
     public interface IDocument
     {
+        ICommandBars CommandBars { get; }
+        ESRI.ArcGIS.esriSystem.UID ID { get; }
+        string Title { get; set; }
+        IApplication Parent { get; }
+        string Type { get; }
+        bool Accelerator { get; }
     }
 }

@@ -3,5 +3,6 @@ namespace ESRI.ArcGIS.SystemUI
 {
     public interface ICompletionNotify
     {
+        void SetComplete();
     }
 }

@@ -3,5 +3,11 @@ namespace ESRI.ArcGIS.SystemUI
 {
     public interface IOperation
     {
+        bool CanRedo { get; }
+        bool CanUndo { get; }
+        string MenuString { get; }
+        void Do();
+        void Redo();
+        void Undo();
     }
 }

@@ -3,5 +3,8 @@ namespace ESRI.ArcGIS.SystemUI
 {
     public interface IToolControl
     {
+        int hWnd { get; }
+        bool OnDrop(esriCmdBarType barType);
+        void OnFocus(ICompletionNotify complete);
     }
 }

@@ -1,7 +1,7 @@
 // Stands in for the ArcObjects library ESRI.ArcGIS.esriSystem (CancelTracker).
 namespace ESRI.ArcGIS.esriSystem
 {
-    public class CancelTracker : ESRI.ArcGIS.esriSystem.CancelTrackerClass
+    public class CancelTracker : CancelTrackerClass
     {
     }
 }

@@ -3,5 +3,9 @@ namespace ESRI.ArcGIS.esriSystem
 {
     public interface IClone
     {
+        IClone Clone();
+        void Assign(IClone src);
+        bool IsEqual(IClone other);
+        bool IsIdentical(IClone other);
     }
 }

@@ -3,5 +3,6 @@ namespace ESRI.ArcGIS.esriSystem
 {
     public interface IDisplayName
     {
+        string NameString { get; }
     }
 }

@@ -3,5 +3,8 @@ namespace ESRI.ArcGIS.esriSystem
 {
     public interface IExtension
     {
+        string Name { get; }
+        void Startup(ref object initializationData);
+        void Shutdown();
     }
 }

@@ -3,5 +3,8 @@ namespace ESRI.ArcGIS.esriSystem
 {
     public interface IExtensionConfig
     {
+        string Description { get; }
+        string ProductName { get; }
+        esriExtensionState State { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace ESRI.ArcGIS.esriSystem
 {
     public interface IMapLevel
     {
+        int MapLevel { get; set; }
     }
 }

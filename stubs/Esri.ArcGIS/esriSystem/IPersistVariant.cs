@@ -3,5 +3,8 @@ namespace ESRI.ArcGIS.esriSystem
 {
     public interface IPersistVariant
     {
+        UID ID { get; }
+        void Load(IVariantStream Stream);
+        void Save(IVariantStream Stream);
     }
 }

@@ -3,5 +3,9 @@ namespace ESRI.ArcGIS.esriSystem
 {
     public interface IUID
     {
+        object Value { get; set; }
+        int SubType { get; set; }
+        void Generate();
+        bool Compare(IUID otherID);
     }
 }

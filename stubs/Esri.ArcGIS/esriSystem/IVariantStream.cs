@@ -3,5 +3,7 @@ namespace ESRI.ArcGIS.esriSystem
 {
     public interface IVariantStream
     {
+        object Read();
+        void Write(object value);
     }
 }

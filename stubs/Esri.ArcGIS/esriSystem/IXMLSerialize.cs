@@ -3,5 +3,7 @@ namespace ESRI.ArcGIS.esriSystem
 {
     public interface IXMLSerialize
     {
+        void Deserialize(IXMLSerializeData data);
+        void Serialize(IXMLSerializeData data);
     }
 }

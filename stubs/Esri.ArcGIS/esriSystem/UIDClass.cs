@@ -1,7 +1,8 @@
 // Stands in for the ArcObjects library ESRI.ArcGIS.esriSystem (UIDClass).
 namespace ESRI.ArcGIS.esriSystem
 {
-    public class UIDClass : ESRI.ArcGIS.esriSystem.IUID
+    /// <summary>A class identifier: a GUID in braces or a ProgID.</summary>
+    public class UIDClass : UID
     {
     }
 }

@@ -3,5 +3,14 @@ namespace ESRI.ArcGIS.ADF.CATIDs
 {
     public class FrameElementPropertyPages
     {
+        public static void Register(string regKey)
+        {
+            ComponentCategories.Register(nameof(FrameElementPropertyPages), regKey);
+        }
+
+        public static void Unregister(string regKey)
+        {
+            ComponentCategories.Unregister(nameof(FrameElementPropertyPages), regKey);
+        }
     }
 }

@@ -3,5 +3,14 @@ namespace ESRI.ArcGIS.ADF.CATIDs
 {
     public class MxCommands
     {
+        public static void Register(string regKey)
+        {
+            ComponentCategories.Register(nameof(MxCommands), regKey);
+        }
+
+        public static void Unregister(string regKey)
+        {
+            ComponentCategories.Unregister(nameof(MxCommands), regKey);
+        }
     }
 }

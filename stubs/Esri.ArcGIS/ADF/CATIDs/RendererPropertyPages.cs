@@ -3,5 +3,14 @@ namespace ESRI.ArcGIS.ADF.CATIDs
 {
     public class RendererPropertyPages
     {
+        public static void Register(string regKey)
+        {
+            ComponentCategories.Register(nameof(RendererPropertyPages), regKey);
+        }
+
+        public static void Unregister(string regKey)
+        {
+            ComponentCategories.Unregister(nameof(RendererPropertyPages), regKey);
+        }
     }
 }
