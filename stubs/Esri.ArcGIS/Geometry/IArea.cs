@@ -3,5 +3,10 @@ namespace ESRI.ArcGIS.Geometry
 {
     public interface IArea
     {
+        double Area { get; }
+        IPoint Centroid { get; }
+        IPoint LabelPoint { get; }
+        void QueryCentroid(IPoint Center);
+        void QueryLabelPoint(IPoint LabelPoint);
     }
 }

@@ -3,5 +3,6 @@ namespace ESRI.ArcGIS.Geometry
 {
     public interface IConstructLine
     {
+        void ConstructAngleBisector(IPoint from, IPoint through, IPoint to, double Length, bool useAcuteAngle);
     }
 }

@@ -3,5 +3,7 @@ namespace ESRI.ArcGIS.Geometry
 {
     public interface IConstructPoint
     {
+        void ConstructAlong(ICurve curve, esriSegmentExtension extension, double distance, bool asRatio);
+        void ConstructAngleDistance(IPoint p, double inAngle, double distance);
     }
 }

@@ -3,5 +3,8 @@ namespace ESRI.ArcGIS.Geometry
 {
     public interface IEnumGeometry
     {
+        int Count { get; }
+        IGeometry Next();
+        void Reset();
     }
 }

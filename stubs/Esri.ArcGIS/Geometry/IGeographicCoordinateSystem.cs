@@ -1,7 +1,9 @@
 // Stands in for the ArcObjects library ESRI.ArcGIS.Geometry (IGeographicCoordinateSystem).
 namespace ESRI.ArcGIS.Geometry
 {
-    public interface IGeographicCoordinateSystem
+    public interface IGeographicCoordinateSystem : ISpatialReference
     {
+        object Datum { get; }
+        IAngularUnit CoordinateUnit { get; }
     }
 }

@@ -1,7 +1,7 @@
 // Stands in for the ArcObjects library ESRI.ArcGIS.Geometry (IGeometryBag).
 namespace ESRI.ArcGIS.Geometry
 {
-    public interface IGeometryBag
+    public interface IGeometryBag : IGeometry
     {
     }
 }

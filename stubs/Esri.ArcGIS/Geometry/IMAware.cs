@@ -3,5 +3,8 @@ namespace ESRI.ArcGIS.Geometry
 {
     public interface IMAware
     {
+        bool MAware { get; set; }
+        bool MSimple { get; }
+        void DropMs();
     }
 }

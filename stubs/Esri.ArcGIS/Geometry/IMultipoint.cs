@@ -1,7 +1,7 @@
 // Stands in for the ArcObjects library ESRI.ArcGIS.Geometry (IMultipoint).
 namespace ESRI.ArcGIS.Geometry
 {
-    public interface IMultipoint
+    public interface IMultipoint : IGeometry
     {
     }
 }

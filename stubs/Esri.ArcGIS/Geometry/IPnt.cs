@@ -3,5 +3,8 @@ namespace ESRI.ArcGIS.Geometry
 {
     public interface IPnt
     {
+        double X { get; set; }
+        double Y { get; set; }
+        void SetCoords(double X, double Y);
     }
 }

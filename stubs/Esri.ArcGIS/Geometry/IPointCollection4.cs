@@ -1,7 +1,7 @@
 // Stands in for the ArcObjects library ESRI.ArcGIS.Geometry (IPointCollection4).
 namespace ESRI.ArcGIS.Geometry
 {
-    public interface IPointCollection4
+    public interface IPointCollection4 : IPointCollection
     {
     }
 }

@@ -1,7 +1,11 @@
 // Stands in for the ArcObjects library ESRI.ArcGIS.Geometry (IPolygon).
 namespace ESRI.ArcGIS.Geometry
 {
-    public interface IPolygon
+    public interface IPolygon : IPolycurve
     {
+        int ExteriorRingCount { get; }
+        void Close();
+        void SimplifyPreserveFromTo();
+        void Simplify();
     }
 }

@@ -1,7 +1,9 @@
 // Stands in for the ArcObjects library ESRI.ArcGIS.Geometry (IPolyline).
 namespace ESRI.ArcGIS.Geometry
 {
-    public interface IPolyline
+    public interface IPolyline : IPolycurve
     {
+        void SimplifyNetwork();
+        void Simplify();
     }
 }

@@ -1,7 +1,9 @@
 // Stands in for the ArcObjects library ESRI.ArcGIS.Geometry (IProjectedCoordinateSystem).
 namespace ESRI.ArcGIS.Geometry
 {
-    public interface IProjectedCoordinateSystem
+    public interface IProjectedCoordinateSystem : ISpatialReference
     {
+        ILinearUnit CoordinateUnit { get; }
+        IGeographicCoordinateSystem GeographicCoordinateSystem { get; }
     }
 }

@@ -3,5 +3,8 @@ namespace ESRI.ArcGIS.Geometry
 {
     public interface IProximityOperator
     {
+        void QueryNearestPoint(IPoint p, esriSegmentExtension extension, IPoint nearest);
+        double ReturnDistance(IGeometry other);
+        IPoint ReturnNearestPoint(IPoint p, esriSegmentExtension extension);
     }
 }

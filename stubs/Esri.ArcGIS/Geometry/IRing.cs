@@ -1,7 +1,9 @@
 // Stands in for the ArcObjects library ESRI.ArcGIS.Geometry (IRing).
 namespace ESRI.ArcGIS.Geometry
 {
-    public interface IRing
+    public interface IRing : ICurve
     {
+        bool IsExterior { get; }
+        void Close();
     }
 }

@@ -3,5 +3,9 @@ namespace ESRI.ArcGIS.Geometry
 {
     public interface ISpatialReferenceTolerance
     {
+        double XYTolerance { get; set; }
+        double ZTolerance { get; set; }
+        double MTolerance { get; set; }
+        void SetDefaultXYTolerance();
     }
 }

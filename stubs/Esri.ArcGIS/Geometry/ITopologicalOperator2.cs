@@ -1,7 +1,9 @@
 // Stands in for the ArcObjects library ESRI.ArcGIS.Geometry (ITopologicalOperator2).
 namespace ESRI.ArcGIS.Geometry
 {
-    public interface ITopologicalOperator2
+    public interface ITopologicalOperator2 : ITopologicalOperator
     {
+        bool IsKnownSimple_2 { set; }
+        void ClipToDomain();
     }
 }

@@ -1,7 +1,7 @@
 // Stands in for the ArcObjects library ESRI.ArcGIS.Geometry (IUnknownCoordinateSystem).
 namespace ESRI.ArcGIS.Geometry
 {
-    public interface IUnknownCoordinateSystem
+    public interface IUnknownCoordinateSystem : ISpatialReference
     {
     }
 }

@@ -3,5 +3,8 @@ namespace ESRI.ArcGIS.Geometry
 {
     public interface IZAware
     {
+        bool ZAware { get; set; }
+        bool ZSimple { get; }
+        void DropZs();
     }
 }

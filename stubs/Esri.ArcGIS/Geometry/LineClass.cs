@@ -1,7 +1,51 @@
 // Stands in for the ArcObjects library ESRI.ArcGIS.Geometry (LineClass).
+using System;
+using System.Collections.Generic;
+
 namespace ESRI.ArcGIS.Geometry
 {
-    public class LineClass : ESRI.ArcGIS.Geometry.ILine
+    /// <summary>A straight segment between two points.</summary>
+    public class LineClass : PathClass, ILine
     {
+        public override esriGeometryType GeometryType => esriGeometryType.esriGeometryLine;
+
+        public double Angle
+        {
+            get
+            {
+                var points = Points;
+                if (points.Count < 2) return 0;
+                return Math.Atan2(points[1].Y - points[0].Y, points[1].X - points[0].X);
+            }
+        }
+
+        public void PutCoords(IPoint from, IPoint to)
+        {
+            var points = Points;
+            points.Clear();
+            points.Add(PointClass.From(from));
+            points.Add(PointClass.From(to));
+            if (m_spatialReference == null) m_spatialReference = from.SpatialReference;
+        }
+
+        public void QueryCoords(IPoint from, IPoint to)
+        {
+            QueryFromPoint(from);
+            QueryToPoint(to);
+        }
+
+        public void SplitAtDistance(double distances, bool asRatio, out ISegment fromSegment, out ISegment toSegment)
+        {
+            var middle = new PointClass();
+            QueryPoint(esriSegmentExtension.esriNoExtension, distances, asRatio, middle);
+            var first = new LineClass();
+            first.PutCoords(FromPoint, middle);
+            var second = new LineClass();
+            second.PutCoords(middle, ToPoint);
+            fromSegment = first;
+            toSegment = second;
+        }
+
+        protected override GeometryBase CreateEmptyCopy() => new LineClass();
     }
 }

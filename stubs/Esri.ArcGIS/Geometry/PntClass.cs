@@ -1,7 +1,16 @@
 // Stands in for the ArcObjects library ESRI.ArcGIS.Geometry (PntClass).
 namespace ESRI.ArcGIS.Geometry
 {
-    public class PntClass : ESRI.ArcGIS.Geometry.IPnt
+    /// <summary>A raster cell position or size.</summary>
+    public class PntClass : IPnt
     {
+        public double X { get; set; }
+        public double Y { get; set; }
+
+        public void SetCoords(double X, double Y)
+        {
+            this.X = X;
+            this.Y = Y;
+        }
     }
 }
