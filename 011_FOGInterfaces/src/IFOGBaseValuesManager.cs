@@ -1,7 +1,4 @@
 using System.Collections.Generic;
-using SolsaZa.FOG.ObjectModel.Base;
-using FOG.ObjectModel.Base;
-using FOG.DYM.ExtranEngineInputDataProcessing;
 
 namespace FOG.Interfaces
 {

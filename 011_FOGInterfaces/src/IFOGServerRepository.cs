@@ -1,6 +1,4 @@
 using System.IO;
-using FOG.ObjectModel.Base;
-using FOG.ObjectModel.Deployment;
 
 namespace FOG.Interfaces
 {

@@ -1,4 +1,3 @@
-using VIPUtilities.DataTransferObjects;
 
 namespace FOG.Interfaces
 {

@@ -12,18 +12,18 @@ namespace FOG.Project
     /// Layers are keyed by name, with case ignored under the invariant culture, so "Depth" and
     /// "DEPTH" are the same layer.
     /// </summary>
-    internal class BaseResultLayerCollection : IFOGResultLayerCollection
+    internal class BaseResultLayerCollection : IFogResultLayerCollection
     {
-        private Dictionary<string, IFOGResultLayerInfo> m_layers = new Dictionary<string, IFOGResultLayerInfo>(StringComparer.InvariantCultureIgnoreCase);
+        private Dictionary<string, IFogResultLayerInfo> m_layers = new Dictionary<string, IFogResultLayerInfo>(StringComparer.InvariantCultureIgnoreCase);
 
         public BaseResultLayerCollection()
             : base()
         {
         }
 
-        #region IFOGResultLayerCollection Members
+        #region IFogResultLayerCollection Members
 
-        public ICollection<IFOGResultLayerInfo> Values
+        public ICollection<IFogResultLayerInfo> Values
         {
             get { return m_layers.Values; }
         }
@@ -33,11 +33,11 @@ namespace FOG.Project
             return m_layers.ContainsKey(layerName);
         }
 
-        public IFOGResultLayerInfo this[string layerName]
+        public IFogResultLayerInfo this[string layerName]
         {
             get 
             {
-                IFOGResultLayerInfo retValue;
+                IFogResultLayerInfo retValue;
                 // An unknown name gives null rather than throwing.
                 return m_layers.TryGetValue(layerName, out retValue) ? retValue : null;
             }
@@ -47,7 +47,7 @@ namespace FOG.Project
         /// Null entries, empty names and repeated names are dropped silently, and the first entry
         /// added under a name is kept.
         /// </summary>
-        public void Add(IFOGResultLayerInfo layerDescription)
+        public void Add(IFogResultLayerInfo layerDescription)
         {
             if (layerDescription != null)
             {

@@ -9,7 +9,7 @@ namespace FOG.Project
 {
     public abstract class FOGBaseCatchmentObjectGroup : FogObjectGroup
     {
-        protected override void OnAfterDelete(FOG.Interfaces.IFOGGroupObjectNamesList objectNamesToDelete)
+        protected override void OnAfterDelete(FOG.Interfaces.IFogGroupObjectNamesList objectNamesToDelete)
         {
             // Any exception here is discarded silently, so callers never learn the delete
             // follow-up failed.

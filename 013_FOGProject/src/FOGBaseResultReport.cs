@@ -11,7 +11,7 @@ namespace FOG.Project
     /// <summary>
     /// Base for reports: subclasses set m_name and m_caption, and both are null until they do.
     /// </summary>
-    public abstract class FOGBaseResultReport : IFOGResultReport
+    public abstract class FOGBaseResultReport : IFogResultReport
     {
         protected string m_name;
         protected string m_caption;

@@ -9,11 +9,11 @@ namespace FOG.Project
     /// Base for report managers; Reports hands out the live list, so callers that change it change
     /// the manager's list.
     /// </summary>
-    public abstract class FOGBaseResultReportsManager : IFOGResultReportsManager
+    public abstract class FOGBaseResultReportsManager : IFogResultReportsManager
     {
-        #region IFOGResultReportsManager Members
+        #region IFogResultReportsManager Members
 
-        public IList<IFOGResultReport> Reports
+        public IList<IFogResultReport> Reports
         {
             get { return m_reports; }
         }
@@ -22,7 +22,7 @@ namespace FOG.Project
         /// By default every report is chosen; a subclass can override this to filter the list or
         /// ask the user.
         /// </summary>
-        public virtual IList<IFOGResultReport> SelectReportsToMake()
+        public virtual IList<IFogResultReport> SelectReportsToMake()
         {
             return m_reports;
         }
@@ -31,7 +31,7 @@ namespace FOG.Project
 
         #region Implementation data
 
-        protected IList<IFOGResultReport> m_reports = new List<IFOGResultReport>();
+        protected IList<IFogResultReport> m_reports = new List<IFogResultReport>();
 
         #endregion
 

@@ -7,10 +7,10 @@ using FOG.Interfaces;
 namespace FOG.Project
 {
     /// <summary>
-    /// Default implementation of <see cref="IFOGConnectionTableRow"/> interface
+    /// Default implementation of <see cref="IFogConnectionTableRow"/> interface
     /// </summary>
     [DebuggerDisplay("OID = {OID} | CatchmentID = {CatchmentID ?? string.Empty} | ConnectionPointID = {ConnectionPointID ?? string.Empty} | Locked = {Locked}")]
-    public class FOGConnectionTableRow : IFOGConnectionTableRow
+    public class FOGConnectionTableRow : IFogConnectionTableRow
     {
         /// <summary>
         /// Every constructor sets Assigned to true; a row is marked for deletion only by setting
@@ -43,7 +43,7 @@ namespace FOG.Project
         {
         }
 
-        #region IFOGConnectionTableRow members
+        #region IFogConnectionTableRow members
 
         /// <summary>
         /// Gets or sets OID (object ID) of row in database (<c>-1</c> when undefined)
@@ -99,7 +99,7 @@ namespace FOG.Project
         /// Holds rows in insertion order and does not check for duplicates or nulls; only
         /// FindItemsByRunoffAreaID skips null entries.
         /// </summary>
-        protected List<IFOGConnectionTableRow> m_connectionTableRows;
+        protected List<IFogConnectionTableRow> m_connectionTableRows;
 
         #endregion
 
@@ -108,7 +108,7 @@ namespace FOG.Project
         /// </summary>
         public FOGConnectionTableRowCollection()
         {
-            m_connectionTableRows = new List<IFOGConnectionTableRow>();
+            m_connectionTableRows = new List<IFogConnectionTableRow>();
         }
 
         /// <summary>
@@ -123,13 +123,13 @@ namespace FOG.Project
             /// </summary>
             private const int MIN_REQUESTS_COUNT_FOR_REAL_INDEX_BUILDING = 25;
             protected readonly FOGConnectionTableRowCollection m_parent;
-            private readonly Func<IFOGConnectionTableRow, string> m_keySelector;
+            private readonly Func<IFogConnectionTableRow, string> m_keySelector;
             private bool m_fakeIndexMode;
 
             Dictionary<string, IFogConnectionTableRowCollection> m_collectionsByConnectionPointId =
                 new Dictionary<string, IFogConnectionTableRowCollection>();
 
-            protected Index(FOGConnectionTableRowCollection parent, Func<IFOGConnectionTableRow, string> keySelector)
+            protected Index(FOGConnectionTableRowCollection parent, Func<IFogConnectionTableRow, string> keySelector)
             {
                 m_parent = parent;
                 m_keySelector = keySelector;
@@ -146,7 +146,7 @@ namespace FOG.Project
                     var list = m_parent.m_connectionTableRows;
                     for (int i = 0; i < list.Count; i++)
                     {
-                        IFOGConnectionTableRow row = list[i];
+                        IFogConnectionTableRow row = list[i];
                         IFogConnectionTableRowCollection row_list;
                         // The dictionary throws on a null key, so in indexed mode every row must
                         // have a non-null key and no list entry may be null.
@@ -154,7 +154,7 @@ namespace FOG.Project
                         if (!m_collectionsByConnectionPointId.TryGetValue(connectionPointId, out row_list))
                         {
                             m_collectionsByConnectionPointId[connectionPointId] = row_list = 
-                                m_parent.CreateInstance(Enumerable.Empty<IFOGConnectionTableRow>());
+                                m_parent.CreateInstance(Enumerable.Empty<IFogConnectionTableRow>());
                         }
                         row_list.Add(row);
                     }
@@ -190,7 +190,7 @@ namespace FOG.Project
                     }
                     else
                     {
-                        return m_parent.CreateInstance(Enumerable.Empty<IFOGConnectionTableRow>());
+                        return m_parent.CreateInstance(Enumerable.Empty<IFogConnectionTableRow>());
                     }
                 }
             }
@@ -260,7 +260,7 @@ namespace FOG.Project
         /// Derived collections override this so that filtered results keep their type. The rows are
         /// shared, not copied, so flag changes on them affect this collection.
         /// </summary>
-        protected virtual IFogConnectionTableRowCollection CreateInstance(IEnumerable<IFOGConnectionTableRow> rows)
+        protected virtual IFogConnectionTableRowCollection CreateInstance(IEnumerable<IFogConnectionTableRow> rows)
         {
             var result = new FOGConnectionTableRowCollection();
             result.m_connectionTableRows.AddRange(rows);
@@ -320,12 +320,12 @@ namespace FOG.Project
             return CreateInstance(deletedItems);
         }
 
-        public void Add(IFOGConnectionTableRow item)
+        public void Add(IFogConnectionTableRow item)
         {
             m_connectionTableRows.Add(item);
         }
 
-        public void AddRange(IEnumerable<IFOGConnectionTableRow> rowCollection)
+        public void AddRange(IEnumerable<IFogConnectionTableRow> rowCollection)
         {
             m_connectionTableRows.AddRange(rowCollection);
         }
@@ -337,12 +337,12 @@ namespace FOG.Project
             get { return m_connectionTableRows.Count; }
         }
 
-        public IFOGConnectionTableRow this[int index]
+        public IFogConnectionTableRow this[int index]
         {
             get { return m_connectionTableRows[index]; }
         }
 
-        public IEnumerator<IFOGConnectionTableRow> GetEnumerator()
+        public IEnumerator<IFogConnectionTableRow> GetEnumerator()
         {
             return m_connectionTableRows.GetEnumerator();
         }
@@ -361,7 +361,7 @@ namespace FOG.Project
         /// <returns>The collection of rows where <c>Assigned</c> property was set to <c>false</c>,
         /// that can be used for update of catchment-to-connection-point relationship in
         /// connection table when method returns</returns>
-        public IEnumerable<IFOGConnectionTableRow> BreakUnlockedConnections()
+        public IEnumerable<IFogConnectionTableRow> BreakUnlockedConnections()
         {
             // Locked rows are kept by the inner method, so with a true predicate this breaks every
             // unlocked row.
@@ -374,7 +374,7 @@ namespace FOG.Project
         /// <returns>The collection of rows where <c>Assigned</c> property was set to <c>false</c>,
         /// that can be used for update of catchment-to-connection-point relationship in
         /// connection table when method returns</returns>
-        public IEnumerable<IFOGConnectionTableRow> BreakAllConnections()
+        public IEnumerable<IFogConnectionTableRow> BreakAllConnections()
         {
             // This ignores Locked and unassigns every row, including locked ones.
             return BreakAllConnectionsWhere(delegate { return true; });
@@ -389,7 +389,7 @@ namespace FOG.Project
         /// <returns>The collection of rows where <c>Assigned</c> property was set to false,
         /// that can be used for update of catchment-to-coneection-point relationship in connection
         /// table when method returns</returns>
-        public IEnumerable<IFOGConnectionTableRow> BreakUnlockedConnectionsWhere(Predicate<IFOGConnectionTableRow> condition)
+        public IEnumerable<IFogConnectionTableRow> BreakUnlockedConnectionsWhere(Predicate<IFogConnectionTableRow> condition)
         {
             if (condition == null)
             {
@@ -398,11 +398,11 @@ namespace FOG.Project
 
             // The result is built eagerly, so flags are already changed when the method returns,
             // even if the result is never enumerated.
-            var result = new List<IFOGConnectionTableRow>();
+            var result = new List<IFogConnectionTableRow>();
 
             for (int i = 0; i < Count; i++)
             {
-                IFOGConnectionTableRow row = this[i];
+                IFogConnectionTableRow row = this[i];
 
                 // Rows that are already unassigned are added again if they match, so the result
                 // can include rows broken earlier.
@@ -423,18 +423,18 @@ namespace FOG.Project
         /// <returns>The collection of rows where <c>Assigned</c> property was set to false,
         /// that can be used for update of catchment-to-coneection-point relationship in connection
         /// table when method returns</returns>
-        public IEnumerable<IFOGConnectionTableRow> BreakAllConnectionsWhere(Predicate<IFOGConnectionTableRow> condition)
+        public IEnumerable<IFogConnectionTableRow> BreakAllConnectionsWhere(Predicate<IFogConnectionTableRow> condition)
         {
             if (condition == null)
             {
                 throw new ArgumentNullException("condition");
             }
 
-            var result = new List<IFOGConnectionTableRow>();
+            var result = new List<IFogConnectionTableRow>();
 
             for (int i = 0; i < Count; i++)
             {
-                IFOGConnectionTableRow row = this[i];
+                IFogConnectionTableRow row = this[i];
 
                 if (condition(row))
                 {

@@ -16,12 +16,12 @@ namespace FOG.Project
 	[DebuggerDisplay("FOG = {FOGName} ESRI = {ESRIName} Index = {ESRIIndex}")]
 	internal sealed class FOGField : IFogField
 	{
-		private readonly Dictionary<string, IList<IFOGRelationship>> m_destinations;
+		private readonly Dictionary<string, IList<IFogRelationship>> m_destinations;
 		private readonly FieldDescription m_fieldDescription;
 
 		public FOGField(FieldDescription fieldDescription, IFogFields fields)
 		{
-			m_destinations = new Dictionary<string, IList<IFOGRelationship>>();
+			m_destinations = new Dictionary<string, IList<IFogRelationship>>();
 
 			m_fieldDescription = fieldDescription;
 			StructureFieldType = m_fieldDescription.StructureFieldType;
@@ -214,8 +214,8 @@ namespace FOG.Project
 		public bool IsShapeField { get; private set; }
 		public bool IsLengthField { get; private set; }
 		public bool IsAreaField { get; private set; }
-		public IFOGRelationship Origin { get; private set; }
-		public IDictionary<string, IList<IFOGRelationship>> Destinations { get { return m_destinations; } }
+		public IFogRelationship Origin { get; private set; }
+		public IDictionary<string, IList<IFogRelationship>> Destinations { get { return m_destinations; } }
 		public bool IsRequired { get; private set; }
 		public bool IsInvisible { get; private set; }
 	}

@@ -64,11 +64,11 @@ namespace FOG.Project
 			// returns; later calls clone a matching entry.
 			if (destinationField.Destinations != null && !destinationField.Destinations.ContainsKey(element.FOGName))
 			{
-				destinationField.Destinations.Add(element.FOGName, new List<IFOGRelationship>());
+				destinationField.Destinations.Add(element.FOGName, new List<IFogRelationship>());
 				return;
 			}
 
-			foreach (IFOGRelationship r in destinationField.Destinations[element.FOGName])
+			foreach (IFogRelationship r in destinationField.Destinations[element.FOGName])
 				if (r != null &&
 					r.DestinationElementName == element.FOGName &&
 					r.DestinationFieldName == field.FOGName)
@@ -89,11 +89,11 @@ namespace FOG.Project
 						structureField.Origin.OriginElementName == element.FOGName &&
 						structureField.Origin.OriginFieldName == field.FOGName)
 					{
-						IList<IFOGRelationship> list;
+						IList<IFogRelationship> list;
 
 						// Creates the list for a referring element the first time one is found.
 						if (!field.Destinations.TryGetValue(structureElement.FOGName, out list))
-							field.Destinations[structureElement.FOGName] = list = new List<IFOGRelationship>();
+							field.Destinations[structureElement.FOGName] = list = new List<IFogRelationship>();
 
 						list.Add(structureField.Origin.Clone());
 					}

@@ -11,7 +11,7 @@ namespace FOG.Project
     /// To achieve better performance it won't check if these directories exist on all of the public functions, which gets the value
     /// rather for data saving. That's why, before using accessing the data it is recommended to check if FOGProject is consistent.
     /// </summary>
-    internal sealed class FOGFileSystem : IFOGFileSystem
+    internal sealed class FOGFileSystem : IFogFileSystem
     {
         /// <summary>
         /// Every folder made by CreateSubFolder or CreateFolder is appended here so

@@ -8,14 +8,14 @@ using ESRI.ArcGIS.Geodatabase;
 namespace FOG.Project
 {
     public sealed class FOGLongitudinalSectionCollection :
-        IFOGLongitudinalSectionCollection
+        IFogLongitudinalSectionCollection
     {
         #region class private members
 
         private const string DEFAULT_NEW_SECTION_NAME = "Longitudinal section ({0})";
 
         private readonly IFogProject m_project;
-        private readonly List<IFOGLongitudinalSection> m_sections;
+        private readonly List<IFogLongitudinalSection> m_sections;
         private int m_count;
 
         #endregion
@@ -24,12 +24,12 @@ namespace FOG.Project
         public FOGLongitudinalSectionCollection(IFogProject project)
         {
             m_project = project;
-            m_sections = new List<IFOGLongitudinalSection>();
+            m_sections = new List<IFogLongitudinalSection>();
         }
 
         #endregion
 
-        #region IFOGLongitudinalSectionCollection Members
+        #region IFogLongitudinalSectionCollection Members
 
         #region public methods
 
@@ -37,9 +37,9 @@ namespace FOG.Project
         /// Adds simple new item, 
         /// but doesn`t save section to the project.
         /// </summary>
-        public IFOGLongitudinalSection Add()
+        public IFogLongitudinalSection Add()
         {
-            IFOGLongitudinalSection section = new FOGLongitudinalSection();
+            IFogLongitudinalSection section = new FOGLongitudinalSection();
             // The default name uses the current local time, for example "Longitudinal section (…)"
             // with the date and time filled in. Two sections created within the same second get
             // the same name.
@@ -56,10 +56,10 @@ namespace FOG.Project
         /// Adds new item with content object, 
         /// but doesn`t save section to the project
         /// </summary>
-        public IFOGLongitudinalSection Add(
+        public IFogLongitudinalSection Add(
             IFOGLongitudinalSectionContent sectionObject)
         {
-            IFOGLongitudinalSection section = new FOGLongitudinalSection();
+            IFogLongitudinalSection section = new FOGLongitudinalSection();
             section.Name = string.Format(DEFAULT_NEW_SECTION_NAME, DateTime.Now);
             section.SectionContent = sectionObject;
             section.IsAdded = true;
@@ -75,13 +75,13 @@ namespace FOG.Project
         /// <summary>
         /// Provides access to the section with specified identifier
         /// </summary>
-        public IFOGLongitudinalSection this[string id]
+        public IFogLongitudinalSection this[string id]
         {
             get
             {
                 // This lookup goes through the enumerator, so deleted sections are never returned.
                 // With no match, or a null ID, the result is null.
-                foreach (IFOGLongitudinalSection section in this)
+                foreach (IFogLongitudinalSection section in this)
                 {
                     if (section.ID == id)
                     {
@@ -166,7 +166,7 @@ namespace FOG.Project
                     foreach (IRow row in cursor.Rows)
                     {
                         string guid = GdbUtils.GetRowValue(row, guidFieldIndex) as string;
-                        IFOGLongitudinalSection section = new FOGLongitudinalSection(row.OID, guid);
+                        IFogLongitudinalSection section = new FOGLongitudinalSection(row.OID, guid);
                         section.Name = GdbUtils.GetRowValue(row, nameFieldIndex) as string;
                         section.Start = Convert.ToDouble(GdbUtils.GetRowValue(row, startFieldIndex));
                         section.BackgroundSectionID = GdbUtils.GetRowValue(row, backSectionGuidFieldIndex) as string;
@@ -199,7 +199,7 @@ namespace FOG.Project
                 // Save opens an edit operation only when at least one section is added, updated or
                 // deleted. With nothing pending it returns false even though nothing failed.
                 int itemPos = m_sections.FindIndex(
-                    delegate(IFOGLongitudinalSection item)
+                    delegate(IFogLongitudinalSection item)
                     {
                         return (item != null && (item.IsDeleted || item.IsAdded || item.IsUpdated));
                     });
@@ -242,8 +242,8 @@ namespace FOG.Project
                         // deletion. A section that was added and then removed before saving has no
                         // row, so it is left in the list with its deleted flag and is skipped by
                         // the insert pass.
-                        List<IFOGLongitudinalSection> itemsToRemove = m_sections.FindAll(
-                            delegate(IFOGLongitudinalSection item)
+                        List<IFogLongitudinalSection> itemsToRemove = m_sections.FindAll(
+                            delegate(IFogLongitudinalSection item)
                             {
                                 return (item != null && (item.IsDeleted && item.OID > -1));
                             });
@@ -253,7 +253,7 @@ namespace FOG.Project
                             {
                                 foreach (IRow row in cursor.Rows)
                                 {
-                                    foreach (IFOGLongitudinalSection item in itemsToRemove)
+                                    foreach (IFogLongitudinalSection item in itemsToRemove)
                                     {
                                         if (row.OID == item.OID)
                                         {
@@ -277,7 +277,7 @@ namespace FOG.Project
                         // Updates scan the whole table with one cursor and match rows to sections
                         // by OID. The cost is rows times pending sections.
                         itemsToRemove = m_sections.FindAll(
-                            delegate(IFOGLongitudinalSection item)
+                            delegate(IFogLongitudinalSection item)
                             {
                                 return (item != null && (item.IsUpdated && item.OID > -1));
                             });
@@ -287,7 +287,7 @@ namespace FOG.Project
                             {
                                 foreach (IRow row in cursor.Rows)
                                 {
-                                    foreach (IFOGLongitudinalSection item in itemsToRemove)
+                                    foreach (IFogLongitudinalSection item in itemsToRemove)
                                     {
                                         if (row.OID == item.OID)
                                         {
@@ -317,7 +317,7 @@ namespace FOG.Project
                         // Only sections with no OID yet (below 0) are inserted. A section that is
                         // both added and deleted also matches here, so it is inserted as well.
                         itemsToRemove = m_sections.FindAll(
-                            delegate(IFOGLongitudinalSection item)
+                            delegate(IFogLongitudinalSection item)
                             {
                                 return (item != null && (item.IsAdded && item.OID < 0));
                             });
@@ -329,7 +329,7 @@ namespace FOG.Project
                                 // overwritten before each InsertRow, so no value carries over from
                                 // the previous section.
                                 IRowBuffer rowBuffer = GdbUtils.CreateRowBuffer(elementTable);
-                                foreach (IFOGLongitudinalSection item in itemsToRemove)
+                                foreach (IFogLongitudinalSection item in itemsToRemove)
                                 {
                                     GdbUtils.SetRowValue(rowBuffer, guidFieldIndex, item.ID);
                                     GdbUtils.SetRowValue(rowBuffer, nameFieldIndex, item.Name);
@@ -395,13 +395,13 @@ namespace FOG.Project
 
         #endregion
         #endregion
-        #region ICollection<IFOGLongitudinalSection> Members
+        #region ICollection<IFogLongitudinalSection> Members
 
         /// <summary>
         /// Adds new item, but doesn`t add it to the project
         /// </summary>
         /// <param name="item">Item to add</param>
-        public void Add(IFOGLongitudinalSection item)
+        public void Add(IFogLongitudinalSection item)
         {
             // A section is added only if it has an ID and no equal section that is not deleted is
             // present. This keeps duplicates out, and a null or ID-less item is silently ignored.
@@ -433,7 +433,7 @@ namespace FOG.Project
         /// </summary>
         /// <param name="item">Item to test whether it is contained</param>
         /// <returns>Tests whether specified item is in the collection</returns>
-        public bool Contains(IFOGLongitudinalSection item)
+        public bool Contains(IFogLongitudinalSection item)
         {
             if (item == null)
             {
@@ -458,12 +458,12 @@ namespace FOG.Project
         /// of the elements copied from ICollection<T>. 
         /// The Array must have zero-based indexing.</param>
         /// <param name="arrayIndex">The zero-based index in array at which copying begins.</param>
-        public void CopyTo(IFOGLongitudinalSection[] array, int arrayIndex)
+        public void CopyTo(IFogLongitudinalSection[] array, int arrayIndex)
         {
             // Only sections that are not deleted are copied, so the array needs room for Count
             // elements starting at arrayIndex.
-            List<IFOGLongitudinalSection> list = m_sections.FindAll(
-                delegate(IFOGLongitudinalSection item)
+            List<IFogLongitudinalSection> list = m_sections.FindAll(
+                delegate(IFogLongitudinalSection item)
                 {
                     return (item != null && item.IsDeleted == false);
                 });
@@ -492,7 +492,7 @@ namespace FOG.Project
         /// </summary>
         /// <param name="item">Item to remove</param>
         /// <returns>true - if the item successfully removed, false - if nothing.</returns>
-        public bool Remove(IFOGLongitudinalSection item)
+        public bool Remove(IFogLongitudinalSection item)
         {
             if (item != null)
             {
@@ -509,7 +509,7 @@ namespace FOG.Project
             }
             return false;
         }
-        public IEnumerator<IFOGLongitudinalSection> GetEnumerator()
+        public IEnumerator<IFogLongitudinalSection> GetEnumerator()
         {
             return new FOGLongitudinalSectionCollectionEnumerator(m_sections);
         }
@@ -530,19 +530,19 @@ namespace FOG.Project
         /// The enumerator works on a snapshot of the sections that are not deleted at construction
         /// time. Changes made to the collection during enumeration are not seen.
         /// </summary>
-        internal struct FOGLongitudinalSectionCollectionEnumerator : IEnumerator<IFOGLongitudinalSection>
+        internal struct FOGLongitudinalSectionCollectionEnumerator : IEnumerator<IFogLongitudinalSection>
         {
-            private List<IFOGLongitudinalSection> m_sections;
-            private IFOGLongitudinalSection m_current;
+            private List<IFogLongitudinalSection> m_sections;
+            private IFogLongitudinalSection m_current;
             private int m_index;
             #region class constructors
 
             /// <summary>
             /// Default class constructor.
             /// </summary>
-            internal FOGLongitudinalSectionCollectionEnumerator(List<IFOGLongitudinalSection> sections)
+            internal FOGLongitudinalSectionCollectionEnumerator(List<IFogLongitudinalSection> sections)
             {
-                m_sections = new List<IFOGLongitudinalSection>();
+                m_sections = new List<IFogLongitudinalSection>();
                 for (int i = 0; i < sections.Count; i++)
                 {
                     if (!sections[i].IsDeleted)
@@ -556,9 +556,9 @@ namespace FOG.Project
 
             #endregion
 
-            #region IEnumerator<IFOGLongitudinalSection> Members
+            #region IEnumerator<IFogLongitudinalSection> Members
 
-            public IFOGLongitudinalSection Current
+            public IFogLongitudinalSection Current
             {
                 get { return m_current; }
             }

@@ -9,7 +9,7 @@ namespace FOG.Project
     /// Holds the fixed set of metadata fields for a stored model, each keyed by an internal name
     /// and kept in insertion order.
     /// </summary>
-    internal class FOGMetadataTableStructure : IFOGMetadataTableStructure
+    internal class FOGMetadataTableStructure : IFogMetadataTableStructure
     {
         public const string SERVER_TEXT = "Server";
         public const string EXTERNAL_TEXT = "External";

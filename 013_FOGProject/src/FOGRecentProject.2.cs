@@ -4,7 +4,7 @@ using System.IO;
 
 namespace FOG.Project
 {
-    internal class FOGRecentProject : IFOGRecentProject
+    internal class FOGRecentProject : IFogRecentProject
     {
         private FileInfo m_mxdFile;
 

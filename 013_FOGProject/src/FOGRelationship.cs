@@ -7,7 +7,7 @@ namespace FOG.Project
 	/// Relationship between an origin field and a destination field, held by names and resolved
 	/// through the structure on each access.
 	/// </summary>
-	internal sealed class FOGRelationship : IFOGRelationship
+	internal sealed class FOGRelationship : IFogRelationship
 	{
 		private IFogStructure m_structure;
 		private RelationshipDescription m_relationshipDescription;
@@ -40,7 +40,7 @@ namespace FOG.Project
 		/// Builds a new object from the same description, so the clone shares the description and
 		/// is not a deep copy.
 		/// </summary>
-		public IFOGRelationship Clone()
+		public IFogRelationship Clone()
 		{
 			return new FOGRelationship(m_structure, m_relationshipDescription);
 		}

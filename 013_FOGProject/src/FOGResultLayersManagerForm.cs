@@ -68,8 +68,8 @@ namespace FOG.Project
             {
                 // Synced first so the grid shows the table of contents as it stands now.
                 m_resultLayerManager.SynchronizeWithTOC();
-                FOGNamedListsDictionary<IFOGResultLayerInfo> aggregations = new FOGNamedListsDictionary<IFOGResultLayerInfo>();
-                foreach (IFOGResultLayerInfo layerInfo in m_resultLayerManager.ResultLayers.Values)
+                FOGNamedListsDictionary<IFogResultLayerInfo> aggregations = new FOGNamedListsDictionary<IFogResultLayerInfo>();
+                foreach (IFogResultLayerInfo layerInfo in m_resultLayerManager.ResultLayers.Values)
                 {
                     // Layers are grouped by category so that each category is listed as one block.
                     aggregations[layerInfo.LayerCategory].Add(layerInfo);
@@ -93,7 +93,7 @@ namespace FOG.Project
                         checkBoxCell.Style.SelectionBackColor = checkBoxCell.Style.SelectionForeColor = checkBoxCell.Style.ForeColor = 
                             checkBoxCell.Style.BackColor = row.InheritedStyle.BackColor;
                     }
-                    foreach (IFOGResultLayerInfo value in aggregations[aggregationName])
+                    foreach (IFogResultLayerInfo value in aggregations[aggregationName])
                     {
                         dataGrid.Rows.Add(value.Name, value.IsVisible, value.Description);
                     }

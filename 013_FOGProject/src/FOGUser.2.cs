@@ -17,7 +17,7 @@ namespace FOG.Project
 
 		private FileInfo m_xmlFile;
 		private XmlSerializer m_serializer = null;
-        private IFOGUserSettings m_userSettings = null;
+        private IFogUserSettings m_userSettings = null;
         private IFOGRecentProjects m_recentProjects = null;
         private Boolean m_initialized = false;
 
@@ -47,7 +47,7 @@ namespace FOG.Project
         /// Loads the file on first access. After a failed load the settings are null, and since the
         /// flag is already set no later access retries.
         /// </summary>
-        public IFOGUserSettings Settings
+        public IFogUserSettings Settings
         {
             get 
             {
@@ -84,7 +84,7 @@ namespace FOG.Project
                     }
                     using (TextReader reader = new StreamReader(m_xmlFile.FullName))
                     {
-                        m_userSettings = m_serializer.Deserialize(reader) as IFOGUserSettings;
+                        m_userSettings = m_serializer.Deserialize(reader) as IFogUserSettings;
                         reader.Close();
                     }
                     m_recentProjects = new FOGRecentProjects(this);

@@ -189,9 +189,9 @@ namespace FOG.Project
             get { return m_associatedGroupNames; }
         }
 
-        public IFOGGroupObjectNamesList GetAssociatedNames(IFOGGroupObjectNamesList inputObjectNames, string associatedGroupName)
+        public IFogGroupObjectNamesList GetAssociatedNames(IFogGroupObjectNamesList inputObjectNames, string associatedGroupName)
         {
-            IFOGGroupObjectNamesList resultantObjects = new FogGroupObjectNamesList();
+            IFogGroupObjectNamesList resultantObjects = new FogGroupObjectNamesList();
             var resultantRegistryById = new Dictionary<int, int>();
 
             if(!ValidateInputNameList(inputObjectNames))
@@ -245,10 +245,10 @@ namespace FOG.Project
             return resultantObjects;
         }
 
-        public IDictionary<IFOGObjectName, IFOGGroupObjectNamesList> GetAssociatedNamesByInput(
-            IFOGGroupObjectNamesList inputObjectNames, string associatedGroupName, out IFOGGroupObjectNamesList unsortedResultantObject)
+        public IDictionary<IFOGObjectName, IFogGroupObjectNamesList> GetAssociatedNamesByInput(
+            IFogGroupObjectNamesList inputObjectNames, string associatedGroupName, out IFogGroupObjectNamesList unsortedResultantObject)
         {
-            var correspondingNamesByInputName = new Dictionary<IFOGObjectName, IFOGGroupObjectNamesList>();
+            var correspondingNamesByInputName = new Dictionary<IFOGObjectName, IFogGroupObjectNamesList>();
             unsortedResultantObject = new FogGroupObjectNamesList();
             var inTempResultRegistryById = new Dictionary<int, int>();
 
@@ -281,11 +281,11 @@ namespace FOG.Project
                 }
                 else
                 {
-                    IFOGGroupObjectNamesList associatedNames;
+                    IFogGroupObjectNamesList associatedNames;
                     var namesByInputNamesFromTail = GetAssociatedNamesByInput(inputObjectNames, tail, out associatedNames);
                     foreach (var currentPair in namesByInputNamesFromTail)
                     {
-                        IFOGGroupObjectNamesList withCollections;
+                        IFogGroupObjectNamesList withCollections;
                         if (!correspondingNamesByInputName.TryGetValue(currentPair.Key, out withCollections))
                             correspondingNamesByInputName[currentPair.Key] = withCollections = new FogGroupObjectNamesList();
                         withCollections.Add(currentPair.Value);
@@ -305,7 +305,7 @@ namespace FOG.Project
 
                 // each input name can have few link ids (several different field links to associated group names)
                 var linkIdsByInputNames = new Dictionary<IFOGObjectName, List<string>>();
-                var tempAssociationByLinkIds = new Dictionary<string, IFOGGroupObjectNamesList>();
+                var tempAssociationByLinkIds = new Dictionary<string, IFogGroupObjectNamesList>();
                 for (int i = 0; i < associatedDesc.FieldAssociationsCount; i++)
                 {
                     string associatedFromFieldFOGName = associatedDesc.GetField(i);
@@ -320,7 +320,7 @@ namespace FOG.Project
                         associatedToFieldFOGName, inTempResultRegistryById, tempAssociationByLinkIds);
                 }
 
-                var currentResultByInputNames = new Dictionary<IFOGObjectName, IFOGGroupObjectNamesList>();
+                var currentResultByInputNames = new Dictionary<IFOGObjectName, IFogGroupObjectNamesList>();
                 // Links inputs to results through link ids: input → ids read from the from-field →
                 // associated rows whose to-field holds that id. Inputs with no match get no entry
                 // in the dictionary.
@@ -330,7 +330,7 @@ namespace FOG.Project
                     List<string> currentLinkIds = linkIdsByInputNames[currentInputName];
                     foreach (string currentLinkId in currentLinkIds)
                     {
-                        IFOGGroupObjectNamesList associatedWithLink;
+                        IFogGroupObjectNamesList associatedWithLink;
                         if (tempAssociationByLinkIds.TryGetValue(currentLinkId, out associatedWithLink))
                             currentResultByLinkIds.Add(associatedWithLink);
                     }
@@ -343,7 +343,7 @@ namespace FOG.Project
                 // tail's flat result.
                 if (!string.IsNullOrEmpty(tail) && unsortedResultantObject.Count > 0)
                 {
-                    IFOGGroupObjectNamesList associatedNames;
+                    IFogGroupObjectNamesList associatedNames;
                     var namesByInputNamesFromTail = associatedElement.FOGObjectGroup.GetAssociatedNamesByInput(
                         unsortedResultantObject, tail, out associatedNames);
 
@@ -351,10 +351,10 @@ namespace FOG.Project
                     foreach (var currentPair in currentResultByInputNames)
                     {
                         var currentCombinedTreeForInputName = new FogGroupObjectNamesList();
-                        IFOGGroupObjectNamesList directAssociates = currentPair.Value;
+                        IFogGroupObjectNamesList directAssociates = currentPair.Value;
                         foreach (IFOGObjectName directAssociate in directAssociates)
                         {
-                            IFOGGroupObjectNamesList associatesFromTail;
+                            IFogGroupObjectNamesList associatesFromTail;
                             if (namesByInputNamesFromTail.TryGetValue(directAssociate, out associatesFromTail))
                                 currentCombinedTreeForInputName.Add(associatesFromTail);
                         }
@@ -369,7 +369,7 @@ namespace FOG.Project
             return correspondingNamesByInputName;
         }
 
-        private bool ValidateInputNameList(IFOGGroupObjectNamesList inputObjectNames)
+        private bool ValidateInputNameList(IFogGroupObjectNamesList inputObjectNames)
         {
             if (inputObjectNames.Count == 0)
                 return false;
@@ -381,9 +381,9 @@ namespace FOG.Project
             return true;
         }
 
-        private static void CollectAssociatedNames(IFOGGroupObjectNamesList resultantObjects, IEnumerable<string> currentLinkIds, IFogElement associatedElement,
+        private static void CollectAssociatedNames(IFogGroupObjectNamesList resultantObjects, IEnumerable<string> currentLinkIds, IFogElement associatedElement,
             string associatedToFieldFOGName, IDictionary<int, int> resultantRegistryById,
-            IDictionary<string, IFOGGroupObjectNamesList> associatedNamesByLinkId)
+            IDictionary<string, IFogGroupObjectNamesList> associatedNamesByLinkId)
         {
             string associatedElementIDFieldName = associatedElement.Fields.IDFieldName;
             bool isStringAssociatedField = associatedElement.Fields.FindESRIField(associatedToFieldFOGName).Type ==
@@ -439,7 +439,7 @@ namespace FOG.Project
 
                         if (associatedNamesByLinkId != null)
                         {
-                            IFOGGroupObjectNamesList group;
+                            IFogGroupObjectNamesList group;
                             if (!associatedNamesByLinkId.TryGetValue(linkFieldValue, out group))
                                 associatedNamesByLinkId[linkFieldValue] = group = new FogGroupObjectNamesList();
                             if (!@group.Contains(currentName))
@@ -450,7 +450,7 @@ namespace FOG.Project
             }
         }
 
-        private static IEnumerable<string> CollectFromIdsForAssociation(IFOGGroupObjectNamesList inputObjectNames,
+        private static IEnumerable<string> CollectFromIdsForAssociation(IFogGroupObjectNamesList inputObjectNames,
             IFogElement currentElement, string associatedFromFieldFOGName,
                                     IDictionary<IFOGObjectName, List<string>> fromIdsByNames)
         {
@@ -536,7 +536,7 @@ namespace FOG.Project
         }
 
 
-        public IFOGObjectNameSelection GetAllParentNames(IFOGGroupObjectNamesList inputObjectNames, bool recursive)
+        public IFOGObjectNameSelection GetAllParentNames(IFogGroupObjectNamesList inputObjectNames, bool recursive)
         {
             IFOGObjectNameSelection parentNames = new FOGObjectNameSelection();
 
@@ -551,7 +551,7 @@ namespace FOG.Project
 
             foreach (string groupName in directParentNames.GroupNames)
             {
-                IFOGGroupObjectNamesList subNames = directParentNames.GetAllFromGroup(groupName);
+                IFogGroupObjectNamesList subNames = directParentNames.GetAllFromGroup(groupName);
                 // Recursion ends only when a level finds no parents, so a cycle of BelongsTo links
                 // would not end.
                 IFOGObjectNameSelection subParentNames = GroupFactory.GetGroup(groupName).GetAllParentNames(subNames, true);
@@ -560,7 +560,7 @@ namespace FOG.Project
             return parentNames;
         }
 
-        public IFOGObjectNameSelection GetAllAssociatedNamesOfType(IFOGGroupObjectNamesList inputObjectNames,
+        public IFOGObjectNameSelection GetAllAssociatedNamesOfType(IFogGroupObjectNamesList inputObjectNames,
             fogGroupAssociationType associationType)
         {
             IFOGObjectNameSelection allAssociatedNames = new FOGObjectNameSelection();
@@ -568,7 +568,7 @@ namespace FOG.Project
             {
                 if (associatedDescr.AssociatedType == associationType)
                 {
-                    IFOGGroupObjectNamesList associatedNames = GetAssociatedNames(inputObjectNames,
+                    IFogGroupObjectNamesList associatedNames = GetAssociatedNames(inputObjectNames,
                         associatedDescr.GroupName);
                     foreach (IFOGObjectName associatedName in associatedNames)
                     {
@@ -579,7 +579,7 @@ namespace FOG.Project
             return allAssociatedNames;
         }
 
-        public IFOGObjectNameSelection GetAllDependentNames(IFOGGroupObjectNamesList inputObjectNames, bool recursive)
+        public IFOGObjectNameSelection GetAllDependentNames(IFogGroupObjectNamesList inputObjectNames, bool recursive)
         {
             IFOGObjectNameSelection childrenNames = new FOGObjectNameSelection();
 
@@ -592,7 +592,7 @@ namespace FOG.Project
 
             foreach (string groupName in directChildrenNames.GroupNames)
             {
-                IFOGGroupObjectNamesList subNames = directChildrenNames.GetAllFromGroup(groupName);
+                IFogGroupObjectNamesList subNames = directChildrenNames.GetAllFromGroup(groupName);
                 // Like the parent walk, this only ends when a level finds no dependents.
                 IFOGObjectNameSelection subChildrenNames = GroupFactory.GetGroup(groupName).GetAllDependentNames(subNames, true);
                 childrenNames.Include(subChildrenNames);
@@ -874,7 +874,7 @@ namespace FOG.Project
             {
                 m_objects.Remove(objectToDelete);
                 DeleteGraphic(objectToDelete);
-                IFOGGroupObjectNamesList tempList = new FogGroupObjectNamesList();
+                IFogGroupObjectNamesList tempList = new FogGroupObjectNamesList();
                 tempList.Add(objectToDelete.FullName);
                 OnAfterJustCreatedObjectDelete(tempList);
             }
@@ -919,7 +919,7 @@ namespace FOG.Project
             }
         }
 
-        public void AssignValuesTo(IFOGGroupObjectNamesList inputObjectNames, string propertyName, object propertyValue)
+        public void AssignValuesTo(IFogGroupObjectNamesList inputObjectNames, string propertyName, object propertyValue)
         {
             int fieldIndex = m_element.Fields.FindESRIIndex(propertyName);
             // Fields found in the table are written in one update cursor pass. Otherwise the value
@@ -957,7 +957,7 @@ namespace FOG.Project
             }
         }
 
-        public void AssignGeometryTo(IFOGGroupObjectNamesList inputObjectNames, ESRI.ArcGIS.Geometry.IGeometry geometry)
+        public void AssignGeometryTo(IFogGroupObjectNamesList inputObjectNames, ESRI.ArcGIS.Geometry.IGeometry geometry)
         {
             if (m_element.ESRIFeatureClass == null)
             {
@@ -1080,13 +1080,13 @@ namespace FOG.Project
                 }
 
                 // not found in local storage - so, it's better to erase dependent values as well
-                IFOGGroupObjectNamesList childNames = new FogGroupObjectNamesList {objectName};
+                IFogGroupObjectNamesList childNames = new FogGroupObjectNamesList {objectName};
                 IFOGObjectNameSelection allNamesToDelete
                     = GetAllDependentNames(childNames, true);
                 allNamesToDelete.Add(objectName);
                 foreach (string groupName in allNamesToDelete.GroupNames)
                 {
-                    IFOGGroupObjectNamesList namesToDelete = allNamesToDelete.GetAllFromGroup(groupName);
+                    IFogGroupObjectNamesList namesToDelete = allNamesToDelete.GetAllFromGroup(groupName);
                     GroupFactory.GetGroup(groupName).DeleteObjectsWithoutAssociation(namesToDelete);
                 }
                 return true;
@@ -1098,7 +1098,7 @@ namespace FOG.Project
         }
 
         // delete from database
-        public bool DeleteObjectsWithoutAssociation(IFOGGroupObjectNamesList objectNamesToDelete)
+        public bool DeleteObjectsWithoutAssociation(IFogGroupObjectNamesList objectNamesToDelete)
         {
             OnBeforeDelete(objectNamesToDelete);
 
@@ -1128,16 +1128,16 @@ namespace FOG.Project
             return true;
         }
 
-        protected virtual void OnBeforeDelete(IFOGGroupObjectNamesList objectNamesToDelete)
+        protected virtual void OnBeforeDelete(IFogGroupObjectNamesList objectNamesToDelete)
         {
 
         }
-        protected virtual void OnAfterDelete(IFOGGroupObjectNamesList objectNamesToDelete)
+        protected virtual void OnAfterDelete(IFogGroupObjectNamesList objectNamesToDelete)
         {
 
         }
 
-        protected virtual void OnAfterJustCreatedObjectDelete(IFOGGroupObjectNamesList objectNamesToDelete)
+        protected virtual void OnAfterJustCreatedObjectDelete(IFogGroupObjectNamesList objectNamesToDelete)
         {
 
         }
@@ -1300,7 +1300,7 @@ namespace FOG.Project
         // Provide the names objects in the given array of names that have OID and don't have ID or have
         //   ID and don't have OID with the missing data.
         // Note that objectNames contains objects from this group exclusively. 
-        public void ComplementObjectNames(IFOGGroupObjectNamesList objectNames, bool completeOID, bool completeID)
+        public void ComplementObjectNames(IFogGroupObjectNamesList objectNames, bool completeOID, bool completeID)
         {
             string strOIDField = m_element.Fields.OIDFieldName;
             string strIDField = m_element.Fields.FindESRIName(m_element.Fields.IDFieldName);
@@ -1392,7 +1392,7 @@ namespace FOG.Project
             }
         }
 
-        protected static string MakeWhereClauseForObjectNames(IFOGGroupObjectNamesList objectNames, IFogElement correspondingElement, bool idSearchOnly)
+        protected static string MakeWhereClauseForObjectNames(IFogGroupObjectNamesList objectNames, IFogElement correspondingElement, bool idSearchOnly)
         {
             return objectNames.MakeWhereClauseForObjectNames(idSearchOnly);
         }
@@ -1428,17 +1428,17 @@ namespace FOG.Project
             return strWhere;
         }
 
-        protected static void SetParentsPropertyToValue(IFOGGroupObjectNamesList objectNamesToDelete, string propertyName, object propertyValue)
+        protected static void SetParentsPropertyToValue(IFogGroupObjectNamesList objectNamesToDelete, string propertyName, object propertyValue)
         {
             // All names are taken to share the first name's group. An empty list throws here.
             IFogObjectGroup thisGroup = objectNamesToDelete[0].ParentGroup;
             IFogObjectGroup parentGroup = thisGroup.GroupFactory.GetGroup(thisGroup.ParentGroupName);
-            IFOGGroupObjectNamesList propertyHolders = thisGroup.GetAssociatedNames(objectNamesToDelete,
+            IFogGroupObjectNamesList propertyHolders = thisGroup.GetAssociatedNames(objectNamesToDelete,
                                                                                     thisGroup.ParentGroupName);
             parentGroup.AssignValuesTo(propertyHolders, propertyName, propertyValue);
         }
 
-        protected bool AreParentsOfGroup(IFOGGroupObjectNamesList childrenObjectNames, string groupName)
+        protected bool AreParentsOfGroup(IFogGroupObjectNamesList childrenObjectNames, string groupName)
         {
             if(childrenObjectNames == null || childrenObjectNames.Count == 0)
                 return false;

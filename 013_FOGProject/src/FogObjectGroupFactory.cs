@@ -15,7 +15,7 @@ namespace FOG.Project
 	///This is the mother of all group factories. There is no feature to update
 	///summary values (such as upstream catchment area, etc).
 	///</summary>
-	public abstract class FogObjectGroupFactory : IFogObjectGroupFactory, IDisposable, IFOGObjectGroupFactoryEvents
+	public abstract class FogObjectGroupFactory : IFogObjectGroupFactory, IDisposable, IFogObjectGroupFactoryEvents
 	{
 		protected abstract IFogDatasetRowsUpdater InstantiateDatasetRowsUpdater();
 		protected IFogDatasetRowsUpdater DatasetRowsUpdater { get; set; }

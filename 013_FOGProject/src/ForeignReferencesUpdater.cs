@@ -129,7 +129,7 @@ namespace FOG.Project
 
 				foreach (IFogField field in otherElement.Fields)
 				{
-					IFOGRelationship origin = field.Origin;
+					IFogRelationship origin = field.Origin;
 
 					// The origin element is compared by reference, so a referring field counts
 					// only when its origin resolves to this same object.

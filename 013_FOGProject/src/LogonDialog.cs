@@ -377,10 +377,10 @@ namespace FOG.Project {
                 recentProjectListView.BeginUpdate();
                 recentProjectListView.Items.Clear();
 
-                IFOGRecentProject[] recentProjects = user.RecentProjects.GetAllProjects();
+                IFogRecentProject[] recentProjects = user.RecentProjects.GetAllProjects();
                 if (recentProjects != null && recentProjects.Length > 0) {
                     for (int i = recentProjects.Length - 1; i >= 0; i--) {
-                        IFOGRecentProject project = recentProjects[i];
+                        IFogRecentProject project = recentProjects[i];
                         // When workspaceName is the empty string, StartsWith matches every path,
                         // so all existing projects are listed.
                         if (project.Exists && project.MxdFilePath.StartsWith(workspaceName, StringComparison.CurrentCultureIgnoreCase)) {

@@ -137,7 +137,7 @@ namespace FOG.Project
 				if (objectGroup != null && 
 					faceIdIndex > -1)
 				{
-					IFOGGroupObjectNamesList objects = new FogGroupObjectNamesList();
+					IFogGroupObjectNamesList objects = new FogGroupObjectNamesList();
 					// A copy is projected so the filter geometry is in the element's own spatial
 					// reference without changing the original again.
 					IGeometry selectionCopy = GeometryUtils.CreateCopy(selection);

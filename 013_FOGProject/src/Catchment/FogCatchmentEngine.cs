@@ -230,7 +230,7 @@ namespace FOG.Project.Catchment
         /// ID, then marks every connection row of those catchments as unassigned; the rows
         /// themselves are left in place and are removed by OnAfterCatchmentsDeleted.
         /// </summary>
-        public virtual void DeleteCatchments(IFOGGroupObjectNamesList names)
+        public virtual void DeleteCatchments(IFogGroupObjectNamesList names)
         {
             try
             {
@@ -281,7 +281,7 @@ namespace FOG.Project.Catchment
                                                                             select objName.ID);
                         IFogConnectionTableRowCollection rowCollection = GetConnectionTableRows(connectionTableQuery);
 
-                        foreach (IFOGConnectionTableRow r in rowCollection)
+                        foreach (IFogConnectionTableRow r in rowCollection)
                         {
                             r.Assigned = false;
                         }
@@ -304,7 +304,7 @@ namespace FOG.Project.Catchment
         /// Removes connection table rows whose catchment ID is among the deleted names; runs after
         /// deletion, so names are completed by ID only, as OIDs may no longer resolve.
         /// </summary>
-        public virtual void OnAfterCatchmentsDeleted(IFOGGroupObjectNamesList deletedNames)
+        public virtual void OnAfterCatchmentsDeleted(IFogGroupObjectNamesList deletedNames)
         {
             try
             {
@@ -718,7 +718,7 @@ namespace FOG.Project.Catchment
             {
                 if (connectionPointID != null)
                 {
-                    IFOGGroupObjectNamesList conPointNames = new FogGroupObjectNamesList();
+                    IFogGroupObjectNamesList conPointNames = new FogGroupObjectNamesList();
                     IFogElement connectionPointElement = Structure[StructureConstants.ConnectionPoints.ELEMENT_NAME];
                     IFogObjectGroup connectionPintGroup = connectionPointElement.FOGObjectGroup;
                     IFogField idField = connectionPointElement.Fields.FaceIDField;
@@ -749,7 +749,7 @@ namespace FOG.Project.Catchment
         {
             if (connectionPointName != null)
             {
-                IFOGGroupObjectNamesList names = new FogGroupObjectNamesList { connectionPointName };
+                IFogGroupObjectNamesList names = new FogGroupObjectNamesList { connectionPointName };
 
                 return DeleteConnectionPoints(names, parameters);
             }
@@ -759,7 +759,7 @@ namespace FOG.Project.Catchment
             }
         }
 
-        public bool DeleteConnectionPoints(IFOGGroupObjectNamesList names)
+        public bool DeleteConnectionPoints(IFogGroupObjectNamesList names)
         {
             return DeleteConnectionPoints(names, null);
         }
@@ -769,7 +769,7 @@ namespace FOG.Project.Catchment
         /// rows are removed later by OnAfterConnectionPointsDeleted. A null list counts as success,
         /// and any exception is swallowed and returns false.
         /// </summary>
-        public bool DeleteConnectionPoints(IFOGGroupObjectNamesList names, IFogConnectionPointConstructionParameters parameters)
+        public bool DeleteConnectionPoints(IFogGroupObjectNamesList names, IFogConnectionPointConstructionParameters parameters)
         {
             try
             {
@@ -804,7 +804,7 @@ namespace FOG.Project.Catchment
                                                                         select objName.ID);
                     IFogConnectionTableRowCollection rowCollection = GetConnectionTableRows(connectionTableQuery);
 
-                    foreach (IFOGConnectionTableRow r in rowCollection)
+                    foreach (IFogConnectionTableRow r in rowCollection)
                     {
                         r.Assigned = false;
                     }
@@ -827,7 +827,7 @@ namespace FOG.Project.Catchment
             return false;
         }
 
-        protected virtual bool DeleteConnectionPointsInternal(IFOGGroupObjectNamesList conPointNames)
+        protected virtual bool DeleteConnectionPointsInternal(IFogGroupObjectNamesList conPointNames)
         {
             return true;
         }
@@ -836,7 +836,7 @@ namespace FOG.Project.Catchment
         /// Deletes connection table rows whose connection point ID is among the deleted names,
         /// scanning the whole table; completion fills IDs only since the features are already gone.
         /// </summary>
-        public virtual void OnAfterConnectionPointsDeleted(IFOGGroupObjectNamesList deletedNames)
+        public virtual void OnAfterConnectionPointsDeleted(IFogGroupObjectNamesList deletedNames)
         {
             if (deletedNames == null
                 || deletedNames.Count == 0)

@@ -16,24 +16,24 @@ namespace FOG.Project.Network
 	/// Holds the manholes and pipes of one path; the lists start empty and can be filled but not
 	/// replaced.
 	/// </summary>
-	internal sealed class FOGNetworkPath : IFOGNetworkPath
+	internal sealed class FOGNetworkPath : IFogNetworkPath
 	{
 		#region Constructors
 		public FOGNetworkPath()
 		{
-			Manholes = new List<IFOGNetworkPathManhole>();
-			Pipes = new List<IFOGNetworkPathPipe>();
+			Manholes = new List<IFogNetworkPathManhole>();
+			Pipes = new List<IFogNetworkPathPipe>();
 		}
 		#endregion
 
 		#region Properties
 
-		public IList<IFOGNetworkPathManhole> Manholes
+		public IList<IFogNetworkPathManhole> Manholes
 		{
 			get;
 			private set;
 		}
-		public IList<IFOGNetworkPathPipe> Pipes
+		public IList<IFogNetworkPathPipe> Pipes
 		{
 			get;
 			private set;
@@ -41,7 +41,7 @@ namespace FOG.Project.Network
 		#endregion
 	}
 
-	internal sealed class FOGBaseNetworkPathManhole : NetworkManhole, IFOGNetworkPathManhole
+	internal sealed class FOGBaseNetworkPathManhole : NetworkManhole, IFogNetworkPathManhole
 	{
 		#region Constructors
 		public FOGBaseNetworkPathManhole(string id, int oid)
@@ -52,9 +52,9 @@ namespace FOG.Project.Network
 		}
 		#endregion
 
-		#region IFOGNetworkPathManhole Members
+		#region IFogNetworkPathManhole Members
 
-		public IFOGNetworkPathStructureArray Structures
+		public IFogNetworkPathStructureArray Structures
 		{
 			get;
 			private set;
@@ -69,7 +69,7 @@ namespace FOG.Project.Network
 		#endregion
 	}
 
-	internal sealed class FOGBaseNetworkPathPipe : NetworkPipe, IFOGNetworkPathPipe
+	internal sealed class FOGBaseNetworkPathPipe : NetworkPipe, IFogNetworkPathPipe
 	{
 		#region Constructors
 		public FOGBaseNetworkPathPipe(string id, int oid, string fromManholeId, string toManholeId)
@@ -79,9 +79,9 @@ namespace FOG.Project.Network
 		}
 		#endregion
 
-		#region IFOGNetworkPathPipe Members
+		#region IFogNetworkPathPipe Members
 
-		public IFOGNetworkPathStructureArray Structures
+		public IFogNetworkPathStructureArray Structures
 		{
 			get;
 			private set;
@@ -113,7 +113,7 @@ namespace FOG.Project.Network
 	/// <summary>
 	/// Holds a structure's id, object id and type text, with an optional row.
 	/// </summary>
-	internal sealed class FOGBaseNetworkPathStructure : IFOGNetworkPathStructure
+	internal sealed class FOGBaseNetworkPathStructure : IFogNetworkPathStructure
 	{
 		#region Constructors
 		public FOGBaseNetworkPathStructure(string id, int oid, string structureType)
@@ -124,7 +124,7 @@ namespace FOG.Project.Network
 		}
 		#endregion
 
-		#region IFOGNetworkPathStructure Members
+		#region IFogNetworkPathStructure Members
 
 		public string ID
 		{

@@ -21,7 +21,7 @@ namespace FOG.Project.Network
         /// The first and last manholes of the path are never copied; a path with fewer than three
         /// manholes inserts nothing, though its pipes are still queried and rewritten.
         /// </summary>
-        public void DuplicateManholes(IFOGNetworkPath pathSelection)
+        public void DuplicateManholes(IFogNetworkPath pathSelection)
         {
             FogWorkspaceEditingOperation ws = null;
             try
@@ -69,9 +69,9 @@ namespace FOG.Project.Network
                     for (int i = 1; i < pathSelection.Manholes.Count - 1; i++)
                     {
                         // we are processing only intermediary manholes, (those at index 0 and last can't be missing by definition
-                        IFOGNetworkPathManhole manhole = pathSelection.Manholes[i];
-                        IFOGNetworkPathPipe from = pathSelection.Pipes[i - 1];
-                        IFOGNetworkPathPipe to = pathSelection.Pipes[i];
+                        IFogNetworkPathManhole manhole = pathSelection.Manholes[i];
+                        IFogNetworkPathPipe from = pathSelection.Pipes[i - 1];
+                        IFogNetworkPathPipe to = pathSelection.Pipes[i];
                         if (!(manhole is IFogRowAssociated) || ((IFogRowAssociated)manhole).Row == null
                             || !(to is IFogRowAssociated) || ((IFogRowAssociated)to).Row == null
                             || !(from is IFogRowAssociated) || ((IFogRowAssociated)from).Row == null)
@@ -120,7 +120,7 @@ namespace FOG.Project.Network
                 string pipeQueryStringRest = string.Empty;
                 for (int i = 0; i < pathSelection.Pipes.Count; i++)
                 {
-                    IFOGNetworkPathPipe pipe = pathSelection.Pipes[i];
+                    IFogNetworkPathPipe pipe = pathSelection.Pipes[i];
                     if (!(pipe is IFogRowProvider) || ((IFogRowProvider)pipe).Row == null)
                     {
                         throw new Exception("Input data must be associated with feature/row data");

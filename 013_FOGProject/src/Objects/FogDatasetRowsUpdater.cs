@@ -463,7 +463,7 @@ namespace FOG.Project.Objects
 
             var originalShape = ((IFeature)manholeOrPipeRow).Shape;
 
-            IFOGGroupObjectNamesList structureObjectNames = new FogGroupObjectNamesList()
+            IFogGroupObjectNamesList structureObjectNames = new FogGroupObjectNamesList()
                                                                 {
                                                                     new FOGObjectName(faceId, manholeOrPipeRow.OID, element.FOGObjectGroup)
                                                                 };
@@ -475,7 +475,7 @@ namespace FOG.Project.Objects
                     continue;
                 }
                 var associatedObjectGroup = Structure.ObjectGroupFactory.GetGroup(associatedGroupDescription.GroupName);
-                IFOGGroupObjectNamesList associatedNames = element.FOGObjectGroup.GetAssociatedNames(structureObjectNames, associatedGroupDescription.GroupName);
+                IFogGroupObjectNamesList associatedNames = element.FOGObjectGroup.GetAssociatedNames(structureObjectNames, associatedGroupDescription.GroupName);
                 if (associatedNames.Count == 0)
                 {
                     continue;

@@ -63,9 +63,9 @@ namespace FOG.Project.Structure
 
             // Destinations is a dictionary of lists, and only its values are flattened; the keys
             // are not kept.
-            foreach (IList<IFOGRelationship> destinationRelationships in field.Destinations.Values)
+            foreach (IList<IFogRelationship> destinationRelationships in field.Destinations.Values)
             {
-                foreach (IFOGRelationship destinationRelationship in destinationRelationships)
+                foreach (IFogRelationship destinationRelationship in destinationRelationships)
                 {
                     result.AddDestinationRelationship(ToDescription(destinationRelationship));
                 }
@@ -74,7 +74,7 @@ namespace FOG.Project.Structure
             return result;
         }
 
-        private RelationshipDescription ToDescription(IFOGRelationship relationship)
+        private RelationshipDescription ToDescription(IFogRelationship relationship)
         {
             if (relationship == null)
             {

@@ -34,16 +34,16 @@ namespace FOG.Extension
   {
     #region Class Internals
 
-    private IFOGButtonManager m_buttonManager;
+    private IFogButtonManager m_buttonManager;
     private IFogProjectRepository m_projectRepository;
     private IFogConfigurationManager m_configurationManager;
     private IApplication m_application;
     private IFogDocumentEvents m_documentEvents;
-    private IFOGActiveViewEvents m_activeViewEvents;
+    private IFogActiveViewEvents m_activeViewEvents;
     private esriExtensionState m_extState = esriExtensionState.esriESDisabled;
     private bool m_enabled;
     private bool m_initialized;
-    private IFOGVisualizer m_visualizer;
+    private IFogVisualizer m_visualizer;
     private IFogSettingsManager m_defaultSettingsManager;
     private IFogProfileManager m_profileManager;
     private IFogApplication m_fogApplication;
@@ -759,14 +759,14 @@ namespace FOG.Extension
       get { return m_enabled ? m_documentEvents : null; }
     }
 
-    public IFOGActiveViewEvents ActiveViewEvents
+    public IFogActiveViewEvents ActiveViewEvents
     {
       get { return m_activeViewEvents; }
     }
 
     public IFogProjectEditingContext Editor { get; private set; }
 
-    IFOGButtonManager IBelnoTra.ButtonManager
+    IFogButtonManager IBelnoTra.ButtonManager
     {
       get { return m_buttonManager; }
     }
@@ -786,7 +786,7 @@ namespace FOG.Extension
       get { return m_enabled ? m_projectRepository : null; }
     }
 
-    public IFOGVisualizer Visualizer
+    public IFogVisualizer Visualizer
     {
       get { return m_visualizer; }
     }

@@ -49,7 +49,7 @@ namespace FOG.Project.ExportImport.ResultLayers
 			
 		}
 		#endregion
-		#region IFOGResultLayerInfo Members
+		#region IFogResultLayerInfo Members
 		/// <summary>
 		/// The result layers name
 		/// </summary>

@@ -87,7 +87,7 @@ namespace FOG.Extension.Catchment
                 catchmentQuery = null;
                 //step 13 getting ID-column, seeking for marked items
                 string connName = FOG.Interfaces.StructureConstants.ConnectionPoints.ELEMENT_NAME;
-                IFOGGroupObjectNamesList list = new FOG.Project.FogGroupObjectNamesList();
+                IFogGroupObjectNamesList list = new FOG.Project.FogGroupObjectNamesList();
                 IFogElement elem1 = CurrentProject.Structure[connName];
 
                 var layer = elem1.ESRIFeatureLayer;

@@ -53,10 +53,10 @@ namespace FOG.Extension.Network
         /// Returns names of pipes that intersect the selection and have a non-empty ID; the list is
         /// empty if the layer is missing or anything fails.
         /// </summary>
-        protected virtual IFOGGroupObjectNamesList FindSelectedPipes(
+        protected virtual IFogGroupObjectNamesList FindSelectedPipes(
             IGeometry selection)
         {
-            IFOGGroupObjectNamesList result = new FogGroupObjectNamesList();
+            IFogGroupObjectNamesList result = new FogGroupObjectNamesList();
 
             IFogElement pipesLayer = this.CurrentProject.Structure[StructureConstants.Pipes.ELEMENT_NAME];
             if (pipesLayer != null)
@@ -177,7 +177,7 @@ namespace FOG.Extension.Network
                 GeometryUtils.Calibrate(selection, this.CurrentProject.Structure[StructureConstants.Pipes.ELEMENT_NAME].ESRISpatialReference);
                         
                 // This is a kind of identify by spatial selection
-                IFOGGroupObjectNamesList pipeNames = this.FindSelectedPipes(selection);
+                IFogGroupObjectNamesList pipeNames = this.FindSelectedPipes(selection);
                 // No pipe gives a warning, one pipe is used directly, and several pipes let the
                 // user choose in a dialog.
                 if (pipeNames.Count == 0)

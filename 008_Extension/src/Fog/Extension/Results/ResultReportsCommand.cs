@@ -59,11 +59,11 @@ namespace FOG.Extension.Results
             {
                 // Only the reports the user selects are returned; an empty list means nothing
                 // runs.
-                IList<IFOGResultReport> commands = CurrentProject.Structure.Simulation.ResultManager.ResultReportsManager.SelectReportsToMake();
+                IList<IFogResultReport> commands = CurrentProject.Structure.Simulation.ResultManager.ResultReportsManager.SelectReportsToMake();
 
                 // Reports execute in list order, and an exception from one stops the ones after
                 // it.
-                foreach (IFOGResultReport command in commands)
+                foreach (IFogResultReport command in commands)
                 {
                     command.Execute();
                 }

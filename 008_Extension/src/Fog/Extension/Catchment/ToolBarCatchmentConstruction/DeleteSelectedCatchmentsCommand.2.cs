@@ -196,11 +196,11 @@ namespace FOG.Extension.Catchment.ToolBarCatchmentConstruction
 
             // Private Static Methods (1) 
 
-            private static IFOGGroupObjectNamesList CollectSelectedItemNames(IFogElement areaElement)
+            private static IFogGroupObjectNamesList CollectSelectedItemNames(IFogElement areaElement)
             {
                 IFeatureLayer afl = areaElement.ESRIFeatureLayer;
                 IFogObjectGroup group = areaElement.FOGObjectGroup;
-                IFOGGroupObjectNamesList list = new FogGroupObjectNamesList();
+                IFogGroupObjectNamesList list = new FogGroupObjectNamesList();
 
                 // Only the ID field is fetched. Each selected row becomes a name paired with its
                 // OID, and the pair is what the delete acts on.

@@ -57,7 +57,7 @@ namespace FOG.Extension.Network.Design
                 // into a network path.
                 CurrentProject.Structure.ObjectGroupFactory.DisposeAllFogObjects();
             }
-            IFOGNetworkPath network;
+            IFogNetworkPath network;
             try
             {
                 network = CurrentProject.Structure.Network.CollectSelectionToNetworkPath(null, false);

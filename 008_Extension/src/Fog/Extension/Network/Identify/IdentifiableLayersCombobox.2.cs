@@ -17,7 +17,7 @@ namespace FOG.Extension.Network.Identify
   [ComVisible(true)]
   public sealed class IdentifiableLayersCombobox : FOGMxCombobox
   {
-    private IFOGNamedListsContainer<string> m_identifiableLayerCases;
+    private IFogNamedListsContainer<string> m_identifiableLayerCases;
 
     public IdentifiableLayersCombobox(): base()
     {

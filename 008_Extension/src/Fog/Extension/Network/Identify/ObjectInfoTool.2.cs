@@ -200,7 +200,7 @@ namespace FOG.Extension.Network.Identify
                             {
                                 if (objectNameSelection.GroupNames.Count == 0)
                                 {
-                                    IFOGGroupObjectNamesList allFromGroup = objectNameSelection.GetAllFromGroup(catchmentElementName);
+                                    IFogGroupObjectNamesList allFromGroup = objectNameSelection.GetAllFromGroup(catchmentElementName);
 
                                     if (allFromGroup == null || allFromGroup.Get("MainD") == null)
                                     {
@@ -243,7 +243,7 @@ namespace FOG.Extension.Network.Identify
                         if (objectNameSelection.GroupNames.Count == 1)
                         {
                             string fogGroupName = objectNameSelection.GroupNames[0];
-                            IFOGGroupObjectNamesList allFromGroup = objectNameSelection.GetAllFromGroup(fogGroupName);
+                            IFogGroupObjectNamesList allFromGroup = objectNameSelection.GetAllFromGroup(fogGroupName);
                             if (allFromGroup.Count == 1)
                             {
                                 CurrentProject.Structure.Show(null, fogGroupName, allFromGroup[0].OID);
@@ -252,14 +252,14 @@ namespace FOG.Extension.Network.Identify
                         }
                         if (manholeFeaturesCnt == 1)
                         {
-                            IFOGGroupObjectNamesList allFromManhole = objectNameSelection.GetAllFromGroup(StructureConstants.Manholes.ELEMENT_NAME);
+                            IFogGroupObjectNamesList allFromManhole = objectNameSelection.GetAllFromGroup(StructureConstants.Manholes.ELEMENT_NAME);
                             IFOGObjectName objectName = allFromManhole[0];
                             CurrentProject.Structure.Show(null, StructureConstants.Manholes.ELEMENT_NAME, objectName.OID);
                             return;
                         }
                         if (pipeFeaturesCnt == 1)
                         {
-                            IFOGGroupObjectNamesList allFromManhole = objectNameSelection.GetAllFromGroup(StructureConstants.Pipes.ELEMENT_NAME);
+                            IFogGroupObjectNamesList allFromManhole = objectNameSelection.GetAllFromGroup(StructureConstants.Pipes.ELEMENT_NAME);
                             IFOGObjectName objectName = allFromManhole[0];
                             CurrentProject.Structure.Show(null, StructureConstants.Pipes.ELEMENT_NAME, objectName.OID);
                             return;
@@ -337,7 +337,7 @@ namespace FOG.Extension.Network.Identify
                                 // ID, so the object is listed once.
                                 if (!string.IsNullOrEmpty(fogParentElementName))
                                 {
-                                    IFOGGroupObjectNamesList parentObjects =
+                                    IFogGroupObjectNamesList parentObjects =
                                         objectNameSelection.GetAllFromGroup(fogParentElementName);
                                     if (parentObjects != null)
                                     {

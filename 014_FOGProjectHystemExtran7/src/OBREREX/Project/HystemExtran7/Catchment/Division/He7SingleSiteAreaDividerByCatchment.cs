@@ -374,7 +374,7 @@ namespace OBREREX.Project.HystemExtran7.Catchment.Division
 
         private void DeleteAreasToDivide(IEnumerable<DividedSiteArea> dividedSiteAreas)
         {
-            IFOGGroupObjectNamesList toDelete = new ObrerexGroupObjectNamesList();
+            IFogGroupObjectNamesList toDelete = new ObrerexGroupObjectNamesList();
             foreach(var siteArea in dividedSiteAreas)
                 toDelete.Add(SiteAreaElement.ObrerexObjectGroup.CreateObjectName(siteArea.Row.ID, siteArea.Oid));
 
