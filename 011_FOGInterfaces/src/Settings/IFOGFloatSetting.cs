@@ -1,0 +1,12 @@
+namespace FOG.Interfaces.Settings
+{
+    /// <summary>
+    /// A floating point setting with its default.
+    /// </summary>
+    public interface IFOGFloatSetting
+    {
+        float Value { get; set; }
+
+        float DefaultValue { get; set; }
+    }
+}
