@@ -1,0 +1,9 @@
+namespace FOG.Interfaces
+{
+    /// <summary>
+    /// Names one runoff source (an area or a point flow) by its ID and dataset.
+    /// </summary>
+    public interface IFogRunoffSourceName : IFogDatasetRowName
+    {
+    }
+}
