@@ -9,7 +9,7 @@ namespace FOG.GraphControls.CoordinatePrimitive
     /// Implements Domain2dCollection (<see cref="FOG.Interfaces.IDomain2dCollection"/>).
     /// </summary>
     [Serializable]
-    public class Domain2dCollection : Dictionary<string, Interfaces.IDomain2D>, Interfaces.IDomain2dCollection
+    public class Domain2dCollection : Dictionary<string, FOG.Interfaces.IDomain2D>, FOG.Interfaces.IDomain2dCollection
     {
     }
 }
