@@ -1,0 +1,9 @@
+namespace FOG.Interfaces
+{
+    /// <summary>
+    /// One axis of a profile.
+    /// </summary>
+    public interface IAxisArea : IResizableArea, IVerticalArea
+    {
+    }
+}
