@@ -1,0 +1,9 @@
+namespace FOG.Interfaces
+{
+	/// <summary>
+	/// A site layer of the separate (not storm) sites.
+	/// </summary>
+	public interface IFogSeparateSiteLayer : IFogSiteLayer
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace FOG.Interfaces
+{
+    /// <summary>
+    /// Draws the elements (manholes, pipes, structures) of a longitudinal profile.
+    /// </summary>
+    public interface ILongitudinalProfileElementsDrawer
+    {
+    }
+}
