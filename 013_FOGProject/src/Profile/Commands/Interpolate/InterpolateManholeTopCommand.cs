@@ -2,6 +2,7 @@ using System.Linq;
 using FOG.Interfaces;
 using SysProg=System;
 using FOG.Project.Profile.Interpolators;
+using FOG.Common;
 
 namespace FOG.Project.Profile.Commands.Interpolate
 {

@@ -1,6 +1,6 @@
 using FOG.Interfaces;
 
-namespace FOG.Project.Profile.Interpolators
+namespace FOG.Common
 {
 	/// <summary>
 	/// Mutable 2D point. Equality compares coordinates within double.Epsilon, so points count as

@@ -1,0 +1,8 @@
+using System;
+
+namespace FOG.Common.ArcGisSystem.Geometries
+{
+    public static class GeometryUtils
+    {
+    }
+}

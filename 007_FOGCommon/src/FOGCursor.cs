@@ -1,0 +1,311 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using ESRI.ArcGIS.Carto;
+using ESRI.ArcGIS.Geodatabase;
+using FOG.Interfaces;
+
+namespace FOG.Common
+{
+    /// <summary>
+    /// Search, update or insert cursor over a table, a feature class or a feature layer, released
+    /// on Dispose. The row last read is the current one, which UpdateCurrent and DeleteCurrent
+    /// act on.
+    /// </summary>
+    public sealed class FOGCursor : IDisposable
+    {
+        private ICursor m_cursor;
+        private IFeatureCursor m_featureCursor;
+        private readonly bool m_isInsertCursor;
+        private IRow m_currentRow;
+
+        private FOGCursor(ICursor cursor, bool isInsertCursor)
+        {
+            m_cursor = cursor;
+            m_isInsertCursor = isInsertCursor;
+        }
+
+        private FOGCursor(IFeatureCursor cursor, bool isInsertCursor)
+        {
+            m_featureCursor = cursor;
+            m_isInsertCursor = isInsertCursor;
+        }
+
+        #region Creation
+
+        public static FOGCursor MakeSearchCursor(ITable table, IQueryFilter queryFilter, bool recycling)
+        {
+            var featureClass = table as IFeatureClass;
+            if (featureClass != null)
+            {
+                return MakeSearchCursor(featureClass, queryFilter, recycling);
+            }
+            return new FOGCursor(table.Search(queryFilter, recycling), false);
+        }
+
+        public static FOGCursor MakeSearchCursor(IFeatureClass featureClass, IQueryFilter queryFilter, bool recycling)
+        {
+            return new FOGCursor(featureClass.Search(queryFilter, recycling), false);
+        }
+
+        /// <summary>
+        /// Searches the features of a layer (its definition query applies). With
+        /// <see cref="CursorOptions.Selected"/> only the layer's selected features are read.
+        /// </summary>
+        public static FOGCursor MakeSearchCursor(IFeatureLayer featureLayer, IQueryFilter queryFilter, bool recycling,
+                                                 CursorOptions options = CursorOptions.All)
+        {
+            if (options == CursorOptions.Selected)
+            {
+                ICursor cursor;
+                ((IFeatureSelection)featureLayer).SelectionSet.Search(queryFilter, recycling, out cursor);
+                return new FOGCursor(cursor, false);
+            }
+            return new FOGCursor(featureLayer.Search(queryFilter, recycling), false);
+        }
+
+        public static FOGCursor MakeUpdateCursor(ITable table, IQueryFilter queryFilter, bool recycling = false)
+        {
+            var featureClass = table as IFeatureClass;
+            if (featureClass != null)
+            {
+                return MakeUpdateCursor(featureClass, queryFilter, recycling);
+            }
+            return new FOGCursor(table.Update(queryFilter, recycling), false);
+        }
+
+        public static FOGCursor MakeUpdateCursor(IFeatureClass featureClass, IQueryFilter queryFilter, bool recycling = false)
+        {
+            return new FOGCursor(featureClass.Update(queryFilter, recycling), false);
+        }
+
+        /// <summary>
+        /// Updates the features of a layer; with <see cref="CursorOptions.Selected"/> only the
+        /// selected ones.
+        /// </summary>
+        public static FOGCursor MakeUpdateCursor(IFeatureLayer featureLayer, IQueryFilter queryFilter,
+                                                 CursorOptions options = CursorOptions.All)
+        {
+            if (options == CursorOptions.Selected)
+            {
+                ICursor cursor;
+                ((IFeatureSelection)featureLayer).SelectionSet.Update(queryFilter, false, out cursor);
+                return new FOGCursor(cursor, false);
+            }
+            return MakeUpdateCursor(featureLayer.FeatureClass, queryFilter);
+        }
+
+        public static FOGCursor MakeInsertCursor(ITable table, bool useBuffering = true)
+        {
+            var featureClass = table as IFeatureClass;
+            if (featureClass != null)
+            {
+                return MakeInsertCursor(featureClass, useBuffering);
+            }
+            return new FOGCursor(table.Insert(useBuffering), true);
+        }
+
+        public static FOGCursor MakeInsertCursor(IFeatureClass featureClass, bool useBuffering = true)
+        {
+            return new FOGCursor(featureClass.Insert(useBuffering), true);
+        }
+
+        #endregion
+
+        #region Field lists
+
+        /// <summary>
+        /// Joins the names (each once, empty names left out) into a sub-fields list, such as
+        /// "OBJECTID,NAME".
+        /// </summary>
+        public static string MakeFieldsList(params string[] fieldNames)
+        {
+            return MakeFieldsList((IEnumerable<string>)fieldNames);
+        }
+
+        public static string MakeFieldsList(IEnumerable<string> fieldNames)
+        {
+            if (fieldNames == null)
+            {
+                return string.Empty;
+            }
+            return string.Join(",", fieldNames.Where(n => !string.IsNullOrEmpty(n)).Distinct(StringComparer.OrdinalIgnoreCase));
+        }
+
+        /// <summary>
+        /// Sub-fields list for a layer: the given fields, and the object id and the shape field
+        /// when asked for.
+        /// </summary>
+        public static string MakeFieldsList(IFeatureLayer featureLayer, bool includeOid, bool includeShape, params string[] fieldNames)
+        {
+            return MakeFieldsList(featureLayer.FeatureClass, includeOid, includeShape, fieldNames);
+        }
+
+        public static string MakeFieldsList(IFeatureClass featureClass, bool includeOid, bool includeShape, params string[] fieldNames)
+        {
+            var names = new List<string>();
+            if (includeOid && featureClass.HasOID)
+            {
+                names.Add(featureClass.OIDFieldName);
+            }
+            if (includeShape)
+            {
+                names.Add(featureClass.ShapeFieldName);
+            }
+            if (fieldNames != null)
+            {
+                names.AddRange(fieldNames);
+            }
+            return MakeFieldsList(names);
+        }
+
+        /// <summary>
+        /// Joins values with commas for an IN list; quoted values are put in single quotes, with
+        /// quotes inside doubled.
+        /// </summary>
+        public static string CreateCommaSeparatedList<T>(IEnumerable<T> values, bool quoted = false)
+        {
+            return string.Join(",", values.Select(v =>
+            {
+                string text = Convert.ToString(v, CultureInfo.InvariantCulture);
+                return quoted ? "'" + text.Replace("'", "''") + "'" : text;
+            }));
+        }
+
+        #endregion
+
+        #region Reading and writing
+
+        /// <summary>
+        /// The row read last, or null before the first and after the last.
+        /// </summary>
+        public IRow CurrentRow
+        {
+            get { return m_currentRow; }
+        }
+
+        public IFeature CurrentFeature
+        {
+            get { return m_currentRow as IFeature; }
+        }
+
+        /// <summary>
+        /// Reads the next row; null at the end.
+        /// </summary>
+        public IRow GetNext()
+        {
+            m_currentRow = m_featureCursor != null ? m_featureCursor.NextFeature() : m_cursor.NextRow();
+            return m_currentRow;
+        }
+
+        public IEnumerable<IRow> Rows
+        {
+            get
+            {
+                IRow row;
+                while ((row = GetNext()) != null)
+                {
+                    yield return row;
+                }
+            }
+        }
+
+        public IEnumerable<IFeature> Features
+        {
+            get
+            {
+                IRow row;
+                while ((row = GetNext()) != null)
+                {
+                    yield return (IFeature)row;
+                }
+            }
+        }
+
+        public int FindField(string fieldName)
+        {
+            return m_featureCursor != null ? m_featureCursor.FindField(fieldName) : m_cursor.FindField(fieldName);
+        }
+
+        /// <summary>
+        /// Writes the changes of the current row.
+        /// </summary>
+        public void UpdateCurrent()
+        {
+            if (m_currentRow == null)
+            {
+                throw new InvalidOperationException("There is no current row to update.");
+            }
+            if (m_featureCursor != null)
+            {
+                m_featureCursor.UpdateFeature((IFeature)m_currentRow);
+            }
+            else
+            {
+                m_cursor.UpdateRow(m_currentRow);
+            }
+        }
+
+        /// <summary>
+        /// Deletes the current row.
+        /// </summary>
+        public void DeleteCurrent()
+        {
+            if (m_currentRow == null)
+            {
+                throw new InvalidOperationException("There is no current row to delete.");
+            }
+            if (m_featureCursor != null)
+            {
+                m_featureCursor.DeleteFeature();
+            }
+            else
+            {
+                m_cursor.DeleteRow();
+            }
+        }
+
+        /// <summary>
+        /// Inserts a row from the buffer and returns its object id.
+        /// </summary>
+        public object InsertRow(IRowBuffer buffer)
+        {
+            if (m_featureCursor != null)
+            {
+                return m_featureCursor.InsertFeature((IFeatureBuffer)buffer);
+            }
+            return m_cursor.InsertRow(buffer);
+        }
+
+        public object InsertFeature(IFeatureBuffer buffer)
+        {
+            return InsertRow(buffer);
+        }
+
+        #endregion
+
+        /// <summary>
+        /// Writes buffered inserts and releases the cursor.
+        /// </summary>
+        public void Dispose()
+        {
+            if (m_isInsertCursor)
+            {
+                if (m_featureCursor != null)
+                {
+                    m_featureCursor.Flush();
+                }
+                else if (m_cursor != null)
+                {
+                    m_cursor.Flush();
+                }
+            }
+            CommonUtils.ReleaseComObject(m_featureCursor);
+            CommonUtils.ReleaseComObject(m_cursor);
+            m_featureCursor = null;
+            m_cursor = null;
+            m_currentRow = null;
+        }
+    }
+}

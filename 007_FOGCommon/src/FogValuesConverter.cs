@@ -1,0 +1,8 @@
+using System;
+
+namespace FOG.Common
+{
+    public static class FogValuesConverter
+    {
+    }
+}
