@@ -7,7 +7,7 @@ namespace FOG.Project.HystemExtran7 {
     using Project.Objects;
     using Project.HystemExtran7.SpecificObjects.TabularData.PumpOnOff;
     using Project.HystemExtran7.SpecificObjects.TabularData.PumpRefLine;
-    using Res = Project.HystemExtran7.Properties.Resources;
+    using Res = HystemExtran7.Properties.Resources;
 
     /// <summary>
     /// Control representing pump data

@@ -68,5 +68,68 @@ namespace FOG.Common.Properties {
                 return ResourceManager.GetString("YOU_SHOULD_SELECT_SOME_ITEM", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Error selection with current ID already exists: {0}.
+        /// </summary>
+        public static string ERROR_SELECTION_WITH_CURRENT_ID_ALREADY_EXISTS_TEMPLATE {
+            get {
+                return ResourceManager.GetString("ERROR_SELECTION_WITH_CURRENT_ID_ALREADY_EXISTS_TEMPLATE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Selection ID fields clearing.
+        /// </summary>
+        public static string SELECTION_ID_FIELDS_CLEARING {
+            get {
+                return ResourceManager.GetString("SELECTION_ID_FIELDS_CLEARING", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Information selection fields were successfully cleared.
+        /// </summary>
+        public static string INFORMATION_SELECTION_FIELDS_WERE_SUCCESSFULLY_CLEARED {
+            get {
+                return ResourceManager.GetString("INFORMATION_SELECTION_FIELDS_WERE_SUCCESSFULLY_CLEARED", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Error cannot clear selection fields.
+        /// </summary>
+        public static string ERROR_CANNOT_CLEAR_SELECTION_FIELDS {
+            get {
+                return ResourceManager.GetString("ERROR_CANNOT_CLEAR_SELECTION_FIELDS", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Selection ids writing.
+        /// </summary>
+        public static string SELECTION_IDS_WRITING {
+            get {
+                return ResourceManager.GetString("SELECTION_IDS_WRITING", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Information selection ID was successfully written.
+        /// </summary>
+        public static string INFORMATION_SELECTION_ID_WAS_SUCCESSFULLY_WRITTEN {
+            get {
+                return ResourceManager.GetString("INFORMATION_SELECTION_ID_WAS_SUCCESSFULLY_WRITTEN", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Network error checking.
+        /// </summary>
+        public static string NETWORK_ERROR_CHECKING {
+            get {
+                return ResourceManager.GetString("NETWORK_ERROR_CHECKING", resourceCulture);
+            }
+        }
     }
 }

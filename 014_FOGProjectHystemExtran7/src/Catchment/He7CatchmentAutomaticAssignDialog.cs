@@ -715,7 +715,7 @@ namespace FOG.Project.HystemExtran7.Catchment
             // catchments and sanitary point sources warn when storm points are ticked. Combined
             // connection points never trigger the warning.
             if (PossibleFaultyConnections()
-                && (CommonUtils.ShowYesNoQuestion(this, Project.HystemExtran7.Properties.Resources.QUESTION_ASSIGNMENT_CAN_CREATE_FAULTY_CONNECTIONS_PROCEED)
+                && (CommonUtils.ShowYesNoQuestion(this, HystemExtran7.Properties.Resources.QUESTION_ASSIGNMENT_CAN_CREATE_FAULTY_CONNECTIONS_PROCEED)
                     == DialogResult.No))
             {
                 // The Assign button carries DialogResult.OK from the designer, so resetting it to

@@ -7,7 +7,7 @@ using FOG.Interfaces;
 using FOG.Project.FOG4HystemExtran.DataTransfer;
 using FOG.Project.FOG4HystemExtran.DataTransfer.Importers;
 using FOG.Project.FOG4HystemExtran.DataTransferWizard;
-using FOG.Project.FOG4HystemExtran.Properties;
+using FOG.Project.HystemExtran7.Properties;
 using FOG.Project.HystemExtran7.Catchment;
 using FOG.Project.DataTransfer;
 using FOG.Project.HystemExtran7.SpecificObjects.Parameters.DefaultRunoffParameters;

@@ -691,5 +691,122 @@ namespace FOG.Project.HystemExtran7.Properties {
                 return ResourceManager.GetString("ZEBEV_PARAMETER_DIALOG", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Insert inlet operation.
+        /// </summary>
+        public static string INSERT_INLET_OPERATION {
+            get {
+                return ResourceManager.GetString("INSERT_INLET_OPERATION", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Beispieldaten der aktuellen Version konnten nicht gelöscht werden. Datenbank ist vermutlich geöffnet.
+        /// </summary>
+        public static string CANNOT_RESET_EXAMPLE_DATA {
+            get {
+                return ResourceManager.GetString("CANNOT_RESET_EXAMPLE_DATA", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Beispieldaten können nicht erzeugt werden, da sie im Installationsverzeichnis fehlen..
+        /// </summary>
+        public static string EXAMPLE_DATA_MISSING_IN_INSTALLATION {
+            get {
+                return ResourceManager.GetString("EXAMPLE_DATA_MISSING_IN_INSTALLATION", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Warning site feature overlaps with catchment.
+        /// </summary>
+        public static string WARNING_SITE_FEATURE_OVERLAPS_WITH_CATCHMENT {
+            get {
+                return ResourceManager.GetString("WARNING_SITE_FEATURE_OVERLAPS_WITH_CATCHMENT", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Undo redo parameters editing.
+        /// </summary>
+        public static string UNDO_REDO_PARAMETERS_EDITING {
+            get {
+                return ResourceManager.GetString("UNDO_REDO_PARAMETERS_EDITING", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Fill catchment with areas.
+        /// </summary>
+        public static string FILL_CATCHMENT_WITH_AREAS_COMMAND_CAPTION {
+            get {
+                return ResourceManager.GetString("FILL_CATCHMENT_WITH_AREAS_COMMAND_CAPTION", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Create new housing estate.
+        /// </summary>
+        public static string CREATE_NEW_HOUSING_ESTATE_COMMAND_CAPTION {
+            get {
+                return ResourceManager.GetString("CREATE_NEW_HOUSING_ESTATE_COMMAND_CAPTION", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Divide site areas on catchment border.
+        /// </summary>
+        public static string DIVIDE_SITE_AREAS_ON_CATCHMENT_BORDER_COMMAND_CAPTION {
+            get {
+                return ResourceManager.GetString("DIVIDE_SITE_AREAS_ON_CATCHMENT_BORDER_COMMAND_CAPTION", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Assign raingauges.
+        /// </summary>
+        public static string ASSIGN_RAINGAUGES_COMMAND {
+            get {
+                return ResourceManager.GetString("ASSIGN_RAINGAUGES_COMMAND", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Simulation parameters.
+        /// </summary>
+        public static string SIMULATION_PARAMETERS_COMMAND_CAPTION {
+            get {
+                return ResourceManager.GetString("SIMULATION_PARAMETERS_COMMAND_CAPTION", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Create point source tool.
+        /// </summary>
+        public static string CREATE_POINT_SOURCE_TOOL_CAPTION {
+            get {
+                return ResourceManager.GetString("CREATE_POINT_SOURCE_TOOL_CAPTION", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Warning manhole bottom below pipe bottom.
+        /// </summary>
+        public static string WARNING_MANHOLE_BOTTOM_BELOW_PIPE_BOTTOM {
+            get {
+                return ResourceManager.GetString("WARNING_MANHOLE_BOTTOM_BELOW_PIPE_BOTTOM", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to HE7 update URL: {0}, {1}, {2}.
+        /// </summary>
+        public static string HE7_UPDATE_URL {
+            get {
+                return ResourceManager.GetString("HE7_UPDATE_URL", resourceCulture);
+            }
+        }
     }
 }

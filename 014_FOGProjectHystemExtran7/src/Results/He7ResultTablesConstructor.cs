@@ -961,8 +961,8 @@ namespace FOG.Project.HystemExtran7.Results
 
                         pipesTable.SetRowValue(rowBuffer, "Status",
                             pressurized
-                                ? Project.HystemExtran7.Properties.Resources.RESULT_STATUS_UNDER_PRESSURE
-                                : Project.HystemExtran7.Properties.Resources.RESULT_STATUS_NORMAL);
+                                ? HystemExtran7.Properties.Resources.RESULT_STATUS_UNDER_PRESSURE
+                                : HystemExtran7.Properties.Resources.RESULT_STATUS_NORMAL);
                         float? qMaxByQFull = null;
                         if (designCapacity != null && Convert.ToDouble(designCapacity) > 0 && maxFlow != null)
                         {

@@ -2,7 +2,7 @@ using FOG.Interfaces;
 using FOG.Project.FOG4HystemExtran.Validation;
 using System.Collections.Generic;
 using System.Linq;
-using FOG.Project.FOG4HystemExtran.Properties;
+using FOG.Project.HystemExtran7.Properties;
 
 namespace FOG.Project.HystemExtran7.Validation
 {

@@ -4,7 +4,7 @@ using ESRI.ArcGIS.Geometry;
 using FOG.Common;
 using FOG.Interfaces;
 using FOG.Project.FOG4HystemExtran.Catchment.Assign;
-using FOG.Project.FOG4HystemExtran.Properties;
+using FOG.Project.HystemExtran7.Properties;
 
 namespace FOG.Project.HystemExtran7.Catchment.Assign
 {

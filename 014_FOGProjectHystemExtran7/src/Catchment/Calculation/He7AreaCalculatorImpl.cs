@@ -90,7 +90,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Calculation
                     }
                 }
 
-                workspaceOperation.StopEditing(FOG4HystemExtran.Properties.Resources.AREA_CALCULATION_OPERATION);
+                workspaceOperation.StopEditing(HystemExtran7.Properties.Resources.AREA_CALCULATION_OPERATION);
             }
             catch (Exception)
             {

@@ -83,7 +83,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.InfiltrationSwaleTool
             {
                 editOp.StartEditing();
                 PerformTasks();
-                editOp.StopEditing(Project.HystemExtran7.Properties.Resources.INFILTRATION_SWALE_TOOL_COMMAND);
+                editOp.StopEditing(HystemExtran7.Properties.Resources.INFILTRATION_SWALE_TOOL_COMMAND);
             }
             catch (Exception)
             {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using FOG.Project.Network.Statistics;
 using FOG.Project.FOG4HystemExtran;
-using FOG.Project.FOG4HystemExtran.Properties;
+using FOG.Project.HystemExtran7.Properties;
 using FOG.Interfaces;
 using FOG.Common;
 using FOG.Common.ArcGisSystem;

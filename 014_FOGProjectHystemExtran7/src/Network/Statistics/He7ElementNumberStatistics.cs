@@ -5,7 +5,7 @@ using FOG.Project.Network.Statistics;
 using FOG.Interfaces;
 using FOG.Common;
 using FOG.Project.FOG4HystemExtran;
-using FOG.Project.FOG4HystemExtran.Properties;
+using FOG.Project.HystemExtran7.Properties;
 
 namespace FOG.Project.HystemExtran7.Network.Statistics
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using FOG.Interfaces;
-using FOG.Project.FOG4HystemExtran.Properties;
+using FOG.Project.HystemExtran7.Properties;
 using FOG.Project.Network.Statistics;
 using FOG.Project.Objects.RowDataset;
 using FOG.Common;

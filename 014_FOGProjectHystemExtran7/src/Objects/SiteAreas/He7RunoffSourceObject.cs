@@ -7,7 +7,7 @@ using FOG.Interfaces;
 using FOG.Project.FOG4HystemExtran;
 using FOG.Project.FOG4HystemExtran.Catchment;
 using FOG.Project.FOG4HystemExtran.Catchment.Assign;
-using FOG.Project.FOG4HystemExtran.Properties;
+using FOG.Project.HystemExtran7.Properties;
 using FOG.Project.HystemExtran7.Catchment;
 using FOG.Project.HystemExtran7.Catchment.Assign;
 

@@ -1,5 +1,5 @@
 using FOG.Interfaces;
-using FOG.Project.FOG4HystemExtran.Properties;
+using FOG.Project.HystemExtran7.Properties;
 using FOG.Project.FOG4HystemExtran.Settings.Labelling;
 using System.Collections.Generic;
 

@@ -39,7 +39,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.CrossingSections
             {
                 // The name is built lazily and cached, showing the target format.
                 if(m_commandName == null)
-                    m_commandName = string.Format(FOG.Project.FOG4HystemExtran.Properties.Resources.COMMAND_CHANGE_RENDERING_TYPE_TEMPLATE_TO, m_targetType);
+                    m_commandName = string.Format(FOG.Project.HystemExtran7.Properties.Resources.COMMAND_CHANGE_RENDERING_TYPE_TEMPLATE_TO, m_targetType);
                 return m_commandName;
             }
         }

@@ -22,7 +22,7 @@ using FOG.Project.Commands;
 using FOG.Project.Configuration;
 using FOG.Project.Dockables;
 using FOG.Project.FOG4HystemExtran.Commands;
-using FOG.Project.FOG4HystemExtran.Properties;
+using FOG.Project.HystemExtran7.Properties;
 using FOG.Project.SpecificObjects.ArcGis;
 using FOG.Project.SpecificObjects.CrossingSection;
 using FOG.Project.SpecificObjects.SpecificObjects.TabularCommon.Commands;

@@ -5,7 +5,7 @@ using FOG.Common.ArcGisSystem;
 using FOG.Project.FOG4HystemExtran;
 using FOG.Project.HystemExtran7.Properties;
 using FOG.Interfaces;
-using HeResources = FOG.Project.FOG4HystemExtran.Properties.Resources;
+using HeResources = FOG.Project.HystemExtran7.Properties.Resources;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.CrossingSections
 {

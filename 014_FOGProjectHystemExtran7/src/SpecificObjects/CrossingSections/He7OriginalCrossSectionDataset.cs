@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Project.FOG4HystemExtran;
-using FOG.Project.FOG4HystemExtran.Properties;
+using FOG.Project.HystemExtran7.Properties;
 using FOG.Interfaces;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.CrossingSections

@@ -23,7 +23,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.CrossingSections
             CrossSectionType.IsEditable = false;
             CrossSectionType.CanCreateNewItems = false;
             CrossSectionType.CanStandardize = true;
-            CrossSectionType.AddDataFormat(new He7HwCrossSectionFormat(FOG4HystemExtran.Properties.Resources.COORDINATE_TYPE_HW));
+            CrossSectionType.AddDataFormat(new He7HwCrossSectionFormat(HystemExtran7.Properties.Resources.COORDINATE_TYPE_HW));
         }
 
         protected override IHe7CrossSection CreateNewItem(IFogRow newCrossSectionFogRow)

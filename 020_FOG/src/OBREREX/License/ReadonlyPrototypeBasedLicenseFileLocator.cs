@@ -1,6 +1,6 @@
 using System;
 using System.IO;
-using OBREREX.License.Properties;
+using FOG.License.Properties;
 
 namespace OBREREX.License
 {

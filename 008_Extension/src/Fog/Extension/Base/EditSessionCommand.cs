@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Common;
 using FOG.Interfaces;
-using Fog.Extension.Properties;
+using FOG.Extension.Properties;
 
 namespace Fog.Extension.Base
 {
@@ -32,9 +32,9 @@ namespace Fog.Extension.Base
       public override void ResetCaptionMessageTooltip()
       {
          SetCaptionMessageTooltip(ProjectTypes.Any,
-            Properties.Resources.EDIT_SESSION_COMMAND,
-            Properties.Resources.EDIT_SESSION_COMMAND_TOOLTIP,
-            Properties.Resources.EDIT_SESSION_COMMAND);
+            FOG.Extension.Properties.Resources.EDIT_SESSION_COMMAND,
+            FOG.Extension.Properties.Resources.EDIT_SESSION_COMMAND_TOOLTIP,
+            FOG.Extension.Properties.Resources.EDIT_SESSION_COMMAND);
       }
 
       protected override void ValidateDemoMode(DemoModeUsage demoMode)

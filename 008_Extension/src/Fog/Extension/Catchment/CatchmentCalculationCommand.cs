@@ -5,7 +5,7 @@ using FOG.Common;
 using Fog.Extension.Impl;
 using FOG.Interfaces;
 using ESRI.ArcGIS.Geometry;
-using Fog.Extension.Properties;
+using FOG.Extension.Properties;
 using FOG.Project.Features;
 
 namespace Fog.Extension.Catchment

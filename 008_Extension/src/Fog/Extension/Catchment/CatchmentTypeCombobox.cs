@@ -3,7 +3,7 @@ using System.Diagnostics;
 using FOG.Common;
 using FOG.Interfaces;
 using Fog.Extension.Impl;
-using Fog.Extension.Properties;
+using FOG.Extension.Properties;
 
 namespace Fog.Extension.Catchment
 {

@@ -7,7 +7,7 @@ using System.Threading;
 using System.Windows.Forms;
 using FOG.Common;
 using FOG.Interfaces;
-using Fog.Extension.Properties;
+using FOG.Extension.Properties;
 using Timer = System.Windows.Forms.Timer;
 
 namespace Fog.Extension.Catchment

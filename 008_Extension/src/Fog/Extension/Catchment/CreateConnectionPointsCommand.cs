@@ -19,7 +19,7 @@ namespace Fog.Extension.Catchment
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.Undefined, Properties.Resources.CREATE_CONNECTION_POINTS_COMMAND);
+            SetCaptionMessageTooltip(ProjectTypes.Undefined, FOG.Extension.Properties.Resources.CREATE_CONNECTION_POINTS_COMMAND);
         }
 
         /// <summary>
@@ -38,7 +38,7 @@ namespace Fog.Extension.Catchment
                 CurrentProject.Structure.Catchment.CreateConnectionPointsBySelection();
                 // The stop message names the operation; the map is redrawn only after a successful
                 // stop.
-                edit.StopEditing(Fog.Extension.Properties.Resources.CREATE_CONNECTION_POINTS_COMMAND);
+                edit.StopEditing(FOG.Extension.Properties.Resources.CREATE_CONNECTION_POINTS_COMMAND);
                 ((IMxDocument)CurrentProject.Structure.Application.Document).ActiveView.Refresh();
             }
             catch (OperationAbortedException)
@@ -53,7 +53,7 @@ namespace Fog.Extension.Catchment
                 edit.AbortEditing();
                 Context.ShowErrorMessage(
                     string.Format(
-                        Fog.Extension.Properties.Resources.SPATIAL_INDEX_OF_FEATURE_CLASS_DOES_NOT_ALLOW_TO_ADD_VERY_BIG_GEOMETRIES,
+                        FOG.Extension.Properties.Resources.SPATIAL_INDEX_OF_FEATURE_CLASS_DOES_NOT_ALLOW_TO_ADD_VERY_BIG_GEOMETRIES,
                         CurrentProject.Structure["ConnectionPoint"].DBName));
             }
             catch (Exception exc)

@@ -25,7 +25,7 @@ namespace Fog.Extension.Catchment
 
     public override void ResetCaptionMessageTooltip()
     {
-      SetCaptionMessageTooltip(ProjectTypes.None, Properties.Resources.DELETE_SELECTED_CONNECTION_POINTS);
+      SetCaptionMessageTooltip(ProjectTypes.None, FOG.Extension.Properties.Resources.DELETE_SELECTED_CONNECTION_POINTS);
     }
 
     protected override void OnClicked()
@@ -101,7 +101,7 @@ namespace Fog.Extension.Catchment
         Context.DefaultMapContext.Refresh();
         // Stopping last puts the delete, extent update and selection clearing into one undo step
         // named after the command.
-        editor.StopEditing(Properties.Resources.DELETE_SELECTED_CONNECTION_POINTS);
+        editor.StopEditing(FOG.Extension.Properties.Resources.DELETE_SELECTED_CONNECTION_POINTS);
       }
       catch (Exception)
       {

@@ -1,6 +1,6 @@
 using Fog.Application;
 using Fog.Extension.Impl;
-using Fog.Extension.Properties;
+using FOG.Extension.Properties;
 using FOG.Common;
 using FOG.Interfaces;
 using System;

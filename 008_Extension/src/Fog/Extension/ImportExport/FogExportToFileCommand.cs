@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using Fog.Extension.Properties;
+using FOG.Extension.Properties;
 using Fog.Extension.Impl;
 using FOG.Common;
 using FOG.Common.Controls;

@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using Fog.Extension.Properties;
+using FOG.Extension.Properties;
 using FOG.Common;
 using FOG.Common.Communication;
 using Fog.Extension.Impl;

@@ -1,5 +1,5 @@
 using System;
-using Fog.Extension.Properties;
+using FOG.Extension.Properties;
 using FOG.Project;
 using Fog.Extension.Impl;
 using FOG.Interfaces;

@@ -1,4 +1,4 @@
-using Fog.Extension.Properties;
+using FOG.Extension.Properties;
 using FOG.Project;
 using Fog.Extension.Impl;
 using FOG.Interfaces;

@@ -27,7 +27,7 @@ namespace Fog.Extension.LongitudinalProfile
         public override void ResetCaptionMessageTooltip()
         {
             SetCaptionMessageTooltip(ProjectTypes.All,
-                                        Fog.Extension.Properties.Resources.PROFILE_LAYOUT_VIEW_TO_GRAPHICS_COMMAND);
+                                        FOG.Extension.Properties.Resources.PROFILE_LAYOUT_VIEW_TO_GRAPHICS_COMMAND);
         }
 
         protected override void OnClicked()

@@ -10,7 +10,7 @@ using FOG.Interfaces;
 using FOG.Project;
 using FOG.Project.GUI;
 using Fog.Extension.Impl;
-using Fog.Extension.Properties;
+using FOG.Extension.Properties;
 using System;
 using FOG.Common.GeoDataConverter;
 using FOG.Project.ExportImport;

@@ -1,5 +1,5 @@
 using System;
-using Fog.Extension.Properties;
+using FOG.Extension.Properties;
 using ESRI.ArcGIS.ArcMapUI;
 using FOG.Project;
 using FOG.GraphControls;

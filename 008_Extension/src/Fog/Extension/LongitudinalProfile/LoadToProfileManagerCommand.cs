@@ -2,7 +2,7 @@ using System;
 
 using FOG.Interfaces;
 
-using Fog.Extension.Properties;
+using FOG.Extension.Properties;
 
 namespace Fog.Extension.LongitudinalProfile
 {

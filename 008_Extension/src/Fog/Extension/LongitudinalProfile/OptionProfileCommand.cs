@@ -1,6 +1,6 @@
 using ESRI.ArcGIS.ArcMapUI;
 using System;
-using Fog.Extension.Properties;
+using FOG.Extension.Properties;
 using FOG.Project;
 using FOG.GraphControls;
 using Fog.Extension.Impl;

@@ -3,7 +3,7 @@ using ESRI.ArcGIS.Framework;
 using ESRI.ArcGIS.Geometry;
 using FOG.GraphControls;
 using Fog.Extension.Impl;
-using Fog.Extension.Properties;
+using FOG.Extension.Properties;
 using System;
 
 namespace Fog.Extension.LongitudinalProfile

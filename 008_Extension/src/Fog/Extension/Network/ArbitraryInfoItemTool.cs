@@ -36,7 +36,7 @@ namespace Fog.Extension.Network
 
 		public override void ResetCaptionMessageTooltip()
 			=> SetCaptionMessageTooltip(ProjectTypes.All,
-				Fog.Extension.Properties.Resources.ARBITRARY_INFO_TOOL_CAPTION);
+				FOG.Extension.Properties.Resources.ARBITRARY_INFO_TOOL_CAPTION);
 
 		protected override void OnClicked() {
 			// A new selection and workflow are created on each activation, bound to the current

@@ -15,7 +15,7 @@ namespace Fog.Extension.Network
 
 		public override void ResetCaptionMessageTooltip()
 			=> SetCaptionMessageTooltip(ProjectTypes.All,
-				Fog.Extension.Properties.Resources.CROSSING_SECTION_EDITOR_COMMAND);
+				FOG.Extension.Properties.Resources.CROSSING_SECTION_EDITOR_COMMAND);
 
 		protected override void OnClicked()
 		{

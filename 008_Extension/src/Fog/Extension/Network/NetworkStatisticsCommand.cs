@@ -18,7 +18,7 @@ namespace Fog.Extension.Network
 
 		public override void ResetCaptionMessageTooltip()
 			=> SetCaptionMessageTooltip(ProjectTypes.All,
-				Fog.Extension.Properties.Resources.GET_NETWORK_STATISTICS_COMMAND);
+				FOG.Extension.Properties.Resources.GET_NETWORK_STATISTICS_COMMAND);
 
 		protected override void OnClicked()
 		{

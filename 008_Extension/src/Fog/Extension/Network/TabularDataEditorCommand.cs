@@ -14,7 +14,7 @@ namespace Fog.Extension.Network
 		}
 		public override void ResetCaptionMessageTooltip()
 			=> SetCaptionMessageTooltip(ProjectTypes.All,
-				Fog.Extension.Properties.Resources.TABULAR_DATA_EDITOR_COMMAND);
+				FOG.Extension.Properties.Resources.TABULAR_DATA_EDITOR_COMMAND);
 
 		protected override void OnClicked()
 		{

@@ -19,6 +19,6 @@ namespace Fog.Extension.Network
 
 		public override void ResetCaptionMessageTooltip()
 			=> SetCaptionMessageTooltip(ProjectTypes.All,
-				Fog.Extension.Properties.Resources.TIME_SERIES_VIEWER_COMMAND_CAPTION);
+				FOG.Extension.Properties.Resources.TIME_SERIES_VIEWER_COMMAND_CAPTION);
 	}
 }

@@ -26,9 +26,9 @@ namespace Fog.Extension.ProjectManagement
 		public override void ResetCaptionMessageTooltip()
 			=> SetCaptionMessageTooltip(
 				ProjectTypes.All,
-				Fog.Extension.Properties.Resources.CLOSE_ALL_WINDOWS_COMMAND,
-				Fog.Extension.Properties.Resources.CLOSE_ALL_WINDOWS_COMMAND_TOOLTIP,
-				Fog.Extension.Properties.Resources.CLOSE_ALL_WINDOWS_COMMAND);
+				FOG.Extension.Properties.Resources.CLOSE_ALL_WINDOWS_COMMAND,
+				FOG.Extension.Properties.Resources.CLOSE_ALL_WINDOWS_COMMAND_TOOLTIP,
+				FOG.Extension.Properties.Resources.CLOSE_ALL_WINDOWS_COMMAND);
 
 		/// <summary>
 		/// This method gets all dockable windows take forbidden to close.

@@ -18,7 +18,7 @@ namespace Fog.Extension.ProjectManagement
         }
         public override void ResetCaptionMessageTooltip()
             => SetCaptionMessageTooltip(ProjectTypes.All,
-                Fog.Extension.Properties.Resources.CLOSE_PROJECT_COMMAND);
+                FOG.Extension.Properties.Resources.CLOSE_PROJECT_COMMAND);
         /// <summary>
         /// Closing a project remains allowed when the demo mode usage is Available; every other
         /// value is checked by the base class.

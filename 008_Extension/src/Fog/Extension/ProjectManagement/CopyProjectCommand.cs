@@ -18,7 +18,7 @@ namespace Fog.Extension.ProjectManagement
         }
         public override void ResetCaptionMessageTooltip()
             => SetCaptionMessageTooltip(ProjectTypes.All,
-                Fog.Extension.Properties.Resources.COPY_PROJECT_COMMAND);
+                FOG.Extension.Properties.Resources.COPY_PROJECT_COMMAND);
         protected override void OnClicked()
         {
             try

@@ -19,7 +19,7 @@ namespace Fog.Extension.ProjectManagement
 
 		public override void ResetCaptionMessageTooltip()
 			=> SetCaptionMessageTooltip(ProjectTypes.All,
-				Fog.Extension.Properties.Resources.CUT_PROJECT_COMMAND);
+				FOG.Extension.Properties.Resources.CUT_PROJECT_COMMAND);
 
 		protected override void OnClicked()
 		{

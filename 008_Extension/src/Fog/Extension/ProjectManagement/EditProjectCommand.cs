@@ -16,7 +16,7 @@ namespace Fog.Extension.ProjectManagement
         }
         public override void ResetCaptionMessageTooltip()
             => SetCaptionMessageTooltip(ProjectTypes.All,
-                Fog.Extension.Properties.Resources.EDIT_PROJECT_COMMAND);
+                FOG.Extension.Properties.Resources.EDIT_PROJECT_COMMAND);
         protected override void OnClicked()
         {
             try

@@ -19,7 +19,7 @@ namespace Fog.Extension.ProjectManagement
         }
 		public override void ResetCaptionMessageTooltip()
 			=> SetCaptionMessageTooltip(ProjectTypes.All,
-				Fog.Extension.Properties.Resources.LICENSE_COMMAND);
+				FOG.Extension.Properties.Resources.LICENSE_COMMAND);
         /// <summary>
         /// The licence dialog stays reachable in demo mode when usage is Available; other values go
         /// to the base check.

@@ -17,7 +17,7 @@ namespace Fog.Extension.ProjectManagement
         }
         public override void ResetCaptionMessageTooltip()
             => SetCaptionMessageTooltip(ProjectTypes.All,
-                Fog.Extension.Properties.Resources.NEW_PROJECT_COMMAND);
+                FOG.Extension.Properties.Resources.NEW_PROJECT_COMMAND);
         /// <summary>
         /// Creating a project is allowed in demo mode when usage is Available; other values are
         /// validated by the base class.

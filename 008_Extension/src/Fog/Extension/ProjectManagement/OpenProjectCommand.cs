@@ -16,7 +16,7 @@ namespace Fog.Extension.ProjectManagement
         }
         public override void ResetCaptionMessageTooltip()
             => SetCaptionMessageTooltip(ProjectTypes.All,
-                Fog.Extension.Properties.Resources.OPEN_PROJECT_COMMAND);
+                FOG.Extension.Properties.Resources.OPEN_PROJECT_COMMAND);
         /// <summary>
         /// Opening a project is allowed in demo mode when usage is Available; other values are
         /// validated by the base class.

@@ -16,7 +16,7 @@ namespace Fog.Extension.ProjectManagement
         }
 		public override void ResetCaptionMessageTooltip()
 			=> SetCaptionMessageTooltip(ProjectTypes.All,
-				Fog.Extension.Properties.Resources.RESET_EXAMPLE_DATA);
+				FOG.Extension.Properties.Resources.RESET_EXAMPLE_DATA);
         /// <summary>
         /// Requires a session and an example data manager; the base enablement is not consulted.
         /// </summary>

@@ -14,7 +14,7 @@ namespace Fog.Extension.ProjectManagement
         }
         public override void ResetCaptionMessageTooltip()
             => SetCaptionMessageTooltip(ProjectTypes.All,
-                Fog.Extension.Properties.Resources.SETTINGS_COMMAND_CAPTION);
+                FOG.Extension.Properties.Resources.SETTINGS_COMMAND_CAPTION);
         protected override void OnClicked()
             => Extension.Options.ShowGeneralDialogAsModal();
         /// <summary>

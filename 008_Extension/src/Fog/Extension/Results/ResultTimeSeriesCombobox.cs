@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 using FOG.Interfaces;
 
-using Fog.Extension.Properties;
+using FOG.Extension.Properties;
 
 namespace Fog.Extension.Results
 {

@@ -1,5 +1,5 @@
 using Fog.Extension.Impl;
-using Fog.Extension.Properties;
+using FOG.Extension.Properties;
 using FOG.Interfaces;
 
 namespace Fog.Extension.Results
@@ -18,7 +18,7 @@ namespace Fog.Extension.Results
         {
             SetCaptionMessageTooltip(
                 (ProjectTypes)(-1),
-                Properties.Resources.RESULTS_MANAGER_COMMAND
+                FOG.Extension.Properties.Resources.RESULTS_MANAGER_COMMAND
             );
         }
 

@@ -1,6 +1,6 @@
 using Fog.Extension;
 using FOG.Interfaces;
-using Fog.Extension.Properties;
+using FOG.Extension.Properties;
 
 namespace Fog.Extension.Results
 {
@@ -18,16 +18,16 @@ namespace Fog.Extension.Results
         {
             SetCaptionMessageTooltip(
                 (ProjectTypes)(-1),
-                Properties.Resources.TIME_SERIES_VIEWER_TOOL_CAPTION,
-                Properties.Resources.TIME_SERIES_VIEWER_TOOL_MESSAGE,
-                Properties.Resources.TIME_SERIES_VIEWER_TOOL_TOOLTIP
+                FOG.Extension.Properties.Resources.TIME_SERIES_VIEWER_TOOL_CAPTION,
+                FOG.Extension.Properties.Resources.TIME_SERIES_VIEWER_TOOL_MESSAGE,
+                FOG.Extension.Properties.Resources.TIME_SERIES_VIEWER_TOOL_TOOLTIP
             );
         }
 
         /// <summary>
         /// Titles the dialog that appears when several elements lie under the selection.
         /// </summary>
-        protected override string ChooseSingleElementDialogCaption => Properties.Resources.TIME_SERIES_VIEWER_TOOL_CAPTION;
+        protected override string ChooseSingleElementDialogCaption => FOG.Extension.Properties.Resources.TIME_SERIES_VIEWER_TOOL_CAPTION;
 
         /// <summary>
         /// itemId may be null when no element was found; the result manager receives it unchanged.

@@ -28,7 +28,7 @@ namespace Fog.Extension.Selection
         public override void ResetCaptionMessageTooltip()
         {
             SetCaptionMessageTooltip(ProjectTypes.All,
-                                     Properties.Resources.FIND_STRUCTURE_COMMAND);
+                                     FOG.Extension.Properties.Resources.FIND_STRUCTURE_COMMAND);
         }
 
         protected override void OnClicked()

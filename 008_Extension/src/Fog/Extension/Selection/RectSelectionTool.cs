@@ -27,7 +27,7 @@ namespace Fog.Extension.Selection
         public override void ResetCaptionMessageTooltip()
         {
             SetCaptionMessageTooltip(ProjectTypes.All,
-                                     Properties.Resources.RECT_SELECTION_TOOL);            
+                                     FOG.Extension.Properties.Resources.RECT_SELECTION_TOOL);            
         }
 
         #endregion

@@ -41,7 +41,7 @@ namespace Fog.Extension.Selection
         public override void ResetCaptionMessageTooltip()
         {
             SetCaptionMessageTooltip(ProjectTypes.All,
-                                     Properties.Resources.ROUTE_SELECTION_TOOL);
+                                     FOG.Extension.Properties.Resources.ROUTE_SELECTION_TOOL);
         }
 
         protected override void OnClicked()

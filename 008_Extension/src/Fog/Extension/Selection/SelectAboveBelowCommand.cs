@@ -26,7 +26,7 @@ namespace Fog.Extension.Selection
         {
             SetCaptionMessageTooltip(
                 (ProjectTypes)(-1),
-                Properties.Resources.SELECT_ABOVE_BELOW_COMMAND
+                FOG.Extension.Properties.Resources.SELECT_ABOVE_BELOW_COMMAND
             );
         }
 

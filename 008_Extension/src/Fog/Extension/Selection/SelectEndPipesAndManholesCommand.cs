@@ -1,5 +1,5 @@
 using Fog.Extension.Impl;
-using Fog.Extension.Properties;
+using FOG.Extension.Properties;
 using FOG.Interfaces;
 
 namespace Fog.Extension.Selection
@@ -25,7 +25,7 @@ namespace Fog.Extension.Selection
         {
             SetCaptionMessageTooltip(
                 (ProjectTypes)(-1),
-                Properties.Resources.SELECT_END_PIPES_AND_MANHOLES_COMMAND
+                FOG.Extension.Properties.Resources.SELECT_END_PIPES_AND_MANHOLES_COMMAND
             );
         }
 

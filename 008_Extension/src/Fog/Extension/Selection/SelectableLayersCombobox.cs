@@ -35,7 +35,7 @@ namespace Fog.Extension.Selection
 		{
             SetCaptionMessageTooltip(
                 (ProjectTypes)(-1),
-                Properties.Resources.SELECTABLE_LAYERS_COMBOBOX
+                FOG.Extension.Properties.Resources.SELECTABLE_LAYERS_COMBOBOX
             );
 		}
 

@@ -1,5 +1,5 @@
 using Fog.Extension.Impl;
-using Fog.Extension.Properties;
+using FOG.Extension.Properties;
 using FOG.Interfaces;
 
 namespace Fog.Extension.Selection
@@ -26,7 +26,7 @@ namespace Fog.Extension.Selection
         {
             SetCaptionMessageTooltip(
                 (ProjectTypes)(-1),
-                Properties.Resources.SELECTION_MANAGER_COMMAND
+                FOG.Extension.Properties.Resources.SELECTION_MANAGER_COMMAND
             );
         }
 

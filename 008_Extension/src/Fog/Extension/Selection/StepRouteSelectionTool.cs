@@ -10,7 +10,7 @@ using FOG.Interfaces;
 using FOG.Project;
 using FOG.Project.GUI;
 using FOG.Common.ArcGisSystem.MapSelection;
-using Fog.Extension.Properties;
+using FOG.Extension.Properties;
 
 namespace Fog.Extension.Selection
 {
@@ -35,7 +35,7 @@ namespace Fog.Extension.Selection
         {
             SetCaptionMessageTooltip(
             (ProjectTypes)(-1),
-             Properties.Resources.STEP_ROUTE_SELECTION_TOOL
+             FOG.Extension.Properties.Resources.STEP_ROUTE_SELECTION_TOOL
             );
         }
 

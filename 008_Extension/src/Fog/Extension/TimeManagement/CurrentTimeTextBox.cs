@@ -1,7 +1,7 @@
 using System;
 using ESRI.ArcGIS.SystemUI;
 using Fog.Extension.Impl;
-using Fog.Extension.Properties;
+using FOG.Extension.Properties;
 using FOG.Common;
 using FOG.Interfaces;
 

@@ -1,5 +1,5 @@
 using Fog.Extension.Impl;
-using Fog.Extension.Properties;
+using FOG.Extension.Properties;
 using FOG.Interfaces;
 
 namespace Fog.Extension.TimeManagement

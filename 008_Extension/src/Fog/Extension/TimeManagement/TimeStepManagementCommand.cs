@@ -7,7 +7,7 @@ using Fog.Extension.Impl;
 using FOG.Interfaces;
 using FOG.Project;
 
-using Fog.Extension.Properties;
+using FOG.Extension.Properties;
 
 namespace Fog.Extension.TimeManagement
 {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Fog.Extension.Impl;
-using Fog.Extension.Properties;
+using FOG.Extension.Properties;
 using FOG.Interfaces;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.esriSystem;

@@ -102,7 +102,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic
                 // A null ID would otherwise print as nothing; the fallback keeps the progress
                 // message well formed.
                 string catchmentId = thiessenPolygonAssignContext.CurrentCatchment.ID ?? string.Empty;
-                AuxiliaryProgressBar.Message = FOG4HystemExtran.Properties.Resources.DATA_PREPARING +
+                AuxiliaryProgressBar.Message = HystemExtran7.Properties.Resources.DATA_PREPARING +
                                                " (" + catchmentId + ")";
 
                 assigner.AutomaticAssignByThiessenPolygons(thiessenPolygonAssignContext.CurrentCatchment, connectionPointFeatureCursor);

@@ -112,7 +112,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic
 			Cursor.Current = Cursors.WaitCursor;
 			try
 			{
-                AuxiliaryProgressBar.Message = FOG4HystemExtran.Properties.Resources.DATA_PREPARING;
+                AuxiliaryProgressBar.Message = HystemExtran7.Properties.Resources.DATA_PREPARING;
 
                 assigner.AutomaticAssignByThiessenPolygons(thiessenPolygonAssignContext.UnitedCatchment, connectionPointFeatureCursor);
 

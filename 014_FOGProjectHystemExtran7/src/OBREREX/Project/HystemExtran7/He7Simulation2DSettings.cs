@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using Obrerex.Application.Settings;
 
 using OBREREX.Interfaces;
-using OBREREX.Project.HystemExtran7.Properties;
+using FOG.Project.HystemExtran7.Properties;
 
 namespace OBREREX.Project.HystemExtran7
 {

@@ -68,7 +68,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.CrossingSections.Tools
             if (!MainDrawingControl.HasSelectedPoints(upperLeft, bottomRight)) 
                 return;
             // The default button is No, so pressing Enter does not delete anything.
-            if (CommonUtils.ShowMessage(MainControl, FOG.Project.FOG4HystemExtran.Properties.Resources.QUESTION_DO_YOU_WANT_DELETE_VERTICES,
+            if (CommonUtils.ShowMessage(MainControl, FOG.Project.HystemExtran7.Properties.Resources.QUESTION_DO_YOU_WANT_DELETE_VERTICES,
                                         Common.Properties.Resources.QUESTION_CAPTION, System.Windows.Forms.MessageBoxButtons.YesNo,
                                         System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button2) ==
                 System.Windows.Forms.DialogResult.Yes)

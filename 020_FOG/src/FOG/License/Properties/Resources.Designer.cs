@@ -441,5 +441,23 @@ namespace FOG.License.Properties {
                 return ResourceManager.GetString("SERIAL_NUMBER_IS_NOT_VALIDATED", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to HYSTEM-EXTRAN.
+        /// </summary>
+        internal static string MODULE_HYSTEM_EXTRAN {
+            get {
+                return ResourceManager.GetString("MODULE_HYSTEM_EXTRAN", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Module mouse epanet.
+        /// </summary>
+        internal static string MODULE_MOUSE_EPANET {
+            get {
+                return ResourceManager.GetString("MODULE_MOUSE_EPANET", resourceCulture);
+            }
+        }
     }
 }

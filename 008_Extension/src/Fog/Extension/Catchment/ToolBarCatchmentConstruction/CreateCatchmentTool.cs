@@ -20,8 +20,8 @@ namespace Fog.Extension.Catchment.ToolBarCatchmentConstruction
 
     public override void ResetCaptionMessageTooltip()
     {
-      SetCaptionMessageTooltip(ProjectTypes.None, Properties.Resources.CREATE_AREA,
-        Properties.Resources.CREATE_AREA_TOOLTIP, Properties.Resources.CREATE_AREA);
+      SetCaptionMessageTooltip(ProjectTypes.None, FOG.Extension.Properties.Resources.CREATE_AREA,
+        FOG.Extension.Properties.Resources.CREATE_AREA_TOOLTIP, FOG.Extension.Properties.Resources.CREATE_AREA);
     }
 
     public override void OnStopSelect(ESRI.ArcGIS.Geometry.IGeometry selection)
@@ -44,7 +44,7 @@ namespace Fog.Extension.Catchment.ToolBarCatchmentConstruction
 
           editor.StartEditing();
           CurrentProject.Structure.Catchment.CreateNewAreaFromUi(selection);
-          editor.StopEditing(Properties.Resources.CREATE_AREA);
+          editor.StopEditing(FOG.Extension.Properties.Resources.CREATE_AREA);
           Context.DefaultMapContext.Refresh(element.ESRIFeatureLayer);
         }
       }

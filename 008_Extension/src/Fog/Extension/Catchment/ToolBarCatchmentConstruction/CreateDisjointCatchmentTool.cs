@@ -21,8 +21,8 @@ namespace Fog.Extension.Catchment.ToolBarCatchmentConstruction
 
     public override void ResetCaptionMessageTooltip()
     {
-      SetCaptionMessageTooltip(ProjectTypes.None, Properties.Resources.CREATE_DIFFERENCE_AREA,
-        Properties.Resources.CREATE_DIFFERENCE_AREA_TOOLTIP, Properties.Resources.CREATE_DIFFERENCE_AREA);
+      SetCaptionMessageTooltip(ProjectTypes.None, FOG.Extension.Properties.Resources.CREATE_DIFFERENCE_AREA,
+        FOG.Extension.Properties.Resources.CREATE_DIFFERENCE_AREA_TOOLTIP, FOG.Extension.Properties.Resources.CREATE_DIFFERENCE_AREA);
     }
 
     public override void OnStopSelect(IGeometry selection)
@@ -37,7 +37,7 @@ namespace Fog.Extension.Catchment.ToolBarCatchmentConstruction
           CurrentProject.Structure.Catchment.CreatDisjointCatchment(selection);
           // The undo label is CREATE_DISJOINT_AREA, while the tool caption is
           // CREATE_DIFFERENCE_AREA.
-          editor.StopEditing(Properties.Resources.CREATE_DISJOINT_AREA);
+          editor.StopEditing(FOG.Extension.Properties.Resources.CREATE_DISJOINT_AREA);
         }
         catch (Exception ex)
         {

@@ -19,9 +19,9 @@ namespace Fog.Extension.Catchment.ToolBarCatchmentConstruction
 
     public override void ResetCaptionMessageTooltip()
     {
-      SetCaptionMessageTooltip(ProjectTypes.None, Properties.Resources.CUT_POLYGON_OUT_FROM_AREAS_TOOL,
-        Properties.Resources.CUT_POLYGON_OUT_FROM_AREAS_TOOL_TOOLTIP,
-        Properties.Resources.CUT_POLYGON_OUT_FROM_AREAS_TOOL);
+      SetCaptionMessageTooltip(ProjectTypes.None, FOG.Extension.Properties.Resources.CUT_POLYGON_OUT_FROM_AREAS_TOOL,
+        FOG.Extension.Properties.Resources.CUT_POLYGON_OUT_FROM_AREAS_TOOL_TOOLTIP,
+        FOG.Extension.Properties.Resources.CUT_POLYGON_OUT_FROM_AREAS_TOOL);
     }
 
     public override void OnStopSelect(ESRI.ArcGIS.Geometry.IGeometry selection)
@@ -36,7 +36,7 @@ namespace Fog.Extension.Catchment.ToolBarCatchmentConstruction
         // undo reverts the whole cut.
         CurrentProject.Structure.Catchment.CatchmentEditor.Cutter.CutOut(selection);
 
-        editor.StopEditing(Properties.Resources.CUT_AREA_OUT);
+        editor.StopEditing(FOG.Extension.Properties.Resources.CUT_AREA_OUT);
       }
       catch (Exception ex)
       {

@@ -25,9 +25,9 @@ namespace Fog.Extension.Catchment.ToolBarCatchmentConstruction
       public override void ResetCaptionMessageTooltip()
       {
          SetCaptionMessageTooltip(ProjectTypes.Any,
-            Properties.Resources.DELETE_SELECTED_AREAS,
-            Properties.Resources.DELETE_SELECTED_AREAS_TOOLTIP,
-            Properties.Resources.DELETE_SELECTED_AREAS);
+            FOG.Extension.Properties.Resources.DELETE_SELECTED_AREAS,
+            FOG.Extension.Properties.Resources.DELETE_SELECTED_AREAS_TOOLTIP,
+            FOG.Extension.Properties.Resources.DELETE_SELECTED_AREAS);
       }
 
       protected override void ValidateDemoMode(DemoModeUsage demoMode)
@@ -115,7 +115,7 @@ namespace Fog.Extension.Catchment.ToolBarCatchmentConstruction
                   }
                }
 
-               editor.StopEditing(Properties.Resources.DELETE_SELECTED_AREAS);
+               editor.StopEditing(FOG.Extension.Properties.Resources.DELETE_SELECTED_AREAS);
             }
             catch (Exception)
             {

@@ -22,9 +22,9 @@ namespace Fog.Extension.Catchment.ToolBarCatchmentConstruction
       public override void ResetCaptionMessageTooltip()
       {
          SetCaptionMessageTooltip(ProjectTypes.Any,
-            Properties.Resources.JOIN_SELECTED_AREAS_COMMAND,
-            Properties.Resources.JOIN_SELECTED_AREAS_COMMAND_TOOLTIP,
-            Properties.Resources.JOIN_SELECTED_AREAS_COMMAND);
+            FOG.Extension.Properties.Resources.JOIN_SELECTED_AREAS_COMMAND,
+            FOG.Extension.Properties.Resources.JOIN_SELECTED_AREAS_COMMAND_TOOLTIP,
+            FOG.Extension.Properties.Resources.JOIN_SELECTED_AREAS_COMMAND);
       }
 
       /// <summary>
@@ -37,7 +37,7 @@ namespace Fog.Extension.Catchment.ToolBarCatchmentConstruction
          {
             editor.StartEditing();
             CurrentProject.Structure.Catchment.MergeSelectedCatchments();
-            editor.StopEditing(Properties.Resources.JOIN_SELECTED_AREAS_COMMAND);
+            editor.StopEditing(FOG.Extension.Properties.Resources.JOIN_SELECTED_AREAS_COMMAND);
          }
          catch(Exception error)
          {

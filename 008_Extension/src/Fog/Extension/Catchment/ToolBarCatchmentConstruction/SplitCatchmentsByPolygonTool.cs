@@ -23,9 +23,9 @@ namespace Fog.Extension.Catchment.ToolBarCatchmentConstruction
       public override void ResetCaptionMessageTooltip()
       {
          SetCaptionMessageTooltip(ProjectTypes.Any,
-            Properties.Resources.SPLIT_AREA_BY_POLYGON_TOOL,
-            Properties.Resources.SPLIT_AREA_BY_POLYGON_TOOL_TOOLTIP,
-            Properties.Resources.SPLIT_AREA_BY_POLYGON_TOOL);
+            FOG.Extension.Properties.Resources.SPLIT_AREA_BY_POLYGON_TOOL,
+            FOG.Extension.Properties.Resources.SPLIT_AREA_BY_POLYGON_TOOL_TOOLTIP,
+            FOG.Extension.Properties.Resources.SPLIT_AREA_BY_POLYGON_TOOL);
       }
 
       public override void OnStopSelect(IGeometry selection)

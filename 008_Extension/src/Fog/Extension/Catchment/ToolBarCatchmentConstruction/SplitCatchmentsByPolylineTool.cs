@@ -26,9 +26,9 @@ namespace Fog.Extension.Catchment.ToolBarCatchmentConstruction
       public override void ResetCaptionMessageTooltip()
       {
          SetCaptionMessageTooltip(ProjectTypes.Any,
-            Properties.Resources.SPLIT_AREA_BY_LINE_TOOL,
-            Properties.Resources.SPLIT_AREA_BY_LINE_TOOL_TOOLTIP,
-            Properties.Resources.SPLIT_AREA_BY_LINE_TOOL);
+            FOG.Extension.Properties.Resources.SPLIT_AREA_BY_LINE_TOOL,
+            FOG.Extension.Properties.Resources.SPLIT_AREA_BY_LINE_TOOL_TOOLTIP,
+            FOG.Extension.Properties.Resources.SPLIT_AREA_BY_LINE_TOOL);
       }
 
       protected override void InstantiateSelectionTool()

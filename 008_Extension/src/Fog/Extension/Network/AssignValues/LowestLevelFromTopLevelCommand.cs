@@ -2,7 +2,7 @@ using Fog.Extension.Impl;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using System;
-using Fog.Extension.Properties;
+using FOG.Extension.Properties;
 using ESRI.ArcGIS.ArcMapUI;
 using FOG.Project;
 using FOG.Project.GUI;

@@ -1,7 +1,7 @@
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using System;
-using Fog.Extension.Properties;
+using FOG.Extension.Properties;
 using ESRI.ArcGIS.ArcMapUI;
 using FOG.Project;
 using Fog.Extension.Impl;

@@ -1,7 +1,7 @@
 using System;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
-using Fog.Extension.Properties;
+using FOG.Extension.Properties;
 using ESRI.ArcGIS.ArcMapUI;
 using FOG.Project;
 using Fog.Extension.Impl;

@@ -4,7 +4,7 @@ using FOG.Common.Controls;
 using FOG.Common;
 using FOG.Interfaces;
 using Fog.Extension.Impl;
-using Fog.Extension.Properties;
+using FOG.Extension.Properties;
 using System;
 using FOG.Project;
 

@@ -1,6 +1,6 @@
 using FOG.Interfaces;
 using Fog.Extension.Impl;
-using Fog.Extension.Properties;
+using FOG.Extension.Properties;
 using System.Windows.Forms;
 
 namespace Fog.Extension.Network.Design

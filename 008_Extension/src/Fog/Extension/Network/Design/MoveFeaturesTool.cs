@@ -4,7 +4,7 @@ using FOG.Common;
 using FOG.Interfaces;
 using Fog.Extension.Impl;
 using FOG.Project.Network;
-using Fog.Extension.Properties;
+using FOG.Extension.Properties;
 using System.Linq;
 using System.Windows.Forms;
 

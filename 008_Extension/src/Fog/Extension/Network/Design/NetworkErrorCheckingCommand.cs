@@ -3,7 +3,7 @@ using FO = FOG.Common.Controls;
 using FOG.Common.Controls;
 using FOG.Interfaces;
 using Fog.Extension.Impl;
-using Fog.Extension.Properties;
+using FOG.Extension.Properties;
 using FOG.Project;
 
 namespace Fog.Extension.Network.Design

@@ -16,7 +16,7 @@ using FOG.Project.Network.Construction;
 
 using Fog.Extension.Impl;
 using Fog.Extension.Network;
-using Fog.Extension.Properties;
+using FOG.Extension.Properties;
 
 namespace Fog.Extension.Network.Design
 {

@@ -10,7 +10,7 @@ using FOG.Extension.Network;
 using FOG.Interfaces;
 using FOG.Project.Network.Construction;
 using Fog.Extension.Impl;
-using Fog.Extension.Properties;
+using FOG.Extension.Properties;
 
 namespace Fog.Extension.Network.Design
 {

@@ -4,7 +4,7 @@ using FOG.Common.ProgressBars;
 using FOG.Interfaces;
 using FOG.Project;
 using Fog.Extension.Impl;
-using Fog.Extension.Properties;
+using FOG.Extension.Properties;
 using System.Collections.Generic;
 
 namespace Fog.Extension.Network.Design
@@ -24,7 +24,7 @@ namespace Fog.Extension.Network.Design
 
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.Undefined, Extension.Properties.Resources.RECALCULATE_SLOPE_COMMAND);
+			SetCaptionMessageTooltip(ProjectTypes.Undefined, FOG.Extension.Properties.Resources.RECALCULATE_SLOPE_COMMAND);
 		}
 
 		protected override void OnClicked()
@@ -35,7 +35,7 @@ namespace Fog.Extension.Network.Design
 			// result, so the command stops before starting an edit.
 			if (fogField == null || fogField.ESRIIndex < 0)
 			{
-				Context.ShowWarningMessage(Extension.Properties.Resources.PROJECT_DOESNT_SUPPORT_SLOPES);
+				Context.ShowWarningMessage(FOG.Extension.Properties.Resources.PROJECT_DOESNT_SUPPORT_SLOPES);
 				return;
 			}
 
@@ -50,7 +50,7 @@ namespace Fog.Extension.Network.Design
 				{
 					// The step count must match the cursor's row count: the selection size when
 					// there is one, otherwise every pipe feature.
-					progressBar.Initialize(Extension.Properties.Resources.RECALCULATE_SLOPE_COMMAND + "...", numSelectedFeatures > 0 ? numSelectedFeatures : pipeElement.FeatureCount);
+					progressBar.Initialize(FOG.Extension.Properties.Resources.RECALCULATE_SLOPE_COMMAND + "...", numSelectedFeatures > 0 ? numSelectedFeatures : pipeElement.FeatureCount);
 					var pipeQueryFilter = GdbUtils.CreateQueryFilter(FogQueryConstructor.MakeFieldsList(
 						pipeElement, true, false, "FromLevel", "ToLevel", "Length", "Slope"), string.Empty);
 					var updatedPipeIDs = new HashSet<string>();
@@ -97,7 +97,7 @@ namespace Fog.Extension.Network.Design
 					CommonUtils.ReleaseComObject((object) pipeQueryFilter);
 					// The edit is committed before the object group and profiles are refreshed, so
 					// they read the saved values.
-					editingOperation.StopEditing(Extension.Properties.Resources.RECALCULATE_SLOPE_COMMAND);
+					editingOperation.StopEditing(FOG.Extension.Properties.Resources.RECALCULATE_SLOPE_COMMAND);
 					pipeElement.FogObjectGroup.UpdateObjectsByFeatures(updatedPipeIDs);
 					Extension.ProfileManager.ReloadProfileNetworkValues();
 				}

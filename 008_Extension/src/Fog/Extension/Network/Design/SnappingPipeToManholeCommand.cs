@@ -2,7 +2,7 @@ using FOG.Common;
 using FOG.Interfaces;
 using FOG.Project;
 using Fog.Extension.Impl;
-using Fog.Extension.Properties;
+using FOG.Extension.Properties;
 
 namespace Fog.Extension.Network.Design
 {
@@ -23,7 +23,7 @@ namespace Fog.Extension.Network.Design
 
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.Undefined, Extension.Properties.Resources.SNAPPING_PIPE_TO_MANHOLE_COMMAND);
+			SetCaptionMessageTooltip(ProjectTypes.Undefined, FOG.Extension.Properties.Resources.SNAPPING_PIPE_TO_MANHOLE_COMMAND);
 		}
 
 		protected override void OnClicked()

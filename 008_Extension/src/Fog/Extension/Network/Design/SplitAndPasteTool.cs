@@ -6,7 +6,7 @@ namespace Fog.Extension.Network.Design
     using FOG.Interfaces;
     using FOG.Common;
     using FOG.Project;
-    using Fog.Extension.Properties;
+    using FOG.Extension.Properties;
     using ESRI.ArcGIS.Geometry;
     using ESRI.ArcGIS.Carto;
     using FOG.Common.ArcGisSystem;
@@ -132,13 +132,13 @@ namespace Fog.Extension.Network.Design
         {
             this.SetCaptionMessageTooltip(
                 ProjectTypes.Undefined,
-                Fog.Extension.Properties.Resources.SPLIT_AND_PASTE_TOOL);
+                FOG.Extension.Properties.Resources.SPLIT_AND_PASTE_TOOL);
 
             this.SetCaptionMessageTooltip(
                 ProjectTypes.Undefined,
-                Fog.Extension.Properties.Resources.SPLIT_AND_PASTE_TOOL,
-                Fog.Extension.Properties.Resources.SPLIT_AND_PASTE_TOOL_TOOLTIP,
-                Fog.Extension.Properties.Resources.SPLIT_AND_PASTE_TOOL
+                FOG.Extension.Properties.Resources.SPLIT_AND_PASTE_TOOL,
+                FOG.Extension.Properties.Resources.SPLIT_AND_PASTE_TOOL_TOOLTIP,
+                FOG.Extension.Properties.Resources.SPLIT_AND_PASTE_TOOL
             );
         }
 

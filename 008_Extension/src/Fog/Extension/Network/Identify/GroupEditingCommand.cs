@@ -6,7 +6,7 @@ using System;
 using FOG.Common;
 using ESRI.ArcGIS.Carto;
 using System.Linq;
-using Fog.Extension.Properties;
+using FOG.Extension.Properties;
 
 namespace Fog.Extension.Network.Identify
 {

@@ -4,7 +4,7 @@ using FOG.Extension;
 using FOG.Interfaces;
 using FOG.Project.Objects;
 using Fog.Extension.Impl;
-using Fog.Extension.Properties;
+using FOG.Extension.Properties;
 using System.Windows.Forms;
 
 namespace Fog.Extension.Network.Identify

@@ -3,7 +3,7 @@ using FOG.Common.ArcGisSystem.MapSelection;
 using FOG.Interfaces;
 using FOG.Project.Objects;
 using Fog.Extension.Impl;
-using Fog.Extension.Properties;
+using FOG.Extension.Properties;
 using System;
 using System.Windows.Forms;
 using System.Media;

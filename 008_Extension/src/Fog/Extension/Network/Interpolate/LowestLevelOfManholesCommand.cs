@@ -20,7 +20,7 @@ namespace Fog.Extension.Network.Interpolate
 
 		public override void ResetCaptionMessageTooltip()
 			=> SetCaptionMessageTooltip(ProjectTypes.All,
-				Fog.Extension.Properties.Resources.LOWEST_LEVEL_OF_MANHOLES_COMMAND);
+				FOG.Extension.Properties.Resources.LOWEST_LEVEL_OF_MANHOLES_COMMAND);
 
 		protected override void OnClicked()
 		{

@@ -4,7 +4,7 @@ using FO = FOG.Common.Controls;
 using FOG.Interfaces;
 using FOG.Common.Controls;
 using Fog.Extension.Impl;
-using Fog.Extension.Properties;
+using FOG.Extension.Properties;
 
 namespace Fog.Extension.Network.Interpolate
 {

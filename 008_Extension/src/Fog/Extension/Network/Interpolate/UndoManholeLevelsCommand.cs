@@ -1,7 +1,7 @@
 using FOG.Common.Controls;
 using FOG.Project;
 
-using Fog.Extension.Properties;
+using FOG.Extension.Properties;
 
 namespace Fog.Extension.Network.Interpolate
 {

@@ -2,7 +2,7 @@ using FOG.Common.Controls;
 using FOG.Interfaces;
 using FOG.Project;
 
-using Fog.Extension.Properties;
+using FOG.Extension.Properties;
 
 namespace Fog.Extension.Network.Interpolate
 {

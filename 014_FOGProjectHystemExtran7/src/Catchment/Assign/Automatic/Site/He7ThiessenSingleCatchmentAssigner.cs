@@ -11,7 +11,7 @@ using FOG.Project.FOG4HystemExtran;
 using FOG.Project.FOG4HystemExtran.Catchment.Assign.Automatic;
 using FOG.Project.FOG4HystemExtran.Catchment.Assign;
 using FOG.Project.FOG4HystemExtran.Catchment.Shape;
-using FOG.Project.FOG4HystemExtran.Properties;
+using FOG.Project.HystemExtran7.Properties;
 using FOG.Project.HystemExtran7.Catchment.Assign.Automatic.Catchment;
 using StructureConstants = FOG.Project.FOG4HystemExtran.StructureConstants;
 

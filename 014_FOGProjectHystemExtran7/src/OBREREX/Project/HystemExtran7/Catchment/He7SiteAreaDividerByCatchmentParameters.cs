@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using ESRI.ArcGIS.Geometry;
 using OBREREX.Common.Controls;
 using OBREREX.Interfaces;
-using OBREREX.Project.HystemExtran7.Properties;
+using FOG.Project.HystemExtran7.Properties;
 
 namespace OBREREX.Project.HystemExtran7.Catchment
 {

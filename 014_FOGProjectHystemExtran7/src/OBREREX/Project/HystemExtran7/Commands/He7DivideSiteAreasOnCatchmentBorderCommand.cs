@@ -2,7 +2,7 @@ using System.Runtime.InteropServices;
 using OBREREX.Common;
 using OBREREX.Interfaces;
 using OBREREX.Project.HystemExtran7.Catchment;
-using OBREREX.Project.HystemExtran7.Properties;
+using FOG.Project.HystemExtran7.Properties;
 using ESRI.ArcGIS.ADF.CATIDs;
 
 namespace OBREREX.Project.HystemExtran7.Commands

@@ -4,7 +4,7 @@ using OBREREX.Common;
 using OBREREX.Common.Controls;
 using OBREREX.Interfaces;
 using OBREREX.Project.HystemExtran7.Catchment;
-using OBREREX.Project.HystemExtran7.Properties;
+using FOG.Project.HystemExtran7.Properties;
 
 namespace OBREREX.Project.HystemExtran7.Commands
 {

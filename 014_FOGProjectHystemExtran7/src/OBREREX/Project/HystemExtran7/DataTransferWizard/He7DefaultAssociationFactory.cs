@@ -10,7 +10,7 @@ using OBREREX.Interfaces.GeometricNetwork;
 using OBREREX.Project.DataTransfer;
 using OBREREX.Project.OBREREX4HystemExtran;
 using OBREREX.Project.HystemExtran7.ObjectModel.Elements;
-using OBREREX.Project.HystemExtran7.Properties;
+using FOG.Project.HystemExtran7.Properties;
 
 namespace OBREREX.Project.HystemExtran7.DataTransferWizard
 {

@@ -6,7 +6,7 @@ using OBREREX.Common;
 using OBREREX.Interfaces;
 using OBREREX.Project.OBREREX4HystemExtran;
 using OBREREX.Project.OBREREX4HystemExtran.Network;
-using OBREREX.Project.OBREREX4HystemExtran.Properties;
+using FOG.Project.HystemExtran7.Properties;
 
 namespace OBREREX.Project.HystemExtran7.Network
 {
@@ -181,7 +181,7 @@ namespace OBREREX.Project.HystemExtran7.Network
 			int precision = NetworkPrecision;
 			// PipesLevelsMinMax
 			hydraulicInformationStatistics.Add(Resources.PIPE_LEVELS,
-			                                   new object[] {(minMinLevels == null) ? Common.Properties.Resources.NA : (object)Math.Round(minMinLevels.Value, precision), (maxMaxLevels==null)?Common.Properties.Resources.NA:(object)Math.Round(maxMaxLevels.Value,precision)});
+			                                   new object[] {(minMinLevels == null) ? FOG.Common.Properties.Resources.NA : (object)Math.Round(minMinLevels.Value, precision), (maxMaxLevels==null)?FOG.Common.Properties.Resources.NA:(object)Math.Round(maxMaxLevels.Value,precision)});
 			// PipesLength
 			hydraulicInformationStatistics.Add(Resources.PIPE_LENGTH, Math.Round(lengthSum, 2));
 			// Volume 

@@ -1,4 +1,4 @@
-namespace OBREREX.Project.HystemExtran7.Properties {
+namespace FOG.Project.HystemExtran7.Properties {
     public partial class Resources {
         
         public static string NODE_ELEMENT_NAME {

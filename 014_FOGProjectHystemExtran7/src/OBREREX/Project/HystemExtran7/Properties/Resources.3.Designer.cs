@@ -1,4 +1,4 @@
-namespace OBREREX.Project.HystemExtran7.Properties {
+namespace FOG.Project.HystemExtran7.Properties {
     public partial class Resources {
         
         public static string QUESTION_FOR_SAVE_CROSSING_SECTIONS_BEFORE_EXPORT {

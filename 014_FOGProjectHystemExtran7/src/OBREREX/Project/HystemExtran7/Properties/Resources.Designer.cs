@@ -1,4 +1,4 @@
-namespace OBREREX.Project.HystemExtran7.Properties {
+namespace FOG.Project.HystemExtran7.Properties {
     public partial class Resources {
         
         public static string FAILURES_IN_FILL_CATCHMENT_LINE_TEMPLATE {

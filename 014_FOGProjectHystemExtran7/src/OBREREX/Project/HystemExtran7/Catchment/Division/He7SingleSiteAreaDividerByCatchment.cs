@@ -12,7 +12,7 @@ using OBREREX.Common.Utilities;
 using OBREREX.Interfaces;
 using OBREREX.Project.Catchment.Split;
 using OBREREX.Project.OBREREX4HystemExtran;
-using OBREREX.Project.HystemExtran7.Properties;
+using FOG.Project.HystemExtran7.Properties;
 
 namespace OBREREX.Project.HystemExtran7.Catchment.Division
 {
@@ -119,10 +119,10 @@ namespace OBREREX.Project.HystemExtran7.Catchment.Division
                 catch (COMException)
                 {
                     throw new OBREREX.Project.Catchment.ObrerexCatchmentException(
-                        string.Format(OBREREX.Common.Properties.Resources.ERROR_FINDING_INTERSECTIONS_BETWEEN_LAYERS_TEMPLATE, 
+                        string.Format(FOG.Common.Properties.Resources.ERROR_FINDING_INTERSECTIONS_BETWEEN_LAYERS_TEMPLATE, 
                             CatchmentElement.LayerName,
                             SiteAreaElement.LayerName) + Environment.NewLine + 
-                            Environment.NewLine + OBREREX.Common.Properties.Resources.VALIDATE_AND_REPAIR_GEOMTRY_VIA_TOOLBOX
+                            Environment.NewLine + FOG.Common.Properties.Resources.VALIDATE_AND_REPAIR_GEOMTRY_VIA_TOOLBOX
                         );
                 }
                 findIntersectionsProgressBar.Step();

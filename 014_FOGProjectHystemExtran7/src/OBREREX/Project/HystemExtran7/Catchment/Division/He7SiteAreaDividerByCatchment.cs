@@ -12,7 +12,7 @@ using OBREREX.Common.Utilities;
 using OBREREX.Interfaces;
 using OBREREX.Project.Catchment.Split;
 using OBREREX.Project.OBREREX4HystemExtran;
-using OBREREX.Project.HystemExtran7.Properties;
+using FOG.Project.HystemExtran7.Properties;
 
 namespace OBREREX.Project.HystemExtran7.Catchment.Division
 {

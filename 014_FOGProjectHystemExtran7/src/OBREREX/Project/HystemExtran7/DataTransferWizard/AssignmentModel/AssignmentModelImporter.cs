@@ -4,7 +4,7 @@ using OBREREX.Common.ArcGisSystem;
 using OBREREX.Interfaces;
 using OBREREX.Project.DataTransfer;
 using OBREREX.Project.HystemExtran7.ConnectionLines;
-using OBREREX.Project.HystemExtran7.Properties;
+using FOG.Project.HystemExtran7.Properties;
 
 namespace OBREREX.Project.HystemExtran7.DataTransferWizard.AssignmentModel
 {

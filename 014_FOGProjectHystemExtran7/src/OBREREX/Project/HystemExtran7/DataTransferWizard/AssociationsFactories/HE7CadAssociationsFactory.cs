@@ -99,13 +99,13 @@ namespace OBREREX.Project.HystemExtran7.DataTransferWizard.AssociationsFactories
         {
             // The generated text is read before CreateRules, because every rule that fills a Name
             // or CatchmentID field uses it as the default value.
-            m_generated = Properties.Resources.TEXT_GENERATED;
+            m_generated = FOG.Project.HystemExtran7.Properties.Resources.TEXT_GENERATED;
             // The list order matters: rules pass index 1 to DefaultList, and in this list that
             // index is the "No" entry (false).
             m_lstYesNo = new List<IDisplayedValue>
             {
-                new DisplayedValue(true, Properties.Resources.TEXT_YES),
-                new DisplayedValue(false, Properties.Resources.TEXT_NO)
+                new DisplayedValue(true, FOG.Project.HystemExtran7.Properties.Resources.TEXT_YES),
+                new DisplayedValue(false, FOG.Project.HystemExtran7.Properties.Resources.TEXT_NO)
             };
             CreateRules();
 

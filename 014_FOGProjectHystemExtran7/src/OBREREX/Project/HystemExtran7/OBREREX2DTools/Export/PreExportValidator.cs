@@ -7,7 +7,7 @@ using OBREREX.Common.ArcGisSystem;
 using OBREREX.Database.ArcGISDB;
 using OBREREX.Interfaces;
 using OBREREX.Project.ExportImport;
-using OBREREX.Project.HystemExtran7.Properties;
+using FOG.Project.HystemExtran7.Properties;
 using OBREREX.Common.UI;
 
 

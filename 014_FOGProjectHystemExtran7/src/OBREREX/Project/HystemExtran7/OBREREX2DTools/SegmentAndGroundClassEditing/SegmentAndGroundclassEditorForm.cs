@@ -161,7 +161,7 @@ namespace OBREREX.Project.HystemExtran7.OBREREX2DTools.SegmentAndGroundClassEdit
             if (!File.Exists(m_filePath))
             {
                 errorProvider1.SetError(cmbModel,
-                    string.Format(Properties.Resources.ERROR_CANNOT_FIND_FILE, FileName, path));
+                    string.Format(FOG.Project.HystemExtran7.Properties.Resources.ERROR_CANNOT_FIND_FILE, FileName, path));
                 return;
             }
 
@@ -185,14 +185,14 @@ namespace OBREREX.Project.HystemExtran7.OBREREX2DTools.SegmentAndGroundClassEdit
                 var segmentClassTypes = new List<SegmentClassType>
                 {
                     new SegmentClassType(0,
-                        Properties.Resources.OVERFLOW_HEIGHT + " [" + Common.Properties.Resources.UNIT_M + "]"),
+                        FOG.Project.HystemExtran7.Properties.Resources.OVERFLOW_HEIGHT + " [" + FOG.Common.Properties.Resources.UNIT_M + "]"),
                     new SegmentClassType(1,
-                        Properties.Resources.CONSTANT_WATER_LEVEL + " [" + Common.Properties.Resources.UNIT_M +
+                        FOG.Project.HystemExtran7.Properties.Resources.CONSTANT_WATER_LEVEL + " [" + FOG.Common.Properties.Resources.UNIT_M +
                         "]"),
-                    new SegmentClassType(2, Properties.Resources.WATER_LEVEL_TIME_SERIES),
+                    new SegmentClassType(2, FOG.Project.HystemExtran7.Properties.Resources.WATER_LEVEL_TIME_SERIES),
                     new SegmentClassType(3,
-                        Properties.Resources.CONSTANT_INFLOW + " [" + Common.Properties.Resources.UNIT_M3_S + "]"),
-                    new SegmentClassType(4, Properties.Resources.INFLOW_TIME_SERIES)
+                        FOG.Project.HystemExtran7.Properties.Resources.CONSTANT_INFLOW + " [" + FOG.Common.Properties.Resources.UNIT_M3_S + "]"),
+                    new SegmentClassType(4, FOG.Project.HystemExtran7.Properties.Resources.INFLOW_TIME_SERIES)
                 };
 
                 dgvSegmentclassTypeColumn.ValueMember = "Value";
@@ -203,7 +203,7 @@ namespace OBREREX.Project.HystemExtran7.OBREREX2DTools.SegmentAndGroundClassEdit
             else
             {
                 CommonUtils.ShowErrorMessage(this,
-                    string.Format(Properties.Resources.ERROR_CANNOT_READ_FILE, FileName) + "\n" + "\n" + ex.Message);
+                    string.Format(FOG.Project.HystemExtran7.Properties.Resources.ERROR_CANNOT_READ_FILE, FileName) + "\n" + "\n" + ex.Message);
                 return;
             }
 
@@ -288,7 +288,7 @@ namespace OBREREX.Project.HystemExtran7.OBREREX2DTools.SegmentAndGroundClassEdit
                 else
                 {
                     CommonUtils.ShowErrorMessage(this,
-                        string.Format(Properties.Resources.ERROR_DIRECTORY_DOESNT_EXIST_ANYMORE, path));
+                        string.Format(FOG.Project.HystemExtran7.Properties.Resources.ERROR_DIRECTORY_DOESNT_EXIST_ANYMORE, path));
                 }
             }
             else
@@ -314,7 +314,7 @@ namespace OBREREX.Project.HystemExtran7.OBREREX2DTools.SegmentAndGroundClassEdit
                 if (!double.TryParse(e.FormattedValue.ToString(), out double value))
                 {
                     dgvSegmentClasses.Rows[e.RowIndex].ErrorText = string.Format(
-                        Properties.Resources.MUST_BE_A_NUMBER_TEMPLATE,
+                        FOG.Project.HystemExtran7.Properties.Resources.MUST_BE_A_NUMBER_TEMPLATE,
                         dgvSegmentClasses.Columns[e.ColumnIndex].HeaderText);
                     e.Cancel = true;
                 }
@@ -331,7 +331,7 @@ namespace OBREREX.Project.HystemExtran7.OBREREX2DTools.SegmentAndGroundClassEdit
             }
             else
             {
-                dgvSegmentClasses.Rows[e.RowIndex].ErrorText = Properties.Resources.ERROR_VALUE_MUST_NOT_BE_EMPTY;
+                dgvSegmentClasses.Rows[e.RowIndex].ErrorText = FOG.Project.HystemExtran7.Properties.Resources.ERROR_VALUE_MUST_NOT_BE_EMPTY;
                 e.Cancel = true;
             }
         }
@@ -362,7 +362,7 @@ namespace OBREREX.Project.HystemExtran7.OBREREX2DTools.SegmentAndGroundClassEdit
                 if (!double.TryParse(e.FormattedValue.ToString(), out double value))
                 {
                     dgvGroundClasses.Rows[e.RowIndex].ErrorText = string.Format(
-                        Properties.Resources.MUST_BE_A_NUMBER_TEMPLATE,
+                        FOG.Project.HystemExtran7.Properties.Resources.MUST_BE_A_NUMBER_TEMPLATE,
                         dgvGroundClasses.Columns[e.ColumnIndex].HeaderText);
                     e.Cancel = true;
                 }
@@ -378,7 +378,7 @@ namespace OBREREX.Project.HystemExtran7.OBREREX2DTools.SegmentAndGroundClassEdit
             }
             else
             {
-                dgvGroundClasses.Rows[e.RowIndex].ErrorText = Properties.Resources.ERROR_VALUE_MUST_NOT_BE_EMPTY;
+                dgvGroundClasses.Rows[e.RowIndex].ErrorText = FOG.Project.HystemExtran7.Properties.Resources.ERROR_VALUE_MUST_NOT_BE_EMPTY;
                 e.Cancel = true;
             }
         }
@@ -465,7 +465,7 @@ namespace OBREREX.Project.HystemExtran7.OBREREX2DTools.SegmentAndGroundClassEdit
                         m_tableFile.segmentclasses[rowIndex].time_series_tuple;
 
                     // Type 4 gets the inflow header; every other type gets the water-level header.
-                    var title = classType == 4 ? Properties.Resources.INFLOW + " [" + Common.Properties.Resources.UNIT_CBM_S + "]" : Properties.Resources.WATERLEVEL + " [" + Common.Properties.Resources.UNIT_M + "]";
+                    var title = classType == 4 ? FOG.Project.HystemExtran7.Properties.Resources.INFLOW + " [" + FOG.Common.Properties.Resources.UNIT_CBM_S + "]" : FOG.Project.HystemExtran7.Properties.Resources.WATERLEVEL + " [" + FOG.Common.Properties.Resources.UNIT_M + "]";
 
                     using (var dialog = new TimeSeriesDialog { ValueColumnHeaderText = title })
                     {

@@ -5,7 +5,7 @@ namespace OBREREX.Project.HystemExtran7.Objects.Measure
 
   using OBREREX;
   using OBREREX.Common;
-  using OBREREX.Common.Properties;
+  using FOG.Common.Properties;
   using OBREREX.Interfaces;
   using OBREREX.Project.Objects;
 

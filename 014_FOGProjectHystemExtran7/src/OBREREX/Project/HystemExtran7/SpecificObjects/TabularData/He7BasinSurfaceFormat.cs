@@ -2,7 +2,7 @@ using System;
 using OBREREX.Common;
 using OBREREX.Interfaces;
 using OBREREX.Project.GUI.DataGrid;
-using OBREREX.Project.HystemExtran7.Properties;
+using FOG.Project.HystemExtran7.Properties;
 using OBREREX.Project.HystemExtran7.SpecificObjects.TabularData.Basin;
 
 namespace OBREREX.Project.HystemExtran7.SpecificObjects.TabularData
@@ -29,24 +29,24 @@ namespace OBREREX.Project.HystemExtran7.SpecificObjects.TabularData
 			m_volumeCalculator = new He7BasinVolumeCalculator();
 
 			ObrerexSpecialObjectTableDoubleColumn heightRelative = new ObrerexSpecialObjectTableDoubleColumn(HEIGHT_RELATIVE_COLUMN, Resources.BASIN_CURVE_HEIGHT)
-			                                                   	{Units = Common.Properties.Resources.UNIT_M};
+			                                                   	{Units = FOG.Common.Properties.Resources.UNIT_M};
 			AddColumn(heightRelative);
 
 			ObrerexSpecialObjectTableDoubleColumn surface = new ObrerexSpecialObjectTableDoubleColumn(SURFACE_COLUMN, Resources.BASIN_CURVE_SURFACE)
-			                                            	{Units = Common.Properties.Resources.UNIT_M2};
+			                                            	{Units = FOG.Common.Properties.Resources.UNIT_M2};
 			AddColumn(surface);
 
 			ObrerexSpecialObjectTableDoubleColumn heightAbsolute = new ObrerexSpecialObjectTableDoubleColumn(HEIGHT_ABSOLUTE_COLUMN, Resources.BASIN_CURVE_ABSOLUTE_HEIGHT)
-			                                                   	{Units = Common.Properties.Resources.UNIT_M_NN};
+			                                                   	{Units = FOG.Common.Properties.Resources.UNIT_M_NN};
 			AddColumn(heightAbsolute);
 
 			ObrerexSpecialObjectTableDoubleColumn volumeColumn = new ObrerexSpecialObjectTableDoubleColumn(VOLUME_COLUMN, Resources.BASIN_CURVE_VOLUME)
-			                                                 	{Units = Common.Properties.Resources.UNIT_M3, IsReadOnly = true};
+			                                                 	{Units = FOG.Common.Properties.Resources.UNIT_M3, IsReadOnly = true};
 			AddColumn(volumeColumn);
 
 			// The curve is plotted as absolute height in m NN against surface in m2.
-			UnitX = Common.Properties.Resources.UNIT_M_NN;
-			UnitY = Common.Properties.Resources.UNIT_M2;
+			UnitX = FOG.Common.Properties.Resources.UNIT_M_NN;
+			UnitY = FOG.Common.Properties.Resources.UNIT_M2;
 		}
 
 		public override object GetValue(IObrerexTableBasedSpecialItem tabularItem, int index, IObrerexSpecialObjectTableColumn column)

@@ -2,7 +2,7 @@ using System;
 using OBREREX.Common;
 using OBREREX.Interfaces;
 using OBREREX.Project.GUI.DataGrid;
-using OBREREX.Project.HystemExtran7.Properties;
+using FOG.Project.HystemExtran7.Properties;
 
 namespace OBREREX.Project.HystemExtran7.SpecificObjects.TabularData
 {
@@ -18,20 +18,20 @@ namespace OBREREX.Project.HystemExtran7.SpecificObjects.TabularData
 		public He7PumpOutputOfflineFormat()
 		{
 			ObrerexSpecialObjectTableDoubleColumn inflow = new ObrerexSpecialObjectTableDoubleColumn(PUMP_OUTPUT_COLUMN, Resources.PUMP_CURVE_OUTPUT)
-			                                           	{Units = Common.Properties.Resources.UNIT_CBM_S};
+			                                           	{Units = FOG.Common.Properties.Resources.UNIT_CBM_S};
 			AddColumn(inflow);
 
 			ObrerexSpecialObjectTableDoubleColumn volume = new ObrerexSpecialObjectTableDoubleColumn(MIN_LEVEL_COLUMN, Resources.PUMP_CURVE_MIN_LEVEL)
-			                                           	{Units = Common.Properties.Resources.UNIT_M3};
+			                                           	{Units = FOG.Common.Properties.Resources.UNIT_M3};
 			AddColumn(volume);
 
 			ObrerexSpecialObjectTableDoubleColumn networkLevel = new ObrerexSpecialObjectTableDoubleColumn(MAX_LEVEL_COLUMN, Resources.PUMP_CURVE_MAX_LEVEL)
-			                                                 	{Units = Common.Properties.Resources.UNIT_M3};
+			                                                 	{Units = FOG.Common.Properties.Resources.UNIT_M3};
 			AddColumn(networkLevel);
 
 			// The curve is plotted as level values on X against pump output on Y.
-			UnitX = Common.Properties.Resources.UNIT_M3;
-			UnitY = Common.Properties.Resources.UNIT_CBM_S;
+			UnitX = FOG.Common.Properties.Resources.UNIT_M3;
+			UnitY = FOG.Common.Properties.Resources.UNIT_CBM_S;
 		}
 
 		/// <summary>
