@@ -13,7 +13,6 @@ using Evdania.Extran.Simulation;
 using Evdania.Gui.Controls;
 using Evdania.Gui.Controls.C1Extensions;
 using Evdania.Gui.Forms;
-using PelraRo.Properties;
 
 namespace PelraRo
 {
