@@ -122,5 +122,23 @@ namespace FOG.Tests.Flooding2D
                 starter.Kill();
             }
         }
+
+        [Theory]
+        [InlineData("exit 0", MessageEventArgs.MessageType.Information, "Simulation successfully finished.")]
+        [InlineData("exit 3", MessageEventArgs.MessageType.Error, "Simulation process exited with error.")]
+        public void The_exit_of_a_tool_is_reported_as_success_only_with_exit_code_zero(string script, MessageEventArgs.MessageType type, string text)
+        {
+            var starter = new ShellStarter("-c", script);
+            MessageEventArgs exit = null;
+            var done = new ManualResetEventSlim();
+            starter.Exited += e => { exit = e; done.Set(); };
+
+            Assert.True(starter.Start(false, false));
+
+            Assert.True(done.Wait(10000));
+            Assert.Equal(type, exit.Type);
+            Assert.Equal(text, exit.Message);
+            Assert.Equal(MessageEventArgs.ShowFlags.State, exit.Showing);
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using evdania.Gesim.Core;
 using evdania.Gesim.Core.Ganglinien;
@@ -98,6 +99,46 @@ namespace FOG.Tests.GesimCore
             Assert.Equal(43.2, vars.B[0], 6);
             Assert.Equal(0.03, vars.CVORKB[0, 0], 9);
             Assert.Equal(960, vars.QUEB[0], 6);
+        }
+
+        [Fact]
+        public void Emission_report_without_an_overflow_area_variant_adds_a_warning_per_file()
+        {
+            var vars = new Vars { OUTGLS = "lauf.gls", JGEOUT = 1, NYEAR = 1, KOSOK1 = true, IN9999 = false, IN8888 = false, INPLFD = "lauf.lfd" };
+            int before = Meldungen.Liste.Count;
+
+            RunInternal("KaOut4", "Write", vars, dir);
+
+            var added = Meldungen.Liste.Skip(before).ToList();
+            Assert.Equal(2, added.Count);
+            Assert.All(added, m => Assert.Equal("Warnung", m.Key));
+            Assert.StartsWith("lfd-Datei unvollst", added[0].Value);
+            Assert.Contains("LAUFZEIT MISCHWASSERFRACHTEN", File.ReadAllLines(Path.Combine(dir, "lauf.csv")));
+        }
+
+        [Fact]
+        public void Dry_day_report_writes_inflow_and_outflow_and_then_clears_the_daily_sums()
+        {
+            var vars = new Vars { OUTGLS = "tag.gls", QDRY = 1000, FBNH4N = 0.75 };
+            vars.BDRY[0] = 60;
+            vars.BDRY[2] = 20;
+            vars.BSUMAB[4, 0] = 5;
+            vars.BUEB[4, 0] = 1;
+            vars.QSUMAB[0] = 900;
+            vars.QUEB[0] = 100;
+            vars.NO3NES[0] = 2;
+            vars.BSUMAB[4, 1] = 7;
+
+            RunInternal("KaOut2", "Write", vars, dir);
+
+            string[] csv = File.ReadAllLines(Path.Combine(dir, "tag.csv"));
+            // Inflow nitrogen 20 splits into 15 NH4-N and 5 ORG-N; outflow Nges = 6 + 2 + 0.
+            Assert.Contains("Zulauf,1000.00,60.00,0.00,0.00,15.00,5.00,0,20.00", csv);
+            Assert.Contains(csv, l => l.StartsWith("Ablauf,1000.00,0.00,0.00,0.00,6.00,0.00,2.00,8.00"));
+            Assert.Equal(0, vars.BSUMAB[4, 0]);
+            Assert.Equal(0, vars.BUEB[4, 0]);
+            Assert.Equal(0, vars.QSUMAB[0]);
+            Assert.Equal(7, vars.BSUMAB[4, 1]);
         }
     }
 }
