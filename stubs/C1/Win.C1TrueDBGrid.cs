@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace C1.Win.C1TrueDBGrid
@@ -150,6 +151,7 @@ namespace C1.Win.C1TrueDBGrid
             _grid.Dock = DockStyle.Fill;
             _grid.AutoGenerateColumns = true;
             _grid.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
+            _grid.AllowUserToAddRows = false;
             _grid.DataBindingComplete += (s, e) => BuildColumns();
             _grid.SelectionChanged += (s, e) => SyncSelection();
             _grid.CellEndEdit += (s, e) =>
@@ -178,7 +180,48 @@ namespace C1.Win.C1TrueDBGrid
 
         public RowDivider RowDivider { get; } = new RowDivider();
 
-        public string PropBag { get; set; }
+        /// <summary>
+        /// Saved layout. Its DataCols list (C1DataColumn elements with Caption and DataField) gives
+        /// the grid fixed columns, which then stay when data is bound.
+        /// </summary>
+        /// <summary>Whether the grid offers a row for adding; off unless set.</summary>
+        public bool AllowAddNew
+        {
+            get { return _grid.AllowUserToAddRows; }
+            set { _grid.AllowUserToAddRows = value; }
+        }
+
+        public string PropBag
+        {
+            get { return _propBag; }
+            set
+            {
+                _propBag = value;
+                if (string.IsNullOrEmpty(value))
+                {
+                    return;
+                }
+                var cols = System.Xml.Linq.XElement.Parse(value).Descendants("C1DataColumn").ToList();
+                if (cols.Count == 0)
+                {
+                    return;
+                }
+                _grid.AutoGenerateColumns = false;
+                _grid.Columns.Clear();
+                foreach (var col in cols)
+                {
+                    _grid.Columns.Add(new DataGridViewTextBoxColumn
+                    {
+                        HeaderText = (string)col.Attribute("Caption"),
+                        DataPropertyName = (string)col.Attribute("DataField"),
+                        Name = (string)col.Attribute("DataField")
+                    });
+                }
+                BuildColumns();
+            }
+        }
+
+        private string _propBag;
 
         public object DataSource
         {
