@@ -8,7 +8,6 @@ using Evdania.Extran.Database;
 using Evdania.Gui.Controls;
 using Evdania.Gui.Controls.C1Extensions;
 using Evdania.IO;
-using Evdania.Viewer.Core.Viewer;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

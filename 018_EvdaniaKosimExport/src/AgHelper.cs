@@ -114,7 +114,7 @@ namespace Evdania.Kosim.Export
         }
         catch (Exception ex)
         {
-          Evdania.IO.Logger.Log.Message(ex);
+          Logger.Log.Message(ex);
           Export.ErrorCount++;
           continue;
         }

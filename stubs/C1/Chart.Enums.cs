@@ -37,6 +37,8 @@ namespace C1.Chart
 
     public enum ElementSizeType { Pixel, Percentage }
 
+    public enum ImageFormat { Png, Jpg, Svg }
+
     public enum ChartSelectionMode { None, Series, Point }
 
     /// <summary>A size in pixels or in percent of the available room.</summary>

@@ -139,9 +139,27 @@ namespace C1.Win.Chart
 
         public ChartStyle TitleStyle { get; } = new ChartStyle();
 
-        public double? Min { get; set; }
+        /// <summary>Lower end of the shown range; NaN for the extent of the data.</summary>
+        public double Min { get; set; } = double.NaN;
 
-        public double? Max { get; set; }
+        /// <summary>Upper end of the shown range; NaN for the extent of the data.</summary>
+        public double Max { get; set; } = double.NaN;
+
+        /// <summary>Base of a logarithmic scale; NaN for a linear one.</summary>
+        public double LogBase { get; set; } = double.NaN;
+
+        public double MajorUnit { get; set; } = double.NaN;
+
+        public double MinorUnit { get; set; } = double.NaN;
+
+        public TickMark MinorTickMarks { get; set; } = TickMark.None;
+
+        public bool MinorGrid { get; set; }
+
+        public void SetMinorGrid(bool visible)
+        {
+            MinorGrid = visible;
+        }
 
         public bool Reversed { get; set; }
 
@@ -182,6 +200,17 @@ namespace C1.Win.Chart
         public FlexChart Chart { get; internal set; }
 
         /// <summary>The series' points in chart units (times as OLE dates); points without a value are left out.</summary>
+        /// <summary>Values of the series: dimension 0 the y values, 1 the x values; null without data.</summary>
+        public double[] GetValues(int dimension)
+        {
+            var points = GetPoints();
+            if (points.Count == 0)
+            {
+                return null;
+            }
+            return points.Select(p => (double)(dimension == 1 ? p.X : p.Y)).ToArray();
+        }
+
         public List<PointF> GetPoints()
         {
             var points = new List<PointF>();
@@ -205,6 +234,30 @@ namespace C1.Win.Chart
             }
             return points;
         }
+    }
+
+    /// <summary>A chart title: text, style and alignment.</summary>
+    public class Title
+    {
+        public string Content { get; set; }
+
+        public ChartStyle Style { get; } = new ChartStyle();
+
+        public HorizontalAlignment HorizontalAlignment { get; set; } = HorizontalAlignment.Center;
+    }
+
+    /// <summary>Result of FlexChart.HitTest.</summary>
+    public class HitTestInfo
+    {
+        public object X { get; set; }
+
+        public object Y { get; set; }
+
+        public Series Series { get; set; }
+
+        public int PointIndex { get; set; }
+
+        public double Distance { get; set; }
     }
 
     public enum SeriesVisibility { Visible, Plot, Legend, Hidden }
@@ -299,7 +352,43 @@ namespace C1.Win.Chart
 
         public AnimationSettings AnimationSettings { get; set; }
 
-        public string Header { get; set; }
+        public Title Header { get; } = new Title();
+
+        /// <summary>Raised after each drawing of the chart.</summary>
+        public event EventHandler Rendering;
+
+        /// <summary>What lies at a control pixel: the chart units there and the nearest point of a series.</summary>
+        public HitTestInfo HitTest(Point point)
+        {
+            PointF data = PointToData(point);
+            var info = new HitTestInfo { Y = (double)data.Y, X = AxisX.TimeUnit == TimeUnits.Day && data.X > 10000 && data.X < 2958465 ? (object)DateTime.FromOADate(data.X) : (double)data.X, Distance = double.MaxValue, PointIndex = -1 };
+            foreach (Series s in Series)
+            {
+                var pts = s.GetPoints();
+                for (int i = 0; i < pts.Count; i++)
+                {
+                    PointF p = DataToPoint(pts[i], s.AxisX ?? AxisX, s.AxisY ?? AxisY);
+                    double d = Math.Sqrt((p.X - point.X) * (p.X - point.X) + (p.Y - point.Y) * (p.Y - point.Y));
+                    if (d < info.Distance)
+                    {
+                        info.Distance = d;
+                        info.Series = s;
+                        info.PointIndex = i;
+                    }
+                }
+            }
+            return info;
+        }
+
+        /// <summary>Saves a picture of the chart in the given size.</summary>
+        public void SaveImage(System.IO.Stream stream, ImageFormat format, int width, int height)
+        {
+            using (var bitmap = new Bitmap(Math.Max(1, width), Math.Max(1, height)))
+            {
+                DrawToBitmap(bitmap, new Rectangle(0, 0, bitmap.Width, bitmap.Height));
+                bitmap.Save(stream, format == ImageFormat.Jpg ? System.Drawing.Imaging.ImageFormat.Jpeg : System.Drawing.Imaging.ImageFormat.Png);
+            }
+        }
 
         public void BeginInit()
         {
@@ -334,8 +423,8 @@ namespace C1.Win.Chart
             var values = Series.Where(s => s.Visibility != SeriesVisibility.Hidden && s.Visibility != SeriesVisibility.Legend)
                 .Where(s => isX ? (s.AxisX ?? AxisX) == axis : (s.AxisY ?? AxisY) == axis)
                 .SelectMany(s => s.GetPoints()).Select(p => (double)(isX ? p.X : p.Y)).ToList();
-            min = axis.Min ?? (values.Count > 0 ? values.Min() : 0);
-            max = axis.Max ?? (values.Count > 0 ? values.Max() : 1);
+            min = !double.IsNaN(axis.Min) ? axis.Min : (values.Count > 0 ? values.Min() : 0);
+            max = !double.IsNaN(axis.Max) ? axis.Max : (values.Count > 0 ? values.Max() : 1);
             if (max <= min)
             {
                 max = min + 1;
@@ -447,6 +536,11 @@ namespace C1.Win.Chart
                 }
             }
             g.ResetClip();
+            if (!string.IsNullOrEmpty(Header.Content))
+            {
+                g.DrawString(Header.Content, Font, Brushes.Black, r.Left + r.Width / 2f, 2, new StringFormat { Alignment = StringAlignment.Center });
+            }
+            Rendering?.Invoke(this, EventArgs.Empty);
         }
 
         private static PointF[] Steps(PointF[] pts)

@@ -64,6 +64,26 @@ namespace Evdania.Extran.Data.DataObjects
 
         public bool IsModified { get; private set; }
 
+        /// <summary>
+        /// Reads a series stored as bytes: per pair 8 bytes time (OLE date, double) and 8 bytes
+        /// value (double, NaN for no value), little-endian. Null bytes give null.
+        /// </summary>
+        public static List<EvdaniaKeyValuePair<DateTime, double?>> ConvertByteArrayToDataSeries(byte[] bytes)
+        {
+            if (bytes == null)
+            {
+                return null;
+            }
+            var reihe = new List<EvdaniaKeyValuePair<DateTime, double?>>();
+            for (int i = 0; i + 16 <= bytes.Length; i += 16)
+            {
+                double zeit = BitConverter.ToDouble(bytes, i);
+                double wert = BitConverter.ToDouble(bytes, i + 8);
+                reihe.Add(new EvdaniaKeyValuePair<DateTime, double?>(DateTime.FromOADate(zeit), double.IsNaN(wert) ? (double?)null : wert));
+            }
+            return reihe;
+        }
+
         public void AktualisiereGrenzen()
         {
             var reihe = Datenreihe ?? new List<EvdaniaKeyValuePair<DateTime, double?>>();

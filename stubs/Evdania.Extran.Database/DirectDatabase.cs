@@ -72,6 +72,24 @@ namespace Evdania.Extran.Database
             return Select(sql).CreateDataReader();
         }
 
+        /// <summary>The first value of the query's first row; null when it has no row.</summary>
+        public object ReadSingleValue(string sql)
+        {
+            DataTable table = Select(sql);
+            if (table.Rows.Count == 0 || table.Columns.Count == 0)
+            {
+                return null;
+            }
+            object value = table.Rows[0][0];
+            return value == DBNull.Value ? null : value;
+        }
+
+        /// <summary>The query's rows as a table; time columns keep their DateTime type.</summary>
+        public DataTable GetDataTableWithDateTime(string sql)
+        {
+            return Select(sql);
+        }
+
         private DataTable Select(string sql)
         {
             Match m = SelectPattern.Match(sql);

@@ -41,7 +41,7 @@ namespace Evdania.Gui.Controls.C1Extensions
             using (var bitmap = new Bitmap(width, height))
             {
                 chart.DrawToBitmap(bitmap, new Rectangle(0, 0, width, height));
-                bitmap.Save(fileName, ImageFormat.Png);
+                bitmap.Save(fileName, System.Drawing.Imaging.ImageFormat.Png);
             }
         }
     }

@@ -10,6 +10,12 @@ namespace Evdania.Gui.Controls
         ExportKosim7Kdtx = 7100
     }
 
+    /// <summary>Help topics of the result viewer's help file.</summary>
+    public enum EvdaniaHelpTopicId_HEViewer
+    {
+        GanglinienWeiterverwenden = 3200
+    }
+
     /// <summary>
     /// Opens the program help at a topic. HelpFile names the help file; while it is not set or
     /// missing, only LastTopic records what was asked for.
@@ -22,10 +28,20 @@ namespace Evdania.Gui.Controls
 
         public static void ShowHelp(EvdaniaHelpTopicId_HystemExtran topic)
         {
-            LastTopic = (int)topic;
+            ShowHelp((int)topic);
+        }
+
+        public static void ShowHelp(EvdaniaHelpTopicId_HEViewer topic)
+        {
+            ShowHelp((int)topic);
+        }
+
+        private static void ShowHelp(int topic)
+        {
+            LastTopic = topic;
             if (!string.IsNullOrEmpty(HelpFile) && File.Exists(HelpFile))
             {
-                Help.ShowHelp(null, HelpFile, HelpNavigator.TopicId, ((int)topic).ToString());
+                Help.ShowHelp(null, HelpFile, HelpNavigator.TopicId, topic.ToString());
             }
         }
     }
