@@ -12,7 +12,7 @@ namespace Evdania.Viewer.Core
     /// <summary>
     /// One open result database: its file, the program mode it is shown in, the simulation period
     /// and the windows opened on it. Diagrams and info entries of nodes and links come from the view
-    /// definition (Viewdefinition/Knoten and Viewdefinition/Kante, each with Diagramm and Info
+    /// definition (Viewdefinition/Netzansicht/Knoten and .../Kanten, each with Diagramm and Info
     /// entries; an Info's Elementtyp attribute names its element type, none or -1 for all).
     /// </summary>
     public class DatenbankManager
@@ -51,22 +51,22 @@ namespace Evdania.Viewer.Core
 
         public List<XmlNode> GetListeAllerKnotenDiagramme()
         {
-            return Nodes("/Viewdefinition/Knoten/Diagramm");
+            return Nodes("/Viewdefinition/Netzansicht/Knoten/Diagramm");
         }
 
         public List<XmlNode> GetListeAllerKantenDiagramme()
         {
-            return Nodes("/Viewdefinition/Kante/Diagramm");
+            return Nodes("/Viewdefinition/Netzansicht/Kanten/Diagramm");
         }
 
         public List<MenuInfoNode> GetListeAllerKnotenInfos()
         {
-            return Infos("/Viewdefinition/Knoten/Info");
+            return Infos("/Viewdefinition/Netzansicht/Knoten/Info");
         }
 
         public List<MenuInfoNode> GetListeAllerKantenInfos()
         {
-            return Infos("/Viewdefinition/Kante/Info");
+            return Infos("/Viewdefinition/Netzansicht/Kanten/Info");
         }
 
         /// <summary>

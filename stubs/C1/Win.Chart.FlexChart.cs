@@ -217,7 +217,7 @@ namespace C1.Win.Chart
             object source = DataSource ?? Chart?.DataSource;
             string bx = BindingX ?? Chart?.BindingX;
             string by = Binding ?? Chart?.Binding;
-            if (!(source is IEnumerable) || string.IsNullOrEmpty(by))
+            if (!(source is IEnumerable || source is IListSource) || string.IsNullOrEmpty(by))
             {
                 return points;
             }
