@@ -1,7 +1,10 @@
 // Stands in for the ArcObjects library ESRI.ArcGIS.Display (IAlgorithmicColorRamp).
 namespace ESRI.ArcGIS.Display
 {
-    public interface IAlgorithmicColorRamp
+    public interface IAlgorithmicColorRamp : IColorRamp
     {
+        esriColorRampAlgorithm Algorithm { get; set; }
+        IColor FromColor { get; set; }
+        IColor ToColor { get; set; }
     }
 }

@@ -1,7 +1,10 @@
 // Stands in for the ArcObjects library ESRI.ArcGIS.Display (ICartographicLineSymbol).
 namespace ESRI.ArcGIS.Display
 {
-    public interface ICartographicLineSymbol
+    public interface ICartographicLineSymbol : ILineSymbol
     {
+        esriLineCapStyle Cap { get; set; }
+        esriLineJoinStyle Join { get; set; }
+        double MiterLimit { get; set; }
     }
 }

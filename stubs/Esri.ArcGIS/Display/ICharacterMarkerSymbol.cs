@@ -1,7 +1,8 @@
 // Stands in for the ArcObjects library ESRI.ArcGIS.Display (ICharacterMarkerSymbol).
 namespace ESRI.ArcGIS.Display
 {
-    public interface ICharacterMarkerSymbol
+    public interface ICharacterMarkerSymbol : IMarkerSymbol
     {
+        int CharacterIndex { get; set; }
     }
 }

@@ -3,5 +3,7 @@ namespace ESRI.ArcGIS.Display
 {
     public interface IEnumColors
     {
+        IColor Next();
+        void Reset();
     }
 }

@@ -3,5 +3,7 @@ namespace ESRI.ArcGIS.Display
 {
     public interface IFillSymbol
     {
+        IColor Color { get; set; }
+        ILineSymbol Outline { get; set; }
     }
 }

@@ -3,5 +3,9 @@ namespace ESRI.ArcGIS.Display
 {
     public interface ILineDecoration
     {
+        int ElementCount { get; }
+        void AddElement(ILineDecorationElement element);
+        ILineDecorationElement get_Element(int index);
+        void ClearElements();
     }
 }

@@ -3,5 +3,9 @@ namespace ESRI.ArcGIS.Display
 {
     public interface ILineProperties
     {
+        ILineDecoration LineDecoration { get; set; }
+        bool DecorationOnTop { get; set; }
+        double Offset { get; set; }
+        ITemplate Template { get; set; }
     }
 }

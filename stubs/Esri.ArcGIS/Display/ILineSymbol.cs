@@ -3,5 +3,7 @@ namespace ESRI.ArcGIS.Display
 {
     public interface ILineSymbol
     {
+        IColor Color { get; set; }
+        double Width { get; set; }
     }
 }

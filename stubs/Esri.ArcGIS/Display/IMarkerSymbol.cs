@@ -3,5 +3,10 @@ namespace ESRI.ArcGIS.Display
 {
     public interface IMarkerSymbol
     {
+        double Angle { get; set; }
+        IColor Color { get; set; }
+        double Size { get; set; }
+        double XOffset { get; set; }
+        double YOffset { get; set; }
     }
 }

@@ -3,5 +3,7 @@ namespace ESRI.ArcGIS.Display
 {
     public interface IRotationRenderer
     {
+        string RotationField { get; set; }
+        esriSymbolRotationType RotationType { get; set; }
     }
 }

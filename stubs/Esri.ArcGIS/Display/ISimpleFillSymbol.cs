@@ -1,7 +1,8 @@
 // Stands in for the ArcObjects library ESRI.ArcGIS.Display (ISimpleFillSymbol).
 namespace ESRI.ArcGIS.Display
 {
-    public interface ISimpleFillSymbol
+    public interface ISimpleFillSymbol : IFillSymbol
     {
+        esriSimpleFillStyle Style { get; set; }
     }
 }

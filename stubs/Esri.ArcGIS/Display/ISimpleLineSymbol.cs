@@ -1,7 +1,8 @@
 // Stands in for the ArcObjects library ESRI.ArcGIS.Display (ISimpleLineSymbol).
 namespace ESRI.ArcGIS.Display
 {
-    public interface ISimpleLineSymbol
+    public interface ISimpleLineSymbol : ILineSymbol
     {
+        esriSimpleLineStyle Style { get; set; }
     }
 }

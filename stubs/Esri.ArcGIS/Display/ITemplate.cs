@@ -3,5 +3,10 @@ namespace ESRI.ArcGIS.Display
 {
     public interface ITemplate
     {
+        double Interval { get; set; }
+        int PatternElementCount { get; }
+        void AddPatternElement(double mark, double gap);
+        void QueryPatternElement(int index, out double mark, out double gap);
+        void ClearPatternElements();
     }
 }

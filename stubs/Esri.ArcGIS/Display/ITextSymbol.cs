@@ -3,5 +3,12 @@ namespace ESRI.ArcGIS.Display
 {
     public interface ITextSymbol
     {
+        double Angle { get; set; }
+        IColor Color { get; set; }
+        esriTextHorizontalAlignment HorizontalAlignment { get; set; }
+        esriTextVerticalAlignment VerticalAlignment { get; set; }
+        double Size { get; set; }
+        string Text { get; set; }
+        bool RightToLeft { get; set; }
     }
 }

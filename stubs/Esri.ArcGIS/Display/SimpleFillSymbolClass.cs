@@ -1,7 +1,10 @@
 // Stands in for the ArcObjects library ESRI.ArcGIS.Display (SimpleFillSymbolClass).
 namespace ESRI.ArcGIS.Display
 {
-    public class SimpleFillSymbolClass : ESRI.ArcGIS.Display.ISimpleFillSymbol
+    public class SimpleFillSymbolClass : SymbolBase, ISimpleFillSymbol
     {
+        public IColor Color { get; set; } = new RgbColorClass();
+        public ILineSymbol Outline { get; set; } = new SimpleLineSymbolClass();
+        public esriSimpleFillStyle Style { get; set; }
     }
 }
