@@ -3,5 +3,9 @@ namespace ESRI.ArcGIS.Geodatabase
 {
     public interface IClassSchemaEdit
     {
+        void AlterAliasName(string Name);
+        void AlterFieldAliasName(string FieldName, string AliasName);
+        void AlterDomain(string FieldName, IDomain Domain);
+        void AlterDefaultValue(string FieldName, object Value);
     }
 }

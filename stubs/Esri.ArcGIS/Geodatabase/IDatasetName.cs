@@ -3,5 +3,10 @@ namespace ESRI.ArcGIS.Geodatabase
 {
     public interface IDatasetName
     {
+        string Name { get; set; }
+        esriDatasetType Type { get; }
+        string Category { get; }
+        IWorkspaceName WorkspaceName { get; set; }
+        IEnumDatasetName SubsetNames { get; }
     }
 }

@@ -3,5 +3,7 @@ namespace ESRI.ArcGIS.Geodatabase
 {
     public interface IEnumDataset
     {
+        IDataset Next();
+        void Reset();
     }
 }

@@ -3,5 +3,7 @@ namespace ESRI.ArcGIS.Geodatabase
 {
     public interface IEnumDatasetName
     {
+        IDatasetName Next();
+        void Reset();
     }
 }

@@ -3,5 +3,7 @@ namespace ESRI.ArcGIS.Geodatabase
 {
     public interface IEnumDomain
     {
+        IDomain Next();
+        void Reset();
     }
 }

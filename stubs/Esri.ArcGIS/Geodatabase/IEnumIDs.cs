@@ -3,5 +3,7 @@ namespace ESRI.ArcGIS.Geodatabase
 {
     public interface IEnumIDs
     {
+        int Next();
+        void Reset();
     }
 }

@@ -3,5 +3,7 @@ namespace ESRI.ArcGIS.Geodatabase
 {
     public interface IEnumSchemaLockInfo
     {
+        ISchemaLockInfo Next();
+        void Reset();
     }
 }

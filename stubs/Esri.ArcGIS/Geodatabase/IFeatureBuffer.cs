@@ -1,7 +1,10 @@
 // Stands in for the ArcObjects library ESRI.ArcGIS.Geodatabase (IFeatureBuffer).
+using ESRI.ArcGIS.Geometry;
+
 namespace ESRI.ArcGIS.Geodatabase
 {
-    public interface IFeatureBuffer
+    public interface IFeatureBuffer : IRowBuffer
     {
+        IGeometry Shape { get; set; }
     }
 }

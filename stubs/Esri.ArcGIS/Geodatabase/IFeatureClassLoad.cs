@@ -3,5 +3,6 @@ namespace ESRI.ArcGIS.Geodatabase
 {
     public interface IFeatureClassLoad
     {
+        bool LoadOnlyMode { get; set; }
     }
 }

@@ -1,7 +1,11 @@
 // Stands in for the ArcObjects library ESRI.ArcGIS.Geodatabase (IGeoDataset).
+using ESRI.ArcGIS.Geometry;
+
 namespace ESRI.ArcGIS.Geodatabase
 {
     public interface IGeoDataset
     {
+        IEnvelope Extent { get; }
+        ISpatialReference SpatialReference { get; }
     }
 }

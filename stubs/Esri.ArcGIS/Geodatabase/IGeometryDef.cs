@@ -1,7 +1,16 @@
 // Stands in for the ArcObjects library ESRI.ArcGIS.Geodatabase (IGeometryDef).
+using ESRI.ArcGIS.Geometry;
+
 namespace ESRI.ArcGIS.Geodatabase
 {
     public interface IGeometryDef
     {
+        esriGeometryType GeometryType { get; }
+        bool HasZ { get; }
+        bool HasM { get; }
+        int GridCount { get; }
+        double get_GridSize(int Index);
+        ISpatialReference SpatialReference { get; }
+        int AvgNumPoints { get; }
     }
 }

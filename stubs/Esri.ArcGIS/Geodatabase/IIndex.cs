@@ -3,5 +3,9 @@ namespace ESRI.ArcGIS.Geodatabase
 {
     public interface IIndex
     {
+        string Name { get; }
+        IFields Fields { get; }
+        bool IsAscending { get; }
+        bool IsUnique { get; }
     }
 }

@@ -3,5 +3,9 @@ namespace ESRI.ArcGIS.Geodatabase
 {
     public interface IIndexes
     {
+        int IndexCount { get; }
+        IIndex get_Index(int Index);
+        void FindIndex(string Name, out int Index);
+        IEnumIndex FindIndexesByFieldName(string fieldName);
     }
 }

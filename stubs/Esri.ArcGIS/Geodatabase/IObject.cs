@@ -1,7 +1,8 @@
 // Stands in for the ArcObjects library ESRI.ArcGIS.Geodatabase (IObject).
 namespace ESRI.ArcGIS.Geodatabase
 {
-    public interface IObject
+    public interface IObject : IRow
     {
+        IObjectClass Class { get; }
     }
 }

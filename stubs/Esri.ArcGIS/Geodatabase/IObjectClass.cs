@@ -1,7 +1,10 @@
 // Stands in for the ArcObjects library ESRI.ArcGIS.Geodatabase (IObjectClass).
 namespace ESRI.ArcGIS.Geodatabase
 {
-    public class IObjectClass
+    public interface IObjectClass : IClass
     {
+        int ObjectClassID { get; }
+        string AliasName { get; }
+        IEnumRelationshipClass get_RelationshipClasses(esriRelRole role);
     }
 }

@@ -3,5 +3,7 @@ namespace ESRI.ArcGIS.Geodatabase
 {
     public interface ISchemaLock
     {
+        void ChangeSchemaLock(esriSchemaLock schemaLock);
+        void GetCurrentSchemaLocks(out IEnumSchemaLockInfo schemaLockInfo);
     }
 }

@@ -3,5 +3,7 @@ namespace ESRI.ArcGIS.Geodatabase
 {
     public interface IScratchWorkspaceFactory
     {
+        IWorkspace DefaultScratchWorkspace { get; }
+        IWorkspace CreateNewScratchWorkspace();
     }
 }

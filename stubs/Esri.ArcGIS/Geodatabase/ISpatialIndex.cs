@@ -3,5 +3,7 @@ namespace ESRI.ArcGIS.Geodatabase
 {
     public interface ISpatialIndex
     {
+        bool AllowIndexing { get; set; }
+        void Invalidate();
     }
 }

@@ -3,5 +3,9 @@ namespace ESRI.ArcGIS.Geodatabase
 {
     public interface IWorkspaceDomains
     {
+        IEnumDomain Domains { get; }
+        IDomain get_DomainByName(string domainName);
+        int AddDomain(IDomain Domain);
+        void DeleteDomain(string domainName);
     }
 }

@@ -1,7 +1,11 @@
 // Stands in for the ArcObjects library ESRI.ArcGIS.Geodatabase (IWorkspaceDomains2).
+using ESRI.ArcGIS.esriSystem;
+
 namespace ESRI.ArcGIS.Geodatabase
 {
-    public interface IWorkspaceDomains2
+    public interface IWorkspaceDomains2 : IWorkspaceDomains
     {
+        IndexedProperty<string, IDomain> DomainByName { get; }
+        void AlterDomain(IDomain Domain);
     }
 }

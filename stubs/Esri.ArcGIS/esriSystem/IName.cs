@@ -3,5 +3,7 @@ namespace ESRI.ArcGIS.esriSystem
 {
     public interface IName
     {
+        string NameString { get; set; }
+        object Open();
     }
 }

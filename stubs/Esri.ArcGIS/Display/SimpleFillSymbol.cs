@@ -1,7 +1,0 @@
-// Stands in for the ArcObjects library ESRI.ArcGIS.Display (SimpleFillSymbol).
-namespace ESRI.ArcGIS.Display
-{
-    public class SimpleFillSymbol : SimpleFillSymbolClass
-    {
-    }
-}
