@@ -3,5 +3,11 @@ namespace ESRI.ArcGIS.Carto
 {
     public interface IAnnotateLayerProperties
     {
+        string WhereClause { get; set; }
+        string Class { get; set; }
+        bool DisplayAnnotation { get; set; }
+        IFeatureLayer FeatureLayer { get; set; }
+        double AnnotationMaximumScale { get; set; }
+        double AnnotationMinimumScale { get; set; }
     }
 }

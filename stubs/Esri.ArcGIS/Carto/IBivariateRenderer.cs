@@ -3,5 +3,8 @@ namespace ESRI.ArcGIS.Carto
 {
     public interface IBivariateRenderer
     {
+        IFeatureRenderer MainRenderer { get; set; }
+        IFeatureRenderer VariationRenderer { get; set; }
+        void CreateLegend();
     }
 }

@@ -3,5 +3,7 @@ namespace ESRI.ArcGIS.Carto
 {
     public interface IDataSampling
     {
+        int MaxSampleSize { get; set; }
+        double SampleRate { get; set; }
     }
 }

@@ -3,5 +3,9 @@ namespace ESRI.ArcGIS.Carto
 {
     public interface IElementProperties
     {
+        string Name { get; set; }
+        string Type { get; set; }
+        object CustomProperty { get; set; }
+        bool AutoTransform { get; set; }
     }
 }

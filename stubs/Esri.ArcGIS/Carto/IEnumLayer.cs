@@ -3,5 +3,7 @@ namespace ESRI.ArcGIS.Carto
 {
     public interface IEnumLayer
     {
+        ILayer Next();
+        void Reset();
     }
 }

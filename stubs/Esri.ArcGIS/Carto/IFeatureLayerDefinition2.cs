@@ -1,7 +1,7 @@
 // Stands in for the ArcObjects library ESRI.ArcGIS.Carto (IFeatureLayerDefinition2).
 namespace ESRI.ArcGIS.Carto
 {
-    public interface IFeatureLayerDefinition2
+    public interface IFeatureLayerDefinition2 : IFeatureLayerDefinition
     {
     }
 }

@@ -3,5 +3,7 @@ namespace ESRI.ArcGIS.Carto
 {
     public interface IFrameElement
     {
+        object Object { get; }
+        string Thumbnail { get; }
     }
 }

@@ -1,7 +1,13 @@
 // Stands in for the ArcObjects library ESRI.ArcGIS.Carto (IGeoFeatureLayer).
+using ESRI.ArcGIS.Geodatabase;
+
 namespace ESRI.ArcGIS.Carto
 {
-    public interface IGeoFeatureLayer
+    public interface IGeoFeatureLayer : IFeatureLayer
     {
+        IFeatureRenderer Renderer { get; set; }
+        IFeatureClass DisplayFeatureClass { get; }
+        IAnnotateLayerPropertiesCollection AnnotationProperties { get; set; }
+        bool DisplayAnnotation { get; set; }
     }
 }

@@ -3,5 +3,11 @@ namespace ESRI.ArcGIS.Carto
 {
     public interface IGraphicsContainer
     {
+        void AddElement(IElement Element, int zorder);
+        void DeleteElement(IElement Element);
+        void DeleteAllElements();
+        void UpdateElement(IElement Element);
+        IElement Next();
+        void Reset();
     }
 }

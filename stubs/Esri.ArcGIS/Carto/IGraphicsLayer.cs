@@ -3,5 +3,7 @@ namespace ESRI.ArcGIS.Carto
 {
     public interface IGraphicsLayer
     {
+        void Activate(ESRI.ArcGIS.Display.IScreenDisplay containerScreen);
+        void Deactivate();
     }
 }

@@ -3,5 +3,9 @@ namespace ESRI.ArcGIS.Carto
 {
     public interface IGroupElement
     {
+        int ElementCount { get; }
+        IElement get_Element(int Index);
+        void AddElement(IElement Element);
+        void ClearElements();
     }
 }

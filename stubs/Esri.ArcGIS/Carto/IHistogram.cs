@@ -3,5 +3,6 @@ namespace ESRI.ArcGIS.Carto
 {
     public interface IHistogram
     {
+        void GetHistogram(out object doubleArrayValues, out object longArrayFreqs);
     }
 }

@@ -3,5 +3,7 @@ namespace ESRI.ArcGIS.Carto
 {
     public interface ILayerColorLock
     {
+        bool get_LayerColorLock();
+        void set_LayerColorLock(bool locked);
     }
 }

@@ -3,5 +3,7 @@ namespace ESRI.ArcGIS.Carto
 {
     public interface ILayerEffects
     {
+        short Transparency { get; set; }
+        bool SupportsTransparency { get; }
     }
 }

@@ -3,5 +3,9 @@ namespace ESRI.ArcGIS.Carto
 {
     public interface ILegendInfo
     {
+        int LegendGroupCount { get; }
+        ILegendItem LegendItem { get; }
+        bool SymbolsAreGraduated { get; set; }
+        ILegendGroup get_LegendGroup(int Index);
     }
 }

@@ -3,5 +3,6 @@ namespace ESRI.ArcGIS.Carto
 {
     public interface ILegendItem
     {
+        string Name { get; }
     }
 }

@@ -3,5 +3,7 @@ namespace ESRI.ArcGIS.Carto
 {
     public interface IMapCache
     {
+        bool AutoCacheActive { get; set; }
+        void EmptyCache();
     }
 }

@@ -1,7 +1,8 @@
 // Stands in for the ArcObjects library ESRI.ArcGIS.Carto (IMapLayers).
 namespace ESRI.ArcGIS.Carto
 {
-    public interface IMapLayers
+    public interface IMapLayers : IMap
     {
+        void InsertLayer(ILayer Layer, bool autoArrange, int pos);
     }
 }

@@ -3,5 +3,8 @@ namespace ESRI.ArcGIS.Carto
 {
     public interface IPictureElement
     {
+        bool SavePictureInDocument { get; set; }
+        bool MaintainAspectRatio { get; set; }
+        void ImportPictureFromFile(string Path);
     }
 }

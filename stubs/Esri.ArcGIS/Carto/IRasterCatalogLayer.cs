@@ -3,5 +3,6 @@ namespace ESRI.ArcGIS.Carto
 {
     public interface IRasterCatalogLayer
     {
+        IRasterRenderer Renderer { get; set; }
     }
 }

@@ -1,7 +1,7 @@
 // Stands in for the ArcObjects library ESRI.ArcGIS.Carto (UniqueValueRenderer).
 namespace ESRI.ArcGIS.Carto
 {
-    public class UniqueValueRenderer
+    public class UniqueValueRenderer : UniqueValueRendererClass
     {
     }
 }

@@ -3,6 +3,8 @@ namespace ESRI.ArcGIS.Display
 {
     public enum esriDrawPhase
     {
-        esriDPGeography = 0,
+        esriDPGeography = 1,
+        esriDPAnnotation = 2,
+        esriDPSelection = 4,
     }
 }

@@ -3,5 +3,7 @@ namespace ESRI.ArcGIS.Geodatabase
 {
     public interface IPixelBlock
     {
+        int Width { get; }
+        int Height { get; }
     }
 }

@@ -3,5 +3,6 @@ namespace ESRI.ArcGIS.Geodatabase
 {
     public interface IRaster
     {
+        int ResampleMethod { get; set; }
     }
 }

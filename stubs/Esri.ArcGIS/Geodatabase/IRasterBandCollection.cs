@@ -3,5 +3,7 @@ namespace ESRI.ArcGIS.Geodatabase
 {
     public interface IRasterBandCollection
     {
+        int Count { get; }
+        object Item(int Index);
     }
 }

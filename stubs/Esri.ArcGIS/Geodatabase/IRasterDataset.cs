@@ -3,5 +3,7 @@ namespace ESRI.ArcGIS.Geodatabase
 {
     public interface IRasterDataset
     {
+        string Format { get; }
+        IRaster CreateDefaultRaster();
     }
 }

@@ -1,7 +1,8 @@
 // Stands in for the ArcObjects library ESRI.ArcGIS.Geodatabase (IRasterDataset2).
 namespace ESRI.ArcGIS.Geodatabase
 {
-    public interface IRasterDataset2
+    public interface IRasterDataset2 : IRasterDataset
     {
+        IRaster CreateFullRaster();
     }
 }

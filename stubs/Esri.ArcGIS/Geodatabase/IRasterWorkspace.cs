@@ -3,5 +3,6 @@ namespace ESRI.ArcGIS.Geodatabase
 {
     public interface IRasterWorkspace
     {
+        IRasterDataset OpenRasterDataset(string Name);
     }
 }

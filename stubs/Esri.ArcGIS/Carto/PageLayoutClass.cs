@@ -1,0 +1,11 @@
+// Stands in for the ArcObjects library ESRI.ArcGIS.Carto (PageLayoutClass).
+using ESRI.ArcGIS.Geometry;
+
+namespace ESRI.ArcGIS.Carto
+{
+    /// <summary>The layout view: a page with graphics.</summary>
+    public class PageLayoutClass : MapClass, IPageLayout
+    {
+        public object Page { get; } = new EnvelopeClass();
+    }
+}
