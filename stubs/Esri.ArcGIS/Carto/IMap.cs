@@ -12,6 +12,7 @@ namespace ESRI.ArcGIS.Carto
         ILayer get_Layer(int Index);
         IEnumLayer get_Layers(UID uid, bool recursive);
         IndexedProperty<int, ILayer> Layer { get; }
+    IndexedProperty<UID, bool, IEnumLayer> Layers { get; }
         void AddLayer(ILayer Layer);
         void AddLayers(IEnumLayer Layers, bool autoArrange);
         void DeleteLayer(ILayer Layer);

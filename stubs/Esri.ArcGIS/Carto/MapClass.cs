@@ -32,6 +32,7 @@ namespace ESRI.ArcGIS.Carto
         public int LayerCount => m_layers.Count;
         public ILayer get_Layer(int Index) => m_layers[Index];
         public IndexedProperty<int, ILayer> Layer => new IndexedProperty<int, ILayer>(get_Layer);
+    public IndexedProperty<UID, bool, IEnumLayer> Layers => new IndexedProperty<UID, bool, IEnumLayer>(get_Layers);
 
         public IEnumLayer get_Layers(UID uid, bool recursive)
         {

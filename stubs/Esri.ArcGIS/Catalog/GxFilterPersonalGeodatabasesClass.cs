@@ -1,7 +1,9 @@
 // Stands in for the ArcObjects library ESRI.ArcGIS.Catalog (GxFilterPersonalGeodatabasesClass).
 namespace ESRI.ArcGIS.Catalog
 {
-    public class GxFilterPersonalGeodatabasesClass
+    public class GxFilterPersonalGeodatabasesClass : GxFilterBase
     {
+        public override string Description => "Personal Geodatabases";
+        protected override string[] Extensions => new string[] { ".mdb" };
     }
 }

@@ -1,7 +1,9 @@
 // Stands in for the ArcObjects library ESRI.ArcGIS.Catalog (GxFilterShapefilesClass).
 namespace ESRI.ArcGIS.Catalog
 {
-    public class GxFilterShapefilesClass
+    public class GxFilterShapefilesClass : GxFilterBase
     {
+        public override string Description => "Shapefiles";
+        protected override string[] Extensions => new string[] { ".shp" };
     }
 }

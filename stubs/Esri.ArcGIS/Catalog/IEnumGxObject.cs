@@ -3,5 +3,7 @@ namespace ESRI.ArcGIS.Catalog
 {
     public interface IEnumGxObject
     {
+        IGxObject Next();
+        void Reset();
     }
 }

@@ -3,5 +3,6 @@ namespace ESRI.ArcGIS.Catalog
 {
     public interface IGxCachedObjects
     {
+        void ReleaseCachedObjects();
     }
 }

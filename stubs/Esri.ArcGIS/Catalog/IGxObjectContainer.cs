@@ -3,5 +3,10 @@ namespace ESRI.ArcGIS.Catalog
 {
     public interface IGxObjectContainer
     {
+        bool AreChildrenViewable { get; }
+        IEnumGxObject Children { get; }
+        bool HasChildren { get; }
+        IGxObject AddChild(IGxObject child);
+        void DeleteChild(IGxObject child);
     }
 }

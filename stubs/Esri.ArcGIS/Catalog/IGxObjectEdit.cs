@@ -3,5 +3,10 @@ namespace ESRI.ArcGIS.Catalog
 {
     public interface IGxObjectEdit
     {
+        bool CanCopy();
+        bool CanDelete();
+        bool CanRename();
+        void Delete();
+        void Rename(string newShortName);
     }
 }

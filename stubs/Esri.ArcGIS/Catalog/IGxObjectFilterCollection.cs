@@ -3,5 +3,8 @@ namespace ESRI.ArcGIS.Catalog
 {
     public interface IGxObjectFilterCollection
     {
+        IGxObjectFilter DefaultFilter { get; }
+        void AddFilter(IGxObjectFilter filter, bool defaultFilter);
+        void RemoveAllFilters();
     }
 }

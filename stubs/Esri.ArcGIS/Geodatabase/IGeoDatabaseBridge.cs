@@ -3,5 +3,6 @@ namespace ESRI.ArcGIS.Geodatabase
 {
     public interface IGeoDatabaseBridge
     {
+        IFeatureCursor GetFeatures(IFeatureClass FeatureClass, ref int[] fids, bool Recycling);
     }
 }

@@ -1,7 +1,9 @@
 // Stands in for the ArcObjects library ESRI.ArcGIS.Geodatabase (IGeoDatabaseBridge2).
 namespace ESRI.ArcGIS.Geodatabase
 {
-    public interface IGeoDatabaseBridge2
+    public interface IGeoDatabaseBridge2 : IGeoDatabaseBridge
     {
+        void AddList(ISelectionSet SelectionSet, ref int[] oidList);
+        void RemoveList(ISelectionSet SelectionSet, ref int[] oidList);
     }
 }

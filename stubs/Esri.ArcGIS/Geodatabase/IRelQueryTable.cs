@@ -3,5 +3,8 @@ namespace ESRI.ArcGIS.Geodatabase
 {
     public interface IRelQueryTable
     {
+        ITable SourceTable { get; }
+        ITable DestinationTable { get; }
+        IRelationshipClass RelationshipClass { get; }
     }
 }

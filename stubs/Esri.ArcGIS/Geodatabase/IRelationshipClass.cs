@@ -1,7 +1,12 @@
 // Stands in for the ArcObjects library ESRI.ArcGIS.Geodatabase (IRelationshipClass).
 namespace ESRI.ArcGIS.Geodatabase
 {
-    public class IRelationshipClass
+    public interface IRelationshipClass
     {
+        IObjectClass OriginClass { get; }
+        IObjectClass DestinationClass { get; }
+        string OriginPrimaryKey { get; }
+        string OriginForeignKey { get; }
+        esriRelCardinality Cardinality { get; }
     }
 }

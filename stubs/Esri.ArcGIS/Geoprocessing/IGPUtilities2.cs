@@ -1,7 +1,7 @@
 // Stands in for the ArcObjects library ESRI.ArcGIS.Geoprocessing (IGPUtilities2).
 namespace ESRI.ArcGIS.Geoprocessing
 {
-    public interface IGPUtilities2
+    public interface IGPUtilities2 : IGPUtilities
     {
     }
 }

@@ -1,7 +1,8 @@
 // Stands in for the ArcObjects library ESRI.ArcGIS.Geoprocessing (IGeoProcessor2).
 namespace ESRI.ArcGIS.Geoprocessing
 {
-    public interface IGeoProcessor2
+    public interface IGeoProcessor2 : IGeoProcessor
     {
+        bool AddToResults { get; set; }
     }
 }

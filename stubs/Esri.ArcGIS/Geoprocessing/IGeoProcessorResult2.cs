@@ -1,7 +1,8 @@
 // Stands in for the ArcObjects library ESRI.ArcGIS.Geoprocessing (IGeoProcessorResult2).
 namespace ESRI.ArcGIS.Geoprocessing
 {
-    public interface IGeoProcessorResult2
+    public interface IGeoProcessorResult2 : IGeoProcessorResult
     {
+        int OutputCount { get; }
     }
 }

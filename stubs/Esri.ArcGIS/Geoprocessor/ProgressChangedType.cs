@@ -5,5 +5,7 @@ namespace ESRI.ArcGIS.Geoprocessor
     {
         Message = 0,
         Progress = 1,
+        Show = 2,
+        Hide = 3,
     }
 }

@@ -28,4 +28,17 @@ namespace ESRI.ArcGIS.esriSystem
             }
         }
     }
+
+    /// <summary>A COM indexed property with two indexes (like IMap.Layers[uid, recursive]).</summary>
+    public sealed class IndexedProperty<TIndex1, TIndex2, TValue>
+    {
+        private readonly Func<TIndex1, TIndex2, TValue> m_get;
+
+        public IndexedProperty(Func<TIndex1, TIndex2, TValue> get)
+        {
+            m_get = get;
+        }
+
+        public TValue this[TIndex1 index1, TIndex2 index2] => m_get(index1, index2);
+    }
 }

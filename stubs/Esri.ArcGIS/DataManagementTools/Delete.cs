@@ -1,7 +1,0 @@
-// Stands in for the ArcObjects library ESRI.ArcGIS.DataManagementTools (Delete).
-namespace ESRI.ArcGIS.DataManagementTools
-{
-    public class Delete
-    {
-    }
-}
