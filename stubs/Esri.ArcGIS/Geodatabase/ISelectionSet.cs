@@ -13,6 +13,7 @@ namespace ESRI.ArcGIS.Geodatabase
         void RemoveList(int Count, ref int OIDList);
         ISelectionSet Select(IQueryFilter QueryFilter, esriSelectionType selType, esriSelectionOption selOption, IWorkspace selectionContainer);
         void Search(IQueryFilter QueryFilter, bool Recycling, out ICursor Cursor);
+        void Update(IQueryFilter QueryFilter, bool Recycling, out ICursor Cursor);
         void Combine(ISelectionSet otherSet, esriSetOperation setOp, out ISelectionSet resultSet);
         void Refresh();
     }

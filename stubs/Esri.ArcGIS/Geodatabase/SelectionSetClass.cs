@@ -55,7 +55,13 @@ namespace ESRI.ArcGIS.Geodatabase
             Cursor = new MemoryCursor(Table, m_oids.Where(matching.Contains).ToList(), MemoryCursor.Mode.Search, QueryFilter);
         }
 
-        public void Combine(ISelectionSet otherSet, esriSetOperation setOp, out ISelectionSet resultSet)
+        public void Update(IQueryFilter QueryFilter, bool Recycling, out ICursor Cursor)
+    {
+        var matching = new HashSet<int>(Table.Select(QueryFilter));
+        Cursor = new MemoryCursor(Table, m_oids.Where(matching.Contains).ToList(), MemoryCursor.Mode.Update, QueryFilter);
+    }
+
+    public void Combine(ISelectionSet otherSet, esriSetOperation setOp, out ISelectionSet resultSet)
         {
             var other = new List<int>();
             var ids = otherSet.IDs;

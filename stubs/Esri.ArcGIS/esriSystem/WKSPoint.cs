@@ -3,5 +3,7 @@ namespace ESRI.ArcGIS.esriSystem
 {
     public struct WKSPoint
     {
+        public double X;
+        public double Y;
     }
 }

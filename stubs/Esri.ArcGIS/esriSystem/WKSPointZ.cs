@@ -3,5 +3,8 @@ namespace ESRI.ArcGIS.esriSystem
 {
     public struct WKSPointZ
     {
+        public double X;
+        public double Y;
+        public double Z;
     }
 }
