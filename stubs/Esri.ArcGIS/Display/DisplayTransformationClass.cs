@@ -13,7 +13,7 @@ namespace ESRI.ArcGIS.Display
         public IEnvelope Bounds { get; set; } = new EnvelopeClass();
         public double Resolution { get; set; } = 96;
         public double ScaleRatio { get; set; }
-        public ESRI.ArcGIS.esriSystem.esriUnits Units { get; set; } = ESRI.ArcGIS.esriSystem.esriUnits.esriMeters;
+        public ESRI.ArcGIS.Geometry.esriUnits Units { get; set; } = ESRI.ArcGIS.Geometry.esriUnits.esriMeters;
 
         /// <summary>The device size in pixels.</summary>
         public int DeviceWidth { get; set; } = 800;

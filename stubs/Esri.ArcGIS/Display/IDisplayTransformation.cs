@@ -11,7 +11,7 @@ namespace ESRI.ArcGIS.Display
         IEnvelope VisibleBounds { get; set; }
         double Resolution { get; set; }
         double ScaleRatio { get; set; }
-        ESRI.ArcGIS.esriSystem.esriUnits Units { get; set; }
+        ESRI.ArcGIS.Geometry.esriUnits Units { get; set; }
         IPoint ToMapPoint(int X, int Y);
         void FromMapPoint(IPoint mapPoint, out int X, out int Y);
         double ToPoints(double dist);

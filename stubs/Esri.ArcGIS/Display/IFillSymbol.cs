@@ -1,7 +1,7 @@
 // Stands in for the ArcObjects library ESRI.ArcGIS.Display (IFillSymbol).
 namespace ESRI.ArcGIS.Display
 {
-    public interface IFillSymbol
+    public interface IFillSymbol : ISymbol
     {
         IColor Color { get; set; }
         ILineSymbol Outline { get; set; }

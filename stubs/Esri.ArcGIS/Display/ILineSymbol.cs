@@ -1,7 +1,7 @@
 // Stands in for the ArcObjects library ESRI.ArcGIS.Display (ILineSymbol).
 namespace ESRI.ArcGIS.Display
 {
-    public interface ILineSymbol
+    public interface ILineSymbol : ISymbol
     {
         IColor Color { get; set; }
         double Width { get; set; }

@@ -1,7 +1,7 @@
 // Stands in for the ArcObjects library ESRI.ArcGIS.Display (IMarkerSymbol).
 namespace ESRI.ArcGIS.Display
 {
-    public interface IMarkerSymbol
+    public interface IMarkerSymbol : ISymbol
     {
         double Angle { get; set; }
         IColor Color { get; set; }

@@ -1,7 +1,7 @@
 // Stands in for the ArcObjects library ESRI.ArcGIS.Display (ITextSymbol).
 namespace ESRI.ArcGIS.Display
 {
-    public interface ITextSymbol
+    public interface ITextSymbol : ISymbol
     {
         double Angle { get; set; }
         IColor Color { get; set; }

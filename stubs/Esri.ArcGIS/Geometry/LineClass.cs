@@ -5,7 +5,7 @@ using System.Collections.Generic;
 namespace ESRI.ArcGIS.Geometry
 {
     /// <summary>A straight segment between two points.</summary>
-    public class LineClass : PathClass, ILine
+    public class LineClass : PathClass, ILine, IConstructLine
     {
         public override esriGeometryType GeometryType => esriGeometryType.esriGeometryLine;
 
@@ -46,6 +46,21 @@ namespace ESRI.ArcGIS.Geometry
             toSegment = second;
         }
 
-        protected override GeometryBase CreateEmptyCopy() => new LineClass();
+        /// <summary>The line from "through" along the bisector of the angle from-through-to.</summary>
+    public void ConstructAngleBisector(IPoint from, IPoint through, IPoint to, double Length, bool useAcuteAngle)
+    {
+        double a1 = Math.Atan2(from.Y - through.Y, from.X - through.X);
+        double a2 = Math.Atan2(to.Y - through.Y, to.X - through.X);
+        double bisector = (a1 + a2) / 2;
+        double span = Math.Abs(a1 - a2);
+        if (span > Math.PI) span = 2 * Math.PI - span;
+        // The mean of the two directions lies in the smaller angle unless they straddle +-pi.
+        bool meanIsAcute = Math.Abs(a1 - a2) <= Math.PI;
+        if (meanIsAcute != useAcuteAngle) bisector += Math.PI;
+        var end = PointClass.At(through.X + Length * Math.Cos(bisector), through.Y + Length * Math.Sin(bisector), through.SpatialReference);
+        PutCoords(through, end);
+    }
+
+    protected override GeometryBase CreateEmptyCopy() => new LineClass();
     }
 }

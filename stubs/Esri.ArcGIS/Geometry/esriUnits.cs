@@ -1,5 +1,5 @@
-// Stands in for the ArcObjects library ESRI.ArcGIS.esriSystem (esriUnits).
-namespace ESRI.ArcGIS.esriSystem
+// Stands in for the ArcObjects library ESRI.ArcGIS.Geometry (esriUnits).
+namespace ESRI.ArcGIS.Geometry
 {
     public enum esriUnits
     {
