@@ -1,0 +1,7 @@
+// Stands in for the ArcObjects library ESRI.ArcGIS.Display (SimpleMarkerSymbol).
+namespace ESRI.ArcGIS.Display
+{
+    public class SimpleMarkerSymbol : SimpleMarkerSymbolClass
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stands in for the ArcObjects library ESRI.ArcGIS.Geometry (GeometryBag).
+namespace ESRI.ArcGIS.Geometry
+{
+    public class GeometryBag : GeometryBagClass
+    {
+    }
+}

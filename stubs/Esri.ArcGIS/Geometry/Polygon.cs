@@ -1,0 +1,7 @@
+// Stands in for the ArcObjects library ESRI.ArcGIS.Geometry (Polygon).
+namespace ESRI.ArcGIS.Geometry
+{
+    public class Polygon : PolygonClass
+    {
+    }
+}
