@@ -2,12 +2,12 @@ using System.Windows.Forms;
 
 using Obrerex.Application.Settings;
 
-using OBREREX.Interfaces;
+using FOG.Interfaces;
 using OBREREX.Project.HystemExtran7.Properties;
 
 namespace OBREREX.Project.HystemExtran7
 {
-    internal interface IHe7Simulation2DSettings : IObrerexSettings
+    internal interface IHe7Simulation2DSettings : IFogSettings
     {
         double MinWaterlevel { get; set; }
     }
@@ -21,7 +21,7 @@ namespace OBREREX.Project.HystemExtran7.Settings.Sim2D
         public const string MINIMUM_WATERLEVEL = "MinimumWaterlevel";
         private He7Simulation2DSettingsControl m_control;
 
-        public He7Simulation2DSettings(IObrerexProject project)
+        public He7Simulation2DSettings(IFogProject project)
             : base(project.ConfigurationManager.Extension)
         {
             Name = TASK_ID;

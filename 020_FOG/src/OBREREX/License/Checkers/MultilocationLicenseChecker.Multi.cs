@@ -1,6 +1,6 @@
 namespace OBREREX.License.Checkers
 {
-    using OBREREX.Interfaces;
+    using FOG.Interfaces;
     using System.Globalization;
     using System.Windows.Forms;
 

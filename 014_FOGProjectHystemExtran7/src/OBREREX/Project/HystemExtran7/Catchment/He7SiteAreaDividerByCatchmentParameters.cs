@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using ESRI.ArcGIS.Geometry;
 using OBREREX.Common.Controls;
-using OBREREX.Interfaces;
+using FOG.Interfaces;
 using OBREREX.Project.HystemExtran7.Properties;
 
 namespace OBREREX.Project.HystemExtran7.Catchment
@@ -14,10 +14,10 @@ namespace OBREREX.Project.HystemExtran7.Catchment
     {
         public He7SiteAreaDividerByCatchmentParameters()
         {
-            SiteAreaElements = new List<IObrerexElement>();
+            SiteAreaElements = new List<IFogElement>();
         }
         
-        public IList<IObrerexElement> SiteAreaElements { get; private set; }
+        public IList<IFogElement> SiteAreaElements { get; private set; }
 
         public double MinimalArea { get; set; }
 

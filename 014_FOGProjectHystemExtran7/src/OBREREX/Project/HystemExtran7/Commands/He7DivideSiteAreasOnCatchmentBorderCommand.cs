@@ -1,6 +1,6 @@
 using System.Runtime.InteropServices;
 using OBREREX.Common;
-using OBREREX.Interfaces;
+using FOG.Interfaces;
 using OBREREX.Project.HystemExtran7.Catchment;
 using OBREREX.Project.HystemExtran7.Properties;
 using ESRI.ArcGIS.ADF.CATIDs;

@@ -5,7 +5,7 @@ using OBREREX.Context.OBREREX4HystemExtran;
 using OBREREX.DataTransferWizard;
 using OBREREX.DataTransferWizard.DataViewer;
 using OBREREX.Fogis.OBREREX4HystemExtran;
-using OBREREX.Interfaces;
+using FOG.Interfaces;
 using OBREREX.Interfaces.GeometricNetwork;
 using OBREREX.Project.DataTransfer;
 using OBREREX.Project.OBREREX4HystemExtran;
@@ -20,7 +20,7 @@ namespace OBREREX.Project.HystemExtran7.DataTransferWizard
     /// </summary>
     internal sealed class He7DefaultAssociationFactory : HeAssociationsFactory
     {
-        public He7DefaultAssociationFactory(IObrerexStructure structure)
+        public He7DefaultAssociationFactory(IFogStructure structure)
             : base(structure)
         {
         }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using ESRI.ArcGIS.Geodatabase;
 using OBREREX.Common;
-using OBREREX.Interfaces;
+using FOG.Interfaces;
 using OBREREX.Project.OBREREX4HystemExtran;
 using OBREREX.Project.OBREREX4HystemExtran.Network;
 using OBREREX.Project.OBREREX4HystemExtran.Properties;
@@ -69,7 +69,7 @@ namespace OBREREX.Project.HystemExtran7.Network
 			// Sum of cross-section area times length, reported as the pipe volume.
 			double areaMultiplyLengthSum = 0;
 
-			IObrerexElement pipes = Structure[StructureConstants.Pipes.ELEMENT_NAME];
+			IFogElement pipes = Structure[StructureConstants.Pipes.ELEMENT_NAME];
 			// Let's get all conduit pipes
 			IQueryFilter filter = GdbUtils.CreateQueryFilter(string.Empty,
 			                                                 string.Format("{0}={1:d}", pipes.Fields.FindESRIName(HeStructureConstants.Pipes.STRUCTURE_TYPE), HePipeStructureType.Conduit));
@@ -213,8 +213,8 @@ namespace OBREREX.Project.HystemExtran7.Network
 			{
 				cPoints = new HashSet<string>();
 				string catchesItemParentName = Structure.Catchment.ConnectionPointParent;
-				IObrerexElement catchesItemParent = Structure[catchesItemParentName];
-				IObrerexField catchesIDField = catchesItemParent.Fields.IDField;
+				IFogElement catchesItemParent = Structure[catchesItemParentName];
+				IFogField catchesIDField = catchesItemParent.Fields.IDField;
 
 				// Only the ID field is fetched, and rows with a null ID are excluded so they never
 				// enter the set.
@@ -232,8 +232,8 @@ namespace OBREREX.Project.HystemExtran7.Network
 				CommonUtils.ReleaseComObject(filter);
 			}
 
-			IObrerexElement connectionPoints = Structure[StructureConstants.ConnectionPoints.ELEMENT_NAME];
-			IObrerexField connectIDField = connectionPoints.Fields.IDField;
+			IFogElement connectionPoints = Structure[StructureConstants.ConnectionPoints.ELEMENT_NAME];
+			IFogField connectIDField = connectionPoints.Fields.IDField;
 
 			using (var cursor = OBREREXCursor.MakeSearchCursor(connectionPoints.ESRIFeatureClass, null, true))
 			{

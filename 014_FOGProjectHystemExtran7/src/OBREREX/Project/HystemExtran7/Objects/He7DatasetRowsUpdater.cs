@@ -1,4 +1,4 @@
-using OBREREX.Interfaces;
+using FOG.Interfaces;
 using OBREREX.Project.OBREREX4HystemExtran;
 using OBREREX.Project.OBREREX4HystemExtran.Objects;
 
@@ -10,7 +10,7 @@ namespace OBREREX.Project.HystemExtran7.Objects
 	/// </summary>
 	internal class He7DatasetRowsUpdater : HeCoreDatasetRowsUpdater
 	{
-		public override void Initialize(IObrerexProject project)
+		public override void Initialize(IFogProject project)
 		{
 			base.Initialize(project);
 			// Set after base initialization so the He7 calculator replaces whatever the base
@@ -21,7 +21,7 @@ namespace OBREREX.Project.HystemExtran7.Objects
 		/// <summary>
 		/// Any element not listed here is treated as a conduit.
 		/// </summary>
-		public override HePipeStructureType GetStructureTypeForElement(IObrerexElement element)
+		public override HePipeStructureType GetStructureTypeForElement(IFogElement element)
 		{
 			if (element.InternalName == HeStructureConstants.Orifices.ELEMENT_NAME)
 			{

@@ -1,5 +1,5 @@
 using System.ComponentModel.Composition;
-using OBREREX.Interfaces;
+using FOG.Interfaces;
 using OBREREX.Project.OBREREX4HystemExtran.Project.Updater;
 using OBREREX.Project.ProjectManagement.Update;
 
@@ -8,7 +8,7 @@ namespace OBREREX.Project.HystemExtran7.Project
 	/// <summary>
 	/// Exported through MEF so the import list can find this updater without a direct reference.
 	/// </summary>
-	[Export(typeof (IObrerexExternalProjectUpdator))]
+	[Export(typeof (IFogExternalProjectUpdator))]
 	public class He7ExternalProjectUpdater : HeExternalProjectUpdater
 	{
 		public He7ExternalProjectUpdater()
@@ -19,7 +19,7 @@ namespace OBREREX.Project.HystemExtran7.Project
 			ProjectType = ProjectTypes.Hystem7;
 		}
 
-		protected override void InitializeTemplateDataset(IObrerexProjectTemplateDatasetInitialize templateDatasetInitialize)
+		protected override void InitializeTemplateDataset(IFogProjectTemplateDatasetInitialize templateDatasetInitialize)
 		{
 			templateDatasetInitialize.MapDocument = "HystemExtran7.mxd";
 		}
@@ -28,7 +28,7 @@ namespace OBREREX.Project.HystemExtran7.Project
 		{
 			base.Validate();
 
-			((IObrerexProjectTemplateSynonims)(object)TemplateDataset).AddSpatialReferenceSynonim("GCS_WGS_1984", "WGS");
+			((IFogProjectTemplateSynonims)(object)TemplateDataset).AddSpatialReferenceSynonim("GCS_WGS_1984", "WGS");
 		}
 	}
 }

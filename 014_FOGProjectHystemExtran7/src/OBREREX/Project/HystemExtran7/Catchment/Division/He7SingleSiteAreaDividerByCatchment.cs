@@ -9,7 +9,7 @@ using OBREREX.Common;
 using OBREREX.Common.ArcGisSystem;
 using OBREREX.Common.ProgressBars;
 using OBREREX.Common.Utilities;
-using OBREREX.Interfaces;
+using FOG.Interfaces;
 using OBREREX.Project.Catchment.Split;
 using OBREREX.Project.OBREREX4HystemExtran;
 using OBREREX.Project.HystemExtran7.Properties;
@@ -90,7 +90,7 @@ namespace OBREREX.Project.HystemExtran7.Catchment.Division
         /// Builds a temporary union of catchments and site areas and groups its pieces by the site
         /// area they came from.
         /// </summary>
-        private DividedSiteAreas DiscoverDivisions(IObrerexProgressBar progressBar)
+        private DividedSiteAreas DiscoverDivisions(IFogProgressBar progressBar)
         {
             progressBar.PrepareSimpleTaskSharing(2);
             IFeatureClass intersectionsClass;
@@ -180,7 +180,7 @@ namespace OBREREX.Project.HystemExtran7.Catchment.Division
         /// </summary>
         private DividedSiteAreas AnalyzeIntersectionsClass(IFeatureClass intersectionsClass, 
             QuickUnionClassConstructor intersectionsConstructor,
-            IObrerexProgressBar progressBar)
+            IFogProgressBar progressBar)
         {
             var result = new DividedSiteAreas();
             progressBar.Initialize(null, intersectionsClass.GetFeatureCount());
@@ -223,7 +223,7 @@ namespace OBREREX.Project.HystemExtran7.Catchment.Division
         /// first, then duplicated parts removed, and only then are areas lying inside a single
         /// catchment removed.
         /// </summary>
-        private void UpdateDividedAreas( DividedSiteAreas dividedSiteAreas, IObrerexProgressBar progressBar)
+        private void UpdateDividedAreas( DividedSiteAreas dividedSiteAreas, IFogProgressBar progressBar)
         {
             progressBar.PrepareSimpleTaskSharing(2);
             using (var updateByOriginalFeaturesProgressBar = progressBar.CreateShareCoverer())
@@ -246,7 +246,7 @@ namespace OBREREX.Project.HystemExtran7.Catchment.Division
         /// The naming strategy is seeded with the IDs already in the layer so that generated split
         /// IDs do not clash with them.
         /// </summary>
-        private void UpdateSiteAreasFeatureClass(DividedSiteAreas dividedSiteAreas, IObrerexProgressBar progressBar)
+        private void UpdateSiteAreasFeatureClass(DividedSiteAreas dividedSiteAreas, IFogProgressBar progressBar)
         {
             NamingStrategy = new ObrerexSplitNamingStrategy(NamingStrategyFactory);
             NamingStrategy.InitializeWithExistingIds(SiteAreaElement);
@@ -278,7 +278,7 @@ namespace OBREREX.Project.HystemExtran7.Catchment.Division
         }
 
         private static void RemoveDuplicatedParts(DividedSiteAreas dividedSiteAreas, 
-            IObrerexProgressBar progressBar)
+            IFogProgressBar progressBar)
         {
             progressBar.Initialize(null, dividedSiteAreas.Count());
             foreach(var division in dividedSiteAreas)
@@ -288,7 +288,7 @@ namespace OBREREX.Project.HystemExtran7.Catchment.Division
             }
         }
 
-        private void JoinTooSmallPartsParts(DividedSiteAreas dividedSiteAreas, IObrerexProgressBar progressBar)
+        private void JoinTooSmallPartsParts(DividedSiteAreas dividedSiteAreas, IFogProgressBar progressBar)
         {
             var joiner = new TooSmallAreaJoiner
             {
@@ -308,7 +308,7 @@ namespace OBREREX.Project.HystemExtran7.Catchment.Division
         /// Areas already known to lie within a single catchment are not queried; an empty OID list
         /// returns early, so no empty IN list is built.
         /// </summary>
-        private void UpdateDivisionByOriginalAreas(DividedSiteAreas dividedSiteAreas, IObrerexProgressBar progressBar)
+        private void UpdateDivisionByOriginalAreas(DividedSiteAreas dividedSiteAreas, IFogProgressBar progressBar)
         {
             var siteAreasList =
                 dividedSiteAreas
@@ -381,7 +381,7 @@ namespace OBREREX.Project.HystemExtran7.Catchment.Division
             Structure.Catchment.DeleteCatchments(toDelete);
         }
 
-        private void InsertFeaturesForOtherGeometryParts(DividedSiteAreas dividedSiteAreas, IObrerexProgressBar progressBar)
+        private void InsertFeaturesForOtherGeometryParts(DividedSiteAreas dividedSiteAreas, IFogProgressBar progressBar)
         {
             // This count assumes one part fewer than the total; the loop below steps once for
             // every part.
@@ -420,17 +420,17 @@ namespace OBREREX.Project.HystemExtran7.Catchment.Division
 
         #endregion
 
-        public IObrerexStructure Structure { get; set; }
+        public IFogStructure Structure { get; set; }
 
         private ISpatialReference CalculationSpatialReference { get { return Structure.CalculationSpatialReference; } }
 
-        public IObrerexElement CatchmentElement { get; set; }
+        public IFogElement CatchmentElement { get; set; }
 
         public IList<int> SelectedCatchmentOids { get; set; }
 
-        public IObrerexElement SiteAreaElement { get; set; }
+        public IFogElement SiteAreaElement { get; set; }
         
-        public IObrerexProgressBar ProgressBar { get; set; }
+        public IFogProgressBar ProgressBar { get; set; }
 
         public IEnvelope DomainExtent { get; set; }
 
@@ -440,7 +440,7 @@ namespace OBREREX.Project.HystemExtran7.Catchment.Division
 
         public bool IsDividedByOverlappingCatchments { get; private set; }
 
-        public IObrerexNamingStrategyFactory NamingStrategyFactory { get; set; }
+        public IFogNamingStrategyFactory NamingStrategyFactory { get; set; }
 
         private ObrerexSplitNamingStrategy NamingStrategy { get; set; }
     }

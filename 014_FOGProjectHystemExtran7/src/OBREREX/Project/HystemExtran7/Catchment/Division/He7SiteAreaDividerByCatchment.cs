@@ -9,7 +9,7 @@ using OBREREX.Common;
 using OBREREX.Common.ArcGisSystem;
 using OBREREX.Common.ProgressBars;
 using OBREREX.Common.Utilities;
-using OBREREX.Interfaces;
+using FOG.Interfaces;
 using OBREREX.Project.Catchment.Split;
 using OBREREX.Project.OBREREX4HystemExtran;
 using OBREREX.Project.HystemExtran7.Properties;
@@ -33,7 +33,7 @@ namespace OBREREX.Project.HystemExtran7.Catchment.Division
             if (ProgressBar == null)
                 ProgressBar = new DummyProgressBar();
 
-            UpdatedElements = new List<IObrerexElement>();
+            UpdatedElements = new List<IFogElement>();
             IsDividedByOverlappingCatchments = false;
             var workspaceOperation = ObrerexWorkspaceEditingOperation.Create(Structure.Workspace);
             try
@@ -112,15 +112,15 @@ namespace OBREREX.Project.HystemExtran7.Catchment.Division
 
         #endregion
 
-        public IObrerexStructure Structure { get; set; }
+        public IFogStructure Structure { get; set; }
         
         public IEnvelope DomainExtent { get; set; }
 
         public He7SiteAreaDividerByCatchmentParameters Parameters { get; set; }
 
-        public IObrerexProgressBar ProgressBar { get; set; }
+        public IFogProgressBar ProgressBar { get; set; }
 
-        public IList<IObrerexElement> UpdatedElements { get; private set; }
+        public IList<IFogElement> UpdatedElements { get; private set; }
 
         public bool IsDividedByOverlappingCatchments { get; private set; }
     }

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using OBREREX.Common;
 using OBREREX.Common.ArcGisSystem;
-using OBREREX.Interfaces;
+using FOG.Interfaces;
 using OBREREX.Project.DataTransfer;
 using OBREREX.Project.HystemExtran7.ConnectionLines;
 using OBREREX.Project.HystemExtran7.Properties;
@@ -14,9 +14,9 @@ namespace OBREREX.Project.HystemExtran7.DataTransferWizard.AssignmentModel
 	/// </summary>
 	internal abstract class AssignmentModelImporter
 	{
-		public IObrerexStructure Structure { get; private set; }
+		public IFogStructure Structure { get; private set; }
 
-		protected AssignmentModelImporter( IObrerexStructure structure )
+		protected AssignmentModelImporter( IFogStructure structure )
 		{
 			Structure = structure;
 		}
@@ -25,7 +25,7 @@ namespace OBREREX.Project.HystemExtran7.DataTransferWizard.AssignmentModel
 		/// Only the create/update/delete mode clears anything; any other mode leaves inlets and
 		/// connection lines untouched.
 		/// </summary>
-		public void PrepareModelForImport( ImportDataTransferMode transferMode, IDictionary<string, IObrerexProjectTableImportInfo> sourceTables )
+		public void PrepareModelForImport( ImportDataTransferMode transferMode, IDictionary<string, IFogProjectTableImportInfo> sourceTables )
 		{
 			if ( transferMode != ImportDataTransferMode.CreateUpdateAndDelete )
 			{
@@ -52,7 +52,7 @@ namespace OBREREX.Project.HystemExtran7.DataTransferWizard.AssignmentModel
 		/// Connection lines are removed in both directions for every imported table, so no line
 		/// survives that points at or from a replaced object.
 		/// </summary>
-		private void ClearAssignmentVisualizations( IDictionary<string, IObrerexProjectTableImportInfo> sourceTables )
+		private void ClearAssignmentVisualizations( IDictionary<string, IFogProjectTableImportInfo> sourceTables )
 		{
 			var connectionLineBuilder = new He7ConnectionLineBuilder( Structure );
 			foreach ( var tableName in sourceTables.Keys )

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using ESRI.ArcGIS.Geodatabase;
 using OBREREX.Common;
-using OBREREX.Interfaces;
+using FOG.Interfaces;
 using OBREREX.Project.DataTransfer;
 using OBREREX.Project.HystemExtran7.Standards;
 
@@ -14,8 +14,8 @@ namespace OBREREX.Project.HystemExtran7.DataTransferWizard.AssignmentModel
 	/// </summary>
 	public class BatchConnectionPointConstructor
 	{
-		private readonly Dictionary<IObrerexElement, IHe7AssignableDataset> m_assignableDatasets =
-			new Dictionary<IObrerexElement, IHe7AssignableDataset>();
+		private readonly Dictionary<IFogElement, IHe7AssignableDataset> m_assignableDatasets =
+			new Dictionary<IFogElement, IHe7AssignableDataset>();
 
 		private readonly HashSet<string> m_inletIds = new HashSet<string>();
 		private readonly HashSet<string> m_updateOnlyInletIds = new HashSet<string>();
@@ -24,7 +24,7 @@ namespace OBREREX.Project.HystemExtran7.DataTransferWizard.AssignmentModel
 		/// The inlet id comes from the area's assignment, not from the row's own id; empty ids are
 		/// ignored.
 		/// </summary>
-		public void RegisterConnectionChange( IObrerexElement element, IRowBuffer row )
+		public void RegisterConnectionChange( IFogElement element, IRowBuffer row )
 		{
 			var assignment = GetAssignableDataset( element ).ReadAssignment( (IFeatureBuffer) row );
 
@@ -38,7 +38,7 @@ namespace OBREREX.Project.HystemExtran7.DataTransferWizard.AssignmentModel
 		/// Pipe changes register the pipe's own id, which only lets an existing connection point be
 		/// updated, never created.
 		/// </summary>
-		public void RegisterPipeChange( IObrerexElement element, IRowBuffer row )
+		public void RegisterPipeChange( IFogElement element, IRowBuffer row )
 		{
 			var inletId = element.GetRowValue<string>( row, element.Fields.IDFieldName );
 
@@ -52,7 +52,7 @@ namespace OBREREX.Project.HystemExtran7.DataTransferWizard.AssignmentModel
 		/// One runoff source dataset per element is created lazily and reused for all rows of that
 		/// element.
 		/// </summary>
-		private IHe7AssignableDataset GetAssignableDataset( IObrerexElement element )
+		private IHe7AssignableDataset GetAssignableDataset( IFogElement element )
 		{
 			IHe7AssignableDataset dataset;
 			if ( !m_assignableDatasets.TryGetValue( element, out dataset ) )
@@ -63,7 +63,7 @@ namespace OBREREX.Project.HystemExtran7.DataTransferWizard.AssignmentModel
 			return dataset;
 		}
 
-		public void SynchronizeConnectionPoints( IObrerexStructure structure, SmartImporterCache importerCache )
+		public void SynchronizeConnectionPoints( IFogStructure structure, SmartImporterCache importerCache )
 		{
 			var synchronizer = new ConnectionPointSynchronizerWithNewPipes( structure );
 

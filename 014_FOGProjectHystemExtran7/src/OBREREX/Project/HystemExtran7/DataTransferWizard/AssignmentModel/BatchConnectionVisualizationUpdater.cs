@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using ESRI.ArcGIS.Geodatabase;
-using OBREREX.Interfaces;
+using FOG.Interfaces;
 
 namespace OBREREX.Project.HystemExtran7.DataTransferWizard.AssignmentModel
 {
@@ -10,10 +10,10 @@ namespace OBREREX.Project.HystemExtran7.DataTransferWizard.AssignmentModel
 	/// </summary>
 	internal class BatchConnectionVisualizationUpdater
 	{
-		private readonly Dictionary<IObrerexElement, ElementConnectionVisualizationUpdater> m_updaters =
-			new Dictionary<IObrerexElement, ElementConnectionVisualizationUpdater>();
+		private readonly Dictionary<IFogElement, ElementConnectionVisualizationUpdater> m_updaters =
+			new Dictionary<IFogElement, ElementConnectionVisualizationUpdater>();
 
-		public void RegisterConnectionChange( IObrerexElement element, IRowBuffer row )
+		public void RegisterConnectionChange( IFogElement element, IRowBuffer row )
 		{
 			ElementConnectionVisualizationUpdater updater;
 			if ( !m_updaters.TryGetValue( element, out updater ) )

@@ -5,7 +5,7 @@ using ESRI.ArcGIS.Geometry;
 using Extran.Data.DataObjects.Helpers;
 using OBREREX.Common;
 using OBREREX.Common.ArcGisSystem;
-using OBREREX.Interfaces;
+using FOG.Interfaces;
 using OBREREX.Project.DataTransfer;
 using OBREREX.Project.HystemExtran7.Catchment.Calculation;
 using OBREREX.Project.HystemExtran7.ConnectionLines;
@@ -20,14 +20,14 @@ namespace OBREREX.Project.HystemExtran7.DataTransferWizard.AssignmentModel
 	internal class ConnectionPointSynchronizerWithNewPipes
 	{
 		protected HashSet<string> m_connectionPoints;
-		private IObrerexElement m_connectionPointElement;
+		private IFogElement m_connectionPointElement;
 
-		public ConnectionPointSynchronizerWithNewPipes( IObrerexStructure structure )
+		public ConnectionPointSynchronizerWithNewPipes( IFogStructure structure )
 		{
 			Structure = structure;
 		}
 
-		private IObrerexStructure Structure { get; set; }
+		private IFogStructure Structure { get; set; }
 		public Dictionary<string, He7CalculatedRunoffSummary> AreaStatisticsForPipes { get; set; }
 
 		public void SynchronizeConnectionPoints( IEnumerable<ImportPipeInfo> pipesToCreateOrUpdate,
@@ -85,7 +85,7 @@ namespace OBREREX.Project.HystemExtran7.DataTransferWizard.AssignmentModel
 		/// The line runs from pipe start to pipe end in the pipe's spatial reference and is then
 		/// projected into the connection point's reference.
 		/// </summary>
-		private IPolyline CreateConnectionPointLine( ImportPipeInfo pipe, IObrerexElement pipeElement )
+		private IPolyline CreateConnectionPointLine( ImportPipeInfo pipe, IFogElement pipeElement )
 		{
 			var connectionPointLine = GeometryUtils
 				.CreatePolyline( new[]
@@ -155,7 +155,7 @@ namespace OBREREX.Project.HystemExtran7.DataTransferWizard.AssignmentModel
 				foreach ( var relationship in m_connectionPointElement.Fields.IDField
 					.DestinationRelationships )
 				{
-					var destination = (IObrerexElement) relationship.DestinationElement;
+					var destination = (IFogElement) relationship.DestinationElement;
 
 					var destinationWhereClause = ObrerexQueryConstructor.IdFieldInList( destination,
 						relationship.DestinationFieldName, orphans );

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using ESRI.ArcGIS.Geodatabase;
-using OBREREX.Interfaces;
+using FOG.Interfaces;
 using OBREREX.Project.HystemExtran7.Catchment.Connection;
 
 namespace OBREREX.Project.HystemExtran7.DataTransferWizard.AssignmentModel
@@ -11,10 +11,10 @@ namespace OBREREX.Project.HystemExtran7.DataTransferWizard.AssignmentModel
 	/// </summary>
 	internal class ElementConnectionVisualizationUpdater
 	{
-		private readonly IObrerexElement m_element;
+		private readonly IFogElement m_element;
 		private readonly HashSet<string> m_ids = new HashSet<string>();
 
-		public ElementConnectionVisualizationUpdater( IObrerexElement element )
+		public ElementConnectionVisualizationUpdater( IFogElement element )
 		{
 			m_element = element;
 		}

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using OBREREX.Common;
 using OBREREX.Common.Utilities;
-using OBREREX.Interfaces;
+using FOG.Interfaces;
 using OBREREX.Project.DataTransfer;
 using OBREREX.Project.HystemExtran7.DataTransferWizard.Cad;
 using ESRI.ArcGIS.Geodatabase;
@@ -49,7 +49,7 @@ namespace OBREREX.Project.HystemExtran7.DataTransferWizard.AssociationsFactories
         /// Initializes new instance of <see cref="AssociationsFactory" />.
         /// </summary>
         /// <param name="structure">The structure.</param>
-        protected He7AssociationsFactory(IObrerexStructure structure)
+        protected He7AssociationsFactory(IFogStructure structure)
             : base(structure)
         {
         }
@@ -63,7 +63,7 @@ namespace OBREREX.Project.HystemExtran7.DataTransferWizard.AssociationsFactories
         /// </returns>
         protected override ImportContentType GetCompatibleContentType(string elementName)
         {
-            IObrerexElement element = Structure[elementName];
+            IFogElement element = Structure[elementName];
             // Tables without geometry are imported as plain data rows; feature classes are matched
             // by their shape type.
             if (element.IsFeatureClass == false)
@@ -94,7 +94,7 @@ namespace OBREREX.Project.HystemExtran7.DataTransferWizard.AssociationsFactories
         /// Initializes the instance <see cref="He7CadAssociationsFactory"/>.
         /// </summary>
         /// <param name="structure">The structure.</param>
-        public He7CadAssociationsFactory(IObrerexStructure structure)
+        public He7CadAssociationsFactory(IFogStructure structure)
             : base(structure)
         {
             // The generated text is read before CreateRules, because every rule that fills a Name

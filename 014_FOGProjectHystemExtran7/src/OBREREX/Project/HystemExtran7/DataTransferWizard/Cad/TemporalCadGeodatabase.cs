@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using OBREREX.Common;
 using OBREREX.Common.Utilities;
-using OBREREX.Interfaces;
+using FOG.Interfaces;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geoprocessor;
 using ESRI.ArcGIS.Framework;
@@ -37,7 +37,7 @@ namespace OBREREX.Project.HystemExtran7.DataTransferWizard.Cad
         /// </summary>
         /// <param name="cadFilePath">The CAD file path.</param>
         /// <param name="progressDialog">The progress dialog.</param>
-        public void Create(string cadFilePath, IObrerexProgressBar progressDialog)
+        public void Create(string cadFilePath, IFogProgressBar progressDialog)
         {
             m_implementation.Create(cadFilePath, progressDialog);
         }
@@ -121,7 +121,7 @@ namespace OBREREX.Project.HystemExtran7.DataTransferWizard.Cad
             /// </summary>
             /// <param name="cadFilePath">The CAD file path.</param>
             /// <param name="progressDialog">The progress dialog to show.</param>
-            public abstract void Create(string cadFilePath, IObrerexProgressBar progressDialog);
+            public abstract void Create(string cadFilePath, IFogProgressBar progressDialog);
 
             /// <summary>
             /// Gets the workspace of the created geodatabase.
@@ -190,7 +190,7 @@ namespace OBREREX.Project.HystemExtran7.DataTransferWizard.Cad
             /// </summary>
             /// <param name="cadFilePath">The CAD file path.</param>
             /// <param name="progressDialog">The progress dialog to show.</param>
-            public override void Create(string cadFilePath, IObrerexProgressBar progressDialog)
+            public override void Create(string cadFilePath, IFogProgressBar progressDialog)
             {
                 // The workspace is created inside a using block, so the provider is disposed once
                 // it has handed out the workspace while the workspace itself is kept.

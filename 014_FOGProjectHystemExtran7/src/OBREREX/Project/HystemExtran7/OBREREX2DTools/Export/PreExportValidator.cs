@@ -5,7 +5,7 @@ using ESRI.ArcGIS.Geodatabase;
 using OBREREX.Common;
 using OBREREX.Common.ArcGisSystem;
 using OBREREX.Database.ArcGISDB;
-using OBREREX.Interfaces;
+using FOG.Interfaces;
 using OBREREX.Project.ExportImport;
 using OBREREX.Project.HystemExtran7.Properties;
 using OBREREX.Common.UI;
@@ -20,7 +20,7 @@ namespace OBREREX.Project.HystemExtran7.OBREREX2DTools.Export
   class PreExportValidator
   {
     
-    public PreExportValidator(IObrerexStructure structure)
+    public PreExportValidator(IFogStructure structure)
     {
       m_structure = structure;
       m_appContext = new ApplicationContext(m_structure.Application);
@@ -38,7 +38,7 @@ namespace OBREREX.Project.HystemExtran7.OBREREX2DTools.Export
       m_errors   = new ObrerexSimpleMessages();
       m_warnings = new ObrerexSimpleMessages();
 
-      IObrerexElement elemManholes = m_structure["Manhole"];
+      IFogElement elemManholes = m_structure["Manhole"];
       string fields = ObrerexQueryConstructor.MakeFieldsList(elemManholes, true, 
         false, "ManholeID", "Coupling2D");
       string filterText = ObrerexQueryConstructor.FieldIsTrue(elemManholes, 
@@ -46,7 +46,7 @@ namespace OBREREX.Project.HystemExtran7.OBREREX2DTools.Export
       var manholeIDs = GetAllValues(elemManholes, "ManholeID",
         GdbUtils.CreateQueryFilter(fields, filterText));
 
-      IObrerexElement elemInlets = m_structure["Inlets"];
+      IFogElement elemInlets = m_structure["Inlets"];
       // Called only for the blank, duplicate and space checks that GetAllValues reports on the ID
       // field; the map itself is not needed.
       var inletIDs = GetAllValues(elemInlets); inletIDs.Clear();
@@ -75,7 +75,7 @@ namespace OBREREX.Project.HystemExtran7.OBREREX2DTools.Export
       // Reading the 2D buildings by their ID field also reports blank, duplicate or
       // space-containing IDs there.
       var elem2DIDs  = GetAllValues(element2D);
-      IObrerexElement elemBuilding = m_structure["Building"];
+      IFogElement elemBuilding = m_structure["Building"];
       fields     = ObrerexQueryConstructor.MakeFieldsList(elemBuilding, true,
         false, "Name", "RunoffGeneration2D", "Runoff2DToBuilding");
       filterText = ObrerexQueryConstructor.FieldIsTrue(elemBuilding,
@@ -105,7 +105,7 @@ namespace OBREREX.Project.HystemExtran7.OBREREX2DTools.Export
       layerIDs.Add("Water");
       foreach (var layerID in layerIDs)
       {
-        IObrerexElement element = m_structure[layerID];
+        IFogElement element = m_structure[layerID];
         filterText = ObrerexQueryConstructor.FieldIsTrue(element,
           "RunoffGeneration2D");
         fields     = ObrerexQueryConstructor.MakeFieldsList(element, true, 
@@ -118,7 +118,7 @@ namespace OBREREX.Project.HystemExtran7.OBREREX2DTools.Export
         foundIDs.Clear();
       }
 
-      IObrerexElement boundaries = m_structure["ControlSections"];
+      IFogElement boundaries = m_structure["ControlSections"];
       // Read only so that control section IDs get the ID-field checks.
       var controlSectionIDs = GetAllValues(boundaries);
       controlSectionIDs.Clear();
@@ -181,7 +181,7 @@ namespace OBREREX.Project.HystemExtran7.OBREREX2DTools.Export
     /// space-containing values reported as errors.
     /// </summary>
     Dictionary<string, List<int>> GetAllValues(
-      IObrerexElement element,
+      IFogElement element,
       string internalFieldName = null,
       IQueryFilter filter = null)
     {
@@ -252,7 +252,7 @@ namespace OBREREX.Project.HystemExtran7.OBREREX2DTools.Export
     /// </summary>
     void MakeUnassignedInletsWarnings()
     {
-      IObrerexElement elemInlets = m_structure["Inlets"];
+      IFogElement elemInlets = m_structure["Inlets"];
       string filterText = ObrerexQueryConstructor.FieldIsNullOrEmpty(elemInlets,
         "ManholeConnection");
       string fields = ObrerexQueryConstructor.MakeFieldsList(elemInlets, true,
@@ -276,7 +276,7 @@ namespace OBREREX.Project.HystemExtran7.OBREREX2DTools.Export
       string segmentClassFieldName, string messageTemplate,
       params EHe7BoundaryConditionType[] allowedBoundaryConditionTypes)
     {
-      IObrerexElement segmentClass = m_structure["SegmentClass"];
+      IFogElement segmentClass = m_structure["SegmentClass"];
       var filters = new List<string>();
       foreach (EHe7BoundaryConditionType allowedBoundaryConditionType in
         allowedBoundaryConditionTypes)
@@ -314,7 +314,7 @@ namespace OBREREX.Project.HystemExtran7.OBREREX2DTools.Export
       if (!wrongSegClassIds.Any())
         return;
 
-      IObrerexElement target = m_structure[targetElementName];
+      IFogElement target = m_structure[targetElementName];
       filterText = ObrerexQueryConstructor.FieldInList(target,
         segmentClassFieldName, wrongSegClassIds);
       filter     = GdbUtils.CreateQueryFilter(string.Empty, filterText);
@@ -334,7 +334,7 @@ namespace OBREREX.Project.HystemExtran7.OBREREX2DTools.Export
     /// </summary>
     void MakeUnallowedControllSectionNameErrors()
     {
-      IObrerexElement elemControlSection = m_structure["ControlSections"];
+      IFogElement elemControlSection = m_structure["ControlSections"];
       using (var cursor = OBREREXCursor.MakeSearchCursor(elemControlSection, 
         default(IQueryFilter), true))
       {
@@ -374,10 +374,10 @@ namespace OBREREX.Project.HystemExtran7.OBREREX2DTools.Export
       return false;
     }
 
-    readonly IObrerexStructure       m_structure;
+    readonly IFogStructure       m_structure;
     readonly ApplicationContext  m_appContext;
-    IObrerexSimpleMessages  m_errors;
-    IObrerexSimpleMessages  m_warnings;
+    IFogSimpleMessages  m_errors;
+    IFogSimpleMessages  m_warnings;
 
     const int MAX_MESSAGE_LINES_COUNT = 1000;
   }

@@ -5,7 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using OBREREX.Common;
-using OBREREX.Interfaces;
+using FOG.Interfaces;
 using OBREREX.Project.HystemExtran7.CommonControls;
 using OBREREX.Project.HystemExtran7.Project;
 using static OBREREX.Project.HystemExtran7.Project.ProjectExtensions;
@@ -49,9 +49,9 @@ namespace OBREREX.Project.HystemExtran7.OBREREX2DTools.SegmentAndGroundClassEdit
         private string m_filePath;
 
         /// <summary>
-        /// Das <see cref="IObrerexProject"/>
+        /// Das <see cref="IFogProject"/>
         /// </summary>
-        private readonly IObrerexProject m_project;
+        private readonly IFogProject m_project;
 
         #endregion
 
@@ -62,7 +62,7 @@ namespace OBREREX.Project.HystemExtran7.OBREREX2DTools.SegmentAndGroundClassEdit
         /// <summary>
         ///     Initialisiert eine neue <see cref="SegmentAndGroundclassEditorForm" /> Instanz.
         /// </summary>
-        public SegmentAndGroundclassEditorForm(IObrerexProject project)
+        public SegmentAndGroundclassEditorForm(IFogProject project)
         {
             m_project = project;
             InitializeComponent();

@@ -6,7 +6,7 @@ namespace OBREREX.Project.HystemExtran7.Objects.Measure
   using OBREREX;
   using OBREREX.Common;
   using OBREREX.Common.Properties;
-  using OBREREX.Interfaces;
+  using FOG.Interfaces;
   using OBREREX.Project.Objects;
 
   /// <summary>
@@ -21,9 +21,9 @@ namespace OBREREX.Project.HystemExtran7.Objects.Measure
     }
 
     public He7MeasureControl(
-      IObrerexObject obrerexObject,
+      IFogObject obrerexObject,
       string groupName,
-      IObrerexObjectGroupFactory objectGroupFactory)
+      IFogObjectGroupFactory objectGroupFactory)
       : this()
     {
       // Required to support data binding

@@ -1,4 +1,4 @@
-using OBREREX.Interfaces;
+using FOG.Interfaces;
 using OBREREX.Project.HystemExtran7.SpecificObjects.Parameters.PointSourcePollutants;
 using OBREREX.Project.HystemExtran7.SpecificObjects.Parameters.Subcatchments;
 using OBREREX.Project.Objects.Row;
@@ -12,7 +12,7 @@ namespace OBREREX.Project.HystemExtran7.Objects.PointFlowSource
     /// </summary>
     internal class He7SubcatchmentPollutantDatasetReadOnlyAdapter
     {
-        public He7SubcatchmentPollutantDatasetReadOnlyAdapter(IObrerexStructure structure)
+        public He7SubcatchmentPollutantDatasetReadOnlyAdapter(IFogStructure structure)
         {
             SettlementTypePollutantDataset = new He7SettlementTypePollutantDataset(structure);
             EditableItems = new SimpleRowProviderCollection<IHe7PointSourcePollutant>(structure[He7StructureConstants.PointSourcePollutants.ELEMENT_NAME]);
@@ -53,7 +53,7 @@ namespace OBREREX.Project.HystemExtran7.Objects.PointFlowSource
             }
         }
 
-        public IObrerexRowProviderCollection<IHe7PointSourcePollutant> EditableItems { get; private set; }
+        public IFogRowProviderCollection<IHe7PointSourcePollutant> EditableItems { get; private set; }
 
     }
 }

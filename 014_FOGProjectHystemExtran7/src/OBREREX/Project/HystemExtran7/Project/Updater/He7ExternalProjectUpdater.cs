@@ -1,4 +1,4 @@
-using OBREREX.Interfaces;
+using FOG.Interfaces;
 using OBREREX.Project.HystemExtran7.SpecificObjects;
 using OBREREX.Project.ProjectManagement.Update;
 using System.ComponentModel.Composition;
@@ -6,10 +6,10 @@ using System.ComponentModel.Composition;
 namespace OBREREX.Project.HystemExtran7.Project.Updater
 {
     /// <summary>
-    /// MEF exports this class as an IObrerexExternalProjectUpdator so the host can discover it
+    /// MEF exports this class as an IFogExternalProjectUpdator so the host can discover it
     /// without referencing the assembly directly.
     /// </summary>
-    [Export(typeof(IObrerexExternalProjectUpdator))]
+    [Export(typeof(IFogExternalProjectUpdator))]
     public class He7ExternalProjectUpdater : ObrerexExternalProjectUpdator
     {
 
@@ -45,7 +45,7 @@ namespace OBREREX.Project.HystemExtran7.Project.Updater
 
             PrivateUpdateTasks.Add(m_changeAreaTypesTask);
         }
-        protected override void InitializeTemplateDataset(IObrerexProjectTemplateDatasetInitialize templateDatasetInitialize)
+        protected override void InitializeTemplateDataset(IFogProjectTemplateDatasetInitialize templateDatasetInitialize)
         {
             templateDatasetInitialize.MapDocument = "HystemExtran7.mxd";
         }
@@ -53,7 +53,7 @@ namespace OBREREX.Project.HystemExtran7.Project.Updater
         {
             base.Validate();
 
-            ((IObrerexProjectTemplateSynonims)TemplateDataset).AddSpatialReferenceSynonim("GCS_WGS_1984", "WGS");
+            ((IFogProjectTemplateSynonims)TemplateDataset).AddSpatialReferenceSynonim("GCS_WGS_1984", "WGS");
         }
 
         /// <summary>

@@ -1,5 +1,5 @@
 using ESRI.ArcGIS.Geodatabase;
-using OBREREX.Interfaces;
+using FOG.Interfaces;
 using System;
 using System.Linq;
 
@@ -11,13 +11,13 @@ namespace OBREREX.Project.HystemExtran7.SpecificObjects.CrossingSections
     /// </summary>
     internal class He7OriginalCrossSection : He7CrossSection, IHe7OriginalCrossSection
     {
-        public He7OriginalCrossSection(IObrerexRow row)
+        public He7OriginalCrossSection(IFogRow row)
             : base(row)
         {
             IsStandardazied = false;
         }
 
-        public He7OriginalCrossSection(IRowBuffer esriRow, IObrerexElement element)
+        public He7OriginalCrossSection(IRowBuffer esriRow, IFogElement element)
             : base(esriRow, element)
         {
             IsStandardazied = false;
@@ -59,7 +59,7 @@ namespace OBREREX.Project.HystemExtran7.SpecificObjects.CrossingSections
         {
             double maxValue = double.MinValue;
             double minValue = double.MaxValue;
-            foreach (IObrerexCrossSectionTablePoint tableValue in TableValues)
+            foreach (IFogCrossSectionTablePoint tableValue in TableValues)
             {
                 maxValue = Math.Max(maxValue, tableValue.Y);
                 minValue = Math.Min(minValue, tableValue.Y);

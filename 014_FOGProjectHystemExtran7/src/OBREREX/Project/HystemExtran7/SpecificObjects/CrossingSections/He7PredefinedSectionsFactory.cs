@@ -1,7 +1,7 @@
 using System.Diagnostics;
 using FH.Interfaces.Extran;
 using OBREREX.BusinessFramework.Common;
-using OBREREX.Interfaces;
+using FOG.Interfaces;
 using OBREREX.Interfaces.Lookups;
 using OBREREX.Project.Objects.RowDataset;
 using OBREREX.Project.Objects.RowDataset.CrossSection;

@@ -1,6 +1,6 @@
 using System;
 using OBREREX.Common;
-using OBREREX.Interfaces;
+using FOG.Interfaces;
 using OBREREX.Project.GUI.DataGrid;
 using OBREREX.Project.HystemExtran7.Properties;
 using OBREREX.Project.HystemExtran7.SpecificObjects.TabularData.Basin;
@@ -49,7 +49,7 @@ namespace OBREREX.Project.HystemExtran7.SpecificObjects.TabularData
 			UnitY = Common.Properties.Resources.UNIT_M2;
 		}
 
-		public override object GetValue(IObrerexTableBasedSpecialItem tabularItem, int index, IObrerexSpecialObjectTableColumn column)
+		public override object GetValue(IFogTableBasedSpecialItem tabularItem, int index, IFogSpecialObjectTableColumn column)
 		{
 			var tabName = AssignToNativeType(tabularItem);
 
@@ -77,7 +77,7 @@ namespace OBREREX.Project.HystemExtran7.SpecificObjects.TabularData
 			throw new InvalidOperationException("Unknown column data were requiested");
 		}
 
-		public override void SetValue(IObrerexTableBasedSpecialItem tabularItem, int index, IObrerexSpecialObjectTableColumn column, object objectValue)
+		public override void SetValue(IFogTableBasedSpecialItem tabularItem, int index, IFogSpecialObjectTableColumn column, object objectValue)
 		{
 			// A value that cannot be converted becomes 0 before it is adjusted to a valid value.
 			double valueD = ObrerexValuesConverter.ToDouble(objectValue, 0);
@@ -117,7 +117,7 @@ namespace OBREREX.Project.HystemExtran7.SpecificObjects.TabularData
 		/// </summary>
 		/// <param name="tabularItem">Tabular data item</param>
 		/// <returns>IHe7BasinTabularDataItem</returns>
-		private IHe7BasinTabularDataItem AssignToNativeType(IObrerexTableBasedSpecialItem tabularItem)
+		private IHe7BasinTabularDataItem AssignToNativeType(IFogTableBasedSpecialItem tabularItem)
 		{
 			// Any other item type throws instead of being cast.
 			if (!(tabularItem is IHe7BasinTabularDataItem))

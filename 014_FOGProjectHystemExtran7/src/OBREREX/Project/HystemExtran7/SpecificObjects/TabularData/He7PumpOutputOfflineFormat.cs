@@ -1,6 +1,6 @@
 using System;
 using OBREREX.Common;
-using OBREREX.Interfaces;
+using FOG.Interfaces;
 using OBREREX.Project.GUI.DataGrid;
 using OBREREX.Project.HystemExtran7.Properties;
 
@@ -37,7 +37,7 @@ namespace OBREREX.Project.HystemExtran7.SpecificObjects.TabularData
 		/// <summary>
 		/// Columns are read by name, so row order in the table does not matter.
 		/// </summary>
-		public override object GetValue(IObrerexTableBasedSpecialItem tabularItem, int index, IObrerexSpecialObjectTableColumn column)
+		public override object GetValue(IFogTableBasedSpecialItem tabularItem, int index, IFogSpecialObjectTableColumn column)
 		{
 			if (column.Name == PUMP_OUTPUT_COLUMN)
 			{
@@ -58,7 +58,7 @@ namespace OBREREX.Project.HystemExtran7.SpecificObjects.TabularData
 			throw new InvalidOperationException("Unknown column data were requiested");
 		}
 
-		public override void SetValue(IObrerexTableBasedSpecialItem tabularItem, int index, IObrerexSpecialObjectTableColumn column, object objectValue)
+		public override void SetValue(IFogTableBasedSpecialItem tabularItem, int index, IFogSpecialObjectTableColumn column, object objectValue)
 		{
 			// Every column accepts a double; input that cannot be converted becomes 0 before it is
 			// adjusted to a valid value.

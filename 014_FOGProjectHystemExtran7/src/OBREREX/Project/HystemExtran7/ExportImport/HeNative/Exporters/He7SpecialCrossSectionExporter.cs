@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System;
 using ESRI.ArcGIS.Geodatabase;
-using OBREREX.Interfaces;
+using FOG.Interfaces;
 using OBREREX.Project.HystemExtran7.SpecificObjects.CrossingSections;
 using Evdania.Basestructures;
 using Evdania.Extran.Data.DataObjects;
@@ -13,7 +13,7 @@ namespace OBREREX.Project.HystemExtran7.ExportImport.HeNative.Exporters
     /// </summary>
     internal sealed class He7SpecialCrossSectionExporter : He7CrossSectionExporter<SonderprofilDO>
     {
-        public He7SpecialCrossSectionExporter(IObrerexProject project)
+        public He7SpecialCrossSectionExporter(IFogProject project)
             : base(project)
         {
             ExportedElement = Structure["SpecialCrossSection"];

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using ESRI.ArcGIS.Geodatabase;
 
 using OBREREX.Common.ArcGisSystem;
-using OBREREX.Interfaces;
+using FOG.Interfaces;
 using OBREREX.Project.HystemExtran7.ExportImport.HeNative.Be7;
 using Evdania.Extran.Data.DataObjects;
 
@@ -18,7 +18,7 @@ namespace OBREREX.Project.HystemExtran7.ExportImport.HeNative.Exporters
         /// Initializes a new instance of the <see cref="He7SpecialResolutionZoneExporter"/> class.
         /// </summary>
         /// <param name="project">The project.</param>
-        public He7SpecialResolutionZoneExporter(IObrerexProject project)
+        public He7SpecialResolutionZoneExporter(IFogProject project)
             : base(project)
         {
             ExportedElement = Structure["SpecialResolutionZones"];

@@ -3,7 +3,7 @@
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using OBREREX.Common;
-using OBREREX.Interfaces;
+using FOG.Interfaces;
 using Evdania.Extran.Data.DataObjects;
 
 #endregion
@@ -19,7 +19,7 @@ namespace OBREREX.Project.HystemExtran7.ExportImport.HeNative.Exporters
         /// Initializes a new instance of the <see cref="He7StormwaterTreatmentExporter"/> class.
         /// </summary>
         /// <param name="project">The project.</param>
-        public He7StormwaterTreatmentExporter(IObrerexProject project)
+        public He7StormwaterTreatmentExporter(IFogProject project)
             : base(project)
         {
             ExportedElement = Structure["StormwaterTreatment"];

@@ -1,7 +1,7 @@
 using ESRI.ArcGIS.Geodatabase;
 
 using OBREREX.Common.ArcGisSystem;
-using OBREREX.Interfaces;
+using FOG.Interfaces;
 using OBREREX.Project.HystemExtran7.ExportImport.HeNative.Be7;
 using Evdania.Extran.Data.DataObjects;
 
@@ -16,7 +16,7 @@ namespace OBREREX.Project.HystemExtran7.ExportImport.HeNative.Exporters
         /// Initializes a new instance of the <see cref="He7StreetExporter"/> class.
         /// </summary>
         /// <param name="project">The project.</param>
-        public He7StreetExporter(IObrerexProject project)
+        public He7StreetExporter(IFogProject project)
             : base(project)
         {
             ExportedElement = Structure["Streets"];

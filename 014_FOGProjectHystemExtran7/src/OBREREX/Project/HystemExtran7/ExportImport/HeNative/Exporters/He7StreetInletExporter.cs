@@ -3,7 +3,7 @@ using ESRI.ArcGIS.Geometry;
 
 using OBREREX.Common;
 using OBREREX.Common.ArcGisSystem;
-using OBREREX.Interfaces;
+using FOG.Interfaces;
 using OBREREX.Project.HystemExtran7.ExportImport.HeNative.Be7;
 using Evdania.Extran.Data.DataObjects;
 
@@ -20,7 +20,7 @@ namespace OBREREX.Project.HystemExtran7.ExportImport.HeNative.Exporters
         /// Initializes a new instance of the <see cref="He7StreetInletExporter"/> class.
         /// </summary>
         /// <param name="project">The project.</param>
-        public He7StreetInletExporter(IObrerexProject project)
+        public He7StreetInletExporter(IFogProject project)
             : base(project)
         {
             ExportedElement = Structure["Inlets"];

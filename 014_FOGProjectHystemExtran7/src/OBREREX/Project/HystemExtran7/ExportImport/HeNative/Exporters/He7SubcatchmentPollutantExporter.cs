@@ -5,7 +5,7 @@ using ESRI.ArcGIS.Geodatabase;
 
 using OBREREX.Common;
 using OBREREX.Common.ArcGisSystem;
-using OBREREX.Interfaces;
+using FOG.Interfaces;
 using OBREREX.Project.HystemExtran7.ExportImport.HeNative.Be7;
 using OBREREX.Project.Structure;
 using Evdania.Extran.Data.DataObjects;
@@ -26,7 +26,7 @@ namespace OBREREX.Project.HystemExtran7.ExportImport.HeNative.Exporters
         /// Initializes a new instance of the <see cref="He7SubcatchmentPollutantExporter"/> class.
         /// </summary>
         /// <param name="project">The project.</param>
-        public He7SubcatchmentPollutantExporter(IObrerexProject project)
+        public He7SubcatchmentPollutantExporter(IFogProject project)
             : base(project)
         {
             ExportedElement = Structure["SubcatchmentPollutants"];

@@ -5,7 +5,7 @@ using System.Linq;
 using ESRI.ArcGIS.Geodatabase;
 
 using OBREREX.Common;
-using OBREREX.Interfaces;
+using FOG.Interfaces;
 using OBREREX.Project.HystemExtran7.SpecificObjects.TabularData;
 using Evdania.Basestructures;
 using Evdania.Extran.Data.DataObjects;
@@ -26,7 +26,7 @@ namespace OBREREX.Project.HystemExtran7.ExportImport.HeNative.Exporters
         /// Initializes a new instance of the <see cref="He7ThrottleExporter"/> class.
         /// </summary>
         /// <param name="project">The project.</param>
-        public He7ThrottleExporter(IObrerexProject project)
+        public He7ThrottleExporter(IFogProject project)
             : base(project)
         {
             ExportedElement = Structure["Throttle"];

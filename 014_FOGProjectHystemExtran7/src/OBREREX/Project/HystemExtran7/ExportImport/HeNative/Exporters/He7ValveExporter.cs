@@ -1,5 +1,5 @@
 using OBREREX.Common;
-using OBREREX.Interfaces;
+using FOG.Interfaces;
 using OBREREX.Project.HystemExtran7.ExportImport.HeNative.Be7;
 using Evdania.Extran.Data.DataObjects;
 
@@ -20,7 +20,7 @@ namespace OBREREX.Project.HystemExtran7.ExportImport.HeNative.Exporters
         /// Initializes a new instance of the <see cref="He7ValveExporter"/> class.
         /// </summary>
         /// <param name="project">The project.</param>
-        public He7ValveExporter(IObrerexProject project)
+        public He7ValveExporter(IFogProject project)
             : base(project)
         {
             ExportedElement = Structure["Valve"];

@@ -7,7 +7,7 @@ using ESRI.ArcGIS.Geometry;
 
 using OBREREX.Common;
 using OBREREX.Common.ArcGisSystem;
-using OBREREX.Interfaces;
+using FOG.Interfaces;
 using OBREREX.Project.HystemExtran7.ExportImport.HeNative.Exporters.Auxiliary;
 using OBREREX.Project.HystemExtran7.Utils;
 using Evdania.Extran.Data.DataObjects;
@@ -30,7 +30,7 @@ namespace OBREREX.Project.HystemExtran7.ExportImport.HeNative.Exporters
         /// Initializes a new instance of the <see cref="He7VirtualAreaExporter"/> class.
         /// </summary>
         /// <param name="project">The project.</param>
-        public He7VirtualAreaExporter(IObrerexProject project)
+        public He7VirtualAreaExporter(IFogProject project)
             : base(project)
         {
             ExportedElement = Structure["VirtualArea"];
@@ -78,7 +78,7 @@ namespace OBREREX.Project.HystemExtran7.ExportImport.HeNative.Exporters
         /// <summary>
         /// Gets the flaechentyp by runoff parameter dictionary.
         /// </summary>
-        private Dictionary<string, EFlaechentyp> GetFlaechentypByRunoffParameterDictionary(IObrerexStructure structure)
+        private Dictionary<string, EFlaechentyp> GetFlaechentypByRunoffParameterDictionary(IFogStructure structure)
         {
             var dictionary = new Dictionary<string, EFlaechentyp>();
 

@@ -1,4 +1,4 @@
-using OBREREX.Interfaces;
+using FOG.Interfaces;
 using Evdania.Extran.Data.DataObjects;
 
 namespace OBREREX.Project.HystemExtran7.ExportImport.HeNative.Exporters
@@ -12,7 +12,7 @@ namespace OBREREX.Project.HystemExtran7.ExportImport.HeNative.Exporters
         /// Initializes a new instance of the <see cref="He7WaterAreaExporter"/> class.
         /// </summary>
         /// <param name="project">The project.</param>
-        public He7WaterAreaExporter(IObrerexProject project)
+        public He7WaterAreaExporter(IFogProject project)
             : base(project)
         {
             ExportedElement = Structure["Water"];

@@ -5,7 +5,7 @@ using System.Linq;
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;
 using OBREREX.Common;
-using OBREREX.Interfaces;
+using FOG.Interfaces;
 using OBREREX.Project.HystemExtran7.SpecificObjects.Parameters.Hystem;
 using OBREREX.Project.HystemExtran7.SpecificObjects.Parameters.HystemRainAssignments;
 using OBREREX.Project.Objects.Row;
@@ -40,7 +40,7 @@ namespace OBREREX.Project.HystemExtran7.ExportImport.HeNative.Importers
 
         #region Constructor
 
-        public He7HystemParameterSetsImporter(IObrerexStructure structure) : base(structure)
+        public He7HystemParameterSetsImporter(IFogStructure structure) : base(structure)
         {
             ElementToImportInto = Structure["HystemParameterSets"];
         }

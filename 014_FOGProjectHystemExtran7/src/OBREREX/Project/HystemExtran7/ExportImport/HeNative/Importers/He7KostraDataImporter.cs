@@ -2,7 +2,7 @@
 
 using ESRI.ArcGIS.Geodatabase;
 using Evdania.Extran.Data.DataObjects;
-using OBREREX.Interfaces;
+using FOG.Interfaces;
 
 #endregion
 
@@ -16,7 +16,7 @@ namespace OBREREX.Project.HystemExtran7.ExportImport.HeNative.Importers
     {
         #region Constructor
 
-        public He7KostraDataImporter(IObrerexStructure structure) : base(structure)
+        public He7KostraDataImporter(IFogStructure structure) : base(structure)
         {
             this.ElementToImportInto = Structure["Kostra"];
 

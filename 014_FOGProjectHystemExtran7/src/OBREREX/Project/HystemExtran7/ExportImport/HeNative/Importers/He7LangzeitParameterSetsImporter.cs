@@ -5,7 +5,7 @@ using System.Linq;
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;
 using OBREREX.Common;
-using OBREREX.Interfaces;
+using FOG.Interfaces;
 using OBREREX.Project.HystemExtran7.SpecificObjects.Parameters.Langzeit;
 using OBREREX.Project.Objects.Row;
 using OBREREX.Project.Objects.RowDataset;
@@ -31,7 +31,7 @@ namespace OBREREX.Project.HystemExtran7.ExportImport.HeNative.Importers
 
         #region Constructor
 
-        public He7LangzeitParameterSetsImporter(IObrerexStructure structure) : base(structure)
+        public He7LangzeitParameterSetsImporter(IFogStructure structure) : base(structure)
         {
             ElementToImportInto = Structure["LangzeitParameterSets"];
         }

@@ -1,7 +1,7 @@
 using ESRI.ArcGIS.Geodatabase;
 using OBREREX.Common;
 using OBREREX.Common.ArcGisSystem;
-using OBREREX.Interfaces;
+using FOG.Interfaces;
 using System.Collections.Generic;
 
 namespace OBREREX.Project.HystemExtran7.SpecificObjects.Parameters.Groups
@@ -12,7 +12,7 @@ namespace OBREREX.Project.HystemExtran7.SpecificObjects.Parameters.Groups
     /// </summary>
     internal static class He7GroupQueryHelper
     {
-        public static string MakeGroupQuery(IObrerexElement targetElement, string groupId)
+        public static string MakeGroupQuery(IFogElement targetElement, string groupId)
         {
             var validItems = GetGroupItems(targetElement, groupId);
 
@@ -23,7 +23,7 @@ namespace OBREREX.Project.HystemExtran7.SpecificObjects.Parameters.Groups
                     : ObrerexQueryConstructor.False(targetElement);
         }
 
-        public static HashSet<string> GetGroupItems(IObrerexElement targetElement, string groupId)
+        public static HashSet<string> GetGroupItems(IFogElement targetElement, string groupId)
         {
             string targetName = targetElement.DBName;
 
