@@ -1,5 +1,4 @@
 using FOG.Interfaces;
-using FOG.Interfaces.UI;
 using FOG.Project.HystemExtran7.Objects;
 using ESRI.ArcGIS.Geodatabase;
 

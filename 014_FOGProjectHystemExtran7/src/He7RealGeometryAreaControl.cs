@@ -1,5 +1,4 @@
 using FOG.Interfaces;
-using FOG.Interfaces.ObjectManagement;
 using FOG.Project.Objects;
 using System.Windows.Forms;
 

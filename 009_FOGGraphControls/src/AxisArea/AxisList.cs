@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using FOG.Interfaces;
-using FOG.Interfaces.Graph;
 using FOG.Interfaces.Settings;
 
 namespace FOG.GraphControls.AxisArea

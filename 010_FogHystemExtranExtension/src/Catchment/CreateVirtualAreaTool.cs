@@ -3,8 +3,6 @@ using System.Windows.Forms;
 using FOG.Common;
 using FOG.HystemExtran.Structure.Candidate4;
 using FOG.Interfaces;
-using FOG.Interfaces.Database;
-using FOG.Interfaces.Viewer.Context;
 using FOG.Project.Network.Utils;
 using ESRI.ArcGIS.Display;
 using ESRI.ArcGIS.Geometry;

@@ -2,8 +2,6 @@ using FOG.Common;
 using FOG.Common.Data;
 using Fog.Extension.Network.Design;
 using FOG.Interfaces;
-using FOG.Interfaces.Database;
-using FOG.Interfaces.Viewer.Context;
 using FOG.Project.HystemExtran7.Navigator;
 using System;
 

@@ -11,8 +11,6 @@ using FOG.Common.Location;
 using FOG.Common.Types;
 using Fog.Extension.Impl;
 using FOG.Interfaces;
-using FOG.Interfaces.Controls;
-using FOG.Interfaces.Viewer.Layers;
 using FOG.Project;
 using FOG.Project.HystemExtran7;
 using FOG.Project.HystemExtran7.Catchment.Assign.SimpleManual;

@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using Fog.Extension.Base;
-using FOG.Interfaces.Controls;
+using FOG.Interfaces;
 
 namespace Fog.HystemExtran.Extension.Catchment
 {

@@ -16,7 +16,6 @@ using FOG.Catchment.ErrorChecking;
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
 using FOG.Interfaces;
-using FOG.Interfaces.ErrorChecking;
 using FOG.Project.Catchment.Construction;
 using FOG.Project.RunoffTool;
 

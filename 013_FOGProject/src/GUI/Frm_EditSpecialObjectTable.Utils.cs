@@ -3,7 +3,6 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using FOG.Common;
 using FOG.Interfaces;
-using FOG.Interfaces.DiameterSelection;
 
 namespace FOG.Project.GUI
 {

@@ -1,7 +1,6 @@
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Common;
 using FOG.Interfaces;
-using FOG.Interfaces.Structure.SystemTables;
 using System;
 using System.Windows.Forms;
 

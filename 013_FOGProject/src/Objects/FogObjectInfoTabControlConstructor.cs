@@ -2,8 +2,6 @@ using System.Windows.Forms;
 using FOG.Common;
 using FOG.Common.Window;
 using FOG.Interfaces;
-using FOG.Interfaces.GUI;
-using FOG.Interfaces.Objects;
 
 namespace FOG.Project.Objects
 {

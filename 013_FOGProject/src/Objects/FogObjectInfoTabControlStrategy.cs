@@ -1,8 +1,6 @@
 using FOG.Common;
 using FOG.Common.Window;
 using FOG.Interfaces;
-using FOG.Interfaces.GUI;
-using FOG.Interfaces.Objects;
 using System.Windows.Forms;
 using System.Windows;
 

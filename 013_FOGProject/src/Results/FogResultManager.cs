@@ -7,8 +7,6 @@ using FOG.Common;
 using FOG.Common.Properties;
 using FOG.Common.Utils;
 using FOG.Interfaces;
-using FOG.Interfaces.Results.ResultFilters;
-using FOG.Interfaces.Simulation.Factories;
 using FOG.Project.FogGIS.Legacy.Layers;
 using FOG.Project.FogGIS.SymbologyRenderers;
 using FOG.Project.GDBObjects;

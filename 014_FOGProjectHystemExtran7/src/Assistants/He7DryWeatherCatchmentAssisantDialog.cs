@@ -3,7 +3,6 @@ using System.Windows.Forms;
 
 using FOG.Common.UiMessageInterfaces;
 using FOG.Interfaces;
-using FOG.Interfaces.HelpSnippets;
 using FOG.Project.HystemExtran7.GroupFiltering;
 using FOG.Project.HystemExtran7.GroupFiltering.Controls;
 using FOG.Project.HystemExtran7.ExtranX;

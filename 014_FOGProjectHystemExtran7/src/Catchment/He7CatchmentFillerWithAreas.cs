@@ -13,7 +13,6 @@ using FOG.Common.Controls;
 using FOG.Common.ProgressBars;
 using FOG.Common.Utilities.Quick.Intersections;
 using FOG.Interfaces;
-using FOG.Interfaces.FogModel;
 using FOG.Project.HystemExtran7.Catchment.VirtualAreaUtils;
 using FOG.Project.Structure;
 using FOG.Project.Structure.Fields;

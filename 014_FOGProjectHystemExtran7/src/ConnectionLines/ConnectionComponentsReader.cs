@@ -8,7 +8,6 @@ using FOG.Common;
 using FOG.Common.ArcGisSystem;
 using FOG.Common.ProgressBars;
 using FOG.Interfaces;
-using FOG.Interfaces.Extensions;
 using FOG.Project.Catchment.Connection.Line;
 using FOG.Project.HystemExtran7.Catchment;
 using FOG.Project.HystemExtran7.ConnectionLines;

@@ -3,7 +3,7 @@ using ESRI.ArcGIS.Geometry;
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
 using FOG.Interfaces;
-using FOG.Interfaces.StructureConstants;
+using static FOG.Interfaces.StructureConstants;
 using FOG.Project.HystemExtran7;
 using System;
 using System.Diagnostics;

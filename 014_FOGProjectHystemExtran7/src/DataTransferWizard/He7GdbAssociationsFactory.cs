@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using FOG.Interfaces;
-using FOG.Interfaces.DataTransfer;
 using FOG.Project.DataTransfer;
 using FOG.Project.FOG4HystemExtran;
 using FOG.Project.FOG4HystemExtran.DataTransfer;

@@ -4,7 +4,6 @@ using ESRI.ArcGIS.Geodatabase;
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
 using FOG.Interfaces;
-using FOG.Interfaces.DataIo;
 using FOG.Project.DataTransfer;
 using FOG.Project.DataTransfer.Workspaces;
 

@@ -3,7 +3,7 @@ using FOG.Common;
 using FOG.Common.ArcGisSystem;
 using FOG.Interfaces;
 using ESRI.ArcGIS.Geodatabase;
-using FOG.Interfaces.StructureConstants;
+using static FOG.Interfaces.StructureConstants;
 using FOG.Project.HystemExtran7;
 using FOG.Project.Structure;
 

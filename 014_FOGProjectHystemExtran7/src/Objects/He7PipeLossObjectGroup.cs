@@ -1,8 +1,6 @@
 using Extran.DataObjects;
 using ESRI.ArcGIS.Geometry;
 using FOG.Interfaces;
-using FOG.Interfaces.Layers;
-using FOG.Interfaces.Project;
 
 
 namespace FOG.Project.HystemExtran7.Objects {

@@ -1,5 +1,4 @@
 using FOG.Interfaces;
-using FOG.Interfaces.Project;
 using FOG.Project.HystemExtran7.Properties;
 using Extran.DataObjects;
 using System;

@@ -1,5 +1,4 @@
 using FOG.Interfaces;
-using FOG.Interfaces.Project;
 using Extran.DataObjects;
 using ESRI.ArcGIS.Geometry;
 using ESRI.ArcGIS.Geodatabase;

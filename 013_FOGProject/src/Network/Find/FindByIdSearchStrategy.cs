@@ -5,8 +5,6 @@ using FOG.Common.Extensions;
 using FOG.Data.Base;
 using FOG.Database.ORMapper.Criterion;
 using FOG.Interfaces;
-using FOG.Interfaces.Data;
-using FOG.Interfaces.Events;
 
 namespace FOG.Project.Network.Find
 {

@@ -13,16 +13,6 @@ using FOG.Infrastructure.Time;
 using FOG.Infrastructure.Time.Kernels;
 using FOG.Infrastructure.Time.Tasks;
 using FOG.Interfaces;
-using FOG.Interfaces.Associations;
-using FOG.Interfaces.Associations.Network;
-using FOG.Interfaces.Events;
-using FOG.Interfaces.General;
-using FOG.Interfaces.Logging;
-using FOG.Interfaces.Network;
-using FOG.Interfaces.Operations.General;
-using FOG.Interfaces.Output;
-using FOG.Interfaces.Time;
-using FOG.Interfaces.Time.DataHandling;
 using FOG.Project.Network.Assign;
 using log4net;
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using FOG.Common.Properties;
-using FOG.Interfaces.Abstract;
+using FOG.Interfaces;
 
 namespace FOG.Project.ProjectManagement.Update
 {

@@ -5,7 +5,6 @@ using FOG.Common;
 using FOG.Common.ArcGisSystem;
 using FOG.Common.ManagedGdbUtils.Ri;
 using FOG.Interfaces;
-using FOG.Interfaces.Support;
 using Evdania.Basestructures;
 using Process2D.Interfaces.Monitor;
 

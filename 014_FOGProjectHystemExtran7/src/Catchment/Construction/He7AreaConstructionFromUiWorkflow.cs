@@ -3,7 +3,6 @@ using FOG.Common;
 using FOG.Common.EsriUtils;
 using FOG.Common.EsriUtils.Measurement;
 using FOG.Interfaces;
-using FOG.Interfaces.Constructors;
 using FOG.Project.Core.ArcGisSystem;
 using FOG.Project.Core.Utilities;
 using FOG.Project.Events;

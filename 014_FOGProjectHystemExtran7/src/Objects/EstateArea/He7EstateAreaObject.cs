@@ -3,7 +3,7 @@ using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Auxiliaries;
 using FOG.Common.DisplayContextSystem;
 using ESRI.ArcGIS.Geometry;
-using FOG.Interfaces.StructureConstants;
+using static FOG.Interfaces.StructureConstants;
 using FOG.Project.Nds;
 
 namespace FOG.Project.HystemExtran7.Objects.EstateArea

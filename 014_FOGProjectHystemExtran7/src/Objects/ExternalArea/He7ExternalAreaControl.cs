@@ -6,7 +6,6 @@ using FOG.Common;
 using FOG.Common.GUI.Domaincontrols;
 using FOG.Control.Objects;
 using FOG.Interfaces;
-using FOG.Interfaces.Elements;
 using FOG.Project.GUI.DataGrid;
 using FOG.Project.GUI.Extensions;
 using FOG.Project.HystemExtran7.SpecificObjects.Parameters.CnAreas;

@@ -4,7 +4,6 @@ namespace FOG.Project.HystemExtran7.Objects.Groundclass2DArea
   using System.Windows.Forms;
   using FOG.Common;
   using FOG.Interfaces;
-  using FOG.Interfaces.Events;
   using FOG.Project.HystemExtran7.SpecificObjects.Parameters;
   using FOG.Project.Objects;
   using FOG.Project.HystemExtran7.Objects.HeFlaechenabfluss;

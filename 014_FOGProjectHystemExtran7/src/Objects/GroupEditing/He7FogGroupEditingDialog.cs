@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using FOG.Common;
 using FOG.Interfaces;
-using FOG.Interfaces.Project;
 using FOG.Project.HystemExtran7.GroupFiltering;
 using FOG.Project.Objects.GroupEditing;
 

@@ -6,7 +6,6 @@ using ESRI.ArcGIS.Geodatabase;
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
 using FOG.Interfaces;
-using FOG.Interfaces.FogValidation;
 using FOG.Project.HystemExtran7.ConnectionLines;
 using FOG.Project.HystemExtran7.Objects.RunoffSource.GroupEditing;
 using FOG.Project.HystemExtran7.Properties;

@@ -7,7 +7,6 @@ using ESRI.ArcGIS.Geometry;
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
 using FOG.Interfaces;
-using FOG.Interfaces.FogValidation;
 using FOG.Project.HystemExtran7.ConnectionLines;
 using FOG.Project.HystemExtran7.Controls.StormWaterTreatment;
 

@@ -22,7 +22,6 @@ using System.Runtime.CompilerServices;
 using static Evdania.Basestructures.FogBaseEnums;
 using Evdania.Basestructures;
 using Extran.Data.DataObjects;
-using FOG.Interfaces.ProjectManagement;
 using System.Runtime.Versioning;
 using FOG.Common.Macros;
 

@@ -1,5 +1,4 @@
 using FOG.Interfaces;
-using FOG.Interfaces.Events;
 using FOG.Project.Profile.ProfileEditors;
 using FOG.Project.Profile.Interpolators;
 

@@ -2,7 +2,6 @@ using System;
 using FOG.Common;
 using FOG.Common.Events;
 using FOG.Interfaces;
-using FOG.Interfaces.Events;
 using FOG.Project.Profile.Interpolators;
 using FOG.Common.Properties;
 

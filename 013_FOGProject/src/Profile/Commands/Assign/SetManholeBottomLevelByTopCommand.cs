@@ -1,6 +1,5 @@
 using System;
 using FOG.Interfaces;
-using FOG.Interfaces.Events;
 using FOG.Project.Profile.Interpolators;
 using FOG.Common;
 using FOG.Common.Properties;

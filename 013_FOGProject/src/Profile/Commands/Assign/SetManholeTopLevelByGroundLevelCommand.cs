@@ -1,7 +1,6 @@
 using System;
 using FOG.Interfaces;
 using FOG.Common;
-using FOG.Interfaces.Events;
 using FOG.Project.Profile.Interpolators;
 using FOG.Common.Properties;
 

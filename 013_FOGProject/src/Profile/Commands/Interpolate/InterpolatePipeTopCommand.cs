@@ -3,7 +3,6 @@ using FOG.Common;
 using FOG.Common.Events;
 using FOG.Common.Properties;
 using FOG.Interfaces;
-using FOG.Interfaces.Events;
 using FOG.Project.Profile.Interpolators;
 using System.Linq;
 

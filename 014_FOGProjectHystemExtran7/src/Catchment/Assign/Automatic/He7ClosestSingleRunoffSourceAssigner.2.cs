@@ -3,7 +3,6 @@ using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using FOG.Common;
 using FOG.Interfaces;
-using FOG.Interfaces.Structure;
 using FOG.Project.FOG4HystemExtran;
 using FOG.Project.FOG4HystemExtran.Catchment.Assign;
 using FOG.Project.FOG4HystemExtran.Catchment.Assign.Automatic;

@@ -1,7 +1,7 @@
 using FOG.Common;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Catchment;
-using FOG.Interfaces.StructureConstants;
+using static FOG.Interfaces.StructureConstants;
 using FOG.Project.HystemExtran7;
 using System.Collections.Generic;
 using FOG.Project.Structure;

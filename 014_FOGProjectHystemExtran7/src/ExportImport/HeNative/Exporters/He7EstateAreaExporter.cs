@@ -1,7 +1,7 @@
 using FOG.Common;
 using FOG.Common.Basis.Auxiliaries;
 using FOG.Interfaces;
-using FOG.Interfaces.StructureConstants;
+using static FOG.Interfaces.StructureConstants;
 using FOG.Project.HystemExtran7.Auxiliaries;
 using FOG.Project.HystemExtran7.ExportImport.HeNative.Auxiliaries;
 using FOG.Project.HystemExtran7.ExportImport.HeNative.Cache;

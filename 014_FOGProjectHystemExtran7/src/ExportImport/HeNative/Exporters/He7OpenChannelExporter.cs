@@ -1,6 +1,5 @@
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Interfaces;
-using FOG.Interfaces.Elements;
 using FOG.Project.HystemExtran7.SpecificObjects.CrossingSections;
 using System;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using FOG.Common;
 using FOG.Common.OperationArguments;
 using FOG.Common.Operations.Descriptions;
 using FOG.Interfaces;
-using FOG.Interfaces.OperationArguments;
 using FOG.Project.HystemExtran7.ExportImport;
 using FOG.Project.HystemExtran7.SpecificObjects.ManholesAndNodes.ConnectionPoints;
 using FOG.Project.HystemExtran7.SpecificObjects.Parameters.CrossSectionLists;

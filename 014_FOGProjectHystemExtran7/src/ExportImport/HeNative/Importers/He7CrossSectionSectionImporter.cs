@@ -1,7 +1,6 @@
 using FOG.Common;
 using FOG.Common.Operations.Descriptions;
 using FOG.Interfaces;
-using FOG.Interfaces.OperationArguments;
 using FOG.Project.HystemExtran7.SpecificObjects.CrossingSections;
 using FOG.Project.Objects.RowDataset;
 using FOG.Project.Objects.Row;

@@ -1,5 +1,4 @@
 using FOG.Interfaces;
-using FOG.Interfaces.OperationArguments;
 using Evdania.Extran.Data.DataObjects;
 using FOG.Project.HystemExtran7.ExportImport;
 

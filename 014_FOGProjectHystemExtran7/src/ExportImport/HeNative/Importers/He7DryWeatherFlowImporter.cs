@@ -6,7 +6,6 @@ using FOG.Common.OperationArguments;
 using FOG.Common.Operations.Descriptions;
 using FOG.Common.Properties;
 using FOG.Interfaces;
-using FOG.Interfaces.OperationArguments;
 using FOG.Project.ExportImport;
 using FOG.Project.HystemExtran7.ExportImport;
 using FOG.Project.HystemExtran7.SpecificObjects.Parameters.DryWeatherFlow;

@@ -1,6 +1,5 @@
 using FOG.Common.Operations.Descriptions;
 using FOG.Interfaces;
-using FOG.Interfaces.OperationArguments;
 using Evdania.Extran.Data.DataObjects;
 
 namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers

@@ -2,7 +2,6 @@ using System;
 using FOG.Common;
 using FOG.Common.Operations.Descriptions;
 using FOG.Interfaces;
-using FOG.Interfaces.OperationArguments;
 using FOG.Project.HystemExtran7.SpecificObjects.Parameters.CnAreas;
 using FOG.Project.HystemExtran7.SpecificObjects.ManholesAndNodes.Manholes;
 using FOG.Project.Objects.RowDataset;

@@ -4,8 +4,6 @@ using System.Linq;
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Common;
 using FOG.Interfaces;
-using FOG.Interfaces.ExtensionMethods;
-using FOG.Interfaces.FogException;
 using FOG.Project.HystemExtran7.ExtensionMethods;
 using FOG.Project.HystemExtran7.SpecificObjects.Parameters.GroupItems;
 using FOG.Project.HystemExtran7.SpecificObjects.Parameters.Groups;

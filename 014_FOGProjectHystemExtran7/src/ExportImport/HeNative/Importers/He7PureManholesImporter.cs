@@ -1,6 +1,5 @@
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Interfaces;
-using FOG.Interfaces.Annotations;
 using FOG.Project.HystemExtran7.ExportImport.HeNative.Cache;
 using Evdania.Extran.Data.DataObjects;
 

@@ -1,6 +1,5 @@
 using FOG.Common;
 using FOG.Interfaces;
-using FOG.Interfaces.Project;
 using FOG.Project.HystemExtran7;
 using Evdania.Extran.Data.DataObjects;
 

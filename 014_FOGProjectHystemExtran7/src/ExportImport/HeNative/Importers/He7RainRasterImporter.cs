@@ -1,5 +1,4 @@
 using FOG.Interfaces;
-using FOG.Interfaces.Project;
 using FOG.Project.HystemExtran7.SpecificObjects.Parameters.RainRaster;
 using FOG.Project.Structure;
 using Evdania.Extran.Data.DataObjects;

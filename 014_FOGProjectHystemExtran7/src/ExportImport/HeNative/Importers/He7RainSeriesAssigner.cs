@@ -1,7 +1,6 @@
 using System;
 
 using FOG.Interfaces;
-using FOG.Interfaces.Project;
 using FOG.Project.HystemExtran7.SpecificObjects.Parameters.RainSeries;
 using FOG.Project.Structure;
 using Evdania.Basestructures;

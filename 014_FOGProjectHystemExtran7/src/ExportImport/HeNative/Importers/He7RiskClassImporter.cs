@@ -1,4 +1,4 @@
-using FOG.Interfaces.Project;
+using FOG.Interfaces;
 using FOG.Project.Structure;
 using Evdania.Extran.Data.DataObjects;
 

@@ -1,7 +1,6 @@
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Common;
 using FOG.Interfaces;
-using FOG.Interfaces.Project;
 using FOG.Project.Structure;
 using Evdania.Extran.Data.DataObjects;
 

@@ -1,7 +1,6 @@
 using System.Linq.Expressions;
 using FOG.Infrastructure.Cim.HydraulicLoadModels.Parameters;
 using FOG.Interfaces;
-using FOG.Interfaces.Localization;
 using FOG.Project.Objects;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.DefaultRunoffParameters

@@ -2,7 +2,6 @@ using System;
 using System.Linq.Expressions;
 using FOG.Infrastructure.Cim.HydraulicLoadModels.Parameters;
 using FOG.Interfaces;
-using FOG.Interfaces.Localization;
 using FOG.Project.Objects.Row;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.DryWeatherFlow

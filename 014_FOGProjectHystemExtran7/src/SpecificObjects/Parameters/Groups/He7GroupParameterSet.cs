@@ -1,7 +1,6 @@
 #region
 
 using FOG.Interfaces;
-using FOG.Interfaces.Exceptions;
 using FOG.Project.HystemExtran7.Properties;
 using FOG.Project.SpecificObjects.Parameters;
 

@@ -2,7 +2,6 @@ using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Extensions;
 using FOG.Project.HystemExtran7.SpecificObjects.ProjectDownload.Hyd;
 using FOGGraphControls.Interfaces;
-using FOGInterfaces;
 using HEManagerInterface;
 using System;
 using System.Linq.Expressions;

@@ -3,7 +3,6 @@ using FOG.Project.Modules.NYI.SpecificImplementations.ExtendedFeatureClass;
 using FOG.Project.Modules.SpecificDefinitions.IO;
 using FOG.Project.Objects.RowDataset;
 using ESRI.ArcGIS.Geodatabase;
-using FOG.Interfaces.SpecificDefinitions;
 using FOG.Project.Objects.FileInputOutput;
 using System.Diagnostics;
 using System;

@@ -1,5 +1,4 @@
 using FOG.Interfaces;
-using FOG.Interfaces.SpecificDefinitions;
 using FOG.Project.Objects.RowData;
 using FOG.Project.Objects.RowDataset;
 

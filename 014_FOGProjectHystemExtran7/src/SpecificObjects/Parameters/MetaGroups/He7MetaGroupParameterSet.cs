@@ -1,5 +1,4 @@
 using FOG.Interfaces;
-using FOG.Interfaces.Objects;
 using FOG.Project.HystemExtran7.Properties;
 using FOG.Project.Objects.RowDataset;
 using FOG.Project.SpecificObjects.Parameters;

@@ -7,7 +7,6 @@ using FOG.Interfaces;
 using FOG.Project.SpecificObjects.Parameters;
 using FOG.Project.Defaults;
 using FOG.Common.Providers;
-using FOG.Interfaces.Defaults;
 using FOG.Project.Defaults.SpecificObjects;
 using FOG.Project.SpecificObjects;
 using Xml;

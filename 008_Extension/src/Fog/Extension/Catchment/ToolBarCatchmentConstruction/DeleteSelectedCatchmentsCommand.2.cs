@@ -7,7 +7,6 @@ using ESRI.ArcGIS.Geodatabase;
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
 using FOG.Interfaces;
-using FOG.Interfaces.Structures;
 using FOG.Project;
 using Resources = FOG.Extension.Properties.Resources;
 

@@ -13,7 +13,6 @@ using ESRI.ArcGIS.esriSystem;
 using FOG.Common;
 using FOG.Common.Properties;
 using Fog.Extension.Impl;
-using FOG.Interfaces.Utilities;
 
 namespace Fog.Extension.Customization.DirectionLine
 {

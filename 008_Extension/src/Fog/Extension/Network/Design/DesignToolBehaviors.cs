@@ -8,7 +8,6 @@ using FOG.Project;
 using FOG.Project.Network;
 using System.Windows.Forms;
 using FOG.Interfaces;
-using FOG.Interfaces.Network;
 using ESRI.ArcGIS.Geometry;
 using FOG.Project.Network.EH;
 
