@@ -10,8 +10,8 @@ namespace FOG.GraphControls
     using GraphControls.Management;
     using GraphControls.Management.ProfileAdapting;
     using GraphControls.Settings;
-    using Interfaces;
-    using Interfaces.Settings;
+    using FOG.Interfaces;
+    using FOG.Interfaces.Settings;
     using ESRI.ArcGIS.Geometry;
 
     /// <summary>
