@@ -10,7 +10,6 @@ using FOG.Project.Objects;
 using FOG.Project.UIDataset;
 using System;
 using System.Collections.Generic;
-using HEModelDataSet = FOG.Interfaces.FogModule.HeIO.HEModelDataSet;
 using Resources = FOG.Project.HystemExtran7.Properties.Resources;
 using System.Collections;
 

@@ -1,4 +1,4 @@
-using HfaEnums = FOG.Interfaces.Hystem.HystemExtran.Enums;
+using HfaEnums = FOG.Project.HystemExtran7;
 
 namespace FOG.Project.HystemExtran7.Network
 {

@@ -4,8 +4,6 @@ using FOG.Common.Extensions;
 using FOG.Common.Forms;
 using FOG.Common.IO.Raster;
 using FOG.Interfaces;
-using FOG.Interfaces.FOG2D;
-using FOG.Interfaces.FOG2D.Structure;
 using FOG.Project.HystemExtran7.App.Extensions;
 using FOG.Project.HystemExtran7.Properties;
 using ESRI.ArcGIS.ArcMapUI;
