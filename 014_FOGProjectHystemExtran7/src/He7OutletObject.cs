@@ -3,7 +3,6 @@ using ESRI.ArcGIS.Geodatabase;
 using FOG.Interfaces;
 using FOG.Project.Objects;
 using FOG.Project.HystemExtran7.Objects;
-using FOG.Project.Interfaces;
 using FOG.Common;
 
 namespace FOG.Project.HystemExtran7

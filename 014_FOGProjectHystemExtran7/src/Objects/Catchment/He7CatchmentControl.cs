@@ -7,7 +7,6 @@ namespace FOG.Project.HystemExtran7.Objects.Catchment
     using Common.ArcGisSystem;
     using FOG.Project.HystemExtran7.Objects.RunoffSource;
     using Interfaces;
-    using Interfaces.MetaData;
     /// <summary>
     /// Edit panel for one catchment or a group of them. The inlet controls are disabled while the
     /// catchment is linked to exactly one stormwater treatment facility.

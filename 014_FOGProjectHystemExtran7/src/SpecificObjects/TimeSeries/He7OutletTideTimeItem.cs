@@ -8,7 +8,6 @@ using FOG.Project.AdditionalItemLibrary.TimeSeries;
 using FOG.Project.GUI.PropertyGrid;
 using FOG.Interfaces;
 using FOG.Project.SpecificObjects.TimeSeries;
-using FOG.Project.SpecificObjects.Interfaces;
 using FOG.Project.GUI.DataGrid;
 using FOG.Project.HystemExtran7.SpecificObjects.TabularData;
 

@@ -3,7 +3,6 @@ using System.Collections.ObjectModel;
 using FOG.Common.ArcGisSystem;
 using FOG.Interfaces;
 using FOG.Project.GUI.DataGrid;
-using FOG.Project.HystemExtran7.Interfaces;
 using FOG.Project.SpecificObjects.Parameters;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.PointSourcePollutants

@@ -1,7 +1,6 @@
 namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Streets
 {
     using FOG.Interfaces;
-    using FOG.Project.Objects.Interfaces;
     using FOG.Project.Objects.RowDataset;
 
     #region Concrete Parameter

@@ -6,7 +6,6 @@ using OBREREX.DataTransferWizard;
 using OBREREX.DataTransferWizard.DataViewer;
 using OBREREX.Fogis.OBREREX4HystemExtran;
 using FOG.Interfaces;
-using OBREREX.Interfaces.GeometricNetwork;
 using OBREREX.Project.DataTransfer;
 using OBREREX.Project.OBREREX4HystemExtran;
 using OBREREX.Project.HystemExtran7.ObjectModel.Elements;

@@ -2,7 +2,6 @@ using System.Diagnostics;
 using FH.Interfaces.Extran;
 using OBREREX.BusinessFramework.Common;
 using FOG.Interfaces;
-using OBREREX.Interfaces.Lookups;
 using OBREREX.Project.Objects.RowDataset;
 using OBREREX.Project.Objects.RowDataset.CrossSection;
 
