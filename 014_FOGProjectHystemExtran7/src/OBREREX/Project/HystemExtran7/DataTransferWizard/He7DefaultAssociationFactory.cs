@@ -5,8 +5,7 @@ using OBREREX.Context.OBREREX4HystemExtran;
 using OBREREX.DataTransferWizard;
 using OBREREX.DataTransferWizard.DataViewer;
 using OBREREX.Fogis.OBREREX4HystemExtran;
-using OBREREX.Interfaces;
-using OBREREX.Interfaces.GeometricNetwork;
+using FOG.Interfaces;
 using OBREREX.Project.DataTransfer;
 using OBREREX.Project.OBREREX4HystemExtran;
 using OBREREX.Project.HystemExtran7.ObjectModel.Elements;
@@ -20,7 +19,7 @@ namespace OBREREX.Project.HystemExtran7.DataTransferWizard
     /// </summary>
     internal sealed class He7DefaultAssociationFactory : HeAssociationsFactory
     {
-        public He7DefaultAssociationFactory(IObrerexStructure structure)
+        public He7DefaultAssociationFactory(IFogStructure structure)
             : base(structure)
         {
         }
