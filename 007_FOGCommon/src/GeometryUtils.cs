@@ -1,8 +1,230 @@
 using System;
+using System.Collections.Generic;
+using ESRI.ArcGIS.Carto;
+using ESRI.ArcGIS.esriSystem;
+using ESRI.ArcGIS.Geodatabase;
+using ESRI.ArcGIS.Geometry;
 
 namespace FOG.Common
 {
+    /// <summary>
+    /// Helpers to create, copy, project and measure geometries.
+    /// </summary>
     public static class GeometryUtils
     {
+        /// <summary>
+        /// Stands for an optional COM argument that is left out.
+        /// </summary>
+        public static object Missing = Type.Missing;
+
+        #region Checks
+
+        public static bool IsNullOrEmpty(IGeometry geometry)
+        {
+            return ArcGisSystem.Geometries.GeometryUtils.IsNullOrEmpty(geometry);
+        }
+
+        public static void Simplify(IGeometry geometry, bool force = false)
+        {
+            ArcGisSystem.Geometries.GeometryUtils.Simplify(geometry, force);
+        }
+
+        #endregion
+
+        #region Copy and project
+
+        /// <summary>
+        /// A deep copy of the geometry; null stays null.
+        /// </summary>
+        public static T CreateCopy<T>(T geometry) where T : class, IGeometry
+        {
+            return geometry == null ? null : (T)((IClone)geometry).Clone();
+        }
+
+        /// <summary>
+        /// Projects the geometry in place into the spatial reference and returns it. A geometry
+        /// without spatial reference just takes the new one; null, empty or no target leave it
+        /// as it is.
+        /// </summary>
+        public static T Project<T>(T geometry, ISpatialReference spatialReference) where T : class, IGeometry
+        {
+            if (geometry == null || spatialReference == null)
+            {
+                return geometry;
+            }
+            if (geometry.SpatialReference == null || geometry.IsEmpty)
+            {
+                geometry.SpatialReference = spatialReference;
+            }
+            else
+            {
+                geometry.Project(spatialReference);
+            }
+            return geometry;
+        }
+
+        /// <summary>
+        /// Projects the geometry in place into the map's spatial reference.
+        /// </summary>
+        public static T Project<T>(T geometry, IMap map) where T : class, IGeometry
+        {
+            return Project(geometry, map.SpatialReference);
+        }
+
+        public static T CopyAndProject<T>(T geometry, ISpatialReference spatialReference) where T : class, IGeometry
+        {
+            return Project(CreateCopy(geometry), spatialReference);
+        }
+
+        public static T CopyAndProject<T>(T geometry, IFeatureClass featureClass) where T : class, IGeometry
+        {
+            return CopyAndProject(geometry, ((IGeoDataset)featureClass).SpatialReference);
+        }
+
+        public static T CopyAndProject<T>(T geometry, IMap map) where T : class, IGeometry
+        {
+            return CopyAndProject(geometry, map.SpatialReference);
+        }
+
+        /// <summary>
+        /// Projects the geometry into the spatial reference and snaps its coordinates to that
+        /// reference's grid, so it can be stored there as it is.
+        /// </summary>
+        public static T Calibrate<T>(T geometry, ISpatialReference spatialReference) where T : class, IGeometry
+        {
+            Project(geometry, spatialReference);
+            if (geometry != null && !geometry.IsEmpty && geometry.SpatialReference != null)
+            {
+                geometry.SnapToSpatialReference();
+            }
+            return geometry;
+        }
+
+        #endregion
+
+        #region Creation
+
+        /// <summary>
+        /// A point snapped to the grid of its spatial reference.
+        /// </summary>
+        public static IPoint CreatePoint(double x, double y, ISpatialReference spatialReference = null)
+        {
+            IPoint point = CreatePointAsIs(x, y, spatialReference);
+            if (spatialReference != null)
+            {
+                point.SnapToSpatialReference();
+            }
+            return point;
+        }
+
+        /// <summary>
+        /// A point with exactly the given coordinates.
+        /// </summary>
+        public static IPoint CreatePointAsIs(double x, double y, ISpatialReference spatialReference = null)
+        {
+            IPoint point = new PointClass();
+            point.PutCoords(x, y);
+            if (spatialReference != null)
+            {
+                point.SpatialReference = spatialReference;
+            }
+            return point;
+        }
+
+        /// <summary>
+        /// A straight line between two points, in the spatial reference of the first.
+        /// </summary>
+        public static ILine CreateLine(IPoint fromPoint, IPoint toPoint)
+        {
+            ILine line = new LineClass();
+            line.SpatialReference = fromPoint.SpatialReference;
+            line.PutCoords(fromPoint, toPoint);
+            return line;
+        }
+
+        /// <summary>
+        /// A polyline through the points in order, in the spatial reference of the first.
+        /// </summary>
+        public static IPolyline CreatePolyline(IEnumerable<IPoint> points)
+        {
+            IPolyline polyline = new PolylineClass();
+            var collection = (IPointCollection)polyline;
+            foreach (var point in points)
+            {
+                if (polyline.SpatialReference == null && point.SpatialReference != null)
+                {
+                    polyline.SpatialReference = point.SpatialReference;
+                }
+                collection.AddPoint(CreateCopy(point), ref Missing, ref Missing);
+            }
+            return polyline;
+        }
+
+        public static IPolyline CreatePolyline(ISegment segment)
+        {
+            IPolyline polyline = new PolylineClass();
+            polyline.SpatialReference = segment.SpatialReference;
+            ((ISegmentCollection)polyline).AddSegment(segment, ref Missing, ref Missing);
+            return polyline;
+        }
+
+        /// <summary>
+        /// A polygon with one ring through the points; the ring is closed.
+        /// </summary>
+        public static IPolygon CreatePolygon(IEnumerable<IPoint> points, ISpatialReference spatialReference = null)
+        {
+            IPolygon polygon = new PolygonClass();
+            var collection = (IPointCollection)polygon;
+            foreach (var point in points)
+            {
+                if (spatialReference == null && polygon.SpatialReference == null && point.SpatialReference != null)
+                {
+                    polygon.SpatialReference = point.SpatialReference;
+                }
+                collection.AddPoint(CreateCopy(point), ref Missing, ref Missing);
+            }
+            if (spatialReference != null)
+            {
+                polygon.SpatialReference = spatialReference;
+            }
+            polygon.Close();
+            return polygon;
+        }
+
+        public static IPolygon CreatePolygon(ISpatialReference spatialReference, params IPoint[] points)
+        {
+            return CreatePolygon(points, spatialReference);
+        }
+
+        public static IPolygon CreatePolygon(IEnumerable<WKSPoint> points, ISpatialReference spatialReference)
+        {
+            var pointList = new List<IPoint>();
+            foreach (var point in points)
+            {
+                pointList.Add(CreatePointAsIs(point.X, point.Y, spatialReference));
+            }
+            return CreatePolygon(pointList, spatialReference);
+        }
+
+        #endregion
+
+        #region Measures and parts
+
+        public static double GetDistanceBetweenTwoPoints(IPoint first, IPoint second)
+        {
+            double dx = first.X - second.X;
+            double dy = first.Y - second.Y;
+            return Math.Sqrt(dx * dx + dy * dy);
+        }
+
+        /// <summary>
+        /// The boundary: the rings of a polygon as polyline, the end points of a polyline.
+        /// </summary>
+        public static IGeometry GetBoundary(IGeometry geometry)
+        {
+            return ((ITopologicalOperator)geometry).Boundary;
+        }
+
+        #endregion
     }
 }

@@ -71,4 +71,88 @@ namespace FOG.Common.Utilities
         }
     }
 
+    /// <summary>
+    /// One weak subscription: holds the listener weakly and knows how to remove its handler.
+    /// </summary>
+    public sealed class WeakEventHandler
+    {
+        internal readonly WeakReference m_listeningReference;
+        internal Action m_deregisterCode;
+
+        internal WeakEventHandler(object listeningObject)
+        {
+            m_listeningReference = new WeakReference(listeningObject);
+        }
+
+        /// <summary>
+        /// Removes the handler from the event; later calls do nothing.
+        /// </summary>
+        public void Deregister()
+        {
+            var deregisterCode = m_deregisterCode;
+            m_deregisterCode = null;
+            if (deregisterCode != null)
+            {
+                deregisterCode();
+            }
+        }
+
+        /// <summary>
+        /// Subscribes to a plain <see cref="EventHandler"/> event in the same weak way as
+        /// <see cref="WeakEventHandler{TEventArgs}.Register{TEventSource,TEventListener}"/>.
+        /// </summary>
+        public static WeakEventHandler Register<TEventSource, TEventListener>(
+                                   TEventSource senderObject,
+                                   Action<TEventSource, EventHandler> registerEvent,
+                                   Action<TEventSource, EventHandler> deregisterEvent,
+                                   TEventListener listeningObject,
+                                   Action<TEventListener, object, EventArgs> forwarderAction)
+            where TEventSource : class
+            where TEventListener : class
+        {
+            if (senderObject == null) throw new ArgumentNullException(nameof(senderObject));
+            if (listeningObject == null) throw new ArgumentNullException(nameof(listeningObject));
+
+            VerifyDelegate(registerEvent, nameof(registerEvent));
+            VerifyDelegate(deregisterEvent, nameof(deregisterEvent));
+            VerifyDelegate(forwarderAction, nameof(forwarderAction));
+
+            var weh = new WeakEventHandler(listeningObject);
+            EventHandler handler = null;
+            handler = (sender, args) =>
+            {
+                var callbackTarget = (TEventListener)weh.m_listeningReference.Target;
+                if (callbackTarget != null)
+                {
+                    forwarderAction(callbackTarget, sender, args);
+                }
+                else
+                {
+                    weh.Deregister();
+                }
+            };
+            weh.m_deregisterCode = () => deregisterEvent(senderObject, handler);
+            registerEvent(senderObject, handler);
+            return weh;
+        }
+
+        /// <summary>
+        /// A delegate given to Register must not hold an object of its own (such as the listener
+        /// through a lambda on "this"), otherwise the subscription would keep that object alive.
+        /// Lambdas that capture nothing belong to compiler-generated holders and pass.
+        /// </summary>
+        internal static void VerifyDelegate(Delegate method, string parameterName)
+        {
+            if (method == null)
+            {
+                throw new ArgumentNullException(parameterName);
+            }
+            var target = method.Target;
+            if (target != null
+                && !Attribute.IsDefined(target.GetType(), typeof(System.Runtime.CompilerServices.CompilerGeneratedAttribute)))
+            {
+                throw new ArgumentException("The delegate must not refer to an instance: pass the listener through its parameters.", parameterName);
+            }
+        }
+    }
 }
