@@ -65,6 +65,14 @@ namespace FOG.Common
             return new FOGCursor(featureLayer.Search(queryFilter, recycling), false);
         }
 
+        /// <summary>
+        /// Takes over a feature cursor opened elsewhere.
+        /// </summary>
+        public static FOGCursor MakeSearchCursor(IFeatureCursor featureCursor)
+        {
+            return new FOGCursor(featureCursor, false);
+        }
+
         public static FOGCursor MakeUpdateCursor(ITable table, IQueryFilter queryFilter, bool recycling = false)
         {
             var featureClass = table as IFeatureClass;

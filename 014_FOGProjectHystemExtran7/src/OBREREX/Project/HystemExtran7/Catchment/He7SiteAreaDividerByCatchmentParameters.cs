@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using ESRI.ArcGIS.Geometry;
-using OBREREX.Common.Controls;
+using FOG.Common.Controls;
 using OBREREX.Interfaces;
 using OBREREX.Project.HystemExtran7.Properties;
 
@@ -33,7 +33,7 @@ namespace OBREREX.Project.HystemExtran7.Catchment
         public void Validate()
         {
             if(SiteAreaElements.Count == 0)
-                throw new ObrerexValidationException(Resources.NO_SITE_AREA_LAYER_HAS_BEEN_CHOSEN);
+                throw new FogValidationException(Resources.NO_SITE_AREA_LAYER_HAS_BEEN_CHOSEN);
         }
     }
 }

@@ -1,5 +1,5 @@
 using System.Runtime.InteropServices;
-using OBREREX.Common;
+using FOG.Common;
 using OBREREX.Interfaces;
 using OBREREX.Project.HystemExtran7.Catchment;
 using OBREREX.Project.HystemExtran7.Properties;

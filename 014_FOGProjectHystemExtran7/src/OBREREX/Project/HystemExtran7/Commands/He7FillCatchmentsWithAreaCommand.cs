@@ -1,7 +1,7 @@
 using ESRI.ArcGIS.ADF.CATIDs;
 using System.Runtime.InteropServices;
-using OBREREX.Common;
-using OBREREX.Common.Controls;
+using FOG.Common;
+using FOG.Common.Controls;
 using OBREREX.Interfaces;
 using OBREREX.Project.HystemExtran7.Catchment;
 using OBREREX.Project.HystemExtran7.Properties;

@@ -1,6 +1,6 @@
-using OBREREX.Common;
-using OBREREX.Common.Controls;
-using OBREREX.Common.Utilities;
+using FOG.Common;
+using FOG.Common.Controls;
+using FOG.Common.Utilities;
 using OBREREX.Context.OBREREX4HystemExtran;
 using OBREREX.DataTransferWizard;
 using OBREREX.DataTransferWizard.DataViewer;

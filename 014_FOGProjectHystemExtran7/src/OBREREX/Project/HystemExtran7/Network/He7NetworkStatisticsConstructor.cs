@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ESRI.ArcGIS.Geodatabase;
-using OBREREX.Common;
+using FOG.Common;
 using OBREREX.Interfaces;
 using OBREREX.Project.OBREREX4HystemExtran;
 using OBREREX.Project.OBREREX4HystemExtran.Network;
@@ -76,7 +76,7 @@ namespace OBREREX.Project.HystemExtran7.Network
 
 			// With selection statistics only the selected pipes are read; otherwise every conduit
 			// in the layer.
-			using (var cursor = OBREREXCursor.MakeSearchCursor(pipes.ESRIFeatureLayer, filter, true, (IsSelectionStatistics ? CursorOptions.UseSelected : CursorOptions.Default)))
+			using (var cursor = FOGCursor.MakeSearchCursor(pipes.ESRIFeatureLayer, filter, true, (IsSelectionStatistics ? CursorOptions.UseSelected : CursorOptions.Default)))
 			{
 				He7CrossSectionCalculator crossSectionCalculator = new He7CrossSectionCalculator(Structure);
 
@@ -219,9 +219,9 @@ namespace OBREREX.Project.HystemExtran7.Network
 				// Only the ID field is fetched, and rows with a null ID are excluded so they never
 				// enter the set.
 				IQueryFilter filter =
-					GdbUtils.CreateQueryFilter(OBREREXCursor.MakeFieldsList(catchesItemParent, true, false, new[] {catchesIDField.InternalName}),
+					GdbUtils.CreateQueryFilter(FOGCursor.MakeFieldsList(catchesItemParent, true, false, new[] {catchesIDField.InternalName}),
 					                           string.Format("{0} IS NOT NULL", catchesIDField.ESRIName));
-				using (var cursor = OBREREXCursor.MakeSearchCursor(catchesItemParent.ESRIFeatureLayer, filter, true, CursorOptions.UseSelected))
+				using (var cursor = FOGCursor.MakeSearchCursor(catchesItemParent.ESRIFeatureLayer, filter, true, CursorOptions.UseSelected))
 				{
 					foreach (IFeature cFeature in cursor.Features)
 					{
@@ -235,7 +235,7 @@ namespace OBREREX.Project.HystemExtran7.Network
 			IObrerexElement connectionPoints = Structure[StructureConstants.ConnectionPoints.ELEMENT_NAME];
 			IObrerexField connectIDField = connectionPoints.Fields.IDField;
 
-			using (var cursor = OBREREXCursor.MakeSearchCursor(connectionPoints.ESRIFeatureClass, null, true))
+			using (var cursor = FOGCursor.MakeSearchCursor(connectionPoints.ESRIFeatureClass, null, true))
 			{
 				foreach (IFeature cFeature in cursor.Features)
 				{

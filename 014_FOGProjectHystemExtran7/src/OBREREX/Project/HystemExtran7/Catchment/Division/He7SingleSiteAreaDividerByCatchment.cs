@@ -5,10 +5,10 @@ using System.Runtime.InteropServices;
 using ESRI.ArcGIS.ArcMapUI;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
-using OBREREX.Common;
-using OBREREX.Common.ArcGisSystem;
-using OBREREX.Common.ProgressBars;
-using OBREREX.Common.Utilities;
+using FOG.Common;
+using FOG.Common.ArcGisSystem;
+using FOG.Common.ProgressBars;
+using FOG.Common.Utilities;
 using OBREREX.Interfaces;
 using OBREREX.Project.Catchment.Split;
 using OBREREX.Project.OBREREX4HystemExtran;
@@ -119,10 +119,10 @@ namespace OBREREX.Project.HystemExtran7.Catchment.Division
                 catch (COMException)
                 {
                     throw new OBREREX.Project.Catchment.ObrerexCatchmentException(
-                        string.Format(OBREREX.Common.Properties.Resources.ERROR_FINDING_INTERSECTIONS_BETWEEN_LAYERS_TEMPLATE, 
+                        string.Format(FOG.Common.Properties.Resources.ERROR_FINDING_INTERSECTIONS_BETWEEN_LAYERS_TEMPLATE, 
                             CatchmentElement.LayerName,
                             SiteAreaElement.LayerName) + Environment.NewLine + 
-                            Environment.NewLine + OBREREX.Common.Properties.Resources.VALIDATE_AND_REPAIR_GEOMTRY_VIA_TOOLBOX
+                            Environment.NewLine + FOG.Common.Properties.Resources.VALIDATE_AND_REPAIR_GEOMTRY_VIA_TOOLBOX
                         );
                 }
                 findIntersectionsProgressBar.Step();
@@ -158,7 +158,7 @@ namespace OBREREX.Project.HystemExtran7.Catchment.Division
         {
             string sqlWhereClause =
                 SelectedCatchmentOids != null && SelectedCatchmentOids.Any()
-                    ? ObrerexQueryConstructor.OidInList(CatchmentElement, SelectedCatchmentOids)
+                    ? FogQueryConstructor.OidInList(CatchmentElement, SelectedCatchmentOids)
                     : string.Empty;
             if (DomainExtent != null)
             {
@@ -187,7 +187,7 @@ namespace OBREREX.Project.HystemExtran7.Catchment.Division
             var siteAreaIdFieldIindex = intersectionsClass.FindField(intersectionsConstructor.GetOidFieldName(SiteAreaElement.ESRIFeatureClass));
 
             var selectingAllQueryFilter = GdbUtils.CreateQueryFilter(string.Empty, string.Empty);
-            using (var intersectionsCursor = OBREREXCursor.MakeSearchCursor(intersectionsClass, selectingAllQueryFilter, true))
+            using (var intersectionsCursor = FOGCursor.MakeSearchCursor(intersectionsClass, selectingAllQueryFilter, true))
             {
                 int siteAreaId;
                 foreach(var intersectionFeature in intersectionsCursor.Features)
@@ -319,9 +319,9 @@ namespace OBREREX.Project.HystemExtran7.Catchment.Division
                 return;
 
             var affectedSiteAreasFilter = GdbUtils.CreateQueryFilter(string.Empty,
-                ObrerexQueryConstructor.OidInList(SiteAreaElement, siteAreasList));
+                FogQueryConstructor.OidInList(SiteAreaElement, siteAreasList));
             progressBar.Initialize(null, dividedSiteAreas.OidsInvolved.Count());
-            using (var siteAreasCursor = OBREREXCursor.MakeSearchCursor(SiteAreaElement.ESRIFeatureClass, affectedSiteAreasFilter, true))
+            using (var siteAreasCursor = FOGCursor.MakeSearchCursor(SiteAreaElement.ESRIFeatureClass, affectedSiteAreasFilter, true))
             {
                 DividedSiteArea dividedArea;
                 foreach (var siteAreaFeature in siteAreasCursor.Features)
@@ -388,7 +388,7 @@ namespace OBREREX.Project.HystemExtran7.Catchment.Division
             var featuresToPlace = dividedSiteAreas.Sum(dividedSiteArea => dividedSiteArea.DividedParts.Count - 1);
 
             progressBar.Initialize(null, featuresToPlace);
-            using (var insertCursor = OBREREXCursor.MakeInsertCursor(SiteAreaElement.ESRIFeatureClass))
+            using (var insertCursor = FOGCursor.MakeInsertCursor(SiteAreaElement.ESRIFeatureClass))
             {
                 IFeatureBuffer insertBuffer;
                 string splitId;

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
-using OBREREX.Common;
-using OBREREX.Common.ArcGisSystem;
+using FOG.Common;
+using FOG.Common.ArcGisSystem;
 using OBREREX.Interfaces;
 using OBREREX.Project.DataTransfer;
 using OBREREX.Project.HystemExtran7.ConnectionLines;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using ESRI.ArcGIS.Geodatabase;
-using OBREREX.Common;
+using FOG.Common;
 using OBREREX.Interfaces;
 using OBREREX.Project.DataTransfer;
 using OBREREX.Project.HystemExtran7.Standards;

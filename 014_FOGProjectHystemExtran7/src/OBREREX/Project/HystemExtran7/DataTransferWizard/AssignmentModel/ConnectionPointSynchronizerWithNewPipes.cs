@@ -3,8 +3,8 @@ using System.Linq;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using Extran.Data.DataObjects.Helpers;
-using OBREREX.Common;
-using OBREREX.Common.ArcGisSystem;
+using FOG.Common;
+using FOG.Common.ArcGisSystem;
 using OBREREX.Interfaces;
 using OBREREX.Project.DataTransfer;
 using OBREREX.Project.HystemExtran7.Catchment.Calculation;
@@ -62,9 +62,9 @@ namespace OBREREX.Project.HystemExtran7.DataTransferWizard.AssignmentModel
 		{
 			m_connectionPoints = new HashSet<string>();
 
-			var queryFilter = GdbUtils.CreateQueryFilter( ObrerexQueryConstructor.MakeFieldsList( m_connectionPointElement,
+			var queryFilter = GdbUtils.CreateQueryFilter( FogQueryConstructor.MakeFieldsList( m_connectionPointElement,
 				true, false, new[] { m_connectionPointElement.Fields.IDFieldName } ), string.Empty );
-			using ( var cursor = OBREREXCursor.MakeSearchCursor(
+			using ( var cursor = FOGCursor.MakeSearchCursor(
 				m_connectionPointElement.ESRITable, queryFilter, true ) )
 			{
 				var idIndex = m_connectionPointElement.Fields.IDField.ESRIIndex;
@@ -112,11 +112,11 @@ namespace OBREREX.Project.HystemExtran7.DataTransferWizard.AssignmentModel
 			}
 
 			var connectFilter = GdbUtils.CreateQueryFilter( string.Empty,
-				ObrerexQueryConstructor.IdFieldInList( m_connectionPointElement.Fields.IDField.ESRIName,
+				FogQueryConstructor.IdFieldInList( m_connectionPointElement.Fields.IDField.ESRIName,
 					pipeDictionary.Values.Select( pipe => pipe.ID ) ) );
 
 			var orphans = new HashSet<string>();
-			using ( var cursor = OBREREXCursor.MakeUpdateCursor(
+			using ( var cursor = FOGCursor.MakeUpdateCursor(
 				m_connectionPointElement.ESRIFeatureClass, connectFilter ) )
 			{
 				foreach ( var feature in cursor.Features )
@@ -157,11 +157,11 @@ namespace OBREREX.Project.HystemExtran7.DataTransferWizard.AssignmentModel
 				{
 					var destination = (IObrerexElement) relationship.DestinationElement;
 
-					var destinationWhereClause = ObrerexQueryConstructor.IdFieldInList( destination,
+					var destinationWhereClause = FogQueryConstructor.IdFieldInList( destination,
 						relationship.DestinationFieldName, orphans );
 					var destinationFilter = GdbUtils.CreateQueryFilter( string.Empty, destinationWhereClause );
 
-					using ( var cursor = OBREREXCursor.MakeUpdateCursor(
+					using ( var cursor = FOGCursor.MakeUpdateCursor(
 						destination.ESRIFeatureClass, destinationFilter ) )
 					{
 						foreach ( var row in cursor.Rows )
@@ -195,7 +195,7 @@ namespace OBREREX.Project.HystemExtran7.DataTransferWizard.AssignmentModel
 				return;
 			}
 
-			using ( var cursor = OBREREXCursor.MakeInsertCursor(
+			using ( var cursor = FOGCursor.MakeInsertCursor(
 				connectionPointElement.ESRIFeatureClass ) )
 			{
 				foreach ( var pipe in newPipes )

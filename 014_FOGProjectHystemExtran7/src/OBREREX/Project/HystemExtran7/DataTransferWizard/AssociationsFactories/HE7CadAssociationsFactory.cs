@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
-using OBREREX.Common;
-using OBREREX.Common.Utilities;
+using FOG.Common;
+using FOG.Common.Utilities;
 using OBREREX.Interfaces;
 using OBREREX.Project.DataTransfer;
 using OBREREX.Project.HystemExtran7.DataTransferWizard.Cad;

@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
-using OBREREX.Common;
-using OBREREX.Common.Utilities;
+using FOG.Common;
+using FOG.Common.Utilities;
 using OBREREX.Interfaces;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geoprocessor;
@@ -168,7 +168,7 @@ namespace OBREREX.Project.HystemExtran7.DataTransferWizard.Cad
                         string messages = geoprocessorResult.GetMessages(2);
                         if (!string.IsNullOrEmpty(messages))
                         {
-                            throw new ObrerexGeoprocessingException(messages);
+                            throw new FogGeoprocessingException(messages);
                         }
                     }
                 }            

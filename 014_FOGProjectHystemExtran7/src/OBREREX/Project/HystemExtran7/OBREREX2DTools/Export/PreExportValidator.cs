@@ -2,13 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ESRI.ArcGIS.Geodatabase;
-using OBREREX.Common;
-using OBREREX.Common.ArcGisSystem;
+using FOG.Common;
+using FOG.Common.ArcGisSystem;
 using OBREREX.Database.ArcGISDB;
 using OBREREX.Interfaces;
 using OBREREX.Project.ExportImport;
 using OBREREX.Project.HystemExtran7.Properties;
-using OBREREX.Common.UI;
+using FOG.Common.UI;
 
 
 namespace OBREREX.Project.HystemExtran7.OBREREX2DTools.Export
@@ -39,9 +39,9 @@ namespace OBREREX.Project.HystemExtran7.OBREREX2DTools.Export
       m_warnings = new ObrerexSimpleMessages();
 
       IObrerexElement elemManholes = m_structure["Manhole"];
-      string fields = ObrerexQueryConstructor.MakeFieldsList(elemManholes, true, 
+      string fields = FogQueryConstructor.MakeFieldsList(elemManholes, true, 
         false, "ManholeID", "Coupling2D");
-      string filterText = ObrerexQueryConstructor.FieldIsTrue(elemManholes, 
+      string filterText = FogQueryConstructor.FieldIsTrue(elemManholes, 
         "Coupling2D");
       var manholeIDs = GetAllValues(elemManholes, "ManholeID",
         GdbUtils.CreateQueryFilter(fields, filterText));
@@ -76,9 +76,9 @@ namespace OBREREX.Project.HystemExtran7.OBREREX2DTools.Export
       // space-containing IDs there.
       var elem2DIDs  = GetAllValues(element2D);
       IObrerexElement elemBuilding = m_structure["Building"];
-      fields     = ObrerexQueryConstructor.MakeFieldsList(elemBuilding, true,
+      fields     = FogQueryConstructor.MakeFieldsList(elemBuilding, true,
         false, "Name", "RunoffGeneration2D", "Runoff2DToBuilding");
-      filterText = ObrerexQueryConstructor.FieldIsTrue(elemBuilding,
+      filterText = FogQueryConstructor.FieldIsTrue(elemBuilding,
         "RunoffGeneration2D");
       // Only buildings with 2D runoff generation are checked for a valid 2D building reference.
       var runoff2Buildings = GetAllValues(elemBuilding, 
@@ -106,9 +106,9 @@ namespace OBREREX.Project.HystemExtran7.OBREREX2DTools.Export
       foreach (var layerID in layerIDs)
       {
         IObrerexElement element = m_structure[layerID];
-        filterText = ObrerexQueryConstructor.FieldIsTrue(element,
+        filterText = FogQueryConstructor.FieldIsTrue(element,
           "RunoffGeneration2D");
-        fields     = ObrerexQueryConstructor.MakeFieldsList(element, true, 
+        fields     = FogQueryConstructor.MakeFieldsList(element, true, 
           false, 
           "Name", "RunoffGeneration2D");
         // Keyed on Name, which is not the ID field, so GetAllValues adds no errors here; the
@@ -194,13 +194,13 @@ namespace OBREREX.Project.HystemExtran7.OBREREX2DTools.Export
       bool isIDField = (internalFieldName == element.Fields.IDField.InternalName);
       if (filter == null)
       {
-        string fields = ObrerexQueryConstructor.MakeFieldsList(
+        string fields = FogQueryConstructor.MakeFieldsList(
           element, true, false, internalFieldName);
         filter = GdbUtils.CreateQueryFilter(fields, string.Empty);
       }
 
       using (var cursor = 
-        OBREREXCursor.MakeSearchCursor(element, filter, true))
+        FOGCursor.MakeSearchCursor(element, filter, true))
       {
         foreach (IRow row in cursor.Rows)
         {
@@ -253,13 +253,13 @@ namespace OBREREX.Project.HystemExtran7.OBREREX2DTools.Export
     void MakeUnassignedInletsWarnings()
     {
       IObrerexElement elemInlets = m_structure["Inlets"];
-      string filterText = ObrerexQueryConstructor.FieldIsNullOrEmpty(elemInlets,
+      string filterText = FogQueryConstructor.FieldIsNullOrEmpty(elemInlets,
         "ManholeConnection");
-      string fields = ObrerexQueryConstructor.MakeFieldsList(elemInlets, true,
+      string fields = FogQueryConstructor.MakeFieldsList(elemInlets, true,
         false, "InletID", "ManholeConnection");
       IQueryFilter filter = GdbUtils.CreateQueryFilter(fields, filterText);
 
-      using (var cursor = OBREREXCursor.MakeSearchCursor(elemInlets, filter, true))
+      using (var cursor = FOGCursor.MakeSearchCursor(elemInlets, filter, true))
       {
         foreach (IRow row in cursor.Rows)
         {
@@ -282,22 +282,22 @@ namespace OBREREX.Project.HystemExtran7.OBREREX2DTools.Export
         allowedBoundaryConditionTypes)
       {
         var allowedType = (int)allowedBoundaryConditionType;
-        string allowConditionFilter = ObrerexQueryConstructor.FieldEquals(
+        string allowConditionFilter = FogQueryConstructor.FieldEquals(
           segmentClass, "Type", allowedType);
         filters.Add(allowConditionFilter);
       }
       // Null types are added to the allowed list so that segment classes without a type are not
       // reported.
-      filters.Add(ObrerexQueryConstructor.FieldIsNull(segmentClass, "Type"));
+      filters.Add(FogQueryConstructor.FieldIsNull(segmentClass, "Type"));
 
       // Selects every segment class whose type is neither allowed nor null.
-      string filterText = ObrerexQueryConstructor.Not(
-        ObrerexQueryConstructor.Or(filters.ToArray()));
+      string filterText = FogQueryConstructor.Not(
+        FogQueryConstructor.Or(filters.ToArray()));
 
       var    filter     = GdbUtils.CreateQueryFilter(string.Empty, 
         filterText);
       var    wrongSegClassIds = new HashSet<int>();
-      using (var cursor = OBREREXCursor.MakeSearchCursor(segmentClass, 
+      using (var cursor = FOGCursor.MakeSearchCursor(segmentClass, 
         filter, true))
       {
         foreach (IRow row in cursor.Rows)
@@ -315,10 +315,10 @@ namespace OBREREX.Project.HystemExtran7.OBREREX2DTools.Export
         return;
 
       IObrerexElement target = m_structure[targetElementName];
-      filterText = ObrerexQueryConstructor.FieldInList(target,
+      filterText = FogQueryConstructor.FieldInList(target,
         segmentClassFieldName, wrongSegClassIds);
       filter     = GdbUtils.CreateQueryFilter(string.Empty, filterText);
-      using (var cursor = OBREREXCursor.MakeSearchCursor(target, filter, true))
+      using (var cursor = FOGCursor.MakeSearchCursor(target, filter, true))
       {
         foreach (IRow row in cursor.Rows)
         {
@@ -335,7 +335,7 @@ namespace OBREREX.Project.HystemExtran7.OBREREX2DTools.Export
     void MakeUnallowedControllSectionNameErrors()
     {
       IObrerexElement elemControlSection = m_structure["ControlSections"];
-      using (var cursor = OBREREXCursor.MakeSearchCursor(elemControlSection, 
+      using (var cursor = FOGCursor.MakeSearchCursor(elemControlSection, 
         default(IQueryFilter), true))
       {
         foreach (IRow row in cursor.Rows)

@@ -5,7 +5,7 @@ namespace OBREREX.Project.HystemExtran7.Objects.Measure
   using System.Drawing;
   using System.Windows.Forms;
 
-  using OBREREX.Common;
+  using FOG.Common;
 
   /// <summary>
   /// UserControl for a Measure dockable window.
@@ -18,9 +18,9 @@ namespace OBREREX.Project.HystemExtran7.Objects.Measure
     private IContainer components;
     private ImageList imageList1;
     private Button btnMeasureIDFind;
-    private OBREREXTextControl txtMeasureID;
+    private FOGTextControl txtMeasureID;
     private Label lblCatchmentID;
-    private ObrerexNumericControl numOverflowHeight;
+    private FogNumericControl numOverflowHeight;
     private Label label1;
     private CheckBox chkAbsolute;
     private Label lblUnitElevationChange;
@@ -52,9 +52,9 @@ namespace OBREREX.Project.HystemExtran7.Objects.Measure
       ComponentResourceManager resources = new ComponentResourceManager(typeof(He7MeasureControl));
       this.imageList1 = new ImageList(this.components);
       this.btnMeasureIDFind = new Button();
-      this.txtMeasureID = new OBREREXTextControl(this.components);
+      this.txtMeasureID = new FOGTextControl(this.components);
       this.lblCatchmentID = new Label();
-      this.numOverflowHeight = new OBREREX.Common.ObrerexNumericControl(this.components);
+      this.numOverflowHeight = new FOG.Common.FogNumericControl(this.components);
       this.label1 = new Label();
       this.chkAbsolute = new CheckBox();
       this.lblUnitElevationChange = new Label();

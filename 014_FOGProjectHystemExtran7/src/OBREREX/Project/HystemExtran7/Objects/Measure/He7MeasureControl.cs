@@ -4,8 +4,8 @@ namespace OBREREX.Project.HystemExtran7.Objects.Measure
   using System.Windows.Forms;
 
   using OBREREX;
-  using OBREREX.Common;
-  using OBREREX.Common.Properties;
+  using FOG.Common;
+  using FOG.Common.Properties;
   using OBREREX.Interfaces;
   using OBREREX.Project.Objects;
 

@@ -30,7 +30,7 @@ namespace OBREREX.Project.HystemExtran7.Settings.Sim2D
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(He7Simulation2DSettingsControl));
-            this.numMinWaterlevel = new OBREREX.Common.ObrerexNumericControl(this.components);
+            this.numMinWaterlevel = new FOG.Common.FogNumericControl(this.components);
             this.label1 = new System.Windows.Forms.Label();
             this.label2 = new System.Windows.Forms.Label();
             this.SuspendLayout();
@@ -70,7 +70,7 @@ namespace OBREREX.Project.HystemExtran7.Settings.Sim2D
 
         #endregion
 
-        private Common.ObrerexNumericControl numMinWaterlevel;
+        private Common.FogNumericControl numMinWaterlevel;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.Label label2;
     }

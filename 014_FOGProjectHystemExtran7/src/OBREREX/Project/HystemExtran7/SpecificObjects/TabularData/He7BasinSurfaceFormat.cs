@@ -1,5 +1,5 @@
 using System;
-using OBREREX.Common;
+using FOG.Common;
 using OBREREX.Interfaces;
 using OBREREX.Project.GUI.DataGrid;
 using OBREREX.Project.HystemExtran7.Properties;
@@ -80,7 +80,7 @@ namespace OBREREX.Project.HystemExtran7.SpecificObjects.TabularData
 		public override void SetValue(IObrerexTableBasedSpecialItem tabularItem, int index, IObrerexSpecialObjectTableColumn column, object objectValue)
 		{
 			// A value that cannot be converted becomes 0 before it is adjusted to a valid value.
-			double valueD = ObrerexValuesConverter.ToDouble(objectValue, 0);
+			double valueD = FogValuesConverter.ToDouble(objectValue, 0);
 			valueD = tabularItem.ConvertToValidValue(valueD);
 
 			IHe7BasinTabularDataItem tabName = AssignToNativeType(tabularItem);

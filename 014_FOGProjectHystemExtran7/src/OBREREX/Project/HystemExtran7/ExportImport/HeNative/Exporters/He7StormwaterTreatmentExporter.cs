@@ -2,7 +2,7 @@
 
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
-using OBREREX.Common;
+using FOG.Common;
 using OBREREX.Interfaces;
 using Evdania.Extran.Data.DataObjects;
 

@@ -1,6 +1,6 @@
 using ESRI.ArcGIS.Geodatabase;
 
-using OBREREX.Common.ArcGisSystem;
+using FOG.Common.ArcGisSystem;
 using OBREREX.Interfaces;
 using OBREREX.Project.HystemExtran7.ExportImport.HeNative.Be7;
 using Evdania.Extran.Data.DataObjects;

@@ -3,8 +3,8 @@ using System.Linq;
 
 using ESRI.ArcGIS.Geodatabase;
 
-using OBREREX.Common;
-using OBREREX.Common.ArcGisSystem;
+using FOG.Common;
+using FOG.Common.ArcGisSystem;
 using OBREREX.Interfaces;
 using OBREREX.Project.HystemExtran7.ExportImport.HeNative.Be7;
 using OBREREX.Project.Structure;
@@ -66,7 +66,7 @@ namespace OBREREX.Project.HystemExtran7.ExportImport.HeNative.Exporters
             var filter = CreateMainSearchFilter();
             try
             {
-                using (var cursor = OBREREXCursor.MakeSearchCursor(ExportedElement.ESRITable, filter, true))
+                using (var cursor = FOGCursor.MakeSearchCursor(ExportedElement.ESRITable, filter, true))
                 {
                     foreach (var row in cursor.Rows)
                     {
@@ -105,7 +105,7 @@ namespace OBREREX.Project.HystemExtran7.ExportImport.HeNative.Exporters
             var idField = pollutants.Fields["Name"];
             var value = pollutants.Fields["DryWeatherConcentration"];
             var filter = GdbUtils.CreateQueryFilter(pollutants.MakeFieldsList(true, false, new[] { idField.InternalName, value.InternalName }),
-                                                    ObrerexQueryConstructor.FieldIsNotNull(idField.ESRIName));
+                                                    FogQueryConstructor.FieldIsNotNull(idField.ESRIName));
 
             using (var cursor = pollutants.Search(filter))
             {

@@ -4,7 +4,7 @@ using System.Linq;
 
 using ESRI.ArcGIS.Geodatabase;
 
-using OBREREX.Common;
+using FOG.Common;
 using OBREREX.Interfaces;
 using OBREREX.Project.HystemExtran7.SpecificObjects.TabularData;
 using Evdania.Basestructures;

@@ -1,4 +1,4 @@
-using OBREREX.Common;
+using FOG.Common;
 using OBREREX.Interfaces;
 using OBREREX.Project.HystemExtran7.ExportImport.HeNative.Be7;
 using Evdania.Extran.Data.DataObjects;

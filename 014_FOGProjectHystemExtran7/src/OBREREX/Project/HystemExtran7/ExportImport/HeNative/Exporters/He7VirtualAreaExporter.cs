@@ -5,8 +5,8 @@ using System.Collections.Generic;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 
-using OBREREX.Common;
-using OBREREX.Common.ArcGisSystem;
+using FOG.Common;
+using FOG.Common.ArcGisSystem;
 using OBREREX.Interfaces;
 using OBREREX.Project.HystemExtran7.ExportImport.HeNative.Exporters.Auxiliary;
 using OBREREX.Project.HystemExtran7.Utils;
@@ -84,7 +84,7 @@ namespace OBREREX.Project.HystemExtran7.ExportImport.HeNative.Exporters
 
             var runoffParametersElement = structure["RunoffParameters"];
 
-            using (var cursor = OBREREXCursor.MakeSearchCursor(runoffParametersElement, null, true))
+            using (var cursor = FOGCursor.MakeSearchCursor(runoffParametersElement, null, true))
             {
                 foreach (var row in cursor.Rows)
                 {

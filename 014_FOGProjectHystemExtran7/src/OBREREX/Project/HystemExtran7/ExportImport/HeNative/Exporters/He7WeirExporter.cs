@@ -1,6 +1,6 @@
 using ESRI.ArcGIS.Geodatabase;
 
-using OBREREX.Common;
+using FOG.Common;
 using OBREREX.Interfaces;
 using OBREREX.Project.HystemExtran7.ExportImport.HeNative.Be7;
 using Evdania.Extran.Data.DataObjects;

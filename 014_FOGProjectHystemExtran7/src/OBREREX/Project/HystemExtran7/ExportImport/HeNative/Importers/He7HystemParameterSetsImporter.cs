@@ -4,7 +4,7 @@ using System;
 using System.Linq;
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;
-using OBREREX.Common;
+using FOG.Common;
 using OBREREX.Interfaces;
 using OBREREX.Project.HystemExtran7.SpecificObjects.Parameters.Hystem;
 using OBREREX.Project.HystemExtran7.SpecificObjects.Parameters.HystemRainAssignments;

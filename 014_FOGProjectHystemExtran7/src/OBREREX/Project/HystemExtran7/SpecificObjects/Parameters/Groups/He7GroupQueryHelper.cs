@@ -1,6 +1,6 @@
 using ESRI.ArcGIS.Geodatabase;
-using OBREREX.Common;
-using OBREREX.Common.ArcGisSystem;
+using FOG.Common;
+using FOG.Common.ArcGisSystem;
 using OBREREX.Interfaces;
 using System.Collections.Generic;
 
@@ -19,8 +19,8 @@ namespace OBREREX.Project.HystemExtran7.SpecificObjects.Parameters.Groups
             // An empty group yields an always-false query rather than an empty IN list, so the
             // query never selects every row.
             return validItems.Count > 0
-                    ? ObrerexQueryConstructor.IdFieldInList(targetElement, targetElement.Fields.IDFieldName, validItems)
-                    : ObrerexQueryConstructor.False(targetElement);
+                    ? FogQueryConstructor.IdFieldInList(targetElement, targetElement.Fields.IDFieldName, validItems)
+                    : FogQueryConstructor.False(targetElement);
         }
 
         public static HashSet<string> GetGroupItems(IObrerexElement targetElement, string groupId)
@@ -29,17 +29,17 @@ namespace OBREREX.Project.HystemExtran7.SpecificObjects.Parameters.Groups
 
             var groupItems = targetElement.Structure[He7StructureConstants.GroupFeatures.ELEMENT_NAME];
 
-            string groupIdExpression = ObrerexQueryConstructor.FieldEquals(groupItems, He7StructureConstants.GroupFeatures.GROUP_ID, groupId);
+            string groupIdExpression = FogQueryConstructor.FieldEquals(groupItems, He7StructureConstants.GroupFeatures.GROUP_ID, groupId);
             // The match on dataset name keeps out items with the same ID that belong to other
             // datasets in the same group.
-            string datasetNameExpression = ObrerexQueryConstructor.FieldEquals(groupItems, He7StructureConstants.GroupFeatures.ITEM_DATASET_NAME, targetName);
+            string datasetNameExpression = FogQueryConstructor.FieldEquals(groupItems, He7StructureConstants.GroupFeatures.ITEM_DATASET_NAME, targetName);
 
-            string queryFilter = ObrerexQueryConstructor.And(groupIdExpression, datasetNameExpression);
+            string queryFilter = FogQueryConstructor.And(groupIdExpression, datasetNameExpression);
 
             var field = GdbUtils.CreateQueryFilter(string.Empty, queryFilter);
 
             var validItems = new HashSet<string>();
-            using (var rowsCursor = OBREREXCursor.MakeSearchCursor(groupItems, field, true))
+            using (var rowsCursor = FOGCursor.MakeSearchCursor(groupItems, field, true))
             {
                 foreach (var row in rowsCursor.Rows)
                 {

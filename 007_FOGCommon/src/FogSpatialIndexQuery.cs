@@ -1,8 +1,0 @@
-using System;
-
-namespace FOG.Common.Utilities
-{
-    public class FogSpatialIndexQuery
-    {
-    }
-}
