@@ -4,7 +4,7 @@ using FOG.Common;
 using FOG.Common.Controls;
 using OBREREX.Interfaces;
 using OBREREX.Project.HystemExtran7.Catchment;
-using OBREREX.Project.HystemExtran7.Properties;
+using FOG.Project.HystemExtran7.Properties;
 
 namespace OBREREX.Project.HystemExtran7.Commands
 {

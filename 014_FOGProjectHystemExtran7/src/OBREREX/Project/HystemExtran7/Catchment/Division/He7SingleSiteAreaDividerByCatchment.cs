@@ -12,7 +12,7 @@ using FOG.Common.Utilities;
 using OBREREX.Interfaces;
 using OBREREX.Project.Catchment.Split;
 using OBREREX.Project.OBREREX4HystemExtran;
-using OBREREX.Project.HystemExtran7.Properties;
+using FOG.Project.HystemExtran7.Properties;
 
 namespace OBREREX.Project.HystemExtran7.Catchment.Division
 {
@@ -374,7 +374,7 @@ namespace OBREREX.Project.HystemExtran7.Catchment.Division
 
         private void DeleteAreasToDivide(IEnumerable<DividedSiteArea> dividedSiteAreas)
         {
-            IFOGGroupObjectNamesList toDelete = new ObrerexGroupObjectNamesList();
+            IFogGroupObjectNamesList toDelete = new ObrerexGroupObjectNamesList();
             foreach(var siteArea in dividedSiteAreas)
                 toDelete.Add(SiteAreaElement.ObrerexObjectGroup.CreateObjectName(siteArea.Row.ID, siteArea.Oid));
 
