@@ -1,0 +1,145 @@
+using System;
+using ESRI.ArcGIS.Editor;
+using ESRI.ArcGIS.Geodatabase;
+
+namespace FOG.Common
+{
+    /// <summary>
+    /// One undoable edit of a workspace. When the host's editor edits that workspace, the edit is
+    /// an editor operation (it appears in the host's undo list); otherwise the workspace is put in
+    /// an edit session of its own for the operation, which is saved on stop.
+    /// </summary>
+    public sealed class FogWorkspaceEditingOperation : IDisposable
+    {
+        private readonly IWorkspace m_workspace;
+        private readonly IEditor m_editor;
+        private bool m_ownEditSession;
+        private bool m_isEditing;
+
+        private FogWorkspaceEditingOperation(IWorkspace workspace, IEditor editor)
+        {
+            if (workspace == null)
+            {
+                throw new ArgumentNullException(nameof(workspace));
+            }
+            m_workspace = workspace;
+            m_editor = editor;
+        }
+
+        /// <summary>
+        /// An operation through the host's editor when it edits the workspace, else through the
+        /// workspace itself.
+        /// </summary>
+        public static FogWorkspaceEditingOperation Create(IWorkspace workspace)
+        {
+            var context = ApplicationContext.Current;
+            IEditor editor = context == null ? null : context.Editor;
+            if (editor != null && (editor.EditState != esriEditState.esriStateEditing || editor.EditWorkspace != workspace))
+            {
+                editor = null;
+            }
+            return new FogWorkspaceEditingOperation(workspace, editor);
+        }
+
+        /// <summary>
+        /// An operation through the workspace itself, whatever the host's editor does.
+        /// </summary>
+        public static FogWorkspaceEditingOperation CreateWithoutEditor(IWorkspace workspace)
+        {
+            return new FogWorkspaceEditingOperation(workspace, null);
+        }
+
+        public bool IsEditing
+        {
+            get { return m_isEditing; }
+        }
+
+        /// <summary>
+        /// Starts the operation; a workspace not yet edited gets an edit session with undo.
+        /// </summary>
+        public void StartEditing()
+        {
+            if (m_isEditing)
+            {
+                throw new InvalidOperationException("The editing operation has already been started.");
+            }
+            if (m_editor != null)
+            {
+                m_editor.StartOperation();
+            }
+            else
+            {
+                var workspaceEdit = (IWorkspaceEdit)m_workspace;
+                m_ownEditSession = !workspaceEdit.IsBeingEdited();
+                if (m_ownEditSession)
+                {
+                    workspaceEdit.StartEditing(true);
+                }
+                workspaceEdit.StartEditOperation();
+            }
+            m_isEditing = true;
+        }
+
+        /// <summary>
+        /// Ends the operation under the given name and keeps its changes; an edit session started
+        /// for it is saved and closed.
+        /// </summary>
+        public void StopEditing(string operationName)
+        {
+            if (!m_isEditing)
+            {
+                throw new InvalidOperationException("The editing operation has not been started.");
+            }
+            m_isEditing = false;
+            if (m_editor != null)
+            {
+                m_editor.StopOperation(operationName ?? string.Empty);
+            }
+            else
+            {
+                var workspaceEdit = (IWorkspaceEdit)m_workspace;
+                workspaceEdit.StopEditOperation();
+                if (m_ownEditSession)
+                {
+                    workspaceEdit.StopEditing(true);
+                    m_ownEditSession = false;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Drops the changes of the operation; an edit session started for it is closed without
+        /// saving. Nothing happens when the operation is not running.
+        /// </summary>
+        public void AbortEditing()
+        {
+            if (!m_isEditing)
+            {
+                return;
+            }
+            m_isEditing = false;
+            if (m_editor != null)
+            {
+                m_editor.AbortOperation();
+            }
+            else
+            {
+                var workspaceEdit = (IWorkspaceEdit)m_workspace;
+                workspaceEdit.AbortEditOperation();
+                if (m_ownEditSession)
+                {
+                    workspaceEdit.StopEditing(false);
+                    m_ownEditSession = false;
+                }
+            }
+        }
+
+        /// <summary>
+        /// An operation still running is aborted.
+        /// </summary>
+        public void Dispose()
+        {
+            AbortEditing();
+        }
+    }
+}
