@@ -199,22 +199,21 @@ namespace FOG.Common
         }
 
         /// <summary>
-        /// Reads the next row; null at the end.
+        /// Reads the next row into <see cref="CurrentRow"/>; false at the end.
         /// </summary>
-        public IRow GetNext()
+        public bool GetNext()
         {
             m_currentRow = m_featureCursor != null ? m_featureCursor.NextFeature() : m_cursor.NextRow();
-            return m_currentRow;
+            return m_currentRow != null;
         }
 
         public IEnumerable<IRow> Rows
         {
             get
             {
-                IRow row;
-                while ((row = GetNext()) != null)
+                while (GetNext())
                 {
-                    yield return row;
+                    yield return m_currentRow;
                 }
             }
         }
@@ -223,10 +222,9 @@ namespace FOG.Common
         {
             get
             {
-                IRow row;
-                while ((row = GetNext()) != null)
+                while (GetNext())
                 {
-                    yield return (IFeature)row;
+                    yield return (IFeature)m_currentRow;
                 }
             }
         }

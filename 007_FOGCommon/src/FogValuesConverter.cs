@@ -71,7 +71,7 @@ namespace FOG.Common
             return converted;
         }
 
-        public static double ToDouble(object value, double defaultValue)
+        public static double ToDouble(object value, double defaultValue = 0d)
         {
             return ToType(value, defaultValue);
         }
@@ -81,7 +81,7 @@ namespace FOG.Common
             return ToNullableType<double>(value);
         }
 
-        public static int ToInteger(object value, int defaultValue)
+        public static int ToInteger(object value, int defaultValue = 0)
         {
             return ToType(value, defaultValue);
         }
@@ -94,7 +94,7 @@ namespace FOG.Common
         /// <summary>
         /// Numbers count as true when not 0; text "true"/"false" (any case) as written.
         /// </summary>
-        public static bool ToBoolean(object value, bool defaultValue)
+        public static bool ToBoolean(object value, bool defaultValue = false)
         {
             return ToNullableBoolean(value) ?? defaultValue;
         }

@@ -32,13 +32,29 @@ namespace FOG.Common
         /// </summary>
         public static FogWorkspaceEditingOperation Create(IWorkspace workspace)
         {
+            return new FogWorkspaceEditingOperation(workspace);
+        }
+
+        /// <summary>
+        /// Same as <see cref="Create"/>.
+        /// </summary>
+        public FogWorkspaceEditingOperation(IWorkspace workspace)
+            : this(workspace, GetEditorOf(workspace))
+        {
+        }
+
+        /// <summary>
+        /// The host's editor when it edits the workspace; otherwise null.
+        /// </summary>
+        private static IEditor GetEditorOf(IWorkspace workspace)
+        {
             var context = ApplicationContext.Current;
             IEditor editor = context == null ? null : context.Editor;
             if (editor != null && (editor.EditState != esriEditState.esriStateEditing || editor.EditWorkspace != workspace))
             {
                 editor = null;
             }
-            return new FogWorkspaceEditingOperation(workspace, editor);
+            return editor;
         }
 
         /// <summary>
