@@ -1,5 +1,6 @@
 using System;
-using System.IO;
+using System.Collections.Generic;
+using System.Linq;
 using ESRI.ArcGIS.DataSourcesRaster;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
@@ -184,6 +185,163 @@ namespace FOG.Common
         public static IWorkspace GetNewScratchWorkspace
         {
             get { return WorkspaceFactoryContext.Default.GetOrCreateScratchWorkspaceFactory().CreateNewScratchWorkspace(); }
+        }
+
+        #endregion
+
+        #region Fields, classes and tables
+
+        /// <summary>
+        /// A new field description: name, alias, type, length, default value and whether it takes
+        /// no value.
+        /// </summary>
+        public static IField CreateField(string name, string aliasName, esriFieldType fieldType, int length,
+                                         object defaultValue = null, bool isNullable = true)
+        {
+            IField field = new FieldClass();
+            var fieldEdit = (IFieldEdit)field;
+            fieldEdit.Name_2 = name;
+            fieldEdit.AliasName_2 = string.IsNullOrEmpty(aliasName) ? name : aliasName;
+            fieldEdit.Type_2 = fieldType;
+            if (fieldType == esriFieldType.esriFieldTypeString)
+            {
+                fieldEdit.Length_2 = length;
+            }
+            fieldEdit.IsNullable_2 = isNullable;
+            if (defaultValue != null)
+            {
+                fieldEdit.DefaultValue_2 = defaultValue;
+            }
+            return field;
+        }
+
+        /// <summary>
+        /// Adds a new field to the table and returns its index.
+        /// </summary>
+        public static int CreateAndAddField(ITable table, string name, string aliasName, esriFieldType fieldType, int length,
+                                            object defaultValue = null, bool isNullable = true)
+        {
+            table.AddField(CreateField(name, aliasName, fieldType, length, defaultValue, isNullable));
+            return table.FindField(name);
+        }
+
+        /// <summary>
+        /// Creates a simple feature class with an object id, a shape of the type in the spatial
+        /// reference, and the further fields given.
+        /// </summary>
+        public static IFeatureClass CreateFeatureClass(IWorkspace workspace, string name, esriGeometryType geometryType,
+                                                       ISpatialReference spatialReference, IFields additionalFields = null)
+        {
+            IFields fields = new FieldsClass();
+            var fieldsEdit = (IFieldsEdit)fields;
+            fieldsEdit.AddField(CreateField("OBJECTID", "OBJECTID", esriFieldType.esriFieldTypeOID, 4, null, false));
+
+            IGeometryDef geometryDef = new GeometryDefClass();
+            var geometryDefEdit = (IGeometryDefEdit)geometryDef;
+            geometryDefEdit.GeometryType_2 = geometryType;
+            geometryDefEdit.SpatialReference_2 = spatialReference;
+            IField shapeField = CreateField("SHAPE", "SHAPE", esriFieldType.esriFieldTypeGeometry, 0);
+            ((IFieldEdit)shapeField).GeometryDef_2 = geometryDef;
+            fieldsEdit.AddField(shapeField);
+
+            if (additionalFields != null)
+            {
+                for (int i = 0; i < additionalFields.FieldCount; i++)
+                {
+                    IField field = additionalFields.get_Field(i);
+                    if (field.Type != esriFieldType.esriFieldTypeOID && field.Type != esriFieldType.esriFieldTypeGeometry)
+                    {
+                        fieldsEdit.AddField(field);
+                    }
+                }
+            }
+            return ((IFeatureWorkspace)workspace).CreateFeatureClass(name, fields, null, null,
+                                                                     esriFeatureType.esriFTSimple, "SHAPE", string.Empty);
+        }
+
+        public static ITable CreateTable(IWorkspace workspace, string name, IFields fields)
+        {
+            return ((IFeatureWorkspace)workspace).CreateTable(name, fields, null, null, string.Empty);
+        }
+
+        public static ITable OpenDatasetFromWorkspaceAsTable(IWorkspace workspace, string name)
+        {
+            return OpenTableFromWorkspace(workspace, name);
+        }
+
+        /// <summary>
+        /// True when the workspace holds a feature class or table of that name.
+        /// </summary>
+        public static bool DatasetExists(IWorkspace workspace, string name)
+        {
+            var workspace2 = (IWorkspace2)workspace;
+            return workspace2.get_NameExists(esriDatasetType.esriDTFeatureClass, name)
+                   || workspace2.get_NameExists(esriDatasetType.esriDTTable, name);
+        }
+
+        public static void DeleteFeatureClassInWorkspaceIfExists(IWorkspace workspace, string name)
+        {
+            if (((IWorkspace2)workspace).get_NameExists(esriDatasetType.esriDTFeatureClass, name))
+            {
+                DeleteFeatureClass(OpenFeatureClassFromWorkspace(workspace, name));
+            }
+        }
+
+        public static void DeleteTableInWorkspaceIfExists(IWorkspace workspace, string name)
+        {
+            if (((IWorkspace2)workspace).get_NameExists(esriDatasetType.esriDTTable, name))
+            {
+                DeleteTable(OpenTableFromWorkspace(workspace, name));
+            }
+        }
+
+        /// <summary>
+        /// Recomputes the stored extent of the class after features were added or removed.
+        /// </summary>
+        public static void UpdateFeatureClassExtent(IFeatureClass featureClass)
+        {
+            ((IFeatureClassManage)featureClass).UpdateExtent();
+        }
+
+        /// <summary>
+        /// Deletes the features the filter finds, all features without filter.
+        /// </summary>
+        public static void ClearFeatureClass(IFeatureClass featureClass, IQueryFilter queryFilter = null)
+        {
+            ClearTable((ITable)featureClass, queryFilter);
+        }
+
+        /// <summary>
+        /// The extent of all features of the class.
+        /// </summary>
+        public static IEnvelope GetCommonEnvelope(IFeatureClass featureClass)
+        {
+            return ((IGeoDataset)featureClass).Extent;
+        }
+
+        #endregion
+
+        #region Reading features and rows
+
+        public static IFeature GetFeature(IFeatureClass featureClass, int oid)
+        {
+            return featureClass.GetFeature(oid);
+        }
+
+        public static IRow GetRow(ITable table, int oid)
+        {
+            return table.GetRow(oid);
+        }
+
+        /// <summary>
+        /// All features the filter finds, read at once.
+        /// </summary>
+        public static IList<IFeature> GetFeatures(IFeatureClass featureClass, IQueryFilter queryFilter)
+        {
+            using (var cursor = FOGCursor.MakeSearchCursor(featureClass, queryFilter, false))
+            {
+                return cursor.Features.ToList();
+            }
         }
 
         #endregion

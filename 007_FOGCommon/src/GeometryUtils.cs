@@ -226,5 +226,189 @@ namespace FOG.Common
         }
 
         #endregion
+
+        #region Spatial references
+
+        /// <summary>
+        /// A spatial reference from its factory code (a projected or geographic coordinate
+        /// system).
+        /// </summary>
+        public static ISpatialReference CreateSpatialReference(int factoryCode)
+        {
+            ISpatialReferenceFactory factory = new SpatialReferenceEnvironmentClass();
+            try
+            {
+                return factory.CreateProjectedCoordinateSystem(factoryCode);
+            }
+            catch (ArgumentException)
+            {
+                return factory.CreateGeographicCoordinateSystem(factoryCode);
+            }
+        }
+
+        /// <summary>
+        /// The XY tolerance of the spatial reference; 0 without one.
+        /// </summary>
+        public static double GetSpatialReferenceTolerance(ISpatialReference spatialReference)
+        {
+            var tolerance = spatialReference as ISpatialReferenceTolerance;
+            return tolerance == null ? 0d : tolerance.XYTolerance;
+        }
+
+        /// <summary>
+        /// The XY resolution (smallest step between coordinates) of the spatial reference; 0
+        /// without one.
+        /// </summary>
+        public static double GetSpatialReferencePrecision(ISpatialReference spatialReference)
+        {
+            var resolution = spatialReference as ISpatialReferenceResolution;
+            return resolution == null ? 0d : resolution.get_XYResolution(true);
+        }
+
+        /// <summary>
+        /// A distance in metres in the linear unit of the spatial reference.
+        /// </summary>
+        public static double GetDistanceFromMeters(ISpatialReference spatialReference, double distanceInMeters)
+        {
+            return CommonUtils.ConvertMetersToSpatialReferenceUnits(distanceInMeters, spatialReference);
+        }
+
+        #endregion
+
+        #region More creation
+
+        /// <summary>
+        /// An empty geometry of the type, in the spatial reference.
+        /// </summary>
+        public static IGeometry CreateEmptyGeometry(esriGeometryType geometryType, ISpatialReference spatialReference = null)
+        {
+            IGeometry geometry;
+            switch (geometryType)
+            {
+                case esriGeometryType.esriGeometryPoint:
+                    geometry = new PointClass();
+                    break;
+                case esriGeometryType.esriGeometryMultipoint:
+                    geometry = new MultipointClass();
+                    break;
+                case esriGeometryType.esriGeometryPolyline:
+                    geometry = new PolylineClass();
+                    break;
+                case esriGeometryType.esriGeometryPolygon:
+                    geometry = new PolygonClass();
+                    break;
+                case esriGeometryType.esriGeometryEnvelope:
+                    geometry = new EnvelopeClass();
+                    break;
+                default:
+                    throw new ArgumentException("Unsupported geometry type " + geometryType, nameof(geometryType));
+            }
+            if (spatialReference != null)
+            {
+                geometry.SpatialReference = spatialReference;
+            }
+            return geometry;
+        }
+
+        public static IMultipoint CreateMultipoint(IEnumerable<IPoint> points)
+        {
+            IMultipoint multipoint = new MultipointClass();
+            var collection = (IPointCollection)multipoint;
+            foreach (var point in points)
+            {
+                if (multipoint.SpatialReference == null && point.SpatialReference != null)
+                {
+                    multipoint.SpatialReference = point.SpatialReference;
+                }
+                collection.AddPoint(CreateCopy(point), ref Missing, ref Missing);
+            }
+            return multipoint;
+        }
+
+        /// <summary>
+        /// A polygon of the geometry's envelope.
+        /// </summary>
+        public static IPolygon CreateRectanglePolygon(IGeometry geometry)
+        {
+            IEnvelope envelope = geometry.Envelope;
+            IPolygon polygon = new PolygonClass();
+            polygon.SpatialReference = geometry.SpatialReference;
+            ((ISegmentCollection)polygon).SetRectangle(envelope);
+            return polygon;
+        }
+
+        /// <summary>
+        /// A circle (as polygon) around the centre.
+        /// </summary>
+        public static IPolygon CreateCirclePolygon(IPoint center, double radius)
+        {
+            ICircularArc arc = new CircularArcClass();
+            ((IConstructCircularArc)arc).ConstructCircle(center, radius, true);
+            IPolygon polygon = new PolygonClass();
+            polygon.SpatialReference = center.SpatialReference;
+            ((ISegmentCollection)polygon).AddSegment((ISegment)arc, ref Missing, ref Missing);
+            polygon.Close();
+            return polygon;
+        }
+
+        /// <summary>
+        /// A circle around the centre whose area is the given area.
+        /// </summary>
+        public static IPolygon CreateCircleForArea(double area, IPoint center)
+        {
+            return CreateCirclePolygon(center, Math.Sqrt(Math.Max(area, 0d) / Math.PI));
+        }
+
+        /// <summary>
+        /// The centre of the geometry's envelope.
+        /// </summary>
+        public static IPoint GetCenterPoint(IGeometry geometry)
+        {
+            IEnvelope envelope = geometry.Envelope;
+            return CreatePointAsIs((envelope.XMin + envelope.XMax) / 2d, (envelope.YMin + envelope.YMax) / 2d,
+                                   geometry.SpatialReference);
+        }
+
+        #endregion
+
+        #region Areas
+
+        /// <summary>
+        /// True for no geometry, an empty one, or one without area.
+        /// </summary>
+        public static bool IsEmptyArea(IGeometry geometry)
+        {
+            if (IsNullOrEmpty(geometry))
+            {
+                return true;
+            }
+            var area = geometry as IArea;
+            return area == null || Math.Abs(area.Area) <= 0d;
+        }
+
+        /// <summary>
+        /// True when the two areas share some area, not just a boundary.
+        /// </summary>
+        public static bool IsReallyIntersectingArea(IGeometry first, IGeometry second)
+        {
+            if (IsNullOrEmpty(first) || IsNullOrEmpty(second))
+            {
+                return false;
+            }
+            IGeometry secondProjected = second;
+            if (first.SpatialReference != null && second.SpatialReference != null
+                && first.SpatialReference.FactoryCode != second.SpatialReference.FactoryCode)
+            {
+                secondProjected = CopyAndProject(second, first.SpatialReference);
+            }
+            if (((IRelationalOperator)first).Disjoint(secondProjected))
+            {
+                return false;
+            }
+            var intersection = ((ITopologicalOperator)first).Intersect(secondProjected, esriGeometryDimension.esriGeometry2Dimension);
+            return !IsEmptyArea(intersection);
+        }
+
+        #endregion
     }
 }
