@@ -14,6 +14,7 @@ namespace FOG.Common.Controls
         private readonly Button m_selectNoneButton;
         private readonly Button m_invertSelectionButton;
         private readonly Button m_restoreSelectionButton;
+        private bool m_restoreSelectionEnabled;
 
         public event EventHandler SelectAllClick;
         public event EventHandler SelectNoneClick;
@@ -38,8 +39,12 @@ namespace FOG.Common.Controls
         [DefaultValue(false)]
         public bool RestoreSelectionEnabled
         {
-            get { return m_restoreSelectionButton.Visible; }
-            set { m_restoreSelectionButton.Visible = value; }
+            get { return m_restoreSelectionEnabled; }
+            set
+            {
+                m_restoreSelectionEnabled = value;
+                m_restoreSelectionButton.Visible = value;
+            }
         }
 
         [DefaultValue(null)]
