@@ -163,7 +163,23 @@ namespace FOG.Common.Controls
             {
                 return TryParseToType(text);
             }
-            return ConvertToType(value);
+            try
+            {
+                return ConvertToType(value);
+            }
+            catch (OverflowException)
+            {
+                // A number beyond the type (such as 40000 for a short) becomes the type's
+                // nearest bound, which Clamp then narrows to the range.
+                T min = TypedMin;
+                T max = TypedMax;
+                ResetMin();
+                ResetMax();
+                T typeBound = System.Convert.ToDouble(value) < 0 ? TypedMin : TypedMax;
+                TypedMin = min;
+                TypedMax = max;
+                return typeBound;
+            }
         }
 
         public override bool IsInRange(object value)
