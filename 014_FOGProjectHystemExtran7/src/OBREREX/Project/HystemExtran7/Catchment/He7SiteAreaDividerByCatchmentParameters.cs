@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using ESRI.ArcGIS.Geometry;
-using OBREREX.Common.Controls;
 using FOG.Interfaces;
+using FOG.Common.Controls;
 using FOG.Project.HystemExtran7.Properties;
 
 namespace OBREREX.Project.HystemExtran7.Catchment
@@ -33,7 +33,7 @@ namespace OBREREX.Project.HystemExtran7.Catchment
         public void Validate()
         {
             if(SiteAreaElements.Count == 0)
-                throw new ObrerexValidationException(Resources.NO_SITE_AREA_LAYER_HAS_BEEN_CHOSEN);
+                throw new FogValidationException(Resources.NO_SITE_AREA_LAYER_HAS_BEEN_CHOSEN);
         }
     }
 }

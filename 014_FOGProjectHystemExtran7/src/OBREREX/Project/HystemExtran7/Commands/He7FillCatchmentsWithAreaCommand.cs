@@ -1,8 +1,8 @@
 using ESRI.ArcGIS.ADF.CATIDs;
 using System.Runtime.InteropServices;
-using OBREREX.Common;
-using OBREREX.Common.Controls;
 using FOG.Interfaces;
+using FOG.Common;
+using FOG.Common.Controls;
 using OBREREX.Project.HystemExtran7.Catchment;
 using FOG.Project.HystemExtran7.Properties;
 

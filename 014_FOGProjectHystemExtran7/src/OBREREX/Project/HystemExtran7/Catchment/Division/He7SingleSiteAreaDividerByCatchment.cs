@@ -5,11 +5,11 @@ using System.Runtime.InteropServices;
 using ESRI.ArcGIS.ArcMapUI;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
-using OBREREX.Common;
-using OBREREX.Common.ArcGisSystem;
-using OBREREX.Common.ProgressBars;
-using OBREREX.Common.Utilities;
 using FOG.Interfaces;
+using FOG.Common;
+using FOG.Common.ArcGisSystem;
+using FOG.Common.ProgressBars;
+using FOG.Common.Utilities;
 using OBREREX.Project.Catchment.Split;
 using OBREREX.Project.OBREREX4HystemExtran;
 using FOG.Project.HystemExtran7.Properties;
@@ -158,7 +158,7 @@ namespace OBREREX.Project.HystemExtran7.Catchment.Division
         {
             string sqlWhereClause =
                 SelectedCatchmentOids != null && SelectedCatchmentOids.Any()
-                    ? ObrerexQueryConstructor.OidInList(CatchmentElement, SelectedCatchmentOids)
+                    ? FogQueryConstructor.OidInList(CatchmentElement, SelectedCatchmentOids)
                     : string.Empty;
             if (DomainExtent != null)
             {
@@ -187,7 +187,7 @@ namespace OBREREX.Project.HystemExtran7.Catchment.Division
             var siteAreaIdFieldIindex = intersectionsClass.FindField(intersectionsConstructor.GetOidFieldName(SiteAreaElement.ESRIFeatureClass));
 
             var selectingAllQueryFilter = GdbUtils.CreateQueryFilter(string.Empty, string.Empty);
-            using (var intersectionsCursor = OBREREXCursor.MakeSearchCursor(intersectionsClass, selectingAllQueryFilter, true))
+            using (var intersectionsCursor = FOGCursor.MakeSearchCursor(intersectionsClass, selectingAllQueryFilter, true))
             {
                 int siteAreaId;
                 foreach(var intersectionFeature in intersectionsCursor.Features)
@@ -319,9 +319,9 @@ namespace OBREREX.Project.HystemExtran7.Catchment.Division
                 return;
 
             var affectedSiteAreasFilter = GdbUtils.CreateQueryFilter(string.Empty,
-                ObrerexQueryConstructor.OidInList(SiteAreaElement, siteAreasList));
+                FogQueryConstructor.OidInList(SiteAreaElement, siteAreasList));
             progressBar.Initialize(null, dividedSiteAreas.OidsInvolved.Count());
-            using (var siteAreasCursor = OBREREXCursor.MakeSearchCursor(SiteAreaElement.ESRIFeatureClass, affectedSiteAreasFilter, true))
+            using (var siteAreasCursor = FOGCursor.MakeSearchCursor(SiteAreaElement.ESRIFeatureClass, affectedSiteAreasFilter, true))
             {
                 DividedSiteArea dividedArea;
                 foreach (var siteAreaFeature in siteAreasCursor.Features)
@@ -388,7 +388,7 @@ namespace OBREREX.Project.HystemExtran7.Catchment.Division
             var featuresToPlace = dividedSiteAreas.Sum(dividedSiteArea => dividedSiteArea.DividedParts.Count - 1);
 
             progressBar.Initialize(null, featuresToPlace);
-            using (var insertCursor = OBREREXCursor.MakeInsertCursor(SiteAreaElement.ESRIFeatureClass))
+            using (var insertCursor = FOGCursor.MakeInsertCursor(SiteAreaElement.ESRIFeatureClass))
             {
                 IFeatureBuffer insertBuffer;
                 string splitId;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using OBREREX.Common;
-using OBREREX.Common.ArcGisSystem;
 using FOG.Interfaces;
+using FOG.Common;
+using FOG.Common.ArcGisSystem;
 using OBREREX.Project.DataTransfer;
 using OBREREX.Project.HystemExtran7.ConnectionLines;
 using FOG.Project.HystemExtran7.Properties;

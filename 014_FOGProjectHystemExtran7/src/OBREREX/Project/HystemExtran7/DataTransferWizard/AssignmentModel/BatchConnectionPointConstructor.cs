@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
 using ESRI.ArcGIS.Geodatabase;
-using OBREREX.Common;
 using FOG.Interfaces;
+using FOG.Common;
 using OBREREX.Project.DataTransfer;
 using OBREREX.Project.HystemExtran7.Standards;
 

@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
-using OBREREX.Common;
-using OBREREX.Common.Utilities;
 using FOG.Interfaces;
+using FOG.Common;
+using FOG.Common.Utilities;
 using OBREREX.Project.DataTransfer;
 using OBREREX.Project.HystemExtran7.DataTransferWizard.Cad;
 using ESRI.ArcGIS.Geodatabase;

@@ -4,7 +4,7 @@ namespace OBREREX.Project.HystemExtran7.Objects.Measure
   using System.Windows.Forms;
 
   using OBREREX;
-  using OBREREX.Common;
+  using FOG.Common;
   using FOG.Common.Properties;
   using FOG.Interfaces;
   using OBREREX.Project.Objects;

@@ -1,6 +1,6 @@
 using System;
-using OBREREX.Common;
 using FOG.Interfaces;
+using FOG.Common;
 using OBREREX.Project.GUI.DataGrid;
 using FOG.Project.HystemExtran7.Properties;
 using OBREREX.Project.HystemExtran7.SpecificObjects.TabularData.Basin;
@@ -80,7 +80,7 @@ namespace OBREREX.Project.HystemExtran7.SpecificObjects.TabularData
 		public override void SetValue(IFogTableBasedSpecialItem tabularItem, int index, IFogSpecialObjectTableColumn column, object objectValue)
 		{
 			// A value that cannot be converted becomes 0 before it is adjusted to a valid value.
-			double valueD = ObrerexValuesConverter.ToDouble(objectValue, 0);
+			double valueD = FogValuesConverter.ToDouble(objectValue, 0);
 			valueD = tabularItem.ConvertToValidValue(valueD);
 
 			IHe7BasinTabularDataItem tabName = AssignToNativeType(tabularItem);

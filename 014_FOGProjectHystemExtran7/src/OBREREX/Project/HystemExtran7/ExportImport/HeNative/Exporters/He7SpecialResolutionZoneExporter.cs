@@ -2,8 +2,8 @@ using System.Collections.Generic;
 
 using ESRI.ArcGIS.Geodatabase;
 
-using OBREREX.Common.ArcGisSystem;
 using FOG.Interfaces;
+using FOG.Common.ArcGisSystem;
 using OBREREX.Project.HystemExtran7.ExportImport.HeNative.Be7;
 using Evdania.Extran.Data.DataObjects;
 

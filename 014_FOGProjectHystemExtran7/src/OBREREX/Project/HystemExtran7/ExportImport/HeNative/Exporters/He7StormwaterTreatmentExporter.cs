@@ -2,8 +2,8 @@
 
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
-using OBREREX.Common;
 using FOG.Interfaces;
+using FOG.Common;
 using Evdania.Extran.Data.DataObjects;
 
 #endregion

@@ -1,7 +1,7 @@
 using ESRI.ArcGIS.Geodatabase;
 
-using OBREREX.Common.ArcGisSystem;
 using FOG.Interfaces;
+using FOG.Common.ArcGisSystem;
 using OBREREX.Project.HystemExtran7.ExportImport.HeNative.Be7;
 using Evdania.Extran.Data.DataObjects;
 

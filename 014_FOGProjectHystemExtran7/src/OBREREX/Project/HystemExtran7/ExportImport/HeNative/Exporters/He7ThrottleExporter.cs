@@ -4,8 +4,8 @@ using System.Linq;
 
 using ESRI.ArcGIS.Geodatabase;
 
-using OBREREX.Common;
 using FOG.Interfaces;
+using FOG.Common;
 using OBREREX.Project.HystemExtran7.SpecificObjects.TabularData;
 using Evdania.Basestructures;
 using Evdania.Extran.Data.DataObjects;

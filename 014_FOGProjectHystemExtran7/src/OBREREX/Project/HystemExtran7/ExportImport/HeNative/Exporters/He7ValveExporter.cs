@@ -1,5 +1,5 @@
-using OBREREX.Common;
 using FOG.Interfaces;
+using FOG.Common;
 using OBREREX.Project.HystemExtran7.ExportImport.HeNative.Be7;
 using Evdania.Extran.Data.DataObjects;
 
