@@ -92,6 +92,16 @@ namespace FOG.Common
             }
         }
 
+        /// <summary>
+        /// Shows the progress bar of the host's status bar with the message and range, and
+        /// returns it for stepping.
+        /// </summary>
+        public IStepProgressor ShowProgressBar(string message, int min, int max)
+        {
+            Application.StatusBar.ShowProgressBar(message ?? string.Empty, min, max, 1, true);
+            return Application.StatusBar.ProgressBar;
+        }
+
         public string StatusBarText
         {
             get { return Application.StatusBar.get_Message(0); }

@@ -214,5 +214,43 @@ namespace FOG.Common
         }
 
         #endregion
+
+        #region Conversions
+
+        public static double ConvertRadiansToDegrees(double radians)
+        {
+            return radians * 180d / Math.PI;
+        }
+
+        /// <summary>
+        /// A time of day as "hh:mm" or, with seconds, "hh:mm:ss" (days left out).
+        /// </summary>
+        public static string TimeSpanToString(TimeSpan time, bool withSeconds)
+        {
+            return string.Format(System.Globalization.CultureInfo.InvariantCulture,
+                                 withSeconds ? "{0:00}:{1:00}:{2:00}" : "{0:00}:{1:00}",
+                                 time.Hours, time.Minutes, time.Seconds);
+        }
+
+        /// <summary>
+        /// Name of the property the expression reads, such as "InletId" for item => item.InletId.
+        /// </summary>
+        public static string GetPropertyName<T, TProperty>(System.Linq.Expressions.Expression<Func<T, TProperty>> propertyExpression)
+        {
+            System.Linq.Expressions.Expression body = propertyExpression.Body;
+            var unary = body as System.Linq.Expressions.UnaryExpression;
+            if (unary != null)
+            {
+                body = unary.Operand;
+            }
+            var member = body as System.Linq.Expressions.MemberExpression;
+            if (member == null)
+            {
+                throw new ArgumentException("The expression must read a property.", nameof(propertyExpression));
+            }
+            return member.Member.Name;
+        }
+
+        #endregion
     }
 }

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using ESRI.ArcGIS.DataSourcesFile;
+using ESRI.ArcGIS.DataSourcesGDB;
 using ESRI.ArcGIS.DataSourcesRaster;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
@@ -341,6 +343,107 @@ namespace FOG.Common
             using (var cursor = FOGCursor.MakeSearchCursor(featureClass, queryFilter, false))
             {
                 return cursor.Features.ToList();
+            }
+        }
+
+        #endregion
+
+        #region Workspaces by path
+
+        private static IWorkspaceFactory GetWorkspaceFactory(string path, WorkspaceType workspaceType)
+        {
+            if (workspaceType == WorkspaceType.MdbOrGdb)
+            {
+                workspaceType = string.Equals(System.IO.Path.GetExtension(path), ".mdb", StringComparison.OrdinalIgnoreCase)
+                    ? WorkspaceType.PersonalGeodatabase
+                    : WorkspaceType.FileGeodatabase;
+            }
+            switch (workspaceType)
+            {
+                case WorkspaceType.PersonalGeodatabase:
+                    return new AccessWorkspaceFactoryClass();
+                case WorkspaceType.FileSystem:
+                    return new ShapefileWorkspaceFactoryClass();
+                default:
+                    return WorkspaceFactoryContext.Default.GetOrCreateFileGdbWorkspaceFactory();
+            }
+        }
+
+        /// <summary>
+        /// Opens the workspace at the path (a geodatabase, or a folder of shapefiles).
+        /// </summary>
+        public static IWorkspace OpenWorkspaceFromFile(this string path, WorkspaceType workspaceType)
+        {
+            return GetWorkspaceFactory(path, workspaceType).OpenFromFile(path, 0);
+        }
+
+        /// <summary>
+        /// Opens the workspace at the path; null when it doesn't exist or can't be opened.
+        /// </summary>
+        public static IWorkspace TryOpenWorkspaceFromFile(string path, WorkspaceType workspaceType)
+        {
+            if (string.IsNullOrEmpty(path) || (!System.IO.Directory.Exists(path) && !System.IO.File.Exists(path)))
+            {
+                return null;
+            }
+            try
+            {
+                return OpenWorkspaceFromFile(path, workspaceType);
+            }
+            catch (System.Runtime.InteropServices.COMException)
+            {
+                return null;
+            }
+            catch (ArgumentException)
+            {
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// Creates a new workspace at the path (its folder must exist) and opens it.
+        /// </summary>
+        public static IWorkspace CreateWorkspace(string path, WorkspaceType workspaceType = WorkspaceType.FileGeodatabase)
+        {
+            var factory = GetWorkspaceFactory(path, workspaceType);
+            string parent = System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(path));
+            string name = System.IO.Path.GetFileName(path);
+            IWorkspaceName workspaceName = factory.Create(parent, name, null, 0);
+            return (IWorkspace)((ESRI.ArcGIS.esriSystem.IName)workspaceName).Open();
+        }
+
+        #endregion
+
+        #region Domains and presence
+
+        /// <summary>
+        /// Name of the code in a coded value domain; null when the domain has no such code.
+        /// </summary>
+        public static string GetDomainNameByValue(object value, IDomain domain)
+        {
+            var codedValueDomain = domain as ICodedValueDomain;
+            if (codedValueDomain == null || value == null)
+            {
+                return null;
+            }
+            for (int i = 0; i < codedValueDomain.CodeCount; i++)
+            {
+                if (CommonUtils.AreObjectsEqual(codedValueDomain.get_Value(i), value))
+                {
+                    return codedValueDomain.get_Name(i);
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// True when the filter finds at least one feature.
+        /// </summary>
+        public static bool HasFeatures(IFeatureClass featureClass, IQueryFilter queryFilter = null)
+        {
+            using (var cursor = FOGCursor.MakeSearchCursor(featureClass, queryFilter, true))
+            {
+                return cursor.GetNext();
             }
         }
 

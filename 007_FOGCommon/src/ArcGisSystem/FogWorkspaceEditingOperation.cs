@@ -65,6 +65,14 @@ namespace FOG.Common
             return new FogWorkspaceEditingOperation(workspace, null);
         }
 
+        /// <summary>
+        /// True when the operation runs through the host's editor.
+        /// </summary>
+        public bool StartedInEditor
+        {
+            get { return m_editor != null; }
+        }
+
         public bool IsEditing
         {
             get { return m_isEditing; }

@@ -18,6 +18,24 @@ namespace FOG.Common.ProgressBars
             m_hWnd = hWnd;
         }
 
+        private string m_dialogTitle;
+
+        /// <summary>
+        /// Title of the progress dialog.
+        /// </summary>
+        public string DialogTitle
+        {
+            get { return m_dialogTitle; }
+            set
+            {
+                m_dialogTitle = value;
+                if (m_progressDialog != null)
+                {
+                    m_progressDialog.Title = value ?? string.Empty;
+                }
+            }
+        }
+
         private IStepProgressor StepProgressor
         {
             get
@@ -32,6 +50,7 @@ namespace FOG.Common.ProgressBars
                     m_progressDialog = (IProgressDialog2)m_stepProgressor;
                     m_progressDialog.CancelEnabled = true;
                     m_progressDialog.Animation = esriProgressAnimationTypes.esriProgressSpiral;
+                    m_progressDialog.Title = m_dialogTitle ?? string.Empty;
                 }
                 return m_stepProgressor;
             }
