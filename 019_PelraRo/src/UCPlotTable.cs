@@ -13,6 +13,7 @@ using Evdania.Extran.Simulation;
 using Evdania.Gui.Controls;
 using Evdania.Gui.Controls.C1Extensions;
 using Evdania.Gui.Forms;
+using PelraRo.Properties;
 
 namespace PelraRo
 {
