@@ -1,0 +1,30 @@
+using Fog.Project.HE7Flooding2D;
+using Xunit;
+
+namespace FOG.Tests.Resources
+{
+    public class ResourcesTests
+    {
+        /// <summary>A 2D tool names itself and its end through the resources of its part.</summary>
+        private class ClipperStarter : ProcessStarter
+        {
+            public override EProcessType ProcessType => EProcessType.Clipper;
+
+            protected override string ExeName => "/bin/true";
+
+            public string Finished => ExitMessage;
+
+            public string Failed => ExitErrorMessage;
+        }
+
+        [Fact]
+        public void TwoDToolReadsItsNameAndEndMessagesFromItsResources()
+        {
+            var clipper = new ClipperStarter();
+
+            Assert.Equal("Clipper", clipper.Name);
+            Assert.Equal("Clipper successfully finished.", clipper.Finished);
+            Assert.Equal("Clipper process exited with error.", clipper.Failed);
+        }
+    }
+}
