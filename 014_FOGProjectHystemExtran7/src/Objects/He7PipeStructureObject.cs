@@ -1,5 +1,4 @@
 using FOG.Interfaces;
-using FOG.Interfaces.Properties;
 
 namespace FOG.Project.HystemExtran7.Objects
 {

@@ -3,7 +3,6 @@ using FOG.Interfaces;
 using FOG.Project.Catchment.Assignment.Manual;
 using FOG.Project.HystemExtran7.Catchment.Assign.Manual.Strategies;
 using FOG.Project.HystemExtran7.Properties;
-using ArcGisSystemResources = FOG.Common.ArcGisSystem.Properties.Resources;
 namespace FOG.Project.HystemExtran7.Catchment.Assign.Manual
 {
     /// <summary>
