@@ -3,5 +3,6 @@ namespace ESRI.ArcGIS.ArcMapUI
 {
     public interface IAppDisplay : ESRI.ArcGIS.Display.IScreenDisplay
     {
+        ESRI.ArcGIS.Display.IScreenDisplay FocusScreen { get; }
     }
 }

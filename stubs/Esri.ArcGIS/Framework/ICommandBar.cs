@@ -5,6 +5,8 @@ namespace ESRI.ArcGIS.Framework
 {
     public interface ICommandBar
     {
+        int Count { get; }
+        ICommandItem this[object index] { get; }
         ICommandItem Add(UID uid, object index = null);
         ICommandItem CreateMacroItem(string Name, int faceID, string Action, object index = null);
         ICommandItem CreateMenu(UID menuId, object index = null);

@@ -1,0 +1,218 @@
+// Stands in for the host's command bar collection (ArcMap's ICommandBars of the document): the main menu
+// bar with its menus, the Tools toolbar, one bar per registered toolbar definition, and a hidden bar that
+// holds every registered command placed on no toolbar.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using ESRI.ArcGIS.ADF.CATIDs;
+using ESRI.ArcGIS.esriSystem;
+using ESRI.ArcGIS.Framework;
+using ESRI.ArcGIS.SystemUI;
+
+namespace ArcMap
+{
+    public class HostCommandBars : ICommandBars
+    {
+        /// <summary>The ProgID of the hidden bar that holds the commands placed on no toolbar.</summary>
+        public const string CommandsBarId = "ArcMap.Commands";
+
+        private readonly HostApplication m_application;
+        private readonly List<HostCommandBar> m_bars = new List<HostCommandBar>();
+
+        public HostCommandBars(HostApplication application)
+        {
+            m_application = application;
+
+            // The host's own main menu and its menus, and the Tools toolbar.
+            MenuBar = AddBar("esriArcMapUI.MxMenuBar", "Main Menu", esriCmdBarType.esriCmdBarTypeMenu);
+            foreach (var menu in new[]
+            {
+                new[] { "esriArcMapUI.MxFileMenu", "File" },
+                new[] { "esriArcMapUI.MxEditMenu", "Edit" },
+                new[] { "esriArcMapUI.MxViewMenu", "View" },
+                new[] { "esriArcMapUI.MxInsertMenu", "Insert" },
+                new[] { "esriArcMapUI.MxSelectionMenu", "Selection" },
+                new[] { "esriArcMapUI.MxCustomizeMenu", "Customize" },
+                new[] { "esriArcMapUI.MxWindowMenu", "Windows" },
+                new[] { "esriArcMapUI.MxHelpMenu", "Help" },
+            })
+            {
+                var bar = new HostCommandBar(application, menu[0], menu[1], esriCmdBarType.esriCmdBarTypeMenu) { Visible = true };
+                MenuBar.Insert(bar, null);
+            }
+            AddBar("esriArcMapUI.BrowseToolBar", "Tools", esriCmdBarType.esriCmdBarTypeToolbar);
+            CommandsBar = new HostCommandBar(application, CommandsBarId, "Commands", esriCmdBarType.esriCmdBarTypeToolbar) { Visible = false };
+            m_bars.Add(CommandsBar);
+        }
+
+        public HostCommandBar MenuBar { get; }
+
+        /// <summary>The hidden bar holding the registered commands that no toolbar holds.</summary>
+        public HostCommandBar CommandsBar { get; }
+
+        public IList<HostCommandBar> Bars => m_bars.AsReadOnly();
+
+        /// <summary>Raised when a bar is added.</summary>
+        public event EventHandler<HostCommandBar> BarAdded;
+
+        /// <summary>
+        /// Makes a bar of every registered toolbar definition (MxCommandBars) with its items, then places
+        /// every registered command (MxCommands) that no bar holds on the hidden commands bar.
+        /// </summary>
+        public void LoadRegistered()
+        {
+            Registrar registrar = m_application.Registrar;
+            foreach (Guid clsid in ComponentCategories.ClassesOf(nameof(MxCommandBars)))
+            {
+                ComClass comClass = registrar.Find(clsid);
+                if (comClass == null || m_bars.Any(b => b.ComClass == comClass)) continue;
+                IToolBarDef definition;
+                try
+                {
+                    definition = Activator.CreateInstance(comClass.Type) as IToolBarDef;
+                }
+                catch (Exception e)
+                {
+                    Console.Error.WriteLine("Creating toolbar " + comClass + " threw: " + (e.InnerException ?? e));
+                    continue;
+                }
+                if (definition == null) continue;
+
+                var bar = new HostCommandBar(m_application, comClass.ProgId, SafeCaption(definition, comClass), esriCmdBarType.esriCmdBarTypeToolbar, comClass);
+                for (int i = 0; i < definition.ItemCount; i++)
+                {
+                    var itemDef = new HostItemDef();
+                    definition.GetItemInfo(i, itemDef);
+                    ComClass itemClass = registrar.Find(itemDef.ID);
+                    if (itemClass == null) continue; // a command of the host the stand-in doesn't have
+                    bar.Insert(new HostCommandItem(m_application, itemClass, itemDef.SubType) { Group = itemDef.Group }, null);
+                }
+                // A toolbar the host hasn't seen before is shown.
+                bar.Visible = true;
+                m_bars.Add(bar);
+                BarAdded?.Invoke(this, bar);
+            }
+
+            foreach (Guid clsid in ComponentCategories.ClassesOf(nameof(MxCommands)))
+            {
+                ComClass comClass = registrar.Find(clsid);
+                if (comClass == null || !typeof(ICommand).IsAssignableFrom(comClass.Type)) continue;
+                if (FindItem(comClass.ClsidText, false) != null) continue;
+                CommandsBar.Insert(new HostCommandItem(m_application, comClass), null);
+            }
+        }
+
+        /// <summary>Every placed item of a registered command, once each.</summary>
+        public IEnumerable<HostCommandItem> RegisteredItems()
+        {
+            var seen = new HashSet<ComClass>();
+            foreach (HostCommandItem item in AllItems(m_bars))
+                if (item.ComClass != null && !(item is HostCommandBar) && seen.Add(item.ComClass))
+                    yield return item;
+        }
+
+        public HostCommandBar FindBar(string identifier)
+        {
+            if (string.IsNullOrEmpty(identifier)) return null;
+            return m_bars.FirstOrDefault(b => b.IsNamed(identifier))
+                ?? AllItems(m_bars).OfType<HostCommandBar>().FirstOrDefault(b => b.IsNamed(identifier));
+        }
+
+        #region ICommandBars
+
+        public int Count => m_bars.Count;
+
+        /// <summary>
+        /// Finds a bar or item by CLSID, ProgID or name. A registered command that no bar holds yet is
+        /// placed on the hidden commands bar, unless noCreate.
+        /// </summary>
+        public ICommandItem Find(object identifier, bool noRecurse = false, bool noCreate = false)
+        {
+            string text = IdentifierText(identifier);
+            HostCommandItem found = (HostCommandItem)FindBar(text) ?? FindItem(text, noRecurse);
+            if (found != null || noCreate) return found;
+
+            ComClass comClass = m_application.Registrar.Find(text);
+            if (comClass == null || !typeof(ICommand).IsAssignableFrom(comClass.Type)) return null;
+            var item = new HostCommandItem(m_application, comClass, (identifier as IUID)?.SubType ?? 0);
+            CommandsBar.Insert(item, null);
+            return item;
+        }
+
+        public ICommandBar Create(string Name, esriCmdBarType barType)
+        {
+            HostCommandBar bar = AddBar(Name, Name, barType);
+            bar.Visible = true;
+            BarAdded?.Invoke(this, bar);
+            return bar;
+        }
+
+        public bool LargeIcons { get; set; }
+
+        public bool ShowToolTips { get; set; } = true;
+
+        public void HideAllToolbars()
+        {
+            foreach (HostCommandBar bar in m_bars.Where(b => b.BarType == esriCmdBarType.esriCmdBarTypeToolbar))
+                bar.Dock(esriDockFlags.esriDockHide);
+        }
+
+        #endregion
+
+        /// <summary>The text of a UID (its Value) or of a string identifier.</summary>
+        public static string IdentifierText(object identifier)
+        {
+            var uid = identifier as IUID;
+            return Convert.ToString(uid != null ? uid.Value : identifier);
+        }
+
+        private HostCommandItem FindItem(string identifier, bool noRecurse)
+        {
+            foreach (HostCommandBar bar in m_bars)
+            {
+                HostCommandItem item = bar.FindItem(identifier, noRecurse);
+                if (item != null) return item;
+            }
+            return null;
+        }
+
+        private HostCommandBar AddBar(string id, string caption, esriCmdBarType barType)
+        {
+            var bar = new HostCommandBar(m_application, id, caption, barType) { Visible = true };
+            m_bars.Add(bar);
+            return bar;
+        }
+
+        private static IEnumerable<HostCommandItem> AllItems(IEnumerable<HostCommandBar> bars)
+        {
+            foreach (HostCommandBar bar in bars)
+                foreach (HostCommandItem item in bar.Items)
+                {
+                    yield return item;
+                    if (item is HostCommandBar inner)
+                        foreach (HostCommandItem innerItem in AllItems(new[] { inner }))
+                            yield return innerItem;
+                }
+        }
+
+        private static string SafeCaption(IToolBarDef definition, ComClass comClass)
+        {
+            try
+            {
+                return definition.Caption ?? comClass.ProgId;
+            }
+            catch (Exception)
+            {
+                return comClass.ProgId;
+            }
+        }
+    }
+
+    /// <summary>What a toolbar definition tells of one of its items (IItemDef).</summary>
+    public class HostItemDef : IItemDef
+    {
+        public bool Group { get; set; }
+        public string ID { get; set; }
+        public int SubType { get; set; }
+    }
+}
