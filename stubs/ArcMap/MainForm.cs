@@ -21,7 +21,7 @@ namespace ArcMap
         private readonly Host m_host;
         private readonly HostApplication m_application;
         private readonly MenuStrip m_menu = new MenuStrip();
-        private readonly ToolStripPanel m_toolbars = new ToolStripPanel { Dock = DockStyle.Top };
+        private readonly FlowLayoutPanel m_toolbars = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true, WrapContents = true };
         private readonly MapPanel m_map = new MapPanel { Dock = DockStyle.Fill, BackColor = Color.White };
         private readonly TabControl m_dock = new TabControl { Dock = DockStyle.Right, Width = 360, Visible = false };
         private readonly StatusStrip m_status = new StatusStrip();
@@ -250,9 +250,9 @@ namespace ArcMap
                 strip.Dispose();
                 m_toolStrips.Remove(bar);
             }
-            if (!bar.Visible) return;
+            if (!bar.Visible || bar.Count == 0) return;
 
-            strip = new ToolStrip { Text = bar.Caption };
+            strip = new ToolStrip { Text = bar.Caption, Dock = DockStyle.None, AutoSize = true, GripStyle = ToolStripGripStyle.Hidden };
             strip.Items.Add(new ToolStripLabel(bar.Caption + ":") { ForeColor = SystemColors.GrayText });
             foreach (HostCommandItem item in bar.Items)
             {
@@ -282,7 +282,7 @@ namespace ArcMap
                 strip.Items.Add(button);
             }
             m_toolStrips[bar] = strip;
-            m_toolbars.Join(strip);
+            m_toolbars.Controls.Add(strip);
         }
 
         private void UpdateToolbarStates()
