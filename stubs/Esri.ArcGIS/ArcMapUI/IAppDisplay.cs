@@ -6,5 +6,6 @@ namespace ESRI.ArcGIS.ArcMapUI
     public interface IAppDisplay : IScreenDisplay
     {
         IScreenDisplay FocusScreen { get; }
+        ESRI.ArcGIS.Display.IScreenDisplay FocusScreen { get; }
     }
 }
