@@ -10,7 +10,7 @@ namespace FOG.License
     /// Wraps one native License Protector instance. Every call on this class goes through that
     /// single instance.
     /// </summary>
-    internal class FogLicenseProtector : IFogLicenseProtector
+    internal class FogLicenseProtector : OBREREX.License.IObrerexLicenseProtector
     {
         #region Private constants
 
@@ -125,7 +125,7 @@ namespace FOG.License
         /// <returns>
         /// Returns <see cref="LicenseProtectorStatus"/> status.
         /// </returns>
-        public LicenseProtectorStatus Validate(String moduleName)
+        public OBREREX.License.LicenseProtectorStatus Validate(String moduleName)
         {
             // The requested tamper settings are reapplied before each validation, in case the
             // native side has reset them.
@@ -134,7 +134,7 @@ namespace FOG.License
             String retrunValue = String.Empty;
             // The text returned by ValidateEx is discarded. Only the status code reaches the
             // caller.
-            return m_licenseProtector.ValidateEx(moduleName, string.Empty, true, ref retrunValue);
+            return (OBREREX.License.LicenseProtectorStatus)m_licenseProtector.ValidateEx(moduleName, string.Empty, true, ref retrunValue);
         }
 
         /// <summary>
@@ -146,10 +146,10 @@ namespace FOG.License
         /// <returns>
         /// Returns <see cref="LicenseProtectorStatus"/> status.
         /// </returns>
-        public LicenseProtectorStatus ValidateYes(String moduleName)
+        public OBREREX.License.LicenseProtectorStatus ValidateYes(String moduleName)
         {
             EnforceTamperingTracking();
-            return m_licenseProtector.ValidatesYes(moduleName);
+            return (OBREREX.License.LicenseProtectorStatus)m_licenseProtector.ValidatesYes(moduleName);
         }
 
         
@@ -158,12 +158,12 @@ namespace FOG.License
         /// The security level must be set before PrepareAdvanced runs. Tamper tracking is enforced
         /// afterwards, so the native flags match KeepTrackOfTampering after the file is prepared.
         /// </summary>
-        public LicenseProtectorStatus PrepareAdvanced(String filePath, String readKey)
+        public OBREREX.License.LicenseProtectorStatus PrepareAdvanced(String filePath, String readKey)
         {
             m_licenseProtector.SecurityLevel = 1;
             var result = m_licenseProtector.PrepareAdvanced(filePath, readKey);
             EnforceTamperingTracking();
-            return result;
+            return (OBREREX.License.LicenseProtectorStatus)result;
         }
 
         /// <summary>
@@ -173,9 +173,9 @@ namespace FOG.License
         /// <returns>
         /// Returns error message that is associated with provided error code.
         /// </returns>
-        public String GetErrorMessage(LicenseProtectorStatus errorCode)
+        public String GetErrorMessage(OBREREX.License.LicenseProtectorStatus errorCode)
         {
-            return m_licenseProtector.GetErrorMessage(errorCode);
+            return m_licenseProtector.GetErrorMessage((LicenseProtectorStatus)errorCode);
         }
 
         /// <summary>
@@ -203,9 +203,9 @@ namespace FOG.License
         /// Returns result of License Viewer processing.
         /// </returns>
         /// <remarks>Additional type library extension is required in order to get this method work.</remarks>
-        public LicenseProtectorStatus ShowLicenseViewer()
+        public OBREREX.License.LicenseProtectorStatus ShowLicenseViewer()
         {
-            return m_licenseProtector.ShowLicViewer();
+            return (OBREREX.License.LicenseProtectorStatus)m_licenseProtector.ShowLicViewer();
         }
 
 
@@ -240,9 +240,9 @@ namespace FOG.License
         /// </summary>
         /// <param name="activationKey">The license key to apply.</param>
         /// <returns></returns>
-        public LicenseProtectorStatus ApplyInvisibleKey(string activationKey)
+        public OBREREX.License.LicenseProtectorStatus ApplyInvisibleKey(string activationKey)
         {
-            return m_licenseProtector.ApplyInvisibleKey(activationKey);
+            return (OBREREX.License.LicenseProtectorStatus)m_licenseProtector.ApplyInvisibleKey(activationKey);
         }
 
         /// <summary>
@@ -250,9 +250,9 @@ namespace FOG.License
         /// </summary>
         /// <param name="activationKey">The license key to apply.</param>
         /// <returns></returns>
-        public LicenseProtectorStatus ApplyActivationKey(string activationKey)
+        public OBREREX.License.LicenseProtectorStatus ApplyActivationKey(string activationKey)
         {
-            return m_licenseProtector.ApplyActivationKey(activationKey);
+            return (OBREREX.License.LicenseProtectorStatus)m_licenseProtector.ApplyActivationKey(activationKey);
         }
 
         public int GetKeyType(string activationKey)
@@ -289,16 +289,16 @@ namespace FOG.License
         {
             switch (language)
             {
-                case LicenseLanguage.em_English:
+                case LicenseLanguage.English:
                     m_licenseProtector.SetLanguage(ENGLISH_LANGUAGE);
                     break;
-                case LicenseLanguage.em_German:
+                case LicenseLanguage.German:
                     m_licenseProtector.SetLanguage(GERMAN_LANGUAGE);
                     break;
-                case LicenseLanguage.em_Norwegian:
+                case LicenseLanguage.Norwegian:
                     m_licenseProtector.SetLanguage(NORWEGIAN_LANGUAGE);
                     break;
-                case LicenseLanguage.em_Chinese:
+                case LicenseLanguage.Chinese:
                     m_licenseProtector.SetLanguage(CHINESE_LANGUAGE);
                     break;
                 default:

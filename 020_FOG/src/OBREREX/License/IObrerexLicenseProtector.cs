@@ -1,6 +1,6 @@
 namespace OBREREX.License
 {
-    using OBREREX.Interfaces;
+    using FOG.Interfaces;
 
 	/// <summary>
 	/// Status-returning calls report through LicenseProtectorStatus, and GetErrorMessage turns a

@@ -1,6 +1,6 @@
 namespace OBREREX.License
 {
-    using OBREREX.Interfaces;
+    using FOG.Interfaces;
 
 	/// <summary>
 	/// Interface for accessing license checkers.

@@ -1,6 +1,6 @@
 namespace OBREREX.License
 {
-	using OBREREX.Interfaces;
+	using FOG.Interfaces;
 
 	/// <summary>
 	/// Validate is meant to run before Perform; KeepsDialogOpened tells the dialog whether to stay

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using FOG.License;
 using FOG.License.Properties;
 
 namespace OBREREX.License

@@ -8,6 +8,8 @@ using System.Text;
 using System.Windows.Forms;
 using FOG.Interfaces;
 using FOG.License.Properties;
+using OBREREX.License;
+using OBREREX.License.Checkers;
 
 namespace FOG.License.Checkers
 {
@@ -39,7 +41,7 @@ namespace FOG.License.Checkers
 
         #region Fields
 
-        protected IFogLicenseProtector m_licenseProtector;
+        protected IObrerexLicenseProtector m_licenseProtector;
         protected ProductActivationSettings m_activationSettings;
 
         private LicenseProtectorStatus m_licenseFileOpeningResult;
@@ -151,7 +153,7 @@ namespace FOG.License.Checkers
             var licenseStatus = m_licenseProtector.Validate(moduleName);
             var tokenDefinition = new LicenseTokenDefinition(moduleType, moduleName)
             {
-                LicenseLocation = LicenseLocation.LocalelyAtThisMachine,
+                LicenseLocation = LicenseLocation.Local,
             };
 
             // Demo mode passes this check and is turned into a demo token further down.
@@ -180,7 +182,7 @@ namespace FOG.License.Checkers
             }
             else if (moduleTypeValue == CONCURRENT_MODULE_TYPE_STRING)
             {
-                tokenDefinition.LicenseLocation = LicenseLocation.ConcurrentlyFrommLicenseServer;
+                tokenDefinition.LicenseLocation = LicenseLocation.NetworkConcurrent;
                 // Tracking is needed so that StopLicense later releases the concurrent seat.
                 tokenDefinition.KeepTrackOfThisLicense = true;
             }

@@ -19,7 +19,7 @@ namespace FOG.License.Checkers
             InternalModuleName = internalModuleName;
             Description = string.Empty;
             KeepTrackOfThisLicense = false;
-            LicenseLocation = LicenseLocation.Unknown;
+            LicenseLocation = LicenseLocation.Unspecified;
         }
 
         public LicenseModuleType LicenseType { get; private set; }

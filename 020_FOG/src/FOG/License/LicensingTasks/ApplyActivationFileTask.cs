@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Text;
 using FOG.Interfaces;
+using OBREREX.License;
 using FOG.License.Properties;
 
 namespace FOG.License.LicensingTasks

@@ -1,4 +1,5 @@
 using FOG.Interfaces;
+using OBREREX.License;
 using FOG.License.Properties;
 
 namespace FOG.License.LicensingTasks

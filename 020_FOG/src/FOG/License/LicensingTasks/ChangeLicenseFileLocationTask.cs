@@ -1,5 +1,6 @@
 using System.IO;
 using FOG.Interfaces;
+using OBREREX.License;
 using FOG.License.Properties;
 
 namespace FOG.License.LicensingTasks

@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using FOG.Interfaces;
+using OBREREX.License;
 
 namespace FOG.License.LicensingTasks
 {

@@ -1,4 +1,5 @@
 using FOG.Interfaces;
+using OBREREX.License;
 
 namespace FOG.License.LicensingTasks
 {

@@ -3,7 +3,8 @@ namespace OBREREX.License.Checkers
     using System;
     using System.Collections.Generic;
     using System.Windows.Forms;
-    using OBREREX.Interfaces;
+    using FOG.Interfaces;
+    using FOG.License.Checkers;
 
     /// <summary>
     /// Builds license tokens; only tokens whose definition asks to keep track of the license get

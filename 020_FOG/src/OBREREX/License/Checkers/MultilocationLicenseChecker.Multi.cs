@@ -1,6 +1,7 @@
 namespace OBREREX.License.Checkers
 {
-    using OBREREX.Interfaces;
+    using FOG.Interfaces;
+    using FOG.License;
     using System.Globalization;
     using System.Windows.Forms;
 
