@@ -5,6 +5,8 @@ using System.IO;
 using FOG.Interfaces;
 using FOG.License;
 using FOG.License.Checkers;
+using OBREREX.License;
+using OBREREX.License.Checkers;
 
 namespace Fog.Evdania.Application.License
 {
@@ -36,7 +38,7 @@ namespace Fog.Evdania.Application.License
             m_licenseValidator = new LicenseValidator(this);
         }
 
-        internal void SetProtectorForTest(IFogLicenseProtector licenseProtector)
+        internal void SetProtectorForTest(IObrerexLicenseProtector licenseProtector)
         {
             m_licenseProtector = licenseProtector;
         }
@@ -44,7 +46,7 @@ namespace Fog.Evdania.Application.License
         private void InitializeModuleList()
         {
             m_modules = new LicenseModuleCollection();
-            m_modules.Add(new LicenseModule(LicenseModuleType.FOG, HE_MODULE_NAME));
+            m_modules.Add(new LicenseModule(LicenseModuleType.HystemExtran, HE_MODULE_NAME));
         }
 
         /// <summary>
@@ -80,9 +82,9 @@ namespace Fog.Evdania.Application.License
             base.SetLicensingGuiLanguage(language);
             // Any language other than German or Chinese falls back to English.
             Language = "en-us";
-            if (language == LicenseLanguage.LicenseLanguageGerman)
+            if (language == LicenseLanguage.German)
                 Language = "de-de";
-            if (language == LicenseLanguage.LicenseLanguageChinese)
+            if (language == LicenseLanguage.Chinese)
                 Language = "zh-chs";
         }
 
@@ -95,7 +97,7 @@ namespace Fog.Evdania.Application.License
         /// <returns></returns>
         protected override ILicenseToken RequestValidModuleLicenseUnsafe(LicenseModuleType moduleType)
         {
-            if (moduleType != LicenseModuleType.FOG)
+            if (moduleType != LicenseModuleType.HystemExtran)
                 throw new InvalidOperationException("No module other than LicenceModuleType.HystemExtran supported");
             return m_licenseValidator.RequestLicense();
         }
@@ -130,9 +132,9 @@ namespace Fog.Evdania.Application.License
         {
             get
             {
-                // A forbidden demo module means demo mode. In demo mode English and Chinese are
+                // A demo module in demo mode means demo mode. In demo mode English and Chinese are
                 // offered without their localisation modules.
-                bool isDemoMode = m_licenseProtector.Validate(DEMO_MODULE_NAME) == LicenseProtectorStatus.LicenseProtectorForbidden;
+                bool isDemoMode = m_licenseProtector.Validate(DEMO_MODULE_NAME) == LicenseProtectorStatus.lpLicenceDemoMode;
                 var cultures = new System.Collections.Generic.List<CultureInfo>();
                 if (isDemoMode || CheckSingleModule(ENGLISH_LOCALISATION_MODULE_NAME))
                     cultures.Add(new System.Globalization.CultureInfo("en"));
@@ -220,19 +222,19 @@ namespace Fog.Evdania.Application.License
                 }
                 // With neither a concurrent nor a local module, a forbidding token is returned, so
                 // callers can always check Allowed.
-                return resultantToken ?? TokenFactory.CreateForbiddingToken(new LicenseTokenDefinition(LicenseModuleType.FOG));
+                return resultantToken ?? TokenFactory.CreateForbiddingToken(new LicenseTokenDefinition(LicenseModuleType.HystemExtran));
             }
 
             private bool IsTokenCriticallyInvalid(ILicenseToken licenseToken)
             {
                 // Only a forbidden token that is also deactivated or tampered is critical; null
                 // never is.
-                return (licenseToken != null) && (licenseToken.Allowed == false && ((licenseToken.IsUserDeactivated) || (licenseToken.IsTampered)));
+                return (licenseToken != null) && (licenseToken.Allowed == false && ((((ILicenseTokenDetails)licenseToken).IsUserDeactivated) || (((ILicenseTokenDetails)licenseToken).IsTampered)));
             }
 
             private bool IsTokenExpired(ILicenseToken licenseToken)
             {
-                return (licenseToken != null) && (licenseToken.Allowed == false && licenseToken.IsExpired);
+                return (licenseToken != null) && (licenseToken.Allowed == false && ((ILicenseTokenDetails)licenseToken).IsExpired);
             }
 
             private ILicenseToken TryGetModuleLicence()
@@ -241,7 +243,7 @@ namespace Fog.Evdania.Application.License
                 // The count is asked for only if the file holds the concurrent module. A count of
                 // zero falls through to the machine-bound module.
                 if (LicenseChecker.m_licenseFileStructure.HasConcurrentModule)
-                    maxUsers = LicenseChecker.GetConcurrentLicensesCount(LicenseModuleType.FOG, CONCURRENT_MODULE_NAME);
+                    maxUsers = LicenseChecker.GetConcurrentLicensesCount(LicenseModuleType.HystemExtran, CONCURRENT_MODULE_NAME);
                 if (maxUsers > 0)
                     return ValidateModuleForLicensedApplication(CONCURRENT_MODULE_NAME);
                 if (LicenseChecker.m_licenseFileStructure.HasLocalModule)
@@ -258,7 +260,7 @@ namespace Fog.Evdania.Application.License
 
             private ILicenseToken ValidateModuleForLicensedApplication(string moduleName)
             {
-                return LicenseChecker.ValidateModuleForLicensedApplication(LicenseModuleType.FOG, moduleName);
+                return LicenseChecker.ValidateModuleForLicensedApplication(LicenseModuleType.HystemExtran, moduleName);
             }
         }
 

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using FOG.Interfaces;
 using FOG.License;
 using FOG.License.Checkers;
+using OBREREX.License.Checkers;
 
 namespace Fog.Evdania.Application.License
 {
