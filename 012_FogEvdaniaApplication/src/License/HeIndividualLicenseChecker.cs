@@ -111,6 +111,22 @@ namespace Fog.Evdania.Application.License
             return new HeKeyHolder();
         }
 
+        /// <summary>
+        /// Activation goes by e-mail; the product and mail texts come from the resources.
+        /// </summary>
+        protected override ProductActivationSettings ConstructActivationSettings()
+        {
+            return new ProductActivationSettings
+            {
+                ProductName = Properties.Resources.MODULE_HE_PRODUCT_NAME,
+                ManufacturerName = Properties.Resources.MODULE_HE_PRODUCT_MANUFACTURER,
+                ActivationEmailSubject = Properties.Resources.MODULE_HE_ACTIVATION_E_MAIL_SUBJECT,
+                ActivationEmailAdditionalText = Properties.Resources.MODULE_HE_ACTIVATION_E_MAIL_ADDITION,
+                DefaultRegistrationType = RegistrationType.Email,
+                SupportedRegistrationTypes = new[] { RegistrationType.Email }
+            };
+        }
+
         protected override string MainModuleName => DEMO_MODULE_NAME;
 
         protected override string ProjectName => PROJECT_NAME;

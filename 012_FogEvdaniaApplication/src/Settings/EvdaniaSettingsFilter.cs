@@ -14,7 +14,7 @@ namespace Fog.Evdania.Application.Settings
 		{
 			IFogSettingsContainer projectSettingsContainer = settings
 				.OfType<IFogSettingsContainer>()
-				.FirstOrDefault(setting => setting.Scope == SettingsScope.ProjectScope);
+				.FirstOrDefault(setting => setting.Scope == SettingsScope.Project);
 			if (projectSettingsContainer != null)
 			{
 				projectSettingsContainer.AddSubsettingsIntoContainer(new Update.ApplicationUpdateSettings(extension));

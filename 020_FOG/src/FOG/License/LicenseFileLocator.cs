@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Microsoft.Win32;
 using FOG.License.Properties;
 
 namespace FOG.License
@@ -88,6 +89,21 @@ namespace FOG.License
             {
                 throw new LicenseException(Resources.CANT_FIND_LICENSE_IN_REGISTRY, e);
             }
+		}
+
+		/// <summary>
+		/// The read-only licence folder is the installation folder that the setup wrote under the
+		/// given key of the local machine's registry.
+		/// </summary>
+		protected string LocateReadonlyLicenseFolderPath(string registryKeyPath)
+		{
+			var installPath = RegistryUtilities.GetValue(RegistryHive.LocalMachine, registryKeyPath,
+				RegistryUtilities.INSTALL_PATH_VALUE) as string;
+			if (string.IsNullOrEmpty(installPath))
+			{
+				throw new LicenseException(Resources.CANT_FIND_LICENSE_IN_REGISTRY);
+			}
+			return installPath;
 		}
 
 		#endregion Protected methods
