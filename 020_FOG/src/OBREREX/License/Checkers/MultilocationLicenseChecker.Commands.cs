@@ -4,6 +4,7 @@ namespace OBREREX.License.Checkers
     using System.Collections.Generic;
     using System.Windows.Forms;
     using FOG.Interfaces;
+    using FOG.License.Checkers;
 
     /// <summary>
     /// Builds license tokens; only tokens whose definition asks to keep track of the license get
