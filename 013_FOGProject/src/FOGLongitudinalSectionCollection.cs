@@ -174,7 +174,7 @@ namespace FOG.Project
                         section.BackgroundBase = Convert.ToDouble(GdbUtils.GetRowValue(row, backBaseFieldIndex));
                         // The content field is stored as a blob and converted to a string here.
                         // Save converts it back with ConvertToBlob.
-                        section.Content = FOGBlobConverter.ConvertToString(
+                        section.Content = FogBlobConverter.ConvertToString(
                             GdbUtils.GetRowValue(row, contentFieldIndex));
                         section.ShowReferenceHeight =
                             GdbUtils.GetRowBoolValue(row, showRefHeightFieldIndex);
@@ -297,7 +297,7 @@ namespace FOG.Project
                                             GdbUtils.SetRowValue(row, backSectionGuidFieldIndex, item.BackgroundSectionID);
                                             GdbUtils.SetRowValue(row, backStartFieldIndex, item.BackgroundStart);
                                             GdbUtils.SetRowValue(row, backBaseFieldIndex, item.BackgroundBase);
-                                            GdbUtils.SetRowValue(row, contentFieldIndex, FOGBlobConverter.ConvertToBlob(item.Content));
+                                            GdbUtils.SetRowValue(row, contentFieldIndex, FogBlobConverter.ConvertToBlob(item.Content));
                                             GdbUtils.SetRowValue(row, showRefHeightFieldIndex, item.ShowReferenceHeight);
                                             GdbUtils.SetRowValue(row, refHeightFieldIndex, item.ReferenceHeight);
                                             cursor.UpdateCurrent();
@@ -337,7 +337,7 @@ namespace FOG.Project
                                     GdbUtils.SetRowValue(rowBuffer, backSectionGuidFieldIndex, item.BackgroundSectionID);
                                     GdbUtils.SetRowValue(rowBuffer, backStartFieldIndex, item.BackgroundStart);
                                     GdbUtils.SetRowValue(rowBuffer, backBaseFieldIndex, item.BackgroundBase);
-                                    GdbUtils.SetRowValue(rowBuffer, contentFieldIndex, FOGBlobConverter.ConvertToBlob(item.Content));
+                                    GdbUtils.SetRowValue(rowBuffer, contentFieldIndex, FogBlobConverter.ConvertToBlob(item.Content));
                                     GdbUtils.SetRowValue(rowBuffer, showRefHeightFieldIndex, item.ShowReferenceHeight);
                                     GdbUtils.SetRowValue(rowBuffer, refHeightFieldIndex, item.ReferenceHeight);
                                     // The new OID is stored on the section, so the next Save
