@@ -3,7 +3,6 @@ using FOG.Interfaces;
 using ESRI.ArcGIS.Geodatabase;
 using System.Windows;
 using FOG.Entities.Structures;
-using FOG.Project.ArcFOG.Forms;
 
 namespace FOG.Project
 {

@@ -68,7 +68,7 @@ namespace FOG.Project
             {
                 // Synced first so the grid shows the table of contents as it stands now.
                 m_resultLayerManager.SynchronizeWithTOC();
-                FOGNamedListsDictionary<IFogResultLayerInfo> aggregations = new FOGNamedListsDictionary<IFogResultLayerInfo>();
+                FogNamedListsDictionary<IFogResultLayerInfo> aggregations = new FogNamedListsDictionary<IFogResultLayerInfo>();
                 foreach (IFogResultLayerInfo layerInfo in m_resultLayerManager.ResultLayers.Values)
                 {
                     // Layers are grouped by category so that each category is listed as one block.

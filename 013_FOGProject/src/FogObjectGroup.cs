@@ -951,7 +951,7 @@ namespace FOG.Project
                 foreach (IFOGObjectName objectName in inputObjectNames)
                 {
                     IFogObject currentObject = objectName.GetObject();
-                    ((IFOGDynamicObject)currentObject).SetValue(propertyName, propertyValue);
+                    ((IFogDynamicObject)currentObject).SetValue(propertyName, propertyValue);
                     currentObject.Store();
                 }
             }

@@ -18,7 +18,6 @@ using FOG.Common.ArcGisSystem;
 using FOG.Interfaces;
 using FOG.Interfaces.ErrorChecking;
 using FOG.Project.Catchment.Construction;
-using FOG.Project.RunoffTool;
 
 namespace FOG.Project.Catchment
 {

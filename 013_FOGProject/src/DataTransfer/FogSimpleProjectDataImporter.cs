@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using FOG.Project.ImporterExporter;
 using FOG.Project.ProjectManagement;
 using FOG.Project.DataTransfer.Wizard;
 

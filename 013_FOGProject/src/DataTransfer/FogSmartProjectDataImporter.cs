@@ -5,7 +5,6 @@ using FOG.Common;
 using FOG.Common.ProgressBars;
 using FOG.Common.Properties;
 using FOG.Interfaces;
-using FOG.Project.ViewModels.WorkspaceBinding;
 
 namespace FOG.Project.DataTransfer
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using FOG.Common;
 using FOG.Common.Controls;
 using FOG.Interfaces;
-using FOG.Project.DataTransfer.Controls.Pages;
 using FOG.Project.DataTransfer.Workspaces;
 
 namespace FOG.Project.DataTransfer

@@ -7,7 +7,6 @@ using FOG.Common.Controls;
 using FOG.Common.ProgressBars;
 using FOG.Common.Utilities;
 using FOG.Interfaces;
-using FOG.Project.ExtensionMethod;
 using FOG.Project.ProjectManagement;
 
 namespace FOG.Project.DataTransfer

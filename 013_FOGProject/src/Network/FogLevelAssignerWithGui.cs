@@ -20,7 +20,7 @@ namespace FOG.Project.Network
 
         private IFogProject CurrentProject
         {
-            get { return ((IFOGRepository)Extension.ProjectRepository).CurrentProject; }
+            get { return ((IFogRepository)Extension.ProjectRepository).CurrentProject; }
         }
 
         private ApplicationContext Context { get; set; }

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Common;
 using FOG.Interfaces;
+using FOG.Extension.Network;
 using FOG.Project.Network.Construction;
 
 namespace FOG.Project.Network
@@ -24,7 +25,7 @@ namespace FOG.Project.Network
 
         protected IFogProject CurrentProject
         {
-            get { return ((IFOGRepository)Extension.ProjectRepository).CurrentProject; }
+            get { return ((IFogRepository)Extension.ProjectRepository).CurrentProject; }
         }
 
         protected IFogStructure Structure

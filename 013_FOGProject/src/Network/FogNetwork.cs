@@ -17,7 +17,6 @@ using FOG.Project.Network.Construction;
 using FOG.Project.Network.Duplication;
 using FOG.Project.Network.Interpolate;
 using FOG.Project.Network.MissingManholes;
-using FOG.Project.Network.Repair;
 using FOG.Project.Validation;
 namespace FOG.Project.Network
 {

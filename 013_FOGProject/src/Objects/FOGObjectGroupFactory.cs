@@ -6,7 +6,6 @@ namespace FOG.Project.Objects
     using System.Linq;
     using FOG.Common;
     using FOG.Interfaces;
-    using FOG.Project.Objects.Rgd;
     using FOG.Project.Objects.Synchronization;
 
     /// <summary>

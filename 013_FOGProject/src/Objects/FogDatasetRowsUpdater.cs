@@ -624,7 +624,7 @@ namespace FOG.Project.Objects
 
         protected string GetFreeObjectName(IFogElement element, string prefix)
         {
-            return ((IFOGRepository)m_extension.ProjectRepository).CurrentProject.GetFreeName(element, prefix);
+            return ((IFogRepository)m_extension.ProjectRepository).CurrentProject.GetFreeName(element, prefix);
         }
 
         #region IDisposable

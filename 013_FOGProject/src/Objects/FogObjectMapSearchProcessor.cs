@@ -33,7 +33,7 @@ namespace FOG.Project.Objects
                 }
                 else if (Target.Status != FogObjectStatus.New)
                 {
-                    locatedId = (string) ((IFOGDynamicObject) Target).GetValue(fieldName);
+                    locatedId = (string) ((IFogDynamicObject) Target).GetValue(fieldName);
                 }
             }
             else
@@ -48,7 +48,7 @@ namespace FOG.Project.Objects
                 }
                 else if (Target.Status != FogObjectStatus.New)
                 {
-                    locatedObjectId = System.Convert.ToInt32(((IFOGDynamicObject) Target).GetValue(fieldName));
+                    locatedObjectId = System.Convert.ToInt32(((IFogDynamicObject) Target).GetValue(fieldName));
                 }
             }
 

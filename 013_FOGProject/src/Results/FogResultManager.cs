@@ -9,18 +9,9 @@ using FOG.Common.Utils;
 using FOG.Interfaces;
 using FOG.Interfaces.Results.ResultFilters;
 using FOG.Interfaces.Simulation.Factories;
-using FOG.Project.FogGIS.Legacy.Layers;
-using FOG.Project.FogGIS.SymbologyRenderers;
-using FOG.Project.GDBObjects;
 using FOG.Project.GUI;
 using FOG.Project.Results.ResultLayers;
-using FOG.Project.Results.ResultLayers.DrawingRules.GeometryRules;
-using FOG.Project.Results.ResultLayers.DrawingRules.PropertyRules;
 using FOG.Project.Simulation;
-using FOG.Project.Simulation.Factories;
-using FOG.Project.SwmmControl;
-using FOGProject.UI.Results.ResultsCutter;
-using FOGProject.UI.Results.ResultsCutter.MapExtends;
 
 namespace FOG.Project.Results
 {

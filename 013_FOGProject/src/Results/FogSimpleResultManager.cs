@@ -1,8 +1,6 @@
 using System.Windows.Threading;
 using FOG.Interfaces;
-using FOG.Project.DataCore.Validators;
 using FOG.Project.Results.ResultReports;
-using FOG.Project.StdReports;
 
 namespace FOG.Project.Results
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Threading;
 using FOG.Interfaces;
-using FOG.Project.DataCore;
 
 namespace FOG.Project.Results
 {

@@ -4,6 +4,7 @@ using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using FOG.Common;
 using FOG.Interfaces;
+using JetBrains.Annotations;
 
 namespace FOG.Project.Catchment.Split
 {

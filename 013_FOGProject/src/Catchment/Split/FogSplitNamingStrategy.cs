@@ -3,6 +3,7 @@ using ESRI.ArcGIS.Geodatabase;
 using FOG.Common;
 using FOG.Common.Properties;
 using FOG.Interfaces;
+using JetBrains.Annotations;
 
 namespace FOG.Project.Catchment.Split
 {

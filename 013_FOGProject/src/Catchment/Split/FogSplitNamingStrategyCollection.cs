@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using FOG.Common;
 using FOG.Interfaces;
+using JetBrains.Annotations;
 
 namespace FOG.Project.Catchment.Split
 {

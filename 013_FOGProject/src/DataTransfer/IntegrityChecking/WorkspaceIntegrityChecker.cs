@@ -4,7 +4,6 @@ using ESRI.ArcGIS.Geodatabase;
 using FOG.Common;
 using FOG.Common.Properties;
 using FOG.Interfaces;
-using FOG.Project.DataTransfer.IntegrityChecking.Controls;
 
 namespace FOG.Project.DataTransfer.IntegrityChecking
 {

@@ -9,7 +9,6 @@ using FOG.Common;
 using FOG.Common.Utilities;
 using FOG.Interfaces;
 using FOG.Project.DataTransfer.Workspaces;
-using FOG.Project.EditingExtension;
 
 namespace FOG.Project.DataTransfer.Wizard
 {

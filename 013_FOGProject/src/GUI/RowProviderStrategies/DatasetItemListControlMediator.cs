@@ -8,7 +8,6 @@ using FOG.Common;
 using FOG.Common.Controls;
 using FOG.Common.Utilities;
 using FOG.Interfaces;
-using FOG.Project.Helpers;
 using FOG.Project.Objects.Row;
 
 namespace FOG.Project.GUI.RowProviderStrategies

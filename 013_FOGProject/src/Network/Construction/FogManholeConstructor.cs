@@ -7,6 +7,7 @@ namespace FOG.Project.Network.Construction {
 	using FOG.Common;
 	using FOG.Common.Properties;
 	using FOG.Interfaces;
+	using FOG.Extension.Network;
 	using FOG.Project.Structure;
 
 	/// <summary>

@@ -1,5 +1,6 @@
 using FOG.Common;
 using FOG.Interfaces;
+using JetBrains.Annotations;
 
 namespace FOG.Project.Network.Interpolate
 {

@@ -11,7 +11,6 @@ using FOG.Common.ProgressBars;
 using FOG.Common.Properties;
 using FOG.Project.GUI;
 using FOG.Project.Network.Find;
-using FOG.Project.Network.Placement;
 using FOG.Interfaces;
 using FOG.Common.ArcGisSystem;
 using FOG.Common.ArcGisSystem.Containers;

@@ -8,7 +8,6 @@ namespace FOG.Project.ProjectManagement.Update
     using ESRI.ArcGIS.ArcMapUI;
     using ESRI.ArcGIS.GeoDatabaseDistributed;
 
-    using FOG.Project.ProjectManagement.Connect;
     using FOG.Project.ProjectManagement.Update.Subtasks;
 
     #endregion

@@ -6,7 +6,6 @@ using FOG.Common;
 using FOG.Interfaces;
 using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Display;
-using FOG.Project.Layers.ForestStructure;
 using ESRI.ArcGIS.Geometry;
 
 namespace FOG.Project.Results.ResultLayers

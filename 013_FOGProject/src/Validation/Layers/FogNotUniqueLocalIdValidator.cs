@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using FOG.Interfaces;
-using FOG.Project.NamingPolitics;
 
 namespace FOG.Project.Validation.Layers
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using FOG.Interfaces;
-using FOG.Project.Catchment.Construction.Merge.Handlers;
 using FOG.Common;
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Common.Properties;

@@ -1,6 +1,5 @@
 using FOG.Interfaces;
 using FOG.Interfaces.Events;
-using FOG.Project.Profile.ProfileEditors;
 using FOG.Project.Profile.Interpolators;
 
 namespace FOG.Project.Profile.Commands.Assign

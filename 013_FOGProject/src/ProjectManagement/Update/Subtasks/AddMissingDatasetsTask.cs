@@ -8,11 +8,7 @@ namespace FOG.Project.ProjectManagement.Update.Subtasks
     using ESRI.ArcGIS.Geodatabase;
     using FOG.Common;
     using FOG.Project.ExportImport.Core.Copying;
-    using FOG.Project.ExportImport.Core.DataStoring;
     using FOG.Project.ExportImport.Core.Export;
-    using FOG.Project.ExportImport.Core.ValuesConversion;
-    using FOG.Project.ExportImport.Core.ValuesConversion.Providers;
-    using FOG.Project.ExportImport.Core.ValuesConversion.Strategies;
     using FOG.Project.ProjectManagement.Update.Subtasks.AuxiliaryTools;
     using FOG.Project.Structure;
 

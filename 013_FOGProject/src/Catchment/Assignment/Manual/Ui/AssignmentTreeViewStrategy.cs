@@ -7,7 +7,6 @@ using FOG.Common.Collections;
 using FOG.Common.Utilities;
 using FOG.Interfaces;
 using FOG.Project.Catchment.Assignment.Manual.Model;
-using FOG.Project.Catchment.Assignment.Manual.Model.ManualAssignmentComponents;
 
 namespace FOG.Project.Catchment.Assignment.Manual.Ui
 {

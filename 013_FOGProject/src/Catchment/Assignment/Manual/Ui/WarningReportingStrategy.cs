@@ -5,7 +5,6 @@ using FOG.Common.Collections;
 using FOG.Common.Utilities;
 using FOG.Interfaces;
 using FOG.Project.Catchment.Assignment.Manual.Model;
-using FOG.Project.Catchment.Assignment.Manual.Model.ManualAssignmentComponents;
 using FOG.Common.Properties;
 
 namespace FOG.Project.Catchment.Assignment.Manual.Ui
