@@ -8,7 +8,7 @@ using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using ESRI.ArcGIS.SystemUI;
 
-using FOGInterfaces;
+using FOG.Interfaces;
 
 namespace FOG.Project
 {

@@ -7,7 +7,7 @@ using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using ESRI.ArcGIS.SystemUI;
 
-using FOGInterfaces;
+using FOG.Interfaces;
 using System.Globalization;
 
 namespace FOG.Project

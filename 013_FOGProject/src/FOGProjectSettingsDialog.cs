@@ -7,7 +7,7 @@ using System.Windows.Forms;
 
 using FOG.Interfaces;
 using FOG.Common.Controls;
-using FOG.Utilities;
+using FOG.Common;
 
 using FOG.Common.Properties;
 

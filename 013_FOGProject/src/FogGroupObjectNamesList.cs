@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using FOG.Common;
+using FOG.Common.ArcGisSystem;
 using FOG.Interfaces;
 
 namespace FOG.Project

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
-using FogApplication;
+using Fog.Application;
 using FOG.Common;
 using FOG.Common.Model;
 using FOG.Interfaces;

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using FOG.Interfaces;
-using FogApplicationFramework;
+using FOG.Common;
 
 namespace FOG.Project.Network.Interpolate
 {

@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 using ESRI.ArcGIS.Framework;
-using FogApplication;
+using Fog.Application;
 using FOG.Common;
 using FOG.Common.Controls;
 using FOG.Common.Properties;

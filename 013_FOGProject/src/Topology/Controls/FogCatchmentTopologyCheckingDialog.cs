@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Linq;
 using FOG.Common.Controls;
+using FOG.Common;
 using FOG.Interfaces;
 using ESRI.ArcGIS.SystemUI;
 using HelpCodes = FOG.Interfaces.FogHelpCodes;

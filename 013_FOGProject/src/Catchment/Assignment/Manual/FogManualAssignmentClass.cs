@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Geometry;
-using FogApplication;
+using Fog.Application;
 using FOG.Common;
 using FOG.Common.Extensions;
 using FOG.Interfaces;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 
+using FOG.Common;
 using FOG.Interfaces;
 
 namespace FOG.Project.Catchment.Assignment.Manual.Ui
