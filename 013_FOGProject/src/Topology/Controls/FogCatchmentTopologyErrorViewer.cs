@@ -16,7 +16,7 @@ using GU = FOG.Project.GUI;
 
 namespace FOG.Project.Topology.Controls
 {
-    public class FogCatchmentTopologyErrorViewer : StandardApplicationDialog
+    public class FogCatchmentTopologyErrorViewer : CM.StandardApplicationDialog
     {
         #region NESTED CLASSES
 
