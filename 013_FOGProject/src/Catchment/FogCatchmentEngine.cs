@@ -17,7 +17,6 @@ using FOG.Common;
 using FOG.Common.ArcGisSystem;
 using FOG.Interfaces;
 using FOG.Project.Catchment.Construction;
-using FOG.Project.RunoffTool;
 
 namespace FOG.Project.Catchment
 {
