@@ -11,7 +11,7 @@ namespace evdania.Hub.UI.Properties {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "16.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    internal class Resources {
+    public class Resources {
         
         private static global::System.Resources.ResourceManager resourceMan;
         
@@ -25,7 +25,7 @@ namespace evdania.Hub.UI.Properties {
         ///   Returns the cached ResourceManager instance used by this class.
         /// </summary>
         [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
-        internal static global::System.Resources.ResourceManager ResourceManager {
+        public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
                     global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("evdania.Hub.UI.Properties.Resources", typeof(Resources).Assembly);
@@ -40,7 +40,7 @@ namespace evdania.Hub.UI.Properties {
         ///   resource lookups using this strongly typed resource class.
         /// </summary>
         [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
-        internal static global::System.Globalization.CultureInfo Culture {
+        public static global::System.Globalization.CultureInfo Culture {
             get {
                 return resourceCulture;
             }
@@ -52,7 +52,7 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Buttontext copy.
         /// </summary>
-        internal static string ButtonText_Copy {
+        public static string ButtonText_Copy {
             get {
                 return ResourceManager.GetString("ButtonText_Copy", resourceCulture);
             }
@@ -61,7 +61,7 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Buttontext save.
         /// </summary>
-        internal static string ButtonText_Save {
+        public static string ButtonText_Save {
             get {
                 return ResourceManager.GetString("ButtonText_Save", resourceCulture);
             }
@@ -70,7 +70,7 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Desc autostart notset.
         /// </summary>
-        internal static string Desc_AutoStart_NotSet {
+        public static string Desc_AutoStart_NotSet {
             get {
                 return ResourceManager.GetString("Desc_AutoStart_NotSet", resourceCulture);
             }
@@ -79,7 +79,7 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Desc download fail.
         /// </summary>
-        internal static string Desc_Download_Fail {
+        public static string Desc_Download_Fail {
             get {
                 return ResourceManager.GetString("Desc_Download_Fail", resourceCulture);
             }
@@ -88,7 +88,7 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Desc installfail unexpectederror.
         /// </summary>
-        internal static string Desc_InstallFail_UnexpectedError {
+        public static string Desc_InstallFail_UnexpectedError {
             get {
                 return ResourceManager.GetString("Desc_InstallFail_UnexpectedError", resourceCulture);
             }
@@ -97,7 +97,7 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Desc installfail updatedtonull.
         /// </summary>
-        internal static string Desc_InstallFail_UpdateDtoNull {
+        public static string Desc_InstallFail_UpdateDtoNull {
             get {
                 return ResourceManager.GetString("Desc_InstallFail_UpdateDtoNull", resourceCulture);
             }
@@ -106,7 +106,7 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Desc installfailed.
         /// </summary>
-        internal static string Desc_InstallFailed {
+        public static string Desc_InstallFailed {
             get {
                 return ResourceManager.GetString("Desc_InstallFailed", resourceCulture);
             }
@@ -115,7 +115,7 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Desc installservice downloadfileformatnotsupported: {0}.
         /// </summary>
-        internal static string Desc_InstallService_DownloadFileFormatNotSupported {
+        public static string Desc_InstallService_DownloadFileFormatNotSupported {
             get {
                 return ResourceManager.GetString("Desc_InstallService_DownloadFileFormatNotSupported", resourceCulture);
             }
@@ -124,7 +124,7 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Desc install failed.
         /// </summary>
-        internal static string Desc_Install_Failed {
+        public static string Desc_Install_Failed {
             get {
                 return ResourceManager.GetString("Desc_Install_Failed", resourceCulture);
             }
@@ -133,7 +133,7 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Desc install failednosetupexefound.
         /// </summary>
-        internal static string Desc_Install_FailedNoSetupExeFound {
+        public static string Desc_Install_FailedNoSetupExeFound {
             get {
                 return ResourceManager.GetString("Desc_Install_FailedNoSetupExeFound", resourceCulture);
             }
@@ -142,7 +142,7 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Desc install failedunknownerror.
         /// </summary>
-        internal static string Desc_Install_FailedUnknownError {
+        public static string Desc_Install_FailedUnknownError {
             get {
                 return ResourceManager.GetString("Desc_Install_FailedUnknownError", resourceCulture);
             }
@@ -151,7 +151,7 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Desc language.
         /// </summary>
-        internal static string Desc_Language {
+        public static string Desc_Language {
             get {
                 return ResourceManager.GetString("Desc_Language", resourceCulture);
             }
@@ -160,7 +160,7 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Dialog caption logfile.
         /// </summary>
-        internal static string Dialog_Caption_LogFile {
+        public static string Dialog_Caption_LogFile {
             get {
                 return ResourceManager.GetString("Dialog_Caption_LogFile", resourceCulture);
             }
@@ -169,7 +169,7 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Dialog heading logfile.
         /// </summary>
-        internal static string Dialog_Heading_LogFile {
+        public static string Dialog_Heading_LogFile {
             get {
                 return ResourceManager.GetString("Dialog_Heading_LogFile", resourceCulture);
             }
@@ -178,16 +178,16 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to (*{0})|*{0}.
         /// </summary>
-        internal static string EvdaniaHubProductViewModel_Install_SaveFileDialogFilter {
+        public static string EvdaniaHubProductViewModel_Install_SaveFileDialogFilter {
             get {
                 return ResourceManager.GetString("EvdaniaHubProductViewModel_Install_SaveFileDialogFilter", resourceCulture);
             }
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Greaterthanattribute isvalid greaterthanvalrulefailure: {0}.
+        ///   Looks up a localized string similar to Der Wert muss größer als {0} sein..
         /// </summary>
-        internal static string GreaterThanAttribute_IsValid_GreaterThanValRuleFailure {
+        public static string GreaterThanAttribute_IsValid_GreaterThanValRuleFailure {
             get {
                 return ResourceManager.GetString("GreaterThanAttribute_IsValid_GreaterThanValRuleFailure", resourceCulture);
             }
@@ -196,7 +196,7 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Headline autostart.
         /// </summary>
-        internal static string Headline_Autostart {
+        public static string Headline_Autostart {
             get {
                 return ResourceManager.GetString("Headline_Autostart", resourceCulture);
             }
@@ -205,7 +205,7 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Headline download.
         /// </summary>
-        internal static string Headline_Download {
+        public static string Headline_Download {
             get {
                 return ResourceManager.GetString("Headline_Download", resourceCulture);
             }
@@ -214,7 +214,7 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Headline install.
         /// </summary>
-        internal static string Headline_Install {
+        public static string Headline_Install {
             get {
                 return ResourceManager.GetString("Headline_Install", resourceCulture);
             }
@@ -223,7 +223,7 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Headline language.
         /// </summary>
-        internal static string Headline_Language {
+        public static string Headline_Language {
             get {
                 return ResourceManager.GetString("Headline_Language", resourceCulture);
             }
@@ -232,7 +232,7 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Installservice install fail noadminrights.
         /// </summary>
-        internal static string InstallService_Install_Fail_NoAdminRights {
+        public static string InstallService_Install_Fail_NoAdminRights {
             get {
                 return ResourceManager.GetString("InstallService_Install_Fail_NoAdminRights", resourceCulture);
             }
@@ -241,7 +241,7 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Installservice install mailtextadmin: {0}, {1}.
         /// </summary>
-        internal static string InstallService_Install_MailTextAdmin {
+        public static string InstallService_Install_MailTextAdmin {
             get {
                 return ResourceManager.GetString("InstallService_Install_MailTextAdmin", resourceCulture);
             }
@@ -250,7 +250,7 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Installationresult header failed.
         /// </summary>
-        internal static string InstallationResult_Header_Failed {
+        public static string InstallationResult_Header_Failed {
             get {
                 return ResourceManager.GetString("InstallationResult_Header_Failed", resourceCulture);
             }
@@ -259,7 +259,7 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Installationresult header success.
         /// </summary>
-        internal static string InstallationResult_Header_Success {
+        public static string InstallationResult_Header_Success {
             get {
                 return ResourceManager.GetString("InstallationResult_Header_Success", resourceCulture);
             }
@@ -268,7 +268,7 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Installationresult text default: {0}.
         /// </summary>
-        internal static string InstallationResult_Text_Default {
+        public static string InstallationResult_Text_Default {
             get {
                 return ResourceManager.GetString("InstallationResult_Text_Default", resourceCulture);
             }
@@ -277,7 +277,7 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Installationresult text filenotfound: {0}.
         /// </summary>
-        internal static string InstallationResult_Text_FileNotFound {
+        public static string InstallationResult_Text_FileNotFound {
             get {
                 return ResourceManager.GetString("InstallationResult_Text_FileNotFound", resourceCulture);
             }
@@ -286,7 +286,7 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Installationresult text installationcheckfailed: {0}.
         /// </summary>
-        internal static string InstallationResult_Text_InstallationCheckFailed {
+        public static string InstallationResult_Text_InstallationCheckFailed {
             get {
                 return ResourceManager.GetString("InstallationResult_Text_InstallationCheckFailed", resourceCulture);
             }
@@ -295,7 +295,7 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Installationresult text isnotadmin: {0}.
         /// </summary>
-        internal static string InstallationResult_Text_IsNotAdmin {
+        public static string InstallationResult_Text_IsNotAdmin {
             get {
                 return ResourceManager.GetString("InstallationResult_Text_IsNotAdmin", resourceCulture);
             }
@@ -304,7 +304,7 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Installationresult text processstartfailed: {0}.
         /// </summary>
-        internal static string InstallationResult_Text_ProcessStartFailed {
+        public static string InstallationResult_Text_ProcessStartFailed {
             get {
                 return ResourceManager.GetString("InstallationResult_Text_ProcessStartFailed", resourceCulture);
             }
@@ -313,7 +313,7 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Installationresult text processunexpectederror: {0}.
         /// </summary>
-        internal static string InstallationResult_Text_ProcessUnexpectedError {
+        public static string InstallationResult_Text_ProcessUnexpectedError {
             get {
                 return ResourceManager.GetString("InstallationResult_Text_ProcessUnexpectedError", resourceCulture);
             }
@@ -322,7 +322,7 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Installationresult text success: {0}.
         /// </summary>
-        internal static string InstallationResult_Text_Success {
+        public static string InstallationResult_Text_Success {
             get {
                 return ResourceManager.GetString("InstallationResult_Text_Success", resourceCulture);
             }
@@ -331,7 +331,7 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Installationresult text unexpectederror: {0}.
         /// </summary>
-        internal static string InstallationResult_Text_UnexpectedError {
+        public static string InstallationResult_Text_UnexpectedError {
             get {
                 return ResourceManager.GetString("InstallationResult_Text_UnexpectedError", resourceCulture);
             }
@@ -340,7 +340,7 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Installationresult text unknownerror: {0}.
         /// </summary>
-        internal static string InstallationResult_Text_UnknownError {
+        public static string InstallationResult_Text_UnknownError {
             get {
                 return ResourceManager.GetString("InstallationResult_Text_UnknownError", resourceCulture);
             }
@@ -349,7 +349,7 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Log file folder not found: {0}.
         /// </summary>
-        internal static string LogFileFolderNotFound {
+        public static string LogFileFolderNotFound {
             get {
                 return ResourceManager.GetString("LogFileFolderNotFound", resourceCulture);
             }
@@ -358,7 +358,7 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Mainviewmodel handlemissingtoastcacherights.
         /// </summary>
-        internal static string MainViewModel_HandleMissingToastCacheRights_Caption {
+        public static string MainViewModel_HandleMissingToastCacheRights_Caption {
             get {
                 return ResourceManager.GetString("MainViewModel_HandleMissingToastCacheRights_Caption", resourceCulture);
             }
@@ -367,7 +367,7 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Mainviewmodel handlemissingtoastcacherights failure.
         /// </summary>
-        internal static string MainViewModel_HandleMissingToastCacheRights_Failure_Caption {
+        public static string MainViewModel_HandleMissingToastCacheRights_Failure_Caption {
             get {
                 return ResourceManager.GetString("MainViewModel_HandleMissingToastCacheRights_Failure_Caption", resourceCulture);
             }
@@ -376,7 +376,7 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Mainviewmodel handlemissingtoastcacherights failure heading.
         /// </summary>
-        internal static string MainViewModel_HandleMissingToastCacheRights_Failure_Heading {
+        public static string MainViewModel_HandleMissingToastCacheRights_Failure_Heading {
             get {
                 return ResourceManager.GetString("MainViewModel_HandleMissingToastCacheRights_Failure_Heading", resourceCulture);
             }
@@ -385,7 +385,7 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Mainviewmodel handlemissingtoastcacherights failure: {0}.
         /// </summary>
-        internal static string MainViewModel_HandleMissingToastCacheRights_Failure_Message {
+        public static string MainViewModel_HandleMissingToastCacheRights_Failure_Message {
             get {
                 return ResourceManager.GetString("MainViewModel_HandleMissingToastCacheRights_Failure_Message", resourceCulture);
             }
@@ -394,7 +394,7 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Mainviewmodel handlemissingtoastcacherights.
         /// </summary>
-        internal static string MainViewModel_HandleMissingToastCacheRights_Header {
+        public static string MainViewModel_HandleMissingToastCacheRights_Header {
             get {
                 return ResourceManager.GetString("MainViewModel_HandleMissingToastCacheRights_Header", resourceCulture);
             }
@@ -403,7 +403,7 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Mainviewmodel handlemissingtoastcacherights.
         /// </summary>
-        internal static string MainViewModel_HandleMissingToastCacheRights_Message {
+        public static string MainViewModel_HandleMissingToastCacheRights_Message {
             get {
                 return ResourceManager.GetString("MainViewModel_HandleMissingToastCacheRights_Message", resourceCulture);
             }
@@ -412,7 +412,7 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Mainviewmodel showupdateinfo button opensettings.
         /// </summary>
-        internal static string MainViewModel_ShowUpdateInfo_Button_OpenSettings {
+        public static string MainViewModel_ShowUpdateInfo_Button_OpenSettings {
             get {
                 return ResourceManager.GetString("MainViewModel_ShowUpdateInfo_Button_OpenSettings", resourceCulture);
             }
@@ -421,7 +421,7 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Mainviewmodel showupdateinfo caption updateinformation.
         /// </summary>
-        internal static string MainViewModel_ShowUpdateInfo_Caption_UpdateInformation {
+        public static string MainViewModel_ShowUpdateInfo_Caption_UpdateInformation {
             get {
                 return ResourceManager.GetString("MainViewModel_ShowUpdateInfo_Caption_UpdateInformation", resourceCulture);
             }
@@ -430,7 +430,7 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Mainviewmodel showupdateinfo desc updateinformationnotfound: {0}.
         /// </summary>
-        internal static string MainViewModel_ShowUpdateInfo_Desc_UpdateInformationNotFound {
+        public static string MainViewModel_ShowUpdateInfo_Desc_UpdateInformationNotFound {
             get {
                 return ResourceManager.GetString("MainViewModel_ShowUpdateInfo_Desc_UpdateInformationNotFound", resourceCulture);
             }
@@ -439,16 +439,16 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Mainviewmodel showupdateinfo heading updateinformationnotfound.
         /// </summary>
-        internal static string MainViewModel_ShowUpdateInfo_Heading_UpdateInformationNotFound {
+        public static string MainViewModel_ShowUpdateInfo_Heading_UpdateInformationNotFound {
             get {
                 return ResourceManager.GetString("MainViewModel_ShowUpdateInfo_Heading_UpdateInformationNotFound", resourceCulture);
             }
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Mustbeuriattribute validationfailed: {0}.
+        ///   Looks up a localized string similar to &quot;{0}&quot; ist keine gültige absolute Adresse..
         /// </summary>
-        internal static string MustBeUriAttribute_ValidationFailed {
+        public static string MustBeUriAttribute_ValidationFailed {
             get {
                 return ResourceManager.GetString("MustBeUriAttribute_ValidationFailed", resourceCulture);
             }
@@ -457,43 +457,43 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to No file in folder: {0}.
         /// </summary>
-        internal static string NoFileInFolder {
+        public static string NoFileInFolder {
             get {
                 return ResourceManager.GetString("NoFileInFolder", resourceCulture);
             }
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Productupdateviewmodel serviceupdatedialog: {0}.
+        ///   Looks up a localized string similar to Für {0} steht ein Funktionsupdate bereit. Möchten Sie es jetzt herunterladen und installieren?.
         /// </summary>
-        internal static string ProductUpdateViewModel_ServiceUpdateDialog_Message {
+        public static string ProductUpdateViewModel_ServiceUpdateDialog_Message {
             get {
                 return ResourceManager.GetString("ProductUpdateViewModel_ServiceUpdateDialog_Message", resourceCulture);
             }
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Productupdateviewmodel serviceupdatedialog: {0}, {1}.
+        ///   Looks up a localized string similar to {0} {1} ist verfügbar.
         /// </summary>
-        internal static string ProductUpdateViewModel_ServiceUpdateDialog_Title {
+        public static string ProductUpdateViewModel_ServiceUpdateDialog_Title {
             get {
                 return ResourceManager.GetString("ProductUpdateViewModel_ServiceUpdateDialog_Title", resourceCulture);
             }
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Productupdateview downloadandinstallbuttoncontent.
+        ///   Looks up a localized string similar to Herunterladen und installieren.
         /// </summary>
-        internal static string ProductUpdateView_DownloadAndInstallButtonContent {
+        public static string ProductUpdateView_DownloadAndInstallButtonContent {
             get {
                 return ResourceManager.GetString("ProductUpdateView_DownloadAndInstallButtonContent", resourceCulture);
             }
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Productupdateview laterbuttoncontent.
+        ///   Looks up a localized string similar to Später.
         /// </summary>
-        internal static string ProductUpdateView_LaterButtonContent {
+        public static string ProductUpdateView_LaterButtonContent {
             get {
                 return ResourceManager.GetString("ProductUpdateView_LaterButtonContent", resourceCulture);
             }
@@ -502,7 +502,7 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Settingsviewmodel installselfupdate mailtext: {0}, {1}.
         /// </summary>
-        internal static string SettingsViewModel_InstallSelfUpdate_MailText {
+        public static string SettingsViewModel_InstallSelfUpdate_MailText {
             get {
                 return ResourceManager.GetString("SettingsViewModel_InstallSelfUpdate_MailText", resourceCulture);
             }
@@ -511,7 +511,7 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Settingsviewmodel installupdate caption updateprocess.
         /// </summary>
-        internal static string SettingsViewModel_InstallUpdate_Caption_UpdateProcess {
+        public static string SettingsViewModel_InstallUpdate_Caption_UpdateProcess {
             get {
                 return ResourceManager.GetString("SettingsViewModel_InstallUpdate_Caption_UpdateProcess", resourceCulture);
             }
@@ -520,7 +520,7 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Settingsviewmodel installupdate heading updateprocessfailed.
         /// </summary>
-        internal static string SettingsViewModel_InstallUpdate_Heading_UpdateProcessFailed {
+        public static string SettingsViewModel_InstallUpdate_Heading_UpdateProcessFailed {
             get {
                 return ResourceManager.GetString("SettingsViewModel_InstallUpdate_Heading_UpdateProcessFailed", resourceCulture);
             }
@@ -529,7 +529,7 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Settingsviewmodel installupdate sendemailbuttondesc.
         /// </summary>
-        internal static string SettingsViewModel_InstallUpdate_SendEMailButtonDesc {
+        public static string SettingsViewModel_InstallUpdate_SendEMailButtonDesc {
             get {
                 return ResourceManager.GetString("SettingsViewModel_InstallUpdate_SendEMailButtonDesc", resourceCulture);
             }
@@ -538,7 +538,7 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Settingsviewmodel installupdate sendemailbuttontext.
         /// </summary>
-        internal static string SettingsViewModel_InstallUpdate_SendEMailButtonText {
+        public static string SettingsViewModel_InstallUpdate_SendEMailButtonText {
             get {
                 return ResourceManager.GetString("SettingsViewModel_InstallUpdate_SendEMailButtonText", resourceCulture);
             }
@@ -547,7 +547,7 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Settingsviewmodel installupdate sendmailtext.
         /// </summary>
-        internal static string SettingsViewModel_InstallUpdate_SendMailText {
+        public static string SettingsViewModel_InstallUpdate_SendMailText {
             get {
                 return ResourceManager.GetString("SettingsViewModel_InstallUpdate_SendMailText", resourceCulture);
             }
@@ -556,7 +556,7 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Settingsviewmodel installupdate text updateprocessfailed msifilenotfound: {0}.
         /// </summary>
-        internal static string SettingsViewModel_InstallUpdate_Text_UpdateProcessFailed_MsiFileNotFound {
+        public static string SettingsViewModel_InstallUpdate_Text_UpdateProcessFailed_MsiFileNotFound {
             get {
                 return ResourceManager.GetString("SettingsViewModel_InstallUpdate_Text_UpdateProcessFailed_MsiFileNotFound", resourceCulture);
             }
@@ -565,7 +565,7 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Settingsviewmodel installupdate text updateprocessfailed unexpectederror.
         /// </summary>
-        internal static string SettingsViewModel_InstallUpdate_Text_UpdateProcessFailed_UnexpectedError {
+        public static string SettingsViewModel_InstallUpdate_Text_UpdateProcessFailed_UnexpectedError {
             get {
                 return ResourceManager.GetString("SettingsViewModel_InstallUpdate_Text_UpdateProcessFailed_UnexpectedError", resourceCulture);
             }
@@ -574,34 +574,34 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Settingsviewmodel othersettings rebootdialog rebootbuttontext.
         /// </summary>
-        internal static string SettingsViewModel_OtherSettings_RebootDialog_RebootButtonText {
+        public static string SettingsViewModel_OtherSettings_RebootDialog_RebootButtonText {
             get {
                 return ResourceManager.GetString("SettingsViewModel_OtherSettings_RebootDialog_RebootButtonText", resourceCulture);
             }
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Startswithattribute isvalid texthastostartwith: {0}.
+        ///   Looks up a localized string similar to Der Text muss mit &quot;{0}&quot; beginnen..
         /// </summary>
-        internal static string StartsWithAttribute_IsValid_TextHasToStartWith {
+        public static string StartsWithAttribute_IsValid_TextHasToStartWith {
             get {
                 return ResourceManager.GetString("StartsWithAttribute_IsValid_TextHasToStartWith", resourceCulture);
             }
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Streamextensions copytoasync has to be readable.
+        ///   Looks up a localized string similar to Der Datenstrom muss lesbar sein..
         /// </summary>
-        internal static string StreamExtensions_CopyToAsync_Has_to_be_readable {
+        public static string StreamExtensions_CopyToAsync_Has_to_be_readable {
             get {
                 return ResourceManager.GetString("StreamExtensions_CopyToAsync_Has_to_be_readable", resourceCulture);
             }
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Streamextensions copytoasync has to be writable.
+        ///   Looks up a localized string similar to Der Datenstrom muss beschreibbar sein..
         /// </summary>
-        internal static string StreamExtensions_CopyToAsync_Has_to_be_writable {
+        public static string StreamExtensions_CopyToAsync_Has_to_be_writable {
             get {
                 return ResourceManager.GetString("StreamExtensions_CopyToAsync_Has_to_be_writable", resourceCulture);
             }
@@ -610,7 +610,7 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Taskbaricon tooltip noupdates.
         /// </summary>
-        internal static string TaskBarIcon_ToolTip_NoUpdates {
+        public static string TaskBarIcon_ToolTip_NoUpdates {
             get {
                 return ResourceManager.GetString("TaskBarIcon_ToolTip_NoUpdates", resourceCulture);
             }
@@ -619,7 +619,7 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Taskbaricon tooltip updatesavailable: {0}, {1}.
         /// </summary>
-        internal static string TaskBarIcon_ToolTip_UpdatesAvailable {
+        public static string TaskBarIcon_ToolTip_UpdatesAvailable {
             get {
                 return ResourceManager.GetString("TaskBarIcon_ToolTip_UpdatesAvailable", resourceCulture);
             }
@@ -628,7 +628,7 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Title autostart notset.
         /// </summary>
-        internal static string Title_AutoStart_NotSet {
+        public static string Title_AutoStart_NotSet {
             get {
                 return ResourceManager.GetString("Title_AutoStart_NotSet", resourceCulture);
             }
@@ -637,7 +637,7 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Title download fail.
         /// </summary>
-        internal static string Title_Download_Fail {
+        public static string Title_Download_Fail {
             get {
                 return ResourceManager.GetString("Title_Download_Fail", resourceCulture);
             }
@@ -646,7 +646,7 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Title installfail.
         /// </summary>
-        internal static string Title_InstallFail {
+        public static string Title_InstallFail {
             get {
                 return ResourceManager.GetString("Title_InstallFail", resourceCulture);
             }
@@ -655,7 +655,7 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Title installfail canceled.
         /// </summary>
-        internal static string Title_InstallFail_Canceled {
+        public static string Title_InstallFail_Canceled {
             get {
                 return ResourceManager.GetString("Title_InstallFail_Canceled", resourceCulture);
             }
@@ -664,7 +664,7 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Title installfailed.
         /// </summary>
-        internal static string Title_InstallFailed {
+        public static string Title_InstallFailed {
             get {
                 return ResourceManager.GetString("Title_InstallFailed", resourceCulture);
             }
@@ -673,25 +673,25 @@ namespace evdania.Hub.UI.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Title language.
         /// </summary>
-        internal static string Title_Language {
+        public static string Title_Language {
             get {
                 return ResourceManager.GetString("Title_Language", resourceCulture);
             }
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Validationrules intnotempty.
+        ///   Looks up a localized string similar to Bitte geben Sie eine Zahl ein..
         /// </summary>
-        internal static string ValidationRules_IntNotEmpty {
+        public static string ValidationRules_IntNotEmpty {
             get {
                 return ResourceManager.GetString("ValidationRules_IntNotEmpty", resourceCulture);
             }
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Validationrules stringnotempty.
+        ///   Looks up a localized string similar to Bitte geben Sie einen Text ein..
         /// </summary>
-        internal static string ValidationRules_StringNotEmpty {
+        public static string ValidationRules_StringNotEmpty {
             get {
                 return ResourceManager.GetString("ValidationRules_StringNotEmpty", resourceCulture);
             }

@@ -3,9 +3,9 @@ using System.Linq;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using Extran.Data.DataObjects.Helpers;
-using OBREREX.Common;
-using OBREREX.Common.ArcGisSystem;
-using OBREREX.Interfaces;
+using FOG.Interfaces;
+using FOG.Common;
+using FOG.Common.ArcGisSystem;
 using OBREREX.Project.DataTransfer;
 using OBREREX.Project.HystemExtran7.Catchment.Calculation;
 using OBREREX.Project.HystemExtran7.ConnectionLines;
@@ -20,14 +20,14 @@ namespace OBREREX.Project.HystemExtran7.DataTransferWizard.AssignmentModel
 	internal class ConnectionPointSynchronizerWithNewPipes
 	{
 		protected HashSet<string> m_connectionPoints;
-		private IObrerexElement m_connectionPointElement;
+		private IFogElement m_connectionPointElement;
 
-		public ConnectionPointSynchronizerWithNewPipes( IObrerexStructure structure )
+		public ConnectionPointSynchronizerWithNewPipes( IFogStructure structure )
 		{
 			Structure = structure;
 		}
 
-		private IObrerexStructure Structure { get; set; }
+		private IFogStructure Structure { get; set; }
 		public Dictionary<string, He7CalculatedRunoffSummary> AreaStatisticsForPipes { get; set; }
 
 		public void SynchronizeConnectionPoints( IEnumerable<ImportPipeInfo> pipesToCreateOrUpdate,
@@ -62,9 +62,9 @@ namespace OBREREX.Project.HystemExtran7.DataTransferWizard.AssignmentModel
 		{
 			m_connectionPoints = new HashSet<string>();
 
-			var queryFilter = GdbUtils.CreateQueryFilter( ObrerexQueryConstructor.MakeFieldsList( m_connectionPointElement,
+			var queryFilter = GdbUtils.CreateQueryFilter( FogQueryConstructor.MakeFieldsList( m_connectionPointElement,
 				true, false, new[] { m_connectionPointElement.Fields.IDFieldName } ), string.Empty );
-			using ( var cursor = OBREREXCursor.MakeSearchCursor(
+			using ( var cursor = FOGCursor.MakeSearchCursor(
 				m_connectionPointElement.ESRITable, queryFilter, true ) )
 			{
 				var idIndex = m_connectionPointElement.Fields.IDField.ESRIIndex;
@@ -85,7 +85,7 @@ namespace OBREREX.Project.HystemExtran7.DataTransferWizard.AssignmentModel
 		/// The line runs from pipe start to pipe end in the pipe's spatial reference and is then
 		/// projected into the connection point's reference.
 		/// </summary>
-		private IPolyline CreateConnectionPointLine( ImportPipeInfo pipe, IObrerexElement pipeElement )
+		private IPolyline CreateConnectionPointLine( ImportPipeInfo pipe, IFogElement pipeElement )
 		{
 			var connectionPointLine = GeometryUtils
 				.CreatePolyline( new[]
@@ -112,11 +112,11 @@ namespace OBREREX.Project.HystemExtran7.DataTransferWizard.AssignmentModel
 			}
 
 			var connectFilter = GdbUtils.CreateQueryFilter( string.Empty,
-				ObrerexQueryConstructor.IdFieldInList( m_connectionPointElement.Fields.IDField.ESRIName,
+				FogQueryConstructor.IdFieldInList( m_connectionPointElement.Fields.IDField.ESRIName,
 					pipeDictionary.Values.Select( pipe => pipe.ID ) ) );
 
 			var orphans = new HashSet<string>();
-			using ( var cursor = OBREREXCursor.MakeUpdateCursor(
+			using ( var cursor = FOGCursor.MakeUpdateCursor(
 				m_connectionPointElement.ESRIFeatureClass, connectFilter ) )
 			{
 				foreach ( var feature in cursor.Features )
@@ -155,13 +155,13 @@ namespace OBREREX.Project.HystemExtran7.DataTransferWizard.AssignmentModel
 				foreach ( var relationship in m_connectionPointElement.Fields.IDField
 					.DestinationRelationships )
 				{
-					var destination = (IObrerexElement) relationship.DestinationElement;
+					var destination = (IFogElement) relationship.DestinationElement;
 
-					var destinationWhereClause = ObrerexQueryConstructor.IdFieldInList( destination,
+					var destinationWhereClause = FogQueryConstructor.IdFieldInList( destination,
 						relationship.DestinationFieldName, orphans );
 					var destinationFilter = GdbUtils.CreateQueryFilter( string.Empty, destinationWhereClause );
 
-					using ( var cursor = OBREREXCursor.MakeUpdateCursor(
+					using ( var cursor = FOGCursor.MakeUpdateCursor(
 						destination.ESRIFeatureClass, destinationFilter ) )
 					{
 						foreach ( var row in cursor.Rows )
@@ -195,7 +195,7 @@ namespace OBREREX.Project.HystemExtran7.DataTransferWizard.AssignmentModel
 				return;
 			}
 
-			using ( var cursor = OBREREXCursor.MakeInsertCursor(
+			using ( var cursor = FOGCursor.MakeInsertCursor(
 				connectionPointElement.ESRIFeatureClass ) )
 			{
 				foreach ( var pipe in newPipes )

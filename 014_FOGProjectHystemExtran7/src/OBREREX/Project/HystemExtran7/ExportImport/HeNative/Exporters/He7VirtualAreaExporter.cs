@@ -5,9 +5,9 @@ using System.Collections.Generic;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 
-using OBREREX.Common;
-using OBREREX.Common.ArcGisSystem;
-using OBREREX.Interfaces;
+using FOG.Interfaces;
+using FOG.Common;
+using FOG.Common.ArcGisSystem;
 using OBREREX.Project.HystemExtran7.ExportImport.HeNative.Exporters.Auxiliary;
 using OBREREX.Project.HystemExtran7.Utils;
 using Evdania.Extran.Data.DataObjects;
@@ -30,7 +30,7 @@ namespace OBREREX.Project.HystemExtran7.ExportImport.HeNative.Exporters
         /// Initializes a new instance of the <see cref="He7VirtualAreaExporter"/> class.
         /// </summary>
         /// <param name="project">The project.</param>
-        public He7VirtualAreaExporter(IObrerexProject project)
+        public He7VirtualAreaExporter(IFogProject project)
             : base(project)
         {
             ExportedElement = Structure["VirtualArea"];
@@ -78,13 +78,13 @@ namespace OBREREX.Project.HystemExtran7.ExportImport.HeNative.Exporters
         /// <summary>
         /// Gets the flaechentyp by runoff parameter dictionary.
         /// </summary>
-        private Dictionary<string, EFlaechentyp> GetFlaechentypByRunoffParameterDictionary(IObrerexStructure structure)
+        private Dictionary<string, EFlaechentyp> GetFlaechentypByRunoffParameterDictionary(IFogStructure structure)
         {
             var dictionary = new Dictionary<string, EFlaechentyp>();
 
             var runoffParametersElement = structure["RunoffParameters"];
 
-            using (var cursor = OBREREXCursor.MakeSearchCursor(runoffParametersElement, null, true))
+            using (var cursor = FOGCursor.MakeSearchCursor(runoffParametersElement, null, true))
             {
                 foreach (var row in cursor.Rows)
                 {
