@@ -127,5 +127,33 @@ namespace FOG.Tests.ViewerCore
             Assert.False(HelperClass.CheckDiagramPassend(doc.DocumentElement, 2, extran));
             Assert.False(HelperClass.CheckDiagramPassend(doc.DocumentElement, 1, new ViewModus("MESSDATEN", null)));
         }
+
+        [Fact]
+        public void View_definition_is_read_with_its_includes_archive_tables_and_units()
+        {
+            var db = OpenDatabase();
+            File.WriteAllText(Path.Combine(dir, "EXTRAN.view.config.xml"), @"<Viewdefinition>
+  <Archiv><Input>SELECT NAME FROM GANGLINIE WHERE NAME = 'S2'</Input></Archiv>
+  <UnitReference Name=""Q"" Select=""SELECT NAME FROM GANGLINIE WHERE WERT = 9"" />
+  <UnitReference Name=""H"">m</UnitReference>
+  <Include Embedded=""false"">Knoten.xml</Include>
+</Viewdefinition>");
+            File.WriteAllText(Path.Combine(dir, "Knoten.xml"), "<Viewdefinition><Tabelle Name=\"GANGLINIE\" Objekttyp=\"Knoten\" /></Viewdefinition>");
+            ConfigFile.PathConfigfiles = dir;
+            try
+            {
+                var modus = ConfigFile.ReadConfig(db.DB, new ViewModus("EXTRAN", null), "EXTRAN");
+
+                Assert.Equal(new[] { "S2" }, modus.ArchivInput);
+                Assert.Equal("S2", modus.GetUnitReference("Q").Text);
+                Assert.Equal("m", modus.GetUnitReference("H").Text);
+                Assert.NotNull(modus.Config.SelectSingleNode("/Viewdefinition/Tabelle[@Name='GANGLINIE']"));
+                Assert.Null(ConfigFile.ReadConfig(db.DB, new ViewModus("KOSIM", null), "KOSIM"));
+            }
+            finally
+            {
+                ConfigFile.PathConfigfiles = string.Empty;
+            }
+        }
     }
 }
