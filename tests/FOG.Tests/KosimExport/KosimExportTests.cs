@@ -195,5 +195,47 @@ namespace FOG.Tests.KosimExport
             Assert.Equal((string)aussen.Element("id"), (string)teil.Element("IDGebiet"));
             Assert.Equal((string)Row(doc, "ParametersatzAbflussNatuerlich", "APN_70_2").Element("id"), (string)teil.Element("IDParametersatzAbfluss"));
         }
+
+        [Fact]
+        public void Export_dialog_offers_load_categories_only_for_the_newest_program_version()
+        {
+            Exception error = null;
+            var thread = new System.Threading.Thread(() =>
+            {
+                try
+                {
+                    using (var form = new FrmExportKOSIMkdtx())
+                    {
+                        form.Show();
+                        System.Windows.Forms.Application.DoEvents();
+                        T Field<T>(string name) => (T)typeof(FrmExportKOSIMkdtx).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                        var combo = Field<System.Windows.Forms.ComboBox>("cmbKosimVersion");
+                        var check = Field<System.Windows.Forms.CheckBox>("chkExportBelastngskateg");
+
+                        // The last version is the default.
+                        Assert.Equal(Evdania.Basestructures.EKosimVersion.KOSIM77, form.VersionKosim);
+                        check.Checked = true;
+                        Assert.True(form.ExportBelastungskategorien);
+
+                        combo.SelectedIndex = 0;
+                        Assert.Equal(Evdania.Basestructures.EKosimVersion.KOSIM75, form.VersionKosim);
+                        Assert.False(check.Enabled);
+                        Assert.False(form.ExportBelastungskategorien);
+                        form.Close();
+                    }
+                }
+                catch (Exception e)
+                {
+                    error = e;
+                }
+            });
+            thread.SetApartmentState(System.Threading.ApartmentState.STA);
+            thread.Start();
+            thread.Join();
+            if (error != null)
+            {
+                throw new Exception(error.ToString(), error);
+            }
+        }
     }
 }
