@@ -21,12 +21,6 @@ namespace FOG.Tests.Flooding2D
             protected override string ExeName => "/bin/sh";
 
             public string CommandLine => Arguments;
-
-            /// <summary>Leaves the child without an exit report, so the test can end it.</summary>
-            public void IgnoreExit()
-            {
-                process.Exited -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), this, "ProcessExited");
-            }
         }
 
         private static void Send(NamedPipeClient client, ProcessMessage message)
@@ -49,7 +43,6 @@ namespace FOG.Tests.Flooding2D
             starter.GisData += e => { gis = e; done.Set(); };
 
             Assert.True(starter.Start(false));
-            starter.IgnoreExit();
             try
             {
                 Assert.True(starter.IsRunning);
@@ -98,7 +91,6 @@ namespace FOG.Tests.Flooding2D
             starter.Finished += e => { finished.Add(e); if (finished.Count == 2) done.Set(); };
 
             starter.Start(false);
-            starter.IgnoreExit();
             try
             {
                 var client = new NamedPipeClient(starter.Id.ToString());
