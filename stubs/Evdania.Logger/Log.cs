@@ -1,31 +1,47 @@
 // Stands in for the maker's library Evdania.Logger (class Evdania.Logger.Log).
 using System;
-using System.Globalization;
-using System.IO;
 
 namespace Evdania.Logger
 {
     /// <summary>
-    /// Appends messages and exceptions with a time stamp to the log file (EvdaniaLogger.log in the
-    /// temp folder unless LogFile is set).
+    /// Short form of the program's log (Logger.Log): messages at info level, exceptions at error
+    /// level with their stack.
     /// </summary>
     public static class Log
     {
-        private static readonly object _lock = new object();
-
-        public static string LogFile { get; set; } = Path.Combine(Path.GetTempPath(), "EvdaniaLogger.log");
-
         public static void Message(string message)
         {
-            lock (_lock)
-            {
-                File.AppendAllText(LogFile, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + " " + message + Environment.NewLine);
-            }
+            Logger.Log.Info(message);
         }
 
         public static void Message(Exception ex)
         {
-            Message(ex.GetType().Name + ": " + ex.Message + Environment.NewLine + ex.StackTrace);
+            Logger.Log.Error(ex.Message, ex);
+        }
+
+        public static void Error(string message)
+        {
+            Logger.Log.Error(message);
+        }
+
+        public static void Warn(string message)
+        {
+            Logger.Log.Warn(message);
+        }
+
+        public static void Info(string message)
+        {
+            Logger.Log.Info(message);
+        }
+
+        public static void Debug(string message)
+        {
+            Logger.Log.Debug(message);
+        }
+
+        public static void Fatal(string message)
+        {
+            Logger.Log.Fatal(message);
         }
     }
 }
