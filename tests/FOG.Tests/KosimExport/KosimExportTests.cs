@@ -237,5 +237,50 @@ namespace FOG.Tests.KosimExport
                 throw new Exception(error.ToString(), error);
             }
         }
+
+        [Fact]
+        public void Throttle_values_of_a_long_term_series_come_from_the_relief_outflow_or_the_largest_edge_flow()
+        {
+            var data = new DataSet("Ergebnis");
+            data.Tables.Add("PROGINFO").Columns.Add("PROGRAMM", typeof(string));
+            data.Tables["PROGINFO"].Rows.Add("LZ-HE-SERIE");
+            data.Tables.Add("LANGZEITPARAMETERSATZ").Columns.Add("JAHREREGENREIHE", typeof(int));
+            data.Tables["LANGZEITPARAMETERSATZ"].Rows.Add(10);
+            var lz = data.Tables.Add("LZBILANZBAUWERK");
+            lz.Columns.Add("BAUWERK", typeof(string));
+            lz.Columns.Add("DROSSELABFLUSSENTLASTUNG", typeof(double));
+            lz.Columns.Add("DROSSELABFLUSSENTLASTUNGSTART", typeof(double));
+            lz.Columns.Add("RechnerischeEntleerdauer", typeof(double));
+            lz.Rows.Add("RUE1", 0.0456, 0.0, 1.0);
+            lz.Rows.Add("RUE2", 0.0, 0.0, 1.0);
+            var kante = data.Tables.Add("BAUWERKKANTE");
+            kante.Columns.Add("BAUWERK", typeof(string));
+            kante.Columns.Add("KANTE", typeof(string));
+            kante.Columns.Add("KATEGORIE", typeof(int));
+            kante.Rows.Add("RUE1", "K1", 2);
+            kante.Rows.Add("RUE2", "K2", 2);
+            kante.Rows.Add("RUE2", "K3", 1);
+            var lau = data.Tables.Add("LAU_MAX_EL");
+            lau.Columns.Add("KANTE", typeof(string));
+            lau.Columns.Add("DURCHFLUSS", typeof(double));
+            lau.Rows.Add("K1", 0.5);
+            lau.Rows.Add("K2", 0.012);
+            lau.Rows.Add("K3", 9.0);
+            string idbr = Path.Combine(dir, "lz.idbr");
+            data.WriteXml(idbr, XmlWriteMode.WriteSchema);
+            var system = new ExtranSystem();
+            Bauwerk(system, "RUE1", EMWBauwerkArtDWAA166.Regenueberlauf, 0, 0, 0);
+            Bauwerk(system, "RUE2", EMWBauwerkArtDWAA166.Regenueberlauf, 0, 10, 0);
+            string kdtx = Path.Combine(dir, "lz.kdtx");
+
+            var export = new Export(system, kdtx, idbr);
+            typeof(Export).GetMethod("WriteProjektInt", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(export, new object[] { null, null });
+
+            Assert.Equal(0, Export.ErrorCount);
+            var doc = XDocument.Load(kdtx);
+            // 0.0456 * 1000 = 45.6; without a relief outflow the edge of category 2 gives 0.012 * 1000.
+            Assert.Equal("45.6", (string)Row(doc, "Mischwasserbauwerk", "RUE1").Element("DrosselleistungKonstant"));
+            Assert.Equal("12", (string)Row(doc, "Mischwasserbauwerk", "RUE2").Element("DrosselleistungKonstant"));
+        }
     }
 }
