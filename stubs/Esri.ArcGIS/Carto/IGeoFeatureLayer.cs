@@ -3,7 +3,7 @@ using ESRI.ArcGIS.Geodatabase;
 
 namespace ESRI.ArcGIS.Carto
 {
-    public interface IGeoFeatureLayer : IFeatureLayer
+    public interface IGeoFeatureLayer : IFeatureLayer, IFeatureLayerDefinition2
     {
         IFeatureRenderer Renderer { get; set; }
         IFeatureClass DisplayFeatureClass { get; }

@@ -9,7 +9,7 @@ namespace ESRI.ArcGIS.Carto
         string Expression { get; set; }
         bool IsExpressionSimple { get; set; }
         IAnnotationExpressionEngine ExpressionParser { get; set; }
-        object BasicOverposterLayerProperties { get; set; }
+        IBasicOverposterLayerProperties BasicOverposterLayerProperties { get; set; }
         object OverposterLayerProperties { get; set; }
     }
 }

@@ -3,5 +3,8 @@ namespace ESRI.ArcGIS.Carto
 {
     public interface ILegend
     {
+        string Title { get; set; }
+        int ItemCount { get; }
+        void Refresh();
     }
 }

@@ -10,7 +10,7 @@ namespace ESRI.ArcGIS.Carto
         public string Expression { get; set; } = string.Empty;
         public bool IsExpressionSimple { get; set; } = true;
         public IAnnotationExpressionEngine ExpressionParser { get; set; } = new AnnotationVBScriptEngineClass();
-        public object BasicOverposterLayerProperties { get; set; }
+        public IBasicOverposterLayerProperties BasicOverposterLayerProperties { get; set; } = new BasicOverposterLayerPropertiesClass();
         public object OverposterLayerProperties { get; set; }
         public string WhereClause { get; set; } = string.Empty;
         public string Class { get; set; } = "Default";

@@ -18,7 +18,9 @@ namespace ESRI.ArcGIS.Geodatabase
 
         public double get_GridSize(int Index) => m_gridSizes.TryGetValue(Index, out var size) ? size : 0;
 
-        public void set_GridSize(int Index, double size)
+        public ESRI.ArcGIS.esriSystem.IndexedProperty<int, double> GridSize => new ESRI.ArcGIS.esriSystem.IndexedProperty<int, double>(get_GridSize, set_GridSize);
+
+    public void set_GridSize(int Index, double size)
         {
             m_gridSizes[Index] = size;
         }

@@ -3,5 +3,8 @@ namespace ESRI.ArcGIS.Geodatabase
 {
     public interface IDataElement
     {
+        string Name { get; set; }
+        string CatalogPath { get; set; }
+        string Type { get; }
     }
 }

@@ -3,5 +3,7 @@ namespace ESRI.ArcGIS.Geodatabase
 {
     public interface IEnumNameMapping
     {
+        INameMapping Next();
+        void Reset();
     }
 }

@@ -3,5 +3,8 @@ namespace ESRI.ArcGIS.Geodatabase
 {
     public interface IFeatureClassContainer
     {
+        int ClassCount { get; }
+        IFeatureClass get_Class(int Index);
+        IFeatureClass get_ClassByName(string Name);
     }
 }

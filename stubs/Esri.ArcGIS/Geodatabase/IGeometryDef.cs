@@ -10,6 +10,7 @@ namespace ESRI.ArcGIS.Geodatabase
         bool HasM { get; }
         int GridCount { get; }
         double get_GridSize(int Index);
+        ESRI.ArcGIS.esriSystem.IndexedProperty<int, double> GridSize { get; }
         ISpatialReference SpatialReference { get; }
         int AvgNumPoints { get; }
     }

@@ -5,6 +5,7 @@ namespace ESRI.ArcGIS.Geodatabase
     {
         int IndexCount { get; }
         IIndex get_Index(int Index);
+        ESRI.ArcGIS.esriSystem.IndexedProperty<int, IIndex> Index { get; }
         void FindIndex(string Name, out int Index);
         IEnumIndex FindIndexesByFieldName(string fieldName);
     }

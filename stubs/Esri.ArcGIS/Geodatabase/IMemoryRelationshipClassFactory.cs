@@ -3,5 +3,6 @@ namespace ESRI.ArcGIS.Geodatabase
 {
     public interface IMemoryRelationshipClassFactory
     {
+        IRelationshipClass Open(string Name, IObjectClass OriginClass, string OriginPrimaryKey, IObjectClass DestinationClass, string OriginForeignKey, string ForwardPathLabel, string BackwardPathLabel, esriRelCardinality Cardinality);
     }
 }

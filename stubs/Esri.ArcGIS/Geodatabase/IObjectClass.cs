@@ -6,5 +6,6 @@ namespace ESRI.ArcGIS.Geodatabase
         int ObjectClassID { get; }
         string AliasName { get; }
         IEnumRelationshipClass get_RelationshipClasses(esriRelRole role);
+        ESRI.ArcGIS.esriSystem.IndexedProperty<esriRelRole, IEnumRelationshipClass> RelationshipClasses { get; }
     }
 }

@@ -5,5 +5,6 @@ namespace ESRI.ArcGIS.Geodatabase
     {
         int Count { get; }
         object Item(int Index);
+        IEnumRasterBand Bands { get; }
     }
 }

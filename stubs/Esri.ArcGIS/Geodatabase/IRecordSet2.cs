@@ -1,7 +1,7 @@
 // Stands in for the ArcObjects library ESRI.ArcGIS.Geodatabase (IRecordSet2).
 namespace ESRI.ArcGIS.Geodatabase
 {
-    public interface IRecordSet2
+    public interface IRecordSet2 : IRecordSet
     {
     }
 }

@@ -3,5 +3,6 @@ namespace ESRI.ArcGIS.Geodatabase
 {
     public interface IRecordSetInit
     {
+        void SetSourceTable(ITable Table, IQueryFilter QueryFilter);
     }
 }

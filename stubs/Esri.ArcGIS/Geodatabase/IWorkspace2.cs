@@ -6,5 +6,6 @@ namespace ESRI.ArcGIS.Geodatabase
     public interface IWorkspace2 : IWorkspace
     {
         bool get_NameExists(esriDatasetType Type, string Name);
+        IndexedProperty<esriDatasetType, string, bool> NameExists { get; }
     }
 }

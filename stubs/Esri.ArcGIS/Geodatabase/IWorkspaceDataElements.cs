@@ -3,5 +3,6 @@ namespace ESRI.ArcGIS.Geodatabase
 {
     public interface IWorkspaceDataElements
     {
+        IDataElement GetDatasetDataElement(IDatasetName datasetName, IDEBrowseOptions BrowseOptions);
     }
 }

@@ -5,6 +5,7 @@ namespace ESRI.ArcGIS.Geodatabase
     {
         IEnumDomain Domains { get; }
         IDomain get_DomainByName(string domainName);
+        ESRI.ArcGIS.esriSystem.IndexedProperty<string, IDomain> DomainByName { get; }
         int AddDomain(IDomain Domain);
         void DeleteDomain(string domainName);
     }

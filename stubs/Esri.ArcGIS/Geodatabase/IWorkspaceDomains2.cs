@@ -5,7 +5,6 @@ namespace ESRI.ArcGIS.Geodatabase
 {
     public interface IWorkspaceDomains2 : IWorkspaceDomains
     {
-        IndexedProperty<string, IDomain> DomainByName { get; }
-        void AlterDomain(IDomain Domain);
+            void AlterDomain(IDomain Domain);
     }
 }

@@ -14,6 +14,8 @@ namespace ESRI.ArcGIS.Geodatabase
 
         public IIndex get_Index(int Index) => Items[Index];
 
+    public ESRI.ArcGIS.esriSystem.IndexedProperty<int, IIndex> Index => new ESRI.ArcGIS.esriSystem.IndexedProperty<int, IIndex>(get_Index);
+
         public void FindIndex(string Name, out int Index)
         {
             Index = Items.FindIndex(i => string.Equals(i.Name, Name, StringComparison.OrdinalIgnoreCase));

@@ -1,4 +1,6 @@
 // Stands in for the ArcObjects library ESRI.ArcGIS.Geodatabase (MemoryFeatureDataset).
+using System.Linq;
+
 namespace ESRI.ArcGIS.Geodatabase
 {
     /// <summary>A named group of feature classes in a workspace.</summary>
@@ -12,5 +14,7 @@ namespace ESRI.ArcGIS.Geodatabase
 
         public MemoryWorkspace Workspace { get; }
         public string Name { get; }
+
+        public IEnumDataset Subsets => new EnumDatasetClass(Workspace.Tables.Where(t => t.FeatureDatasetName == Name).Cast<IDataset>().ToList());
     }
 }

@@ -171,6 +171,31 @@ namespace ESRI.ArcGIS.Geodatabase
 
         public object Item(int Index) => this;
 
+    public IEnumRasterBand Bands => new SingleBand(this);
+
+    private sealed class SingleBand : IEnumRasterBand
+    {
+        private readonly object m_band;
+        private bool m_done;
+
+        public SingleBand(object band)
+        {
+            m_band = band;
+        }
+
+        public object Next()
+        {
+            if (m_done) return null;
+            m_done = true;
+            return m_band;
+        }
+
+        public void Reset()
+        {
+            m_done = false;
+        }
+    }
+
         #endregion
 
         #region IRasterDataset, IDataset

@@ -42,6 +42,7 @@ namespace ESRI.ArcGIS.Geodatabase
 
         internal MemoryWorkspace MemoryWorkspace { get; private set; }
         internal bool Changed { get; set; }
+    internal string FeatureDatasetName { get; set; }
 
         private int FindOidField()
         {
@@ -66,6 +67,8 @@ namespace ESRI.ArcGIS.Geodatabase
         public int FindField(string Name) => m_fields.FindField(Name);
 
         public IEnumRelationshipClass get_RelationshipClasses(esriRelRole role) => new EnumRelationshipClassClass();
+
+    public IndexedProperty<esriRelRole, IEnumRelationshipClass> RelationshipClasses => new IndexedProperty<esriRelRole, IEnumRelationshipClass>(get_RelationshipClasses);
 
         public void AddField(IField Field)
         {

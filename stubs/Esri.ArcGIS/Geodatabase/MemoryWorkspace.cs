@@ -13,7 +13,7 @@ namespace ESRI.ArcGIS.Geodatabase
     /// kept by path for the life of the process, so a workspace created or opened once is found
     /// again under its path.
     /// </summary>
-    public class MemoryWorkspace : IWorkspace2, IFeatureWorkspace, IWorkspaceEdit, IWorkspaceDomains2, IDataset, ISQLSyntax
+    public class MemoryWorkspace : IWorkspace2, IFeatureWorkspace, IWorkspaceEdit, IWorkspaceDomains2, IDataset, ISQLSyntax, IWorkspaceDataElements, IFeatureClassContainer
     {
         private static readonly Dictionary<string, MemoryWorkspace> s_byPath = new Dictionary<string, MemoryWorkspace>(StringComparer.OrdinalIgnoreCase);
 
@@ -94,7 +94,9 @@ namespace ESRI.ArcGIS.Geodatabase
                 || Type == esriDatasetType.esriDTFeatureDataset && m_featureDatasets.Contains(Name, StringComparer.OrdinalIgnoreCase);
         }
 
-        public bool Exists() => true;
+        public IndexedProperty<esriDatasetType, string, bool> NameExists => new IndexedProperty<esriDatasetType, string, bool>(get_NameExists);
+
+    public bool Exists() => true;
 
         public bool IsDirectory() => Type == esriWorkspaceType.esriFileSystemWorkspace;
 
@@ -374,6 +376,17 @@ namespace ESRI.ArcGIS.Geodatabase
 
         #endregion
 
-        public override string ToString() => PathName;
+        public IDataElement GetDatasetDataElement(IDatasetName datasetName, IDEBrowseOptions BrowseOptions)
+    {
+        return new DataElementClass(OpenTable(datasetName.Name));
+    }
+
+    public int ClassCount => Tables.OfType<IFeatureClass>().Count();
+
+    public IFeatureClass get_Class(int Index) => Tables.OfType<IFeatureClass>().ElementAt(Index);
+
+    public IFeatureClass get_ClassByName(string Name) => FindTable(Name) as IFeatureClass;
+
+    public override string ToString() => PathName;
     }
 }

@@ -3,6 +3,9 @@ namespace ESRI.ArcGIS.Geodatabase
 {
     public enum esriDEExpandType
     {
+        esriDEExpandNone = 0,
         esriDEExpandTypeNone = 0,
+        esriDEExpandChildren = 1,
+        esriDEExpandDescendants = 2,
     }
 }

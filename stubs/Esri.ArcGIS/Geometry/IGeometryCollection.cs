@@ -6,6 +6,7 @@ namespace ESRI.ArcGIS.Geometry
     public interface IGeometryCollection
     {
         int GeometryCount { get; }
+        ISpatialReference SpatialReference { get; set; }
         IGeometry get_Geometry(int index);
         IndexedProperty<int, IGeometry> Geometry { get; }
         void AddGeometry(IGeometry inGeometry, ref object before, ref object after);

@@ -4,6 +4,7 @@ namespace ESRI.ArcGIS.Geometry
     public interface IPolycurve : ICurve
     {
         void Densify(double maxSegmentLength, double maxDeviation);
+        void Simplify();
         void Generalize(double maxAllowableOffset);
         void Smooth(double maxAllowableOffset);
         void SplitAtPoint(IPoint splitPoint, bool projectOnto, bool createPart, out bool SplitHappened, out int newPartIndex, out int newSegmentIndex);

@@ -4,6 +4,7 @@ namespace ESRI.ArcGIS.Geometry
     public interface ISpatialReferenceResolution
     {
         double get_XYResolution(bool bStandardUnits);
+        ESRI.ArcGIS.esriSystem.IndexedProperty<bool, double> XYResolution { get; }
         void set_XYResolution(bool bStandardUnits, double XYResolution);
         void SetDefaultXYResolution();
         void ConstructFromHorizon();

@@ -89,6 +89,8 @@ namespace ESRI.ArcGIS.Geometry
 
         public double get_XYResolution(bool bStandardUnits) => m_resolution;
 
+    public ESRI.ArcGIS.esriSystem.IndexedProperty<bool, double> XYResolution => new ESRI.ArcGIS.esriSystem.IndexedProperty<bool, double>(get_XYResolution, set_XYResolution);
+
         public void set_XYResolution(bool bStandardUnits, double XYResolution)
         {
             m_resolution = XYResolution;

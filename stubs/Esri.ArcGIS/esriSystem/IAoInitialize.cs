@@ -3,5 +3,9 @@ namespace ESRI.ArcGIS.esriSystem
 {
     public interface IAoInitialize
     {
+        esriLicenseStatus Initialize(esriLicenseProductCode ProductCode);
+        esriLicenseStatus IsProductCodeAvailable(esriLicenseProductCode ProductCode);
+        esriLicenseProductCode InitializedProduct();
+        void Shutdown();
     }
 }

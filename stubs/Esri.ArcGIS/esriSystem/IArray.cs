@@ -3,5 +3,11 @@ namespace ESRI.ArcGIS.esriSystem
 {
     public interface IArray
     {
+        int Count { get; }
+        void Add(object unk);
+        object get_Element(int Index);
+        void Insert(int Index, object unk);
+        void Remove(int Index);
+        void RemoveAll();
     }
 }

@@ -3,5 +3,7 @@ namespace ESRI.ArcGIS.esriSystem
 {
     public interface IEnumName
     {
+        IName Next();
+        void Reset();
     }
 }

@@ -3,5 +3,7 @@ namespace ESRI.ArcGIS.esriSystem
 {
     public interface IEnumNameEdit
     {
+        void Add(IName Name);
+        void Remove(IName Name);
     }
 }

@@ -3,5 +3,7 @@ namespace ESRI.ArcGIS.esriSystem
 {
     public interface IMemoryBlobStreamVariant
     {
+        void ExportToVariant(out object Value);
+        void ImportFromVariant(object Value);
     }
 }

@@ -3,5 +3,12 @@ namespace ESRI.ArcGIS.esriSystem
 {
     public interface ISet
     {
+        int Count { get; }
+        void Add(object unk);
+        bool Find(object unk);
+        object Next();
+        void Remove(object unk);
+        void RemoveAll();
+        void Reset();
     }
 }

@@ -3,5 +3,7 @@ namespace ESRI.ArcGIS.esriSystem
 {
     public interface IXMLSerializer
     {
+        string SaveToString(object obj, object Namespaces, IPropertySet Properties);
+        object LoadFromString(string fromString, object Namespaces, IPropertySet Properties);
     }
 }

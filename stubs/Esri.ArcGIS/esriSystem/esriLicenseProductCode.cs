@@ -3,6 +3,9 @@ namespace ESRI.ArcGIS.esriSystem
 {
     public enum esriLicenseProductCode
     {
-        esriLicenseProductCodeBasic = 0,
+        esriLicenseProductCodeEngine = 10,
+        esriLicenseProductCodeBasic = 40,
+        esriLicenseProductCodeStandard = 50,
+        esriLicenseProductCodeAdvanced = 60,
     }
 }
