@@ -8,6 +8,7 @@ namespace ESRI.ArcGIS.Carto
     public interface IMap
     {
         string Name { get; set; }
+        IAnnotateMap AnnotationEngine { get; set; }
         int LayerCount { get; }
         ILayer get_Layer(int Index);
         IEnumLayer get_Layers(UID uid, bool recursive);

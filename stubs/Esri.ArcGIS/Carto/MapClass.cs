@@ -24,6 +24,8 @@ namespace ESRI.ArcGIS.Carto
 
         public string Name { get; set; } = "Layers";
 
+    public IAnnotateMap AnnotationEngine { get; set; } = new AnnotateMapClass();
+
         /// <summary>Raised when the view wants to be drawn again.</summary>
         public event EventHandler Refreshed;
 

@@ -1,7 +1,0 @@
-// Stands in for the ArcObjects library ESRI.ArcGIS.esriSystem (IProgressDialogFactory).
-namespace ESRI.ArcGIS.esriSystem
-{
-    public interface IProgressDialogFactory
-    {
-    }
-}
