@@ -2,13 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ESRI.ArcGIS.Geodatabase;
-using OBREREX.Common;
-using OBREREX.Common.ArcGisSystem;
+using FOG.Common;
+using FOG.Common.ArcGisSystem;
 using OBREREX.Database.ArcGISDB;
-using OBREREX.Interfaces;
+using FOG.Interfaces;
 using OBREREX.Project.ExportImport;
 using FOG.Project.HystemExtran7.Properties;
-using OBREREX.Common.UI;
+using FOG.Common.UI;
 
 
 namespace OBREREX.Project.HystemExtran7.OBREREX2DTools.Export
@@ -20,7 +20,7 @@ namespace OBREREX.Project.HystemExtran7.OBREREX2DTools.Export
   class PreExportValidator
   {
     
-    public PreExportValidator(IObrerexStructure structure)
+    public PreExportValidator(IFogStructure structure)
     {
       m_structure = structure;
       m_appContext = new ApplicationContext(m_structure.Application);
@@ -38,15 +38,15 @@ namespace OBREREX.Project.HystemExtran7.OBREREX2DTools.Export
       m_errors   = new ObrerexSimpleMessages();
       m_warnings = new ObrerexSimpleMessages();
 
-      IObrerexElement elemManholes = m_structure["Manhole"];
-      string fields = ObrerexQueryConstructor.MakeFieldsList(elemManholes, true, 
+      IFogElement elemManholes = m_structure["Manhole"];
+      string fields = FogQueryConstructor.MakeFieldsList(elemManholes, true, 
         false, "ManholeID", "Coupling2D");
-      string filterText = ObrerexQueryConstructor.FieldIsTrue(elemManholes, 
+      string filterText = FogQueryConstructor.FieldIsTrue(elemManholes, 
         "Coupling2D");
       var manholeIDs = GetAllValues(elemManholes, "ManholeID",
         GdbUtils.CreateQueryFilter(fields, filterText));
 
-      IObrerexElement elemInlets = m_structure["Inlets"];
+      IFogElement elemInlets = m_structure["Inlets"];
       // Called only for the blank, duplicate and space checks that GetAllValues reports on the ID
       // field; the map itself is not needed.
       var inletIDs = GetAllValues(elemInlets); inletIDs.Clear();
@@ -75,10 +75,10 @@ namespace OBREREX.Project.HystemExtran7.OBREREX2DTools.Export
       // Reading the 2D buildings by their ID field also reports blank, duplicate or
       // space-containing IDs there.
       var elem2DIDs  = GetAllValues(element2D);
-      IObrerexElement elemBuilding = m_structure["Building"];
-      fields     = ObrerexQueryConstructor.MakeFieldsList(elemBuilding, true,
+      IFogElement elemBuilding = m_structure["Building"];
+      fields     = FogQueryConstructor.MakeFieldsList(elemBuilding, true,
         false, "Name", "RunoffGeneration2D", "Runoff2DToBuilding");
-      filterText = ObrerexQueryConstructor.FieldIsTrue(elemBuilding,
+      filterText = FogQueryConstructor.FieldIsTrue(elemBuilding,
         "RunoffGeneration2D");
       // Only buildings with 2D runoff generation are checked for a valid 2D building reference.
       var runoff2Buildings = GetAllValues(elemBuilding, 
@@ -105,10 +105,10 @@ namespace OBREREX.Project.HystemExtran7.OBREREX2DTools.Export
       layerIDs.Add("Water");
       foreach (var layerID in layerIDs)
       {
-        IObrerexElement element = m_structure[layerID];
-        filterText = ObrerexQueryConstructor.FieldIsTrue(element,
+        IFogElement element = m_structure[layerID];
+        filterText = FogQueryConstructor.FieldIsTrue(element,
           "RunoffGeneration2D");
-        fields     = ObrerexQueryConstructor.MakeFieldsList(element, true, 
+        fields     = FogQueryConstructor.MakeFieldsList(element, true, 
           false, 
           "Name", "RunoffGeneration2D");
         // Keyed on Name, which is not the ID field, so GetAllValues adds no errors here; the
@@ -118,7 +118,7 @@ namespace OBREREX.Project.HystemExtran7.OBREREX2DTools.Export
         foundIDs.Clear();
       }
 
-      IObrerexElement boundaries = m_structure["ControlSections"];
+      IFogElement boundaries = m_structure["ControlSections"];
       // Read only so that control section IDs get the ID-field checks.
       var controlSectionIDs = GetAllValues(boundaries);
       controlSectionIDs.Clear();
@@ -181,7 +181,7 @@ namespace OBREREX.Project.HystemExtran7.OBREREX2DTools.Export
     /// space-containing values reported as errors.
     /// </summary>
     Dictionary<string, List<int>> GetAllValues(
-      IObrerexElement element,
+      IFogElement element,
       string internalFieldName = null,
       IQueryFilter filter = null)
     {
@@ -194,13 +194,13 @@ namespace OBREREX.Project.HystemExtran7.OBREREX2DTools.Export
       bool isIDField = (internalFieldName == element.Fields.IDField.InternalName);
       if (filter == null)
       {
-        string fields = ObrerexQueryConstructor.MakeFieldsList(
+        string fields = FogQueryConstructor.MakeFieldsList(
           element, true, false, internalFieldName);
         filter = GdbUtils.CreateQueryFilter(fields, string.Empty);
       }
 
       using (var cursor = 
-        OBREREXCursor.MakeSearchCursor(element, filter, true))
+        FOGCursor.MakeSearchCursor(element, filter, true))
       {
         foreach (IRow row in cursor.Rows)
         {
@@ -252,14 +252,14 @@ namespace OBREREX.Project.HystemExtran7.OBREREX2DTools.Export
     /// </summary>
     void MakeUnassignedInletsWarnings()
     {
-      IObrerexElement elemInlets = m_structure["Inlets"];
-      string filterText = ObrerexQueryConstructor.FieldIsNullOrEmpty(elemInlets,
+      IFogElement elemInlets = m_structure["Inlets"];
+      string filterText = FogQueryConstructor.FieldIsNullOrEmpty(elemInlets,
         "ManholeConnection");
-      string fields = ObrerexQueryConstructor.MakeFieldsList(elemInlets, true,
+      string fields = FogQueryConstructor.MakeFieldsList(elemInlets, true,
         false, "InletID", "ManholeConnection");
       IQueryFilter filter = GdbUtils.CreateQueryFilter(fields, filterText);
 
-      using (var cursor = OBREREXCursor.MakeSearchCursor(elemInlets, filter, true))
+      using (var cursor = FOGCursor.MakeSearchCursor(elemInlets, filter, true))
       {
         foreach (IRow row in cursor.Rows)
         {
@@ -276,28 +276,28 @@ namespace OBREREX.Project.HystemExtran7.OBREREX2DTools.Export
       string segmentClassFieldName, string messageTemplate,
       params EHe7BoundaryConditionType[] allowedBoundaryConditionTypes)
     {
-      IObrerexElement segmentClass = m_structure["SegmentClass"];
+      IFogElement segmentClass = m_structure["SegmentClass"];
       var filters = new List<string>();
       foreach (EHe7BoundaryConditionType allowedBoundaryConditionType in
         allowedBoundaryConditionTypes)
       {
         var allowedType = (int)allowedBoundaryConditionType;
-        string allowConditionFilter = ObrerexQueryConstructor.FieldEquals(
+        string allowConditionFilter = FogQueryConstructor.FieldEquals(
           segmentClass, "Type", allowedType);
         filters.Add(allowConditionFilter);
       }
       // Null types are added to the allowed list so that segment classes without a type are not
       // reported.
-      filters.Add(ObrerexQueryConstructor.FieldIsNull(segmentClass, "Type"));
+      filters.Add(FogQueryConstructor.FieldIsNull(segmentClass, "Type"));
 
       // Selects every segment class whose type is neither allowed nor null.
-      string filterText = ObrerexQueryConstructor.Not(
-        ObrerexQueryConstructor.Or(filters.ToArray()));
+      string filterText = FogQueryConstructor.Not(
+        FogQueryConstructor.Or(filters.ToArray()));
 
       var    filter     = GdbUtils.CreateQueryFilter(string.Empty, 
         filterText);
       var    wrongSegClassIds = new HashSet<int>();
-      using (var cursor = OBREREXCursor.MakeSearchCursor(segmentClass, 
+      using (var cursor = FOGCursor.MakeSearchCursor(segmentClass, 
         filter, true))
       {
         foreach (IRow row in cursor.Rows)
@@ -314,11 +314,11 @@ namespace OBREREX.Project.HystemExtran7.OBREREX2DTools.Export
       if (!wrongSegClassIds.Any())
         return;
 
-      IObrerexElement target = m_structure[targetElementName];
-      filterText = ObrerexQueryConstructor.FieldInList(target,
+      IFogElement target = m_structure[targetElementName];
+      filterText = FogQueryConstructor.FieldInList(target,
         segmentClassFieldName, wrongSegClassIds);
       filter     = GdbUtils.CreateQueryFilter(string.Empty, filterText);
-      using (var cursor = OBREREXCursor.MakeSearchCursor(target, filter, true))
+      using (var cursor = FOGCursor.MakeSearchCursor(target, filter, true))
       {
         foreach (IRow row in cursor.Rows)
         {
@@ -334,8 +334,8 @@ namespace OBREREX.Project.HystemExtran7.OBREREX2DTools.Export
     /// </summary>
     void MakeUnallowedControllSectionNameErrors()
     {
-      IObrerexElement elemControlSection = m_structure["ControlSections"];
-      using (var cursor = OBREREXCursor.MakeSearchCursor(elemControlSection, 
+      IFogElement elemControlSection = m_structure["ControlSections"];
+      using (var cursor = FOGCursor.MakeSearchCursor(elemControlSection, 
         default(IQueryFilter), true))
       {
         foreach (IRow row in cursor.Rows)
@@ -374,10 +374,10 @@ namespace OBREREX.Project.HystemExtran7.OBREREX2DTools.Export
       return false;
     }
 
-    readonly IObrerexStructure       m_structure;
+    readonly IFogStructure       m_structure;
     readonly ApplicationContext  m_appContext;
-    IObrerexSimpleMessages  m_errors;
-    IObrerexSimpleMessages  m_warnings;
+    IFogSimpleMessages  m_errors;
+    IFogSimpleMessages  m_warnings;
 
     const int MAX_MESSAGE_LINES_COUNT = 1000;
   }

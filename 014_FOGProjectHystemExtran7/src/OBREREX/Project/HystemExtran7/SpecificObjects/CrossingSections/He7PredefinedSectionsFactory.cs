@@ -1,8 +1,7 @@
 using System.Diagnostics;
 using FH.Interfaces.Extran;
 using OBREREX.BusinessFramework.Common;
-using OBREREX.Interfaces;
-using OBREREX.Interfaces.Lookups;
+using FOG.Interfaces;
 using OBREREX.Project.Objects.RowDataset;
 using OBREREX.Project.Objects.RowDataset.CrossSection;
 
