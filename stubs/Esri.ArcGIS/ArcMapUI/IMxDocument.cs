@@ -20,6 +20,5 @@ namespace ESRI.ArcGIS.ArcMapUI
         void AddLayer(ILayer layer);
         void AddLayers(IEnumLayer layers, bool autoArrange);
         IOperationStack OperationStack { get; }
-        IContentsView CurrentContentsView { get; set; }
     }
 }
