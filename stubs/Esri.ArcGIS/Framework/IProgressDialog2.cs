@@ -8,7 +8,7 @@ namespace ESRI.ArcGIS.Framework
         string Title { get; set; }
         string Description { get; set; }
         bool CancelEnabled { get; set; }
-        int Animation { get; set; }
+        esriProgressAnimationTypes Animation { get; set; }
         void ShowDialog();
         void HideDialog();
     }

@@ -18,7 +18,7 @@ namespace ESRI.ArcGIS.Framework
         public string Title { get; set; }
         public string Description { get; set; }
         public bool CancelEnabled { get; set; } = true;
-        public int Animation { get; set; }
+        public esriProgressAnimationTypes Animation { get; set; }
         public int MinRange { get; set; }
         public int MaxRange { get; set; } = 100;
         public int Position { get; set; }

@@ -154,11 +154,18 @@ namespace ESRI.ArcGIS.Geometry
 
         public virtual IGeometry Boundary => NtsBridge.FromNts(ToNts().Boundary, m_spatialReference);
 
-        public virtual bool IsKnownSimple => IsSimple;
+        private bool? m_knownSimple;
+
+        /// <summary>Whether the geometry is taken as simple: as set, else as computed.</summary>
+        public virtual bool IsKnownSimple
+        {
+            get => m_knownSimple ?? IsSimple;
+            set => m_knownSimple = value;
+        }
 
         public bool IsKnownSimple_2
         {
-            set { }
+            set => m_knownSimple = value;
         }
 
         public virtual bool IsSimple

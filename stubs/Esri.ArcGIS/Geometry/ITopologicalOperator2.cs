@@ -4,6 +4,7 @@ namespace ESRI.ArcGIS.Geometry
     public interface ITopologicalOperator2 : ITopologicalOperator
     {
         bool IsKnownSimple_2 { set; }
+        new bool IsKnownSimple { get; set; }
         void ClipToDomain();
     }
 }
