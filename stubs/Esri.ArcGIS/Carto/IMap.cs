@@ -20,6 +20,7 @@ namespace ESRI.ArcGIS.Carto
         void ClearLayers();
         void MoveLayer(ILayer Layer, int toIndex);
         ISpatialReference SpatialReference { get; set; }
+        bool SpatialReferenceLocked { get; set; }
         esriUnits MapUnits { get; set; }
         esriUnits DistanceUnits { get; set; }
         double MapScale { get; set; }

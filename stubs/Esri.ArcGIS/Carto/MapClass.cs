@@ -84,6 +84,11 @@ namespace ESRI.ArcGIS.Carto
             m_layers.Insert(Math.Min(pos, m_layers.Count), Layer);
         }
 
+        public void InsertLayerInGroup(IGroupLayer pGroupLayer, ILayer pLayer, bool unsorted, int Index)
+        {
+            pGroupLayer.Add(pLayer);
+        }
+
         public void DeleteLayer(ILayer Layer)
         {
             if (!m_layers.Remove(Layer))
@@ -102,6 +107,7 @@ namespace ESRI.ArcGIS.Carto
         }
 
         public ISpatialReference SpatialReference { get; set; }
+        public bool SpatialReferenceLocked { get; set; }
         public esriUnits MapUnits { get; set; } = esriUnits.esriMeters;
         public esriUnits DistanceUnits { get; set; } = esriUnits.esriMeters;
         public double MapScale { get; set; }

@@ -10,6 +10,7 @@ namespace ESRI.ArcGIS.Editor
         IWorkspace EditWorkspace { get; }
         esriEditState EditState { get; }
         IMap Map { get; }
+        ESRI.ArcGIS.ArcMapUI.IAppDisplay Display { get; }
         IApplication Parent { get; }
         void StartEditing(IWorkspace Workspace);
         void StopEditing(bool saveChanges);
