@@ -151,7 +151,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic {
         /// <summary>
         /// The indicator for areas intersection with catchments
         /// </summary>
-        public IFogAreaIntersectingCatchmentIndicator CatchmentIntersectionIndicator
+        public IHe7AreaIntersectingCatchmentIndicator CatchmentIntersectionIndicator
         {
             get;
             set;

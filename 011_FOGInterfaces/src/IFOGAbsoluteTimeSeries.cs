@@ -1,0 +1,9 @@
+namespace FOG.Interfaces
+{
+/// <summary>
+/// Time series whose times are absolute (date and time) rather than offsets.
+/// </summary>
+public interface IFOGAbsoluteTimeSeries
+{
+}
+}
