@@ -53,6 +53,15 @@ namespace FOG.Common
 
         #region Selection
 
+        /// <summary>
+        /// Clears the selection of all layers of the map and redraws it.
+        /// </summary>
+        public void ClearMapSelection()
+        {
+            Map.ClearSelection();
+            ActiveView.PartialRefresh(esriViewDrawPhase.esriViewGeoSelection, null, null);
+        }
+
         public void ClearSelection(IFeatureLayer featureLayer)
         {
             ((IFeatureSelection)featureLayer).Clear();
