@@ -1,9 +1,9 @@
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 
+using FOG.Interfaces;
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
-using OBREREX.Interfaces;
 using OBREREX.Project.HystemExtran7.ExportImport.HeNative.Be7;
 using Evdania.Extran.Data.DataObjects;
 
@@ -20,7 +20,7 @@ namespace OBREREX.Project.HystemExtran7.ExportImport.HeNative.Exporters
         /// Initializes a new instance of the <see cref="He7StreetInletExporter"/> class.
         /// </summary>
         /// <param name="project">The project.</param>
-        public He7StreetInletExporter(IObrerexProject project)
+        public He7StreetInletExporter(IFogProject project)
             : base(project)
         {
             ExportedElement = Structure["Inlets"];
