@@ -102,6 +102,16 @@ namespace FOG.Common
             return Application.StatusBar.ProgressBar;
         }
 
+        /// <summary>
+        /// Shows the cursor of that type (an hourglass while the program works) and returns it.
+        /// </summary>
+        public Cursor GetMouseCursor(MouseCursorType cursorType)
+        {
+            Cursor cursor = cursorType == MouseCursorType.HourGlass ? Cursors.WaitCursor : Cursors.Default;
+            Cursor.Current = cursor;
+            return cursor;
+        }
+
         public string StatusBarText
         {
             get { return Application.StatusBar.get_Message(0); }
