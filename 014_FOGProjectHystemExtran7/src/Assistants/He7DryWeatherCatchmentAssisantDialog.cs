@@ -6,6 +6,7 @@ using FOG.Interfaces;
 using FOG.Project.HystemExtran7.GroupFiltering;
 using FOG.Project.HystemExtran7.GroupFiltering.Controls;
 using FOG.Project.HystemExtran7.ExtranX;
+using FOG.Common;
 
 namespace FOG.Project.HystemExtran7.Assistants
 {

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using FOG.GraphControls;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Properties;
+using FOG.Common;
 
 namespace FOG.Project.HystemExtran7.Catchment
 {

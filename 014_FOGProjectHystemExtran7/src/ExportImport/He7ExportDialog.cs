@@ -7,6 +7,7 @@ using FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters;
 using FOG.Project.HystemExtran7.GroupFiltering;
 using FOG.Project.HystemExtran7.GroupFiltering.Controls;
 using FOG.Project.HystemExtran7.Properties;
+using FOG.Common;
 
 namespace FOG.Project.HystemExtran7.ExportImport
 {

@@ -4,6 +4,7 @@ using System.IO;
 using System.Windows.Forms;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Properties;
+using FOG.Common;
 
 namespace FOG.Project.HystemExtran7.ExportImport
 {

@@ -2,6 +2,7 @@ namespace FOG.Project.HystemExtran7.Network {
 using FOG.Project.GUI.RowProviderStrategies;
 using System;
 using System.Windows.Forms;
+using FOG.Common;
 
 internal partial class He7SelectAboveBelowDialog : StandardApplicationDialog {
 	private readonly FogDataItemControlMediator<He7AboveBelowSelectionParameters> m_mediator;

@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 
 using FOG.Interfaces;
+using FOG.Common;
 
 namespace FOG.Project.HystemExtran7.FOG2DTools.Export
 {

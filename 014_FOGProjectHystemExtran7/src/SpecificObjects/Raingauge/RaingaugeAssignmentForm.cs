@@ -1,6 +1,7 @@
 using FOG.Interfaces;
 using System;
 using System.Windows.Forms;
+using FOG.Common;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.Raingauge
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using FOG.Interfaces;
 using FOG.Project;
+using FOG.Common;
 
 namespace FOG.Extension.Network.Interpolate
 {
