@@ -1,5 +1,6 @@
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Objects;
+using FOG.Common;
 
 namespace FOG.Project.HystemExtran7
 {

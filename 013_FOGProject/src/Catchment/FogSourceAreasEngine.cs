@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using FOG.Interfaces;
 using FOG.Common.Properties;
+using FOG.Common;
 
 namespace FOG.Project.Catchment
 {

@@ -1,7 +1,7 @@
 using ESRI.ArcGIS.Display;
 using FOG.Project.Site;
 using FOG.Interfaces;
-using FOG.Common.Graphics;
+using FOG.Common;
 using FogHeInterfaces;
 
 namespace FOG.Project.HystemExtran7.Structure

@@ -10,6 +10,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Calculation {
     using FOG.Project.HystemExtran7.Objects.PointFlowSource.Inflow;
     using System.Collections.Generic;
     using ESRI.ArcGIS.Geodatabase;
+    using FOG.Common.ArcGisSystem;
     /// <summary>
     /// Sums the model inflow of the point sources inside one catchment and links them to the owning
     /// catchment's connection point.

@@ -8,6 +8,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Calculation {
     using FOG.Project.FOG4HystemExtran;
     using System.Collections.Generic;
     using ESRI.ArcGIS.Geodatabase;
+    using FOG.Common.ArcGisSystem;
 
     /// <summary>
     /// Marks the area sources inside a catchment as excluded when that catchment does not allow

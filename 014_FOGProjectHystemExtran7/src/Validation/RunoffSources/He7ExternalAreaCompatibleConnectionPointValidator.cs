@@ -3,6 +3,7 @@ using FOG.Common;
 using FOG.Common.Properties;
 using FOG.Interfaces;
 using FOG.Project.Validation;
+using FOG.Common.ArcGisSystem;
 
 namespace FOG.Project.HystemExtran7.Validation.RunoffSources
 {

@@ -5,6 +5,7 @@ using FOG.GraphControls.CoordinatePrimitive;
 using FOG.Interfaces;
 using FOG.Project.SpecificObjects.CrossingSection;
 using System;
+using FOG.Common;
 using Math=System.Math;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.CrossingSections.Tools

@@ -332,7 +332,7 @@ namespace FOG.Extension.Network.Design
 	/// <summary>
 	/// New manhole at a given distance dialog.
 	/// </summary>
-	internal class NewManholeAtDistanceDialog : FOG.Project.StandardApplicationDialog
+	internal class NewManholeAtDistanceDialog : FOG.Common.StandardApplicationDialog
 	{
 		private System.ComponentModel.IContainer components;
 		private System.Windows.Forms.CheckBox chkDrawPipe;
