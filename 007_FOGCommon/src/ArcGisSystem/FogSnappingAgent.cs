@@ -1,0 +1,212 @@
+using System;
+using System.Collections.Generic;
+using ESRI.ArcGIS.Carto;
+using ESRI.ArcGIS.Controls;
+using ESRI.ArcGIS.Editor;
+using ESRI.ArcGIS.Geodatabase;
+using ESRI.ArcGIS.Geometry;
+
+namespace FOG.Common.ArcGisSystem
+{
+    /// <summary>
+    /// Snaps map points to the features of one feature class (to their vertices, boundaries or
+    /// ends, after <see cref="HitType"/>) within the editor's snapping tolerance.
+    /// </summary>
+    public class FogSnappingAgent
+    {
+        private const double DEFAULT_TOLERANCE_PIXELS = 10d;
+
+        private readonly ApplicationContext m_context;
+        private IFeatureClass m_featureClass;
+
+        public FogSnappingAgent(ApplicationContext context)
+        {
+            if (context == null)
+            {
+                throw new ArgumentNullException(nameof(context));
+            }
+            m_context = context;
+            HitType = esriGeometryHitPartType.esriGeometryPartVertex;
+        }
+
+        /// <summary>
+        /// What part of the features a point snaps to.
+        /// </summary>
+        public esriGeometryHitPartType HitType { get; set; }
+
+        /// <summary>
+        /// Starts snapping to the features of the class.
+        /// </summary>
+        public void InitializeSnapping(IFeatureClass featureClass)
+        {
+            m_featureClass = featureClass;
+        }
+
+        /// <summary>
+        /// Takes the class anew after its features changed.
+        /// </summary>
+        public void UpdateSnappingCache(IFeatureClass featureClass)
+        {
+            InitializeSnapping(featureClass);
+        }
+
+        public void DisposeSnapping()
+        {
+            m_featureClass = null;
+        }
+
+        public bool IsSnappingEnabled()
+        {
+            return m_featureClass != null && ProjectSnappingToleranceToMapUnits(null) > 0;
+        }
+
+        /// <summary>
+        /// The snapping tolerance in map units: the editor's tolerance (pixels or map units), 10
+        /// pixels without editor.
+        /// </summary>
+        public double ProjectSnappingToleranceToMapUnits(IPoint point)
+        {
+            var snapEnvironment = m_context.Editor as ISnapEnvironment;
+            double tolerance = snapEnvironment == null ? DEFAULT_TOLERANCE_PIXELS : snapEnvironment.SnapTolerance;
+            bool inPixels = snapEnvironment == null || snapEnvironment.SnapToleranceUnits == esriSnapToleranceUnits.esriSnapTolerancePixels;
+            if (!inPixels)
+            {
+                return tolerance;
+            }
+            var displayTransformation = m_context.ActiveView.ScreenDisplay.DisplayTransformation;
+            return displayTransformation.FromPoints(tolerance);
+        }
+
+        /// <summary>
+        /// The snapping tolerance in the units of the point's spatial reference.
+        /// </summary>
+        public double ProjectSnappingTolerance(IPoint point)
+        {
+            double inMapUnits = ProjectSnappingToleranceToMapUnits(point);
+            var mapReference = m_context.FocusMap.SpatialReference as IProjectedCoordinateSystem;
+            var pointReference = point == null ? null : point.SpatialReference as IProjectedCoordinateSystem;
+            if (mapReference == null || pointReference == null || mapReference.CoordinateUnit == null || pointReference.CoordinateUnit == null)
+            {
+                return inMapUnits;
+            }
+            return inMapUnits * mapReference.CoordinateUnit.MetersPerUnit / pointReference.CoordinateUnit.MetersPerUnit;
+        }
+
+        /// <summary>
+        /// Moves the point onto the nearest feature part within the tolerance; false (and the
+        /// point as it was) when there is none.
+        /// </summary>
+        public bool SnapPoint(IPoint point)
+        {
+            if (m_featureClass == null || point == null || point.IsEmpty)
+            {
+                return false;
+            }
+            double tolerance = ProjectSnappingTolerance(point);
+            IEnvelope searchEnvelope = GeometryUtils.CreateCopy(point.Envelope);
+            searchEnvelope.Expand(tolerance, tolerance, false);
+            ISpatialFilter filter = GdbUtils.CreateSpatialFilter(searchEnvelope, m_featureClass);
+
+            IPoint best = null;
+            double bestDistance = double.MaxValue;
+            using (var cursor = FOGCursor.MakeSearchCursor(m_featureClass, filter, true))
+            {
+                foreach (var feature in cursor.Features)
+                {
+                    IGeometry shape = GeometryUtils.CopyAndProject(feature.ShapeCopy, point.SpatialReference);
+                    var hitTest = shape as IHitTest;
+                    if (hitTest == null)
+                    {
+                        continue;
+                    }
+                    IPoint hitPoint = new PointClass();
+                    double distance = 0;
+                    int partIndex = 0, segmentIndex = 0;
+                    bool rightSide = false;
+                    if (hitTest.HitTest(point, tolerance, HitType, hitPoint, ref distance, ref partIndex, ref segmentIndex, ref rightSide)
+                        && distance < bestDistance)
+                    {
+                        bestDistance = distance;
+                        best = hitPoint;
+                    }
+                }
+            }
+            if (best == null)
+            {
+                return false;
+            }
+            point.PutCoords(best.X, best.Y);
+            return true;
+        }
+    }
+
+    /// <summary>
+    /// The editor's snapping: its feature snap agents and snapping of points by them.
+    /// </summary>
+    public class FogSnappingEnvironment
+    {
+        private readonly ApplicationContext m_context;
+
+        public FogSnappingEnvironment(ApplicationContext context)
+        {
+            if (context == null)
+            {
+                throw new ArgumentNullException(nameof(context));
+            }
+            m_context = context;
+        }
+
+        private ISnapEnvironment SnapEnvironment
+        {
+            get { return m_context.Editor as ISnapEnvironment; }
+        }
+
+        /// <summary>
+        /// The feature snap agents of the editor; none without editor.
+        /// </summary>
+        public IEnumerable<IFeatureSnapAgent> GetAllSnappingAgents()
+        {
+            var result = new List<IFeatureSnapAgent>();
+            var snapEnvironment = SnapEnvironment;
+            if (snapEnvironment == null)
+            {
+                return result;
+            }
+            for (int i = 0; i < snapEnvironment.SnapAgentCount; i++)
+            {
+                var featureSnapAgent = snapEnvironment.get_SnapAgent(i) as IFeatureSnapAgent;
+                if (featureSnapAgent != null)
+                {
+                    result.Add(featureSnapAgent);
+                }
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Snaps the point with the editor's agents; false without editor or without a snap.
+        /// </summary>
+        public bool SnapPoint(IPoint point)
+        {
+            var snapEnvironment = SnapEnvironment;
+            return snapEnvironment != null && snapEnvironment.SnapPoint(point);
+        }
+
+        /// <summary>
+        /// Shows the changed snap agents in the editor's snapping window.
+        /// </summary>
+        public void RefreshSnappingWindow()
+        {
+            var editor = m_context.Editor;
+            if (editor == null)
+            {
+                return;
+            }
+            var snappingWindow = editor.Parent.FindExtensionByName("Snapping Window") as ISnappingWindow;
+            if (snappingWindow != null)
+            {
+                snappingWindow.RefreshContents();
+            }
+        }
+    }
+}
