@@ -1,63 +1,110 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
+using System.Collections;
+using System.Runtime.InteropServices;
+using ESRI.ArcGIS.esriSystem;
 using ESRI.ArcGIS.Geodatabase;
 
 namespace FOG.Common
 {
     /// <summary>
-    /// Goes through the datasets of a workspace, those inside feature datasets included, and
-    /// releases the enumerators it opened when disposed.
+    /// Walks dataset names and opens each one, skipping names whose open raises SEHException and
+    /// recording them in FailedDatasetNames.
     /// </summary>
-    public sealed class SafeDatasetIterator : IEnumerable<IDataset>, IDisposable
+    public class SafeDatasetIterator : IEnumerable<IDataset>, IDisposable
     {
-        private readonly List<IEnumDataset> m_openedEnumerators = new List<IEnumDataset>();
-        private IWorkspace m_workspace;
-        private esriDatasetType m_datasetType;
+        /// <summary>
+        /// After this many native failures in a single advance, the exception is rethrown instead
+        /// of skipped.
+        /// </summary>
+        private const int MAX_EXCEPTION_HANDLING_ATTEMPT = 10;
+
+        public SafeDatasetIterator()
+        {
+            FailedDatasetNames = new List<string>();
+        }
+
+        public IWorkspace Workspace { get; private set; }
+
+        public esriDatasetType DatasetType { get; private set; }
+
+        ~SafeDatasetIterator()
+        {
+            Dispose(false);
+        }
 
         /// <summary>
-        /// Sets the workspace and the type of datasets to go through (esriDTAny for all).
+        /// Must be called before enumerating; otherwise Workspace is null when enumeration starts.
         /// </summary>
         public void Initalize(IWorkspace workspace, esriDatasetType datasetType)
         {
-            m_workspace = workspace;
-            m_datasetType = datasetType;
+            Workspace = workspace;
+            DatasetType = datasetType;
         }
+
+        public IList<string> FailedDatasetNames { get; private set; }
 
         public IEnumerator<IDataset> GetEnumerator()
         {
-            if (m_workspace == null)
-            {
-                yield break;
-            }
-            IEnumDataset datasets = m_workspace.get_Datasets(esriDatasetType.esriDTAny);
-            foreach (var dataset in Walk(datasets))
-            {
-                yield return dataset;
-            }
+            return GetEnumeratorViaDatasetNames();
         }
 
-        private IEnumerable<IDataset> Walk(IEnumDataset datasets)
+        /// <summary>
+        /// The enumerator is released in finally, so it is freed even when the caller stops the
+        /// foreach early.
+        /// </summary>
+        private IEnumerator<IDataset> GetEnumeratorViaDatasetNames()
         {
-            if (datasets == null)
+            var enumDatasetName = Workspace.get_DatasetNames(DatasetType);
+            try
             {
-                yield break;
-            }
-            m_openedEnumerators.Add(datasets);
-            datasets.Reset();
-            IDataset dataset;
-            while ((dataset = datasets.Next()) != null)
-            {
-                if (m_datasetType == esriDatasetType.esriDTAny || dataset.Type == m_datasetType)
+                enumDatasetName.Reset();
+
+                IDataset dataset;
+                while ((dataset = GetNextDataset(enumDatasetName)) != null)
                 {
                     yield return dataset;
                 }
-                if (dataset.Type == esriDatasetType.esriDTFeatureDataset)
+            }
+            finally
+            {
+                if (Marshal.IsComObject(enumDatasetName))
                 {
-                    foreach (var inner in Walk(dataset.Subsets))
+                    Marshal.ReleaseComObject(enumDatasetName);
+                }
+            }
+        }
+
+        private IDataset GetNextDataset(IEnumDatasetName enumDatasetName)
+        {
+            IDatasetName datasetName;
+
+            // The count covers consecutive failures within one call only; it starts again at zero
+            // for each dataset.
+            var count = 0;
+            while (true)
+            {
+                datasetName = null;
+                try
+                {
+                    datasetName = enumDatasetName.Next();
+                    return datasetName == null ? null : (IDataset)((IName)datasetName).Open();
+                }
+                catch (SEHException)
+                {
+                    // With a limit of 10 the eleventh failure is rethrown, since count is tested
+                    // before it is increased.
+                    if (count++ >= MAX_EXCEPTION_HANDLING_ATTEMPT)
                     {
-                        yield return inner;
+                        throw;
                     }
+                    // If Next itself threw, no name is known, so nothing is recorded and the loop
+                    // tries again.
+                    if (datasetName != null)
+                    {
+                        FailedDatasetNames.Add(datasetName.Name);
+                    }
+                    continue;
                 }
             }
         }
@@ -69,11 +116,17 @@ namespace FOG.Common
 
         public void Dispose()
         {
-            foreach (var enumerator in m_openedEnumerators)
+            Dispose(true);
+        }
+
+        private void Dispose(bool disposing)
+        {
+            if (disposing)
             {
-                CommonUtils.ReleaseComObject(enumerator);
+                GC.SuppressFinalize(this);
             }
-            m_openedEnumerators.Clear();
+            // Only the reference is dropped; the workspace itself is not released here.
+            Workspace = null;
         }
     }
 }

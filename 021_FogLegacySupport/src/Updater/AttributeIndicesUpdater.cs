@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using ESRI.ArcGIS.Geodatabase;
 using Fog.LegacySupport.Intefaces;
+using FOG.Common;
 
 namespace Fog.LegacySupport.Updater
 {
