@@ -20,6 +20,7 @@ using FOG.GraphControls.Settings;
 
 using FOG.Project.Profile.Commands;
 using FOG.GraphControls.Management.ProfileAdapting;
+using ApplicationContext = FOG.Common.ApplicationContext;
 
 namespace FOG.GraphControls
 {

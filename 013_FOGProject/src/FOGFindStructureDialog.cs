@@ -10,6 +10,7 @@ using ESRI.ArcGIS.SystemUI;
 using FOG.Common;
 using FOG.Common.Properties;
 using FOG.Interfaces;
+using ApplicationContext = FOG.Common.ApplicationContext;
 
 namespace FOG.Project
 {

@@ -7,6 +7,8 @@ using System.Data;
 using ESRI.ArcGIS.Framework;
 using FOG.Common;
 using FOG.Interfaces;
+using ApplicationContext = FOG.Common.ApplicationContext;
+using OperationAbortedException = FOG.Common.OperationAbortedException;
 
 namespace FOG.Project
 {

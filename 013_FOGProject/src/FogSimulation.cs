@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using FOG.Common.Properties;
+using ApplicationContext = FOG.Common.ApplicationContext;
 
 namespace FOG.Project
 {

@@ -23,6 +23,7 @@ using FOG.Project.ProjectManagement;
 using FOG.Project.Structure;
 using Evdania.Extran.Data.DataObjects;
 using NodaTime;
+using ApplicationContext = FOG.Common.ApplicationContext;
 
 namespace FOG.Project.HystemExtran7
 {

@@ -17,6 +17,7 @@ using FOG.Common;
 using FOG.Common.ArcGisSystem;
 using FOG.Interfaces;
 using FOG.Project.Catchment.Construction;
+using ApplicationContext = FOG.Common.ApplicationContext;
 
 namespace FOG.Project.Catchment
 {

@@ -14,6 +14,7 @@ using FOG.Common;
 using FOG.Common.ArcGisSystem;
 using FOG.Project.Catchment.Construction;
 using FOG.Common.Controls;
+using ApplicationContext = FOG.Common.ApplicationContext;
 
 
 namespace FOG.Project.Catchment

@@ -2,6 +2,7 @@ using System.Windows.Forms;
 using ESRI.ArcGIS.Framework;
 using FOG.Common;
 using FOG.Interfaces;
+using ApplicationContext = FOG.Common.ApplicationContext;
 
 namespace FOG.Project.Network
 {

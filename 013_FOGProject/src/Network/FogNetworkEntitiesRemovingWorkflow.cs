@@ -7,6 +7,7 @@ using FOG.Interfaces;
 using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Geodatabase;
 using System.Linq;
+using ApplicationContext = FOG.Common.ApplicationContext;
 
 namespace FOG.Project.Network
 {

@@ -13,6 +13,7 @@ using ESRI.ArcGIS.ArcMapUI;
 using ESRI.ArcGIS.Geodatabase;
 using Math = System.Math;
 using FOGCursor = FOG.Common.FOGCursor;
+using ApplicationContext = FOG.Common.ApplicationContext;
 
 namespace FOG.Project.Objects
 {

@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using FOG.Common;
 using FOG.Interfaces;
 using FOG.Project.ProjectManagement.Dialogs;
+using ApplicationContext = FOG.Common.ApplicationContext;
 
 namespace FOG.Project.ProjectManagement
 {

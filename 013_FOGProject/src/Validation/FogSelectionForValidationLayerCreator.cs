@@ -9,6 +9,7 @@ using FOG.Common.Properties;
 using FOG.Interfaces;
 using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Geodatabase;
+using ApplicationContext = FOG.Common.ApplicationContext;
 
 namespace FOG.Project.Validation
 {

@@ -16,6 +16,7 @@ using FOG.Project.GUI;
 using FOG.Project.GUI.RowProviderStrategies;
 using FOG.Project.HystemExtran7.Catchment.Assign;
 using FOG.Project.HystemExtran7.Properties;
+using ApplicationContext = FOG.Common.ApplicationContext;
 
 namespace FOG.Project.HystemExtran7.Catchment
 {

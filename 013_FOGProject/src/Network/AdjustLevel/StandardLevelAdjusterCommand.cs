@@ -9,6 +9,8 @@ using FOG.Interfaces;
 using ESRI.ArcGIS.Geometry;
 
 using FOG.Common.Properties;
+using ApplicationContext = FOG.Common.ApplicationContext;
+using OperationAbortedException = FOG.Common.OperationAbortedException;
 
 namespace FOG.Project.Network.AdjustLevel
 {

@@ -14,6 +14,7 @@ using FOG.Project.Network.Find;
 using FOG.Interfaces;
 using FOG.Common.ArcGisSystem;
 using FOG.Common.ArcGisSystem.Containers;
+using ApplicationContext = FOG.Common.ApplicationContext;
 
 namespace FOG.Project.Network.Selection
 {

@@ -7,6 +7,7 @@ using FOG.Project.GUI;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using ApplicationContext = FOG.Common.ApplicationContext;
 
 namespace FOG.Project.Network.Selection
 {

@@ -11,6 +11,7 @@ using FOG.Interfaces;
 using FOG.Project.GUI;
 using FOG.Project.HystemExtran7.Catchment.Assign;
 using FOG.Project.HystemExtran7.Catchment.Construction;
+using ApplicationContext = FOG.Common.ApplicationContext;
 
 namespace FOG.Project.HystemExtran7.Catchment.InflowLimitation
 {

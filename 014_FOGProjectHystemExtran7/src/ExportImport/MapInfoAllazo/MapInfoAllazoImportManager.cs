@@ -18,6 +18,7 @@ using Evdania.Extran.Data.DataObjects;
 using FOG.Project.HystemExtran7.ExportImport.HeNative;
 using FOG.Project.HystemExtran7.ExportImport.HeNative.Importers;
 using FOG.Project.HystemExtran7.ExportImport.HeNative.Importers.Auxiliary;
+using ApplicationContext = FOG.Common.ApplicationContext;
 
 namespace FOG.Project.HystemExtran7.ExportImport.MapInfoAllazo
 {

@@ -12,6 +12,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using ApplicationContext = FOG.Common.ApplicationContext;
 
 namespace FOG.Project.HystemExtran7.FOG2DTools.AutomaticAssignment
 {

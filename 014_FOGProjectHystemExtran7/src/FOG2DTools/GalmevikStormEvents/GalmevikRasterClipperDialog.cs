@@ -12,6 +12,7 @@ using FOG.Project.HystemExtran7.Project;
 using FOG.Common.UI;
 using FOG.Project.HystemExtran7.DataTransferWizard.Wizard;
 using FOG.Project.HystemExtran7.Properties;
+using ApplicationContext = FOG.Common.ApplicationContext;
 
 namespace FOG.Project.HystemExtran7.FOG2DTools.GalmevikStormEvents
 {

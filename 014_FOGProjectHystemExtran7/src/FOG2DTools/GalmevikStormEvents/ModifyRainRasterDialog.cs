@@ -14,6 +14,7 @@ using FOG.Project.HystemExtran7.DataTransferWizard.Wizard;
 using FOG.Project.HystemExtran7.Project;
 using FOG.Project.HystemExtran7.Properties;
 using FOG.Project.HystemExtran7.USPPCatchmentsEvent;
+using ApplicationContext = FOG.Common.ApplicationContext;
 
 namespace FOG.Project.HystemExtran7.FOG2DTools.GalmevikStormEvents
 {

@@ -8,6 +8,7 @@ using FOG.Project.HystemExtran7.FOG2DTools.Export;
 using FOG.Project.HystemExtran7.FOG2DTools.Utilities;
 using FOG.Project.HystemExtran7.Project;
 using Fog.Project.HE7Flooding2D;
+using ApplicationContext = FOG.Common.ApplicationContext;
 
 namespace FOG.Project.HystemExtran7.FOG2DTools.ModelGeneration
 {

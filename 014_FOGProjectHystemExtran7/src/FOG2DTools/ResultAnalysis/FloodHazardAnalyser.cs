@@ -10,6 +10,7 @@ using FOG.Interfaces;
 using FOG.Project.HystemExtran7.FOG2DTools.ShapefileProcessing;
 using FOG.Project.HystemExtran7.Project;
 using FOG.Project.HystemExtran7.Properties;
+using ApplicationContext = FOG.Common.ApplicationContext;
 
 namespace FOG.Project.HystemExtran7.FOG2DTools.ResultAnalysis
 {

@@ -31,6 +31,7 @@ using Evdania.IO;
 using PropertyInfo = System.Reflection.PropertyInfo;
 using FOG.Project.HystemExtran7.Properties;
 using Application = System.Windows.Forms.Application;
+using ApplicationContext = FOG.Common.ApplicationContext;
 
 namespace FOG.Project.HystemExtran7.FOG2DTools.ShapefileProcessing {
     public class ShapefileLoader {

@@ -15,6 +15,7 @@ using System.IO;
 using System.Threading;
 using System.Windows.Forms;
 using CommonResources = FOG.Common.Properties.Resources;
+using ApplicationContext = FOG.Common.ApplicationContext;
 
 namespace FOG.Project.HystemExtran7.FOG2DTools.Simulation
 {

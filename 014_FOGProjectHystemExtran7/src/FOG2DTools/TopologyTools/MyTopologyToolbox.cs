@@ -15,6 +15,7 @@ using FOG.Common.Utilities;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Properties;
 using FOGCommon;
+using ApplicationContext = FOG.Common.ApplicationContext;
 
 namespace FOG.Project.HystemExtran7.FOG2DTools.TopologyTools
 {

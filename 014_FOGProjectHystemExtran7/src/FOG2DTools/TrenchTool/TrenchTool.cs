@@ -13,6 +13,7 @@ using FOG.Interfaces;
 using FOG.Project.HystemExtran7.FOG2DTools.TopologyTools;
 using FOG.Project.Structure;
 using FOG.Project.HystemExtran7.Properties;
+using ApplicationContext = FOG.Common.ApplicationContext;
 
 namespace FOG.Project.HystemExtran7.FOG2DTools.TrenchTool
 {

@@ -13,6 +13,7 @@ using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using System.Windows.Forms;
 using ESRI.ArcGIS.Framework;
+using ApplicationContext = FOG.Common.ApplicationContext;
 
 namespace FOG.Project.Catchment.Assignment.Manual
 {

@@ -7,6 +7,7 @@ using FOG.Common.Properties;
 using System.Windows.Forms;
 using FOG.Common.Utils;
 using FOG.Common.ArcGisSystem;
+using ApplicationContext = FOG.Common.ApplicationContext;
 
 namespace FOG.Project.Catchment.Construction.Merge
 {

@@ -6,6 +6,7 @@ using FOG.Common.Controls;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Project;
 using FOG.Project.HystemExtran7.Properties;
+using ApplicationContext = FOG.Common.ApplicationContext;
 
 namespace FOG.Project.HystemExtran7.FOG2DTools.ResultDiagrams.ControlSectionResultViewing
 {

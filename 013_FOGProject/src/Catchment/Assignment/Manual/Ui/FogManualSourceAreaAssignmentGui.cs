@@ -11,6 +11,7 @@ using FOG.Common.Properties;
 using FOG.Interfaces;
 using FOG.Project.GUI;
 using FOG.Project.Network.Selection;
+using ApplicationContext = FOG.Common.ApplicationContext;
 
 namespace FOG.Project.Catchment.Assignment.Manual.Ui
 {

@@ -10,6 +10,7 @@ namespace Fog.HystemExtran.Flooding2D.Extension.Tools
   using FOG.Project.HystemExtran7.FOG2DTools.ProcessManagement;
   using Fog.Extension.Impl;
   using Fog.HystemExtran.Extension.Properties;
+  using ApplicationContext = FOG.Common.ApplicationContext;
 
   /// <summary>
   /// Opens or restores the shared process manager window rather than creating a new one per click.
