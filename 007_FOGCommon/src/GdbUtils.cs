@@ -197,15 +197,15 @@ namespace FOG.Common
         /// A new field description: name, alias, type, length, default value and whether it takes
         /// no value.
         /// </summary>
-        public static IField CreateField(string name, string aliasName, esriFieldType fieldType, int length,
-                                         object defaultValue = null, bool isNullable = true)
+        public static IField CreateField(string name, string aliasName, esriFieldType fieldType = esriFieldType.esriFieldTypeDouble,
+                                         int length = 0, object defaultValue = null, bool isNullable = true)
         {
             IField field = new FieldClass();
             var fieldEdit = (IFieldEdit)field;
             fieldEdit.Name_2 = name;
             fieldEdit.AliasName_2 = string.IsNullOrEmpty(aliasName) ? name : aliasName;
             fieldEdit.Type_2 = fieldType;
-            if (fieldType == esriFieldType.esriFieldTypeString)
+            if (fieldType == esriFieldType.esriFieldTypeString && length > 0)
             {
                 fieldEdit.Length_2 = length;
             }
@@ -259,6 +259,17 @@ namespace FOG.Common
             }
             return ((IFeatureWorkspace)workspace).CreateFeatureClass(name, fields, null, null,
                                                                      esriFeatureType.esriFTSimple, "SHAPE", string.Empty);
+        }
+
+        public static IFeatureClass CreateFeatureClass(IWorkspace workspace, string name, esriGeometryType geometryType,
+                                                       ISpatialReference spatialReference, IEnumerable<IField> additionalFields)
+        {
+            IFields fields = new FieldsClass();
+            foreach (var field in additionalFields)
+            {
+                ((IFieldsEdit)fields).AddField(field);
+            }
+            return CreateFeatureClass(workspace, name, geometryType, spatialReference, fields);
         }
 
         public static ITable CreateTable(IWorkspace workspace, string name, IFields fields)
@@ -372,7 +383,7 @@ namespace FOG.Common
         /// <summary>
         /// Opens the workspace at the path (a geodatabase, or a folder of shapefiles).
         /// </summary>
-        public static IWorkspace OpenWorkspaceFromFile(this string path, WorkspaceType workspaceType)
+        public static IWorkspace OpenWorkspaceFromFile(this string path, WorkspaceType workspaceType = WorkspaceType.FileGeodatabase)
         {
             return GetWorkspaceFactory(path, workspaceType).OpenFromFile(path, 0);
         }
@@ -445,6 +456,82 @@ namespace FOG.Common
             {
                 return cursor.GetNext();
             }
+        }
+
+        #endregion
+
+        #region Blobs, indexes and more
+
+        /// <summary>
+        /// The bytes of a blob field; null when it holds nothing.
+        /// </summary>
+        public static byte[] GetRowBlobValue(IRowBuffer row, int fieldIndex)
+        {
+            var stream = row.get_Value(fieldIndex) as ESRI.ArcGIS.esriSystem.IMemoryBlobStreamVariant;
+            if (stream == null)
+            {
+                return null;
+            }
+            object bytes;
+            stream.ExportToVariant(out bytes);
+            return bytes as byte[];
+        }
+
+        /// <summary>
+        /// Writes the bytes into a blob field; null clears it.
+        /// </summary>
+        public static void SetRowBlobValue(IRowBuffer row, int fieldIndex, object value)
+        {
+            var bytes = value as byte[];
+            if (bytes == null)
+            {
+                row.set_Value(fieldIndex, DBNull.Value);
+                return;
+            }
+            var stream = new ESRI.ArcGIS.esriSystem.MemoryBlobStreamClass();
+            ((ESRI.ArcGIS.esriSystem.IMemoryBlobStreamVariant)stream).ImportFromVariant(bytes);
+            row.set_Value(fieldIndex, stream);
+        }
+
+        public static void DeleteIndex(ITable table, IIndex index)
+        {
+            ((IClass)table).DeleteIndex(index);
+        }
+
+        /// <summary>
+        /// True when the table has no rows.
+        /// </summary>
+        public static bool IsEmpty(ITable table)
+        {
+            using (var cursor = FOGCursor.MakeSearchCursor(table, null, true))
+            {
+                return !cursor.GetNext();
+            }
+        }
+
+        /// <summary>
+        /// Deletes the workspace (its files) after it was opened.
+        /// </summary>
+        public static void DeleteWorkspace(IWorkspace workspace)
+        {
+            string path = workspace.PathName;
+            CommonUtils.ReleaseComObject(workspace);
+            if (System.IO.Directory.Exists(path))
+            {
+                FileSystemContext.Default.DeleteDirectory(path, true);
+            }
+            else
+            {
+                FileSystemContext.Default.DeleteFile(path);
+            }
+        }
+
+        /// <summary>
+        /// Opens the raster file in the folder.
+        /// </summary>
+        public static IRasterDataset GetRasterDataset(string directoryPath, string rasterName)
+        {
+            return OpenRasterWorkspace(directoryPath, false).OpenRasterDataset(rasterName);
         }
 
         #endregion

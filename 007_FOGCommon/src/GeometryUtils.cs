@@ -410,5 +410,119 @@ namespace FOG.Common
         }
 
         #endregion
+
+        #region Unions, parts and directions
+
+        /// <summary>
+        /// The union of two geometries; with one of them missing, a copy of the other.
+        /// </summary>
+        public static IGeometry GetUnion(IGeometry first, IGeometry second)
+        {
+            if (IsNullOrEmpty(first))
+            {
+                return CreateCopy(second);
+            }
+            if (IsNullOrEmpty(second))
+            {
+                return CreateCopy(first);
+            }
+            return ((ITopologicalOperator)first).Union(CopyAndProject(second, first.SpatialReference));
+        }
+
+        /// <summary>
+        /// The union of the shapes of the features the filter finds (all without filter), in the
+        /// class's spatial reference; null when there are none.
+        /// </summary>
+        public static IPolygon MakePolygonUnion(IFeatureClass featureClass, IQueryFilter queryFilter = null)
+        {
+            IGeometry union = null;
+            using (var cursor = FOGCursor.MakeSearchCursor(featureClass, queryFilter, true))
+            {
+                foreach (var feature in cursor.Features)
+                {
+                    union = GetUnion(union, feature.ShapeCopy);
+                }
+            }
+            return union as IPolygon;
+        }
+
+        /// <summary>
+        /// One polygon per outer ring, each with the inner rings inside it.
+        /// </summary>
+        public static IEnumerable<IPolygon> ExplodePolygonToSinglePartPolygons(IPolygon4 polygon)
+        {
+            var result = new List<IPolygon>();
+            if (IsNullOrEmpty(polygon))
+            {
+                return result;
+            }
+            var exteriorRings = (IGeometryCollection)polygon.ExteriorRingBag;
+            for (int i = 0; i < exteriorRings.GeometryCount; i++)
+            {
+                var exteriorRing = (IRing)exteriorRings.get_Geometry(i);
+                IPolygon part = new PolygonClass();
+                part.SpatialReference = polygon.SpatialReference;
+                var rings = (IGeometryCollection)part;
+                rings.AddGeometry(CreateCopy(exteriorRing), ref Missing, ref Missing);
+                var interiorRings = (IGeometryCollection)polygon.get_InteriorRingBag(exteriorRing);
+                for (int j = 0; j < interiorRings.GeometryCount; j++)
+                {
+                    rings.AddGeometry(CreateCopy(interiorRings.get_Geometry(j)), ref Missing, ref Missing);
+                }
+                result.Add(part);
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// True when the polyline runs from the first geometry towards the second: its start is
+        /// nearer the first (or, without first, its end nearer the second).
+        /// </summary>
+        public static bool IsPolylineDirectionFromTo(IPolyline polyline, IGeometry fromGeometry, IGeometry toGeometry)
+        {
+            if (fromGeometry != null)
+            {
+                var from = (IProximityOperator)CopyAndProject(fromGeometry, polyline.SpatialReference);
+                return from.ReturnDistance(polyline.FromPoint) <= from.ReturnDistance(polyline.ToPoint);
+            }
+            var to = (IProximityOperator)CopyAndProject(toGeometry, polyline.SpatialReference);
+            return to.ReturnDistance(polyline.ToPoint) <= to.ReturnDistance(polyline.FromPoint);
+        }
+
+        #endregion
+
+        #region Coordinate systems
+
+        public static ISpatialReferenceFactory GetSpatialReferenceFactory()
+        {
+            return new SpatialReferenceEnvironmentClass();
+        }
+
+        /// <summary>
+        /// True when both are the same coordinate system, whatever their precision.
+        /// </summary>
+        public static bool AreCoordinateSystemsEqualNoPrecisionControl(ISpatialReference first, ISpatialReference second)
+        {
+            if (first == null || second == null)
+            {
+                return first == null && second == null;
+            }
+            return ((ICompareCoordinateSystems)first).IsEqualNoVCS(second);
+        }
+
+        /// <summary>
+        /// True when data of the one can be stored in the other: the same factory code (when
+        /// both have one) or the same coordinate system.
+        /// </summary>
+        public static bool AreCoordinateSystemsCompatible(ISpatialReference first, ISpatialReference second)
+        {
+            if (first != null && second != null && first.FactoryCode > 0 && second.FactoryCode > 0)
+            {
+                return first.FactoryCode == second.FactoryCode;
+            }
+            return AreCoordinateSystemsEqualNoPrecisionControl(first, second);
+        }
+
+        #endregion
     }
 }
