@@ -1,8 +1,452 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using ESRI.ArcGIS.DataSourcesFile;
+using ESRI.ArcGIS.DataSourcesGDB;
+using ESRI.ArcGIS.DataSourcesRaster;
+using ESRI.ArcGIS.Geodatabase;
+using ESRI.ArcGIS.Geometry;
+using FOG.Common.ArcGisSystem;
 
 namespace FOG.Common
 {
+    /// <summary>
+    /// Helpers for geodatabase work: filters, row values, buffers, counts, opening and deleting
+    /// datasets, scratch workspaces.
+    /// </summary>
     public static class GdbUtils
     {
+        #region Filters
+
+        public static IQueryFilter CreateQueryFilter()
+        {
+            return new QueryFilterClass();
+        }
+
+        /// <summary>
+        /// A query filter with sub fields ("" for all fields) and a where clause ("" for all
+        /// rows).
+        /// </summary>
+        public static IQueryFilter CreateQueryFilter(string subFields, string whereClause)
+        {
+            IQueryFilter filter = new QueryFilterClass();
+            if (!string.IsNullOrEmpty(subFields))
+            {
+                filter.SubFields = subFields;
+            }
+            filter.WhereClause = whereClause ?? string.Empty;
+            return filter;
+        }
+
+        public static ISpatialFilter CreateSpatialFilter(string subFields, string whereClause, IGeometry geometry,
+                                                         string geometryFieldName, esriSpatialRelEnum spatialRelation)
+        {
+            ISpatialFilter filter = new SpatialFilterClass();
+            if (!string.IsNullOrEmpty(subFields))
+            {
+                filter.SubFields = subFields;
+            }
+            filter.WhereClause = whereClause ?? string.Empty;
+            filter.Geometry = geometry;
+            filter.GeometryField = geometryFieldName;
+            filter.SpatialRel = spatialRelation;
+            return filter;
+        }
+
+        /// <summary>
+        /// A filter for the features of the class that intersect the geometry.
+        /// </summary>
+        public static ISpatialFilter CreateSpatialFilter(IGeometry geometry, IFeatureClass featureClass)
+        {
+            return CreateSpatialFilter(string.Empty, string.Empty, geometry, featureClass.ShapeFieldName,
+                                       esriSpatialRelEnum.esriSpatialRelIntersects);
+        }
+
+        #endregion
+
+        #region Row values
+
+        /// <summary>
+        /// The value of the field; DBNull is returned as null.
+        /// </summary>
+        public static object GetRowValue(IRow row, int fieldIndex)
+        {
+            object value = row.get_Value(fieldIndex);
+            return value is DBNull ? null : value;
+        }
+
+        /// <summary>
+        /// Sets the field; null is written as DBNull. The row is not stored.
+        /// </summary>
+        public static void SetRowValue(IRow row, int fieldIndex, object value)
+        {
+            row.set_Value(fieldIndex, value ?? DBNull.Value);
+        }
+
+        public static IFeatureBuffer CreateFeatureBuffer(IFeatureClass featureClass)
+        {
+            return featureClass.CreateFeatureBuffer();
+        }
+
+        public static IRowBuffer CreateRowBuffer(ITable table)
+        {
+            return table.CreateRowBuffer();
+        }
+
+        #endregion
+
+        #region Counts and clearing
+
+        public static int GetFeatureCount(IFeatureClass featureClass, IQueryFilter queryFilter = null)
+        {
+            return featureClass.FeatureCount(queryFilter);
+        }
+
+        public static int GetRowCount(ITable table, IQueryFilter queryFilter = null)
+        {
+            return table.RowCount(queryFilter);
+        }
+
+        /// <summary>
+        /// Deletes the rows the filter finds, all rows without filter.
+        /// </summary>
+        public static void ClearTable(ITable table, IQueryFilter queryFilter = null)
+        {
+            table.DeleteSearchedRows(queryFilter);
+        }
+
+        #endregion
+
+        #region Datasets and workspaces
+
+        public static string GetFeatureClassName(IFeatureClass featureClass)
+        {
+            return ((IDataset)featureClass).Name;
+        }
+
+        public static ISpatialReference GetSpatialReference(IFeatureClass featureClass)
+        {
+            return ((IGeoDataset)featureClass).SpatialReference;
+        }
+
+        public static IWorkspace GetWorkspaceByFeatureClass(IFeatureClass featureClass)
+        {
+            return ((IDataset)featureClass).Workspace;
+        }
+
+        public static IWorkspace GetWorkspaceByTable(ITable table)
+        {
+            return ((IDataset)table).Workspace;
+        }
+
+        public static IFeatureClass OpenFeatureClassFromWorkspace(IWorkspace workspace, string featureClassName)
+        {
+            return ((IFeatureWorkspace)workspace).OpenFeatureClass(featureClassName);
+        }
+
+        public static ITable OpenTableFromWorkspace(IWorkspace workspace, string tableName)
+        {
+            return ((IFeatureWorkspace)workspace).OpenTable(tableName);
+        }
+
+        public static void DeleteFeatureClass(IFeatureClass featureClass)
+        {
+            ((IDataset)featureClass).Delete();
+        }
+
+        public static void DeleteTable(ITable table)
+        {
+            ((IDataset)table).Delete();
+        }
+
+        /// <summary>
+        /// Opens the folder of raster files; with <paramref name="createIfMissing"/> a missing
+        /// folder is created first.
+        /// </summary>
+        public static IRasterWorkspace OpenRasterWorkspace(string directoryPath, bool createIfMissing)
+        {
+            if (createIfMissing)
+            {
+                FileSystemContext.Default.CreateDirectoryIfNecessary(directoryPath);
+            }
+            IWorkspaceFactory factory = new RasterWorkspaceFactoryClass();
+            return (IRasterWorkspace)factory.OpenFromFile(directoryPath, 0);
+        }
+
+        /// <summary>
+        /// The session's default scratch workspace.
+        /// </summary>
+        public static IWorkspace DefaultScratchWorkspace
+        {
+            get { return WorkspaceFactoryContext.Default.GetOrCreateScratchWorkspaceFactory().DefaultScratchWorkspace; }
+        }
+
+        /// <summary>
+        /// A new, empty scratch workspace on each read.
+        /// </summary>
+        public static IWorkspace GetNewScratchWorkspace
+        {
+            get { return WorkspaceFactoryContext.Default.GetOrCreateScratchWorkspaceFactory().CreateNewScratchWorkspace(); }
+        }
+
+        #endregion
+
+        #region Fields, classes and tables
+
+        /// <summary>
+        /// A new field description: name, alias, type, length, default value and whether it takes
+        /// no value.
+        /// </summary>
+        public static IField CreateField(string name, string aliasName, esriFieldType fieldType, int length,
+                                         object defaultValue = null, bool isNullable = true)
+        {
+            IField field = new FieldClass();
+            var fieldEdit = (IFieldEdit)field;
+            fieldEdit.Name_2 = name;
+            fieldEdit.AliasName_2 = string.IsNullOrEmpty(aliasName) ? name : aliasName;
+            fieldEdit.Type_2 = fieldType;
+            if (fieldType == esriFieldType.esriFieldTypeString)
+            {
+                fieldEdit.Length_2 = length;
+            }
+            fieldEdit.IsNullable_2 = isNullable;
+            if (defaultValue != null)
+            {
+                fieldEdit.DefaultValue_2 = defaultValue;
+            }
+            return field;
+        }
+
+        /// <summary>
+        /// Adds a new field to the table and returns its index.
+        /// </summary>
+        public static int CreateAndAddField(ITable table, string name, string aliasName, esriFieldType fieldType, int length,
+                                            object defaultValue = null, bool isNullable = true)
+        {
+            table.AddField(CreateField(name, aliasName, fieldType, length, defaultValue, isNullable));
+            return table.FindField(name);
+        }
+
+        /// <summary>
+        /// Creates a simple feature class with an object id, a shape of the type in the spatial
+        /// reference, and the further fields given.
+        /// </summary>
+        public static IFeatureClass CreateFeatureClass(IWorkspace workspace, string name, esriGeometryType geometryType,
+                                                       ISpatialReference spatialReference, IFields additionalFields = null)
+        {
+            IFields fields = new FieldsClass();
+            var fieldsEdit = (IFieldsEdit)fields;
+            fieldsEdit.AddField(CreateField("OBJECTID", "OBJECTID", esriFieldType.esriFieldTypeOID, 4, null, false));
+
+            IGeometryDef geometryDef = new GeometryDefClass();
+            var geometryDefEdit = (IGeometryDefEdit)geometryDef;
+            geometryDefEdit.GeometryType_2 = geometryType;
+            geometryDefEdit.SpatialReference_2 = spatialReference;
+            IField shapeField = CreateField("SHAPE", "SHAPE", esriFieldType.esriFieldTypeGeometry, 0);
+            ((IFieldEdit)shapeField).GeometryDef_2 = geometryDef;
+            fieldsEdit.AddField(shapeField);
+
+            if (additionalFields != null)
+            {
+                for (int i = 0; i < additionalFields.FieldCount; i++)
+                {
+                    IField field = additionalFields.get_Field(i);
+                    if (field.Type != esriFieldType.esriFieldTypeOID && field.Type != esriFieldType.esriFieldTypeGeometry)
+                    {
+                        fieldsEdit.AddField(field);
+                    }
+                }
+            }
+            return ((IFeatureWorkspace)workspace).CreateFeatureClass(name, fields, null, null,
+                                                                     esriFeatureType.esriFTSimple, "SHAPE", string.Empty);
+        }
+
+        public static ITable CreateTable(IWorkspace workspace, string name, IFields fields)
+        {
+            return ((IFeatureWorkspace)workspace).CreateTable(name, fields, null, null, string.Empty);
+        }
+
+        public static ITable OpenDatasetFromWorkspaceAsTable(IWorkspace workspace, string name)
+        {
+            return OpenTableFromWorkspace(workspace, name);
+        }
+
+        /// <summary>
+        /// True when the workspace holds a feature class or table of that name.
+        /// </summary>
+        public static bool DatasetExists(IWorkspace workspace, string name)
+        {
+            var workspace2 = (IWorkspace2)workspace;
+            return workspace2.get_NameExists(esriDatasetType.esriDTFeatureClass, name)
+                   || workspace2.get_NameExists(esriDatasetType.esriDTTable, name);
+        }
+
+        public static void DeleteFeatureClassInWorkspaceIfExists(IWorkspace workspace, string name)
+        {
+            if (((IWorkspace2)workspace).get_NameExists(esriDatasetType.esriDTFeatureClass, name))
+            {
+                DeleteFeatureClass(OpenFeatureClassFromWorkspace(workspace, name));
+            }
+        }
+
+        public static void DeleteTableInWorkspaceIfExists(IWorkspace workspace, string name)
+        {
+            if (((IWorkspace2)workspace).get_NameExists(esriDatasetType.esriDTTable, name))
+            {
+                DeleteTable(OpenTableFromWorkspace(workspace, name));
+            }
+        }
+
+        /// <summary>
+        /// Recomputes the stored extent of the class after features were added or removed.
+        /// </summary>
+        public static void UpdateFeatureClassExtent(IFeatureClass featureClass)
+        {
+            ((IFeatureClassManage)featureClass).UpdateExtent();
+        }
+
+        /// <summary>
+        /// Deletes the features the filter finds, all features without filter.
+        /// </summary>
+        public static void ClearFeatureClass(IFeatureClass featureClass, IQueryFilter queryFilter = null)
+        {
+            ClearTable((ITable)featureClass, queryFilter);
+        }
+
+        /// <summary>
+        /// The extent of all features of the class.
+        /// </summary>
+        public static IEnvelope GetCommonEnvelope(IFeatureClass featureClass)
+        {
+            return ((IGeoDataset)featureClass).Extent;
+        }
+
+        #endregion
+
+        #region Reading features and rows
+
+        public static IFeature GetFeature(IFeatureClass featureClass, int oid)
+        {
+            return featureClass.GetFeature(oid);
+        }
+
+        public static IRow GetRow(ITable table, int oid)
+        {
+            return table.GetRow(oid);
+        }
+
+        /// <summary>
+        /// All features the filter finds, read at once.
+        /// </summary>
+        public static IList<IFeature> GetFeatures(IFeatureClass featureClass, IQueryFilter queryFilter)
+        {
+            using (var cursor = FOGCursor.MakeSearchCursor(featureClass, queryFilter, false))
+            {
+                return cursor.Features.ToList();
+            }
+        }
+
+        #endregion
+
+        #region Workspaces by path
+
+        private static IWorkspaceFactory GetWorkspaceFactory(string path, WorkspaceType workspaceType)
+        {
+            if (workspaceType == WorkspaceType.MdbOrGdb)
+            {
+                workspaceType = string.Equals(System.IO.Path.GetExtension(path), ".mdb", StringComparison.OrdinalIgnoreCase)
+                    ? WorkspaceType.PersonalGeodatabase
+                    : WorkspaceType.FileGeodatabase;
+            }
+            switch (workspaceType)
+            {
+                case WorkspaceType.PersonalGeodatabase:
+                    return new AccessWorkspaceFactoryClass();
+                case WorkspaceType.FileSystem:
+                    return new ShapefileWorkspaceFactoryClass();
+                default:
+                    return WorkspaceFactoryContext.Default.GetOrCreateFileGdbWorkspaceFactory();
+            }
+        }
+
+        /// <summary>
+        /// Opens the workspace at the path (a geodatabase, or a folder of shapefiles).
+        /// </summary>
+        public static IWorkspace OpenWorkspaceFromFile(this string path, WorkspaceType workspaceType)
+        {
+            return GetWorkspaceFactory(path, workspaceType).OpenFromFile(path, 0);
+        }
+
+        /// <summary>
+        /// Opens the workspace at the path; null when it doesn't exist or can't be opened.
+        /// </summary>
+        public static IWorkspace TryOpenWorkspaceFromFile(string path, WorkspaceType workspaceType)
+        {
+            if (string.IsNullOrEmpty(path) || (!System.IO.Directory.Exists(path) && !System.IO.File.Exists(path)))
+            {
+                return null;
+            }
+            try
+            {
+                return OpenWorkspaceFromFile(path, workspaceType);
+            }
+            catch (System.Runtime.InteropServices.COMException)
+            {
+                return null;
+            }
+            catch (ArgumentException)
+            {
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// Creates a new workspace at the path (its folder must exist) and opens it.
+        /// </summary>
+        public static IWorkspace CreateWorkspace(string path, WorkspaceType workspaceType = WorkspaceType.FileGeodatabase)
+        {
+            var factory = GetWorkspaceFactory(path, workspaceType);
+            string parent = System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(path));
+            string name = System.IO.Path.GetFileName(path);
+            IWorkspaceName workspaceName = factory.Create(parent, name, null, 0);
+            return (IWorkspace)((ESRI.ArcGIS.esriSystem.IName)workspaceName).Open();
+        }
+
+        #endregion
+
+        #region Domains and presence
+
+        /// <summary>
+        /// Name of the code in a coded value domain; null when the domain has no such code.
+        /// </summary>
+        public static string GetDomainNameByValue(object value, IDomain domain)
+        {
+            var codedValueDomain = domain as ICodedValueDomain;
+            if (codedValueDomain == null || value == null)
+            {
+                return null;
+            }
+            for (int i = 0; i < codedValueDomain.CodeCount; i++)
+            {
+                if (CommonUtils.AreObjectsEqual(codedValueDomain.get_Value(i), value))
+                {
+                    return codedValueDomain.get_Name(i);
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// True when the filter finds at least one feature.
+        /// </summary>
+        public static bool HasFeatures(IFeatureClass featureClass, IQueryFilter queryFilter = null)
+        {
+            using (var cursor = FOGCursor.MakeSearchCursor(featureClass, queryFilter, true))
+            {
+                return cursor.GetNext();
+            }
+        }
+
+        #endregion
     }
 }

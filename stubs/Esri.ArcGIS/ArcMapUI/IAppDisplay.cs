@@ -1,8 +1,11 @@
 // Stands in for the ArcObjects library ESRI.ArcGIS.ArcMapUI (IAppDisplay).
+using ESRI.ArcGIS.Display;
+
 namespace ESRI.ArcGIS.ArcMapUI
 {
-    public interface IAppDisplay : ESRI.ArcGIS.Display.IScreenDisplay
+    public interface IAppDisplay : IScreenDisplay
     {
+        IScreenDisplay FocusScreen { get; }
         ESRI.ArcGIS.Display.IScreenDisplay FocusScreen { get; }
     }
 }

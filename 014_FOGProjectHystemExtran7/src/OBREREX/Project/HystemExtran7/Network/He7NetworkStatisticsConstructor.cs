@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ESRI.ArcGIS.Geodatabase;
-using OBREREX.Common;
-using OBREREX.Interfaces;
+using FOG.Interfaces;
+using FOG.Common;
 using OBREREX.Project.OBREREX4HystemExtran;
 using OBREREX.Project.OBREREX4HystemExtran.Network;
 using FOG.Project.HystemExtran7.Properties;
@@ -69,14 +69,14 @@ namespace OBREREX.Project.HystemExtran7.Network
 			// Sum of cross-section area times length, reported as the pipe volume.
 			double areaMultiplyLengthSum = 0;
 
-			IObrerexElement pipes = Structure[StructureConstants.Pipes.ELEMENT_NAME];
+			IFogElement pipes = Structure[StructureConstants.Pipes.ELEMENT_NAME];
 			// Let's get all conduit pipes
 			IQueryFilter filter = GdbUtils.CreateQueryFilter(string.Empty,
 			                                                 string.Format("{0}={1:d}", pipes.Fields.FindESRIName(HeStructureConstants.Pipes.STRUCTURE_TYPE), HePipeStructureType.Conduit));
 
 			// With selection statistics only the selected pipes are read; otherwise every conduit
 			// in the layer.
-			using (var cursor = OBREREXCursor.MakeSearchCursor(pipes.ESRIFeatureLayer, filter, true, (IsSelectionStatistics ? CursorOptions.UseSelected : CursorOptions.Default)))
+			using (var cursor = FOGCursor.MakeSearchCursor(pipes.ESRIFeatureLayer, filter, true, (IsSelectionStatistics ? CursorOptions.UseSelected : CursorOptions.Default)))
 			{
 				He7CrossSectionCalculator crossSectionCalculator = new He7CrossSectionCalculator(Structure);
 
@@ -213,15 +213,15 @@ namespace OBREREX.Project.HystemExtran7.Network
 			{
 				cPoints = new HashSet<string>();
 				string catchesItemParentName = Structure.Catchment.ConnectionPointParent;
-				IObrerexElement catchesItemParent = Structure[catchesItemParentName];
-				IObrerexField catchesIDField = catchesItemParent.Fields.IDField;
+				IFogElement catchesItemParent = Structure[catchesItemParentName];
+				IFogField catchesIDField = catchesItemParent.Fields.IDField;
 
 				// Only the ID field is fetched, and rows with a null ID are excluded so they never
 				// enter the set.
 				IQueryFilter filter =
-					GdbUtils.CreateQueryFilter(OBREREXCursor.MakeFieldsList(catchesItemParent, true, false, new[] {catchesIDField.InternalName}),
+					GdbUtils.CreateQueryFilter(FOGCursor.MakeFieldsList(catchesItemParent, true, false, new[] {catchesIDField.InternalName}),
 					                           string.Format("{0} IS NOT NULL", catchesIDField.ESRIName));
-				using (var cursor = OBREREXCursor.MakeSearchCursor(catchesItemParent.ESRIFeatureLayer, filter, true, CursorOptions.UseSelected))
+				using (var cursor = FOGCursor.MakeSearchCursor(catchesItemParent.ESRIFeatureLayer, filter, true, CursorOptions.UseSelected))
 				{
 					foreach (IFeature cFeature in cursor.Features)
 					{
@@ -232,10 +232,10 @@ namespace OBREREX.Project.HystemExtran7.Network
 				CommonUtils.ReleaseComObject(filter);
 			}
 
-			IObrerexElement connectionPoints = Structure[StructureConstants.ConnectionPoints.ELEMENT_NAME];
-			IObrerexField connectIDField = connectionPoints.Fields.IDField;
+			IFogElement connectionPoints = Structure[StructureConstants.ConnectionPoints.ELEMENT_NAME];
+			IFogField connectIDField = connectionPoints.Fields.IDField;
 
-			using (var cursor = OBREREXCursor.MakeSearchCursor(connectionPoints.ESRIFeatureClass, null, true))
+			using (var cursor = FOGCursor.MakeSearchCursor(connectionPoints.ESRIFeatureClass, null, true))
 			{
 				foreach (IFeature cFeature in cursor.Features)
 				{

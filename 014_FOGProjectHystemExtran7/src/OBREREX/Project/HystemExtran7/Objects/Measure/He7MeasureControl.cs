@@ -4,9 +4,9 @@ namespace OBREREX.Project.HystemExtran7.Objects.Measure
   using System.Windows.Forms;
 
   using OBREREX;
-  using OBREREX.Common;
+  using FOG.Common;
   using FOG.Common.Properties;
-  using OBREREX.Interfaces;
+  using FOG.Interfaces;
   using OBREREX.Project.Objects;
 
   /// <summary>
@@ -21,9 +21,9 @@ namespace OBREREX.Project.HystemExtran7.Objects.Measure
     }
 
     public He7MeasureControl(
-      IObrerexObject obrerexObject,
+      IFogObject obrerexObject,
       string groupName,
-      IObrerexObjectGroupFactory objectGroupFactory)
+      IFogObjectGroupFactory objectGroupFactory)
       : this()
     {
       // Required to support data binding
