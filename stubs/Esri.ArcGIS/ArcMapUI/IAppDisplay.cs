@@ -6,6 +6,5 @@ namespace ESRI.ArcGIS.ArcMapUI
     public interface IAppDisplay : IScreenDisplay
     {
         IScreenDisplay FocusScreen { get; }
-        ESRI.ArcGIS.Display.IScreenDisplay FocusScreen { get; }
     }
 }
