@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Common;
 using FOG.Interfaces;
-using FOG.Extension.Network;
 using FOG.Project.Network.Construction;
 
 namespace FOG.Project.Network
@@ -25,7 +24,7 @@ namespace FOG.Project.Network
 
         protected IFogProject CurrentProject
         {
-            get { return ((IFogRepository)Extension.ProjectRepository).CurrentProject; }
+            get { return ((IFOGRepository)Extension.ProjectRepository).CurrentProject; }
         }
 
         protected IFogStructure Structure
