@@ -1451,7 +1451,7 @@ namespace FOG.Project
 
         protected virtual IFogObjectGroupEditing InstantiateGroupEditingManager()
         {
-            return new Objects.FogObjectGroupEditing();
+            return new Objects.GroupEditing.FogObjectGroupEditing();
         }
 
         #endregion

@@ -1181,7 +1181,7 @@ namespace FOG.Project.Objects
         /// </summary>
         protected virtual IFogObjectGroupEditing InstantiateGroupEditingManager()
         {
-            return new FogObjectGroupEditing();
+            return new GroupEditing.FogObjectGroupEditing();
         }
 
         #endregion

@@ -7,6 +7,6 @@ namespace FOG.Project.Objects.GroupEditing
     /// </summary>
     internal interface IFogObjectGroupEditingImpl
     {
-        string[] PerformCalculation(string fieldName, FogGroupEditingObservableObject item);
+        string[] PerformCalculation(string fieldName, FogGroupEditedObject item);
     }
 }

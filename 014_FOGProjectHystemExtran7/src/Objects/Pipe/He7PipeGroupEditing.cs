@@ -31,7 +31,7 @@ namespace FOG.Project.HystemExtran7.Objects.Pipe
         /// Returns the names of the fields this call rewrote, or an empty array when nothing
         /// besides the edited field changed.
         /// </summary>
-        public override string[] PerformCalculation(string fieldName, FogGroupEditingObservableObject item)
+        public override string[] PerformCalculation(string fieldName, FogGroupEditedObject item)
         {
             if (fieldName == null) 
                 throw new ArgumentNullException(nameof(fieldName));
@@ -172,7 +172,7 @@ namespace FOG.Project.HystemExtran7.Objects.Pipe
         /// Returns null when CrossSectionType is empty, so callers treat a pipe without a section
         /// type as having nothing to derive.
         /// </summary>
-        private He7CrossSectionName CreateCrossSectionName(FogGroupEditingObservableObject item)
+        private He7CrossSectionName CreateCrossSectionName(FogGroupEditedObject item)
         {
             var element = ObjectGroupFactory.Project.Structure[GroupName];
 
