@@ -57,7 +57,7 @@ namespace FOG.Project.Objects.Synchronization.Rules
                     ((IFogDynamicObject)pipe).SetValue(StructureConstants.Pipes.SLOPE, slope);
                 }
 
-                GdbUtils.SetRowValue(row, element.Fields.FindESRIIndex(StructureConstants.Pipes.SLOPE), slope);
+                ((IFogDataLayerSet)element).SetRowValue(row, StructureConstants.Pipes.SLOPE, slope);
             }
             catch (Exception error)
             {
