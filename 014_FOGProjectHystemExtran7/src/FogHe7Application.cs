@@ -2,7 +2,7 @@ using System.ComponentModel.Composition;
 using FOG.Common;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.ApplicationManagement;
-using FOG.Project.FOG4HystemExtran.ApplicationManagement;
+using FOG.Project.HystemExtran7.ApplicationManagement;
 
 namespace FOG.Project.HystemExtran7
 {

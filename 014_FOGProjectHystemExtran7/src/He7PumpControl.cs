@@ -4,9 +4,9 @@ namespace FOG.Project.HystemExtran7 {
     using Common;
     using ESRI.ArcGIS.Geodatabase;
     using FOG.Interfaces;
-    using Project.Objects;
-    using Project.HystemExtran7.SpecificObjects.TabularData.PumpOnOff;
-    using Project.HystemExtran7.SpecificObjects.TabularData.PumpRefLine;
+    using FOG.Project.Objects;
+    using FOG.Project.HystemExtran7.SpecificObjects.TabularData.PumpOnOff;
+    using FOG.Project.HystemExtran7.SpecificObjects.TabularData.PumpRefLine;
     using Res = HystemExtran7.Properties.Resources;
 
     /// <summary>

@@ -1,5 +1,5 @@
 using FOG.Interfaces;
-using FOG.Project.FOG4HystemExtran;
+using FOG.Project.HystemExtran7;
 using FOG.Project.HystemExtran7.Properties;
 
 namespace FOG.Project.HystemExtran7

@@ -1,5 +1,5 @@
 using ESRI.ArcGIS.Geodatabase;
-using FOG.Project.FOG4HystemExtran;
+using FOG.Project.HystemExtran7;
 using FOG.Project.HystemExtran7;
 
 namespace FOG.Project.HystemExtran7

@@ -1,5 +1,5 @@
 using FOG.Interfaces;
-using FOG.Project.FOG4HystemExtran;
+using FOG.Project.HystemExtran7;
 using ESRI.ArcGIS.Geometry;
 using FOG.Project.HystemExtran7.Properties;
 using FOG.Project.UIDataset;

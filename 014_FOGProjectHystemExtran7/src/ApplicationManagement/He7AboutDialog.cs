@@ -6,7 +6,7 @@ using ESRI.ArcGIS.Framework;
 using FOG.Common;
 using FOG.Common.Controls;
 using FOG.Interfaces;
-using FOG.Project.FOG4HystemExtran;
+using FOG.Project.HystemExtran7;
 using Evdania.Gui.Controls;
 
 namespace FOG.Project.HystemExtran7.ApplicationManagement {

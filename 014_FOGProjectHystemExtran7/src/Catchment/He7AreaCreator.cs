@@ -3,7 +3,7 @@ using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using FOG.Common;
 using FOG.Interfaces;
-using FOG.Project.FOG4HystemExtran.Catchment.Construction;
+using FOG.Project.HystemExtran7.Catchment.Construction;
 using FOG.Project.HystemExtran7.SpecificObjects.Parameters.DefaultRunoffParameters;
 
 namespace FOG.Project.HystemExtran7.Catchment

@@ -3,7 +3,7 @@ using System.Linq;
 using FOG.Common;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.DataTransferWizard.Cad;
-using FOG.Project.FOG4HystemExtran;
+using FOG.Project.HystemExtran7;
 
 namespace FOG.Project.HystemExtran7.Catchment
 {

@@ -1,6 +1,6 @@
 using ESRI.ArcGIS.Geometry;
-using FOG.Project.FOG4HystemExtran;
-using FOG.Project.FOG4HystemExtran.Catchment.Assign.Automatic;
+using FOG.Project.HystemExtran7;
+using FOG.Project.HystemExtran7.Catchment.Assign.Automatic;
 using FOG.Project.HystemExtran7.Catchment.Assign;
 using FOG.Interfaces;
 

@@ -2,7 +2,7 @@ using System.Runtime.InteropServices;
 using ESRI.ArcGIS.ArcMapUI;
 using FOG.Common;
 using FOG.Interfaces;
-using FOG.Project.FOG4HystemExtran;
+using FOG.Project.HystemExtran7;
 using FOG.Project.HystemExtran7.Catchment;
 
 namespace FOG.Project.HystemExtran7.Commands

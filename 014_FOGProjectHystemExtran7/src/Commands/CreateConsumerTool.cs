@@ -5,7 +5,7 @@ using ESRI.ArcGIS.Geometry;
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
 using FOG.Interfaces;
-using FOG.Project.FOG4HystemExtran.Catchment;
+using FOG.Project.HystemExtran7.Catchment;
 using FOG.Project.HystemExtran7.Catchment;
 using ESRI.ArcGIS.Carto;
 

@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 using FOG.Interfaces;
 using FOG.Project.DataTransfer;
-using FOG.Project.FOG4HystemExtran;
+using FOG.Project.HystemExtran7;
 using FOG.Project.FOG4HystemExtran.DataTransfer;
 using FOG.Project.FOG4HystemExtran.DataTransfer.AssotiationsFactories;
 

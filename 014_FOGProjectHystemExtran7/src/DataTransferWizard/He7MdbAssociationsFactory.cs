@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using FOG.Interfaces;
 using FOG.Project.DataTransfer;
-using FOG.Project.FOG4HystemExtran;
+using FOG.Project.HystemExtran7;
 
 namespace FOG.Project.HystemExtran7.DataTransferWizard
 {

@@ -1,10 +1,10 @@
 using FOG.Interfaces;
-using FOG.Project.FOG4HystemExtran;
+using FOG.Project.HystemExtran7;
 using FOG.Project.FOG4HystemExtran.DataTransfer.Importers;
 using FOG.Project.FOG4HystemExtran.DataTransferWizard.Importers;
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Project.DataTransfer.PrefixManagement;
-using FOG.Project.FOG4HystemExtran.Objects;
+using FOG.Project.HystemExtran7.Objects;
 
 namespace FOG.Project.HystemExtran7.DataTransferWizard
 {

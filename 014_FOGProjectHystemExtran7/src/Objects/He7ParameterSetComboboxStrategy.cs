@@ -4,7 +4,7 @@ using FOG.Common;
 using FOG.Common.Utilities;
 using FOG.Interfaces;
 using FOG.Project.Structure;
-using FOG.Project.FOG4HystemExtran;
+using FOG.Project.HystemExtran7;
 
 namespace FOG.Project.HystemExtran7.Objects
 {

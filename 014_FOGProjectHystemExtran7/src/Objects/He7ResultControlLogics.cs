@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
-using FOG.Project.FOG4HystemExtran;
+using FOG.Project.HystemExtran7;
 
 // ReSharper disable once CheckNamespace
 namespace FOG.Project.HystemExtran7.Objects

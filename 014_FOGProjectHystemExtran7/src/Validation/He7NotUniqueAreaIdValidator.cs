@@ -1,5 +1,5 @@
 using FOG.Interfaces;
-using FOG.Project.FOG4HystemExtran.Validation;
+using FOG.Project.HystemExtran7.Validation;
 using System.Collections.Generic;
 using System.Linq;
 using FOG.Project.HystemExtran7.Properties;

@@ -1,7 +1,7 @@
 using System;
 using FOG.Interfaces;
-using FOG.Project.FOG4HystemExtran;
-using FOG.Project.FOG4HystemExtran.Catchment.Assign;
+using FOG.Project.HystemExtran7;
+using FOG.Project.HystemExtran7.Catchment.Assign;
 
 namespace FOG.Project.HystemExtran7.Catchment.Assign
 {

@@ -1,4 +1,4 @@
-using FOG.Project.FOG4HystemExtran.Catchment.Assign;
+using FOG.Project.HystemExtran7.Catchment.Assign;
 
 namespace FOG.Project.HystemExtran7.Catchment.Assign
 {

@@ -8,7 +8,7 @@ using FOG.Common.ArcGisSystem;
 using FOG.Common.ProgressBars;
 using FOG.Common.Utilities;
 using FOG.Interfaces;
-using FOG.Project.FOG4HystemExtran;
+using FOG.Project.HystemExtran7;
 using FOG.Project.HystemExtran7.Catchment.Runoff;
 
 // ReSharper disable once CheckNamespace

@@ -1,7 +1,7 @@
 using ESRI.ArcGIS.Carto;
 using FOG.Common;
 using FOG.Interfaces;
-using FOG.Project.FOG4HystemExtran.Catchment.Calculation;
+using FOG.Project.HystemExtran7.Catchment.Calculation;
 using FOG.Project.Structure.Core;
 
 namespace FOG.Project.HystemExtran7.Catchment.Calculation

@@ -8,9 +8,9 @@ using FOG.Common.ArcGisSystem;
 using FOG.Common.ProgressBars;
 using FOG.Interfaces;
 using FOG.Project.ExportImport;
-using FOG.Project.FOG4HystemExtran;
+using FOG.Project.HystemExtran7;
 using FOG.Project.FOG4HystemExtran.Calculation;
-using FOG.Project.FOG4HystemExtran.Catchment;
+using FOG.Project.HystemExtran7.Catchment;
 using FOG.Project.HystemExtran7.Catchment.Calculation;
 using FOG.Project.Structure.Core;
 

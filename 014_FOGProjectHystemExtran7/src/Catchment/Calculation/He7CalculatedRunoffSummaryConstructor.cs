@@ -3,8 +3,8 @@ using ESRI.ArcGIS.Geometry;
 using FOG.Common;
 using FOG.Interfaces;
 using FOG.Project.Catchment;
-using FOG.Project.FOG4HystemExtran;
-using FOG.Project.FOG4HystemExtran.Catchment.Calculation;
+using FOG.Project.HystemExtran7;
+using FOG.Project.HystemExtran7.Catchment.Calculation;
 using FOG.Project.FOG4HystemExtran.Catchment.Shape.Calculation.Result;
 using FOG.Project.FOG4HystemExtran.Catchment.Shape.Calculation.Table;
 

@@ -7,8 +7,8 @@ namespace FOG.Project.HystemExtran7.Catchment.Calculation {
     using FOG.Interfaces;
     using FOG.Project.Catchment.Connection;
     using FOG.Project.Catchment.Runoff;
-    using FOG.Project.FOG4HystemExtran;
-    using FOG.Project.FOG4HystemExtran.Catchment.Assign;
+    using FOG.Project.HystemExtran7;
+    using FOG.Project.HystemExtran7.Catchment.Assign;
     using FOG.Project.HystemExtran7.Catchment.Assign;
     using System.Collections.Generic;
     using System.Linq;

@@ -5,8 +5,8 @@ namespace FOG.Project.HystemExtran7.Catchment.Calculation {
     using FOG.Common.ProgressBars;
     using FOG.Common.Utilities;
     using FOG.Interfaces;
-    using FOG.Project.FOG4HystemExtran;
-    using FOG.Project.FOG4HystemExtran.Catchment.Assign;
+    using FOG.Project.HystemExtran7;
+    using FOG.Project.HystemExtran7.Catchment.Assign;
     using System.Collections.Generic;
     using ESRI.ArcGIS.Geodatabase;
     using ESRI.ArcGIS.Geometry;

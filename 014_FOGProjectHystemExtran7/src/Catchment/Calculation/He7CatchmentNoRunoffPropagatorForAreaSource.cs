@@ -5,7 +5,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Calculation {
     using FOG.Common.ProgressBars;
     using FOG.Common.Utilities;
     using FOG.Interfaces;
-    using FOG.Project.FOG4HystemExtran;
+    using FOG.Project.HystemExtran7;
     using System.Collections.Generic;
     using ESRI.ArcGIS.Geodatabase;
 

@@ -3,10 +3,10 @@ using ESRI.ArcGIS.Geodatabase;
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
 using FOG.Interfaces;
-using FOG.Project.FOG4HystemExtran;
-using FOG.Project.FOG4HystemExtran.Catchment;
-using FOG.Project.FOG4HystemExtran.Catchment.Assign;
-using FOG.Project.FOG4HystemExtran.Catchment.Calculation;
+using FOG.Project.HystemExtran7;
+using FOG.Project.HystemExtran7.Catchment;
+using FOG.Project.HystemExtran7.Catchment.Assign;
+using FOG.Project.HystemExtran7.Catchment.Calculation;
 using FOG.Project.Objects.RowDataset;
 
 namespace FOG.Project.HystemExtran7.Catchment.Calculation

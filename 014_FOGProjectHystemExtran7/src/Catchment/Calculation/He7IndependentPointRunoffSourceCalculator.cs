@@ -4,8 +4,8 @@ using ESRI.ArcGIS.Geodatabase;
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
 using FOG.Project.Catchment.Connection;
-using FOG.Project.FOG4HystemExtran;
-using FOG.Project.FOG4HystemExtran.Catchment.Assign;
+using FOG.Project.HystemExtran7;
+using FOG.Project.HystemExtran7.Catchment.Assign;
 using FOG.Project.HystemExtran7.Objects.PointFlowSource.Inflow;
 using FOG.Interfaces;
 

@@ -1,5 +1,5 @@
 using FOG.Common.Utilities;
-using FOG.Project.FOG4HystemExtran;
+using FOG.Project.HystemExtran7;
 using FOG.Interfaces;
 
 namespace FOG.Project.HystemExtran7.Catchment.Calculation

@@ -2,7 +2,7 @@ using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using FOG.Common;
 using FOG.Interfaces;
-using FOG.Project.FOG4HystemExtran;
+using FOG.Project.HystemExtran7;
 
 // ReSharper disable once CheckNamespace
 namespace FOG.Project.HystemExtran7.Catchment.Calculation

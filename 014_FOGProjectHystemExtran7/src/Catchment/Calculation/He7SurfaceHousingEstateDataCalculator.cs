@@ -3,8 +3,8 @@ using System.Linq;
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
-using FOG.Project.FOG4HystemExtran;
-using FOG.Project.FOG4HystemExtran.Catchment.Assign;
+using FOG.Project.HystemExtran7;
+using FOG.Project.HystemExtran7.Catchment.Assign;
 using FOG.Interfaces;
 
 namespace FOG.Project.HystemExtran7.Catchment.Calculation

@@ -1,5 +1,5 @@
 using FOG.Interfaces;
-using FOG.Project.FOG4HystemExtran.Catchment.Construction;
+using FOG.Project.HystemExtran7.Catchment.Construction;
 
 namespace FOG.Project.HystemExtran7.Catchment.Construction
 {

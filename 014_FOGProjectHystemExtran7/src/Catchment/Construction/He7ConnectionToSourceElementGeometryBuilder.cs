@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using FOG.Project.FOG4HystemExtran.Catchment.Construction;
+using FOG.Project.HystemExtran7.Catchment.Construction;
 using FOG.Project.HystemExtran7.Catchment.Assign;
 using FOG.Interfaces;
 

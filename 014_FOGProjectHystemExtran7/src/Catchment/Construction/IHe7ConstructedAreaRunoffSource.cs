@@ -1,4 +1,4 @@
-using FOG.Project.FOG4HystemExtran.Catchment;
+using FOG.Project.HystemExtran7.Catchment;
 
 namespace FOG.Project.HystemExtran7.Catchment.Construction
 {

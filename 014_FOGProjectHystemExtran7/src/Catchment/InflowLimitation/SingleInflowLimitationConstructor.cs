@@ -3,7 +3,7 @@ namespace FOG.Project.HystemExtran7.Catchment.InflowLimitation
     using Extran.Data.DataObjects;
     using FOG.Common;
     using FOG.Common.ArcGisSystem;
-    using Project.Network.Construction;
+    using FOG.Project.Network.Construction;
     using FOG.Interfaces;
     using Enum;
     using FOG.Project.HystemExtran7.ConnectionLines;

@@ -1,5 +1,5 @@
 using FOG.Interfaces;
-using FOG.Project.FOG4HystemExtran;
+using FOG.Project.HystemExtran7;
 using FOG.Project.FOG4HystemExtran.DataTransfer.AssotiationsFactories;
 using FOG.Project.DataTransfer;
 using FOG.Project.Exceptions;

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using FOG.Project.Network.Statistics;
-using FOG.Project.FOG4HystemExtran;
+using FOG.Project.HystemExtran7;
 using FOG.Project.HystemExtran7.Properties;
 using FOG.Interfaces;
 using FOG.Common;

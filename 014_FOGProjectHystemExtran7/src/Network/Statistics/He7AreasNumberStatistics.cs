@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using FOG.Project.Network.Statistics;
-using FOG.Project.FOG4HystemExtran;
+using FOG.Project.HystemExtran7;
 using FOG.Project.HystemExtran7.Properties;
 using FOG.Interfaces;
 using FOG.Common;

@@ -4,7 +4,7 @@ using ESRI.ArcGIS.Geodatabase;
 using FOG.Project.Network.Statistics;
 using FOG.Interfaces;
 using FOG.Common;
-using FOG.Project.FOG4HystemExtran;
+using FOG.Project.HystemExtran7;
 using FOG.Project.HystemExtran7.Properties;
 
 namespace FOG.Project.HystemExtran7.Network.Statistics

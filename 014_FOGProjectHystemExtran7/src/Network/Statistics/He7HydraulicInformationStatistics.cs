@@ -6,7 +6,7 @@ using FOG.Project.HystemExtran7.Properties;
 using FOG.Project.Network.Statistics;
 using FOG.Project.Objects.RowDataset;
 using FOG.Common;
-using FOG.Project.FOG4HystemExtran;
+using FOG.Project.HystemExtran7;
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Common.GdbExtensions;
 using FOG.Project.Objects.RowDataSubset;

@@ -2,7 +2,7 @@ using System.Linq;
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
 using FOG.Interfaces;
-using FOG.Project.FOG4HystemExtran;
+using FOG.Project.HystemExtran7;
 
 namespace FOG.Project.HystemExtran7.Objects.SiteAreas
 {

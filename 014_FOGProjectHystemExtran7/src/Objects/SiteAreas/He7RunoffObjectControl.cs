@@ -1,7 +1,7 @@
 using FOG.Common;
 using FOG.Common.FOGAddIn.Controls;
 using FOG.Interfaces;
-using FOG.Project.FOG4HystemExtran;
+using FOG.Project.HystemExtran7;
 using FOG.Project.HystemExtran7.Objects.SubNodes;
 
 namespace FOG.Project.HystemExtran7.Objects.SiteAreas

@@ -1,7 +1,7 @@
 using System.Linq;
 using System.Collections.Generic;
 using FOG.Interfaces;
-using FOG.Project.FOG4HystemExtran.Catchment.Assign;
+using FOG.Project.HystemExtran7.Catchment.Assign;
 using FOG.Project.HystemExtran7.DatasetInterfaces;
 
 namespace FOG.Project.HystemExtran7.Objects.SiteAreas

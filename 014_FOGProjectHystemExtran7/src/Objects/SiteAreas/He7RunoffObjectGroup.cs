@@ -1,5 +1,5 @@
-using FOG.Project.FOG4HystemExtran;
-using FOG.Project.FOG4HystemExtran.Catchment.Assign;
+using FOG.Project.HystemExtran7;
+using FOG.Project.HystemExtran7.Catchment.Assign;
 using FOG.Project.HystemExtran7.DatasetInterfaces;
 
 namespace FOG.Project.HystemExtran7.Objects.SiteAreas

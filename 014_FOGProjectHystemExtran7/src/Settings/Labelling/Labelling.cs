@@ -1,6 +1,6 @@
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Properties;
-using FOG.Project.FOG4HystemExtran.Settings.Labelling;
+using FOG.Project.HystemExtran7.Settings.Labelling;
 using System.Collections.Generic;
 
 namespace FOG.Project.HystemExtran7.Settings.Labelling

@@ -4,7 +4,7 @@ using System.Linq;
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Common;
 using FOG.Interfaces;
-using FOG.Project.FOG4HystemExtran;
+using FOG.Project.HystemExtran7;
 using FOG.Project.HystemExtran7.Properties;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.CrossingSections

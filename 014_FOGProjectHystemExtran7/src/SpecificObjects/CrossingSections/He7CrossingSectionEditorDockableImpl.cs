@@ -21,7 +21,7 @@ using FOG.Interfaces;
 using FOG.Project.Commands;
 using FOG.Project.Configuration;
 using FOG.Project.Dockables;
-using FOG.Project.FOG4HystemExtran.Commands;
+using FOG.Project.HystemExtran7.Commands;
 using FOG.Project.HystemExtran7.Properties;
 using FOG.Project.SpecificObjects.ArcGis;
 using FOG.Project.SpecificObjects.CrossingSection;

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
-using FOG.Project.FOG4HystemExtran;
+using FOG.Project.HystemExtran7;
 using FOG.Project.HystemExtran7.Properties;
 using FOG.Interfaces;
 using HeResources = FOG.Project.HystemExtran7.Properties.Resources;

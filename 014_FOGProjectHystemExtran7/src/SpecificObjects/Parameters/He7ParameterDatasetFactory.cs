@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 
 using FOG.Project.HystemExtran7.SpecificObjects.Parameters.DefaultRunoffParameters;
-using FOG.Project.FOG4HystemExtran;
+using FOG.Project.HystemExtran7;
 using FOG.Project.HystemExtran7;
 using FOG.Project.HystemExtran7.SpecificObjects.Parameters.Evaporations;
 using FOG.Project.HystemExtran7.SpecificObjects.Parameters.Extran;

@@ -1,6 +1,6 @@
 using FOG.Interfaces;
-using FOG.Project.FOG4HystemExtran;
-using FOG.Project.FOG4HystemExtran.Validation.Weir;
+using FOG.Project.HystemExtran7;
+using FOG.Project.HystemExtran7.Validation.Weir;
 using FOG.Common.ArcGisSystem;
 
 namespace FOG.Project.HystemExtran7.Validation.Weir

@@ -1,8 +1,8 @@
 using FOG.Common;
 using FOG.Interfaces;
-using FOG.Project.FOG4HystemExtran;
-using FOG.Project.FOG4HystemExtran.Catchment;
-using FOG.Project.FOG4HystemExtran.Catchment.Assign.Automatic;
+using FOG.Project.HystemExtran7;
+using FOG.Project.HystemExtran7.Catchment;
+using FOG.Project.HystemExtran7.Catchment.Assign.Automatic;
 using ESRI.ArcGIS.esriSystem;
 using ESRI.ArcGIS.Geodatabase;
 

@@ -3,9 +3,9 @@ using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using FOG.Common;
 using FOG.Interfaces;
-using FOG.Project.FOG4HystemExtran;
-using FOG.Project.FOG4HystemExtran.Catchment.Assign;
-using FOG.Project.FOG4HystemExtran.Catchment.Assign.Automatic;
+using FOG.Project.HystemExtran7;
+using FOG.Project.HystemExtran7.Catchment.Assign;
+using FOG.Project.HystemExtran7.Catchment.Assign.Automatic;
 using FOG.Project.HystemExtran7.Catchment.Assign;
 
 namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic

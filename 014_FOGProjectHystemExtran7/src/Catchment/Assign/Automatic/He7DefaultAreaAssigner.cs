@@ -6,9 +6,9 @@ using FOG.Common;
 using FOG.Common.ArcGisSystem;
 using FOG.Interfaces;
 using FOG.Project.Catchment.Connection;
-using FOG.Project.FOG4HystemExtran;
-using FOG.Project.FOG4HystemExtran.Catchment;
-using FOG.Project.FOG4HystemExtran.Catchment.Assign;
+using FOG.Project.HystemExtran7;
+using FOG.Project.HystemExtran7.Catchment;
+using FOG.Project.HystemExtran7.Catchment.Assign;
 using IFeature = ESRI.ArcGIS.Geodatabase.IFeature;
 
 namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic

@@ -4,9 +4,9 @@ using FOG.Common;
 using FOG.Common.Data;
 using FOG.Interfaces;
 using FOG.Project.Catchment;
-using FOG.Project.FOG4HystemExtran;
-using FOG.Project.FOG4HystemExtran.Catchment;
-using FOG.Project.FOG4HystemExtran.Catchment.Assign.Automatic;
+using FOG.Project.HystemExtran7;
+using FOG.Project.HystemExtran7.Catchment;
+using FOG.Project.HystemExtran7.Catchment.Assign.Automatic;
 using ESRI.ArcGIS.Geodatabase;
 
 namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic {

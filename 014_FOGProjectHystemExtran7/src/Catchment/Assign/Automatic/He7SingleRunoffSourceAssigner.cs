@@ -1,8 +1,8 @@
 using FOG.Common;
 using FOG.Common.Data;
 using FOG.Interfaces;
-using FOG.Project.FOG4HystemExtran;
-using FOG.Project.FOG4HystemExtran.Catchment.Assign.Automatic;
+using FOG.Project.HystemExtran7;
+using FOG.Project.HystemExtran7.Catchment.Assign.Automatic;
 using ESRI.ArcGIS.Geodatabase;
 
 namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic {

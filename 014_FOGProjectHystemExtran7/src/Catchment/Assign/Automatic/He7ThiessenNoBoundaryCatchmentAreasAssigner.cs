@@ -6,10 +6,10 @@ using ESRI.ArcGIS.Geometry;
 using FOG.Common;
 using FOG.Common.Properties;
 using FOG.Interfaces;
-using FOG.Project.FOG4HystemExtran;
-using FOG.Project.FOG4HystemExtran.Catchment;
-using FOG.Project.FOG4HystemExtran.Catchment.Assign;
-using FOG.Project.FOG4HystemExtran.Catchment.Assign.Automatic;
+using FOG.Project.HystemExtran7;
+using FOG.Project.HystemExtran7.Catchment;
+using FOG.Project.HystemExtran7.Catchment.Assign;
+using FOG.Project.HystemExtran7.Catchment.Assign.Automatic;
 
 namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic
 {

@@ -6,7 +6,7 @@ using ESRI.ArcGIS.Geometry;
 using FOG.Common;
 using FOG.Interfaces;
 using FOG.Project.Catchment;
-using FOG.Project.FOG4HystemExtran;
+using FOG.Project.HystemExtran7;
 using Application = System.Windows.Forms.Application;
 
 namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic

@@ -3,8 +3,8 @@ using System.Windows.Forms;
 using ESRI.ArcGIS.Geometry;
 using FOG.Common;
 using FOG.Interfaces;
-using FOG.Project.FOG4HystemExtran;
-using FOG.Project.FOG4HystemExtran.Catchment.Assign;
+using FOG.Project.HystemExtran7;
+using FOG.Project.HystemExtran7.Catchment.Assign;
 using Application = System.Windows.Forms.Application;
 
 namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic

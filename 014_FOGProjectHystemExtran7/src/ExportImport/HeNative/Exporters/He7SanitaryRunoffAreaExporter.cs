@@ -1,6 +1,6 @@
 using Evdania.Extran.Data.DataObjects;
 using FOG.Interfaces;
-using FOG.Project.FOG4HystemExtran;
+using FOG.Project.HystemExtran7;
 
 namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
 {

@@ -3,7 +3,7 @@ using System.Linq;
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
 using FOG.Interfaces;
-using FOG.Project.FOG4HystemExtran;
+using FOG.Project.HystemExtran7;
 using FOG.Project.HystemExtran7.SpecificObjects.Parameters.Subcatchments;
 
 namespace FOG.Project.HystemExtran7.Objects.PointFlowSource.Inflow

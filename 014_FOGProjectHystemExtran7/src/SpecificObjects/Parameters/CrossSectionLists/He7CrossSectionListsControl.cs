@@ -10,12 +10,12 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.CrossSectionLists
     using System.Linq.Expressions;
     using System.Windows.Forms;
     using Common;
-    using Project.GUI;
-    using Project.GUI.DataGrid;
-    using Project.GUI.RowProviderStrategies;
+    using FOG.Project.GUI;
+    using FOG.Project.GUI.DataGrid;
+    using FOG.Project.GUI.RowProviderStrategies;
     using GUI.TableDataHandling;
     using Properties;
-    using Project.SpecificObjects.Parameters;
+    using FOG.Project.SpecificObjects.Parameters;
 
     #region Class He7CrossSectionListsControl
 

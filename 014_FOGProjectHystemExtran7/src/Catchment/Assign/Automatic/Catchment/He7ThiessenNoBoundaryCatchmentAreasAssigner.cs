@@ -7,9 +7,9 @@ using FOG.Common;
 using FOG.Common.Properties;
 using FOG.Interfaces;
 using FOG.Project.Catchment;
-using FOG.Project.FOG4HystemExtran;
-using FOG.Project.FOG4HystemExtran.Catchment.Assign.Automatic;
-using FOG.Project.FOG4HystemExtran.Catchment.Assign;
+using FOG.Project.HystemExtran7;
+using FOG.Project.HystemExtran7.Catchment.Assign.Automatic;
+using FOG.Project.HystemExtran7.Catchment.Assign;
 using FOG.Project.HystemExtran7.Catchment.Assign.Automatic.Site;
 
 namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic.Catchment

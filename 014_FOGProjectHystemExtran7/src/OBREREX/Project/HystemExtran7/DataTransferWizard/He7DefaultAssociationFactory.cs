@@ -6,8 +6,8 @@ using OBREREX.DataTransferWizard;
 using OBREREX.DataTransferWizard.DataViewer;
 using OBREREX.Fogis.OBREREX4HystemExtran;
 using FOG.Interfaces;
-using OBREREX.Project.DataTransfer;
-using OBREREX.Project.OBREREX4HystemExtran;
+using FOG.Project.DataTransfer;
+using FOG.Project.HystemExtran7;
 using OBREREX.Project.HystemExtran7.ObjectModel.Elements;
 using FOG.Project.HystemExtran7.Properties;
 

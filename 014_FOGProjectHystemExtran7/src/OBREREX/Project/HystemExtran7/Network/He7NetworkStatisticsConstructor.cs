@@ -4,8 +4,8 @@ using System.Linq;
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Interfaces;
 using FOG.Common;
-using OBREREX.Project.OBREREX4HystemExtran;
-using OBREREX.Project.OBREREX4HystemExtran.Network;
+using FOG.Project.HystemExtran7;
+using FOG.Project.HystemExtran7.Network;
 using FOG.Project.HystemExtran7.Properties;
 
 namespace OBREREX.Project.HystemExtran7.Network

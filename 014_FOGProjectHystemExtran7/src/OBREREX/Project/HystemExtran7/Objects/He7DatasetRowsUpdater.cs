@@ -1,6 +1,6 @@
 using FOG.Interfaces;
-using OBREREX.Project.OBREREX4HystemExtran;
-using OBREREX.Project.OBREREX4HystemExtran.Objects;
+using FOG.Project.HystemExtran7;
+using FOG.Project.HystemExtran7.Objects;
 
 namespace OBREREX.Project.HystemExtran7.Objects
 {

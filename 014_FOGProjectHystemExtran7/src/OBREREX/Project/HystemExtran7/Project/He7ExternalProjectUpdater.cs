@@ -1,7 +1,7 @@
 using System.ComponentModel.Composition;
 using FOG.Interfaces;
-using OBREREX.Project.OBREREX4HystemExtran.Project.Updater;
-using OBREREX.Project.ProjectManagement.Update;
+using FOG.Project.HystemExtran7.Project.Updater;
+using FOG.Project.ProjectManagement.Update;
 
 namespace OBREREX.Project.HystemExtran7.Project
 {

@@ -10,8 +10,8 @@ using FOG.Common;
 using FOG.Common.ArcGisSystem;
 using FOG.Common.ProgressBars;
 using FOG.Common.Utilities;
-using OBREREX.Project.Catchment.Split;
-using OBREREX.Project.OBREREX4HystemExtran;
+using FOG.Project.Catchment.Split;
+using FOG.Project.HystemExtran7;
 using FOG.Project.HystemExtran7.Properties;
 
 namespace OBREREX.Project.HystemExtran7.Catchment.Division

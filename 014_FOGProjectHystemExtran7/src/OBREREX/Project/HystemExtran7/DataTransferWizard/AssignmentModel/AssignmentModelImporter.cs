@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using FOG.Interfaces;
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
-using OBREREX.Project.DataTransfer;
-using OBREREX.Project.HystemExtran7.ConnectionLines;
+using FOG.Project.DataTransfer;
+using FOG.Project.HystemExtran7.ConnectionLines;
 using FOG.Project.HystemExtran7.Properties;
 
 namespace OBREREX.Project.HystemExtran7.DataTransferWizard.AssignmentModel

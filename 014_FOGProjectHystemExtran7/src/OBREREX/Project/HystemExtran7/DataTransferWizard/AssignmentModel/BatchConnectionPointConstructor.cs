@@ -3,7 +3,7 @@ using System.Linq;
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Interfaces;
 using FOG.Common;
-using OBREREX.Project.DataTransfer;
+using FOG.Project.DataTransfer;
 using OBREREX.Project.HystemExtran7.Standards;
 
 namespace OBREREX.Project.HystemExtran7.DataTransferWizard.AssignmentModel

@@ -6,9 +6,9 @@ using Extran.Data.DataObjects.Helpers;
 using FOG.Interfaces;
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
-using OBREREX.Project.DataTransfer;
-using OBREREX.Project.HystemExtran7.Catchment.Calculation;
-using OBREREX.Project.HystemExtran7.ConnectionLines;
+using FOG.Project.DataTransfer;
+using FOG.Project.HystemExtran7.Catchment.Calculation;
+using FOG.Project.HystemExtran7.ConnectionLines;
 using OBREREX.Project.HystemExtran7.Standards;
 
 namespace OBREREX.Project.HystemExtran7.DataTransferWizard.AssignmentModel

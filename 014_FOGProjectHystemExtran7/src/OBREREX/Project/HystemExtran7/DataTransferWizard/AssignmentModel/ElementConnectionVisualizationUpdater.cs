@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Interfaces;
-using OBREREX.Project.HystemExtran7.Catchment.Connection;
+using FOG.Project.HystemExtran7.Catchment.Connection;
 
 namespace OBREREX.Project.HystemExtran7.DataTransferWizard.AssignmentModel
 {

@@ -1,4 +1,4 @@
-using OBREREX.Project.HystemExtran7.Catchment.Calculation;
+using FOG.Project.HystemExtran7.Catchment.Calculation;
 
 namespace OBREREX.Project.HystemExtran7.DataTransferWizard.AssignmentModel
 {

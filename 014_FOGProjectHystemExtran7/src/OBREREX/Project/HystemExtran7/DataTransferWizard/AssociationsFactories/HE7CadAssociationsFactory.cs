@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using FOG.Interfaces;
 using FOG.Common;
 using FOG.Common.Utilities;
-using OBREREX.Project.DataTransfer;
+using FOG.Project.DataTransfer;
 using OBREREX.Project.HystemExtran7.DataTransferWizard.Cad;
 using ESRI.ArcGIS.Geodatabase;
 

@@ -6,7 +6,7 @@ using FOG.Common;
 using FOG.Common.ArcGisSystem;
 using OBREREX.Database.ArcGISDB;
 using FOG.Interfaces;
-using OBREREX.Project.ExportImport;
+using FOG.Project.ExportImport;
 using FOG.Project.HystemExtran7.Properties;
 using FOG.Common.UI;
 

@@ -6,12 +6,12 @@ using System.Linq;
 using System.Windows.Forms;
 using FOG.Interfaces;
 using FOG.Common;
-using OBREREX.Project.HystemExtran7.CommonControls;
+using FOG.Project.HystemExtran7.CommonControls;
 using OBREREX.Project.HystemExtran7.Project;
 using static OBREREX.Project.HystemExtran7.Project.ProjectExtensions;
 using OBREREX.Project.HystemExtran7.SpecificObjects.Parameters;
-using OBREREX.Project.HystemExtran7.SpecificObjects.Parameters.Groundclass2D;
-using OBREREX.Project.HystemExtran7.SpecificObjects.Parameters.Segmentclass2D;
+using FOG.Project.HystemExtran7.SpecificObjects.Parameters.Groundclass2D;
+using FOG.Project.HystemExtran7.SpecificObjects.Parameters.Segmentclass2D;
 using OBREREX.Project.HystemExtran7.DataArchiving.Put.Root_element;
 
 namespace OBREREX.Project.HystemExtran7.OBREREX2DTools.SegmentAndGroundClassEditing

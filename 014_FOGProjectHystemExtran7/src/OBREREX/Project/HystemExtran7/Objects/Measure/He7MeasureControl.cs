@@ -7,7 +7,7 @@ namespace OBREREX.Project.HystemExtran7.Objects.Measure
   using FOG.Common;
   using FOG.Common.Properties;
   using FOG.Interfaces;
-  using OBREREX.Project.Objects;
+  using FOG.Project.Objects;
 
   /// <summary>
   /// UserControl for a Measure dockable window

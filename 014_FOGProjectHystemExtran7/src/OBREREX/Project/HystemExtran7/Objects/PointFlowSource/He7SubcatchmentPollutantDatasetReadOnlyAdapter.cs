@@ -1,8 +1,8 @@
 using FOG.Interfaces;
-using OBREREX.Project.HystemExtran7.SpecificObjects.Parameters.PointSourcePollutants;
-using OBREREX.Project.HystemExtran7.SpecificObjects.Parameters.Subcatchments;
-using OBREREX.Project.Objects.Row;
-using OBREREX.Project.Objects.RowDataset;
+using FOG.Project.HystemExtran7.SpecificObjects.Parameters.PointSourcePollutants;
+using FOG.Project.HystemExtran7.SpecificObjects.Parameters.Subcatchments;
+using FOG.Project.Objects.Row;
+using FOG.Project.Objects.RowDataset;
 
 namespace OBREREX.Project.HystemExtran7.Objects.PointFlowSource
 {

@@ -1,6 +1,6 @@
 using FOG.Interfaces;
 using OBREREX.Project.HystemExtran7.SpecificObjects;
-using OBREREX.Project.ProjectManagement.Update;
+using FOG.Project.ProjectManagement.Update;
 using System.ComponentModel.Composition;
 
 namespace OBREREX.Project.HystemExtran7.Project.Updater

@@ -2,7 +2,7 @@ using System.Diagnostics;
 using FH.Interfaces.Extran;
 using OBREREX.BusinessFramework.Common;
 using FOG.Interfaces;
-using OBREREX.Project.Objects.RowDataset;
+using FOG.Project.Objects.RowDataset;
 using OBREREX.Project.Objects.RowDataset.CrossSection;
 
 namespace OBREREX.Project.HystemExtran7.SpecificObjects.CrossingSections

@@ -1,9 +1,9 @@
 using System;
 using FOG.Interfaces;
 using FOG.Common;
-using OBREREX.Project.GUI.DataGrid;
+using FOG.Project.GUI.DataGrid;
 using FOG.Project.HystemExtran7.Properties;
-using OBREREX.Project.HystemExtran7.SpecificObjects.TabularData.Basin;
+using FOG.Project.HystemExtran7.SpecificObjects.TabularData.Basin;
 
 namespace OBREREX.Project.HystemExtran7.SpecificObjects.TabularData
 {

@@ -1,7 +1,7 @@
 using System;
 using FOG.Interfaces;
 using FOG.Common;
-using OBREREX.Project.GUI.DataGrid;
+using FOG.Project.GUI.DataGrid;
 using FOG.Project.HystemExtran7.Properties;
 
 namespace OBREREX.Project.HystemExtran7.SpecificObjects.TabularData

@@ -7,7 +7,7 @@ using FOG.Interfaces;
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
 using OBREREX.Project.HystemExtran7.ExportImport.HeNative.Be7;
-using OBREREX.Project.Structure;
+using FOG.Project.Structure;
 using Evdania.Extran.Data.DataObjects;
 
 namespace OBREREX.Project.HystemExtran7.ExportImport.HeNative.Exporters

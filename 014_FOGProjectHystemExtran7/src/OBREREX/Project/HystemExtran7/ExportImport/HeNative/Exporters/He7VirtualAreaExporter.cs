@@ -8,8 +8,8 @@ using ESRI.ArcGIS.Geometry;
 using FOG.Interfaces;
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
-using OBREREX.Project.HystemExtran7.ExportImport.HeNative.Exporters.Auxiliary;
-using OBREREX.Project.HystemExtran7.Utils;
+using FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters.Auxiliary;
+using FOG.Project.HystemExtran7.Utils;
 using Evdania.Extran.Data.DataObjects;
 
 #endregion

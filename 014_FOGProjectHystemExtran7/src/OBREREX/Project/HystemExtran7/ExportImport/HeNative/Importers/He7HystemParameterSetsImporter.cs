@@ -6,10 +6,10 @@ using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;
 using FOG.Interfaces;
 using FOG.Common;
-using OBREREX.Project.HystemExtran7.SpecificObjects.Parameters.Hystem;
-using OBREREX.Project.HystemExtran7.SpecificObjects.Parameters.HystemRainAssignments;
-using OBREREX.Project.Objects.Row;
-using OBREREX.Project.Objects.RowDataset;
+using FOG.Project.HystemExtran7.SpecificObjects.Parameters.Hystem;
+using FOG.Project.HystemExtran7.SpecificObjects.Parameters.HystemRainAssignments;
+using FOG.Project.Objects.Row;
+using FOG.Project.Objects.RowDataset;
 
 #endregion
 
