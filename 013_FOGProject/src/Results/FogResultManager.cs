@@ -437,12 +437,12 @@ namespace FOG.Project.Results
 
         public void ShowLayerManagerDialog()
         {
-            var layerManagerDialog = CommonUtils.FindOpenedForms<ResultLayersManagerDialog>().FirstOrDefault();
+            var layerManagerDialog = CommonUtils.FindOpenedForms<FOGResultLayersManagerForm>().FirstOrDefault();
 
             // Only one layer manager dialog exists; a second request brings the open one forward.
             if (layerManagerDialog == null)
             {
-                layerManagerDialog = new ResultLayersManagerDialog(m_project);
+                layerManagerDialog = new FOGResultLayersManagerForm(m_project);
                 layerManagerDialog.Show(m_appContext.ApplicationWnd);
             }
             else
