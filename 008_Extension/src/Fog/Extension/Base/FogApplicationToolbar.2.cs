@@ -1,6 +1,7 @@
 using System;
 
 using FOG.Common;
+using Fog.Extension.Impl;
 using FOG.Extension.Properties;
 using FOG.Project.ApplicationManagement;
 

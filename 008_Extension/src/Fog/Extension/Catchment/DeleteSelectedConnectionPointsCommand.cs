@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
-using FOG.Extension.Impl;
+using Fog.Extension.Impl;
 using FOG.Interfaces;
 using FOG.Project;
 

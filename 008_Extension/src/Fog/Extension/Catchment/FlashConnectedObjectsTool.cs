@@ -5,7 +5,7 @@ using ESRI.ArcGIS.Geometry;
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
 using FOG.Common.ArcGisSystem.MapSelection;
-using FOG.Extension.Impl;
+using Fog.Extension.Impl;
 using FOG.Interfaces;
 using FOG.Project.Catchment;
 using static System.Diagnostics.Trace;

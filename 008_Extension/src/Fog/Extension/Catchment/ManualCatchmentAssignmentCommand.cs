@@ -2,7 +2,7 @@ using System.Linq;
 using System.Windows.Forms;
 using ESRI.ArcGIS.Geometry;
 using FOG.Common.ArcGisSystem.MapSelection;
-using FOG.Extension.Impl;
+using Fog.Extension.Impl;
 using FOG.Interfaces;
 using FOG.Project.Catchment;
 

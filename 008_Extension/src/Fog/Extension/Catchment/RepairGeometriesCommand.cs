@@ -1,5 +1,5 @@
 using System;
-using FOG.Extension.Impl;
+using Fog.Extension.Impl;
 using FOG.Interfaces;
 using FOG.Project.Catchment.Repair;
 

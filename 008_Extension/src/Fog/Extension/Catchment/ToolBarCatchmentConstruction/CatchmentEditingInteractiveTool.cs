@@ -4,7 +4,7 @@ using ESRI.ArcGIS.Editor;
 using ESRI.ArcGIS.Geometry;
 using FOG.Common.ArcGisSystem;
 using FOG.Common.ArcGisSystem.MapSelection;
-using FOG.Extension.Impl;
+using Fog.Extension.Impl;
 using FOG.Interfaces;
 
 namespace Fog.Extension.Catchment.ToolBarCatchmentConstruction
