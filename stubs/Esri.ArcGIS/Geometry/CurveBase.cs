@@ -413,6 +413,14 @@ namespace ESRI.ArcGIS.Geometry
         public void AddSegment(ISegment inSegment, ref object before, ref object after)
         {
             var part = PartLists.LastOrDefault() ?? AddEmptyPart();
+            if (inSegment is CurveBase curve && curve.PointCount > 2)
+            {
+                // A curved segment comes with the points that follow it.
+                var points = curve.PartLists.SelectMany(p => p).ToList();
+                if (part.Count > 0 && Same(part[part.Count - 1], points[0])) points.RemoveAt(0);
+                part.AddRange(points.Select(p => p.Copy()));
+                return;
+            }
             var from = PointClass.From(inSegment.FromPoint);
             var to = PointClass.From(inSegment.ToPoint);
             if (part.Count == 0 || !Same(part[part.Count - 1], from)) part.Add(from);
