@@ -5,11 +5,12 @@ namespace FOG.Project.HystemExtran7.Catchment.Calculation {
     using FOG.Common.ProgressBars;
     using FOG.Common.Utilities;
     using FOG.Interfaces;
-    using FOG.Project.FOG4HystemExtran;
-    using FOG.Project.FOG4HystemExtran.Catchment.Assign;
+    using FOG.Project.HystemExtran7;
+    using FOG.Project.HystemExtran7.Catchment.Assign;
     using FOG.Project.HystemExtran7.Objects.PointFlowSource.Inflow;
     using System.Collections.Generic;
     using ESRI.ArcGIS.Geodatabase;
+    using FOG.Common.ArcGisSystem;
     /// <summary>
     /// Sums the model inflow of the point sources inside one catchment and links them to the owning
     /// catchment's connection point.

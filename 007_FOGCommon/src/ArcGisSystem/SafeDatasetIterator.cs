@@ -5,13 +5,13 @@ using System.Runtime.InteropServices;
 using ESRI.ArcGIS.esriSystem;
 using ESRI.ArcGIS.Geodatabase;
 
-namespace Fog.LegacySupport.Updater
+namespace FOG.Common
 {
     /// <summary>
     /// Walks dataset names and opens each one, skipping names whose open raises SEHException and
     /// recording them in FailedDatasetNames.
     /// </summary>
-    internal class SafeDatasetIterator : IEnumerable<IDataset>, IDisposable
+    public class SafeDatasetIterator : IEnumerable<IDataset>, IDisposable
     {
         /// <summary>
         /// After this many native failures in a single advance, the exception is rethrown instead
