@@ -78,11 +78,23 @@ namespace ESRI.ArcGIS.Geoprocessing
             }
         }
 
+        /// <summary>
+        /// The features a tool takes from a layer: its selected ones when it has a selection, else
+        /// all that pass its definition expression.
+        /// </summary>
         internal static List<IFeature> Features(IFeatureLayer layer)
         {
             var features = new List<IFeature>();
+            var selection = (layer as IFeatureSelection)?.SelectionSet;
+            var selected = new HashSet<int>();
+            if (selection != null && selection.Count > 0)
+            {
+                var ids = selection.IDs;
+                for (int id = ids.Next(); id != -1; id = ids.Next()) selected.Add(id);
+            }
             var cursor = layer.Search(null, false);
-            for (IFeature feature = cursor.NextFeature(); feature != null; feature = cursor.NextFeature()) features.Add(feature);
+            for (IFeature feature = cursor.NextFeature(); feature != null; feature = cursor.NextFeature())
+                if (selected.Count == 0 || selected.Contains(feature.OID)) features.Add(feature);
             return features;
         }
 
