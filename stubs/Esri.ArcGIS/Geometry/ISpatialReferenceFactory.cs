@@ -7,5 +7,7 @@ namespace ESRI.ArcGIS.Geometry
         IProjectedCoordinateSystem CreateProjectedCoordinateSystem(int pcsType);
         ISpatialReference CreateESRISpatialReferenceFromPRJFile(string prjFile);
         void ExportESRISpatialReferenceToPRJFile(string prjFile, ISpatialReference spatialReference);
+        void CreateESRISpatialReference(string srString, out ISpatialReference SpatialReference, out int bytesRead);
+        ISpatialReference CreateESRISpatialReferenceFromPRJ(string prj);
     }
 }

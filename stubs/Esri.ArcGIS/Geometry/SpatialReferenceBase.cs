@@ -7,7 +7,7 @@ namespace ESRI.ArcGIS.Geometry
     /// A coordinate system known by its factory code and name, with the domain, tolerance and
     /// resolution the host keeps for it.
     /// </summary>
-    public abstract class SpatialReferenceBase : ISpatialReference3, ISpatialReferenceTolerance, ISpatialReferenceResolution, ESRI.ArcGIS.esriSystem.IClone
+    public abstract class SpatialReferenceBase : ISpatialReference3, ISpatialReferenceTolerance, ISpatialReferenceResolution, ESRI.ArcGIS.esriSystem.IClone, IESRISpatialReferenceGEN2
     {
         internal const double DefaultXYTolerance = 0.001;
         internal const double DefaultXYResolution = 0.0001;
@@ -133,6 +133,17 @@ namespace ESRI.ArcGIS.Geometry
         public bool IsIdentical(ESRI.ArcGIS.esriSystem.IClone other)
         {
             return ReferenceEquals(this, other);
+        }
+
+        public void ExportToESRISpatialReference(out string str, out int cBytesWrote)
+        {
+            str = ToWkt();
+            cBytesWrote = str.Length;
+        }
+
+        public void ExportToESRISpatialReference2(out string str, out int cBytesWrote)
+        {
+            ExportToESRISpatialReference(out str, out cBytesWrote);
         }
 
         /// <summary>The text a .prj file holds for this coordinate system.</summary>

@@ -20,7 +20,19 @@ namespace ESRI.ArcGIS.Geometry
 
         public ISpatialReference CreateESRISpatialReferenceFromPRJFile(string prjFile)
         {
-            string text = File.ReadAllText(prjFile).Trim();
+            return CreateESRISpatialReferenceFromPRJ(File.ReadAllText(prjFile));
+        }
+
+        public void CreateESRISpatialReference(string srString, out ISpatialReference SpatialReference, out int bytesRead)
+        {
+            SpatialReference = CreateESRISpatialReferenceFromPRJ(srString);
+            bytesRead = srString?.Length ?? 0;
+        }
+
+        /// <summary>A coordinate system from the text of a .prj file.</summary>
+        public ISpatialReference CreateESRISpatialReferenceFromPRJ(string prj)
+        {
+            string text = (prj ?? string.Empty).Trim();
             var name = Regex.Match(text, "^\\w+\\[\"([^\"]*)\"");
             var code = Regex.Match(text, "AUTHORITY\\[\"EPSG\",\\s*(\\d+)\\]\\]\\s*$");
             int factoryCode = code.Success ? int.Parse(code.Groups[1].Value) : 0;

@@ -1,7 +1,0 @@
-// Stands in for the ArcObjects library ESRI.ArcGIS.GeoDatabaseDistributed (IGdbXmlImport).
-namespace ESRI.ArcGIS.GeoDatabaseDistributed
-{
-    public interface IGdbXmlImport
-    {
-    }
-}
