@@ -112,6 +112,11 @@ namespace FOG.Common
             return cursor;
         }
 
+        public void HideProgressBar()
+        {
+            Application.StatusBar.HideProgressBar();
+        }
+
         public string StatusBarText
         {
             get { return Application.StatusBar.get_Message(0); }

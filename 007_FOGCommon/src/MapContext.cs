@@ -213,5 +213,195 @@ namespace FOG.Common
         }
 
         #endregion
+
+        #region Elements, layers and flashing
+
+        private IGraphicsContainer GraphicsContainer
+        {
+            get { return (IGraphicsContainer)Map; }
+        }
+
+        /// <summary>
+        /// Adds a graphic element to the map (drawn on top) and redraws the graphics.
+        /// </summary>
+        public void AddElement(IElement element, int zOrder = 0)
+        {
+            GraphicsContainer.AddElement(element, zOrder);
+            ActiveView.PartialRefresh(esriViewDrawPhase.esriViewGraphics, element, null);
+        }
+
+        public void AddElements(IEnumerable<IElement> elements)
+        {
+            foreach (var element in elements)
+            {
+                GraphicsContainer.AddElement(element, 0);
+            }
+            ActiveView.PartialRefresh(esriViewDrawPhase.esriViewGraphics, null, null);
+        }
+
+        public void DeleteElement(IElement element)
+        {
+            GraphicsContainer.DeleteElement(element);
+            ActiveView.PartialRefresh(esriViewDrawPhase.esriViewGraphics, null, null);
+        }
+
+        /// <summary>
+        /// Deletes the graphic elements whose type (IElementProperties.Type) is the given one.
+        /// </summary>
+        public void DeleteAllElements(string elementType)
+        {
+            var toDelete = new List<IElement>();
+            GraphicsContainer.Reset();
+            IElement element;
+            while ((element = GraphicsContainer.Next()) != null)
+            {
+                var properties = element as IElementProperties;
+                if (properties != null && properties.Type == elementType)
+                {
+                    toDelete.Add(element);
+                }
+            }
+            foreach (var item in toDelete)
+            {
+                GraphicsContainer.DeleteElement(item);
+            }
+            ActiveView.PartialRefresh(esriViewDrawPhase.esriViewGraphics, null, null);
+        }
+
+        /// <summary>
+        /// Draws the geometries with the symbol on the screen (not stored in the map).
+        /// </summary>
+        public void DrawGeometries(IEnumerable<IGeometry> geometries, ISymbol symbol)
+        {
+            foreach (var geometry in geometries)
+            {
+                DrawGeometry(geometry, symbol);
+            }
+        }
+
+        /// <summary>
+        /// Shows the geometry on the screen for the given milliseconds, then redraws.
+        /// </summary>
+        public void FlashGeometry(IGeometry geometry, int milliseconds)
+        {
+            if (geometry == null || geometry.IsEmpty)
+            {
+                return;
+            }
+            DrawGeometry(geometry, CreateFlashSymbol(geometry.GeometryType));
+            System.Threading.Thread.Sleep(milliseconds);
+            ActiveView.PartialRefresh(esriViewDrawPhase.esriViewForeground, null, geometry.Envelope);
+        }
+
+        public void FlashFeature(IFeatureLayer featureLayer, IFeature feature)
+        {
+            if (feature != null)
+            {
+                FlashGeometry(GeometryUtils.CopyAndProject(feature.ShapeCopy, Map.SpatialReference), 300);
+            }
+        }
+
+        private static ISymbol CreateFlashSymbol(esriGeometryType geometryType)
+        {
+            IRgbColor color = new RgbColorClass { Red = 255, Green = 0, Blue = 0 };
+            switch (geometryType)
+            {
+                case esriGeometryType.esriGeometryPoint:
+                case esriGeometryType.esriGeometryMultipoint:
+                    return (ISymbol)new SimpleMarkerSymbolClass { Color = color, Size = 10 };
+                case esriGeometryType.esriGeometryPolyline:
+                    return (ISymbol)new SimpleLineSymbolClass { Color = color, Width = 3 };
+                default:
+                    return (ISymbol)new SimpleFillSymbolClass { Color = color };
+            }
+        }
+
+        /// <summary>
+        /// Deletes the layer from the map.
+        /// </summary>
+        public void DeleteLayer(ILayer layer)
+        {
+            Map.DeleteLayer(layer);
+        }
+
+        /// <summary>
+        /// Deletes the layer of that name from the group layer of that name.
+        /// </summary>
+        public void DeleteLayer(string groupLayerName, string layerName)
+        {
+            var groupLayer = FindGroupLayer(groupLayerName);
+            if (groupLayer == null)
+            {
+                return;
+            }
+            var composite = (ICompositeLayer)groupLayer;
+            for (int i = 0; i < composite.Count; i++)
+            {
+                if (composite.get_Layer(i).Name == layerName)
+                {
+                    groupLayer.Delete(composite.get_Layer(i));
+                    break;
+                }
+            }
+        }
+
+        public void DeleteGroupLayer(string groupLayerName)
+        {
+            var groupLayer = FindGroupLayer(groupLayerName);
+            if (groupLayer != null)
+            {
+                Map.DeleteLayer((ILayer)groupLayer);
+            }
+        }
+
+        /// <summary>
+        /// Adds the layer to the group layer unless it holds a layer of that name already.
+        /// </summary>
+        public void AddLayerIfNotPresent(IGroupLayer groupLayer, ILayer layer)
+        {
+            var composite = (ICompositeLayer)groupLayer;
+            for (int i = 0; i < composite.Count; i++)
+            {
+                if (composite.get_Layer(i).Name == layer.Name)
+                {
+                    return;
+                }
+            }
+            groupLayer.Add(layer);
+        }
+
+        /// <summary>
+        /// True when the host's editor edits the workspace of the layer's data.
+        /// </summary>
+        public bool CanEditLayerViaEditor(IFeatureLayer featureLayer)
+        {
+            var context = ApplicationContext.Current;
+            var editor = context == null ? null : context.Editor;
+            return editor != null && featureLayer != null && featureLayer.FeatureClass != null
+                   && editor.EditState == ESRI.ArcGIS.Editor.esriEditState.esriStateEditing
+                   && editor.EditWorkspace == ((IDataset)featureLayer.FeatureClass).Workspace;
+        }
+
+        /// <summary>
+        /// Rebuilds the map's feature cache when it keeps one.
+        /// </summary>
+        public void UpdateMapCacheIfRequired()
+        {
+            var mapCache = Map as IMapCache;
+            if (mapCache != null && mapCache.AutoCacheActive)
+            {
+                mapCache.RefreshAutoCache();
+            }
+        }
+
+        /// <summary>
+        /// Tells the map's listeners that its selection changed.
+        /// </summary>
+        public void FireSelectionChangedEvent()
+        {
+            ((IActiveViewEvents)Map).SelectionChanged();
+        }
+
+        #endregion
     }
 }
