@@ -539,7 +539,7 @@ namespace FOG.Common
          try
          {
             using (
-               FOGCursor cursor = FOGCursor.MakeSearchCursor(featureLayer, queryFilter, true, CursorOptions.OpenRecycling))
+               FOGCursor cursor = FOGCursor.MakeSearchCursor(featureLayer, queryFilter, true, CursorOptions.All))
             {
                // GetNext returning true means at least one row matched, so only the first row is
                // read.

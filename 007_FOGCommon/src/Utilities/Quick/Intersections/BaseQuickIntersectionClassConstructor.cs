@@ -32,7 +32,7 @@ namespace FOG.Common.Utilities.Quick.Intersections
         {
             // By default all attributes are kept and the output keeps the input geometry type.
             AttributeJoiningPolicy = QuickIntersectionAttributes.All;
-            OutputGeometryType = QuickIntersectionOutputGeometry.PreserveGeometry;
+            OutputGeometryType = QuickIntersectionOutputGeometry.SameAsInput;
         }
 
         /// <summary>
@@ -44,7 +44,7 @@ namespace FOG.Common.Utilities.Quick.Intersections
             ContainerClass = null;
             InnerClass = null;
             AttributeJoiningPolicy = QuickIntersectionAttributes.All;
-            OutputGeometryType = QuickIntersectionOutputGeometry.PreserveGeometry;
+            OutputGeometryType = QuickIntersectionOutputGeometry.SameAsInput;
         }
 
         /// <summary>

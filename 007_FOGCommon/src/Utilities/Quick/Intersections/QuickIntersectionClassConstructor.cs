@@ -78,9 +78,9 @@ namespace FOG.Common.Utilities.Quick.Intersections
         {
             switch (AttributeJoiningPolicy)
             {
-                case QuickIntersectionAttributes.JoinAll:
+                case QuickIntersectionAttributes.All:
                     return "ALL";
-                case QuickIntersectionAttributes.JoinOnlyFID:
+                case QuickIntersectionAttributes.OnlyOid:
                     return "ONLY_FID";
                 default:
                     throw new Exception("Invalid attribute joining policy");
@@ -95,11 +95,11 @@ namespace FOG.Common.Utilities.Quick.Intersections
         {
             switch (OutputGeometryType)
             {
-                case QuickIntersectionOutputGeometry.Input:
+                case QuickIntersectionOutputGeometry.SameAsInput:
                     return "INPUT";
-                case QuickIntersectionOutputGeometry.Line:
+                case QuickIntersectionOutputGeometry.Lines:
                     return "LINE";
-                case QuickIntersectionOutputGeometry.Point:
+                case QuickIntersectionOutputGeometry.Points:
                     return "POINT";
                 default:
                     throw new Exception("Invalid output geometry type");

@@ -23,7 +23,7 @@ namespace FOG.Common.Utilities.Quick.Intersections
         }
 
         public FeatureClassIntersectionsCursorFactory Construct(QuickIntersectionFeatureClass containerClass,
-            QuickIntersectionFeatureClass innerClass, QuickIntersectionAttributes attributePolicy = QuickIntersectionAttributes.JoinOnlyFID)
+            QuickIntersectionFeatureClass innerClass, QuickIntersectionAttributes attributePolicy = QuickIntersectionAttributes.OnlyOid)
         {
             if (containerClass == null) throw new ArgumentNullException("containerClass");
             if (innerClass == null) throw new ArgumentNullException("innerClass");

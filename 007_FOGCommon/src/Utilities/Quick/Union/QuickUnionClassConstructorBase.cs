@@ -30,7 +30,7 @@ namespace FOG.Common.Utilities.Quick.Union
             {
                 case QuickIntersectionAttributes.All:
                     return "ALL";
-                case QuickIntersectionAttributes.JustFid:
+                case QuickIntersectionAttributes.OnlyOid:
                     return "ONLY_FID";
                 default:
                     throw new System.Exception("Invalid attribute joining policy");
