@@ -342,13 +342,9 @@ namespace FOG.Common
         /// </summary>
         public static IPolygon CreateCirclePolygon(IPoint center, double radius)
         {
-            ICircularArc arc = new CircularArcClass();
-            ((IConstructCircularArc)arc).ConstructCircle(center, radius, true);
-            IPolygon polygon = new PolygonClass();
-            polygon.SpatialReference = center.SpatialReference;
-            ((ISegmentCollection)polygon).AddSegment((ISegment)arc, ref Missing, ref Missing);
-            polygon.Close();
-            return polygon;
+            var circle = (IPolygon)((ITopologicalOperator)center).Buffer(radius);
+            circle.SpatialReference = center.SpatialReference;
+            return circle;
         }
 
         /// <summary>
@@ -507,7 +503,11 @@ namespace FOG.Common
             {
                 return first == null && second == null;
             }
-            return ((ICompareCoordinateSystems)first).IsEqualNoVCS(second);
+            if (first.FactoryCode > 0 || second.FactoryCode > 0)
+            {
+                return first.FactoryCode == second.FactoryCode;
+            }
+            return string.Equals(first.Name, second.Name, StringComparison.OrdinalIgnoreCase);
         }
 
         /// <summary>
