@@ -212,6 +212,12 @@ namespace ArcMap
 
         private void CreateExtensions()
         {
+            // The host's own editor starts first; the registered extensions find it by name.
+            var editor = new HostEditor();
+            Application.AddExtension(editor);
+            object hook = Application;
+            editor.Startup(ref hook);
+
             foreach (Guid clsid in ComponentCategories.ClassesOf(nameof(MxExtension)))
             {
                 ComClass comClass = Registrar.Find(clsid);

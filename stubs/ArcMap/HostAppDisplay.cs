@@ -1,6 +1,7 @@
-// Stands in for the host's application display (ArcMap's AppDisplay: IAppDisplay): it shares the
-// transformation of the view in focus, and its focus screen is that view's screen display, which the map
-// panel paints and the tools draw their feedback on.
+// Stands in for the host's application display (ArcMap's AppDisplay: IAppDisplay): its focus screen is
+// the screen display of the view in focus, whose transformation it shares; what is drawn on it directly
+// (feedback) the map panel paints over the view.
+using System;
 using ESRI.ArcGIS.ArcMapUI;
 using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Display;
@@ -9,15 +10,30 @@ namespace ArcMap
 {
     public class HostAppDisplay : DisplayClass, IAppDisplay
     {
-        private IActiveView m_view;
+        private readonly Func<IActiveView> m_focusView;
 
-        public IScreenDisplay FocusScreen => m_view?.ScreenDisplay ?? this;
-
-        /// <summary>Takes the view in focus: its screen display and transformation.</summary>
-        public void Follow(IActiveView view)
+        /// <param name="focusView">The view in focus (the document's active view).</param>
+        public HostAppDisplay(Func<IActiveView> focusView)
         {
-            m_view = view;
-            if (view?.ScreenDisplay != null) DisplayTransformation = view.ScreenDisplay.DisplayTransformation;
+            m_focusView = focusView;
+        }
+
+        public IScreenDisplay FocusScreen => m_focusView()?.ScreenDisplay ?? this;
+
+        /// <summary>The transformation of the view in focus.</summary>
+        public new IDisplayTransformation DisplayTransformation
+        {
+            get
+            {
+                IScreenDisplay focus = FocusScreen;
+                return focus == this ? base.DisplayTransformation : focus.DisplayTransformation;
+            }
+            set
+            {
+                IScreenDisplay focus = FocusScreen;
+                if (focus == this) base.DisplayTransformation = value;
+                else focus.DisplayTransformation = value;
+            }
         }
     }
 }

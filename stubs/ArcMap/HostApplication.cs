@@ -26,7 +26,7 @@ namespace ArcMap
             m_registrar = registrar;
             StatusBar = new HostStatusBar();
             Templates = new HostTemplates();
-            Display = new HostAppDisplay();
+            Display = new HostAppDisplay(() => m_document?.ActiveView);
             SelectionEnvironment = new HostSelectionEnvironment();
             HostCommandBars = new HostCommandBars(this);
             m_document = new HostDocument(this);

@@ -43,10 +43,11 @@ namespace ArcMap
         public override esriCommandTypes Type => BarType == esriCmdBarType.esriCmdBarTypeToolbar
             ? esriCommandTypes.esriCmdTypeToolbar : esriCommandTypes.esriCmdTypeMenu;
 
-        /// <summary>Whether the identifier (ProgID, CLSID or caption) names this bar.</summary>
+        /// <summary>Whether the identifier (ProgID, CLSID, name or caption) names this bar.</summary>
         public bool IsNamed(string identifier)
         {
             return string.Equals(identifier, m_id, StringComparison.OrdinalIgnoreCase)
+                || string.Equals(identifier, Name, StringComparison.OrdinalIgnoreCase)
                 || (ComClass != null && ComClass.Matches(identifier))
                 || string.Equals(identifier, Caption, StringComparison.OrdinalIgnoreCase);
         }

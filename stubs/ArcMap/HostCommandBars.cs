@@ -78,7 +78,10 @@ namespace ArcMap
                 }
                 if (definition == null) continue;
 
-                var bar = new HostCommandBar(m_application, comClass.ProgId, SafeCaption(definition, comClass), esriCmdBarType.esriCmdBarTypeToolbar, comClass);
+                var bar = new HostCommandBar(m_application, comClass.ProgId, SafeText(() => definition.Caption, comClass), esriCmdBarType.esriCmdBarTypeToolbar, comClass)
+                {
+                    Name = SafeText(() => definition.Name, comClass)
+                };
                 for (int i = 0; i < definition.ItemCount; i++)
                 {
                     var itemDef = new HostItemDef();
@@ -195,11 +198,11 @@ namespace ArcMap
                 }
         }
 
-        private static string SafeCaption(IToolBarDef definition, ComClass comClass)
+        private static string SafeText(Func<string> text, ComClass comClass)
         {
             try
             {
-                return definition.Caption ?? comClass.ProgId;
+                return text() ?? comClass.ProgId;
             }
             catch (Exception)
             {

@@ -123,15 +123,13 @@ namespace ArcMap
             ParentBar?.Remove(this);
         }
 
-        /// <summary>As a click: a tool becomes the current tool, an enabled command runs.</summary>
+        /// <summary>As a click: an enabled command runs (OnClick), and a tool then becomes the current tool.</summary>
         public virtual void Execute()
         {
             ICommand command = Command;
             if (command == null || !command.Enabled) return;
-            if (command is ITool)
-                m_application.CurrentTool = this;
-            else
-                command.OnClick();
+            command.OnClick();
+            if (command is ITool) m_application.CurrentTool = this;
         }
 
         public void Refresh()

@@ -1,27 +1,49 @@
-// Stands in for the host's document (ArcMap's MxDocument: IDocument, IMxDocument and the document
-// events): one data frame to start with, the page layout, the command bars and the undo stack.
-using System;
+// Stands in for the host's document (ArcMap's MxDocument with its document events): the ArcObjects
+// stand-in's document with the application as parent, the host's command bars, and the events the host
+// raises as documents are made, opened and closed and the active view changes.
 using ESRI.ArcGIS.ArcMapUI;
 using ESRI.ArcGIS.Carto;
-using ESRI.ArcGIS.Display;
-using ESRI.ArcGIS.esriSystem;
-using ESRI.ArcGIS.Framework;
-using ESRI.ArcGIS.SystemUI;
 
 namespace ArcMap
 {
-    public class HostDocument : IDocument, IMxDocument, IDocumentEvents_Event
+    public class HostDocument : MxDocumentClass, IMxDocument, IDocumentEvents_Event
     {
-        private readonly HostApplication m_application;
-        private HostMaps m_maps;
-        private IMap m_focusMap;
-        private IActiveView m_activeView;
-        private IPageLayout m_pageLayout;
-
         public HostDocument(HostApplication application)
         {
-            m_application = application;
-            Clear();
+            Parent = application;
+            CommandBars = application.CommandBars;
+        }
+
+        /// <summary>Where the document was opened from or saved to.</summary>
+        public string Path { get; set; }
+
+        /// <summary>The view shown; setting another raises ActiveViewChanged.</summary>
+        public new IActiveView ActiveView
+        {
+            get { return base.ActiveView; }
+            set
+            {
+                if (value == null || ReferenceEquals(value, base.ActiveView)) return;
+                base.ActiveView = value;
+                ActiveViewChanged?.Invoke();
+            }
+        }
+
+        /// <summary>The map in focus; a map not yet in the document joins it (MapsChanged), and in the data view it becomes the view.</summary>
+        public new IMap FocusMap
+        {
+            get { return base.FocusMap; }
+            set
+            {
+                if (value == null || ReferenceEquals(value, base.FocusMap)) return;
+                if (!ContainsMap(value))
+                {
+                    Maps.Add(value);
+                    MapsChanged?.Invoke();
+                }
+                base.FocusMap = value;
+                if (!(ActiveView is IPageLayout)) ActiveView = (IActiveView)value;
+            }
         }
 
         /// <summary>
@@ -30,106 +52,24 @@ namespace ArcMap
         /// </summary>
         public void Clear()
         {
-            m_maps = new HostMaps();
-            IMap map = new MapClass { Name = "Layers" };
-            m_maps.Add(map);
-            m_focusMap = map;
-            m_activeView = (IActiveView)map;
-            m_pageLayout = new PageLayoutClass();
-            ((HostAppDisplay)m_application.Display).Follow(m_activeView);
-            OperationStack = new HostOperationStack();
+            while (Maps.Count > 0) Maps.Remove(Maps.get_Item(0));
+            var map = new MapClass();
+            Maps.Add(map);
+            base.FocusMap = map;
+            base.ActiveView = map;
+            PageLayout = new PageLayoutClass();
+            OperationStack.Reset();
+            SelectedItem = null;
             Title = "Untitled";
             Path = null;
         }
 
-        /// <summary>Where the document was opened from or saved to.</summary>
-        public string Path { get; set; }
-
-        #region IDocument
-
-        public ICommandBars CommandBars => m_application.CommandBars;
-
-        public UID ID { get; } = new UIDClass { Value = "esriArcMapUI.MxDocument" };
-
-        public string Title { get; set; }
-
-        public IApplication Parent => m_application;
-
-        public string Type => "ArcMap Document";
-
-        public bool Accelerator => false;
-
-        #endregion
-
-        #region IMxDocument
-
-        public IActiveView ActiveView
+        private bool ContainsMap(IMap map)
         {
-            get { return m_activeView; }
-            set
-            {
-                if (value == null || ReferenceEquals(value, m_activeView)) return;
-                m_activeView = value;
-                ((HostAppDisplay)m_application.Display).Follow(value);
-                ActiveViewChanged?.Invoke();
-                m_application.RefreshWindow();
-            }
+            for (int i = 0; i < Maps.Count; i++)
+                if (ReferenceEquals(Maps.get_Item(i), map)) return true;
+            return false;
         }
-
-        public IActiveView ActivatedView => m_activeView;
-
-        public IMap FocusMap
-        {
-            get { return m_focusMap; }
-            set
-            {
-                if (value == null || ReferenceEquals(value, m_focusMap)) return;
-                int count = m_maps.Count;
-                m_maps.Add(value);
-                if (m_maps.Count != count) MapsChanged?.Invoke();
-                m_focusMap = value;
-                // In the data view the focus map is the view.
-                if (!(m_activeView is IPageLayout)) ActiveView = (IActiveView)value;
-            }
-        }
-
-        public IMaps Maps => m_maps;
-
-        public IPageLayout PageLayout
-        {
-            get { return m_pageLayout; }
-            set { if (value != null) m_pageLayout = value; }
-        }
-
-        public ISymbol DefaultFillSymbol { get; set; } = new SimpleFillSymbolClass();
-
-        /// <summary>The host shows no table of contents, so no layer is selected in it.</summary>
-        public IEnumLayer SelectedLayers => null;
-
-        public ILayer SelectedLayer => null;
-
-        public object SelectedItem { get; set; }
-
-        public void UpdateContents()
-        {
-            m_application.RefreshWindow();
-        }
-
-        public void AddLayer(ILayer layer)
-        {
-            m_focusMap.AddLayer(layer);
-            m_application.RefreshWindow();
-        }
-
-        public void AddLayers(IEnumLayer layers, bool autoArrange)
-        {
-            m_focusMap.AddLayers(layers, autoArrange);
-            m_application.RefreshWindow();
-        }
-
-        public IOperationStack OperationStack { get; private set; }
-
-        #endregion
 
         #region IDocumentEvents_Event
 

@@ -329,9 +329,7 @@ namespace ArcMap
             if (command == null) return;
             try
             {
-                if (!command.Enabled) return;
-                command.OnClick();
-                if (command is ITool) m_application.CurrentTool = item;
+                item.Execute();
             }
             catch (Exception e)
             {
@@ -418,21 +416,28 @@ namespace ArcMap
             string view = document.ActiveView is IPageLayout ? "Layout" : "Map \"" + map.Name + "\", " + map.LayerCount + " layer(s)";
             graphics.DrawString(view + " - " + document.Title, Font, SystemBrushes.GrayText, 4, 4);
 
-            var screen = ((HostAppDisplay)m_application.Display).FocusScreen as DisplayClass;
-            if (screen == null) return;
+            var display = (HostAppDisplay)m_application.Display;
+            var screen = display.FocusScreen as DisplayClass;
             using (var pen = new Pen(Color.SteelBlue, 2))
             {
-                foreach (KeyValuePair<ISymbol, IGeometry> drawn in screen.Drawn)
-                {
-                    Point[] points = ScreenPoints(screen, drawn.Value);
-                    if (points.Length == 1) graphics.DrawEllipse(pen, points[0].X - 3, points[0].Y - 3, 6, 6);
-                    else if (points.Length > 1 && drawn.Value is IPolygon) graphics.DrawPolygon(pen, points);
-                    else if (points.Length > 1) graphics.DrawLines(pen, points);
-                }
+                // The view as drawn, then what was drawn on the application display over it.
+                if (screen != null && screen != display) Paint(graphics, pen, screen, screen);
+                Paint(graphics, pen, display, display);
             }
         }
 
-        private static Point[] ScreenPoints(DisplayClass display, IGeometry geometry)
+        private static void Paint(Graphics graphics, Pen pen, DisplayClass drawnOn, IDisplay transformed)
+        {
+            foreach (KeyValuePair<ISymbol, IGeometry> drawn in drawnOn.Drawn)
+            {
+                Point[] points = ScreenPoints(transformed.DisplayTransformation, drawn.Value);
+                if (points.Length == 1) graphics.DrawEllipse(pen, points[0].X - 3, points[0].Y - 3, 6, 6);
+                else if (points.Length > 1 && drawn.Value is IPolygon) graphics.DrawPolygon(pen, points);
+                else if (points.Length > 1) graphics.DrawLines(pen, points);
+            }
+        }
+
+        private static Point[] ScreenPoints(IDisplayTransformation transformation, IGeometry geometry)
         {
             var points = new List<IPoint>();
             if (geometry is IPoint point) points.Add(point);
@@ -441,7 +446,7 @@ namespace ArcMap
             return points.Select(p =>
             {
                 int x, y;
-                display.DisplayTransformation.FromMapPoint(p, out x, out y);
+                transformation.FromMapPoint(p, out x, out y);
                 return new Point(x, y);
             }).ToArray();
         }
