@@ -24,6 +24,8 @@ namespace ESRI.ArcGIS.Carto
 
         public string Name { get; set; } = "Layers";
 
+    public IAnnotateMap AnnotationEngine { get; set; } = new AnnotateMapClass();
+
         /// <summary>Raised when the view wants to be drawn again.</summary>
         public event EventHandler Refreshed;
 
@@ -82,6 +84,11 @@ namespace ESRI.ArcGIS.Carto
             m_layers.Insert(Math.Min(pos, m_layers.Count), Layer);
         }
 
+        public void InsertLayerInGroup(IGroupLayer pGroupLayer, ILayer pLayer, bool unsorted, int Index)
+        {
+            pGroupLayer.Add(pLayer);
+        }
+
         public void DeleteLayer(ILayer Layer)
         {
             if (!m_layers.Remove(Layer))
@@ -100,6 +107,7 @@ namespace ESRI.ArcGIS.Carto
         }
 
         public ISpatialReference SpatialReference { get; set; }
+        public bool SpatialReferenceLocked { get; set; }
         public esriUnits MapUnits { get; set; } = esriUnits.esriMeters;
         public esriUnits DistanceUnits { get; set; } = esriUnits.esriMeters;
         public double MapScale { get; set; }
