@@ -40,6 +40,23 @@ namespace FOG.Project
             return null;
         }
         /// <summary>
+        /// The names of the objects of the given group associated with this object.
+        /// </summary>
+        public IFogGroupObjectNamesList GetAssociatedNames(string groupName)
+        {
+            return ParentGroup.GetAssociatedNames(new FogGroupObjectNamesList { this }, groupName);
+        }
+        /// <summary>
+        /// The same lookup as GetAssociatedNames without this name itself, so a path that starts
+        /// with the object's own group does not link the object to itself.
+        /// </summary>
+        public IFogGroupObjectNamesList GetGeometricallyLinkedObjects(string groupName)
+        {
+            IFogGroupObjectNamesList names = GetAssociatedNames(groupName);
+            names.Remove(this);
+            return names;
+        }
+        /// <summary>
         /// Two names are equal when they share a group name and either the same non-negative OID or
         /// the same non-empty ID.
         /// </summary>
