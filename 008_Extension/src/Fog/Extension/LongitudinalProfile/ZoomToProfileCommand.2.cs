@@ -9,7 +9,7 @@ using ESRI.ArcGIS.ArcMapUI;
 using ESRI.ArcGIS.Controls;
 using FOG.Interfaces;
 using FOG.Project;
-using FOG.MainExtension;
+using FOG.Extension;
 using FOG.GraphControls;
 using FOG.Common;
 using ESRI.ArcGIS.Framework;

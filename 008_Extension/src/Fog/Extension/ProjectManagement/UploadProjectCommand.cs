@@ -8,7 +8,7 @@ using ESRI.ArcGIS.Controls;
 using FOG.Interfaces;
 using FOG.Project;
 using FOG.Project.ProjectManagement;
-using FOG.MainExtension;
+using FOG.Extension;
 using FOG.Common;
 using ESRI.ArcGIS.Framework;
 using FOG.Extension.Base;

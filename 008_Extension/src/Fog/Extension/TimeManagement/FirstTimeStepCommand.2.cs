@@ -6,7 +6,6 @@ using ESRI.ArcGIS.Display;
 using FOG.Common;
 using FOG.Interfaces;
 using FOG.Extension.Base;
-using FOG.Extension.ResultManagement;
 
 namespace FOG.Extension.TimeManagement {
     [System.Runtime.InteropServices.ProgId("FOG.Extension.TimeManagement.FirstTimeStepCommand")]
@@ -31,7 +30,7 @@ namespace FOG.Extension.TimeManagement {
 
         public override void ResetCaptionMessageTooltip() {
             SetCaptionMessageTooltip(ProjectTypes.ptAll,
-                Extension.Properties.Resources.FIRST_TIME_STEP_COMMAND);
+                FOG.Extension.Properties.Resources.FIRST_TIME_STEP_COMMAND);
         }
 
         /// <summary>

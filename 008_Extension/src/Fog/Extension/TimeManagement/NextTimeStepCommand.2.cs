@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using FOG.Common;
 using FOG.Interfaces;
-using FOG.Extension.ResultManagement;
 using FOG.Extension.Base;
 
 namespace FOG.Extension.TimeManagement {
@@ -29,7 +28,7 @@ namespace FOG.Extension.TimeManagement {
 
         public override void ResetCaptionMessageTooltip() {
             SetCaptionMessageTooltip(ProjectTypes.ptAll,
-                Extension.Properties.Resources.NEXT_TIME_STEP_COMMAND);
+                FOG.Extension.Properties.Resources.NEXT_TIME_STEP_COMMAND);
         }
 
         /// <summary>

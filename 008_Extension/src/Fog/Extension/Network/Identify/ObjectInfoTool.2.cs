@@ -16,7 +16,6 @@ using FOG.Interfaces;
 using FOG.Project;
 using FOG.Project.Graph.Command;
 using ESRI.ArcGIS.Geometry;
-using FOG.Extension.Network.Measurement;
 using FOG.Project.Survey;
 using FOG.Graph.CrossSectionBuilder;
 
