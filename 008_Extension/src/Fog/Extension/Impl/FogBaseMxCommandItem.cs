@@ -53,6 +53,12 @@ namespace Fog.Extension.Impl
         }
 
         /// <summary>
+        /// Gets or sets a value indicating whether the command item stays enabled while the extension is disabled.
+        /// </summary>
+        [XmlIgnore]
+        public bool AlwaysActive { get; protected set; }
+
+        /// <summary>
         /// Gets or sets the check state of the command item.
         /// </summary>
         [XmlIgnore]
@@ -84,6 +90,11 @@ namespace Fog.Extension.Impl
         /// </summary>
         protected virtual bool IsEnabled()
         {
+            if (AlwaysActive)
+            {
+                return true;
+            }
+
             var extension = Extension;
             return extension != null && extension.Enabled;
         }
