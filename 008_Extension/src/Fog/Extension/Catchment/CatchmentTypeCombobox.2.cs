@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using FOG.Common;
+using Fog.Extension.Catchment;
 using FOG.Interfaces;
 using FOG.Extension.Properties;
 

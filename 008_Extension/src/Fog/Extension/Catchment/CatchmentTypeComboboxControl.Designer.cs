@@ -1,4 +1,4 @@
-namespace FOG.Extension.Catchment
+namespace Fog.Extension.Catchment
 {
     partial class CatchmentTypeComboboxControl
     {
