@@ -89,15 +89,31 @@ namespace ArcMap
         }
 
         /// <summary>
-        /// Creates each extension registered in the MxExtension category and calls its Startup with the
-        /// application, switches on the extensions the user switched on (enableExtensions), opens a new
-        /// document and reports the application initialized.
+        /// Starts the host's editor, creates each extension registered in the MxExtension category and
+        /// calls its Startup with the application, switches on the extensions the user switched on
+        /// (enableExtensions), opens the map document given or a new one, and reports the application
+        /// initialized.
         /// </summary>
-        public void StartExtensions(bool enableExtensions)
+        public void StartExtensions(bool enableExtensions, string documentPath = null)
         {
             CreateExtensions();
             if (enableExtensions) EnableExtensions();
-            Application.MxDocument.RaiseNewDocument();
+            if (string.IsNullOrEmpty(documentPath))
+            {
+                Application.MxDocument.RaiseNewDocument();
+            }
+            else
+            {
+                try
+                {
+                    Application.OpenDocument(documentPath);
+                }
+                catch (Exception e)
+                {
+                    m_problems.Add(new HostProblem("Opening", documentPath, e));
+                    Application.MxDocument.RaiseNewDocument();
+                }
+            }
             Application.Initialized = true;
         }
 

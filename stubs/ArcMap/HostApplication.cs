@@ -114,23 +114,31 @@ namespace ArcMap
             m_document.RaiseNewDocument();
         }
 
+        /// <summary>Opens a map document (read with the ArcObjects stand-in's MapDocumentClass) in place of the current one.</summary>
         public void OpenDocument(string Path)
         {
+            var mapDocument = new MapDocumentClass();
+            mapDocument.Open(Path);
             if (!CloseDocument()) return;
-            m_document.Clear();
+            m_document.Load(mapDocument);
             m_document.Title = System.IO.Path.GetFileName(Path);
             m_document.Path = Path;
             RefreshWindow();
             m_document.RaiseOpenDocument();
         }
 
+        /// <summary>Saves the document's focus map and layout as a map document, under the path given or the one it came from.</summary>
         public void SaveDocument(string saveAsPath)
         {
-            if (!string.IsNullOrEmpty(saveAsPath))
-            {
-                m_document.Path = saveAsPath;
-                m_document.Title = System.IO.Path.GetFileName(saveAsPath);
-            }
+            string path = string.IsNullOrEmpty(saveAsPath) ? m_document.Path : saveAsPath;
+            if (string.IsNullOrEmpty(path)) throw new InvalidOperationException("The document has no file name yet.");
+            var mapDocument = new MapDocumentClass();
+            mapDocument.New(path);
+            mapDocument.ReplaceContents(m_document.FocusMap);
+            mapDocument.ReplaceContents(m_document.PageLayout);
+            mapDocument.Save();
+            m_document.Path = path;
+            m_document.Title = System.IO.Path.GetFileName(path);
         }
 
         public void RefreshWindow()
@@ -138,8 +146,11 @@ namespace ArcMap
             Refreshed?.Invoke(this, EventArgs.Empty);
         }
 
+        /// <summary>Closes the document (unless a handler keeps it open), shuts the extensions down, last first, and asks the window to close.</summary>
         public void Shutdown()
         {
+            if (IsShutDown || !CloseDocument()) return;
+            IsShutDown = true;
             foreach (IExtension extension in m_extensions.AsEnumerable().Reverse())
             {
                 try
@@ -152,7 +163,13 @@ namespace ArcMap
                 }
             }
             m_extensions.Clear();
+            ShutdownRequested?.Invoke(this, EventArgs.Empty);
         }
+
+        public bool IsShutDown { get; private set; }
+
+        /// <summary>Raised when the application has shut down: the window closes.</summary>
+        public event EventHandler ShutdownRequested;
 
         #endregion
 

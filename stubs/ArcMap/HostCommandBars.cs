@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Windows.Forms;
 using ESRI.ArcGIS.ADF.CATIDs;
 using ESRI.ArcGIS.esriSystem;
 using ESRI.ArcGIS.Framework;
@@ -40,6 +41,7 @@ namespace ArcMap
                 var bar = new HostCommandBar(application, menu[0], menu[1], esriCmdBarType.esriCmdBarTypeMenu) { Visible = true };
                 MenuBar.Insert(bar, null);
             }
+            AddFileCommands(FindBar("esriArcMapUI.MxFileMenu"));
             AddBar("esriArcMapUI.BrowseToolBar", "Tools", esriCmdBarType.esriCmdBarTypeToolbar);
             CommandsBar = new HostCommandBar(application, CommandsBarId, "Commands", esriCmdBarType.esriCmdBarTypeToolbar) { Visible = false };
             m_bars.Add(CommandsBar);
@@ -177,6 +179,30 @@ namespace ArcMap
                 if (item != null) return item;
             }
             return null;
+        }
+
+        /// <summary>The host's own document commands: new, open, save, save as, exit.</summary>
+        private void AddFileCommands(HostCommandBar fileMenu)
+        {
+            const string filter = "ArcMap documents (*.mxd)|*.mxd|All files (*.*)|*.*";
+            fileMenu.Insert(new HostCommandItem(m_application, "esriArcMapUI.MxFileMenuItem.New", "New", () => m_application.NewDocument(false, null)), null);
+            fileMenu.Insert(new HostCommandItem(m_application, "esriArcMapUI.MxFileMenuItem.Open", "Open...", () =>
+            {
+                using (var dialog = new OpenFileDialog { Filter = filter })
+                    if (dialog.ShowDialog() == DialogResult.OK) m_application.OpenDocument(dialog.FileName);
+            }), null);
+            Action saveAs = () =>
+            {
+                using (var dialog = new SaveFileDialog { Filter = filter, FileName = m_application.MxDocument.Title })
+                    if (dialog.ShowDialog() == DialogResult.OK) m_application.SaveDocument(dialog.FileName);
+            };
+            fileMenu.Insert(new HostCommandItem(m_application, "esriArcMapUI.MxFileMenuItem.Save", "Save", () =>
+            {
+                if (string.IsNullOrEmpty(m_application.MxDocument.Path)) saveAs();
+                else m_application.SaveDocument(null);
+            }), null);
+            fileMenu.Insert(new HostCommandItem(m_application, "esriArcMapUI.MxFileMenuItem.SaveAs", "Save As...", saveAs), null);
+            fileMenu.Insert(new HostCommandItem(m_application, "esriArcMapUI.MxFileMenuItem.Exit", "Exit", m_application.Shutdown) { Group = true }, null);
         }
 
         private HostCommandBar AddBar(string id, string caption, esriCmdBarType barType)

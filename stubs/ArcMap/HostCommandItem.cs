@@ -24,6 +24,17 @@ namespace ArcMap
             SubType = subType;
         }
 
+        /// <summary>One of the host's own items: it runs the action.</summary>
+        public HostCommandItem(HostApplication application, string name, string caption, Action action)
+            : this(application, null)
+        {
+            m_name = name;
+            m_caption = caption;
+            m_action = action;
+        }
+
+        private readonly Action m_action;
+
         /// <summary>The registered class the item creates its command from; null for the host's own items.</summary>
         public ComClass ComClass { get; }
 
@@ -126,6 +137,11 @@ namespace ArcMap
         /// <summary>As a click: an enabled command runs (OnClick), and a tool then becomes the current tool.</summary>
         public virtual void Execute()
         {
+            if (m_action != null)
+            {
+                m_action();
+                return;
+            }
             ICommand command = Command;
             if (command == null || !command.Enabled) return;
             command.OnClick();

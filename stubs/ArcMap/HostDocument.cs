@@ -64,6 +64,20 @@ namespace ArcMap
             Path = null;
         }
 
+        /// <summary>Takes the maps and layout of a map document in place of the document's.</summary>
+        public void Load(IMapDocument mapDocument)
+        {
+            Clear();
+            if (mapDocument.MapCount > 0)
+            {
+                Maps.Remove(base.FocusMap);
+                for (int i = 0; i < mapDocument.MapCount; i++) Maps.Add(mapDocument.get_Map(i));
+                base.FocusMap = Maps.get_Item(0);
+                base.ActiveView = (IActiveView)base.FocusMap;
+            }
+            if (mapDocument.PageLayout != null) PageLayout = mapDocument.PageLayout;
+        }
+
         private bool ContainsMap(IMap map)
         {
             for (int i = 0; i < Maps.Count; i++)

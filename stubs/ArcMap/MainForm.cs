@@ -82,6 +82,7 @@ namespace ArcMap
             m_application.CurrentToolChanged += (s, e) => m_tool.Text = m_application.CurrentTool != null ? "Tool: " + m_application.CurrentTool.Caption : string.Empty;
             m_application.DockableWindowChanged += (s, window) => ShowDockableWindow(window);
             m_application.Refreshed += (s, e) => m_map.Invalidate();
+            m_application.ShutdownRequested += (s, e) => BeginInvokeIfCreated(Close);
             ((HostAppDisplay)m_application.Display).Invalidated += OnScreenInvalidated;
             WatchFocusScreen();
             foreach (HostDockableWindow window in m_application.DockableWindows.Where(w => w.IsVisible()))
@@ -94,11 +95,13 @@ namespace ArcMap
             m_stateTimer.Start();
         }
 
-        protected override void OnFormClosed(FormClosedEventArgs e)
+        protected override void OnFormClosing(FormClosingEventArgs e)
         {
-            m_stateTimer.Stop();
-            m_application.Shutdown();
-            base.OnFormClosed(e);
+            // Closing the window shuts the application down, unless the document is kept open.
+            if (!m_application.IsShutDown) m_application.Shutdown();
+            e.Cancel = !m_application.IsShutDown;
+            if (!e.Cancel) m_stateTimer.Stop();
+            base.OnFormClosing(e);
         }
 
         #region Menus
@@ -298,6 +301,7 @@ namespace ArcMap
 
         private void ApplyState(ToolStripItem target, HostCommandItem item)
         {
+            if (item.BuiltIn) return; // the host's own commands are always there
             ICommand command = item.Command;
             if (command == null)
             {
@@ -326,7 +330,7 @@ namespace ArcMap
                 ShowError("Creating " + item.ComClass, item.CreationError);
                 return;
             }
-            if (command == null) return;
+            if (command == null && item.ComClass != null) return;
             try
             {
                 item.Execute();

@@ -9,8 +9,9 @@ namespace ArcMap
     public static class Program
     {
         private const string Usage =
-            "ArcMap [--enable] [--list | --run <ProgID, CLSID or class name>]\n" +
+            "ArcMap [--enable] [--list | --run <ProgID, CLSID or class name>] [document.mxd]\n" +
             "  (no option)  shows the window with the registered commands, tools and dockable windows\n" +
+            "  document     the map document to open at start (else a new document)\n" +
             "  --enable     switches the extensions on after their Startup, as the Extensions dialog does\n" +
             "  --list       writes the registered classes by component category and the extensions started\n" +
             "  --run X      runs the registered command X (OnCreate, Enabled, OnClick) and exits:\n" +
@@ -28,11 +29,12 @@ namespace ArcMap
                 return runAt >= 0 ? 2 : 0;
             }
 
+            string document = args.Where((a, i) => !a.StartsWith("--", StringComparison.Ordinal) && (runAt < 0 || i != runAt + 1)).FirstOrDefault();
             Host host = Host.Create(Host.OwnFolder);
 
             if (list)
             {
-                host.StartExtensions(enable);
+                host.StartExtensions(enable, document);
                 host.List(Console.Out);
                 return 0;
             }
@@ -43,7 +45,7 @@ namespace ArcMap
                 // are written out and closed, so nothing waits for a click.
                 using (HiddenWindow window = HiddenWindow.TryCreate(host.Application, Console.Out))
                 {
-                    host.StartExtensions(enable);
+                    host.StartExtensions(enable, document);
                     foreach (HostProblem problem in host.Problems)
                         Console.WriteLine("Problem: " + problem);
                     RunResult result = host.Run(args[runAt + 1], Console.Out);
@@ -56,7 +58,7 @@ namespace ArcMap
             using (var form = new MainForm(host))
             {
                 host.Application.WindowHandle = form.Handle.ToInt32();
-                host.StartExtensions(enable);
+                host.StartExtensions(enable, document);
                 form.BuildFromHost();
                 Application.Run(form);
             }
