@@ -64,6 +64,8 @@ namespace ArcMap
 
             m_stateTimer.Tick += (s, e) =>
             {
+                string caption = m_application.MxDocument.Title + " - " + m_application.Caption;
+                if (Text != caption) Text = caption;
                 UpdateToolbarStates();
                 WatchFocusScreen();
             };
