@@ -14,12 +14,10 @@ namespace Fog.HystemExtran.Extension
    using Fog.HystemExtran.Extension.Selection;
 
    using FOG.ExporterImporter.Exchange.Project;
-   using FOG.Extension.Projects.Items;
    using FOG.Project.HystemExtran7.ExportImport;
    using FOG.ProjectTypes.He.Dockables.Book.Plan.MapAnalysis;
 
    using Evdania.Logger;
-   using FOG.Extension.Backup;
 
    /// <summary>
    /// Loaded as both Mx and Gx extension; the constructor runs on load in either host.

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Runtime.InteropServices;
 using Fog.Extension.Base;
-using Fog.Extension.Delegates;
 using Fog.Extension.Impl;
 using Fog.HystemExtran.Extension.Properties;
 using FOG.Common.UndoRedo;
