@@ -1,4 +1,4 @@
-namespace Fog.Extension.Catchment
+namespace FOG.Extension.Catchment
 {
     partial class CatchmentTypeComboboxControl
     {

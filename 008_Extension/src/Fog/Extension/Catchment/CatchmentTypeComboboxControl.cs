@@ -16,7 +16,7 @@ namespace Fog.Extension.Catchment
     /// Toolbar control with two interchangeable selectors: a flat combo of groups (simple mode) and
     /// a combo whose drop-down is a tree of groups and their types. Only one is visible at a time.
     /// </summary>
-    public partial class CatchmentTypeComboboxControl : UserControl
+    public class CatchmentTypeComboboxControl : UserControl
     {
         private bool m_isComboboxOnlyMode;
         private TreeView m_treeView;
