@@ -9,15 +9,14 @@ using System.Xml.Serialization;
 using ESRI.ArcGIS.ADF.BaseClasses;
 using ESRI.ArcGIS.Framework;
 using Fog.Application;
-using Fog.Application.EsriEnvironment;
 using FOG.Interfaces;
 using FOG.License;
 
 namespace FOG.Common
 {
     /// <summary>
-    /// Basic FOG command item of the FOG extension (<see cref="FOG.Extension.BelnoTra"/>): texts by project type,
-    /// bitmap, category, enabled state and demo mode check of all FOG commands and tools.
+    /// Basic FOG command item: texts by project type, bitmap, category, enabled state and demo mode check
+    /// of all FOG commands and tools, which work with the extension of the application.
     /// </summary>
     public abstract class FOGBaseMxCommandItem : BaseCommand, IFogCommand
     {
@@ -34,7 +33,7 @@ namespace FOG.Common
         }
 
         private readonly Dictionary<ProjectTypes, EntityInfo> m_entityInfos = new Dictionary<ProjectTypes, EntityInfo>();
-        private FOG.Extension.BelnoTra m_extension;
+        private IBelnoTra m_extension;
         private string m_bitmapName;
         private bool m_checked;
 
@@ -69,7 +68,7 @@ namespace FOG.Common
         /// <summary>
         /// Gets the FOG extension instance of the application.
         /// </summary>
-        protected FOG.Extension.BelnoTra Extension
+        protected IBelnoTra Extension
         {
             get
             {
@@ -85,8 +84,7 @@ namespace FOG.Common
                         throw new Exception("Context is not defined");
                     }
 
-                    var progId = (ProgIdAttribute)TypeDescriptor.GetAttributes(typeof(FOG.Extension.BelnoTra))[typeof(ProgIdAttribute)];
-                    m_extension = new BelnoTraLocator(progId.Value).GetExtension(Context.Application) as FOG.Extension.BelnoTra;
+                    m_extension = new FogApplicationFactory().CreateApplication().ExtensionEnvironment.GetExtension(Context.Application);
                 }
 
                 return m_extension;

@@ -40,7 +40,7 @@ namespace FOG.Extension.Base
 
         protected override void OnClicked()
         {
-            this.Extension.ShowAbout();
+            this.Extension.FogApplication.ShowAbout();
         }
 
         protected override bool IsEnabled()
