@@ -222,9 +222,11 @@ namespace FOG.Common
         }
 
         /// <summary>
-        /// Fills caption, message and tooltip texts of the command item.
+        /// Fills caption, message and tooltip texts of the command item; items that set their texts once keep them.
         /// </summary>
-        public abstract void ResetCaptionMessageTooltip();
+        public virtual void ResetCaptionMessageTooltip()
+        {
+        }
 
         /// <summary>
         /// Does the work of the command item.

@@ -19,7 +19,7 @@ using FOG.License;
 using FOG.Project;
 using FOG.Project.ApplicationManagement;
 using FOG.Project.ProjectManagement;
-using FOG.Common;
+using FOGCommon;
 using FOGMainExtensionLib;
 using ApplicationContext = FOG.Common.ApplicationContext;
 

@@ -69,9 +69,11 @@ namespace Fog.Extension.Impl
         }
 
         /// <summary>
-        /// Fills caption, message and tooltip texts of the command item.
+        /// Fills caption, message and tooltip texts of the command item; items that set their texts once keep them.
         /// </summary>
-        public abstract void ResetCaptionMessageTooltip();
+        public virtual void ResetCaptionMessageTooltip()
+        {
+        }
 
         /// <summary>
         /// Called when the command item is clicked.
