@@ -13,7 +13,7 @@ namespace Fog.Extension.Impl
     /// Abstract FOG command item: the ArcMap <see cref="ICommand"/> part shared by FOG commands and tools
     /// (bitmap, texts by project type, enabled state, demo mode check).
     /// </summary>
-    public abstract class FogBaseMxCommandItem : FogMxGuiEntity, ICommand
+    public abstract class FogBaseMxCommandItem : FogMxGuiEntity, ICommand, IFogProjectChangeListener
     {
         private const string DEMO_MODE_MESSAGE = "This function is not available for the project in the demo version.";
 
