@@ -132,7 +132,7 @@ namespace Fog.Extension.Results
                 {
                     // Processes pending window messages so the closed dialog is repainted away
                     // before the results open.
-                    Application.DoEvents();
+                    System.Windows.Forms.Application.DoEvents();
                     if (!string.IsNullOrEmpty(dialog.SelectedGroupName) && !string.IsNullOrEmpty(dialog.SelectedId))
                     {
                         return dialog.SelectedId;

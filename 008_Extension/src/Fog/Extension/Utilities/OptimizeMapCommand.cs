@@ -53,7 +53,7 @@ namespace Fog.Extension.Utilities
 			}
 
 			// Lets the closed dialog repaint before the long optimization starts on the UI thread.
-			Application.DoEvents();
+			System.Windows.Forms.Application.DoEvents();
 
 			OptimizeMap(cacheMap, updateModelSpaialIndex, autoCacheMap);
 		}
