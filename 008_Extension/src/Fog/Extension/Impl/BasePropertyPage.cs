@@ -215,7 +215,7 @@ namespace Fog.Extension.Impl
         /// <summary>
         /// Puts the page into the window of the property sheet.
         /// </summary>
-        int IComPropertyPage.Activate(int parentHWnd, tagRECT rect, bool bModal)
+        int IComPropertyPage.Activate(int parentHWnd, ESRI.ArcGIS.Carto.tagRECT rect, bool bModal)
         {
             SetParent(Handle, new IntPtr(parentHWnd));
             Location = new Point(rect.left, rect.top);
@@ -282,14 +282,10 @@ namespace Fog.Extension.Impl
             return CreateCompatibleObject(kind);
         }
 
-        string IPropertyPageContext.GetHelpFile(int controlID)
+        void IPropertyPageContext.GetHelpFile(int controlID, out string helpFile, out int contextID)
         {
-            return string.Empty;
-        }
-
-        int IPropertyPageContext.GetHelpId(int controlID)
-        {
-            return 0;
+            helpFile = string.Empty;
+            contextID = 0;
         }
 
         void IPropertyPageContext.QueryObject(object theObject)
