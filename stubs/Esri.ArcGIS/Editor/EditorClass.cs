@@ -66,6 +66,7 @@ namespace ESRI.ArcGIS.Editor
         }
 
         public double SnapTolerance { get; set; } = 1;
+        public esriSnapToleranceUnits SnapToleranceUnits { get; set; } = esriSnapToleranceUnits.esriSnapToleranceMapUnits;
         public int SnapAgentCount => m_snapAgents.Count;
         public object get_SnapAgent(int Index) => m_snapAgents[Index];
         public void AddSnapAgent(object snapAgent) => m_snapAgents.Add(snapAgent);

@@ -6,6 +6,7 @@ namespace ESRI.ArcGIS.Editor
     public interface ISnapEnvironment
     {
         double SnapTolerance { get; set; }
+        esriSnapToleranceUnits SnapToleranceUnits { get; set; }
         int SnapAgentCount { get; }
         object get_SnapAgent(int Index);
         void AddSnapAgent(object snapAgent);

@@ -11,7 +11,7 @@ namespace ESRI.ArcGIS.Geometry
     /// What paths, rings, polylines and polygons share: vertices in one or more parts, read as
     /// points or as straight segments, and measured along their length.
     /// </summary>
-    public abstract class CurveBase : GeometryBase, ICurve, IPointCollection4, ISegmentCollection
+    public abstract class CurveBase : GeometryBase, ICurve, IPointCollection4, ISegmentCollection, IHitTest
     {
         /// <summary>The vertex lists of the parts, live.</summary>
         internal abstract IList<List<PointClass>> PartLists { get; }
@@ -487,6 +487,53 @@ namespace ESRI.ArcGIS.Geometry
         public override void SetEmpty()
         {
             PartLists.Clear();
+        }
+
+        /// <summary>
+        /// Finds the nearest vertex, segment midpoint or boundary point within the radius, as the
+        /// part type asks.
+        /// </summary>
+        public bool HitTest(IPoint QueryPoint, double searchRadius, esriGeometryHitPartType geometryPart, IPoint hitPoint, ref double hitDistance, ref int hitPartIndex, ref int hitSegmentIndex, ref bool bRightSide)
+        {
+            double best = double.MaxValue;
+            bool found = false;
+            var parts = PartLists;
+            for (int pi = 0; pi < parts.Count; pi++)
+            {
+                var part = parts[pi];
+                for (int vi = 0; vi < part.Count; vi++)
+                {
+                    var candidates = new List<(double X, double Y, int Segment, bool Right)>();
+                    bool isEnd = vi == 0 || vi == part.Count - 1;
+                    if ((geometryPart & esriGeometryHitPartType.esriGeometryPartVertex) != 0
+                        || (geometryPart & esriGeometryHitPartType.esriGeometryPartEndpoint) != 0 && isEnd)
+                        candidates.Add((part[vi].X, part[vi].Y, vi, false));
+                    if (vi + 1 < part.Count)
+                    {
+                        if ((geometryPart & esriGeometryHitPartType.esriGeometryPartMidpoint) != 0)
+                            candidates.Add(((part[vi].X + part[vi + 1].X) / 2, (part[vi].Y + part[vi + 1].Y) / 2, vi, false));
+                        if ((geometryPart & esriGeometryHitPartType.esriGeometryPartBoundary) != 0)
+                        {
+                            CurveMath.ProjectOnSegment(part[vi], part[vi + 1], QueryPoint.X, QueryPoint.Y, out double x, out double y, out _);
+                            double cross = (part[vi + 1].X - part[vi].X) * (QueryPoint.Y - part[vi].Y) - (part[vi + 1].Y - part[vi].Y) * (QueryPoint.X - part[vi].X);
+                            candidates.Add((x, y, vi, cross < 0));
+                        }
+                    }
+                    foreach (var c in candidates)
+                    {
+                        double d = Math.Sqrt((c.X - QueryPoint.X) * (c.X - QueryPoint.X) + (c.Y - QueryPoint.Y) * (c.Y - QueryPoint.Y));
+                        if (d > searchRadius || d >= best) continue;
+                        best = d;
+                        found = true;
+                        hitPoint.PutCoords(c.X, c.Y);
+                        hitDistance = d;
+                        hitPartIndex = pi;
+                        hitSegmentIndex = c.Segment;
+                        bRightSide = c.Right;
+                    }
+                }
+            }
+            return found;
         }
 
         internal static bool Same(IPoint a, IPoint b)

@@ -6,7 +6,7 @@ using Nts = NetTopologySuite.Geometries;
 namespace ESRI.ArcGIS.Geometry
 {
     /// <summary>A point; empty until its coordinates are set.</summary>
-    public class PointClass : GeometryBase, IPoint, IConstructPoint
+    public class PointClass : GeometryBase, IPoint, IConstructPoint, IHitTest
     {
         private double m_x = double.NaN;
         private double m_y = double.NaN;
@@ -77,6 +77,19 @@ namespace ESRI.ArcGIS.Geometry
         {
             PutCoords(p.X + distance * Math.Cos(inAngle), p.Y + distance * Math.Sin(inAngle));
             m_spatialReference = p.SpatialReference;
+        }
+
+        public bool HitTest(IPoint QueryPoint, double searchRadius, esriGeometryHitPartType geometryPart, IPoint hitPoint, ref double hitDistance, ref int hitPartIndex, ref int hitSegmentIndex, ref bool bRightSide)
+        {
+            if (IsEmpty) return false;
+            double d = Math.Sqrt((m_x - QueryPoint.X) * (m_x - QueryPoint.X) + (m_y - QueryPoint.Y) * (m_y - QueryPoint.Y));
+            if (d > searchRadius) return false;
+            hitPoint.PutCoords(m_x, m_y);
+            hitDistance = d;
+            hitPartIndex = 0;
+            hitSegmentIndex = 0;
+            bRightSide = false;
+            return true;
         }
 
         internal override IEnumerable<PointClass> AllVertices()

@@ -7,7 +7,7 @@ namespace ESRI.ArcGIS.Geometry
     /// A coordinate system known by its factory code and name, with the domain, tolerance and
     /// resolution the host keeps for it.
     /// </summary>
-    public abstract class SpatialReferenceBase : ISpatialReference3, ISpatialReferenceTolerance, ISpatialReferenceResolution, ESRI.ArcGIS.esriSystem.IClone, IESRISpatialReferenceGEN2
+    public abstract class SpatialReferenceBase : ISpatialReference3, ISpatialReferenceTolerance, ISpatialReferenceResolution, ESRI.ArcGIS.esriSystem.IClone, IESRISpatialReferenceGEN2, ICompareCoordinateSystems
     {
         internal const double DefaultXYTolerance = 0.001;
         internal const double DefaultXYResolution = 0.0001;
@@ -128,6 +128,13 @@ namespace ESRI.ArcGIS.Geometry
         public bool IsEqual(ESRI.ArcGIS.esriSystem.IClone other)
         {
             return other is SpatialReferenceBase sr && sr.GetType() == GetType() && sr.FactoryCode == FactoryCode && sr.Name == Name;
+        }
+
+        /// <summary>The same horizontal coordinate system, whatever the vertical one.</summary>
+        public bool IsEqualNoVCS(ISpatialReference pOther)
+        {
+            return pOther is SpatialReferenceBase other && other.GetType() == GetType() && other.FactoryCode == FactoryCode
+                && (FactoryCode != 0 || other.Name == Name);
         }
 
         public bool IsIdentical(ESRI.ArcGIS.esriSystem.IClone other)
