@@ -1,7 +1,9 @@
-// Stands in for the ArcObjects library ESRI.ArcGIS.esriSystem (NamesEnumeratorClass).
+// Stands in for the ArcObjects library ESRI.ArcGIS.Geodatabase (NamesEnumeratorClass).
 using System.Collections.Generic;
 
-namespace ESRI.ArcGIS.esriSystem
+using ESRI.ArcGIS.esriSystem;
+
+namespace ESRI.ArcGIS.Geodatabase
 {
     public class NamesEnumeratorClass : IEnumName, IEnumNameEdit
     {

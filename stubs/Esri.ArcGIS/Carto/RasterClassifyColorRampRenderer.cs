@@ -1,0 +1,7 @@
+// Stands in for the ArcObjects library ESRI.ArcGIS.Carto (RasterClassifyColorRampRenderer).
+namespace ESRI.ArcGIS.Carto
+{
+    public class RasterClassifyColorRampRenderer : RasterClassifyColorRampRendererClass
+    {
+    }
+}
