@@ -5,5 +5,6 @@ namespace ESRI.ArcGIS.Carto
     {
         bool AutoCacheActive { get; set; }
         void EmptyCache();
+        void RefreshAutoCache();
     }
 }

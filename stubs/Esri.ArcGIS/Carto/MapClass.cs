@@ -13,7 +13,7 @@ namespace ESRI.ArcGIS.Carto
     /// A map: its layers (first drawn last), standalone tables, graphics and the view on it. Drawing
     /// goes to its screen display, which records what each layer drew.
     /// </summary>
-    public class MapClass : IMapLayers, IActiveView, IGraphicsContainer, IStandaloneTableCollection, IMapCache
+    public class MapClass : IMapLayers, IActiveView, IGraphicsContainer, IStandaloneTableCollection, IMapCache, IActiveViewEvents, IActiveViewEvents_Event
     {
         private readonly List<ILayer> m_layers = new List<ILayer>();
         private readonly List<IStandaloneTable> m_tables = new List<IStandaloneTable>();
@@ -71,6 +71,7 @@ namespace ESRI.ArcGIS.Carto
             m_layers.Insert(0, Layer);
             if (m_extent.IsEmpty) m_extent = (IEnvelope)((IClone)Layer.AreaOfInterest).Clone();
             if (SpatialReference == null && Layer is IFeatureLayer fl && fl.FeatureClass is IGeoDataset geo) SpatialReference = geo.SpatialReference;
+            m_itemAdded?.Invoke(Layer);
         }
 
         public void AddLayers(IEnumLayer Layers, bool autoArrange)
@@ -93,6 +94,7 @@ namespace ESRI.ArcGIS.Carto
         {
             if (!m_layers.Remove(Layer))
                 foreach (var group in m_layers.OfType<IGroupLayer>()) group.Delete(Layer);
+            m_itemDeleted?.Invoke(Layer);
         }
 
         public void ClearLayers()
@@ -132,6 +134,7 @@ namespace ESRI.ArcGIS.Carto
             var layers = get_Layers(null, true);
             for (ILayer layer = layers.Next(); layer != null; layer = layers.Next())
                 (layer as IFeatureSelection)?.Clear();
+            m_selectionChanged?.Invoke();
         }
 
         public void SelectFeature(ILayer Layer, IFeature Feature)
@@ -149,6 +152,7 @@ namespace ESRI.ArcGIS.Carto
                 var filter = new SpatialFilterClass { Geometry = Shape, GeometryField = featureLayer.FeatureClass.ShapeFieldName, SpatialRel = esriSpatialRelEnum.esriSpatialRelIntersects };
                 ((IFeatureSelection)featureLayer).SelectFeatures(filter, method, justOne);
             }
+            m_selectionChanged?.Invoke();
         }
 
         public IEnvelope AreaOfInterest => Extent;
@@ -212,10 +216,12 @@ namespace ESRI.ArcGIS.Carto
         public void PartialRefresh(esriViewDrawPhase phase, object Data, IEnvelope envelope)
         {
             Refresh();
+            m_viewRefreshed?.Invoke(this, phase, Data, envelope);
         }
 
         public void ContentsChanged()
         {
+            m_contentsChanged?.Invoke();
         }
 
         public void Output(int hDC, int Dpi, ref tagRECT pixelBounds, IEnvelope visibleBounds, ITrackCancel TrackCancel)
@@ -267,6 +273,44 @@ namespace ESRI.ArcGIS.Carto
         public void EmptyCache()
         {
         }
+
+        public void RefreshAutoCache()
+        {
+        }
+
+        #endregion
+
+        #region IActiveViewEvents: calling one raises the matching event
+
+        private IActiveViewEvents_AfterDrawEventHandler m_afterDraw;
+        private IActiveViewEvents_ContentsChangedEventHandler m_contentsChanged;
+        private IActiveViewEvents_ContentsClearedEventHandler m_contentsCleared;
+        private IActiveViewEvents_FocusMapChangedEventHandler m_focusMapChanged;
+        private IActiveViewEvents_ItemAddedEventHandler m_itemAdded;
+        private IActiveViewEvents_ItemDeletedEventHandler m_itemDeleted;
+        private IActiveViewEvents_SelectionChangedEventHandler m_selectionChanged;
+        private IActiveViewEvents_SpatialReferenceChangedEventHandler m_spatialReferenceChanged;
+        private IActiveViewEvents_ViewRefreshedEventHandler m_viewRefreshed;
+
+        event IActiveViewEvents_AfterDrawEventHandler IActiveViewEvents_Event.AfterDraw { add => m_afterDraw += value; remove => m_afterDraw -= value; }
+        event IActiveViewEvents_ContentsChangedEventHandler IActiveViewEvents_Event.ContentsChanged { add => m_contentsChanged += value; remove => m_contentsChanged -= value; }
+        event IActiveViewEvents_ContentsClearedEventHandler IActiveViewEvents_Event.ContentsCleared { add => m_contentsCleared += value; remove => m_contentsCleared -= value; }
+        event IActiveViewEvents_FocusMapChangedEventHandler IActiveViewEvents_Event.FocusMapChanged { add => m_focusMapChanged += value; remove => m_focusMapChanged -= value; }
+        event IActiveViewEvents_ItemAddedEventHandler IActiveViewEvents_Event.ItemAdded { add => m_itemAdded += value; remove => m_itemAdded -= value; }
+        event IActiveViewEvents_ItemDeletedEventHandler IActiveViewEvents_Event.ItemDeleted { add => m_itemDeleted += value; remove => m_itemDeleted -= value; }
+        event IActiveViewEvents_SelectionChangedEventHandler IActiveViewEvents_Event.SelectionChanged { add => m_selectionChanged += value; remove => m_selectionChanged -= value; }
+        event IActiveViewEvents_SpatialReferenceChangedEventHandler IActiveViewEvents_Event.SpatialReferenceChanged { add => m_spatialReferenceChanged += value; remove => m_spatialReferenceChanged -= value; }
+        event IActiveViewEvents_ViewRefreshedEventHandler IActiveViewEvents_Event.ViewRefreshed { add => m_viewRefreshed += value; remove => m_viewRefreshed -= value; }
+
+        void IActiveViewEvents.AfterDraw(IDisplay Display, esriViewDrawPhase phase) => m_afterDraw?.Invoke(Display, phase);
+        void IActiveViewEvents.ContentsChanged() => m_contentsChanged?.Invoke();
+        void IActiveViewEvents.ContentsCleared() => m_contentsCleared?.Invoke();
+        void IActiveViewEvents.FocusMapChanged() => m_focusMapChanged?.Invoke();
+        void IActiveViewEvents.ItemAdded(object Item) => m_itemAdded?.Invoke(Item);
+        void IActiveViewEvents.ItemDeleted(object Item) => m_itemDeleted?.Invoke(Item);
+        void IActiveViewEvents.SelectionChanged() => m_selectionChanged?.Invoke();
+        void IActiveViewEvents.SpatialReferenceChanged() => m_spatialReferenceChanged?.Invoke();
+        void IActiveViewEvents.ViewRefreshed(IActiveView view, esriViewDrawPhase phase, object Data, IEnvelope envelope) => m_viewRefreshed?.Invoke(view, phase, Data, envelope);
 
         #endregion
     }
