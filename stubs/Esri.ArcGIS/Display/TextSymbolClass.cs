@@ -9,6 +9,9 @@ namespace ESRI.ArcGIS.Display
         public esriTextVerticalAlignment VerticalAlignment { get; set; } = esriTextVerticalAlignment.esriTVACenter;
         public double Size { get; set; } = 8;
         public string Text { get; set; }
+
+        /// <summary>The font: the object the host's font converter made (a drawing font here).</summary>
+        public object Font { get; set; }
         public bool RightToLeft { get; set; }
     }
 }
