@@ -19,15 +19,16 @@ namespace ESRI.ArcGIS.Geodatabase
         private int m_pos;
         private Func<string, object> m_value;
 
-        private WhereClause(string text)
+        private WhereClause(List<string> tokens)
         {
-            m_tokens = Tokenize(text);
+            m_tokens = tokens;
         }
 
         public static Func<Func<string, object>, bool> Compile(string text)
         {
             if (string.IsNullOrWhiteSpace(text)) return _ => true;
-            var clause = new WhereClause(text);
+            var tokens = Tokenize(text);
+            var clause = new WhereClause(tokens);
             // Parse once to report syntax errors early.
             clause.m_value = _ => DBNull.Value;
             clause.m_pos = 0;
@@ -35,7 +36,7 @@ namespace ESRI.ArcGIS.Geodatabase
             if (clause.m_pos != clause.m_tokens.Count) throw new ArgumentException("The where clause is not valid: " + text);
             return value =>
             {
-                var c = new WhereClause(text) { m_value = value };
+                var c = new WhereClause(tokens) { m_value = value };
                 return Truth(c.ParseOr());
             };
         }
