@@ -5,7 +5,6 @@ using System.Linq;
 
 namespace ESRI.ArcGIS.ADF.CATIDs
 {
-
     /// <summary>
     /// The registry of component categories: Register/Unregister of every category class land here.
     /// </summary>
