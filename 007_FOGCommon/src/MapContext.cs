@@ -383,14 +383,15 @@ namespace FOG.Common
         }
 
         /// <summary>
-        /// Rebuilds the map's feature cache when it keeps one.
+        /// Drops the map's feature cache when it keeps one, so the next drawing reads the changed
+        /// features.
         /// </summary>
         public void UpdateMapCacheIfRequired()
         {
             var mapCache = Map as IMapCache;
             if (mapCache != null && mapCache.AutoCacheActive)
             {
-                mapCache.RefreshAutoCache();
+                mapCache.EmptyCache();
             }
         }
 
