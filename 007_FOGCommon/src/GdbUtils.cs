@@ -535,5 +535,59 @@ namespace FOG.Common
         }
 
         #endregion
+
+        #region Values, names and indexes
+
+        /// <summary>
+        /// The values of one field in the rows the filter finds, converted to T; with
+        /// <paramref name="skipNulls"/> rows without value are left out.
+        /// </summary>
+        public static IList<T> GetValuesFromTable<T>(ITable table, IQueryFilter queryFilter, int fieldIndex, bool skipNulls)
+        {
+            var values = new List<T>();
+            using (var cursor = FOGCursor.MakeSearchCursor(table, queryFilter, true))
+            {
+                foreach (var row in cursor.Rows)
+                {
+                    object value = GetRowValue(row, fieldIndex);
+                    if (value == null && skipNulls)
+                    {
+                        continue;
+                    }
+                    values.Add(FogValuesConverter.ToType(value, default(T)));
+                }
+            }
+            return values;
+        }
+
+        public static string GetTableName(object table)
+        {
+            var dataset = table as IDataset;
+            return dataset == null ? string.Empty : dataset.Name;
+        }
+
+        /// <summary>
+        /// Adds an attribute index of that name over the field.
+        /// </summary>
+        public static void AddIndexToFeatureClass(IFeatureClass featureClass, string indexName, string fieldName)
+        {
+            IFields fields = new FieldsClass();
+            ((IFieldsEdit)fields).AddField(featureClass.Fields.get_Field(featureClass.FindField(fieldName)));
+            IIndex index = new IndexClass();
+            var indexEdit = (IIndexEdit)index;
+            indexEdit.Name_2 = indexName;
+            indexEdit.Fields_2 = fields;
+            ((IClass)featureClass).AddIndex(index);
+        }
+
+        /// <summary>
+        /// Opens a file geodatabase that holds rasters.
+        /// </summary>
+        public static IRasterWorkspaceEx OpenGeodatabaseBasedRaterWorkspace(string path)
+        {
+            return (IRasterWorkspaceEx)OpenWorkspaceFromFile(path, WorkspaceType.FileGeodatabase);
+        }
+
+        #endregion
     }
 }
