@@ -60,20 +60,15 @@ namespace FOG.Common.ArcGisSystem
         }
 
         /// <summary>
-        /// The snapping tolerance in map units: the editor's tolerance (pixels or map units), 10
-        /// pixels without editor.
+        /// The snapping tolerance in map units: the editor's tolerance (in pixels), 10 pixels
+        /// without editor.
         /// </summary>
         public double ProjectSnappingToleranceToMapUnits(IPoint point)
         {
             var snapEnvironment = m_context.Editor as ISnapEnvironment;
-            double tolerance = snapEnvironment == null ? DEFAULT_TOLERANCE_PIXELS : snapEnvironment.SnapTolerance;
-            bool inPixels = snapEnvironment == null || snapEnvironment.SnapToleranceUnits == esriSnapToleranceUnits.esriSnapTolerancePixels;
-            if (!inPixels)
-            {
-                return tolerance;
-            }
+            double tolerancePixels = snapEnvironment == null ? DEFAULT_TOLERANCE_PIXELS : snapEnvironment.SnapTolerance;
             var displayTransformation = m_context.ActiveView.ScreenDisplay.DisplayTransformation;
-            return displayTransformation.FromPoints(tolerance);
+            return displayTransformation.FromPoints(tolerancePixels);
         }
 
         /// <summary>
@@ -113,20 +108,14 @@ namespace FOG.Common.ArcGisSystem
                 foreach (var feature in cursor.Features)
                 {
                     IGeometry shape = GeometryUtils.CopyAndProject(feature.ShapeCopy, point.SpatialReference);
-                    var hitTest = shape as IHitTest;
-                    if (hitTest == null)
+                    foreach (var candidate in GetSnapCandidates(shape, point))
                     {
-                        continue;
-                    }
-                    IPoint hitPoint = new PointClass();
-                    double distance = 0;
-                    int partIndex = 0, segmentIndex = 0;
-                    bool rightSide = false;
-                    if (hitTest.HitTest(point, tolerance, HitType, hitPoint, ref distance, ref partIndex, ref segmentIndex, ref rightSide)
-                        && distance < bestDistance)
-                    {
-                        bestDistance = distance;
-                        best = hitPoint;
+                        double distance = GeometryUtils.GetDistanceBetweenTwoPoints(point, candidate);
+                        if (distance <= tolerance && distance < bestDistance)
+                        {
+                            bestDistance = distance;
+                            best = candidate;
+                        }
                     }
                 }
             }
@@ -136,6 +125,48 @@ namespace FOG.Common.ArcGisSystem
             }
             point.PutCoords(best.X, best.Y);
             return true;
+        }
+
+        /// <summary>
+        /// The points of the shape a point may snap to after <see cref="HitType"/>: its vertices,
+        /// its end points, or the nearest point on its outline.
+        /// </summary>
+        private IEnumerable<IPoint> GetSnapCandidates(IGeometry shape, IPoint point)
+        {
+            if (shape == null || shape.IsEmpty)
+            {
+                yield break;
+            }
+            if (shape is IPoint)
+            {
+                yield return (IPoint)shape;
+                yield break;
+            }
+            switch (HitType)
+            {
+                case esriGeometryHitPartType.esriGeometryPartVertex:
+                    var points = shape as IPointCollection;
+                    if (points != null)
+                    {
+                        for (int i = 0; i < points.PointCount; i++)
+                        {
+                            yield return points.get_Point(i);
+                        }
+                    }
+                    break;
+                case esriGeometryHitPartType.esriGeometryPartEndpoint:
+                    var curve = shape as ICurve;
+                    if (curve != null)
+                    {
+                        yield return curve.FromPoint;
+                        yield return curve.ToPoint;
+                    }
+                    break;
+                default:
+                    IGeometry outline = shape is IPolygon ? ((ITopologicalOperator)shape).Boundary : shape;
+                    yield return ((IProximityOperator)outline).ReturnNearestPoint(point, esriSegmentExtension.esriNoExtension);
+                    break;
+            }
         }
     }
 
