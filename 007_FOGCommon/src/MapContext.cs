@@ -396,11 +396,14 @@ namespace FOG.Common
         }
 
         /// <summary>
-        /// Tells the map's listeners that its selection changed.
+        /// Tells the listeners of every feature layer of the map that its selection changed.
         /// </summary>
         public void FireSelectionChangedEvent()
         {
-            ((IActiveViewEvents)Map).SelectionChanged();
+            foreach (var featureSelection in GetLayers(ArcMapLayerType.FeatureLayer).OfType<IFeatureSelection>())
+            {
+                featureSelection.SelectionChanged();
+            }
         }
 
         #endregion

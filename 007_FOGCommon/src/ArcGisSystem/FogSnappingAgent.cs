@@ -232,7 +232,9 @@ namespace FOG.Common.ArcGisSystem
             {
                 return;
             }
-            var snappingWindow = editor.Parent.FindExtensionByName("Snapping Window") as ISnappingWindow;
+            // The host's snapping window is reached late-bound: it is there only while the host
+            // shows it.
+            dynamic snappingWindow = editor.Parent.FindExtensionByName("Snapping Window");
             if (snappingWindow != null)
             {
                 snappingWindow.RefreshContents();
