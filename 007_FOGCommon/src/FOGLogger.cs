@@ -114,5 +114,13 @@ namespace FOG.Common
         /// The localization logging.
         /// </summary>
         LocalizationLogging,
+        /// <summary>
+        /// The detailed logging.
+        /// </summary>
+        XtraLogging,
+        /// <summary>
+        /// Every kind of logging.
+        /// </summary>
+        ALL,
     }
 }
