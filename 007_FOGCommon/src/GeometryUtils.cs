@@ -524,5 +524,130 @@ namespace FOG.Common
         }
 
         #endregion
+
+        #region Curves, tolerance and parts
+
+        /// <summary>
+        /// Distance along the curve to the point nearest to the given one; as ratio (0..1) of the
+        /// curve's length when asked.
+        /// </summary>
+        public static double GetDistanceAlongCurve(ICurve curve, IPoint point, bool asRatio)
+        {
+            IPoint nearest = new PointClass();
+            double along = 0, from = 0;
+            bool rightSide = false;
+            curve.QueryPointAndDistance(esriSegmentExtension.esriNoExtension, point, asRatio, nearest, ref along, ref from, ref rightSide);
+            return along;
+        }
+
+        /// <summary>
+        /// Distance from the point to the curve; the nearest point of the curve is written into
+        /// <paramref name="nearestPoint"/> when given.
+        /// </summary>
+        public static double GetDistanceToCurve(ICurve curve, IPoint point, IPoint nearestPoint = null)
+        {
+            IPoint nearest = nearestPoint ?? new PointClass();
+            double along = 0, from = 0;
+            bool rightSide = false;
+            curve.QueryPointAndDistance(esriSegmentExtension.esriNoExtension, point, false, nearest, ref along, ref from, ref rightSide);
+            return from;
+        }
+
+        /// <summary>
+        /// The tangent line at the start of the polyline (of unit length).
+        /// </summary>
+        public static ILine CreateStartTangent(IPolyline polyline)
+        {
+            ILine tangent = new LineClass();
+            polyline.QueryTangent(esriSegmentExtension.esriNoExtension, 0d, true, 1d, tangent);
+            return tangent;
+        }
+
+        /// <summary>
+        /// The tangent line at the end of the polyline (of unit length).
+        /// </summary>
+        public static ILine CreateEndTangent(IPolyline polyline)
+        {
+            ILine tangent = new LineClass();
+            polyline.QueryTangent(esriSegmentExtension.esriNoExtension, 1d, true, 1d, tangent);
+            return tangent;
+        }
+
+        /// <summary>
+        /// True for polygons with more than one outer ring and polylines with more than one path.
+        /// </summary>
+        public static bool IsMultipart(IGeometry geometry)
+        {
+            var polygon = geometry as IPolygon;
+            if (polygon != null)
+            {
+                return polygon.ExteriorRingCount > 1;
+            }
+            var parts = geometry as IGeometryCollection;
+            return parts != null && !(geometry is IMultipoint) && parts.GeometryCount > 1;
+        }
+
+        /// <summary>
+        /// Replaces the points of the collection by the given ones.
+        /// </summary>
+        public static void SetPointsInPointCollection(IPointCollection collection, IList<IPoint> points)
+        {
+            if (collection.PointCount > 0)
+            {
+                collection.RemovePoints(0, collection.PointCount);
+            }
+            foreach (var point in points)
+            {
+                collection.AddPoint(point, ref Missing, ref Missing);
+            }
+        }
+
+        /// <summary>
+        /// The outer rings of the polygon.
+        /// </summary>
+        public static IGeometryCollection GetExteriorRingGeometryCollection(IPolygon4 polygon)
+        {
+            return (IGeometryCollection)polygon.ExteriorRingBag;
+        }
+
+        /// <summary>
+        /// A point with height.
+        /// </summary>
+        public static IPoint CreatePoint3D(double x, double y, double z, ISpatialReference spatialReference = null)
+        {
+            IPoint point = CreatePointAsIs(x, y, spatialReference);
+            ((IZAware)point).ZAware = true;
+            point.Z = z;
+            return point;
+        }
+
+        public static IGeometry GetDifference(IGeometry geometry, IGeometry other)
+        {
+            if (IsNullOrEmpty(other))
+            {
+                return geometry;
+            }
+            return ((ITopologicalOperator)geometry).Difference(CopyAndProject(other, geometry.SpatialReference));
+        }
+
+        /// <summary>
+        /// The distance under which the program treats places as the same: the XY tolerance of
+        /// the spatial reference, or a millimetre in metres without one.
+        /// </summary>
+        public static double GetFogTolerance(ISpatialReference spatialReference)
+        {
+            double tolerance = GetSpatialReferenceTolerance(spatialReference);
+            return tolerance > 0 ? tolerance : GetDistanceFromMeters(spatialReference, 0.001);
+        }
+
+        /// <summary>
+        /// The geometry widened by the program's tolerance.
+        /// </summary>
+        public static IGeometry MakeFogToleranceBuffer(IGeometry geometry)
+        {
+            return ((ITopologicalOperator)geometry).Buffer(GetFogTolerance(geometry.SpatialReference));
+        }
+
+        #endregion
     }
 }
