@@ -217,6 +217,30 @@ namespace FOG.Common
 
         #region Conversions
 
+        /// <summary>
+        /// True for the type codes of numbers.
+        /// </summary>
+        public static bool IsNumericTypeCode(TypeCode typeCode)
+        {
+            switch (typeCode)
+            {
+                case TypeCode.Byte:
+                case TypeCode.SByte:
+                case TypeCode.Int16:
+                case TypeCode.UInt16:
+                case TypeCode.Int32:
+                case TypeCode.UInt32:
+                case TypeCode.Int64:
+                case TypeCode.UInt64:
+                case TypeCode.Single:
+                case TypeCode.Double:
+                case TypeCode.Decimal:
+                    return true;
+                default:
+                    return false;
+            }
+        }
+
         public static double ConvertRadiansToDegrees(double radians)
         {
             return radians * 180d / Math.PI;

@@ -589,5 +589,121 @@ namespace FOG.Common
         }
 
         #endregion
+
+        #region Rows by value, selections and content
+
+        public static bool HasRows(ITable table, IQueryFilter queryFilter = null)
+        {
+            using (var cursor = FOGCursor.MakeSearchCursor(table, queryFilter, true))
+            {
+                return cursor.GetNext();
+            }
+        }
+
+        /// <summary>
+        /// A field value as bool: numbers other than 0 are true; no value is false.
+        /// </summary>
+        public static bool GetRowBoolValue(IRow row, int fieldIndex)
+        {
+            return FogValuesConverter.ToBoolean(GetRowValue(row, fieldIndex), false);
+        }
+
+        /// <summary>
+        /// The first row whose field holds the value (compared by value, so a short 1 matches an
+        /// int 1); null when there is none.
+        /// </summary>
+        public static IRow GetRowByFieldValue(ITable table, int fieldIndex, object value)
+        {
+            using (var cursor = FOGCursor.MakeSearchCursor(table, null, false))
+            {
+                foreach (var row in cursor.Rows)
+                {
+                    if (CommonUtils.AreObjectsEqual(GetRowValue(row, fieldIndex), value))
+                    {
+                        return row;
+                    }
+                }
+            }
+            return null;
+        }
+
+        public static IFeature GetFeatureByFieldValue(IFeatureClass featureClass, int fieldIndex, object value)
+        {
+            return GetRowByFieldValue((ITable)featureClass, fieldIndex, value) as IFeature;
+        }
+
+        /// <summary>
+        /// Value of the code with that name in a coded value domain (names compared ignoring case
+        /// when asked); null when there is none.
+        /// </summary>
+        public static object GetDomainValueByName(string name, IDomain domain, bool ignoreCase)
+        {
+            var codedValueDomain = domain as ICodedValueDomain;
+            if (codedValueDomain == null || name == null)
+            {
+                return null;
+            }
+            var comparison = ignoreCase ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal;
+            for (int i = 0; i < codedValueDomain.CodeCount; i++)
+            {
+                if (string.Equals(codedValueDomain.get_Name(i), name, comparison))
+                {
+                    return codedValueDomain.get_Value(i);
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Extent of the selected features of the layer the filter finds (all selected without
+        /// filter); null without selection.
+        /// </summary>
+        public static IEnvelope GetCommonEnvelopeForSelectedFeatures(ESRI.ArcGIS.Carto.IFeatureLayer featureLayer, IQueryFilter queryFilter)
+        {
+            IEnvelope envelope = null;
+            using (var cursor = FOGCursor.MakeSearchCursor(featureLayer, queryFilter, true, FOG.Interfaces.CursorOptions.Selected))
+            {
+                foreach (var feature in cursor.Features)
+                {
+                    if (feature.Shape == null || feature.Shape.IsEmpty)
+                    {
+                        continue;
+                    }
+                    if (envelope == null)
+                    {
+                        envelope = GeometryUtils.CreateCopy(feature.Shape.Envelope);
+                    }
+                    else
+                    {
+                        envelope.Union(feature.Shape.Envelope);
+                    }
+                }
+            }
+            return envelope;
+        }
+
+        /// <summary>
+        /// Replaces the rows of the target by copies of the source's rows (fields mapped by name).
+        /// </summary>
+        public static void ReplaceTableContent(ITable source, ITable target, FOG.Interfaces.IFogProgressBar progressBar)
+        {
+            ClearTable(target);
+            var copier = new Utilities.RowValueCopier();
+            copier.InitializeMappingByName(source, target);
+            progressBar.Initialize(string.Empty, source.RowCount(null));
+            using (var insertCursor = FOGCursor.MakeInsertCursor(target))
+            using (var searchCursor = FOGCursor.MakeSearchCursor(source, null, true))
+            {
+                foreach (var row in searchCursor.Rows)
+                {
+                    IRowBuffer buffer = target.CreateRowBuffer();
+                    copier.CopyValues(row, buffer);
+                    insertCursor.InsertRow(buffer);
+                    progressBar.Step();
+                }
+            }
+        }
+
+        #endregion
     }
 }
