@@ -383,23 +383,27 @@ namespace FOG.Common
         }
 
         /// <summary>
-        /// Rebuilds the map's feature cache when it keeps one.
+        /// Drops the map's feature cache when it keeps one, so the next drawing reads the changed
+        /// features.
         /// </summary>
         public void UpdateMapCacheIfRequired()
         {
             var mapCache = Map as IMapCache;
             if (mapCache != null && mapCache.AutoCacheActive)
             {
-                mapCache.RefreshAutoCache();
+                mapCache.EmptyCache();
             }
         }
 
         /// <summary>
-        /// Tells the map's listeners that its selection changed.
+        /// Tells the listeners of every feature layer of the map that its selection changed.
         /// </summary>
         public void FireSelectionChangedEvent()
         {
-            ((IActiveViewEvents)Map).SelectionChanged();
+            foreach (var featureSelection in GetLayers(ArcMapLayerType.FeatureLayer).OfType<IFeatureSelection>())
+            {
+                featureSelection.SelectionChanged();
+            }
         }
 
         #endregion
