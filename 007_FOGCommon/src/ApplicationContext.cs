@@ -102,6 +102,21 @@ namespace FOG.Common
             return Application.StatusBar.ProgressBar;
         }
 
+        /// <summary>
+        /// Shows the cursor of that type (an hourglass while the program works) and returns it.
+        /// </summary>
+        public Cursor GetMouseCursor(MouseCursorType cursorType)
+        {
+            Cursor cursor = cursorType == MouseCursorType.HourGlass ? Cursors.WaitCursor : Cursors.Default;
+            Cursor.Current = cursor;
+            return cursor;
+        }
+
+        public void HideProgressBar()
+        {
+            Application.StatusBar.HideProgressBar();
+        }
+
         public string StatusBarText
         {
             get { return Application.StatusBar.get_Message(0); }

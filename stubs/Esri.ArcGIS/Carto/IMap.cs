@@ -8,6 +8,7 @@ namespace ESRI.ArcGIS.Carto
     public interface IMap
     {
         string Name { get; set; }
+        IAnnotateMap AnnotationEngine { get; set; }
         int LayerCount { get; }
         ILayer get_Layer(int Index);
         IEnumLayer get_Layers(UID uid, bool recursive);
@@ -19,6 +20,7 @@ namespace ESRI.ArcGIS.Carto
         void ClearLayers();
         void MoveLayer(ILayer Layer, int toIndex);
         ISpatialReference SpatialReference { get; set; }
+        bool SpatialReferenceLocked { get; set; }
         esriUnits MapUnits { get; set; }
         esriUnits DistanceUnits { get; set; }
         double MapScale { get; set; }
