@@ -1,5 +1,6 @@
 using System.Diagnostics;
 using FOG.Interfaces;
+using FOG.Project.ExportImport.ResultLayers;
 
 namespace FOG.Project
 {
