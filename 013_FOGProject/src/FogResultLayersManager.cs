@@ -5,6 +5,7 @@ using FOG.Common;
 using FOG.Common.ProgressBars;
 using FOG.Interfaces;
 using FOG.Project.Results.ResultLayers;
+using FOG.Project.ExportImport.ResultLayers;
 using FOG.Common.Properties;
 
 namespace FOG.Project

@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using FOG.Common;
 using FOG.Interfaces;
+using FOG.Project.GUI;
 
 namespace FOG.Project.SpecificObjects.Parameters
 {
