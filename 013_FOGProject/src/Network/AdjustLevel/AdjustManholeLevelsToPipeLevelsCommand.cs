@@ -6,7 +6,7 @@ using FOG.Common;
 using FOG.Common.ArcGisSystem;
 using FOG.Common.Controls;
 using FOG.Common.Properties;
-using FOG.Framework;
+using ESRI.ArcGIS.Carto;
 using FOG.Interfaces;
 
 namespace FOG.Project.Network.AdjustLevel

@@ -5,7 +5,6 @@ using ESRI.ArcGIS.Geodatabase;
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
 using FOG.Common.Properties;
-using FOG.Framework;
 using FOG.Interfaces;
 using FOG.Project.Structure;
 using FOG.Project.Structure.Core;

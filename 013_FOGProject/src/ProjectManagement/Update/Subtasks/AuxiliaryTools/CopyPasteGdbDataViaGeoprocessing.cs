@@ -1,5 +1,6 @@
 using System;
 using ESRI.ArcGIS.Geodatabase;
+using ESRI.ArcGIS.esriSystem;
 
 namespace FOG.Project.ProjectManagement.Update.Subtasks.AuxiliaryTools
 {
