@@ -2,7 +2,6 @@ using FOG.Interfaces;
 
 using ESRI.ArcGIS.Geodatabase;
 using System.Windows;
-using FOG.Entities.Structures;
 
 namespace FOG.Project
 {

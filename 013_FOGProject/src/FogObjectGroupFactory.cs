@@ -7,7 +7,6 @@ using ESRI.ArcGIS.Geodatabase;
 
 using FOG.Interfaces;
 using FOG.Project.Objects;
-using FOG.Exceptions;
 
 namespace FOG.Project
 {

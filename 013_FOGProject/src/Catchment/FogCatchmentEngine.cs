@@ -11,8 +11,6 @@ using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geoprocessor;
 using ESRI.ArcGIS.Geometry;
 using ESRI.ArcGIS.Framework;
-using FOG.Catchment;
-using FOG.Catchment.ErrorChecking;
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
 using FOG.Interfaces;

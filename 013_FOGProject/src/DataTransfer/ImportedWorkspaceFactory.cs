@@ -5,7 +5,6 @@ using ESRI.ArcGIS.CatalogUI;
 using ESRI.ArcGIS.esriSystem;
 using FOG.Common;
 using FOG.Common.Properties;
-using FOG.Contracts.Infrastructure;
 using FOG.Interfaces;
 using FOG.Project.DataTransfer.Workspaces;
 using ESRI.ArcGIS.Geoprocessing;

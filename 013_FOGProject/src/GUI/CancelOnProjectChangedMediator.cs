@@ -1,6 +1,5 @@
 using FOG.Common;
 using FOG.Interfaces;
-using FOG.NetworkDragOut.Commands;
 using System;
 using System.Windows.Forms;
 

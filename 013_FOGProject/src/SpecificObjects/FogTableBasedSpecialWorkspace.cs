@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 
 using FOG.Interfaces;
-using FOG.QualityAssurance;
 
 namespace FOG.Project.SpecificObjects {
     public abstract partial class FogTableBasedSpecialWorkspace<TTypeCode, TDatasetType> : IFogTableBasedSpecialWorkspace where TDatasetType : IFogUniqueIdRowProviderDataset {

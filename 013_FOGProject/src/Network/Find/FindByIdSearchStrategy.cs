@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Common.Extensions;
-using FOG.Data.Base;
-using FOG.Database.ORMapper.Criterion;
 using FOG.Interfaces;
 
 namespace FOG.Project.Network.Find

@@ -2,7 +2,6 @@ using FOG.Common.Properties;
 using FOG.Common.Undoing;
 using FOG.Interfaces;
 using FOG.Project.Objects.RowDataset;
-using FOG.QualityAssurance;
 
 namespace FOG.Project.SpecificObjects.TimeSeries {
     /// <summary>

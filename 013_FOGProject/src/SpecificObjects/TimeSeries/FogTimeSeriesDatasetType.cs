@@ -1,5 +1,4 @@
 using FOG.Interfaces;
-using FOG.QualityAssurance;
 
 namespace FOG.Project.SpecificObjects.TimeSeries {
     public abstract class FogTimeSeriesDatasetType : IFogTimeDataDatasetType {
