@@ -197,7 +197,7 @@ namespace FOG.Project
 		{
 			base.OnLoad(e);
 
-			ICalveNia project = m_extension.ProjectRepository.CurrentProject;
+			IFogProject project = m_extension.ProjectRepository.CurrentProject;
 
 			var itemsToSearchFor = new[]
 			{
