@@ -4,6 +4,7 @@ namespace FOG.Project.Structure
     using ESRI.ArcGIS.Geodatabase;
     using FOG.Interfaces;
     using FOG.Project.Structure.Core;
+    using FOG.Project.Structure.Descriptions;
 
     public class FogExternalDbContext : FogDataLayerContext<IFogDataLayerSet>
     {

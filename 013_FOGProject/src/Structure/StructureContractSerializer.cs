@@ -4,6 +4,7 @@ namespace FOG.Project.Structure
     using System.Xml;
     using global::FOG.Common;
     using global::FOG.Interfaces;
+    using global::FOG.Project.Structure.Descriptions;
 
     /// <summary>
     /// XML persistence of StructureDescription through the data contract attributes.

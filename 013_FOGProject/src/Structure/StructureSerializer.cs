@@ -3,6 +3,7 @@ namespace FOG.Project.Structure
     using System.IO;
     using System.Xml;
     using FOG.Interfaces;
+    using FOG.Project.Structure.Descriptions;
 
     /// <summary>
     /// Common contract for the XML-based structure serializers: file, stream and
