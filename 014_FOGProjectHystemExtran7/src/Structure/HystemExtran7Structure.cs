@@ -4,7 +4,6 @@ using FOG.Common.ArcGisSystem;
 using FOG.Common.Controls;
 using FOG.Database.Providers;
 using FOG.Interfaces;
-using FOG.Project.Structure.Descriptions;
 using FOG.Project.HystemExtran7.Catchment;
 using FOG.Project.HystemExtran7.DataTransferWizard;
 using FOG.Project.HystemExtran7.FOG2DTools;
