@@ -13,7 +13,7 @@ namespace FOG.Project.GUI
     /// Wires parsing, error display and combo-box content onto an existing DataGridView whose
     /// columns carry their definitions in Tag.
     /// </summary>
-    public abstract class DataGridViewStrategy : IDisposable    
+    public abstract partial class DataGridViewStrategy : IDisposable
     {
         private DataGridView m_dataGrid;
         protected float[] m_columnWeigths;

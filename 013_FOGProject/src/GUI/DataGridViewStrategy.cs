@@ -74,9 +74,9 @@ namespace FOG.Project.GUI
         }
     }
 
-    public abstract class DataGridViewStrategy
+    // DataGrid, parsing and disposal are in DataGridViewStrategy.2.cs.
+    public abstract partial class DataGridViewStrategy
     {
-        public DataGridView DataGrid { get; internal set; }
         public List<IFogSpecialObjectTableColumn> SpecialColumns
         {
             get
