@@ -1,4 +1,5 @@
 using FOG.Interfaces;
+using FOG.Project.Objects;
 
 using ESRI.ArcGIS.Geodatabase;
 using System.Windows;

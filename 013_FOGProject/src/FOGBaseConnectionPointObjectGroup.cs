@@ -1,4 +1,5 @@
 using FOG.Interfaces;
+using FOG.Project.Objects;
 
 namespace FOG.Project
 {
