@@ -15,6 +15,11 @@ namespace FOG.Project
 	/// </summary>
 	internal sealed class FogFileCopierProcess : BaseFOGProcess
 	{
+		/// <summary>
+		/// StartProcess result of a copy that was neither aborted (-3) nor failed (-2).
+		/// </summary>
+		public const int FILECOPIER_OK = -1;
+
 		private const string LOCK_EXTENSION = ".lock";
 
 		private DirectoryInfo m_sourceDir;

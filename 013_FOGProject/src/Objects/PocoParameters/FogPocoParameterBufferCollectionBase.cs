@@ -306,6 +306,29 @@ namespace FOG.Project.Objects.PocoParameters
         }
 
         /// <summary>
+        /// Hooks the item's property change notifications to the collection. Removing the handlers
+        /// first keeps a single registration when the same item is added again.
+        /// </summary>
+        /// <param name="item">Item whose changes are tracked</param>
+        protected void SubscribeToChangedEvent(T item)
+        {
+            this.UnsubscribeFromChangedEvent(item);
+            item.PropertyChanging += OnItemPropertyChanging;
+            item.PropertyChanged += OnItemPropertyChanged;
+        }
+
+        /// <summary>
+        /// Detaches the handlers set by <see cref="SubscribeToChangedEvent"/>. Detaching an item that
+        /// was never hooked does nothing.
+        /// </summary>
+        /// <param name="item">Item no longer tracked</param>
+        protected void UnsubscribeFromChangedEvent(T item)
+        {
+            item.PropertyChanging -= OnItemPropertyChanging;
+            item.PropertyChanged -= OnItemPropertyChanged;
+        }
+
+        /// <summary>
         /// Eventhook capturing the "from" value associated with the event catcher
         /// </summary>
         /// <param name="sender">Item</param>
