@@ -4,6 +4,7 @@ using FOG.Common;
 using FOG.Common.Locale;
 using FOG.Common.Properties;
 using FOG.Interfaces;
+using FOG.Project.Network.Statistics;
 
 namespace FOG.Project.Network
 {
@@ -62,9 +63,12 @@ namespace FOG.Project.Network
             List<INetworkStatisticsItem> statisticItems =
                 new List<INetworkStatisticsItem>
                     {
-                        new NetworkStatisticsItem(STATISTICS_NUMBER_OF_ELEMENTS, Resources.ELEMENTS_NUMBER),
-                        new NetworkStatisticsItem(STATISTICS_NUMBER_OF_AREAS, Resources.AREAS_NUMBER),
-                        new NetworkStatisticsItem(STATISTICS_SIZES_OF_AREAS, Resources.AREA_SIZES)
+                        new ConstructorStatisticsItem(STATISTICS_NUMBER_OF_ELEMENTS, Resources.ELEMENTS_NUMBER, Resources.ELEMENTS_NUMBER_GROUP,
+                            item => ElementsNumberStatistics(IsSelectionStatistics)),
+                        new ConstructorStatisticsItem(STATISTICS_NUMBER_OF_AREAS, Resources.AREAS_NUMBER, Resources.AREAS_NUMBER_GROUP,
+                            item => AreasNumberStatistics(IsSelectionStatistics)),
+                        new ConstructorStatisticsItem(STATISTICS_SIZES_OF_AREAS, Resources.AREA_SIZES, Resources.AREAS_SIZE_GROUP,
+                            item => AreasSizesStatistics(IsSelectionStatistics, item.NeedRecalculate))
                     };
 
             return statisticItems;
@@ -109,31 +113,40 @@ namespace FOG.Project.Network
             return statisticsData;
         }
 
+        /// <summary>
+        /// Adds the group's data under its ResultName; Dictionary.Add throws on a duplicate group
+        /// key, so each result name may appear only once among the items.
+        /// </summary>
         protected virtual void AddStatisticsData(IDictionary<string, IDictionary<string, object>> statisticsData, INetworkStatisticsItem group)
         {
-            switch (group.Name)
-            {
-                case STATISTICS_NUMBER_OF_ELEMENTS:
-                    {
-                        IDictionary<string, object> elementsNumberGroup = ElementsNumberStatistics(IsSelectionStatistics);
-                        // Dictionary.Add throws on a duplicate group key, so each group name may
-                        // appear only once among the items.
-                        statisticsData.Add(Resources.ELEMENTS_NUMBER_GROUP, elementsNumberGroup);
-                        break;
-                    }
-                case STATISTICS_NUMBER_OF_AREAS:
-                    {
-                        IDictionary<string, object> areasNumberGroup = AreasNumberStatistics(IsSelectionStatistics);
-                        statisticsData.Add(Resources.AREAS_NUMBER_GROUP, areasNumberGroup);
-                        break;
-                    }
-                case STATISTICS_SIZES_OF_AREAS:
-                    {
-                        IDictionary<string, object> areasSizesGroup = AreasSizesStatistics(IsSelectionStatistics, group.NeedRecalculate);
-                        statisticsData.Add(Resources.AREAS_SIZE_GROUP, areasSizesGroup);
-                        break;
-                    }
+            IDictionary<string, object> groupData = IsSelectionStatistics
+                ? group.CollectStatisticsDataForSelection(Structure)
+                : group.CollectStatisticsData(Structure);
+            statisticsData.Add(group.ResultName, groupData);
+        }
 
+        /// <summary>
+        /// The constructor's own groups: the data comes from the constructor's counting methods,
+        /// which subclasses may override, with the selection mode of the current collection.
+        /// </summary>
+        private sealed class ConstructorStatisticsItem : NetworkStatisticsItem
+        {
+            private readonly System.Func<ConstructorStatisticsItem, IDictionary<string, object>> m_collect;
+
+            public ConstructorStatisticsItem(string name, string title, string resultName,
+                System.Func<ConstructorStatisticsItem, IDictionary<string, object>> collect)
+                : base(title)
+            {
+                Name = name;
+                ResultName = resultName;
+                m_collect = collect;
+            }
+
+            public string Name { get; private set; }
+
+            public override IDictionary<string, object> CollectStatisticsData(IFogStructure structure)
+            {
+                return m_collect(this);
             }
         }
 

@@ -21,6 +21,7 @@ namespace FOG.Project.Catchment.Connection {
             const int MIN_REQUESTS_COUNT_FOR_REAL_INDEX_BUILDING = 25;
             protected readonly FogConnectionTableRowCollection m_parent;
             private readonly Func<IFogConnectionTableRow, string> m_keySelector;
+            private bool m_isBuilt;
             private Dictionary<string, IFogConnectionTableRowCollection> m_collectionsByConnectionPointId =
                 new Dictionary<string, IFogConnectionTableRowCollection>();
 
@@ -31,6 +32,7 @@ namespace FOG.Project.Catchment.Connection {
 
             public void PrepareIndexedAccess(int approximateRequestCount) {
                 if (approximateRequestCount > MIN_REQUESTS_COUNT_FOR_REAL_INDEX_BUILDING) {
+                    m_isBuilt = true;
                     var rows = m_parent.m_connectionTableRows;
                     for (int i = 0; i < rows.Count; i++) {
                         IFogConnectionTableRow row = rows[i];
@@ -48,6 +50,24 @@ namespace FOG.Project.Catchment.Connection {
                 }
             }
 
+            /// <summary>
+            /// Assigned rows whose key equals keyValue. Without a built index (too few expected
+            /// lookups) the parent's rows are scanned on each call.
+            /// </summary>
+            protected IFogConnectionTableRowCollection FindItemsByKey(string keyValue) {
+                IEnumerable<IFogConnectionTableRow> candidates;
+                if (m_isBuilt) {
+                    IFogConnectionTableRowCollection indexed;
+                    candidates = keyValue != null && m_collectionsByConnectionPointId.TryGetValue(keyValue, out indexed)
+                        ? (IEnumerable<IFogConnectionTableRow>)indexed
+                        : Enumerable.Empty<IFogConnectionTableRow>();
+                }
+                else {
+                    candidates = m_parent.m_connectionTableRows.Where(row => row != null && m_keySelector(row) == keyValue);
+                }
+                return m_parent.CreateInstance(candidates.Where(row => row.Assigned).ToList());
+            }
+
             public void Dispose() {
                 m_collectionsByConnectionPointId.Clear();
                 m_collectionsByConnectionPointId = null;
@@ -59,12 +79,20 @@ namespace FOG.Project.Catchment.Connection {
                 return row.ConnectionPointID;
             }) {
             }
+
+            public IFogConnectionTableRowCollection FindItemsByConnectionPointID(string connectionPointID) {
+                return FindItemsByKey(connectionPointID);
+            }
         }
 
         protected class RunoffSourcePointIndex: Index, IConnectionTableIndexForRunoffSource {
             public RunoffSourcePointIndex(FogConnectionTableRowCollection parent) : base(parent, row => {
                 return row.SourceItemID;
             }) {
+            }
+
+            public IFogConnectionTableRowCollection FindItemsByRunoffSourceID(string runoffSourceID) {
+                return FindItemsByKey(runoffSourceID);
             }
         }
 
