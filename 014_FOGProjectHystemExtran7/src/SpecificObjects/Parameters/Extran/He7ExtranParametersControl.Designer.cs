@@ -2,26 +2,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Extran
 {
     internal partial class He7ExtranParametersControl
     {
-        /// <summary> 
-        /// Erforderliche Designervariable.
-        /// </summary>
-        private System.ComponentModel.IContainer components = null;
-
-        /// <summary> 
-        /// Verwendete Ressourcen bereinigen.
-        /// </summary>
-        /// <param name="disposing">True, wenn verwaltete Ressourcen gel√∂scht werden sollen; andernfalls False.</param>
-        protected override void Dispose(bool disposing)
-        {
-            this.SourceSelection.ClearObjects();
-            this.toolBarManager.ClearToolBars();
-
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
+        // The field components and Dispose(bool) are declared with the class's other members.
 
         #region Vom Komponenten-Designer generierter Code
 
