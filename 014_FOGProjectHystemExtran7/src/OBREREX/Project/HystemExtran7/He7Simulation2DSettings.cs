@@ -5,7 +5,7 @@ using Obrerex.Application.Settings;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Properties;
 
-namespace OBREREX.Project.HystemExtran7
+namespace FOG.Project.HystemExtran7
 {
     internal interface IHe7Simulation2DSettings : IFogSettings
     {
@@ -13,7 +13,7 @@ namespace OBREREX.Project.HystemExtran7
     }
 }
 
-namespace OBREREX.Project.HystemExtran7.Settings.Sim2D
+namespace FOG.Project.HystemExtran7.Settings.Sim2D
 {
     internal class He7Simulation2DSettings : ObrerexSettings, IHe7Simulation2DSettings
     {

@@ -1,4 +1,4 @@
-namespace OBREREX.Project.HystemExtran7
+namespace FOG.Project.HystemExtran7
 {
     /// <summary>
     /// DataTypeEnum

@@ -4,7 +4,7 @@ using FOG.Interfaces;
 using FOG.Common.Controls;
 using FOG.Project.HystemExtran7.Properties;
 
-namespace OBREREX.Project.HystemExtran7.Catchment
+namespace FOG.Project.HystemExtran7.Catchment
 {
     /// <summary>
     /// Options of the division command. MinimalArea is in units of the calculation reference, and

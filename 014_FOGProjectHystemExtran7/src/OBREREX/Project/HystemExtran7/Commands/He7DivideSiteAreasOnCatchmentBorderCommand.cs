@@ -1,11 +1,11 @@
 using System.Runtime.InteropServices;
 using FOG.Interfaces;
 using FOG.Common;
-using OBREREX.Project.HystemExtran7.Catchment;
+using FOG.Project.HystemExtran7.Catchment;
 using FOG.Project.HystemExtran7.Properties;
 using ESRI.ArcGIS.ADF.CATIDs;
 
-namespace OBREREX.Project.HystemExtran7.Commands
+namespace FOG.Project.HystemExtran7.Commands
 {
     [ClassInterface(ClassInterfaceType.None)]
     [ProgId("OBREREX.Project.HystemExtran7.Commands.He7DivideSiteAreasOnCatchmentBorderCommand")]

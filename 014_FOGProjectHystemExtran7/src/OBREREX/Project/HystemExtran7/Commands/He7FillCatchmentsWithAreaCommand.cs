@@ -3,10 +3,10 @@ using System.Runtime.InteropServices;
 using FOG.Interfaces;
 using FOG.Common;
 using FOG.Common.Controls;
-using OBREREX.Project.HystemExtran7.Catchment;
+using FOG.Project.HystemExtran7.Catchment;
 using FOG.Project.HystemExtran7.Properties;
 
-namespace OBREREX.Project.HystemExtran7.Commands
+namespace FOG.Project.HystemExtran7.Commands
 {
     [Guid("931BD662-9FC8-4f34-BB26-D40059386581")]
     [ClassInterface(ClassInterfaceType.None)]

@@ -8,10 +8,10 @@ using OBREREX.Fogis.OBREREX4HystemExtran;
 using FOG.Interfaces;
 using FOG.Project.DataTransfer;
 using FOG.Project.HystemExtran7;
-using OBREREX.Project.HystemExtran7.ObjectModel.Elements;
+using FOG.Project.HystemExtran7.ObjectModel.Elements;
 using FOG.Project.HystemExtran7.Properties;
 
-namespace OBREREX.Project.HystemExtran7.DataTransferWizard
+namespace FOG.Project.HystemExtran7.DataTransferWizard
 {
     /// <summary>
     /// Association factory for HystemExtran 7 that hands the default importer the structure and

@@ -8,7 +8,7 @@ using FOG.Project.HystemExtran7;
 using FOG.Project.HystemExtran7.Network;
 using FOG.Project.HystemExtran7.Properties;
 
-namespace OBREREX.Project.HystemExtran7.Network
+namespace FOG.Project.HystemExtran7.Network
 {
 	/// <summary>
 	/// Statistics for a Hystem Extran 7 network: element counts, pipe levels, length and volume,

@@ -2,7 +2,7 @@ using FOG.Interfaces;
 using FOG.Project.HystemExtran7;
 using FOG.Project.HystemExtran7.Objects;
 
-namespace OBREREX.Project.HystemExtran7.Objects
+namespace FOG.Project.HystemExtran7.Objects
 {
 	/// <summary>
 	/// Row updater that uses the Hystem Extran 7 cross-section calculator and maps elements to pipe

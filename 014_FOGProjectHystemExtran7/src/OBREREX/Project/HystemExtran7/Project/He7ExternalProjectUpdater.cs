@@ -3,7 +3,7 @@ using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Project.Updater;
 using FOG.Project.ProjectManagement.Update;
 
-namespace OBREREX.Project.HystemExtran7.Project
+namespace FOG.Project.HystemExtran7.Project
 {
 	/// <summary>
 	/// Exported through MEF so the import list can find this updater without a direct reference.

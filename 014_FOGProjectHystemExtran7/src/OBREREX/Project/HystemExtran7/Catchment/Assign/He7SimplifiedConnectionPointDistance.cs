@@ -1,7 +1,7 @@
 using ESRI.ArcGIS.Geometry;
 using OBREREX.Project.HystemExtran.Enums;
 
-namespace OBREREX.Project.HystemExtran7.Catchment.Assign
+namespace FOG.Project.HystemExtran7.Catchment.Assign
 {
     public class He7SimplifiedConnectionPointDistance : IHe7SimplifiedConnectionPointDistance
     {

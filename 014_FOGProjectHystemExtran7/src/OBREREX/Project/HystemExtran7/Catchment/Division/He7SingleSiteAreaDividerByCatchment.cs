@@ -14,7 +14,7 @@ using FOG.Project.Catchment.Split;
 using FOG.Project.HystemExtran7;
 using FOG.Project.HystemExtran7.Properties;
 
-namespace OBREREX.Project.HystemExtran7.Catchment.Division
+namespace FOG.Project.HystemExtran7.Catchment.Division
 {
     /// <summary>
     ///   Engine to divide site areas on catchment borders.

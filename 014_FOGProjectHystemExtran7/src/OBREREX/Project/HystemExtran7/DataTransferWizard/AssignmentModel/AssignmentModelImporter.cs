@@ -6,7 +6,7 @@ using FOG.Project.DataTransfer;
 using FOG.Project.HystemExtran7.ConnectionLines;
 using FOG.Project.HystemExtran7.Properties;
 
-namespace OBREREX.Project.HystemExtran7.DataTransferWizard.AssignmentModel
+namespace FOG.Project.HystemExtran7.DataTransferWizard.AssignmentModel
 {
 	/// <summary>
 	/// Base for importers that reset the assignment model before a full import; the structure is

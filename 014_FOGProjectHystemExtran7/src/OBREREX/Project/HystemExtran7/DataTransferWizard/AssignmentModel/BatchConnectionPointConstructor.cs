@@ -4,9 +4,9 @@ using ESRI.ArcGIS.Geodatabase;
 using FOG.Interfaces;
 using FOG.Common;
 using FOG.Project.DataTransfer;
-using OBREREX.Project.HystemExtran7.Standards;
+using FOG.Project.HystemExtran7.Standards;
 
-namespace OBREREX.Project.HystemExtran7.DataTransferWizard.AssignmentModel
+namespace FOG.Project.HystemExtran7.DataTransferWizard.AssignmentModel
 {
 	/// <summary>
 	/// Collects inlet ids from changed areas and changed pipes during import, then rebuilds

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Interfaces;
 
-namespace OBREREX.Project.HystemExtran7.DataTransferWizard.AssignmentModel
+namespace FOG.Project.HystemExtran7.DataTransferWizard.AssignmentModel
 {
 	/// <summary>
 	/// Groups changed ids per element so each element's visualization is rebuilt once rather than

@@ -9,9 +9,9 @@ using FOG.Common.ArcGisSystem;
 using FOG.Project.DataTransfer;
 using FOG.Project.HystemExtran7.Catchment.Calculation;
 using FOG.Project.HystemExtran7.ConnectionLines;
-using OBREREX.Project.HystemExtran7.Standards;
+using FOG.Project.HystemExtran7.Standards;
 
-namespace OBREREX.Project.HystemExtran7.DataTransferWizard.AssignmentModel
+namespace FOG.Project.HystemExtran7.DataTransferWizard.AssignmentModel
 {
 	/// <summary>
 	/// Brings the ConnectionPoint feature class in line with imported pipes: updates or removes

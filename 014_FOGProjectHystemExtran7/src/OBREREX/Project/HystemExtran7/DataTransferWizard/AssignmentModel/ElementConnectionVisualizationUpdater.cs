@@ -3,7 +3,7 @@ using ESRI.ArcGIS.Geodatabase;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Catchment.Connection;
 
-namespace OBREREX.Project.HystemExtran7.DataTransferWizard.AssignmentModel
+namespace FOG.Project.HystemExtran7.DataTransferWizard.AssignmentModel
 {
 	/// <summary>
 	/// Tracks changed ids of one element and rebuilds its area-to-pipe visualization for exactly

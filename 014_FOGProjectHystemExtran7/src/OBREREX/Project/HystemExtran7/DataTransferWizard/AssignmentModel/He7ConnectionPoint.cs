@@ -1,6 +1,6 @@
 using FOG.Project.HystemExtran7.Catchment.Calculation;
 
-namespace OBREREX.Project.HystemExtran7.DataTransferWizard.AssignmentModel
+namespace FOG.Project.HystemExtran7.DataTransferWizard.AssignmentModel
 {
 	/// <summary>
 	/// Pairs an inlet id with its runoff totals.

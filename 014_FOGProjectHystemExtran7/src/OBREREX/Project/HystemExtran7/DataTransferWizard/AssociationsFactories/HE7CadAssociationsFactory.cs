@@ -4,10 +4,10 @@ using FOG.Interfaces;
 using FOG.Common;
 using FOG.Common.Utilities;
 using FOG.Project.DataTransfer;
-using OBREREX.Project.HystemExtran7.DataTransferWizard.Cad;
+using FOG.Project.HystemExtran7.DataTransferWizard.Cad;
 using ESRI.ArcGIS.Geodatabase;
 
-namespace OBREREX.Project.HystemExtran7.DataTransferWizard.AssociationsFactories
+namespace FOG.Project.HystemExtran7.DataTransferWizard.AssociationsFactories
 {
     /// <summary>
     /// Displayed value implementation.

@@ -11,7 +11,7 @@ using ESRI.ArcGIS.ConversionTools;
 using ESRI.ArcGIS.Geometry;
 using ESRI.ArcGIS.Geoprocessing;
 
-namespace OBREREX.Project.HystemExtran7.DataTransferWizard.Cad
+namespace FOG.Project.HystemExtran7.DataTransferWizard.Cad
 {
     /// <summary>
     /// Allocates a temporal geodatabase for CAD file manipulation.

@@ -4,7 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 
-namespace OBREREX.Project.HystemExtran7.ExportImport.MapInfoAllazo
+namespace FOG.Project.HystemExtran7.ExportImport.MapInfoAllazo
 {
 	internal class MapInfoDBaseIVReader : IDisposable
 	{

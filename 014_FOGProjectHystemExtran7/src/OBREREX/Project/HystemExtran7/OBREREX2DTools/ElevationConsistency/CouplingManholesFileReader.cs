@@ -1,4 +1,4 @@
-namespace OBREREX.Project.HystemExtran7.OBREREX2DTools.ElevationConsistency
+namespace FOG.Project.HystemExtran7.FOG2DTools.ElevationConsistency
 {
   /// <summary>
   /// Reads the sewer-to-surface coupling node exchange file, passing the file name and two fixed

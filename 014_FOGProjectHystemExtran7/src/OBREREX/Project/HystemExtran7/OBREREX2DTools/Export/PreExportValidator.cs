@@ -11,7 +11,7 @@ using FOG.Project.HystemExtran7.Properties;
 using FOG.Common.UI;
 
 
-namespace OBREREX.Project.HystemExtran7.OBREREX2DTools.Export
+namespace FOG.Project.HystemExtran7.FOG2DTools.Export
 {
   /// <summary>
   /// Collects errors and warnings about the 2D coupling data before export; errors block the

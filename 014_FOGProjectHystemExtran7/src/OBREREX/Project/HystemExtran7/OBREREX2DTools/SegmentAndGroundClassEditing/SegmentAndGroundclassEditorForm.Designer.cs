@@ -1,4 +1,4 @@
-namespace OBREREX.Project.HystemExtran7.OBREREX2DTools.SegmentAndGroundClassEditing
+namespace FOG.Project.HystemExtran7.FOG2DTools.SegmentAndGroundClassEditing
 {
     using System;
     using System.ComponentModel;
@@ -60,7 +60,7 @@ namespace OBREREX.Project.HystemExtran7.OBREREX2DTools.SegmentAndGroundClassEdit
             this.errorProvider1 = new System.Windows.Forms.ErrorProvider(this.components);
             this.label1 = new System.Windows.Forms.Label();
             this.btnHelp = new System.Windows.Forms.Button();
-            this.cmbModel = new OBREREX.Project.HystemExtran7.CommonControls.Obrerex2DItemSelectionContol();
+            this.cmbModel = new FOG.Project.HystemExtran7.CommonControls.Obrerex2DItemSelectionContol();
             ((System.ComponentModel.ISupportInitialize)(this.dgvSegmentClasses)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.dgvGroundClasses)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.errorProvider1)).BeginInit();
@@ -288,7 +288,7 @@ namespace OBREREX.Project.HystemExtran7.OBREREX2DTools.SegmentAndGroundClassEdit
             this.cmbModel.Ids = null;
             this.cmbModel.Name = "cmbModel";
             this.cmbModel.NullValue = "<null>";
-            this.cmbModel.Type = OBREREX.Project.HystemExtran7.CommonControls.ItemType.ModelItem;
+            this.cmbModel.Type = FOG.Project.HystemExtran7.CommonControls.ItemType.ModelItem;
             this.cmbModel.SelectedIndexChanged += new System.EventHandler(this.cmbModel_SelectedIndexChanged);
             // 
             // SegmentAndGroundclassEditorForm

@@ -7,14 +7,14 @@ using System.Windows.Forms;
 using FOG.Interfaces;
 using FOG.Common;
 using FOG.Project.HystemExtran7.CommonControls;
-using OBREREX.Project.HystemExtran7.Project;
-using static OBREREX.Project.HystemExtran7.Project.ProjectExtensions;
-using OBREREX.Project.HystemExtran7.SpecificObjects.Parameters;
+using FOG.Project.HystemExtran7.Project;
+using static FOG.Project.HystemExtran7.Project.ProjectExtensions;
+using FOG.Project.HystemExtran7.SpecificObjects.Parameters;
 using FOG.Project.HystemExtran7.SpecificObjects.Parameters.Groundclass2D;
 using FOG.Project.HystemExtran7.SpecificObjects.Parameters.Segmentclass2D;
-using OBREREX.Project.HystemExtran7.DataArchiving.Put.Root_element;
+using FOG.Project.HystemExtran7.DataArchiving.Put.Root_element;
 
-namespace OBREREX.Project.HystemExtran7.OBREREX2DTools.SegmentAndGroundClassEditing
+namespace FOG.Project.HystemExtran7.FOG2DTools.SegmentAndGroundClassEditing
 {
     /// <summary>
     ///     Diese klasse stellt den dialog zum Erstellen/Editieren

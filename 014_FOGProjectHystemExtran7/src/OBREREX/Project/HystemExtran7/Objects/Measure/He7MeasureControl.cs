@@ -1,4 +1,4 @@
-namespace OBREREX.Project.HystemExtran7.Objects.Measure
+namespace FOG.Project.HystemExtran7.Objects.Measure
 {
   using System;
   using System.Windows.Forms;

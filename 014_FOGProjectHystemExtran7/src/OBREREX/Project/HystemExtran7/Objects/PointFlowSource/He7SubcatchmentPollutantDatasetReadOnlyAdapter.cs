@@ -4,7 +4,7 @@ using FOG.Project.HystemExtran7.SpecificObjects.Parameters.Subcatchments;
 using FOG.Project.Objects.Row;
 using FOG.Project.Objects.RowDataset;
 
-namespace OBREREX.Project.HystemExtran7.Objects.PointFlowSource
+namespace FOG.Project.HystemExtran7.Objects.PointFlowSource
 {
     /// <summary>
     /// Copies settlement type pollutant values onto new point source pollutant rows for one point

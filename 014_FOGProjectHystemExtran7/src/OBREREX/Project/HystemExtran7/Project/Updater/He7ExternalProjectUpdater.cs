@@ -1,9 +1,9 @@
 using FOG.Interfaces;
-using OBREREX.Project.HystemExtran7.SpecificObjects;
+using FOG.Project.HystemExtran7.SpecificObjects;
 using FOG.Project.ProjectManagement.Update;
 using System.ComponentModel.Composition;
 
-namespace OBREREX.Project.HystemExtran7.Project.Updater
+namespace FOG.Project.HystemExtran7.Project.Updater
 {
     /// <summary>
     /// MEF exports this class as an IFogExternalProjectUpdator so the host can discover it

@@ -1,4 +1,4 @@
-namespace OBREREX.Project.HystemExtran7.Settings.Sim2D
+namespace FOG.Project.HystemExtran7.Settings.Sim2D
 {
     partial class He7Simulation2DSettingsControl
     {

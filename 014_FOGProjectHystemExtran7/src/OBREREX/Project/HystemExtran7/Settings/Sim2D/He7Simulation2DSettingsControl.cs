@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-namespace OBREREX.Project.HystemExtran7.Settings.Sim2D
+namespace FOG.Project.HystemExtran7.Settings.Sim2D
 {
     public partial class He7Simulation2DSettingsControl : UserControl
     {

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using ESRI.ArcGIS.Framework;
 using OBREREX.Project.OBREREX4HystemExtran.Extensions;
 
-namespace OBREREX.Project.HystemExtran7.SpecificObjects.CrossingSections
+namespace FOG.Project.HystemExtran7.SpecificObjects.CrossingSections
 {
 	/// <summary>
 	/// Exposed to COM with a fixed GUID and ProgId so the desktop application can create it as a

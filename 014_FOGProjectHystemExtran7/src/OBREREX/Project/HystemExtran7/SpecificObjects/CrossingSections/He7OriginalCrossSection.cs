@@ -3,7 +3,7 @@ using FOG.Interfaces;
 using System;
 using System.Linq;
 
-namespace OBREREX.Project.HystemExtran7.SpecificObjects.CrossingSections
+namespace FOG.Project.HystemExtran7.SpecificObjects.CrossingSections
 {
     /// <summary>
     /// A profile defined by a point table. Opened and Closed are stored in a single field and are

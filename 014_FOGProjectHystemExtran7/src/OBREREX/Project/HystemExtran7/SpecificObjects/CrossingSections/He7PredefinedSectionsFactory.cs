@@ -5,7 +5,7 @@ using FOG.Interfaces;
 using FOG.Project.Objects.RowDataset;
 using OBREREX.Project.Objects.RowDataset.CrossSection;
 
-namespace OBREREX.Project.HystemExtran7.SpecificObjects.CrossingSections
+namespace FOG.Project.HystemExtran7.SpecificObjects.CrossingSections
 {
     /// <summary>
     /// Builds the predefined closed and open profiles as normalised width/height tables. All calls

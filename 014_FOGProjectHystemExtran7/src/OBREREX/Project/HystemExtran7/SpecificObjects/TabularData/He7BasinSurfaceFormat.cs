@@ -5,7 +5,7 @@ using FOG.Project.GUI.DataGrid;
 using FOG.Project.HystemExtran7.Properties;
 using FOG.Project.HystemExtran7.SpecificObjects.TabularData.Basin;
 
-namespace OBREREX.Project.HystemExtran7.SpecificObjects.TabularData
+namespace FOG.Project.HystemExtran7.SpecificObjects.TabularData
 {
 	/// <summary>
 	/// Table format for basin surface curves: relative height, surface, absolute height and a

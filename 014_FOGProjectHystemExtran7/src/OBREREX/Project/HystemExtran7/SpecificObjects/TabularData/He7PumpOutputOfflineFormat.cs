@@ -4,7 +4,7 @@ using FOG.Common;
 using FOG.Project.GUI.DataGrid;
 using FOG.Project.HystemExtran7.Properties;
 
-namespace OBREREX.Project.HystemExtran7.SpecificObjects.TabularData
+namespace FOG.Project.HystemExtran7.SpecificObjects.TabularData
 {
 	/// <summary>
 	/// Table format for pump on/off rows: output with its min and max switching levels.

@@ -2,11 +2,11 @@ using System.Collections.Generic;
 using System;
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Interfaces;
-using OBREREX.Project.HystemExtran7.SpecificObjects.CrossingSections;
+using FOG.Project.HystemExtran7.SpecificObjects.CrossingSections;
 using Evdania.Basestructures;
 using Evdania.Extran.Data.DataObjects;
 
-namespace OBREREX.Project.HystemExtran7.ExportImport.HeNative.Exporters
+namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
 {
     /// <summary>
     /// Экспортер объектов профилей специального типа.

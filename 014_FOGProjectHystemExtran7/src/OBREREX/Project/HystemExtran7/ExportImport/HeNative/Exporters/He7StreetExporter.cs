@@ -2,10 +2,10 @@ using ESRI.ArcGIS.Geodatabase;
 
 using FOG.Interfaces;
 using FOG.Common.ArcGisSystem;
-using OBREREX.Project.HystemExtran7.ExportImport.HeNative.Be7;
+using FOG.Project.HystemExtran7.ExportImport.HeNative.Be7;
 using Evdania.Extran.Data.DataObjects;
 
-namespace OBREREX.Project.HystemExtran7.ExportImport.HeNative.Exporters
+namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
 {
     /// <summary>
     /// Экспортер объектов сети улиц.

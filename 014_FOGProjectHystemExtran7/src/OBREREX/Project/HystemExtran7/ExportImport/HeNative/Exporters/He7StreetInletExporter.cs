@@ -4,12 +4,12 @@ using ESRI.ArcGIS.Geometry;
 using FOG.Interfaces;
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
-using OBREREX.Project.HystemExtran7.ExportImport.HeNative.Be7;
+using FOG.Project.HystemExtran7.ExportImport.HeNative.Be7;
 using Evdania.Extran.Data.DataObjects;
 
 using NetTopologySuite.Geometries;
 
-namespace OBREREX.Project.HystemExtran7.ExportImport.HeNative.Exporters
+namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
 {
     /// <summary>
     /// Экспортер объектов дождеприёмников.

@@ -6,11 +6,11 @@ using ESRI.ArcGIS.Geodatabase;
 using FOG.Interfaces;
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
-using OBREREX.Project.HystemExtran7.ExportImport.HeNative.Be7;
+using FOG.Project.HystemExtran7.ExportImport.HeNative.Be7;
 using FOG.Project.Structure;
 using Evdania.Extran.Data.DataObjects;
 
-namespace OBREREX.Project.HystemExtran7.ExportImport.HeNative.Exporters
+namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
 {
     /// <summary>
     /// Экспортер объектов "Характер загрязнения для комбинаций "частное водосборное поле - стоки с каждого"".

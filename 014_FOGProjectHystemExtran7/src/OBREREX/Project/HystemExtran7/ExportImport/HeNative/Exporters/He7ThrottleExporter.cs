@@ -6,11 +6,11 @@ using ESRI.ArcGIS.Geodatabase;
 
 using FOG.Interfaces;
 using FOG.Common;
-using OBREREX.Project.HystemExtran7.SpecificObjects.TabularData;
+using FOG.Project.HystemExtran7.SpecificObjects.TabularData;
 using Evdania.Basestructures;
 using Evdania.Extran.Data.DataObjects;
 
-namespace OBREREX.Project.HystemExtran7.ExportImport.HeNative.Exporters
+namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
 {
     /// <summary>
     /// Экспортер объектов "Дроссель".

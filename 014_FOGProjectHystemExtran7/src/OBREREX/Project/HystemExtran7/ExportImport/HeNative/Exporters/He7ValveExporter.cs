@@ -1,6 +1,6 @@
 using FOG.Interfaces;
 using FOG.Common;
-using OBREREX.Project.HystemExtran7.ExportImport.HeNative.Be7;
+using FOG.Project.HystemExtran7.ExportImport.HeNative.Be7;
 using Evdania.Extran.Data.DataObjects;
 
 #region
@@ -9,7 +9,7 @@ using ESRI.ArcGIS.Geodatabase;
 
 #endregion
 
-namespace OBREREX.Project.HystemExtran7.ExportImport.HeNative.Exporters
+namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
 {
     /// <summary>
     /// Экспортер объектов "Шибер".

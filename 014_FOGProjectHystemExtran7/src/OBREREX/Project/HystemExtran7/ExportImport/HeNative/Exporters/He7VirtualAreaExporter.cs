@@ -14,7 +14,7 @@ using Evdania.Extran.Data.DataObjects;
 
 #endregion
 
-namespace OBREREX.Project.HystemExtran7.ExportImport.HeNative.Exporters
+namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
 {
     /// <summary>
     /// Экспортер объектов виртуальной зоны.

@@ -1,7 +1,7 @@
 using FOG.Interfaces;
 using Evdania.Extran.Data.DataObjects;
 
-namespace OBREREX.Project.HystemExtran7.ExportImport.HeNative.Exporters
+namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
 {
     /// <summary>
     /// Экспортер элементов "Гидроэлемент".

@@ -13,7 +13,7 @@ using FOG.Project.Objects.RowDataset;
 
 #endregion
 
-namespace OBREREX.Project.HystemExtran7.ExportImport.HeNative.Importers
+namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers
 {
     /// <summary>
     /// Imports HYSTEM parameter sets, one row each, and fills the rain gauge assignment rows of

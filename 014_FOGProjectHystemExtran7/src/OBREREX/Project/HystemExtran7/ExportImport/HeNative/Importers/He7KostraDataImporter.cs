@@ -6,7 +6,7 @@ using FOG.Interfaces;
 
 #endregion
 
-namespace OBREREX.Project.HystemExtran7.ExportImport.HeNative.Importers
+namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers
 {
     /// <summary>
     /// Copies KOSTRA rainfall statistics one to one into the Kostra table. The T1 and T100 columns

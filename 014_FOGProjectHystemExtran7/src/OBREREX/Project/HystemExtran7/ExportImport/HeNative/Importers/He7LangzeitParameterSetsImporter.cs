@@ -12,7 +12,7 @@ using FOG.Project.Objects.RowDataset;
 
 #endregion
 
-namespace OBREREX.Project.HystemExtran7.ExportImport.HeNative.Importers
+namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers
 {
     /// <summary>
     /// Imports long-term simulation parameter sets and writes each set's events into the

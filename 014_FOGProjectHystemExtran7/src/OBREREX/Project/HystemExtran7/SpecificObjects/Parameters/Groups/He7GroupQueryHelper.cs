@@ -4,7 +4,7 @@ using FOG.Common;
 using FOG.Common.ArcGisSystem;
 using System.Collections.Generic;
 
-namespace OBREREX.Project.HystemExtran7.SpecificObjects.Parameters.Groups
+namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Groups
 {
     /// <summary>
     /// Builds queries that limit an element to the items of one group stored in the group features
