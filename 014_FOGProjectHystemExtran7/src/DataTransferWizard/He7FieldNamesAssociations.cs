@@ -8,7 +8,7 @@ using FOG.Project.HystemExtran7.DataTransferWizard.AssociationsFactories;
 namespace FOG.Project.HystemExtran7.DataTransferWizard
 {
     /// <summary>
-    /// Plain geodatabase transfers use the geodatabase associations by default. Appending mode uses
+    /// Plain geodatabase transfers use the geodatabase associations by default. CAD workspaces use
     /// the CAD associations instead.
     /// </summary>
     internal sealed class He7FieldNamesAssociations : FieldNamesAssociations
@@ -21,7 +21,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
         protected override void InitializeAssociationFactories()
         {
             m_associationsFactories.DefaultAssotiations = new He7GdbAssociationsFactory(Structure);
-            m_associationsFactories.Add(TransferMode.Appending, new He7CadAssociationsFactory(Structure));
+            m_associationsFactories.Add((int)ImportWorkspaceType.CAD, new He7CadAssociationsFactory(Structure));
         }
     }
 }

@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 
-using Obrerex.Application.Settings;
+using Fog.Application.Settings;
 
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Properties;
@@ -15,7 +15,7 @@ namespace FOG.Project.HystemExtran7
 
 namespace FOG.Project.HystemExtran7.Settings.Sim2D
 {
-    internal class He7Simulation2DSettings : ObrerexSettings, IHe7Simulation2DSettings
+    internal class He7Simulation2DSettings : FogSettings, IHe7Simulation2DSettings
     {
         public const string TASK_ID = "Simulation2D";
         public const string MINIMUM_WATERLEVEL = "MinimumWaterlevel";

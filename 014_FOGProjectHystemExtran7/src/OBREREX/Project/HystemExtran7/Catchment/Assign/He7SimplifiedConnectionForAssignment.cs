@@ -1,5 +1,4 @@
 using ESRI.ArcGIS.Geometry;
-using OBREREX.Project.HystemExtran.Enums;
 
 namespace FOG.Project.HystemExtran7.Catchment.Assign
 {

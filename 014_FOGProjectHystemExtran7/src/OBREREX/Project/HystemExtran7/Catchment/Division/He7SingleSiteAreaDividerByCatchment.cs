@@ -118,7 +118,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Division
                 }
                 catch (COMException)
                 {
-                    throw new OBREREX.Project.Catchment.ObrerexCatchmentException(
+                    throw new FOG.Common.FogCatchmentException(
                         string.Format(FOG.Common.Properties.Resources.ERROR_FINDING_INTERSECTIONS_BETWEEN_LAYERS_TEMPLATE, 
                             CatchmentElement.LayerName,
                             SiteAreaElement.LayerName) + Environment.NewLine + 
@@ -248,7 +248,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Division
         /// </summary>
         private void UpdateSiteAreasFeatureClass(DividedSiteAreas dividedSiteAreas, IFogProgressBar progressBar)
         {
-            NamingStrategy = new ObrerexSplitNamingStrategy(NamingStrategyFactory);
+            NamingStrategy = new FogSplitNamingStrategy(NamingStrategyFactory);
             NamingStrategy.InitializeWithExistingIds(SiteAreaElement);
             
             progressBar.PrepareSimpleTaskSharing(5);
@@ -374,9 +374,9 @@ namespace FOG.Project.HystemExtran7.Catchment.Division
 
         private void DeleteAreasToDivide(IEnumerable<DividedSiteArea> dividedSiteAreas)
         {
-            IFogGroupObjectNamesList toDelete = new ObrerexGroupObjectNamesList();
+            IFogGroupObjectNamesList toDelete = new FogGroupObjectNamesList();
             foreach(var siteArea in dividedSiteAreas)
-                toDelete.Add(SiteAreaElement.ObrerexObjectGroup.CreateObjectName(siteArea.Row.ID, siteArea.Oid));
+                toDelete.Add(SiteAreaElement.FogObjectGroup.CreateObjectName(siteArea.Row.ID, siteArea.Oid));
 
             Structure.Catchment.DeleteCatchments(toDelete);
         }
@@ -442,6 +442,6 @@ namespace FOG.Project.HystemExtran7.Catchment.Division
 
         public IFogNamingStrategyFactory NamingStrategyFactory { get; set; }
 
-        private ObrerexSplitNamingStrategy NamingStrategy { get; set; }
+        private FogSplitNamingStrategy NamingStrategy { get; set; }
     }
 }

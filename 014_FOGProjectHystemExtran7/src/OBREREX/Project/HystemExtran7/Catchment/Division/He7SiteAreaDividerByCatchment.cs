@@ -35,7 +35,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Division
 
             UpdatedElements = new List<IFogElement>();
             IsDividedByOverlappingCatchments = false;
-            var workspaceOperation = ObrerexWorkspaceEditingOperation.Create(Structure.Workspace);
+            var workspaceOperation = FogWorkspaceEditingOperation.Create(Structure.Workspace);
             try
             {
                 workspaceOperation.StartEditing();

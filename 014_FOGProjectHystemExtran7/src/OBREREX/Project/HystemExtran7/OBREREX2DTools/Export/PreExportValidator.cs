@@ -4,7 +4,6 @@ using System.Linq;
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
-using OBREREX.Database.ArcGISDB;
 using FOG.Interfaces;
 using FOG.Project.ExportImport;
 using FOG.Project.HystemExtran7.Properties;
@@ -35,8 +34,8 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.Export
     {
       // Fresh collections on every call, so repeated validations never carry over messages from an
       // earlier run.
-      m_errors   = new ObrerexSimpleMessages();
-      m_warnings = new ObrerexSimpleMessages();
+      m_errors   = new FogSimpleMessages();
+      m_warnings = new FogSimpleMessages();
 
       IFogElement elemManholes = m_structure["Manhole"];
       string fields = FogQueryConstructor.MakeFieldsList(elemManholes, true, 

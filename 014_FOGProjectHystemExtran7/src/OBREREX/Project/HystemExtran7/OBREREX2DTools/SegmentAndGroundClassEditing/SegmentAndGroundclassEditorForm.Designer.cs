@@ -60,7 +60,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.SegmentAndGroundClassEditing
             this.errorProvider1 = new System.Windows.Forms.ErrorProvider(this.components);
             this.label1 = new System.Windows.Forms.Label();
             this.btnHelp = new System.Windows.Forms.Button();
-            this.cmbModel = new FOG.Project.HystemExtran7.CommonControls.Obrerex2DItemSelectionContol();
+            this.cmbModel = new FOG.Project.HystemExtran7.CommonControls.Fog2DItemSelectionContol();
             ((System.ComponentModel.ISupportInitialize)(this.dgvSegmentClasses)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.dgvGroundClasses)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.errorProvider1)).BeginInit();
@@ -321,7 +321,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.SegmentAndGroundClassEditing
         private Label label4;
         private ErrorProvider errorProvider1;
         private Label label1;
-        private CommonControls.Obrerex2DItemSelectionContol cmbModel;
+        private CommonControls.Fog2DItemSelectionContol cmbModel;
         private Button btnHelp;
         private DataGridViewTextBoxColumn dgvSegmentclassIdColumn;
         private DataGridViewComboBoxColumn dgvSegmentclassTypeColumn;

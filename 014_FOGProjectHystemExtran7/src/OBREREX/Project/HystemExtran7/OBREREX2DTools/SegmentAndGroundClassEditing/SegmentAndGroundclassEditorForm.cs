@@ -105,7 +105,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.SegmentAndGroundClassEditing
 
             #endregion
 
-            DialogHelpCode = ObrerexHelpCodes.SegmentClassEditor;
+            DialogHelpCode = FogHelpCodes.SegmentClassEditor;
 
             // Without this, binding would add a column for every public property of the items.
             dgvSegmentClasses.AutoGenerateColumns = false;

@@ -3,7 +3,6 @@ namespace FOG.Project.HystemExtran7.Objects.Measure
   using System;
   using System.Windows.Forms;
 
-  using OBREREX;
   using FOG.Common;
   using FOG.Common.Properties;
   using FOG.Interfaces;
@@ -12,12 +11,12 @@ namespace FOG.Project.HystemExtran7.Objects.Measure
   /// <summary>
   /// UserControl for a Measure dockable window
   /// </summary>
-  public partial class He7MeasureControl : ObrerexObjectControl
+  public partial class He7MeasureControl : FogObjectControl
   {
     public He7MeasureControl()
     {
       this.InitializeComponent();
-      this.ControlHelpCode = ObrerexHelpCodes.HelpCode_Measure;
+      this.ControlHelpCode = FogHelpCodes.HelpCode_Measure;
     }
 
     public He7MeasureControl(
@@ -28,20 +27,20 @@ namespace FOG.Project.HystemExtran7.Objects.Measure
     {
       // Required to support data binding
       this.InitializeControlBindingToElement(objectGroupFactory, groupName);
-      this.AddControlStrategy(new ObrerexDataControlStrategy(
+      this.AddControlStrategy(new FogDataControlStrategy(
         "MeasureID",
-        ObrerexObjectPropertyType.Text,
+        FogObjectPropertyType.Text,
         this.txtMeasureID));
-      this.AddControlStrategy(new ObrerexDataControlStrategy(
+      this.AddControlStrategy(new FogDataControlStrategy(
         "ElevationChange",
-        ObrerexObjectPropertyType.Double,
+        FogObjectPropertyType.Double,
         this.numOverflowHeight));
-      this.AddControlStrategy(new ObrerexDataControlStrategy(
+      this.AddControlStrategy(new FogDataControlStrategy(
         "Absolute",
-        ObrerexObjectPropertyType.Boolean,
+        FogObjectPropertyType.Boolean,
         this.chkAbsolute));
 
-      this.AddControlStrategy(new ObrerexFindControlStrategy(
+      this.AddControlStrategy(new FogFindControlStrategy(
         "MeasureID",
         "Measures",
         this.btnMeasureIDFind));

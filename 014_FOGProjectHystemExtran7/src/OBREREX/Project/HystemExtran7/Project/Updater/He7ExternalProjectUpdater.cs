@@ -10,7 +10,7 @@ namespace FOG.Project.HystemExtran7.Project.Updater
     /// without referencing the assembly directly.
     /// </summary>
     [Export(typeof(IFogExternalProjectUpdator))]
-    public class He7ExternalProjectUpdater : ObrerexExternalProjectUpdator
+    public class He7ExternalProjectUpdater : FogExternalProjectUpdator
     {
 
         private readonly He7RenameSpecifiedFieldsTask m_renameIncorrectFieldsTask = new He7RenameSpecifiedFieldsTask();

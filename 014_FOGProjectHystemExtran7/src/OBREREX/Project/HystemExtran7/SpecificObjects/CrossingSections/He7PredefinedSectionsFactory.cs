@@ -1,9 +1,6 @@
 using System.Diagnostics;
-using FH.Interfaces.Extran;
-using OBREREX.BusinessFramework.Common;
 using FOG.Interfaces;
 using FOG.Project.Objects.RowDataset;
-using OBREREX.Project.Objects.RowDataset.CrossSection;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.CrossingSections
 {

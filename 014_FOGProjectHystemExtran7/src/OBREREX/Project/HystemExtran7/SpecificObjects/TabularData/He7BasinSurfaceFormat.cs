@@ -28,19 +28,19 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.TabularData
 		{
 			m_volumeCalculator = new He7BasinVolumeCalculator();
 
-			ObrerexSpecialObjectTableDoubleColumn heightRelative = new ObrerexSpecialObjectTableDoubleColumn(HEIGHT_RELATIVE_COLUMN, Resources.BASIN_CURVE_HEIGHT)
+			FogSpecialObjectTableDoubleColumn heightRelative = new FogSpecialObjectTableDoubleColumn(HEIGHT_RELATIVE_COLUMN, Resources.BASIN_CURVE_HEIGHT)
 			                                                   	{Units = FOG.Common.Properties.Resources.UNIT_M};
 			AddColumn(heightRelative);
 
-			ObrerexSpecialObjectTableDoubleColumn surface = new ObrerexSpecialObjectTableDoubleColumn(SURFACE_COLUMN, Resources.BASIN_CURVE_SURFACE)
+			FogSpecialObjectTableDoubleColumn surface = new FogSpecialObjectTableDoubleColumn(SURFACE_COLUMN, Resources.BASIN_CURVE_SURFACE)
 			                                            	{Units = FOG.Common.Properties.Resources.UNIT_M2};
 			AddColumn(surface);
 
-			ObrerexSpecialObjectTableDoubleColumn heightAbsolute = new ObrerexSpecialObjectTableDoubleColumn(HEIGHT_ABSOLUTE_COLUMN, Resources.BASIN_CURVE_ABSOLUTE_HEIGHT)
+			FogSpecialObjectTableDoubleColumn heightAbsolute = new FogSpecialObjectTableDoubleColumn(HEIGHT_ABSOLUTE_COLUMN, Resources.BASIN_CURVE_ABSOLUTE_HEIGHT)
 			                                                   	{Units = FOG.Common.Properties.Resources.UNIT_M_NN};
 			AddColumn(heightAbsolute);
 
-			ObrerexSpecialObjectTableDoubleColumn volumeColumn = new ObrerexSpecialObjectTableDoubleColumn(VOLUME_COLUMN, Resources.BASIN_CURVE_VOLUME)
+			FogSpecialObjectTableDoubleColumn volumeColumn = new FogSpecialObjectTableDoubleColumn(VOLUME_COLUMN, Resources.BASIN_CURVE_VOLUME)
 			                                                 	{Units = FOG.Common.Properties.Resources.UNIT_M3, IsReadOnly = true};
 			AddColumn(volumeColumn);
 

@@ -17,15 +17,15 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.TabularData
 
 		public He7PumpOutputOfflineFormat()
 		{
-			ObrerexSpecialObjectTableDoubleColumn inflow = new ObrerexSpecialObjectTableDoubleColumn(PUMP_OUTPUT_COLUMN, Resources.PUMP_CURVE_OUTPUT)
+			FogSpecialObjectTableDoubleColumn inflow = new FogSpecialObjectTableDoubleColumn(PUMP_OUTPUT_COLUMN, Resources.PUMP_CURVE_OUTPUT)
 			                                           	{Units = FOG.Common.Properties.Resources.UNIT_CBM_S};
 			AddColumn(inflow);
 
-			ObrerexSpecialObjectTableDoubleColumn volume = new ObrerexSpecialObjectTableDoubleColumn(MIN_LEVEL_COLUMN, Resources.PUMP_CURVE_MIN_LEVEL)
+			FogSpecialObjectTableDoubleColumn volume = new FogSpecialObjectTableDoubleColumn(MIN_LEVEL_COLUMN, Resources.PUMP_CURVE_MIN_LEVEL)
 			                                           	{Units = FOG.Common.Properties.Resources.UNIT_M3};
 			AddColumn(volume);
 
-			ObrerexSpecialObjectTableDoubleColumn networkLevel = new ObrerexSpecialObjectTableDoubleColumn(MAX_LEVEL_COLUMN, Resources.PUMP_CURVE_MAX_LEVEL)
+			FogSpecialObjectTableDoubleColumn networkLevel = new FogSpecialObjectTableDoubleColumn(MAX_LEVEL_COLUMN, Resources.PUMP_CURVE_MAX_LEVEL)
 			                                                 	{Units = FOG.Common.Properties.Resources.UNIT_M3};
 			AddColumn(networkLevel);
 
