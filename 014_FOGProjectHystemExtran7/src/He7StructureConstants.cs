@@ -461,6 +461,7 @@ namespace FOG.Project.HystemExtran7
     public abstract class Pipes : StructureConstants.Pipes
     {
       public const string CROSS_SECTION_TYPE = "CrossSectionType";
+      public const string CROSS_SECTION_AREA = "CrossSectionArea";
       public const string MATERIAL = "Material"; //old
       public const string REMARK = "Remark";
       public const string ADDITIONAL_TEXT_1 = "AdditionalText1";
@@ -506,6 +507,8 @@ namespace FOG.Project.HystemExtran7
     /// </summary>
     internal abstract class EventBalanceElement
     {
+      public const string FROM_MANHOLE_ID = "FromManholeID";
+      public const string TO_MANHOLE_ID = "ToManholeID";
       public const string EVENT_BALANCE = "EventBalance"; //boolean value
       public const string EVENT_INDIVIDUAL = "EventIndividual"; //boolean value
       public const string EVENT_LIMITVALUE_BEGIN = "EventLimitValueBegin"; //depending on event balance --> sum or individual

@@ -73,11 +73,11 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
                                                                                                     {"ID"}
                                     },
                                     {
-                                        HeStructureConstants.ConnectionPoints.TYPE, new[]
+                                        He7StructureConstants.ConnectionPoints.TYPE, new[]
                                                                                         {"TYPE"}
                                     },
                                     {
-                                        HeStructureConstants.ConnectionPoints.TOTAL_AREA, new[]
+                                        He7StructureConstants.ConnectionPoints.TOTAL_AREA, new[]
                                                                                               {"TOTAL_AREA"}
                                     },
                                     {
@@ -386,19 +386,19 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
                                                                               {"ID"}
                                     },
                                     {
-                                        HeStructureConstants.Pumps.FROM_MANHOLE_ID, new[]
+                                        He7StructureConstants.Pumps.FROM_MANHOLE_ID, new[]
                                                                                         {"FM_ID", "Schacht oben"}
                                     },
                                     {
-                                        HeStructureConstants.Pumps.TO_MANHOLE_ID, new[]
+                                        He7StructureConstants.Pumps.TO_MANHOLE_ID, new[]
                                                                                       {"TM_ID", "Schacht unten"}
                                     },
                                     {
-                                        HeStructureConstants.Pumps.CONTROL_MANHOLE_ID, new[]
+                                        He7StructureConstants.Pumps.CONTROL_MANHOLE_ID, new[]
                                                                                            {"CM_ID"}
                                     },
                                     {
-                                        HeStructureConstants.Pumps.TYPE, new[]
+                                        He7StructureConstants.Pumps.TYPE, new[]
                                                                              {"TYPENO", "Pumpentyp"}
                                     }
                                 };
@@ -412,19 +412,19 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
         {
             // Basins map only their ID and starting water level. Any other basin columns in the
             // source are not matched by this rule.
-            var assotiations = new HeTableAssociations(HeStructureConstants.Basins.ELEMENT_NAME, Structure)
+            var assotiations = new HeTableAssociations(He7StructureConstants.Basins.ELEMENT_NAME, Structure)
                                    {
                                        ContentType = 3
                                    };
-            var tableRule = new TableFieldAssociations(HeStructureConstants.Basins.ELEMENT_NAME, "Basin",
+            var tableRule = new TableFieldAssociations(He7StructureConstants.Basins.ELEMENT_NAME, "Basin",
                                                        Structure)
                                 {
                                     {
-                                        HeStructureConstants.Basins.BASIN_ID, new[]
+                                        He7StructureConstants.Basins.BASIN_ID, new[]
                                                                                   {"ID"}
                                     },
                                     {
-                                        HeStructureConstants.Basins.START_WATER_LEVEL, new[]
+                                        He7StructureConstants.Basins.START_WATER_LEVEL, new[]
                                                                                            {"START_WATERLEVEL"}
                                     }
                                 };
@@ -518,7 +518,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
                                                                     "P_LENGTH", "Länge"
                                                                 });
 
-            fieldRules.Add(HeStructureConstants.Pipes.CROSS_SECTION_TYPE, new[]
+            fieldRules.Add(He7StructureConstants.Pipes.CROSS_SECTION_TYPE, new[]
                                                                               {
                                                                                   "CSEC_TYPE", "Profiltyp"
                                                                               });
@@ -532,7 +532,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
                                                                       "P_HEIGHT", "Profilhöhe"
                                                                   });
 
-            fieldRules.Add(HeStructureConstants.Pipes.MATERIAL, new[]
+            fieldRules.Add(He7StructureConstants.Pipes.MATERIAL, new[]
                                                                     {
                                                                         "MATNo"
                                                                     });
@@ -541,7 +541,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
                                                               {
                                                                   "P_TYPE"
                                                               });
-            fieldRules.Add(HeStructureConstants.Pipes.REMARK, new[]
+            fieldRules.Add(He7StructureConstants.Pipes.REMARK, new[]
                                                                   {
                                                                       "REM", "Bemerkung"
                                                                   });
@@ -550,22 +550,22 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
                                                                    "P_SLOPE", "Gefaelle"
                                                                });
 
-            fieldRules.Add(HeStructureConstants.Pipes.WIDTH, new[]
+            fieldRules.Add(He7StructureConstants.Pipes.WIDTH, new[]
                                                                  {
                                                                      "P_WIDTH", "Profilbreite"
                                                                  });
 
-            fieldRules.Add(HeStructureConstants.Pipes.CROSS_SECTION_AREA, new[]
+            fieldRules.Add(He7StructureConstants.Pipes.CROSS_SECTION_AREA, new[]
                                                                               {
                                                                                   "P_AREA"
                                                                               });
 
-            fieldRules.Add(HeStructureConstants.Pipes.ROUGHNESS_TYPE, new[]
+            fieldRules.Add(He7StructureConstants.Pipes.ROUGHNESS_TYPE, new[]
                                                                           {
                                                                               "P_ROUGH_TYPE", "Einheit Rauhigkeit"
                                                                           });
 
-            fieldRules.Add(HeStructureConstants.Pipes.ROUGHNESS, new[]
+            fieldRules.Add(He7StructureConstants.Pipes.ROUGHNESS, new[]
                                                                      {
                                                                          "P_ROUGH"
                                                                      });
@@ -585,7 +585,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
                                                                                           "NIEGUNGLINKS"
                                                                                       });
 
-            fieldRules.Add(HeStructureConstants.Pipes.STRUCTURE_TYPE, new[]
+            fieldRules.Add(He7StructureConstants.Pipes.STRUCTURE_TYPE, new[]
                                                                           {
                                                                               "STRUCTURE_TYPE"
                                                                           });
@@ -635,15 +635,15 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
                                                                                        {"M_BOT_S"}
                                     },
                                     {
-                                        HeStructureConstants.Manholes.REMARK, new[]
+                                        He7StructureConstants.Manholes.REMARK, new[]
                                                                                   {"M_REM", "Bemerkung"}
                                     },
                                     {
-                                        HeStructureConstants.Manholes.STORAGE, new[]
+                                        He7StructureConstants.Manholes.STORAGE, new[]
                                                                                    {"M_STORAGE"}
                                     },
                                     {
-                                        HeStructureConstants.Manholes.OUTLET, new[]
+                                        He7StructureConstants.Manholes.OUTLET, new[]
                                                                                   {"M_OUTLET"}
                                     },
                                     {
@@ -651,7 +651,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
                                                                                   {"M_DIAM", "Schachtdurchmesser"}
                                     },
                                     {
-                                        HeStructureConstants.Manholes.PRESSURE_TIGHT, new[]
+                                        He7StructureConstants.Manholes.PRESSURE_TIGHT, new[]
                                                                                           {"PRESS_TIGHT", "Druckdichter Deckel"}
                                     },
                                     {
@@ -669,31 +669,31 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
         {
             // The weir coefficient accepts "DISCH_COEFF" or either of two German coefficient
             // names.
-            var assotiations = new HeTableAssociations(HeStructureConstants.Weirs.ELEMENT_NAME, Structure)
+            var assotiations = new HeTableAssociations(He7StructureConstants.Weirs.ELEMENT_NAME, Structure)
                                    {
                                        ContentType = 3
                                    };
-            var tableRule = new TableFieldAssociations(HeStructureConstants.Weirs.ELEMENT_NAME, "Weir",
+            var tableRule = new TableFieldAssociations(He7StructureConstants.Weirs.ELEMENT_NAME, "Weir",
                                                        Structure)
                                 {
                                     {
-                                        HeStructureConstants.Weirs.WEIR_ID, new[]
+                                        He7StructureConstants.Weirs.WEIR_ID, new[]
                                                                                 {"ID"}
                                     },
                                     {
-                                        HeStructureConstants.Weirs.FROM_MANHOLE_ID, new[]
+                                        He7StructureConstants.Weirs.FROM_MANHOLE_ID, new[]
                                                                                         {"FM_ID", "Schacht oben"}
                                     },
                                     {
-                                        HeStructureConstants.Weirs.TO_MANHOLE_ID, new[]
+                                        He7StructureConstants.Weirs.TO_MANHOLE_ID, new[]
                                                                                       {"TM_ID", "Schacht unten"}
                                     },
                                     {
-                                        HeStructureConstants.Weirs.CREST_LEVEL, new[]
+                                        He7StructureConstants.Weirs.CREST_LEVEL, new[]
                                                                                     {"CR_LEV", "Schwellenhöhe"}
                                     },
                                     {
-                                        HeStructureConstants.Weirs.WIDTH, new[]
+                                        He7StructureConstants.Weirs.WIDTH, new[]
                                                                               {"WIDTH", "Schwellenlänge"}
                                     },
                                     {
@@ -701,11 +701,11 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
                                                                                         {"OPENING_HEIGHT", "Oeffnungsweite"}
                                     },
                                     {
-                                        HeStructureConstants.Weirs.COEFF, new[]
+                                        He7StructureConstants.Weirs.COEFF, new[]
                                                                               {"DISCH_COEFF", "Verlustbeiwert", "Überfallbeiwert"}
                                     },
                                     {
-                                        HeStructureConstants.Weirs.TYPE, new[]
+                                        He7StructureConstants.Weirs.TYPE, new[]
                                                                              {"TYPE", "Wehrtyp"}
                                     }
                                 };
@@ -717,29 +717,29 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
 
         protected override void CreateOrificeTableRules()
         {
-            var assotiations = new HeTableAssociations(HeStructureConstants.Orifices.ELEMENT_NAME, Structure)
+            var assotiations = new HeTableAssociations(He7StructureConstants.Orifices.ELEMENT_NAME, Structure)
                                    {
                                        ContentType = 3
                                    };
             // The orifice cross-section height accepts both spellings of the German name, with
             // "oe" and with the umlaut.
-            var tableRule = new TableFieldAssociations(HeStructureConstants.Orifices.ELEMENT_NAME, "Orifice",
+            var tableRule = new TableFieldAssociations(He7StructureConstants.Orifices.ELEMENT_NAME, "Orifice",
                                                        Structure)
                                 {
                                     {
-                                        HeStructureConstants.Orifices.ORIFICE_ID, new[]
+                                        He7StructureConstants.Orifices.ORIFICE_ID, new[]
                                                                                       {"ID"}
                                     },
                                     {
-                                        HeStructureConstants.Orifices.FROM_MANHOLE_ID, new[]
+                                        He7StructureConstants.Orifices.FROM_MANHOLE_ID, new[]
                                                                                            {"FM_ID", "Schacht oben"}
                                     },
                                     {
-                                        HeStructureConstants.Orifices.TO_MANHOLE_ID, new[]
+                                        He7StructureConstants.Orifices.TO_MANHOLE_ID, new[]
                                                                                          {"TM_ID", "Schacht unten"}
                                     },
                                     {
-                                        HeStructureConstants.Orifices.TYPE, new[]
+                                        He7StructureConstants.Orifices.TYPE, new[]
                                                                                 {"ORIFICE_TYPE", "Auslasstyp"}
                                     },
                                     {
@@ -758,11 +758,11 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
                                                                                                {"CROSS_SECTION_TYPE", "Profiltyp"}
                                     },
                                     {
-                                        HeStructureConstants.Orifices.COEFF, new[]
+                                        He7StructureConstants.Orifices.COEFF, new[]
                                                                                  {"LOSS_COEFF", "Auslaßbeiwert"}
                                     },
                                     {
-                                        HeStructureConstants.Orifices.BOTTOM_LINE, new[]
+                                        He7StructureConstants.Orifices.BOTTOM_LINE, new[]
                                                                                        {"BOTTOM_LINE", "Unterkante"}
                                     }
                                 };
@@ -910,7 +910,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
                                                                                              {"STORM_INLET_ID", "INLET_ID", "Anschlussobjekt", "RegenAnschlussobjekt"}
                                     },
                                     {
-                                        HeStructureConstants.Catchments.NO_RUNOFF, new[]
+                                        He7StructureConstants.Catchments.NO_RUNOFF, new[]
                                                                                        {"NO_RUNOFF"}
                                     }
                                 };

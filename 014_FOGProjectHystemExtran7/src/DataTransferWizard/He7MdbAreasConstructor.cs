@@ -80,7 +80,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
                     };
             // The extractor reads the total area and the building area from the columns mapped to
             // these two connection point fields.
-            extractor.Initialize(HeStructureConstants.ConnectionPoints.TOTAL_AREA,
+            extractor.Initialize(He7StructureConstants.ConnectionPoints.TOTAL_AREA,
                 He7StructureConstants.ConnectionPoints.BUILDING_AREA);
             return extractor;
         }
@@ -101,7 +101,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
             if (!ConnectionPoints.Contains(pipe.ID))
             {
                 IFeatureBuffer connectionPointBuffer = CreateConnectionPointBuffer(pipe);
-                connectionPointElement.SetRowValue(connectionPointBuffer, HeStructureConstants.ConnectionPoints.TOTAL_AREA, totalArea);
+                connectionPointElement.SetRowValue(connectionPointBuffer, He7StructureConstants.ConnectionPoints.TOTAL_AREA, totalArea);
                 connectionPointElement.SetRowValue(connectionPointBuffer, He7StructureConstants.ConnectionPoints.BUILDING_AREA, imperviousArea);
                 ConnectionPointFeatureCursor.InsertFeature(connectionPointBuffer);
                 ConnectionPoints.Add(pipe.ID);

@@ -49,7 +49,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
 
             // Areas are scaled by 1/10000, e.g. 25000 in the source becomes 2.5 in the target
             // field.
-            FieldDataConverter converter = connectPointsAssociations.Add(HeStructureConstants.ConnectionPoints.TOTAL_AREA);
+            FieldDataConverter converter = connectPointsAssociations.Add(He7StructureConstants.ConnectionPoints.TOTAL_AREA);
             converter.AddField("FlaecheGesamt", 1.0 / 10000);
 
             converter = connectPointsAssociations.Add(He7StructureConstants.ConnectionPoints.BUILDING_AREA);
@@ -72,27 +72,27 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
             pipesAssotiations.Add(StructureConstants.Pipes.FROM_LEVEL, "Sohle oben");
             pipesAssotiations.Add(StructureConstants.Pipes.TO_LEVEL, "Sohle unten");
             pipesAssotiations.Add(StructureConstants.Pipes.LENGTH, "Länge");
-            pipesAssotiations.Add(HeStructureConstants.Pipes.CROSS_SECTION_TYPE, "Profiltyp");
+            pipesAssotiations.Add(He7StructureConstants.Pipes.CROSS_SECTION_TYPE, "Profiltyp");
             pipesAssotiations.Add(He7StructureConstants.Pipes.SPECIAL_CROSS_SECTION_ID, "Sonderprofilbezeichnung");
-            pipesAssotiations.Add(HeStructureConstants.Pipes.ROUGHNESS, "Rauhigkeitsbeiwert");
+            pipesAssotiations.Add(He7StructureConstants.Pipes.ROUGHNESS, "Rauhigkeitsbeiwert");
 
-            pipesAssotiations.Add(HeStructureConstants.Pipes.CROSS_SECTION_AREA, "Querschnittsfläche");
+            pipesAssotiations.Add(He7StructureConstants.Pipes.CROSS_SECTION_AREA, "Querschnittsfläche");
             
             // Several source names may be given; the extra names let the rule match either column
             // spelling.
-            pipesAssotiations.Add(HeStructureConstants.Pipes.REMARK, "REM", "Bemerkung");
+            pipesAssotiations.Add(He7StructureConstants.Pipes.REMARK, "REM", "Bemerkung");
 
             // Profile height and width are scaled by 0.001, e.g. 800 becomes 0.8.
             FieldDataConverter converter = pipesAssotiations.Add(StructureConstants.Pipes.DIAMETER);
             converter.AddField("Profilhöhe", 0.001);
-            converter = pipesAssotiations.Add(HeStructureConstants.Pipes.WIDTH);
+            converter = pipesAssotiations.Add(He7StructureConstants.Pipes.WIDTH);
             converter.AddField("Profilbreite", 0.001);
             // Only the three codes KM, KR and KS are mapped to pipe types.
             converter = pipesAssotiations.Add(StructureConstants.Pipes.TYPE);
             converter.AddField("Kanalart",
                 new Dictionary<string, short>() { { "KM", StructureConstants.Pipes.Types.COMBINED }, { "KR", StructureConstants.Pipes.Types.RAIN }, { "KS", StructureConstants.Pipes.Types.STORMWATER } });
 
-            pipesAssotiations.Add(HeStructureConstants.Pipes.ROUGHNESS_TYPE, "Einheit Rauhigkeit");
+            pipesAssotiations.Add(He7StructureConstants.Pipes.ROUGHNESS_TYPE, "Einheit Rauhigkeit");
 
             assotiations.AddMainTable("Haltung", pipesAssotiations);
 
@@ -113,9 +113,9 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
             manholesAssotiations.Add(StructureConstants.Manholes.X_COORD, "X");
             manholesAssotiations.Add(StructureConstants.Manholes.Y_COORD, "Y");
             manholesAssotiations.Add(StructureConstants.Manholes.TOP_LEVEL, "Geländehöhe");
-            manholesAssotiations.Add(HeStructureConstants.Manholes.PRESSURE_TIGHT, "Druckdichter Deckel");
+            manholesAssotiations.Add(He7StructureConstants.Manholes.PRESSURE_TIGHT, "Druckdichter Deckel");
             manholesAssotiations.Add(StructureConstants.Manholes.BOTTOM_LEVEL, "Sohlhöhe");
-            manholesAssotiations.Add(HeStructureConstants.Manholes.REMARK, "M_REM", "Bemerkung");
+            manholesAssotiations.Add(He7StructureConstants.Manholes.REMARK, "M_REM", "Bemerkung");
             manholesAssotiations.Add(StructureConstants.Manholes.DIAMETER, "Schachtdurchmesser");
 
             assotiations.AddMainTable("Schacht", manholesAssotiations);
@@ -130,10 +130,10 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
             TableFieldAssociations pumpsAssotiations = new TableFieldAssociations(StructureConstants.Pumps.ELEMENT_NAME, "Pumpe", Structure);
 
             pumpsAssotiations.Add(StructureConstants.Pumps.PUMP_ID, "Name");
-            pumpsAssotiations.Add(HeStructureConstants.Pumps.FROM_MANHOLE_ID, "Schacht oben");
-            pumpsAssotiations.Add(HeStructureConstants.Pumps.TO_MANHOLE_ID, "Schacht unten");
-            pumpsAssotiations.Add(HeStructureConstants.Pumps.CONTROL_MANHOLE_ID, "Steuerschacht");
-            pumpsAssotiations.Add(HeStructureConstants.Pumps.TYPE, "Typ", "Pumpentyp");
+            pumpsAssotiations.Add(He7StructureConstants.Pumps.FROM_MANHOLE_ID, "Schacht oben");
+            pumpsAssotiations.Add(He7StructureConstants.Pumps.TO_MANHOLE_ID, "Schacht unten");
+            pumpsAssotiations.Add(He7StructureConstants.Pumps.CONTROL_MANHOLE_ID, "Steuerschacht");
+            pumpsAssotiations.Add(He7StructureConstants.Pumps.TYPE, "Typ", "Pumpentyp");
 
             assotiations.AddMainTable("Pumpe", pumpsAssotiations);
 
@@ -142,59 +142,59 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
 
         protected override void CreateBasinTableRules()
         {
-            HeTableAssociations assotiations = new HeTableAssociations(HeStructureConstants.Basins.ELEMENT_NAME, Structure);
+            HeTableAssociations assotiations = new HeTableAssociations(He7StructureConstants.Basins.ELEMENT_NAME, Structure);
             // The basin, weir, orifice and valve rules reuse the pump ID profile as their content
             // type.
             assotiations.ContentType = StructureConstants.Pumps.MAIN_ID_PROFILE;
-            TableFieldAssociations pumpsAssotiations = new TableFieldAssociations(HeStructureConstants.Basins.ELEMENT_NAME, "Speicherschacht", Structure);
+            TableFieldAssociations pumpsAssotiations = new TableFieldAssociations(He7StructureConstants.Basins.ELEMENT_NAME, "Speicherschacht", Structure);
 
-            pumpsAssotiations.Add(HeStructureConstants.Basins.BASIN_ID, "Name");
-            pumpsAssotiations.Add(HeStructureConstants.Basins.START_WATER_LEVEL, "Anfangswasserstand");
+            pumpsAssotiations.Add(He7StructureConstants.Basins.BASIN_ID, "Name");
+            pumpsAssotiations.Add(He7StructureConstants.Basins.START_WATER_LEVEL, "Anfangswasserstand");
 
             assotiations.AddMainTable("Speicherschacht", pumpsAssotiations);
 
-            m_tableAssotiations.Add(HeStructureConstants.Basins.ELEMENT_NAME, assotiations);
+            m_tableAssotiations.Add(He7StructureConstants.Basins.ELEMENT_NAME, assotiations);
         }
 
         protected override void CreateWeirTableRules()
         {
-            HeTableAssociations assotiations = new HeTableAssociations(HeStructureConstants.Weirs.ELEMENT_NAME, Structure);
+            HeTableAssociations assotiations = new HeTableAssociations(He7StructureConstants.Weirs.ELEMENT_NAME, Structure);
             assotiations.ContentType = StructureConstants.Pumps.MAIN_ID_PROFILE;
-            TableFieldAssociations weirsAssotiations = new TableFieldAssociations(HeStructureConstants.Weirs.ELEMENT_NAME, "Wehr", Structure);
+            TableFieldAssociations weirsAssotiations = new TableFieldAssociations(He7StructureConstants.Weirs.ELEMENT_NAME, "Wehr", Structure);
 
-            weirsAssotiations.Add(HeStructureConstants.Weirs.WEIR_ID, "Name");
-            weirsAssotiations.Add(HeStructureConstants.Weirs.FROM_MANHOLE_ID, "Schacht oben");
-            weirsAssotiations.Add(HeStructureConstants.Weirs.TO_MANHOLE_ID, "Schacht unten");
-            weirsAssotiations.Add(HeStructureConstants.Weirs.TYPE, "Wehrtyp");
+            weirsAssotiations.Add(He7StructureConstants.Weirs.WEIR_ID, "Name");
+            weirsAssotiations.Add(He7StructureConstants.Weirs.FROM_MANHOLE_ID, "Schacht oben");
+            weirsAssotiations.Add(He7StructureConstants.Weirs.TO_MANHOLE_ID, "Schacht unten");
+            weirsAssotiations.Add(He7StructureConstants.Weirs.TYPE, "Wehrtyp");
             weirsAssotiations.Add(He7StructureConstants.Weirs.OPENING_HEIGHT, "Oeffnungsweite");
-            weirsAssotiations.Add(HeStructureConstants.Weirs.CREST_LEVEL, "Schwellenhöhe");
-            weirsAssotiations.Add(HeStructureConstants.Weirs.WIDTH, "Schwellenlänge");
-            weirsAssotiations.Add(HeStructureConstants.Weirs.COEFF, "Überfallbeiwert");
+            weirsAssotiations.Add(He7StructureConstants.Weirs.CREST_LEVEL, "Schwellenhöhe");
+            weirsAssotiations.Add(He7StructureConstants.Weirs.WIDTH, "Schwellenlänge");
+            weirsAssotiations.Add(He7StructureConstants.Weirs.COEFF, "Überfallbeiwert");
 
             assotiations.AddMainTable("Wehr", weirsAssotiations);
 
-            m_tableAssotiations.Add(HeStructureConstants.Weirs.ELEMENT_NAME, assotiations);
+            m_tableAssotiations.Add(He7StructureConstants.Weirs.ELEMENT_NAME, assotiations);
         }
 
         protected override void CreateOrificeTableRules()
         {
-            HeTableAssociations assotiations = new HeTableAssociations(HeStructureConstants.Orifices.ELEMENT_NAME, Structure);
+            HeTableAssociations assotiations = new HeTableAssociations(He7StructureConstants.Orifices.ELEMENT_NAME, Structure);
             assotiations.ContentType = StructureConstants.Pumps.MAIN_ID_PROFILE;
-            TableFieldAssociations orificesAssotiations = new TableFieldAssociations(HeStructureConstants.Orifices.ELEMENT_NAME, "GrundSeitenauslaß", Structure);
+            TableFieldAssociations orificesAssotiations = new TableFieldAssociations(He7StructureConstants.Orifices.ELEMENT_NAME, "GrundSeitenauslaß", Structure);
 
-            orificesAssotiations.Add(HeStructureConstants.Orifices.ORIFICE_ID, "Name");
-            orificesAssotiations.Add(HeStructureConstants.Orifices.FROM_MANHOLE_ID, "Schacht oben");
-            orificesAssotiations.Add(HeStructureConstants.Orifices.TO_MANHOLE_ID, "Schacht unten");
-            orificesAssotiations.Add(HeStructureConstants.Orifices.TYPE, "ORIFICE_TYPE", "Auslasstyp");
+            orificesAssotiations.Add(He7StructureConstants.Orifices.ORIFICE_ID, "Name");
+            orificesAssotiations.Add(He7StructureConstants.Orifices.FROM_MANHOLE_ID, "Schacht oben");
+            orificesAssotiations.Add(He7StructureConstants.Orifices.TO_MANHOLE_ID, "Schacht unten");
+            orificesAssotiations.Add(He7StructureConstants.Orifices.TYPE, "ORIFICE_TYPE", "Auslasstyp");
             orificesAssotiations.Add(He7StructureConstants.Orifices.CROSS_SECTION_HEIGHT, "Profilhoehe");
             orificesAssotiations.Add(He7StructureConstants.Orifices.CROSS_SECTION_WIDTH, "Profilbreite");
             orificesAssotiations.Add(He7StructureConstants.Orifices.CROSS_SECTION_TYPE, "Profiltyp");
-            orificesAssotiations.Add(HeStructureConstants.Orifices.COEFF, "Auslaßbeiwert");
-            orificesAssotiations.Add(HeStructureConstants.Orifices.BOTTOM_LINE, "BOTTOM_LINE", "Unterkante");
+            orificesAssotiations.Add(He7StructureConstants.Orifices.COEFF, "Auslaßbeiwert");
+            orificesAssotiations.Add(He7StructureConstants.Orifices.BOTTOM_LINE, "BOTTOM_LINE", "Unterkante");
 
             assotiations.AddMainTable("GrundSeitenauslaß", orificesAssotiations);
 
-            m_tableAssotiations.Add(HeStructureConstants.Orifices.ELEMENT_NAME, assotiations);
+            m_tableAssotiations.Add(He7StructureConstants.Orifices.ELEMENT_NAME, assotiations);
         }
 
         private void CreateValveTableRules()

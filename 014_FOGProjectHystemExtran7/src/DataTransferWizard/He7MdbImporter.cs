@@ -33,9 +33,9 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
         /// </summary>
         protected override bool IsPipeStructure(IFogElement fogElement)
         {
-            return fogElement.InternalName == HeStructureConstants.Orifices.ELEMENT_NAME ||
+            return fogElement.InternalName == He7StructureConstants.Orifices.ELEMENT_NAME ||
                 fogElement.InternalName == StructureConstants.Pumps.ELEMENT_NAME ||
-                fogElement.InternalName == HeStructureConstants.Weirs.ELEMENT_NAME ||
+                fogElement.InternalName == He7StructureConstants.Weirs.ELEMENT_NAME ||
                 fogElement.InternalName == He7StructureConstants.Throttles.ELEMENT_NAME ||
                 fogElement.InternalName == He7StructureConstants.Valves.ELEMENT_NAME;
         }

@@ -49,7 +49,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Calculation
             // are both treated as unset.
             string catchmentsWithZeroRunoffPropagation =
                 FogQueryConstructor.Not(FogQueryConstructor.FieldIsNullOrEquals(CatchmentElement,
-                                                HeStructureConstants.Catchments.NO_RUNOFF, 0));
+                                                He7StructureConstants.Catchments.NO_RUNOFF, 0));
 
             IQueryFilter queryFilter;
 

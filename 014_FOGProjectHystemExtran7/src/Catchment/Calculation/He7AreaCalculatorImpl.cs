@@ -238,7 +238,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Calculation
                     {
                         // A null sewer type falls back to the enum's default value.
                         HeSewerType? sewerType = ConnectionPointElement.GetNullableRowValue<HeSewerType>(connectionPoint,
-                                                                                                         HeStructureConstants
+                                                                                                         He7StructureConstants
                                                                                                              .ConnectionPoints
                                                                                                              .TYPE);
                         // add areas for connection points
@@ -250,7 +250,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Calculation
 
                     // Points with no connection rows still get written, with all areas zero, so
                     // stale values are overwritten.
-                    ConnectionPointElement.SetRowValue(connectionPoint, HeStructureConstants.ConnectionPoints.TOTAL_AREA,
+                    ConnectionPointElement.SetRowValue(connectionPoint, He7StructureConstants.ConnectionPoints.TOTAL_AREA,
                                                        calculatedRunoffSummary.TotalArea);
                     ConnectionPointElement.SetRowValue(connectionPoint, He7StructureConstants.ConnectionPoints.BUILDING_AREA,
                                                        calculatedRunoffSummary.BuildingArea);
@@ -268,7 +268,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Calculation
                     if (conTableRowsEnum != null && conTableRowsEnum.Count > 0)
                     {
                         HeSewerType? sewerType = ConnectionPointElement.GetNullableRowValue<HeSewerType>(connectionPoint,
-                                                                                                         HeStructureConstants
+                                                                                                         He7StructureConstants
                                                                                                              .ConnectionPoints
                                                                                                              .TYPE);
                         // collect sums for inflow calculation for connected pipes

@@ -5,7 +5,6 @@ using FOG.Common;
 using FOG.Common.ArcGisSystem;
 using FOG.Interfaces;
 using FOG.Project.DataTransfer;
-using FOG.Project.FOG4HystemExtran.DataTransfer.Importers;
 
 namespace FOG.Project.HystemExtran7.DataTransferWizard.Cad
 {

@@ -54,7 +54,7 @@ namespace FOG.Project.HystemExtran7.Network.Statistics
                         continue;
                     }
 
-                    double currentTotalArea = connectionPoint.GetNullableRowValue<double>(row, HeStructureConstants.ConnectionPoints.TOTAL_AREA) ?? 0;
+                    double currentTotalArea = connectionPoint.GetNullableRowValue<double>(row, He7StructureConstants.ConnectionPoints.TOTAL_AREA) ?? 0;
                     double currentBuildingArea = connectionPoint.GetNullableRowValue<double>(row, He7StructureConstants.ConnectionPoints.BUILDING_AREA) ?? 0;
                     double currentRoadsArea = connectionPoint.GetNullableRowValue<double>(row, He7StructureConstants.ConnectionPoints.ROAD_AREA) ?? 0;
 

@@ -19,11 +19,11 @@ namespace FOG.Project.HystemExtran7.Network.Statistics
                                                   {
                                                       { StructureConstants.Manholes.ELEMENT_NAME, Resources.STATISTICS_MANHOLES },
                                                       { StructureConstants.Pipes.ELEMENT_NAME, Resources.STATISTICS_PIPES },
-                                                      { HeStructureConstants.Orifices.ELEMENT_NAME, Resources.STATISTICS_ORIFICES },
+                                                      { He7StructureConstants.Orifices.ELEMENT_NAME, Resources.STATISTICS_ORIFICES },
                                                       { StructureConstants.Pumps.ELEMENT_NAME, Resources.STATISTICS_PUMPS },
-                                                      { HeStructureConstants.Weirs.ELEMENT_NAME, Resources.STATISTICS_WEIRS },
-                                                      { HeStructureConstants.Basins.ELEMENT_NAME, Resources.STATISTICS_BASINS },
-                                                      { HeStructureConstants.Outlets.ELEMENT_NAME, Resources.STATISTICS_OUTLETS }
+                                                      { He7StructureConstants.Weirs.ELEMENT_NAME, Resources.STATISTICS_WEIRS },
+                                                      { He7StructureConstants.Basins.ELEMENT_NAME, Resources.STATISTICS_BASINS },
+                                                      { He7StructureConstants.Outlets.ELEMENT_NAME, Resources.STATISTICS_OUTLETS }
                                                   };
         }
 
@@ -41,7 +41,7 @@ namespace FOG.Project.HystemExtran7.Network.Statistics
 
             var pipesElement = Structure[StructureConstants.Pipes.ELEMENT_NAME];
             if (pipesElement != null && pipesElement.IsFeatureLayer) {
-                IFogField structType = pipesElement.Fields[HeStructureConstants.Pipes.STRUCTURE_TYPE];
+                IFogField structType = pipesElement.Fields[He7StructureConstants.Pipes.STRUCTURE_TYPE];
 
                 var pipesQueryFilter = GdbUtils.CreateQueryFilter(
                     FOGCursor.MakeFieldsList(pipesElement.Fields.OIDFieldName, structType.ESRIName),
@@ -65,8 +65,8 @@ namespace FOG.Project.HystemExtran7.Network.Statistics
             // other elements with a non-Pipe structure type are counted through selected pipes.
             // All remaining cases use the base count.
             if (isSelectionStatistics) {
-                if (element.InternalName == HeStructureConstants.Basins.ELEMENT_NAME ||
-                    element.InternalName == HeStructureConstants.Outlets.ELEMENT_NAME)
+                if (element.InternalName == He7StructureConstants.Basins.ELEMENT_NAME ||
+                    element.InternalName == He7StructureConstants.Outlets.ELEMENT_NAME)
                 {
                     return GetSelectedManholeStructureCount(element);
                 }
@@ -90,7 +90,7 @@ namespace FOG.Project.HystemExtran7.Network.Statistics
             var selectedIDs = new HashSet<string>();
             var pipes = Structure[StructureConstants.Pipes.ELEMENT_NAME];
             var pipeIDField = pipes.Fields.IDField;
-            var pipeStructureTypeField = pipes.Fields[HeStructureConstants.Pipes.STRUCTURE_TYPE];
+            var pipeStructureTypeField = pipes.Fields[He7StructureConstants.Pipes.STRUCTURE_TYPE];
             var selectedPipesFilter = GdbUtils.CreateQueryFilter(FOGCursor.MakeFieldsList(pipes, true, false, pipeIDField.InternalName),
                                                                  string.Format("({0} IS NOT NULL) AND ({1}={2:d})", pipeIDField.ESRIName, pipeStructureTypeField.ESRIName, structureType));
             using (var cursor = FOGCursor.MakeSearchCursor(pipes.ESRIFeatureLayer, selectedPipesFilter, true, CursorOptions.OnlySelectedFeatures)) {

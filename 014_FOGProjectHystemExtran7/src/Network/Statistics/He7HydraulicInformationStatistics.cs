@@ -60,7 +60,7 @@ namespace FOG.Project.HystemExtran7.Network.Statistics
             // The filter is built from the actual database field name of the structure type column
             // and the enum's numeric value, formatted with {1:d}.
             IQueryFilter filter = GdbUtils.CreateQueryFilter(string.Empty,
-                string.Format("{0}={1:d}", pipesLayerDescription.Fields.FindESRIName(HeStructureConstants.Pipes.STRUCTURE_TYPE), HePipeStructureType.Channel));
+                string.Format("{0}={1:d}", pipesLayerDescription.Fields.FindESRIName(He7StructureConstants.Pipes.STRUCTURE_TYPE), HePipeStructureType.Channel));
             using (var pipesCursor = FOGCursor.MakeSearchCursor(pipesLayerDescription.ESRIFeatureLayer, filter, true, CalculateForSelectionOnly ? CursorOptions.SelectedFeatures : CursorOptions.Default))
             {
                 He7CrossSectionCalculator crossSectionCalculator = new He7CrossSectionCalculator(structure);
@@ -86,14 +86,14 @@ namespace FOG.Project.HystemExtran7.Network.Statistics
 
                         // A stored cross-section area takes precedence. Only when it is null is
                         // the area computed from the cross-section type.
-                        var a = pipesLayerDescription.GetNullableRowValue<double>(pipeFeature, HeStructureConstants.Pipes.CROSS_SECTION_AREA);
+                        var a = pipesLayerDescription.GetNullableRowValue<double>(pipeFeature, He7StructureConstants.Pipes.CROSS_SECTION_AREA);
                         if (a.HasValue)
                         {
                             area = a.Value;
                         }
                         else
                         {
-                            var csType = pipesLayerDescription.GetRowValue<string>(pipeFeature, HeStructureConstants.Pipes.CROSS_SECTION_TYPE);
+                            var csType = pipesLayerDescription.GetRowValue<string>(pipeFeature, He7StructureConstants.Pipes.CROSS_SECTION_TYPE);
 
                             // Without a cross-section type the area stays NaN, which discards the
                             // total volume.

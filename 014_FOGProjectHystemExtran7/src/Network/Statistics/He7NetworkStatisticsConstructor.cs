@@ -40,8 +40,8 @@ namespace FOG.Project.HystemExtran7.Network.Statistics
                 // The layer list is created on first access and reused after that.
                 if (m_necessaryLayersName == null)
                 {
-                    m_necessaryLayersName = new List<string>() { StructureConstants.Manholes.ELEMENT_NAME, StructureConstants.Pipes.ELEMENT_NAME, HeStructureConstants.Orifices.ELEMENT_NAME,
-                    StructureConstants.Pumps.ELEMENT_NAME, HeStructureConstants.Weirs.ELEMENT_NAME, HeStructureConstants.Basins.ELEMENT_NAME, HeStructureConstants.Outlets.ELEMENT_NAME, 
+                    m_necessaryLayersName = new List<string>() { StructureConstants.Manholes.ELEMENT_NAME, StructureConstants.Pipes.ELEMENT_NAME, He7StructureConstants.Orifices.ELEMENT_NAME,
+                    StructureConstants.Pumps.ELEMENT_NAME, He7StructureConstants.Weirs.ELEMENT_NAME, He7StructureConstants.Basins.ELEMENT_NAME, He7StructureConstants.Outlets.ELEMENT_NAME, 
                     StructureConstants.Catchments.ELEMENT_NAME, He7StructureConstants.Buildings.ELEMENT_NAME, He7StructureConstants.Roads.ELEMENT_NAME, 
                     He7StructureConstants.Greens.ELEMENT_NAME, He7StructureConstants.Waters.ELEMENT_NAME };
                 }

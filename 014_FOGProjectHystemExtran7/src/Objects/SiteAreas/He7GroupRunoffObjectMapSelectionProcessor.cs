@@ -28,7 +28,7 @@ namespace FOG.Project.HystemExtran7.Objects.SiteAreas
 			// The selection is projected to the connection point layer, and this copy is released
 			// by FindCompatibleIdInSelection.
 			var projectedQueryGeometry = GeometryUtils.CopyAndProject(selectionDefinition.Selection, conPointElement.ESRISpatialReference);
-			var typeField = conPointElement.Fields[HeStructureConstants.ConnectionPoints.TYPE];
+			var typeField = conPointElement.Fields[He7StructureConstants.ConnectionPoints.TYPE];
 			string compatibleSewerTypeWhereClause = FogQueryConstructor.NumericFieldInList(typeField.ESRIName,
 				runoffTargetGroup.RunoffObjectDataset.GetCompatibleConnectionTypesForSearchTargetField(selectionDefinition.TargetFieldName).Select(sewerType => (int)sewerType));
 

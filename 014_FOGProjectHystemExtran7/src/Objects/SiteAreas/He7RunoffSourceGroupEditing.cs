@@ -118,7 +118,7 @@ namespace FOG.Project.HystemExtran7.Objects.SiteAreas
 			IFogElement connectionTableDataset = Structure[StructureConstants.ConnectionTable.ELEMENT_NAME];
 			// Rows are limited to this group's area dataset as well as the ids, because catchment
 			// ids may repeat across datasets.
-			string IDEqualsClause = FogQueryConstructor.FieldEquals(connectionTableDataset, HeStructureConstants.ConnectionTable.AREA_DATASET_NAME, Structure[GroupName].DBName);
+			string IDEqualsClause = FogQueryConstructor.FieldEquals(connectionTableDataset, He7StructureConstants.ConnectionTable.AREA_DATASET_NAME, Structure[GroupName].DBName);
 			string StormFieldInListClause = FogQueryConstructor.IdFieldInList(connectionTableDataset, StructureConstants.ConnectionTable.CATCHMENT_ID, areaIds);
 			return FogQueryConstructor.And(IDEqualsClause, StormFieldInListClause);
 		}
@@ -136,7 +136,7 @@ namespace FOG.Project.HystemExtran7.Objects.SiteAreas
 			IFogElement connectionPointDataset = Structure[StructureConstants.ConnectionPoints.ELEMENT_NAME];
 
 			IQueryFilter queryFilter = GdbUtils.CreateQueryFilter(
-					FOGCursor.MakeFieldsList(connectionPointDataset, true, true, new[] {connectionPointDataset.Fields.IDFieldName, HeStructureConstants.ConnectionPoints.TYPE}),
+					FOGCursor.MakeFieldsList(connectionPointDataset, true, true, new[] {connectionPointDataset.Fields.IDFieldName, He7StructureConstants.ConnectionPoints.TYPE}),
 					FogQueryConstructor.IdFieldInList(connectionPointDataset, connectionPointDataset.Fields.IDFieldName, connectionPointIds));
 			using (FOGCursor connectionPointsCursor = FOGCursor.MakeSearchCursor(connectionPointDataset.ESRITable, queryFilter, true))
 			{
@@ -146,7 +146,7 @@ namespace FOG.Project.HystemExtran7.Objects.SiteAreas
 					connections.Add(new HeSimplifiedConnectionForAssignment(connectionPointId)
 					{
 							Shape = connectionPointFeature.ShapeCopy,
-							SewerType = connectionPointDataset.GetNullableRowValue<HeSewerType>(connectionPointFeature, HeStructureConstants.ConnectionPoints.TYPE) ?? default(HeSewerType)
+							SewerType = connectionPointDataset.GetNullableRowValue<HeSewerType>(connectionPointFeature, He7StructureConstants.ConnectionPoints.TYPE) ?? default(HeSewerType)
 					});
 				}
 			}

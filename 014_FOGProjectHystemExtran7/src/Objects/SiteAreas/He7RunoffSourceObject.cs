@@ -75,7 +75,7 @@ namespace FOG.Project.HystemExtran7.Objects.SiteAreas
 			// Single quotes are doubled so an ID containing a quote still forms a valid SQL string
 			// literal.
 			string escapedId = id?.Replace("'", "''");
-			return $"({connectionTableElement.Fields.FindESRIName(HeStructureConstants.ConnectionTable.AREA_DATASET_NAME)}='" +
+			return $"({connectionTableElement.Fields.FindESRIName(He7StructureConstants.ConnectionTable.AREA_DATASET_NAME)}='" +
 				$"{Structure[Group.GroupName].DBName}') AND ({connectionTableElement.Fields.FindESRIName(StructureConstants.ConnectionTable.CATCHMENT_ID)}='{escapedId}')";
 		}
 
@@ -118,7 +118,7 @@ namespace FOG.Project.HystemExtran7.Objects.SiteAreas
 			}
 
 			IFogElement connectionPointLayer = Structure[StructureConstants.ConnectionPoints.ELEMENT_NAME];
-			IQueryFilter connectionPointQuery = GdbUtils.CreateQueryFilter(FOGCursor.MakeFieldsList(connectionPointLayer, true, true, connectionPointLayer.Fields.IDFieldName, HeStructureConstants.ConnectionPoints.TYPE),
+			IQueryFilter connectionPointQuery = GdbUtils.CreateQueryFilter(FOGCursor.MakeFieldsList(connectionPointLayer, true, true, connectionPointLayer.Fields.IDFieldName, He7StructureConstants.ConnectionPoints.TYPE),
 				FogQueryConstructor.FieldEquals(connectionPointLayer, StructureConstants.ConnectionPoints.CONNECTION_POINT_ID, connectionPointId));
 			using (var connectionPointCursor = FOGCursor.MakeSearchCursor(connectionPointLayer.ESRITable, connectionPointQuery, true))
 			{
@@ -130,7 +130,7 @@ namespace FOG.Project.HystemExtran7.Objects.SiteAreas
 
 				var newConn = new HeSimplifiedConnectionForAssignment(connectionPointId);
 				newConn.Shape = connectionPointFeature.ShapeCopy;
-				newConn.SewerType = connectionPointLayer.GetNullableRowValue<HeSewerType>(connectionPointFeature, HeStructureConstants.ConnectionPoints.TYPE) ?? default(HeSewerType);
+				newConn.SewerType = connectionPointLayer.GetNullableRowValue<HeSewerType>(connectionPointFeature, He7StructureConstants.ConnectionPoints.TYPE) ?? default(HeSewerType);
 				return newConn;
 			}
 		}

@@ -48,7 +48,7 @@ namespace FOG.Project.HystemExtran7.Objects.SiteAreas
 
             var conPointElement = Structure[selectionDefinition.GroupName];
             var projectedQueryGeometry = GeometryUtils.CopyAndProject(selectionDefinition.Selection, conPointElement.ESRISpatialReference);
-            var typeField = conPointElement.Fields[HeStructureConstants.ConnectionPoints.TYPE];
+            var typeField = conPointElement.Fields[He7StructureConstants.ConnectionPoints.TYPE];
             string compatibleSewerTypeWhereClause = FogQueryConstructor.NumericFieldInList(typeField.ESRIName,
                 runoffTargetGroup.RunoffObjectDataset.GetCompatibleConnectionTypesForSearchTarget(RunoffTargetObject, selectionDefinition.TargetFieldName).Select(sewerType => (int)sewerType));
 

@@ -79,10 +79,10 @@ namespace FOG.Project.HystemExtran7.Settings.Labelling
 				CustomVariableName = "dPipeLength"
 			});
 			entryGenerators.Add(new He7CrossSectionFieldEntryGenerator(Resources.LABEL_FIELD_PIPE_CROSS_SECTION_TYPE_ALIAS,
-				FOG.Project.FOG4HystemExtran.HeStructureConstants.Pipes.CROSS_SECTION_TYPE,
+				He7StructureConstants.Pipes.CROSS_SECTION_TYPE,
 				He7StructureConstants.Pipes.SPECIAL_CROSS_SECTION_ID));
 			entryGenerators.Add(new He7CrossSectionSizeEntryGenerator(Resources.LABEL_FIELD_PIPE_CROSS_SECTION_SIZE_ALIAS, 
-				StructureConstants.Pipes.DIAMETER, FOG.Project.FOG4HystemExtran.HeStructureConstants.Pipes.WIDTH, FOG.Project.FOG4HystemExtran.HeStructureConstants.Pipes.CROSS_SECTION_TYPE));
+				StructureConstants.Pipes.DIAMETER, He7StructureConstants.Pipes.WIDTH, He7StructureConstants.Pipes.CROSS_SECTION_TYPE));
 			entryGenerators.Add(new NumericFieldWithUnitsEntryGenerator(Resources.LABEL_FIELD_PIPE_SLOPE_ALIAS, StructureConstants.Pipes.SLOPE)
 			{
 				Precision = 1,

@@ -97,13 +97,13 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.CrossingSections
                 foreach (IFeature esriFeature in cursor.Features)
                 {
                     double? newArea = m_crossSectionAreaCalculator.GetArea(esriFeature);
-                    pipeElement.SetRowValue(esriFeature, HeStructureConstants.Pipes.CROSS_SECTION_AREA, newArea);
+                    pipeElement.SetRowValue(esriFeature, He7StructureConstants.Pipes.CROSS_SECTION_AREA, newArea);
                     // Only pipes already requested are updated in memory; others pick up the
                     // stored value when they are next loaded.
                     IFogObject pipe = pipeGroup.FindObjectAmongAlreadyRequested(esriFeature);
                     if (pipe != null)
                     {
-                        pipe.SetValue(HeStructureConstants.Pipes.CROSS_SECTION_AREA, newArea);
+                        pipe.SetValue(He7StructureConstants.Pipes.CROSS_SECTION_AREA, newArea);
                     }
                     // Each row is written as it is visited; a failure partway leaves earlier pipes
                     // updated.

@@ -52,7 +52,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters
                 {He7StructureConstants.RunoffParameters.ELEMENT_NAME, typeof (He7RunoffParametersDataset)},
                 {He7StructureConstants.SoilTypes.ELEMENT_NAME, typeof (He7SoilTypeDataset)},
                 {He7StructureConstants.Streets.ELEMENT_NAME, typeof (He7StreetsDataset)},
-                {HeStructureConstants.Subcatchments.ELEMENT_NAME, typeof (He7SettlementTypeDataset)},
+                {He7StructureConstants.Subcatchments.ELEMENT_NAME, typeof (He7SettlementTypeDataset)},
                 {He7StructureConstants.ZebevParameterSets.ELEMENT_NAME, typeof (He7ZebevDataset)},
             };
         }

@@ -22,7 +22,7 @@ namespace FOG.Project.HystemExtran7.Validation.Weir
         protected override void Init()
         {
             base.Init();
-            DeclareCanValidate(HeStructureConstants.Weirs.ELEMENT_NAME, He7StructureConstants.Weirs.OPENING_HEIGHT);
+            DeclareCanValidate(He7StructureConstants.Weirs.ELEMENT_NAME, He7StructureConstants.Weirs.OPENING_HEIGHT);
             StructureLevelField = He7StructureConstants.Weirs.OPENING_HEIGHT;
         }
 

@@ -20,7 +20,7 @@ namespace FOG.Project.HystemExtran7.Validation.Weir
         protected override void Init()
         {
             base.Init();
-            ManholeForeignKeyField = HeStructureConstants.Weirs.TO_MANHOLE_ID;
+            ManholeForeignKeyField = He7StructureConstants.Weirs.TO_MANHOLE_ID;
             ErrorMessage = Resources.WARNING_WEIR_OPENING_HEIGHT_GREATER_THAN_TO_MANHOLE_SIZE;
         }
     }

@@ -77,7 +77,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic
                 {
                     continue;
                 }
-                var sewerType = this.ConnectionPointElement.GetNullableRowValue<HeSewerType>(connectionPoint, HeStructureConstants.ConnectionPoints.TYPE) ?? HeSewerType.Combined;
+                var sewerType = this.ConnectionPointElement.GetNullableRowValue<HeSewerType>(connectionPoint, He7StructureConstants.ConnectionPoints.TYPE) ?? HeSewerType.Combined;
                 var line = (IPolyline)connectionPoint.Shape;
                 var distanceToClosestPointOnLine = ProximityStrategy.GetDistanceToConnectionPoint(catchmentDescription.GeometryForConnectionPoint, line);
                 topDistancesByType.TryAddDistance(connectionId, sewerType, distanceToClosestPointOnLine);

@@ -89,7 +89,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic
                 if (string.IsNullOrEmpty(connectionId)) 
                     continue;
                 
-                var sewerTypeCP = this.ConnectionPointElement.GetNullableRowValue<HeSewerType>(connectionPoint, HeStructureConstants.ConnectionPoints.TYPE) ?? HeSewerType.Combined;
+                var sewerTypeCP = this.ConnectionPointElement.GetNullableRowValue<HeSewerType>(connectionPoint, He7StructureConstants.ConnectionPoints.TYPE) ?? HeSewerType.Combined;
                 var line = (IPolyline)connectionPoint.Shape;
                 var distanceToClosestPointOnLine = Measurer.GetDistanceToConnectionPoint(sourceRepresentationGeometry, line);
                 topDistancesByType.TryAddDistance(connectionId, sewerTypeCP, distanceToClosestPointOnLine);

@@ -33,7 +33,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic
                 connectionPointFilter = FogQueryConstructor.And
                     (
                         FogQueryConstructor.FieldIsNotNull(connectionPointIdField.ESRIName),
-                        FogQueryConstructor.FieldEquals(m_connectionPointElement, HeStructureConstants.ConnectionPoints.TYPE, (int)runoffSource.SewerType)
+                        FogQueryConstructor.FieldEquals(m_connectionPointElement, He7StructureConstants.ConnectionPoints.TYPE, (int)runoffSource.SewerType)
                     );
             }
             else
@@ -55,7 +55,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic
             IQueryFilter searchFilter = GdbUtils.CreateSpatialFilter(searchBuffer, m_connectionPointElement.ESRIFeatureClass);
             searchFilter.SubFields = FOGCursor.MakeFieldsList(m_connectionPointElement, true, true, new[] {
                 connectionPointIdField.InternalName,
-                HeStructureConstants.ConnectionPoints.TYPE
+                He7StructureConstants.ConnectionPoints.TYPE
             });
             searchFilter.WhereClause = connectionPointFilter;
 
@@ -75,7 +75,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic
 
                     // An inlet with a null type is treated as None, so it never matches Storm,
                     // Sanitary or RunoffUndefined in the later lookups.
-                    HeSewerType connectionPointSewerType = m_connectionPointElement.GetNullableRowValue<HeSewerType>(pointFeature, HeStructureConstants.ConnectionPoints.TYPE) ?? HeSewerType.None;
+                    HeSewerType connectionPointSewerType = m_connectionPointElement.GetNullableRowValue<HeSewerType>(pointFeature, He7StructureConstants.ConnectionPoints.TYPE) ?? HeSewerType.None;
 
                     double connectionPointDistance = connectionPointCenterProximity.ReturnDistance(pointFeature.Shape);
 

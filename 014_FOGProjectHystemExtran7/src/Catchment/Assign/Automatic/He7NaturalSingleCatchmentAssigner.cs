@@ -95,7 +95,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic
 					continue;
 				}
 
-				HeSewerType sewerType = ConnectionPointElement.GetNullableRowValue<HeSewerType>(connectionPoint, HeStructureConstants.ConnectionPoints.TYPE) ?? HeSewerType.Unspecified;
+				HeSewerType sewerType = ConnectionPointElement.GetNullableRowValue<HeSewerType>(connectionPoint, He7StructureConstants.ConnectionPoints.TYPE) ?? HeSewerType.Unspecified;
 				// Only the first bordering point of each type is kept, so a later point never
 				// replaces an earlier one.
 				if (!connectionPointIdBySewerType.ContainsKey(sewerType))

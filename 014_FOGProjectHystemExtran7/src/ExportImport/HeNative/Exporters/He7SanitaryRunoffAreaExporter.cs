@@ -37,8 +37,8 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
 
         protected override bool IgnoreInserting(ESRI.ArcGIS.Geodatabase.IRow row)
         {
-            double totalArea = ExportedElement.GetNullableRowValue<double>(row, HeStructureConstants.ConnectionPoints.TOTAL_AREA) ?? 0;
-            HeSewerType? sewerType = ExportedElement.GetNullableRowValue<HeSewerType>(row, HeStructureConstants.ConnectionPoints.TYPE);
+            double totalArea = ExportedElement.GetNullableRowValue<double>(row, He7StructureConstants.ConnectionPoints.TOTAL_AREA) ?? 0;
+            HeSewerType? sewerType = ExportedElement.GetNullableRowValue<HeSewerType>(row, He7StructureConstants.ConnectionPoints.TYPE);
             // Only sanitary sewer connection points with a non-zero total area get an area; a
             // missing total area counts as zero and is skipped.
             return base.IgnoreInserting(row)
@@ -49,8 +49,8 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
         protected override void Assign(FlaecheDO entity, ESRI.ArcGIS.Geodatabase.IRowBuffer row)
         {
             string manholeName = ExportedElement.GetRowValue<string>(row, StructureConstants.ConnectionPoints.CONNECTION_POINT_ID);
-            double totalArea = ExportedElement.GetNullableRowValue<double>(row, HeStructureConstants.ConnectionPoints.TOTAL_AREA) ?? 0;
-            HeSewerType? sewerType = ExportedElement.GetNullableRowValue<HeSewerType>(row, HeStructureConstants.ConnectionPoints.TYPE);
+            double totalArea = ExportedElement.GetNullableRowValue<double>(row, He7StructureConstants.ConnectionPoints.TOTAL_AREA) ?? 0;
+            HeSewerType? sewerType = ExportedElement.GetNullableRowValue<HeSewerType>(row, He7StructureConstants.ConnectionPoints.TYPE);
             // Non-sanitary rows get size zero here as well, so an area is never given a size from
             // another sewer type.
             if (sewerType != HeSewerType.SanitarySewer) {

@@ -104,11 +104,11 @@ namespace FOG.Project.HystemExtran7.Objects.PointFlowSource.Inflow
 
             var queryFilter = GdbUtils.CreateQueryFilter(
                 FOGCursor.MakeFieldsList(conPointLayerDescription, true, false, 
-                    StructureConstants.ConnectionPoints.CONNECTION_POINT_ID, HeStructureConstants.ConnectionPoints.TOTAL_AREA),
+                    StructureConstants.ConnectionPoints.CONNECTION_POINT_ID, He7StructureConstants.ConnectionPoints.TOTAL_AREA),
                 FogQueryConstructor.FieldEquals(conPointLayerDescription, StructureConstants.ConnectionPoints.CONNECTION_POINT_ID, connectionPointId));
 
             double value = GdbUtils.GetValuesFromTable<double>(conPointLayerDescription.ESRITable, queryFilter,
-                conPointLayerDescription.Fields.FindESRIIndex(HeStructureConstants.ConnectionPoints.TOTAL_AREA), false).
+                conPointLayerDescription.Fields.FindESRIIndex(He7StructureConstants.ConnectionPoints.TOTAL_AREA), false).
                 FirstOrDefault();
 
             return value;

@@ -27,11 +27,11 @@ namespace FOG.Project.HystemExtran7.Network
 					m_necessaryLayersName = new List<string>();
 					m_necessaryLayersName.Add(StructureConstants.Manholes.ELEMENT_NAME);
 					m_necessaryLayersName.Add(StructureConstants.Pipes.ELEMENT_NAME);
-					m_necessaryLayersName.Add(HeStructureConstants.Orifices.ELEMENT_NAME);
+					m_necessaryLayersName.Add(He7StructureConstants.Orifices.ELEMENT_NAME);
 					m_necessaryLayersName.Add(StructureConstants.Pumps.ELEMENT_NAME);
-					m_necessaryLayersName.Add(HeStructureConstants.Weirs.ELEMENT_NAME);
-					m_necessaryLayersName.Add(HeStructureConstants.Basins.ELEMENT_NAME);
-					m_necessaryLayersName.Add(HeStructureConstants.Outlets.ELEMENT_NAME);
+					m_necessaryLayersName.Add(He7StructureConstants.Weirs.ELEMENT_NAME);
+					m_necessaryLayersName.Add(He7StructureConstants.Basins.ELEMENT_NAME);
+					m_necessaryLayersName.Add(He7StructureConstants.Outlets.ELEMENT_NAME);
 					m_necessaryLayersName.Add(StructureConstants.Catchments.ELEMENT_NAME);
 					m_necessaryLayersName.Add(He7StructureConstants.Buildings.ELEMENT_NAME);
 					m_necessaryLayersName.Add(He7StructureConstants.Roads.ELEMENT_NAME);
@@ -46,11 +46,11 @@ namespace FOG.Project.HystemExtran7.Network
 		{
 			m_elementsNumberGroupItemsMapping.Add(StructureConstants.Manholes.ELEMENT_NAME, Resources.STATISTICS_MANHOLES);
 			m_elementsNumberGroupItemsMapping.Add(StructureConstants.Pipes.ELEMENT_NAME, Resources.STATISTICS_PIPES);
-			m_elementsNumberGroupItemsMapping.Add(HeStructureConstants.Orifices.ELEMENT_NAME, Resources.STATISTICS_ORIFICES);
+			m_elementsNumberGroupItemsMapping.Add(He7StructureConstants.Orifices.ELEMENT_NAME, Resources.STATISTICS_ORIFICES);
 			m_elementsNumberGroupItemsMapping.Add(StructureConstants.Pumps.ELEMENT_NAME, Resources.STATISTICS_PUMPS);
-			m_elementsNumberGroupItemsMapping.Add(HeStructureConstants.Weirs.ELEMENT_NAME, Resources.STATISTICS_WEIRS);
-			m_elementsNumberGroupItemsMapping.Add(HeStructureConstants.Basins.ELEMENT_NAME, Resources.STATISTICS_BASINS);
-			m_elementsNumberGroupItemsMapping.Add(HeStructureConstants.Outlets.ELEMENT_NAME, Resources.STATISTICS_OUTLETS);
+			m_elementsNumberGroupItemsMapping.Add(He7StructureConstants.Weirs.ELEMENT_NAME, Resources.STATISTICS_WEIRS);
+			m_elementsNumberGroupItemsMapping.Add(He7StructureConstants.Basins.ELEMENT_NAME, Resources.STATISTICS_BASINS);
+			m_elementsNumberGroupItemsMapping.Add(He7StructureConstants.Outlets.ELEMENT_NAME, Resources.STATISTICS_OUTLETS);
 		}
 
 		/// <summary>
@@ -72,7 +72,7 @@ namespace FOG.Project.HystemExtran7.Network
 			IFogElement pipes = Structure[StructureConstants.Pipes.ELEMENT_NAME];
 			// Let's get all conduit pipes
 			IQueryFilter filter = GdbUtils.CreateQueryFilter(string.Empty,
-			                                                 string.Format("{0}={1:d}", pipes.Fields.FindESRIName(HeStructureConstants.Pipes.STRUCTURE_TYPE), HePipeStructureType.Conduit));
+			                                                 string.Format("{0}={1:d}", pipes.Fields.FindESRIName(He7StructureConstants.Pipes.STRUCTURE_TYPE), HePipeStructureType.Conduit));
 
 			// With selection statistics only the selected pipes are read; otherwise every conduit
 			// in the layer.
@@ -97,7 +97,7 @@ namespace FOG.Project.HystemExtran7.Network
 					// longer read for the remaining pipes.
 					if (calculateArea)
 					{
-						double? areaValue = pipes.GetNullableRowValue<double>(pipeFeature, HeStructureConstants.Pipes.CROSS_SECTION_AREA);
+						double? areaValue = pipes.GetNullableRowValue<double>(pipeFeature, He7StructureConstants.Pipes.CROSS_SECTION_AREA);
 						double localArea = Double.NaN;
 						// A stored area wins; the cross-section calculator is asked only when the
 						// field is empty and a cross-section type is set.
@@ -107,7 +107,7 @@ namespace FOG.Project.HystemExtran7.Network
 						}
 						else
 						{
-							string crossSectionTypeName = pipes.GetRowValue<string>(pipeFeature, HeStructureConstants.Pipes.CROSS_SECTION_TYPE);
+							string crossSectionTypeName = pipes.GetRowValue<string>(pipeFeature, He7StructureConstants.Pipes.CROSS_SECTION_TYPE);
 							if (!string.IsNullOrEmpty(crossSectionTypeName))
 							{
 								double? pipeArea = crossSectionCalculator.GetArea(pipeFeature);
@@ -244,7 +244,7 @@ namespace FOG.Project.HystemExtran7.Network
 					// an empty ID.
 					if (!IsSelectionStatistics || (!string.IsNullOrEmpty(catchName) && cPoints.Contains(catchName)))
 					{
-						double? area = connectionPoints.GetNullableRowValue<double>(cFeature, HeStructureConstants.ConnectionPoints.TOTAL_AREA);
+						double? area = connectionPoints.GetNullableRowValue<double>(cFeature, He7StructureConstants.ConnectionPoints.TOTAL_AREA);
 						// A missing area counts as 0 so one empty field does not drop the whole
 						// row.
 						double totalArea = (area == null) ? 0 : area.Value;

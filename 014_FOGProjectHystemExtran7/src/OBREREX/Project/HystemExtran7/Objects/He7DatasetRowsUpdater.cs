@@ -23,7 +23,7 @@ namespace FOG.Project.HystemExtran7.Objects
 		/// </summary>
 		public override HePipeStructureType GetStructureTypeForElement(IFogElement element)
 		{
-			if (element.InternalName == HeStructureConstants.Orifices.ELEMENT_NAME)
+			if (element.InternalName == He7StructureConstants.Orifices.ELEMENT_NAME)
 			{
 				return HePipeStructureType.Orifice;
 			}
@@ -43,7 +43,7 @@ namespace FOG.Project.HystemExtran7.Objects
 				return HePipeStructureType.Throttle;
 			}
 
-			if (element.InternalName == HeStructureConstants.Weirs.ELEMENT_NAME)
+			if (element.InternalName == He7StructureConstants.Weirs.ELEMENT_NAME)
 			{
 				return HePipeStructureType.Weir;
 			}
