@@ -7,7 +7,6 @@ using FOG.Interfaces;
 using FOG.Project.Objects;
 using FOG.Project.HystemExtran7.Objects.BasinBase;
 using FOG.Project.HystemExtran7.Objects;
-using FOG.Project.HystemExtran7.Objects.Types;
 using FOG.Project.HystemExtran7.Properties;
 using FOG.Reporting.OutputControl;
 

@@ -8,8 +8,6 @@ using FOG.Project.Objects.RunoffSource;
 
 using FOG.Project.HystemExtran7.Objects.RunoffSource;
 using FOG.Project.HystemExtran7.Objects.Catchment;
-using FOG.Project.HystemExtran7.Controls;
-using FOG.Project.HystemExtran7.Globals;
 using FOG.Project.HystemExtran7.Properties;
 using FOG.Project.HystemExtran7.Auxiliaries;
 

@@ -8,9 +8,6 @@ using Evdania.Gui.Controls;
 using FOG.Interfaces;
 using FOG.Project.Objects;
 
-using FOG.Project.HystemExtran7.Globals;
-using FOG.Project.HystemExtran7.Errors;
-using FOG.Project.HystemExtran7.Controls;
 using FOG.Project.HystemExtran7.Properties;
 
 namespace FOG.Project.HystemExtran7

@@ -5,7 +5,6 @@ using FOG.Interfaces;
 using FOG.Project.Objects;
 using FOG.Project.Objects.Pipe;
 
-using FOG.Project.HystemExtran7.Globals;
 using FOG.Project.HystemExtran7.Properties;
 
 namespace FOG.Project.HystemExtran7

@@ -5,8 +5,6 @@ using FOG.Project.Objects;
 using FOG.Project.Objects.RunoffSource;
 
 using FOG.Project.HystemExtran7.Objects.RunoffSource;
-using FOG.Project.HystemExtran7.Globals;
-using FOG.Project.HystemExtran7.Controls;
 using FOG.Project.HystemExtran7.Properties;
 
 namespace FOG.Project.HystemExtran7

@@ -4,7 +4,6 @@ using ESRI.ArcGIS.Geodatabase;
 using FOG.Interfaces;
 
 using FOG.Project.HystemExtran7.Objects.SiteAreas;
-using FOG.Project.HystemExtran7.Globals;
 using FOG.Project.HystemExtran7.Properties;
 
 namespace FOG.Project.HystemExtran7

@@ -3,8 +3,6 @@ using FOG.Common;
 using FOG.Common.ArcGisSystem;
 using FOG.Interfaces;
 using FOG.Project.Catalogues;
-using FOG.Project.FOG4HystemExtran.Catchments.He4Runoff;
-using FOG.Project.HystemExtran7.Objects.MacroSubcatchments;
 using FOG.Project.HystemExtran7.Validation.RunoffSources;
 using FOG.Project.Objects;
 using FOG.Project.UIDataset;

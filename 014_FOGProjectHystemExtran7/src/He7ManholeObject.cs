@@ -18,6 +18,7 @@ using FOG.Project.HystemExtran7.Objects.Manhole;
 using FOG.Project.HystemExtran7.Properties;
 using HE.Extran.Data.ExtranIO;
 using ESRI.ArcGIS.Geometry;
+using FOG.Project.Objects.Row;
 
 namespace FOG.Project.HystemExtran7
 {

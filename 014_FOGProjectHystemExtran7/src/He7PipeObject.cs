@@ -12,6 +12,7 @@ using FOG.Project.HystemExtran7.Objects.Synchronization;
 using FOG.Project.HystemExtran7.Properties;
 using System;
 using System.Collections.Generic;
+using ESRI.ArcGIS.esriSystem;
 
 namespace FOG.Project.HystemExtran7
 {

@@ -1,7 +1,6 @@
 namespace FOG.Project.HystemExtran7 {
 
     using ESRI.ArcGIS.Geodatabase;
-    using FOG.Project.HystemExtran7.Enums;
 
     /// <summary>
     /// Defines methods supported by catchment assignment dataset.

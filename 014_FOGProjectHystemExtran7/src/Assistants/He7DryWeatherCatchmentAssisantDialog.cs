@@ -5,7 +5,6 @@ using FOG.Common.UiMessageInterfaces;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.GroupFiltering;
 using FOG.Project.HystemExtran7.GroupFiltering.Controls;
-using FOG.Project.HystemExtran7.ExtranX;
 using FOG.Common;
 
 namespace FOG.Project.HystemExtran7.Assistants

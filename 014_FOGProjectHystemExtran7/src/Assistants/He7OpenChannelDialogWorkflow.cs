@@ -1,12 +1,10 @@
 using System.Windows.Forms;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Assistants.DialogWrapper;
-using FOG.Project.HystemExtran7.Assistants.Forms;
 using FOG.Project.HystemExtran7.ExportImport;
 using FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters;
 using FOG.Project.HystemExtran7.ExportImport.HeNative.Importers;
 using FOG.Project.HystemExtran7.Validation;
-using FOG.Project.HystemExtran7.Validation.ValidationError;
 using FogHeInterfaces;
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;

@@ -1,11 +1,9 @@
 using System.Windows.Forms;
 using FOG.Interfaces;
-using FOG.Project.HystemExtran7.Assistants.Forms;
 using FOG.Project.HystemExtran7.ExportImport;
 using FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters;
 using FOG.Project.HystemExtran7.ExportImport.HeNative.Importers;
 using FOG.Project.HystemExtran7.Validation;
-using FOG.Project.HystemExtran7.Validation.ValidationError;
 using Evdania.HE_Editor.Core;
 
 namespace FOG.Project.HystemExtran7.Assistants

@@ -4,7 +4,6 @@ using FOG.Interfaces;
 using FOG.Project.Catchment;
 using FOG.Project.HystemExtran7;
 using FOG.Project.HystemExtran7.Catchment.Assign;
-using FOG.Project.HystemExtran7.Catchment.Assign.Columns;
 using FOG.Project.HystemExtran7.Catchment.Assign.Thiessen;
 using FOG.Project.HystemExtran7.Catchment.Assign;
 

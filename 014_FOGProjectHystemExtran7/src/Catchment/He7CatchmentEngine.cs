@@ -26,6 +26,9 @@ using FOG.Project.HystemExtran7.SpecificObjects.Raingauge;
 using FOG.Project.HystemExtran7.Utils;
 using FOG.Project.Objects.Row;
 using FogHeInterfaces;
+using FOG.Project.Catchment.Connection.Line;
+using FOG.Project.HystemExtran7.SpecificObjects.PointSource;
+using FOG.Project.HystemExtran7.SpecificObjects.VirtualArea;
 
 namespace FOG.Project.HystemExtran7.Catchment
 {

@@ -1,9 +1,6 @@
 using FOG.Project.HystemExtran7;
-using FOG.Project.FOG4HystemExtran.DataTransferWizard.Importers;
 using FOG.Interfaces;
-using FOG.Project.FOG4HystemExtran.DataTransfer;
 using FOG.Project.DataTransfer;
-using FOG.Project.FOG4HystemExtran.Connections;
 
 namespace FOG.Project.HystemExtran7.DataTransferWizard
 {

@@ -1,8 +1,7 @@
 using FOG.Interfaces;
 using FOG.Project.DataTransfer;
 using FOG.Project.DataTransfer.PrefixManagement;
-using FOG.Project.FOG4HystemExtran.DataTransfer.Importers;
-using FOG.Project.FOG4HystemExtran.DataTransferWizard.Importers;
+using FOG.Project.HystemExtran7.DataTransferWizard.Cad;
 using ESRI.ArcGIS.Geodatabase;
 
 namespace FOG.Project.HystemExtran7.DataTransferWizard

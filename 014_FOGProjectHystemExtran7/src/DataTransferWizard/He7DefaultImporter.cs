@@ -1,5 +1,4 @@
 using FOG.Project.HystemExtran7;
-using FOG.Project.FOG4HystemExtran.DataTransferWizard.Importers;
 using FOG.Interfaces;
 using ESRI.ArcGIS.Geodatabase;
 

@@ -2,8 +2,6 @@ using System.Windows.Forms;
 using FOG.Interfaces;
 using FOG.Project.DataTransfer;
 using FOG.Project.HystemExtran7;
-using FOG.Project.FOG4HystemExtran.DataTransfer;
-using FOG.Project.FOG4HystemExtran.DataTransfer.AssotiationsFactories;
 
 namespace FOG.Project.HystemExtran7.DataTransferWizard
 {

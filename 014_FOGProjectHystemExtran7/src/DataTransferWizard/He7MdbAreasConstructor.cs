@@ -4,8 +4,6 @@ using FOG.Common;
 using FOG.Project.DataTransfer;
 using FOG.Project.HystemExtran7;
 using FOG.Interfaces;
-using FOG.Project.FOG4HystemExtran.DataTransfer;
-using FOG.Project.FOG4HystemExtran.DataTransfer.Importers;
 using FOG.Project.HystemExtran7.DataTransferWizard;
 using FOG.Project.HystemExtran7.Properties;
 using FOG.Project.HystemExtran7.Catchment;

@@ -1,7 +1,6 @@
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7;
-using FOG.Project.FOG4HystemExtran.DataTransfer.Importers;
-using FOG.Project.FOG4HystemExtran.DataTransferWizard.Importers;
+using FOG.Project.HystemExtran7.ExportImport;
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Project.DataTransfer.PrefixManagement;
 using FOG.Project.HystemExtran7.Objects;

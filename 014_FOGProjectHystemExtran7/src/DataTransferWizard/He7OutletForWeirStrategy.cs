@@ -1,4 +1,3 @@
-using FOG.Project.FOG4HystemExtran.DataTransferWizard.Importers;
 
 namespace FOG.Project.HystemExtran7.DataTransferWizard
 {

@@ -1,4 +1,4 @@
-namespace FOG.Project.HystemExtran7.Manager
+namespace FOG.Project.HystemExtran7
 {
   using ESRI.ArcGIS.Geometry;
   using FOG.Interfaces;

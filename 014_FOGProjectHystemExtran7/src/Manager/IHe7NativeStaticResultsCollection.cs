@@ -1,4 +1,4 @@
-namespace FOG.Project.HystemExtran7.Manager
+namespace FOG.Project.HystemExtran7
 {
   using System;
   using System.Collections.Generic;

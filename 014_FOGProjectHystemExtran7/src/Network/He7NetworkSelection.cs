@@ -7,7 +7,6 @@ using FOG.Common.ArcGisSystem;
 using FOG.Common.ArcGisSystem.Containers;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Network;
-using FOG.Project.HystemExtran7.Network.Find;
 using FOG.Project.HystemExtran7.Properties;
 using FOG.Project.Network.Selection;
 using ESRI.ArcGIS.Geodatabase;

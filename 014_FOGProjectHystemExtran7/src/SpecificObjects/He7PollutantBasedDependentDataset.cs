@@ -3,7 +3,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Properties;
-using FOG.Project.HystemExtran7.SpecificObjects.Parameters.Pollutant;
 using FOG.Project.Objects.RowDataset;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects

@@ -1,5 +1,6 @@
 using System;
 using FOG.Project.Customization;
+using FOG.Project.HystemExtran7.SpecificObjects.Parameters.RainRaster.Rendering;
 
 namespace FOG.Project.HystemExtran7.Structure
 {

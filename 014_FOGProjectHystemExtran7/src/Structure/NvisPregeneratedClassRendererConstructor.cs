@@ -1,4 +1,5 @@
 using FOG.Project.HystemExtran7.Properties;
+using FOG.Project.HystemExtran7.SpecificObjects.Parameters.RainRaster.Rendering;
 
 namespace FOG.Project.HystemExtran7.Structure
 {

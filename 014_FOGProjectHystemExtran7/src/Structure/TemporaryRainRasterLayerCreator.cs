@@ -12,6 +12,7 @@ using FOG.Project.HystemExtran7.SpecificObjects.Parameters.Hystem;
 using FOG.Project.HystemExtran7.SpecificObjects.Parameters.RainRaster;
 using IBelnoTra = FOG.Interfaces.IBelnoTra;
 using ESRI.ArcGIS.ArcMapUI;
+using FOG.Project.HystemExtran7.SpecificObjects.Parameters.RainRaster.Rendering;
 
 namespace FOG.Project.HystemExtran7.Structure
 {

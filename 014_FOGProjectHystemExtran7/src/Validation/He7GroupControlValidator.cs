@@ -1,5 +1,4 @@
 using FOG.Interfaces;
-using FOG.Project.HystemExtran7.Validation.Data;
 
 namespace FOG.Project.HystemExtran7.Validation
 {

@@ -1,6 +1,5 @@
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Properties;
-using FOG.Project.HystemExtran7.Validation.Building2D;
 using FOG.Project.HystemExtran7.Validation.InactiveNetworkElements;
 using FOG.Project.HystemExtran7.Validation.Inlet;
 using FOG.Project.HystemExtran7.Validation.InsideBuildings;

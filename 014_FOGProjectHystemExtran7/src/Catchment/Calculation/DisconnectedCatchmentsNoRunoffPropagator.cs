@@ -9,7 +9,6 @@ using FOG.Common.ProgressBars;
 using FOG.Common.Utilities;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7;
-using FOG.Project.HystemExtran7.Catchment.Runoff;
 
 // ReSharper disable once CheckNamespace
 namespace FOG.Project.HystemExtran7.Catchment.Calculation

@@ -9,7 +9,7 @@ using FOG.Common.ProgressBars;
 using FOG.Interfaces;
 using FOG.Project.ExportImport;
 using FOG.Project.HystemExtran7;
-using FOG.Project.FOG4HystemExtran.Calculation;
+using FOG.Project.HystemExtran7.SpecificObjects.Raingauge;
 using FOG.Project.HystemExtran7.Catchment;
 using FOG.Project.HystemExtran7.Catchment.Calculation;
 using FOG.Project.Structure.Core;

@@ -5,8 +5,6 @@ using FOG.Interfaces;
 using FOG.Project.Catchment;
 using FOG.Project.HystemExtran7;
 using FOG.Project.HystemExtran7.Catchment.Calculation;
-using FOG.Project.FOG4HystemExtran.Catchment.Shape.Calculation.Result;
-using FOG.Project.FOG4HystemExtran.Catchment.Shape.Calculation.Table;
 
 namespace FOG.Project.HystemExtran7.Catchment.Calculation
 {

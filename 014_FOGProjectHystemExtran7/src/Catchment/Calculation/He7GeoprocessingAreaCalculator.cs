@@ -14,7 +14,6 @@ using FOG.Project.Catchment;
 using FOG.Project.ExportImport;
 using FOG.Project.HystemExtran7.Catchment.Assign;
 using FOG.Project.HystemExtran7.Catchment.VirtualAreaUtils;
-using FOG.Project.HystemExtran7.Objects.Area;
 using FOG.Project.HystemExtran7.Objects.PointFlowSource.Inflow;
 using FOG.Project.HystemExtran7.Properties;
 using ESRI.ArcGIS.Geodatabase;

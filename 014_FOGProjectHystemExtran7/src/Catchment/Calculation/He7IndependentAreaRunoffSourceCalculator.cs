@@ -8,6 +8,7 @@ using FOG.Project.HystemExtran7.Catchment;
 using FOG.Project.HystemExtran7.Catchment.Assign;
 using FOG.Project.HystemExtran7.Catchment.Calculation;
 using FOG.Project.Objects.RowDataset;
+using ESRI.ArcGIS.Geometry;
 
 namespace FOG.Project.HystemExtran7.Catchment.Calculation
 {

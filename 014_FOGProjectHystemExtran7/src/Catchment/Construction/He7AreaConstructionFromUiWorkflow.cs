@@ -9,6 +9,7 @@ using FOG.Project.Events;
 using FOG.Project.Events.Arguments;
 using FOG.Project.Structure.AreaConstruction;
 using FOG.Project.Structure.Constructors;
+using FOG.Project.Catchment.Construction;
 
 namespace FOG.Project.HystemExtran7.Catchment.Construction
 {

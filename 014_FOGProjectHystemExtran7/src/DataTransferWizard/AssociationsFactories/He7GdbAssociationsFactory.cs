@@ -1,7 +1,6 @@
 using FOG.Interfaces;
 using FOG.Project.DataTransfer;
 using FOG.Project.HystemExtran7.DataTransferWizard;
-using FOG.Project.HystemExtran7.DataTransferWizard.FieldAssociationValidation;
 using System;
 
 namespace FOG.Project.HystemExtran7.DataTransferWizard.AssociationsFactories

@@ -1,9 +1,7 @@
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7;
-using FOG.Project.FOG4HystemExtran.DataTransfer.AssotiationsFactories;
 using FOG.Project.DataTransfer;
 using FOG.Project.Exceptions;
-using FOG.Project.FOG4HystemExtran.Structure.Object;
 using FOG.Project.HystemExtran7;
 using Business.Framework;
 

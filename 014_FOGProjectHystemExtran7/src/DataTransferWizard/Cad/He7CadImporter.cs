@@ -4,9 +4,7 @@ using FOG.Common.ArcGisSystem;
 using FOG.Interfaces;
 using FOG.Project.DataTransfer;
 using FOG.Project.DataTransfer.PrefixManagement;
-using FOG.Project.HystemExtran7.DataTransfer.StructureAdapters;
 using FOG.Project.HystemExtran7.DataTransferWizard.Wizard;
-using FOG.Project.HystemExtran7.DataTransferWizardInterfaces;
 
 namespace FOG.Project.HystemExtran7.DataTransferWizard.Cad
 {

@@ -13,7 +13,6 @@ using FOG.Interfaces;
 using FOG.Project.DataTransfer;
 using FOG.Project.DataTransfer.Workspaces;
 using FOG.Project.ExportImport;
-using FOG.Project.HystemExtran7.Data;
 using FOG.Project.HystemExtran7.DataTransferWizard.WorkspaceFactories;
 using FOG.Project.HystemExtran7.DataTransferWizard.Wizard;
 using FOG.Project.HystemExtran7.Properties;

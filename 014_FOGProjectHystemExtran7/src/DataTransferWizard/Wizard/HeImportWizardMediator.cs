@@ -3,7 +3,6 @@ using FOG.Interfaces;
 using FOG.Project.DataTransfer;
 using FOG.Project.DataTransfer.Wizard;
 using FOG.Project.DataTransfer.Workspaces;
-using FOG.Project.HystemExtran7.DataTransfer.StructureAdapters;
 using System.Linq;
 using FOG.Project.Structure;
 

@@ -4,7 +4,6 @@ using System.Text;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using FOG.Common;
-using FOG.Project.HystemExtran7.ExportImport.ESRI;
 using Evdania.Extran.Data.DataObjects;
 
 namespace FOG.Project.HystemExtran7.ExportImport.MapInfoAllazo

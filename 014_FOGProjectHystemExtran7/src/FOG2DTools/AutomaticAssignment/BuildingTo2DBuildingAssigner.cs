@@ -1,6 +1,5 @@
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
-using Fog.Project.HE7Flooding2D.AutomaticAssignment;
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
 using FOG.Common.ProgressBars;

@@ -11,6 +11,7 @@ using FOG.Common.ProgressBars;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.ConnectionLines;
 using FOG.Project.HystemExtran7.Properties;
+using ESRI.ArcGIS.esriSystem;
 
 namespace FOG.Project.HystemExtran7.FOG2DTools.AutomaticAssignment
 {

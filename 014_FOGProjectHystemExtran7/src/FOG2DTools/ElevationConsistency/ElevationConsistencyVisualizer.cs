@@ -15,6 +15,7 @@ using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Project;
 using ESRI.ArcGIS.ArcMapUI;
 using FOG.Project.HystemExtran7.Properties;
+using ESRI.ArcGIS.esriSystem;
 
 namespace FOG.Project.HystemExtran7.FOG2DTools.ElevationConsistency
 {

@@ -17,7 +17,6 @@ using FOG.Project.HystemExtran7.Project;
 using FOG.Project.HystemExtran7.Properties;
 using FOG.Project.HystemExtran7.SpecificObjects.Parameters.Groundclass2D;
 using FOG.Project.HystemExtran7.SpecificObjects.Parameters.Segmentclass2D;
-using FOG.Project.HystemExtran7.SpecificObjects.TableItems.SegmentClass2D;
 using FOG.Project.HystemExtran7.Validation;
 using FOG.Project.HystemExtran7.Validation.Manholes;
 using ExtranInterface.DataObjectsEnums;

@@ -13,7 +13,6 @@ using FOG.Interfaces;
 using FOG.Project.HystemExtran7.DataTransferWizard.Wizard;
 using FOG.Project.HystemExtran7.Project;
 using FOG.Project.HystemExtran7.Properties;
-using FOG.Project.HystemExtran7.USPPCatchmentsEvent;
 using ApplicationContext = FOG.Common.ApplicationContext;
 
 namespace FOG.Project.HystemExtran7.FOG2DTools.GalmevikStormEvents

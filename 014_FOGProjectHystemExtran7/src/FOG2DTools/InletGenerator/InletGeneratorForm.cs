@@ -8,7 +8,6 @@ using FOG.Common;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.DataTransferWizard.Wizard;
 using ExtranData = Extran.Data.DataObjects;
-using FOG.Project.HystemExtran7.ToolNamespace;
 using ApplicationContext = FOG.Common.ApplicationContext;
 
 namespace FOG.Project.HystemExtran7.FOG2DTools.InletGenerator

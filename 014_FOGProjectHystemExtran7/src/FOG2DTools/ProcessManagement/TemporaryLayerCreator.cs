@@ -1,4 +1,3 @@
-using Fog.Project.HE7Flooding2D.GisEventArgs;
 using FOG.Common;
 using FOG.Interfaces;
 using ESRI.ArcGIS.Carto;

@@ -7,7 +7,6 @@ using FOG.Language;
 using FOG.Project.Data;
 using FOG.Project.Data.DataObjects;
 using FOG.Project.Editors;
-using FOG.Project.HystemExtran7.Language;
 
 namespace FOG.Project.HystemExtran7.FOG2DTools.SegmentAndGroundClassEditing;
 

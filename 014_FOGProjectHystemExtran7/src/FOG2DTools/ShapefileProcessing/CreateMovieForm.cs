@@ -12,6 +12,7 @@ using FOG.Common.Controls;
 using ESRI.ArcGIS.Carto;
 using FOG.Project.HystemExtran7.Project;
 using FOG.Project.HystemExtran7.Properties;
+using FOG.Project.Objects;
 
 #endregion
 

@@ -30,6 +30,7 @@ using FOG.Project.Structure;
 using Evdania.IO;
 using PropertyInfo = System.Reflection.PropertyInfo;
 using FOG.Project.HystemExtran7.Properties;
+using FOG.Project.Objects;
 using Application = System.Windows.Forms.Application;
 using ApplicationContext = FOG.Common.ApplicationContext;
 

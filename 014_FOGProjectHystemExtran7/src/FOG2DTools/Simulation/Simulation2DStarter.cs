@@ -1,4 +1,3 @@
-using FOG.Project.HystemExtran7.Project.DataModels;
 using FOG.Project.HystemExtran7.Properties;
 using FOG.Project.Simulation;
 using Fog.Project.HE7Flooding2D;

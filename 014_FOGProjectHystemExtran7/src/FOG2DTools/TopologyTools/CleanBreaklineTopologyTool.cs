@@ -4,7 +4,6 @@ using FOG.Common.Extensions;
 using FOG.Common.Forms;
 using FOG.Common.IO.Raster;
 using FOG.Interfaces;
-using FOG.Project.HystemExtran7.App.Extensions;
 using FOG.Project.HystemExtran7.Properties;
 using ESRI.ArcGIS.ArcMapUI;
 using ESRI.ArcGIS.DataSourcesRaster;

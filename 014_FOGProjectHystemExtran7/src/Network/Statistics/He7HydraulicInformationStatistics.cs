@@ -11,6 +11,7 @@ using ESRI.ArcGIS.Geodatabase;
 using FOG.Common.GdbExtensions;
 using FOG.Project.Objects.RowDataSubset;
 using ESRI.ArcGIS.esriSystem;
+using FOG.Project.HystemExtran7.ExportImport;
 
 namespace FOG.Project.HystemExtran7.Network.Statistics
 {

@@ -4,6 +4,7 @@ using FOG.Common;
 using FOG.Project.HystemExtran7;
 using FOG.Project.HystemExtran7.Properties;
 using FOG.Project.Network.Statistics;
+using FOG.Project.Network;
 
 namespace FOG.Project.HystemExtran7.Network.Statistics
 {

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using FOG.Common.Controls;
 using FOG.Project.HystemExtran7.Properties;
+using FOG.Common;
 
 
 namespace FOG.Project.HystemExtran7.Objects.Basin

@@ -2,9 +2,6 @@ using ESRI.ArcGIS.Geodatabase;
 
 using FOG.Common;
 using FOG.Common.ThreadExtensions;
-using FOG.Project.HystemExtran7.DefaultValues;
-using FOG.Project.HystemExtran7.Extensions;
-using FOG.Project.HystemExtran7.Features.DataGrouping;
 using FOG.Interfaces;
 using FOG.Project.Extensions;
 

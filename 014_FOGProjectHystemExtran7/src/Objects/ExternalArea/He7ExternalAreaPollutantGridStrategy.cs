@@ -4,9 +4,7 @@ using System.Linq;
 using Extran.Data.DataObjects.SiteArea.PollutionParameters;
 using FOG.Interfaces;
 using FOG.Project.GUI;
-using FOG.Project.HystemExtran7.Objects.Pollutant;
 using FOG.Project.HystemExtran7.Objects.Structure;
-using FOG.Project.HystemExtran7.SpecificObjects.Parameters.ExternalAreaPollutants;
 using FOG.Project.HystemExtran7.SpecificObjects.Parameters.Pollutants;
 using FOG.Project.Objects.Row;
 

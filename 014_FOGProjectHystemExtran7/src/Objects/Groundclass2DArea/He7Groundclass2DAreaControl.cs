@@ -6,7 +6,6 @@ namespace FOG.Project.HystemExtran7.Objects.Groundclass2DArea
   using FOG.Interfaces;
   using FOG.Project.HystemExtran7.SpecificObjects.Parameters;
   using FOG.Project.Objects;
-  using FOG.Project.HystemExtran7.Objects.HeFlaechenabfluss;
   using FOG.Project.SpecificObjects.Parameters;
 
   /// <summary>

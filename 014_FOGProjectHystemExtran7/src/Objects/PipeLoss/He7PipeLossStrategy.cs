@@ -3,10 +3,8 @@ using System.Linq;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Data.ExtranIO;
 using FOG.Interfaces;
-using FOG.Project.HystemExtran7.Core;
 using FOG.Project.HystemExtran7.ExportImport;
 using FOG.Project.HystemExtran7.Objects.Pipe;
-using FOG.Project.HystemExtran7.SettingsManager;
 using FOG.Project.Objects;
 using System.Collections.Generic;
 

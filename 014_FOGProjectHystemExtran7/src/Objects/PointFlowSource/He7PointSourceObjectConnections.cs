@@ -1,5 +1,6 @@
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Catchment.Assign;
+using FOG.Project.HystemExtran7.Catchment.Connection;
 
 
 namespace FOG.Project.HystemExtran7.Objects.PointFlowSource

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using FOG.Interfaces;
-using FOG.Project.HystemExtran7.Objects.Connections;
 
 namespace FOG.Project.HystemExtran7.Objects.RunoffSource
 {

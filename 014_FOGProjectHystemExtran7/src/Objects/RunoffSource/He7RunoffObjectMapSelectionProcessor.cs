@@ -5,6 +5,7 @@ using ESRI.ArcGIS.Geometry;
 using FOG.Common;
 using FOG.Interfaces;
 using FOG.Project.Objects;
+using FOG.Project.Objects.FromMap;
 
 namespace FOG.Project.HystemExtran7.Objects.RunoffSource
 {

@@ -2,7 +2,6 @@ using ESRI.ArcGIS.Geodatabase;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Objects.RunoffSource;
 using FOG.Project.HystemExtran7.Properties;
-using FOG.Project.HystemExtran7.Provider;
 using FOG.Project.Objects.RunoffSource;
 using HystemExtranConnections.DataAcess.Contracts;
 using Evdania.HydroExtran.EvdaniaDataModel.HQueryTables.Common;

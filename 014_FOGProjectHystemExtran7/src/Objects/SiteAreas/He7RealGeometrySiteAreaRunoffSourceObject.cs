@@ -5,7 +5,6 @@ using System;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Auxiliaries;
 using FOG.Project.HystemExtran7.Objects.Basin;
-using FOG.Project.HystemExtran7.Objects.ModelArea;
 
 using ESRI.ArcGIS.Geodatabase;
 

@@ -2,7 +2,6 @@ using FOG.Common;
 using FOG.Common.FOGAddIn.Controls;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7;
-using FOG.Project.HystemExtran7.Objects.SubNodes;
 
 namespace FOG.Project.HystemExtran7.Objects.SiteAreas
 {

@@ -2,10 +2,8 @@ using System.Diagnostics.CodeAnalysis;
 using System.Collections.Generic;
 using FOG.Interfaces;
 using FOG.Project.Catchment;
-using FOG.Project.FOG4ConnectionPoints;
 using FOG.Project.HystemExtran7;
 using FOG.Project.HystemExtran7.Catchment.Assign;
-using FOG.Project.HystemExtran7.DatasetInterfaces;
 
 namespace FOG.Project.HystemExtran7.Objects.SiteAreas
 {

@@ -2,7 +2,6 @@ using System.Linq;
 using System.Collections.Generic;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Catchment.Assign;
-using FOG.Project.HystemExtran7.DatasetInterfaces;
 
 namespace FOG.Project.HystemExtran7.Objects.SiteAreas
 {

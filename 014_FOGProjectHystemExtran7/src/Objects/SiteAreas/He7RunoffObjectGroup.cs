@@ -1,6 +1,5 @@
 using FOG.Project.HystemExtran7;
 using FOG.Project.HystemExtran7.Catchment.Assign;
-using FOG.Project.HystemExtran7.DatasetInterfaces;
 
 namespace FOG.Project.HystemExtran7.Objects.SiteAreas
 {

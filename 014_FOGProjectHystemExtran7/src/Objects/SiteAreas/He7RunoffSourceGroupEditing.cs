@@ -5,12 +5,8 @@ using FOG.Common;
 using FOG.Common.ArcGisSystem;
 using FOG.Interfaces;
 using FOG.Project.Catchment;
-using FOG.Project.FOG4Common.FOGCatchment;
-using FOG.Project.FOG4ConnectionPoints;
 using FOG.Project.HystemExtran7;
 using FOG.Project.HystemExtran7.Catchment.Assign;
-using FOG.Project.FOG4HystemExtran.FOG4HystemExtran.FOG4ConnectionPoints;
-using FOG.Project.HystemExtran7.DatasetInterfaces;
 using FOG.Project.Objects;
 
 namespace FOG.Project.HystemExtran7.Objects.SiteAreas

@@ -1,6 +1,5 @@
 using FOG.Common.ArcGisSystem;
 using FOG.Interfaces;
-using FOG.Project.HystemExtran7.Controls.SpecialResolutionArea;
 using ESRI.ArcGIS.Geodatabase;
 
 

@@ -1,7 +1,6 @@
 using FOG.Common.ArcGisSystem;
 using FOG.Interfaces;
 using FOG.Project.Objects;
-using FOG.Project.HystemExtran7.Objects.Raster;
 using FOG.Project.HystemExtran7.Properties;
 using ESRI.ArcGIS.Geodatabase;
 

@@ -8,7 +8,6 @@ using FOG.Common;
 using FOG.Common.ArcGisSystem;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.ConnectionLines;
-using FOG.Project.HystemExtran7.Controls.StormWaterTreatment;
 
 
 namespace FOG.Project.HystemExtran7.Objects.StormWaterTreatment

@@ -3,7 +3,6 @@ using System.Linq;
 
 using FOG.Common;
 
-using FOG.Project.HystemExtran7.Objects.Headworkses;
 using FOG.Project.HystemExtran7.Objects.SiteAreas;
 using FOG.Project.Results;
 using FOG.Interfaces;

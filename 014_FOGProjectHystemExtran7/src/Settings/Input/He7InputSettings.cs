@@ -5,7 +5,6 @@ using Fog.Application.Settings;
 using FOG.Common;
 using FOG.Data.Structures;
 using FOG.Project.Controls;
-using FOG.Project.HystemExtran7.Data;
 using FOG.Project.HystemExtran7.Properties;
 using FOG.Project.Objects;
 using FOG.Project;

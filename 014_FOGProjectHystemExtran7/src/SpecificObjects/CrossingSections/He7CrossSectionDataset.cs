@@ -6,6 +6,7 @@ using FOG.Common;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7;
 using FOG.Project.HystemExtran7.Properties;
+using FOG.Project.HystemExtran7.ExportImport;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.CrossingSections
 {

@@ -6,6 +6,7 @@ using FOG.Interfaces;
 using FOG.Project.Catchment;
 using FOG.Project.HystemExtran7.Properties;
 using FOG.Project.Structure;
+using FOG.Project.HystemExtran7.Catchment.Construction;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.PointSource
 {

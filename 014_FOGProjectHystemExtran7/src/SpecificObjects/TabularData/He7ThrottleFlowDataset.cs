@@ -1,6 +1,5 @@
 using FOG.Interfaces;
 using FOG.Project.GUI.DataGrid;
-using FOG.Project.HystemExtran7.Api.Data.TabularData;
 using FOG.Project.HystemExtran7.Properties;
 using FOG.Project.HystemExtran7.SpecificObjects.TabularData.Throttle;
 

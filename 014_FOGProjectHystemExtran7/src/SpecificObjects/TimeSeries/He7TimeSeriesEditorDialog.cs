@@ -7,7 +7,6 @@ using FOG.Project.GUI;
 using FOG.Project.GUI.DataGridView;
 using FOG.Project.SpecificObjects.TabularCommon.Commands;
 using System.Collections.Generic;
-using FOG.Project.HystemExtran7.SpecificObjects.Tabular;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.TimeSeries
 {

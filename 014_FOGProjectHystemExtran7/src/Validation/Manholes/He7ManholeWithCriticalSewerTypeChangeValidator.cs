@@ -7,6 +7,7 @@ using FOG.Common;
 using FOG.Common.ArcGisSystem;
 using FOG.Interfaces;
 using FOG.Project.Validation.Layers;
+using FOG.Project.Validation;
 
 namespace FOG.Project.HystemExtran7.Validation.Manholes
 {

@@ -5,6 +5,7 @@ using FOG.Project.HystemExtran7.Catchment;
 using FOG.Project.HystemExtran7.Catchment.Assign.Automatic;
 using ESRI.ArcGIS.esriSystem;
 using ESRI.ArcGIS.Geodatabase;
+using FOG.Project.HystemExtran7.ExportImport;
 
 namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic {
     /// <summary>

@@ -6,13 +6,9 @@ using FOG.Common.ArcGisSystem;
 using FOG.Common.FOGProgressExecutor;
 using FOG.Interfaces;
 using FOG.Project.Catchment;
-using FOG.Project.FOG4Common.FOGCatchment;
-using FOG.Project.FOG4ConnectionPoints;
+using ESRI.ArcGIS.Geodatabase;
 using FOG.Project.HystemExtran7;
 using FOG.Project.HystemExtran7.Catchment.Assign;
-using FOG.Project.FOG4HystemExtran.FOG4HystemExtran.FOG4ConnectionPoints;
-using FOG.Project.HystemExtran7.Catchment.Assign.Automatic.ProgressExecutor;
-using FOG.Project.HystemExtran7.DatasetInterfaces;
 
 namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic
 {

@@ -17,6 +17,7 @@ using FOG.Project.HystemExtran7.Catchment.Assign.Automatic;
 using FOG.Project.HystemExtran7.Catchment.Assign.Thiessen;
 using FOG.Project.HystemExtran7.Catchment.Assign;
 using FOG.Project.HystemExtran7.Catchment.Assign.Thiessen;
+using FOG.Project.HystemExtran7.Catchment.Assign.Automatic.Site;
 using IFogElement = FOG.Interfaces.IFogElement;
 using IFogField = FOG.Interfaces.IFogField;
 

@@ -8,7 +8,6 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Default {
     using FOG.Common.ArcGisSystem;
     using FOG.Interfaces;
     using FOG.Project.HystemExtran7.Catchment.Assign.Automatic;
-    using FOG.Project.HystemExtran7.Enums;
 
     /// <summary>
     /// Processes the logic of default catchment assigning.

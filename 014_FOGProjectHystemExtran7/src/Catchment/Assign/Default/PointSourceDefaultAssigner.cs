@@ -11,7 +11,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Default {
     using FOG.Project.HystemExtran7.Catchment.Assign.Automatic;
     using FOG.Project.HystemExtran7.Catchment.Construction;
     using FOG.Project.HystemExtran7.ConnectionLines;
-    using FOG.Project.HystemExtran7.Enums;
+    using FOG.Project.HystemExtran7.SpecificObjects.PointSource;
 
     /// <summary>
     /// Processes the logic of default catchment assigning.

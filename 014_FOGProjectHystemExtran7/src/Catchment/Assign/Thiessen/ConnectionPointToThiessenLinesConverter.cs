@@ -2,7 +2,6 @@ using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using FOG.Common;
 using FOG.Interfaces;
-using FOG.Project.HystemExtran7.Catchment.Data;
 using FOG.Project.HystemExtran7.ExportImport;
 using NetTopologySuite.Geometries;
 using System;

@@ -3,8 +3,6 @@ using ESRI.ArcGIS.Geometry;
 using FOG.Common;
 using FOG.Interfaces;
 using FOG.Project.GUI;
-using FOG.Project.HystemExtran7.Catchment.Data;
-using FOG.Project.HystemExtran7.Catchment.ExportImport;
 using FOG.Project.HystemExtran7.Properties;
 using System;
 using System.Collections.Generic;

@@ -1,8 +1,6 @@
 using ESRI.ArcGIS.Geometry;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Catchment.Assign.Automatic;
-using FOG.Project.HystemExtran7.Catchment.Data;
-using FOG.Project.HystemExtran7.Catchment.ExportImport;
 
 namespace FOG.Project.HystemExtran7.Catchment.Assign.Thiessen
 {

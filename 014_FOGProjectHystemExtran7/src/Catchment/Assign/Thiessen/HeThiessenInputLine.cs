@@ -1,5 +1,7 @@
 using Extran.Data.DataObjectsEnums;
 using FOG.Project.HystemExtran7.ExportImport;
+using Thiessen.CoreGeometry;
+using Thiessen.Definition;
 using global::Thiessen.CoreGeometry;
 using global::Thiessen.Definition;
 

@@ -2,7 +2,6 @@ using System.Diagnostics;
 using System.IO;
 
 using FOG.Project.HystemExtran7.Properties;
-using FOG.Project.HystemExtran7.Simulation.He7Editor;
 
 namespace FOG.Project.HystemExtran7.ExportImport.HeNative.AfterExport
 {

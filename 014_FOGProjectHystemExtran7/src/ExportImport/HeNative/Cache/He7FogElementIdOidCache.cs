@@ -1,6 +1,5 @@
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Common;
-using FOG.Project.HystemExtran7.Common;
 using System.Collections.Generic;
 
 namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Cache

@@ -3,7 +3,6 @@ using FOG.Common.Basis.Auxiliaries;
 using FOG.Interfaces;
 using static FOG.Interfaces.StructureConstants;
 using FOG.Project.HystemExtran7.Auxiliaries;
-using FOG.Project.HystemExtran7.ExportImport.HeNative.Auxiliaries;
 using FOG.Project.HystemExtran7.ExportImport.HeNative.Cache;
 using Evdania.Extran.Data.DataObjects;
 using ESRI.ArcGIS.Geodatabase;

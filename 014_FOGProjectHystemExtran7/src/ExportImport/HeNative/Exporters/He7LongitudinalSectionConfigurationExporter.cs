@@ -1,5 +1,4 @@
 using FOG.Interfaces;
-using FOG.Project.HystemExtran7.ObjectExtensions;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Database;
 

@@ -1,6 +1,5 @@
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Interfaces;
-using FOG.Project.HystemExtran7.ObjectExtensions;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Database;
 

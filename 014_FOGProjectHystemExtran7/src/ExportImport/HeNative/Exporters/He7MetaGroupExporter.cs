@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Interfaces;
-using FOG.Project.HystemExtran7.ObjectExtensions;
 using FOG.Project.HystemExtran7.SpecificObjects.Parameters.MetaGroupAssignments;
 using FOG.Project.HystemExtran7.SpecificObjects.Parameters.MetaGroups;
 using FOG.Project.Objects.Row;

@@ -9,6 +9,7 @@ using FOG.Project.Objects.Row;
 using FOG.Project.SpecificObjects.Info;
 using FOG.Project.Structure;
 using ESRI.ArcGIS.Geodatabase;
+using ESRI.ArcGIS.Geometry;
 
 namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
 {

@@ -1,6 +1,5 @@
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Interfaces;
-using FOG.Project.HystemExtran7.Elements;
 using FOG.Common.Extensions;
 using System;
 using System.Linq;

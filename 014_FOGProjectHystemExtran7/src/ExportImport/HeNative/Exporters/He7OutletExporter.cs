@@ -8,7 +8,6 @@ using Evdania.Extran.Data.DataObjects;
 using FOG.Common;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.ExportImport.HeNative.Cache;
-using FOG.Project.HystemExtran7.SpecificObjects.Either;
 using FOG.Project.HystemExtran7.SpecificObjects.TimeSeries;
 using FOG.Project.Structure;
 

@@ -1,5 +1,4 @@
 using FOG.Interfaces;
-using FOG.Project.HystemExtran7.SpecificObjects.Parameters.Area;
 using Evdania.Extran.Data.DataObjects;
 
 

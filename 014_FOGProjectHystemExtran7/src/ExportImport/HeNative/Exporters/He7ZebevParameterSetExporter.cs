@@ -1,4 +1,3 @@
-using FOG.Project.HystemExtran7.Common;
 using FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters.Auxiliary;
 using Evdania.Extran.Data.DataObjects;
 

@@ -3,7 +3,6 @@ using FOG.Common;
 using FOG.Common.OperationArguments;
 using FOG.Common.Operations.Descriptions;
 using FOG.Interfaces;
-using FOG.Project.HystemExtran7.SpecificObjects.ManholesAndNodes.ConnectionPoints;
 using FOG.Project.Objects.RowDataset;
 using Evdania.Extran.Data.DataObjects;
 

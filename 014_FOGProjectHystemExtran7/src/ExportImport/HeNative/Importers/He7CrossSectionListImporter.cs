@@ -3,7 +3,6 @@ using FOG.Common.OperationArguments;
 using FOG.Common.Operations.Descriptions;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.ExportImport;
-using FOG.Project.HystemExtran7.SpecificObjects.ManholesAndNodes.ConnectionPoints;
 using FOG.Project.HystemExtran7.SpecificObjects.Parameters.CrossSectionLists;
 using FOG.Project.Objects.RowDataset;
 using FOG.Project.Objects.Row;

@@ -3,7 +3,6 @@ using FOG.Common;
 using FOG.Common.Operations.Descriptions;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.SpecificObjects.Parameters.CnAreas;
-using FOG.Project.HystemExtran7.SpecificObjects.ManholesAndNodes.Manholes;
 using FOG.Project.Objects.RowDataset;
 using Evdania.Extran.Data.DataObjects;
 

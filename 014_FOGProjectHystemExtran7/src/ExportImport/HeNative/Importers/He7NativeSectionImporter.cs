@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using FOG.Common.ProgressBars;
 using FOG.Interfaces;
 using FOG.Project.ExportImport;
-using FOG.Project.HystemExtran7.ExportImport.HeNative.Enums;
 using Evdania.ProgramManagement;
 
 namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers

@@ -15,15 +15,10 @@ using ESRI.ArcGIS.ConversionTools;
 using ESRI.ArcGIS.esriSystem;
 using ESRI.ArcGIS.Geoprocessing;
 using ExtranInterface;
-using FOG.Project.HystemExtran7.SpecificObjects.Native;
 using Evdania.Extran.Data.DataObjects.Utilities;
 using log4net;
 using Evdania.Extran.Data.Net;
-using FOG.Project.HystemExtran7.SpecificObjects.Management;
-using FOG.Project.HystemExtran7.SpecificObjects.Logging;
-using FOG.Project.HystemExtran7.SpecificObjects.Props;
 using FOG.Project.HystemExtran7.SpecificObjects.CrossingSections;
-using FOG.Project.HystemExtran7.SpecificObjects.CrossingSections.Options;
 
 namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers
 {

@@ -1,7 +1,6 @@
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.ExportImport.HeNative.Cache;
 using FOG.Project.HystemExtran7.ExportImport.HeNative.Importers.Auxiliary;
-using FOG.Project.HystemExtran7.ExportImport.HeNative.Utils;
 using Evdania.Extran.Data.DataObjects;
 using System;
 using ESRI.ArcGIS.Geodatabase;

@@ -2,7 +2,6 @@ using ESRI.ArcGIS.Geodatabase;
 using FOG.Common;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.ExportImport.HeNative.Importers.Auxiliary;
-using FOG.Project.HystemExtran7.ExportImport.HeNative.Utils;
 using Evdania.Extran.Data.DataObjects;
 using System.Linq;
 using ESRI.ArcGIS.Geometry;

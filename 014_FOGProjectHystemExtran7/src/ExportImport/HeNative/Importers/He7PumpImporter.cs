@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Interfaces;
-using FOG.Project.HystemExtran7.ExportImport.HeNative.Pipes;
 using FOG.Project.HystemExtran7.SpecificObjects.TabularData;
 using FOG.Project.SpecificObjects;
 using Evdania.Extran.Data.DataObjects;

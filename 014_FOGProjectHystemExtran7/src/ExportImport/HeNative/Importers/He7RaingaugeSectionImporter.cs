@@ -3,7 +3,6 @@ using ESRI.ArcGIS.Geometry;
 
 using FOG.Common;
 using FOG.Interfaces;
-using FOG.Project.HystemExtran7.ExportImport.HeNative.Cache.SpecialRows;
 using FOG.Project.Structure;
 using Evdania.Extran.Data.DataObjects;
 

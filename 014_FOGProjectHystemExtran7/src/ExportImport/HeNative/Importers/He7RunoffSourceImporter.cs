@@ -6,8 +6,6 @@ using FOG.Common.ExceptionDialog;
 using FOG.Common.Messaging;
 using FOG.Interfaces;
 using FOG.Project.Catchment;
-using FOG.Project.HystemExtran7.Catchment.CatchmentModel;
-using FOG.Project.HystemExtran7.ExportImport.HeCatchment;
 using FOG.Project.HystemExtran7.Properties;
 
 namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using FOG.Project.HystemExtran7.DataTransferWizard;
-using FOG.Project.HystemExtran7.ExportImport.HeNative.EditTasks;
 using FOG.Project.HystemExtran7.ExportImport.HeNative.Importers;
 using FOG.Project.HystemExtran7.ExportImport.HeNative.Importers.Auxiliary;
 

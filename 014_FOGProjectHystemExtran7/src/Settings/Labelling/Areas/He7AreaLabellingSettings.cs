@@ -1,5 +1,4 @@
-using FOG.Project.HystemExtran7.Settings.Labelling.Base.LabelGenerators;
-using FOG.Project.HystemExtran7.Settings.Labelling.LabelGenerators;
+using Fog.Application.Settings;
 using System.Collections.Generic;
 
 namespace FOG.Project.HystemExtran7.Settings.Labelling.Areas

@@ -1,7 +1,5 @@
 using ESRI.ArcGIS.Carto;
 using FOG.Project.HystemExtran7.Settings.Labelling.Base;
-using FOG.Project.HystemExtran7.Settings.Labelling.Base.LabelGenerators;
-using FOG.Project.HystemExtran7.Settings.Labelling.Generators;
 using System.Collections.Generic;
 
 namespace FOG.Project.HystemExtran7.Settings.Labelling.Areas

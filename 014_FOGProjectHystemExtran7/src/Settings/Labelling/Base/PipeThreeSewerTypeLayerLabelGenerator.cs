@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using ESRI.ArcGIS.Carto;
-using FOG.Project.HystemExtran7.Settings.Base.Labelling;
 using FOG.Interfaces;
 
 namespace FOG.Project.HystemExtran7.Settings.Labelling.Base

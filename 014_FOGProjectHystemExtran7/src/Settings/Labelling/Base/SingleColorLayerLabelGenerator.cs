@@ -6,7 +6,6 @@ using FOG.Interfaces;
 using ESRI.ArcGIS.Display;
 using ESRI.ArcGIS.Geometry;
 using ESRI.ArcGIS.Maplex;
-using FOG.Project.HystemExtran7.Settings.LabelingFormats;
 
 namespace FOG.Project.HystemExtran7.Settings.Labelling.Base
 {

@@ -1,6 +1,5 @@
 using FOG.Interfaces;
 using System.Linq.Expressions;
-using FOG.Project.HystemExtran7.Model;
 using FOG.Project.Objects.Row;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Evaporations

@@ -1,5 +1,4 @@
 using FOG.Interfaces;
-using FOG.Project.HystemExtran7.SpecificObjects.Parameters.Base;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Evaporations
 {

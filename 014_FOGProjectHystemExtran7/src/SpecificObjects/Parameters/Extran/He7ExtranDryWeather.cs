@@ -4,6 +4,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Extran
     using FOG.Common.Utilities;
     using FOG.Interfaces;
     using System;
+    using FOG.Project.Objects.Row;
     #endregion
 
     /// <summary>

@@ -13,6 +13,7 @@ using FOG.Project.HystemExtran7.Settings;
 using FOG.Project.HystemExtran7.Settings.InflowLimitation;
 using FOG.Project.SpecificObjects.Parameters;
 using FogHeInterfaces;
+using FOG.Project.GUI;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Extran
 {

@@ -8,7 +8,6 @@ using FOG.Interfaces;
 using FOG.Project.ExportImport;
 using FOG.Project.GUI;
 using FOG.Project.HystemExtran7.GroupFiltering;
-using FOG.Project.HystemExtran7.Helpers;
 using FOG.Project.HystemExtran7.Simulation;
 using FOG.Project.Helpers;
 using FOG.Project.Simulation;

@@ -6,7 +6,6 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Linq.Expressions;
 using FOG.Interfaces;
-using FOG.Project.HystemExtran7.Util;
 using FOG.Project.SpecificObjects.FogTableBasedSpecialItem;
 using FOG.Project.HystemExtran7.SpecificObjects.TabularData;
 

@@ -1,5 +1,4 @@
 using FOG.Interfaces;
-using FOG.Project.HystemExtran7.SpecificObjects.Parameters.Watershed;
 using FOG.Project.Objects.RowDataset;
 using FOG.Subject;
 

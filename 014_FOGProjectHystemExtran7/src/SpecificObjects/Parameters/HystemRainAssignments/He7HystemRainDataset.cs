@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using FOG.Common.Utils;
 using FOG.Interfaces;
-using FOG.Project.HystemExtran7.SpecificObjects.Parameters.Raingauges;
 using FOG.Project.HystemExtran7.SpecificObjects.Parameters.RainSeries;
 using FOG.Project.Objects.RowDataset;
 

@@ -1,6 +1,4 @@
 using FOG.Interfaces;
-using FOG.Project.HystemExtran7.Extensions;
-using FOG.Project.HystemExtran7.SpecificObjects.ProjectDownload.Hyd;
 using FOGGraphControls.Interfaces;
 using HEManagerInterface;
 using System;

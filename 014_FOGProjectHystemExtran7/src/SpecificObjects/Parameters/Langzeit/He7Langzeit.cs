@@ -6,10 +6,6 @@ using ESRI.ArcGIS.Geodatabase;
 using FOG.Project.Objects.FileInputOutput;
 using System.Diagnostics;
 using System;
-using FOG.Project.HystemExtran7.SpecificObjects.Classes;
-using FOG.Project.HystemExtran7.SpecificObjects.Nodes;
-using FOG.Project.HystemExtran7.SpecificObjects.EndMarks;
-using FOG.Project.HystemExtran7.SpecificObjects.Links;
 using FOG.Project.Objects.Repositorys;
 using FOG.Project.Objects.RowData;
 

@@ -3,6 +3,7 @@ using FOG.Project.Objects;
 using FOG.Interfaces;
 using FOG.Project.Objects.RowDataset;
 using FOG.Common.Utilities;
+using FOG.Project.Objects.Row;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Langzeit
 {

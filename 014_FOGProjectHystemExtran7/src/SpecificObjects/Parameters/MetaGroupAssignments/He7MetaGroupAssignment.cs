@@ -1,6 +1,7 @@
 using System.Diagnostics;
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Interfaces;
+using FOG.Project.Objects.Row;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.MetaGroupAssignments
 {

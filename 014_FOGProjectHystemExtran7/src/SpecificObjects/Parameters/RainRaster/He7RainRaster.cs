@@ -7,6 +7,7 @@ using FOG.Common;
 using FOG.Common.Utilities;
 using FOG.Interfaces;
 using Evdania.Extran.Data.DataObjects;
+using FOG.Project.Objects.Row;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.RainRaster
 {

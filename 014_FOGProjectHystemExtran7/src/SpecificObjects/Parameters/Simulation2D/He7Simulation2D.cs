@@ -3,6 +3,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Simulation2D
     using FOG.Common.Utilities;
     using FOG.Interfaces;
     using System;
+    using FOG.Project.Objects.Row;
 
     /// <summary>
     /// Representation of a HystemExtran 2D Simulation.

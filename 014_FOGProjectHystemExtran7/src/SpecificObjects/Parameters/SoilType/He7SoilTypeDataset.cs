@@ -1,5 +1,4 @@
 using FOG.Interfaces;
-using FOG.Project.HystemExtran7.SpecificObjects.Structure;
 using FOG.Project.SpecificObjects;
 using FOG.Project.SpecificObjects.Parameters;
 

@@ -1,7 +1,6 @@
 using System;
 using FOG.Interfaces;
 using FOG.Project.GUI.RowProviderStrategies;
-using FOG.Project.HystemExtran7.Data;
 using FOG.Project.HystemExtran7.Properties;
 using FOG.Project.SpecificObjects.Parameters;
 using FOG.Common;

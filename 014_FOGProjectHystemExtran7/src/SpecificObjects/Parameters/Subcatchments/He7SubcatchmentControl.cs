@@ -13,10 +13,7 @@ using FOG.Project.GUI;
 using FOG.Project.GUI.DataGrid;
 using FOG.Project.GUI.RowProviderStrategies;
 using FOG.Project.HystemExtran7.Properties;
-using FOG.Project.HystemExtran7.Repositories;
-using FOG.Project.HystemExtran7.Services.Implementation;
 using FOG.Project.SpecificObjects.Parameters;
-using FOG.Project.HystemExtran7.Repositories.Interface.Settlements;
 
 #endregion
 

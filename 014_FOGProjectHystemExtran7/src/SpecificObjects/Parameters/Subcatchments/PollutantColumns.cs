@@ -5,7 +5,6 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Subcatchments
     using FOG.Project.GUI.DataGrid;
     using FOG.Project.HystemExtran7.Properties;
     using FOG.Project.HystemExtran7.SpecificObjects.Parameters.RunoffParameters;
-    using FOG.Project.HystemExtran7.SpecificObjects.Parameters.Subcatchments.Dwf;
     using FOG.Project.Objects.Row;
     using System.Collections.Generic;
     using System.Linq;

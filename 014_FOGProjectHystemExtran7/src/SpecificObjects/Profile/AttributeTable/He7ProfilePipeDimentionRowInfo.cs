@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using FOG.GraphControls.AttributeTable;
 using FOG.Interfaces;
+using FOG.Project.Results.ProfileTable;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.Profile.AttributeTable {
   /// <summary>

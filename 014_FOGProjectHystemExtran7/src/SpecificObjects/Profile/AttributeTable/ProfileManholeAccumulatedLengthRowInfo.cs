@@ -1,4 +1,5 @@
 using FOG.Interfaces;
+using FOG.Project.Results.ProfileTable;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.Profile.AttributeTable {
   /// <summary>

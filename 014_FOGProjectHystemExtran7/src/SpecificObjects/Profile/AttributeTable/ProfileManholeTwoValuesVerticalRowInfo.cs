@@ -1,5 +1,6 @@
 using FOG.Interfaces;
 using FOG.Interfaces.Settings;
+using FOG.Project.Results.ProfileTable;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.Profile.AttributeTable {
   /// <summary>

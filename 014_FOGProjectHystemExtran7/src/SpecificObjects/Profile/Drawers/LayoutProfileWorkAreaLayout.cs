@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using FOG.GraphControls.Drawers;
 using FOG.Interfaces;
+using FOG.GraphControls.WorkArea;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.Profile.Drawers {
   /// <summary>

@@ -1,4 +1,5 @@
 using FOG.GraphControls;
+using FOG.Project.Results.ProfileTable;
 using FOGGraphControl = FOG.GraphControls.LongitudinalProfileConstants;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.Profile.Structures

@@ -6,7 +6,6 @@ using FOG.Interfaces;
 using FOG.Project.Catchment;
 using FOG.Project.Catchment.Assignment.Automatic;
 using FOG.Project.HystemExtran7.Catchment.Connection;
-using FOG.Project.HystemExtran7.Catchment.Dataset;
 using FOG.Project.HystemExtran7.ExportImport;
 using FOG.Project.Objects.Row;
 

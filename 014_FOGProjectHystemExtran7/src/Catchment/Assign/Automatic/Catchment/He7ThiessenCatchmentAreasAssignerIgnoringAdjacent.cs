@@ -11,9 +11,6 @@ using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using FOG.Project.HystemExtran7.Catchment.Assign.Automatic.Site;
-using FOG.Project.HystemExtran7.Catchment.Dataset;
-using FOG.Project.HystemExtran7.Catchment.Dataset.Area.Construct;
-using FOG.Project.HystemExtran7.Catchment.Thiessen;
 using FOG.Project.HystemExtran7.ExportImport;
 
 namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic.Catchment

@@ -10,7 +10,6 @@ using FOG.Project.Catchment;
 using FOG.Project.HystemExtran7;
 using FOG.Project.HystemExtran7.Catchment.Assign.Automatic;
 using FOG.Project.HystemExtran7.Catchment.Assign;
-using FOG.Project.FOG4HystemExtran.Catchment.Shape;
 using FOG.Project.HystemExtran7.Properties;
 using FOG.Project.HystemExtran7.Catchment.Assign.Automatic.Catchment;
 using StructureConstants = FOG.Project.FOG4HystemExtran.StructureConstants;

@@ -5,7 +5,6 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Manual.Collectors {
     using FOG.Common;
     using FOG.Common.ArcGisSystem;
     using FOG.Interfaces;
-    using FOG.Project.HystemExtran7.Enums;
     using FOG.Project.Catchment.Assignment.Manual;
     using FOG.Project.Catchment.Assignment.Manual.Entity;
     using FOG.Project.Catchment.Assignment.Manual.Model;

@@ -4,7 +4,6 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Manual.Collectors {
     using ESRI.ArcGIS.Geometry;
     using FOG.Common;
     using FOG.Interfaces;
-    using FOG.Project.HystemExtran7.Enums;
     using FOG.Project.Catchment.Assignment.Manual.Entity;
 
     /// <summary>

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using FOG.Interfaces;
 using FOG.Project.Catchment.Assignment.Manual;
-using FOG.Project.HystemExtran7.Intefaces;
 
 namespace FOG.Project.HystemExtran7.Catchment.Assign.Manual.Errors
 {

@@ -6,7 +6,6 @@ using FOG.Common.ArcGisSystem;
 using FOG.Interfaces;
 using FOG.Project.Catchment.Assignment.Manual;
 using FOG.Project.HystemExtran7.Catchment.Assign.Manual.Strategies;
-using FOG.Project.HystemExtran7.Intefaces;
 using ESRI.ArcGIS.Geometry;
 using FOG.Project.HystemExtran7.Properties;
 using FOG.Project.Structure;

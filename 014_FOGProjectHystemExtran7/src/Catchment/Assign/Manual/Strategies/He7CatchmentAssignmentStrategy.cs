@@ -9,6 +9,8 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Manual.Strategies
     using FOG.Project.HystemExtran7.Catchment.Assign.Manual.Collectors;
     using FOG.Project.HystemExtran7.Catchment.Assign.Manual.Targets;
     using FOG.Project.HystemExtran7.Properties;
+    using ESRI.ArcGIS.Carto;
+    using FOG.Project.Catchment.Connection;
 
     /// <summary>
     /// Manual assignment strategy for catchments, linked to connection points; catchments may have

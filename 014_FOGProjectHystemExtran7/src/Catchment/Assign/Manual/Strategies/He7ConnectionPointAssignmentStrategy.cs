@@ -8,8 +8,6 @@ using FOG.Project.Catchment.Assignment.Manual;
 using FOG.Project.Catchment.Connection;
 using FOG.Project.HystemExtran7.Catchment.Assign.Manual.Collectors;
 using FOG.Project.HystemExtran7.Catchment.Assign.Manual.Targets;
-using FOG.Project.HystemExtran7.Catchment.Assign.VisualizationModel;
-using FOG.Project.HystemExtran7.Intefaces;
 
 namespace FOG.Project.HystemExtran7.Catchment.Assign.Manual.Strategies
 {

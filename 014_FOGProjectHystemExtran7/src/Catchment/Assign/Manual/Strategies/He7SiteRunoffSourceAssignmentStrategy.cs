@@ -11,6 +11,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Manual.Strategies
     using FOG.Project.HystemExtran7.Catchment.Assign.Manual.Collectors;
     using FOG.Project.HystemExtran7.Catchment.Assign.Manual.Targets;
     using FOG.Project.HystemExtran7.Properties;
+    using FOG.Project.Catchment.Connection;
 
     /// <summary>
     /// Manual assignment strategy for site runoff sources of one element, linked to connection

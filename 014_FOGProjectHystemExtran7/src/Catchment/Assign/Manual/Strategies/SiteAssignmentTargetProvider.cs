@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Catchment.Assign.Manual.Targets;
-using FOG.Project.HystemExtran7.Intefaces;
 
 namespace FOG.Project.HystemExtran7.Catchment.Assign.Manual.Strategies
 {

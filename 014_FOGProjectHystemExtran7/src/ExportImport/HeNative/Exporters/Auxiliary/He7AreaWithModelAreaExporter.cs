@@ -1,6 +1,5 @@
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Interfaces;
-using FOG.Project.HystemExtran7.Common;
 
 namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters.Auxiliary
 {

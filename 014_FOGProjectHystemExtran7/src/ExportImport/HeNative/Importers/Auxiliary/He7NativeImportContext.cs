@@ -1,7 +1,6 @@
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Interfaces;
 using FOG.Project.ExportImport;
-using FOG.Project.HystemExtran7.ExportImport.HeNative.Converters;
 using System;
 using System.Collections.Generic;
 

@@ -1,14 +1,9 @@
 using FOG.Common;
 using FOG.Common.Controls;
 using FOG.Common.Utilities;
-using OBREREX.Context.OBREREX4HystemExtran;
-using OBREREX.DataTransferWizard;
-using OBREREX.DataTransferWizard.DataViewer;
-using OBREREX.Fogis.OBREREX4HystemExtran;
 using FOG.Interfaces;
 using FOG.Project.DataTransfer;
 using FOG.Project.HystemExtran7;
-using FOG.Project.HystemExtran7.ObjectModel.Elements;
 using FOG.Project.HystemExtran7.Properties;
 
 namespace FOG.Project.HystemExtran7.DataTransferWizard

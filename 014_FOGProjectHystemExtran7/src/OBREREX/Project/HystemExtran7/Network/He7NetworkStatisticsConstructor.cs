@@ -7,6 +7,7 @@ using FOG.Common;
 using FOG.Project.HystemExtran7;
 using FOG.Project.HystemExtran7.Network;
 using FOG.Project.HystemExtran7.Properties;
+using FOG.Project.HystemExtran7.ExportImport;
 
 namespace FOG.Project.HystemExtran7.Network
 {

@@ -1,6 +1,7 @@
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7;
 using FOG.Project.HystemExtran7.Objects;
+using FOG.Project.HystemExtran7.ExportImport;
 
 namespace FOG.Project.HystemExtran7.Objects
 {

@@ -13,6 +13,7 @@ using FOG.Common.Utilities;
 using FOG.Project.Catchment.Split;
 using FOG.Project.HystemExtran7;
 using FOG.Project.HystemExtran7.Properties;
+using FOG.Common.Utilities.Quick.Union;
 
 namespace FOG.Project.HystemExtran7.Catchment.Division
 {

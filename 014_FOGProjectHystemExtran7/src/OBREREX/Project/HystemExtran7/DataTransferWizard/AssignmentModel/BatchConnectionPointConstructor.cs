@@ -4,7 +4,6 @@ using ESRI.ArcGIS.Geodatabase;
 using FOG.Interfaces;
 using FOG.Common;
 using FOG.Project.DataTransfer;
-using FOG.Project.HystemExtran7.Standards;
 
 namespace FOG.Project.HystemExtran7.DataTransferWizard.AssignmentModel
 {

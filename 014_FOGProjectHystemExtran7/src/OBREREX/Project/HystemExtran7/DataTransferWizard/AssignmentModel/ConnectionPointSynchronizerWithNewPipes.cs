@@ -9,7 +9,6 @@ using FOG.Common.ArcGisSystem;
 using FOG.Project.DataTransfer;
 using FOG.Project.HystemExtran7.Catchment.Calculation;
 using FOG.Project.HystemExtran7.ConnectionLines;
-using FOG.Project.HystemExtran7.Standards;
 
 namespace FOG.Project.HystemExtran7.DataTransferWizard.AssignmentModel
 {

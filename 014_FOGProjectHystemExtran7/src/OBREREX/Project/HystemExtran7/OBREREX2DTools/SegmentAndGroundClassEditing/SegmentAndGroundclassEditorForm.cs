@@ -12,7 +12,6 @@ using static FOG.Project.HystemExtran7.Project.ProjectExtensions;
 using FOG.Project.HystemExtran7.SpecificObjects.Parameters;
 using FOG.Project.HystemExtran7.SpecificObjects.Parameters.Groundclass2D;
 using FOG.Project.HystemExtran7.SpecificObjects.Parameters.Segmentclass2D;
-using FOG.Project.HystemExtran7.DataArchiving.Put.Root_element;
 
 namespace FOG.Project.HystemExtran7.FOG2DTools.SegmentAndGroundClassEditing
 {

@@ -1,7 +1,6 @@
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using ESRI.ArcGIS.Framework;
-using OBREREX.Project.OBREREX4HystemExtran.Extensions;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.CrossingSections
 {

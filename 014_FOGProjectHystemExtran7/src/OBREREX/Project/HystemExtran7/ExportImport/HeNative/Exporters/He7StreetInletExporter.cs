@@ -4,7 +4,6 @@ using ESRI.ArcGIS.Geometry;
 using FOG.Interfaces;
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
-using FOG.Project.HystemExtran7.ExportImport.HeNative.Be7;
 using Evdania.Extran.Data.DataObjects;
 
 using NetTopologySuite.Geometries;

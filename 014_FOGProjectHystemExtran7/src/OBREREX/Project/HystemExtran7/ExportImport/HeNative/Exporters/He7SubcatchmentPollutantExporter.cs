@@ -6,7 +6,6 @@ using ESRI.ArcGIS.Geodatabase;
 using FOG.Interfaces;
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
-using FOG.Project.HystemExtran7.ExportImport.HeNative.Be7;
 using FOG.Project.Structure;
 using Evdania.Extran.Data.DataObjects;
 

@@ -1,6 +1,5 @@
 using FOG.Interfaces;
 using FOG.Common;
-using FOG.Project.HystemExtran7.ExportImport.HeNative.Be7;
 using Evdania.Extran.Data.DataObjects;
 
 #region

@@ -2,7 +2,6 @@ using ESRI.ArcGIS.Geodatabase;
 
 using FOG.Interfaces;
 using FOG.Common;
-using FOG.Project.HystemExtran7.ExportImport.HeNative.Be7;
 using Evdania.Extran.Data.DataObjects;
 
 namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
