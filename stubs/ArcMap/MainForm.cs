@@ -64,6 +64,8 @@ namespace ArcMap
 
             m_stateTimer.Tick += (s, e) =>
             {
+                string caption = m_application.MxDocument.Title + " - " + m_application.Caption;
+                if (Text != caption) Text = caption;
                 UpdateToolbarStates();
                 WatchFocusScreen();
             };
@@ -82,6 +84,7 @@ namespace ArcMap
             m_application.CurrentToolChanged += (s, e) => m_tool.Text = m_application.CurrentTool != null ? "Tool: " + m_application.CurrentTool.Caption : string.Empty;
             m_application.DockableWindowChanged += (s, window) => ShowDockableWindow(window);
             m_application.Refreshed += (s, e) => m_map.Invalidate();
+            m_application.ShutdownRequested += (s, e) => BeginInvokeIfCreated(Close);
             ((HostAppDisplay)m_application.Display).Invalidated += OnScreenInvalidated;
             WatchFocusScreen();
             foreach (HostDockableWindow window in m_application.DockableWindows.Where(w => w.IsVisible()))
@@ -94,11 +97,13 @@ namespace ArcMap
             m_stateTimer.Start();
         }
 
-        protected override void OnFormClosed(FormClosedEventArgs e)
+        protected override void OnFormClosing(FormClosingEventArgs e)
         {
-            m_stateTimer.Stop();
-            m_application.Shutdown();
-            base.OnFormClosed(e);
+            // Closing the window shuts the application down, unless the document is kept open.
+            if (!m_application.IsShutDown) m_application.Shutdown();
+            e.Cancel = !m_application.IsShutDown;
+            if (!e.Cancel) m_stateTimer.Stop();
+            base.OnFormClosing(e);
         }
 
         #region Menus
@@ -298,6 +303,7 @@ namespace ArcMap
 
         private void ApplyState(ToolStripItem target, HostCommandItem item)
         {
+            if (item.BuiltIn) return; // the host's own commands are always there
             ICommand command = item.Command;
             if (command == null)
             {
@@ -326,12 +332,10 @@ namespace ArcMap
                 ShowError("Creating " + item.ComClass, item.CreationError);
                 return;
             }
-            if (command == null) return;
+            if (command == null && item.ComClass != null) return;
             try
             {
-                if (!command.Enabled) return;
-                command.OnClick();
-                if (command is ITool) m_application.CurrentTool = item;
+                item.Execute();
             }
             catch (Exception e)
             {
@@ -418,21 +422,28 @@ namespace ArcMap
             string view = document.ActiveView is IPageLayout ? "Layout" : "Map \"" + map.Name + "\", " + map.LayerCount + " layer(s)";
             graphics.DrawString(view + " - " + document.Title, Font, SystemBrushes.GrayText, 4, 4);
 
-            var screen = ((HostAppDisplay)m_application.Display).FocusScreen as DisplayClass;
-            if (screen == null) return;
+            var display = (HostAppDisplay)m_application.Display;
+            var screen = display.FocusScreen as DisplayClass;
             using (var pen = new Pen(Color.SteelBlue, 2))
             {
-                foreach (KeyValuePair<ISymbol, IGeometry> drawn in screen.Drawn)
-                {
-                    Point[] points = ScreenPoints(screen, drawn.Value);
-                    if (points.Length == 1) graphics.DrawEllipse(pen, points[0].X - 3, points[0].Y - 3, 6, 6);
-                    else if (points.Length > 1 && drawn.Value is IPolygon) graphics.DrawPolygon(pen, points);
-                    else if (points.Length > 1) graphics.DrawLines(pen, points);
-                }
+                // The view as drawn, then what was drawn on the application display over it.
+                if (screen != null && screen != display) Paint(graphics, pen, screen, screen);
+                Paint(graphics, pen, display, display);
             }
         }
 
-        private static Point[] ScreenPoints(DisplayClass display, IGeometry geometry)
+        private static void Paint(Graphics graphics, Pen pen, DisplayClass drawnOn, IDisplay transformed)
+        {
+            foreach (KeyValuePair<ISymbol, IGeometry> drawn in drawnOn.Drawn)
+            {
+                Point[] points = ScreenPoints(transformed.DisplayTransformation, drawn.Value);
+                if (points.Length == 1) graphics.DrawEllipse(pen, points[0].X - 3, points[0].Y - 3, 6, 6);
+                else if (points.Length > 1 && drawn.Value is IPolygon) graphics.DrawPolygon(pen, points);
+                else if (points.Length > 1) graphics.DrawLines(pen, points);
+            }
+        }
+
+        private static Point[] ScreenPoints(IDisplayTransformation transformation, IGeometry geometry)
         {
             var points = new List<IPoint>();
             if (geometry is IPoint point) points.Add(point);
@@ -441,7 +452,7 @@ namespace ArcMap
             return points.Select(p =>
             {
                 int x, y;
-                display.DisplayTransformation.FromMapPoint(p, out x, out y);
+                transformation.FromMapPoint(p, out x, out y);
                 return new Point(x, y);
             }).ToArray();
         }
