@@ -46,6 +46,13 @@ namespace FOG.Project.HystemExtran7.GroupFiltering
     }
 
     /// <summary>
+    /// Contract for single-group filters.
+    /// </summary>
+    public interface IHe7GroupFilter : IHe7GenericGroupFilter, System.IComparable
+    {
+    }
+
+    /// <summary>
     /// Contract for meta-group filters.
     /// </summary>
     public interface IHe7MetaGroupFilter : IHe7GenericGroupFilter, System.IComparable

@@ -1,0 +1,29 @@
+namespace FogHeInterfaces
+{
+    /// <summary>
+    /// Creates the native assistants and workflows of a HystemExtran 7 project; every call returns a
+    /// new instance.
+    /// </summary>
+    public interface IHe7NativeAssistantsFactory
+    {
+        IHe7NativeAssistant CreatePointSourceCreationAssistant();
+        IHe7NativeAssistant CreateEvaporationAssistant();
+        IHe7NativeAssistant CreateFlowPatternAssistant();
+        IHe7NativeAssistant CreateRunoffConcentrationAssistant();
+        IHe7NativeAssistant CreateRunoffParametersAssistant();
+        IHe7NativeAssistant CreateSoilClassAssistant();
+        IHe7NativeAssistant CreatePipeLossAssistant();
+        IHe7NativeAssistant CreateOpenChannelWorkflow();
+        IHe7NativeAssistant CreateSpecialCrossSectionsWorkflow();
+        IHe7NativeAssistant CreateDesignRainAssistant();
+        IHe7NativeAssistant CreateDryWeatherCatchmentAssistant();
+        IHe7NativeAssistant CreateImportKostraAssistant();
+        IHe7NativeAssistant CreateLongitudinalSectionConfigurationWorkflow();
+        IHe7NativeAssistant CreateLongitudinalSectionDefinitionWorkflow();
+        IHe7NativeAssistant CreateMeasurementDataWorkflow();
+        IHe7NativeAssistant CreateCatchmentAssistant();
+        IHe7NativeAssistant CreateFlatConceptAssistant();
+        IHe7NativeAssistant CreateStormEventLibraryAssistant();
+        IHe7NativeAssistant CreateRiskClassAssistant();
+    }
+}
