@@ -9,6 +9,7 @@ using FOG.Common.ProgressBars;
 using FOG.Common.Utilities;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7;
+using FOG.Project.HystemExtran7.SpecificObjects.Raingauge;
 
 // ReSharper disable once CheckNamespace
 namespace FOG.Project.HystemExtran7.Catchment.Calculation

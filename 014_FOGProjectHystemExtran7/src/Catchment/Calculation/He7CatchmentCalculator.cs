@@ -13,6 +13,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Calculation {
     using System.Collections.Generic;
     using System.Linq;
     using ESRI.ArcGIS.Geodatabase;
+    using FOG.Project.HystemExtran7.SpecificObjects.Raingauge;
 
     /// <summary>
     /// Sums runoff for one connection point from the catchments linked to it in the connection

@@ -10,6 +10,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Calculation {
     using System.Collections.Generic;
     using ESRI.ArcGIS.Geodatabase;
     using ESRI.ArcGIS.Geometry;
+    using FOG.Project.HystemExtran7.SpecificObjects.Raingauge;
 
     /// <summary>
     /// Collects the area sources lying in one catchment, adds their areas to a summary and links

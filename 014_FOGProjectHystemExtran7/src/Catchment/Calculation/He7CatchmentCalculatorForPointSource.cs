@@ -11,6 +11,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Calculation {
     using System.Collections.Generic;
     using ESRI.ArcGIS.Geodatabase;
     using FOG.Common.ArcGisSystem;
+    using FOG.Project.HystemExtran7.SpecificObjects.Raingauge;
     /// <summary>
     /// Sums the model inflow of the point sources inside one catchment and links them to the owning
     /// catchment's connection point.

@@ -7,6 +7,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Calculation {
     using FOG.Project.HystemExtran7;
     using System.Collections.Generic;
     using ESRI.ArcGIS.Geodatabase;
+    using FOG.Project.HystemExtran7.SpecificObjects.Raingauge;
 
     /// <summary>
     /// Finds the OIDs of source features that intersect a catchment and exposes the source

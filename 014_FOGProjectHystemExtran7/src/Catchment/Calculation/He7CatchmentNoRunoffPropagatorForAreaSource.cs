@@ -9,6 +9,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Calculation {
     using System.Collections.Generic;
     using ESRI.ArcGIS.Geodatabase;
     using FOG.Common.ArcGisSystem;
+    using FOG.Project.HystemExtran7.SpecificObjects.Raingauge;
 
     /// <summary>
     /// Marks the area sources inside a catchment as excluded when that catchment does not allow

@@ -9,6 +9,7 @@ using FOG.Project.HystemExtran7.Catchment.Assign;
 using FOG.Project.HystemExtran7.Catchment.Calculation;
 using FOG.Project.Objects.RowDataset;
 using ESRI.ArcGIS.Geometry;
+using FOG.Project.HystemExtran7.SpecificObjects.Raingauge;
 
 namespace FOG.Project.HystemExtran7.Catchment.Calculation
 {

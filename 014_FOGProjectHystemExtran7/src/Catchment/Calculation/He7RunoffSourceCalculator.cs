@@ -1,6 +1,7 @@
 using FOG.Common.Utilities;
 using FOG.Project.HystemExtran7;
 using FOG.Interfaces;
+using FOG.Project.HystemExtran7.SpecificObjects.Raingauge;
 
 namespace FOG.Project.HystemExtran7.Catchment.Calculation
 {

@@ -7,6 +7,7 @@ using FOG.Project.HystemExtran7;
 using FOG.Project.HystemExtran7.Catchment.Assign;
 using FOG.Project.HystemExtran7.Catchment.Assign.Automatic;
 using FOG.Project.HystemExtran7.Catchment.Assign;
+using FOG.Project.HystemExtran7.Catchment.Assign.Automatic.Site;
 
 namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic
 {

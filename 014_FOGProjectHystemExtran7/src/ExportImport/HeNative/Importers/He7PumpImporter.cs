@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Interfaces;
+using JetBrains.Annotations;
 using FOG.Project.HystemExtran7.SpecificObjects.TabularData;
 using FOG.Project.SpecificObjects;
 using Evdania.Extran.Data.DataObjects;

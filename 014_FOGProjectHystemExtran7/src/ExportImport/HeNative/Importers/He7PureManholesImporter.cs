@@ -1,5 +1,6 @@
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Interfaces;
+using JetBrains.Annotations;
 using FOG.Project.HystemExtran7.ExportImport.HeNative.Cache;
 using Evdania.Extran.Data.DataObjects;
 

@@ -11,6 +11,7 @@ using FOG.Project.HystemExtran7;
 using FOG.Project.HystemExtran7.Catchment.Assign.Automatic;
 using FOG.Project.HystemExtran7.Catchment.Assign;
 using FOG.Project.HystemExtran7.Catchment.Assign.Automatic.Site;
+using FOG.Project.HystemExtran7.ExportImport;
 
 namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic.Catchment
 {
