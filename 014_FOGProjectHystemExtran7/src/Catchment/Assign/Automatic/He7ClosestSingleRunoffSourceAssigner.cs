@@ -5,7 +5,7 @@ using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Catchment.Assign.Automatic.Site;
 using FOG.Project.Objects.Row;
 
-namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic.Site
+namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic
 {
     internal class He7ClosestSingleRunoffSourceAssigner : He7SingleRunoffSourceAssigner
     {
