@@ -25,7 +25,7 @@ namespace FOG.Project.HystemExtran7.Catchment
                                                                         int oid,
                                                                         string id,
                                                                         IGeometry geometryForConnectionPoint, 
-                                                                        IHePartialAreaAssignment connectionPointAssignment)
+                                                                        IHe7PartialAreaAssignment connectionPointAssignment)
         {
             var result = AreaDescriptionFactory.CreateNewArea(id, geometryForConnectionPoint, parentArea);
             // Storm or sanitary inlets are filled according to the connection point's sewer type.
@@ -38,7 +38,7 @@ namespace FOG.Project.HystemExtran7.Catchment
                                                                                IFeature parentFeature, 
                                                                                string id,
                                                                                IGeometry geometryForConnectionPoint, 
-                                                                               IHePartialAreaAssignment connectionPointAssignment)
+                                                                               IHe7PartialAreaAssignment connectionPointAssignment)
         {
             // The parent keeps its existing feature, and its assignment is replaced by the one
             // from the connection point.

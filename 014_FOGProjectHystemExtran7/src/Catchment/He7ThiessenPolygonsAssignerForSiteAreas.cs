@@ -19,7 +19,7 @@ namespace FOG.Project.HystemExtran7.Catchment
         /// partial assignment.
         /// </summary>
         protected override He7SiteAreaDescription CreateNewAreaDescription(He7SiteAreaDescription parentArea,
-            int oid, string id, IGeometry geometryForConnectionPoint, IHePartialAreaAssignment connectionPointAssignment)
+            int oid, string id, IGeometry geometryForConnectionPoint, IHe7PartialAreaAssignment connectionPointAssignment)
         {
             He7SiteAreaDescription areaDescription = AreaDescriptionFactory.CreateNewArea(id,
                 geometryForConnectionPoint,

@@ -22,7 +22,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign
             Assign( assignment );
         }
 
-        public He7RunoffAreaAssignment( IHePartialAreaAssignment partialAssignment )
+        public He7RunoffAreaAssignment( IHe7PartialAreaAssignment partialAssignment )
             : this( partialAssignment.AreaId )
         {
             // A combined connection point fills both the sanitary and the storm side. Sanitary

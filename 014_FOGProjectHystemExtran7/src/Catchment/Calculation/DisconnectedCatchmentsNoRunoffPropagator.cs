@@ -34,7 +34,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Calculation
 
             CatchmentElement = Structure[StructureConstants.Catchments.ELEMENT_NAME];
             IHe7CatchmentAssignmentDataset dataset =
-                (IHe7CatchmentAssignmentDataset)((IHeCatchmentModel)Structure.Catchment.CatchmentModel).CreateRunoffSourceDataset(CatchmentElement);
+                (IHe7CatchmentAssignmentDataset)((IHe7CatchmentModel)Structure.Catchment.CatchmentModel).CreateRunoffSourceDataset(CatchmentElement);
             IEnumerable<string> referencedCatchmentIds =
                 connections.FindItemsByDatasetName(CatchmentElement.DBName)
                            .Select(conTableRow => conTableRow.CatchmentID)

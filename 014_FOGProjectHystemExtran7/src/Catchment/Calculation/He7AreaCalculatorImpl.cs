@@ -184,7 +184,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Calculation
 
                     var assignmentDataset =
                         (IHe7RunoffSourceAssignmentDataset)
-                        ((IHeCatchmentModel)Structure.Catchment.CatchmentModel).CreateRunoffSourceDataset(element);
+                        ((IHe7CatchmentModel)Structure.Catchment.CatchmentModel).CreateRunoffSourceDataset(element);
                     if (ConnectionPointElementSelector.SelectsEntireElement)
                     {
                         assignmentDataset.NullifyConnectionPointReferences(layerProgressBar);

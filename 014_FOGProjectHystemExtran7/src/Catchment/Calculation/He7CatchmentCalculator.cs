@@ -115,7 +115,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Calculation {
                                 IndexQueryPool = IndexQueryPool,
                                 OwnerCatchmentAssignment = ownerCatchmentAssignment,
                                 CatchmentDataset = catchmentDataset,
-                                CurrentOwnerCatchmentSubAssignment = new HePartialRunoffAreaAssignment(catchmentId) {
+                                CurrentOwnerCatchmentSubAssignment = new He7PartialRunoffAreaAssignment(catchmentId) {
                                     InletId = connectionPointId,
                                     ConnectionPointType = connectionPointType
                                 }
@@ -135,7 +135,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Calculation {
                                     IndexQueryPool = IndexQueryPool,
                                     OwnerCatchmentAssignment = ownerCatchmentAssignment,
                                     CatchmentDataset = catchmentDataset,
-                                    CurrentOwnerCatchmentSubAssignment = new HePartialRunoffAreaAssignment(catchmentId) {
+                                    CurrentOwnerCatchmentSubAssignment = new He7PartialRunoffAreaAssignment(catchmentId) {
                                         InletId = connectionPointId,
                                         ConnectionPointType = connectionPointType
                                     }

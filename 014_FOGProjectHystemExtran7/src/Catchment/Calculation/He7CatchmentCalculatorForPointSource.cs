@@ -22,7 +22,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Calculation {
         public IFogElement SourceElement { get; set; }
         public IFogElement CatchmentElement { get; set; }
         public IUserCancelValidator CancelValidator { get; set; }
-        public IHePartialAreaAssignment CurrentOwnerCatchmentSubAssignment { get; set; }
+        public IHe7PartialAreaAssignment CurrentOwnerCatchmentSubAssignment { get; set; }
         public IHe7RunoffAreaAssignment OwnerCatchmentAssignment { get; set; }
         public IHe7CatchmentAssignmentDataset CatchmentDataset { get; set; }
         public IndexQueryPoolForElements IndexQueryPool { get; set; }

@@ -26,7 +26,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Calculation
     {
       He7CalculatedRunoffSummary calculatedRunoffSummary = new He7CalculatedRunoffSummary ();
       string inletId = connections [0].ConnectionPointID;
-      IHePartialAreaAssignment partialAssignment = new HePartialRunoffAreaAssignment (string.Empty) { InletId = inletId , ConnectionPointType = connectionPointType };
+      IHe7PartialAreaAssignment partialAssignment = new He7PartialRunoffAreaAssignment (string.Empty) { InletId = inletId , ConnectionPointType = connectionPointType };
 
       IFogRunoffDataset runoffDataset = Structure.RunoffDataset;
       for (int i = 0; i < runoffDataset.StormLayerCount; i++)
@@ -39,7 +39,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Calculation
         if (areaElement == null || !areaElement.IsFeatureClass)
           continue;
 
-        IHe7RunoffSourceAssignmentDataset assignableDataset = (IHe7RunoffSourceAssignmentDataset) ((IHeCatchmentModel) Structure.Catchment.CatchmentModel).CreateRunoffSourceDataset (areaElement);
+        IHe7RunoffSourceAssignmentDataset assignableDataset = (IHe7RunoffSourceAssignmentDataset) ((IHe7CatchmentModel) Structure.Catchment.CatchmentModel).CreateRunoffSourceDataset (areaElement);
 
         // Only rows whose dataset name matches this layer's element are used; layers with no such
         // rows are skipped.

@@ -61,8 +61,8 @@ namespace FOG.Project.HystemExtran7.Catchment.Calculation
                 foreach (IFeature pointSourceFeature in pointSourceCursor.Features)
                 {
                     string catchmentId = pointSourceElement.GetRowValue<string>(pointSourceFeature, idField.InternalName);
-                    IHePartialAreaAssignment partialAssignment =
-                        new HePartialRunoffAreaAssignment(catchmentId)
+                    IHe7PartialAreaAssignment partialAssignment =
+                        new He7PartialRunoffAreaAssignment(catchmentId)
                         {
                             InletId = connectionPointId,
                             ConnectionPointType = connectionPointType

@@ -32,7 +32,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Calculation
             }
             string connectionPointId = connections[0].ConnectionPointID;
             He7CalculatedRunoffSummary summaryResults = UpdateEstateAreasReferencingCatchments(catchmentIds,
-                new HePartialRunoffAreaAssignment(string.Empty)
+                new He7PartialRunoffAreaAssignment(string.Empty)
                 {
                     InletId = connectionPointId,
                     ConnectionPointType = connectionPointType
@@ -41,7 +41,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Calculation
         }
 
         private He7CalculatedRunoffSummary UpdateEstateAreasReferencingCatchments(IEnumerable<string> catchmentIds,
-            IHePartialAreaAssignment partialAssignment)
+            IHe7PartialAreaAssignment partialAssignment)
         {
             var calculatedResults = new He7CalculatedRunoffSummary();
             IFogElement surfaceDataElement = Structure[He7StructureConstants.NewEstateAreas.ELEMENT_NAME];

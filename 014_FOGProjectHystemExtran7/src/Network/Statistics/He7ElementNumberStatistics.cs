@@ -71,7 +71,7 @@ namespace FOG.Project.HystemExtran7.Network.Statistics
                     return GetSelectedManholeStructureCount(element);
                 }
 
-                var currentStructureType = ((HeCoreObjectGroupFactory)Structure.ObjectGroupFactory).GetStructureTypeForElement(element);
+                var currentStructureType = ((He7ObjectGroupFactory)Structure.ObjectGroupFactory).GetStructureTypeForElement(element);
                 if (currentStructureType != HePipeStructureType.Pipe) {
                     return GetSelectedPipeStructureCount(element, currentStructureType);
                 }

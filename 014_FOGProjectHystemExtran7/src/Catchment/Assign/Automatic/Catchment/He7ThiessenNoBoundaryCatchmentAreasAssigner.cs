@@ -29,7 +29,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic.Catchment
 
         public IHe7AutomaticCatchmentAssigningOptions Options { get; set; }
         public IFogStructure Structure { get; set; }
-        public IHeCatchmentAssignmentDataset CatchmentDataset { get; set; }
+        public IHe7CatchmentAssignmentDataset CatchmentDataset { get; set; }
         protected IFogElement CatchmentElement
         {
             get
@@ -37,7 +37,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic.Catchment
                 return CatchmentDataset.Element;
             }
         }
-        public IHeCoreAssignableConnectionPoints ConnectionPoints { get; set; }
+        public IHe7AssignableConnectionPoints ConnectionPoints { get; set; }
         public IHeRunoffSourceClassAssignerResults Results { get; private set; }
         public IFogProgressBar ProgressDialog { get; set; }
         public IFogProgressBar AuxiliaryProgressBar { get; set; }
