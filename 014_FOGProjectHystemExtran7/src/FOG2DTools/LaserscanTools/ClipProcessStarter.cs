@@ -75,7 +75,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.LaserscanTools
 
 		public override EProcessType ProcessType
 		{
-			get { return EProcessType.ClipLaserscanDataToBoundaries; }
+			get { return EProcessType.Clipper; }
 		}
 
 		protected override string Arguments

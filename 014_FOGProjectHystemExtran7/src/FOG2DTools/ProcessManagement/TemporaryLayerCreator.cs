@@ -1,3 +1,4 @@
+using static Fog.Project.HE7Flooding2D.GisEventArgs;
 using FOG.Common;
 using FOG.Interfaces;
 using ESRI.ArcGIS.Carto;
