@@ -9,7 +9,7 @@ using FOG.Common.ProgressBars;
 using FOG.Common.Utilities;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7;
-using FOG.Project.HystemExtran7.Catchment.Runoff;
+using FOG.Project.HystemExtran7.SpecificObjects.Raingauge;
 
 // ReSharper disable once CheckNamespace
 namespace FOG.Project.HystemExtran7.Catchment.Calculation
@@ -34,7 +34,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Calculation
 
             CatchmentElement = Structure[StructureConstants.Catchments.ELEMENT_NAME];
             IHe7CatchmentAssignmentDataset dataset =
-                (IHe7CatchmentAssignmentDataset)((IHeCatchmentModel)Structure.Catchment.CatchmentModel).CreateRunoffSourceDataset(CatchmentElement);
+                (IHe7CatchmentAssignmentDataset)((IHe7CatchmentModel)Structure.Catchment.CatchmentModel).CreateRunoffSourceDataset(CatchmentElement);
             IEnumerable<string> referencedCatchmentIds =
                 connections.FindItemsByDatasetName(CatchmentElement.DBName)
                            .Select(conTableRow => conTableRow.CatchmentID)
@@ -49,7 +49,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Calculation
             // are both treated as unset.
             string catchmentsWithZeroRunoffPropagation =
                 FogQueryConstructor.Not(FogQueryConstructor.FieldIsNullOrEquals(CatchmentElement,
-                                                HeStructureConstants.Catchments.NO_RUNOFF, 0));
+                                                He7StructureConstants.Catchments.NO_RUNOFF, 0));
 
             IQueryFilter queryFilter;
 

@@ -14,7 +14,7 @@ using FOG.Project.Catchment.Split;
 using FOG.Project.HystemExtran7;
 using FOG.Project.HystemExtran7.Properties;
 
-namespace OBREREX.Project.HystemExtran7.Catchment.Division
+namespace FOG.Project.HystemExtran7.Catchment.Division
 {
     /// <summary>
     ///   Engine to divide site areas on catchment borders.
@@ -35,7 +35,7 @@ namespace OBREREX.Project.HystemExtran7.Catchment.Division
 
             UpdatedElements = new List<IFogElement>();
             IsDividedByOverlappingCatchments = false;
-            var workspaceOperation = ObrerexWorkspaceEditingOperation.Create(Structure.Workspace);
+            var workspaceOperation = FogWorkspaceEditingOperation.Create(Structure.Workspace);
             try
             {
                 workspaceOperation.StartEditing();

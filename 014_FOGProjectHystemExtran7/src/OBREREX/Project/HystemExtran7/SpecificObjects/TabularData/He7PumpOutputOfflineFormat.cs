@@ -4,7 +4,7 @@ using FOG.Common;
 using FOG.Project.GUI.DataGrid;
 using FOG.Project.HystemExtran7.Properties;
 
-namespace OBREREX.Project.HystemExtran7.SpecificObjects.TabularData
+namespace FOG.Project.HystemExtran7.SpecificObjects.TabularData
 {
 	/// <summary>
 	/// Table format for pump on/off rows: output with its min and max switching levels.
@@ -17,15 +17,15 @@ namespace OBREREX.Project.HystemExtran7.SpecificObjects.TabularData
 
 		public He7PumpOutputOfflineFormat()
 		{
-			ObrerexSpecialObjectTableDoubleColumn inflow = new ObrerexSpecialObjectTableDoubleColumn(PUMP_OUTPUT_COLUMN, Resources.PUMP_CURVE_OUTPUT)
+			FogSpecialObjectTableDoubleColumn inflow = new FogSpecialObjectTableDoubleColumn(PUMP_OUTPUT_COLUMN, Resources.PUMP_CURVE_OUTPUT)
 			                                           	{Units = FOG.Common.Properties.Resources.UNIT_CBM_S};
 			AddColumn(inflow);
 
-			ObrerexSpecialObjectTableDoubleColumn volume = new ObrerexSpecialObjectTableDoubleColumn(MIN_LEVEL_COLUMN, Resources.PUMP_CURVE_MIN_LEVEL)
+			FogSpecialObjectTableDoubleColumn volume = new FogSpecialObjectTableDoubleColumn(MIN_LEVEL_COLUMN, Resources.PUMP_CURVE_MIN_LEVEL)
 			                                           	{Units = FOG.Common.Properties.Resources.UNIT_M3};
 			AddColumn(volume);
 
-			ObrerexSpecialObjectTableDoubleColumn networkLevel = new ObrerexSpecialObjectTableDoubleColumn(MAX_LEVEL_COLUMN, Resources.PUMP_CURVE_MAX_LEVEL)
+			FogSpecialObjectTableDoubleColumn networkLevel = new FogSpecialObjectTableDoubleColumn(MAX_LEVEL_COLUMN, Resources.PUMP_CURVE_MAX_LEVEL)
 			                                                 	{Units = FOG.Common.Properties.Resources.UNIT_M3};
 			AddColumn(networkLevel);
 
