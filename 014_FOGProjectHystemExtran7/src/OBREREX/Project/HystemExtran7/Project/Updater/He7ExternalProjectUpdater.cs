@@ -1,16 +1,16 @@
 using FOG.Interfaces;
-using OBREREX.Project.HystemExtran7.SpecificObjects;
+using FOG.Project.HystemExtran7.SpecificObjects;
 using FOG.Project.ProjectManagement.Update;
 using System.ComponentModel.Composition;
 
-namespace OBREREX.Project.HystemExtran7.Project.Updater
+namespace FOG.Project.HystemExtran7.Project.Updater
 {
     /// <summary>
     /// MEF exports this class as an IFogExternalProjectUpdator so the host can discover it
     /// without referencing the assembly directly.
     /// </summary>
     [Export(typeof(IFogExternalProjectUpdator))]
-    public class He7ExternalProjectUpdater : ObrerexExternalProjectUpdator
+    public class He7ExternalProjectUpdater : FogExternalProjectUpdator
     {
 
         private readonly He7RenameSpecifiedFieldsTask m_renameIncorrectFieldsTask = new He7RenameSpecifiedFieldsTask();
