@@ -334,7 +334,7 @@ namespace FOG.GraphControls.Settings
 
     public void SetAllItemsVisibility(bool value)
     {
-      foreach (IFOGCurveInfoSetting curveSetting in CurrentContainer.Settings)
+      foreach (IFOGCurveInfoSetting curveSetting in ((FOGSettingContainer)CurrentContainer).Settings)
       {
         // The value is written only when it differs, so curves that already have it are left
         // unchanged.
