@@ -25,7 +25,7 @@ using ApplicationContext = FOG.Common.ApplicationContext;
 namespace FOG.GraphControls
 {
 	[ComVisible(false)] // Only public classes should be visible for COM smart classes: commands and extension
-	public class LongitudalProfileDialog : IndependentLocalizableControl, ILongitudalProfileDialogCommands, ILongitudalProfileDialogEvents
+	public partial class LongitudalProfileDialog : IndependentLocalizableControl, ILongitudalProfileDialogCommands, ILongitudalProfileDialogEvents
 	{
 		ApplicationContext m_appContext;
 		IFogApplication m_fogApplication;

@@ -12,7 +12,7 @@ namespace FOG.GraphControls.ConstructPrimitive
 	///   Represents array of the construct primitives for appropriate chart.
 	/// </summary>
 	/// <typeparam name="T">Type of construct object.</typeparam>
-	internal abstract class ConstructPrimitiveArray<T> : IConstructPrimitiveArray<T> where T : class, IConstructObject
+	internal abstract class ConstructPrimitiveArray<T> : IConstructPrimitiveArray<T>, IEnumerable<T> where T : class, IConstructObject
 	{
 		#region Fields
 
