@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using FOG.Common.Properties;
 using FOG.Interfaces;
 using FOG.Interfaces.Settings;
-using FOG.Layers;
 
 namespace FOG.GraphControls.Settings
 {
