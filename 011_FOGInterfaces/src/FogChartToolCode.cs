@@ -12,6 +12,11 @@ namespace FOG.Interfaces {
 		ZoomOut = 4,
 		Add = 5,
 		Modify = 6,
-		Delete = 7
+		Delete = 7,
+		SelectTool = Select,
+		Identify = 8,
+		IdTool = Identify,
+		ZoomRectangleIn = 9,
+		ZoomRectangleOut = 10
 	}
 }
