@@ -1,3 +1,4 @@
+using System.Drawing;
 using Fog.Project.HE7Flooding2D;
 using Xunit;
 
@@ -25,6 +26,16 @@ namespace FOG.Tests.Resources
             Assert.Equal("Clipper", clipper.Name);
             Assert.Equal("Clipper successfully finished.", clipper.Finished);
             Assert.Equal("Clipper process exited with error.", clipper.Failed);
+        }
+
+        [Fact]
+        public void CommonResourcesHoldTheProductIconAndLogo()
+        {
+            Icon icon = FOG.Common.Properties.Resources.FOG;
+            Bitmap logo = FOG.Common.Properties.Resources.FOG_LOGO;
+
+            Assert.Equal(new Size(16, 16), icon.Size);
+            Assert.Equal(new Size(16, 16), logo.Size);
         }
     }
 }
