@@ -309,7 +309,7 @@ namespace FOG.Project
         /// </summary>
         private void UnloadMxDocument()
         {
-            string templateMxd = m_appContext.Application.Templates[0];
+            string templateMxd = m_appContext.Application.Templates.get_Item(0);
             m_appContext.Application.NewDocument(false, templateMxd);
         }
 

@@ -322,7 +322,7 @@ namespace FOG.Project.Structure {
 			if (Context == null)
 				return result;
 			for (var i = 0; i < Context.MxDocument.Maps.Count; i++) {
-				var map = Context.MxDocument.Maps[i];
+				var map = Context.MxDocument.Maps.get_Item(i);
 				var mapBinding = new MapBinding { Map = map };
 				result.Add(mapBinding);
 
