@@ -6,13 +6,9 @@ using FOG.Common.ArcGisSystem;
 using FOG.Common.FOGProgressExecutor;
 using FOG.Interfaces;
 using FOG.Project.Catchment;
-using FOG.Project.FOG4Common.FOGCatchment;
-using FOG.Project.FOG4ConnectionPoints;
+using ESRI.ArcGIS.Geodatabase;
 using FOG.Project.HystemExtran7;
 using FOG.Project.HystemExtran7.Catchment.Assign;
-using FOG.Project.FOG4HystemExtran.FOG4HystemExtran.FOG4ConnectionPoints;
-using FOG.Project.HystemExtran7.Catchment.Assign.Automatic.ProgressExecutor;
-using FOG.Project.HystemExtran7.DatasetInterfaces;
 
 namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic
 {
@@ -95,7 +91,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic
 					continue;
 				}
 
-				HeSewerType sewerType = ConnectionPointElement.GetNullableRowValue<HeSewerType>(connectionPoint, HeStructureConstants.ConnectionPoints.TYPE) ?? HeSewerType.Unspecified;
+				HeSewerType sewerType = ConnectionPointElement.GetNullableRowValue<HeSewerType>(connectionPoint, He7StructureConstants.ConnectionPoints.TYPE) ?? HeSewerType.Unspecified;
 				// Only the first bordering point of each type is kept, so a later point never
 				// replaces an earlier one.
 				if (!connectionPointIdBySewerType.ContainsKey(sewerType))

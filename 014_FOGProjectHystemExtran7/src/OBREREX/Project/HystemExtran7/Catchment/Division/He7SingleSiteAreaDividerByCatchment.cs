@@ -13,8 +13,9 @@ using FOG.Common.Utilities;
 using FOG.Project.Catchment.Split;
 using FOG.Project.HystemExtran7;
 using FOG.Project.HystemExtran7.Properties;
+using FOG.Common.Utilities.Quick.Union;
 
-namespace OBREREX.Project.HystemExtran7.Catchment.Division
+namespace FOG.Project.HystemExtran7.Catchment.Division
 {
     /// <summary>
     ///   Engine to divide site areas on catchment borders.
@@ -118,7 +119,7 @@ namespace OBREREX.Project.HystemExtran7.Catchment.Division
                 }
                 catch (COMException)
                 {
-                    throw new OBREREX.Project.Catchment.ObrerexCatchmentException(
+                    throw new FOG.Common.FogCatchmentException(
                         string.Format(FOG.Common.Properties.Resources.ERROR_FINDING_INTERSECTIONS_BETWEEN_LAYERS_TEMPLATE, 
                             CatchmentElement.LayerName,
                             SiteAreaElement.LayerName) + Environment.NewLine + 
@@ -248,7 +249,7 @@ namespace OBREREX.Project.HystemExtran7.Catchment.Division
         /// </summary>
         private void UpdateSiteAreasFeatureClass(DividedSiteAreas dividedSiteAreas, IFogProgressBar progressBar)
         {
-            NamingStrategy = new ObrerexSplitNamingStrategy(NamingStrategyFactory);
+            NamingStrategy = new FogSplitNamingStrategy(NamingStrategyFactory);
             NamingStrategy.InitializeWithExistingIds(SiteAreaElement);
             
             progressBar.PrepareSimpleTaskSharing(5);
@@ -374,9 +375,9 @@ namespace OBREREX.Project.HystemExtran7.Catchment.Division
 
         private void DeleteAreasToDivide(IEnumerable<DividedSiteArea> dividedSiteAreas)
         {
-            IFogGroupObjectNamesList toDelete = new ObrerexGroupObjectNamesList();
+            IFogGroupObjectNamesList toDelete = new FogGroupObjectNamesList();
             foreach(var siteArea in dividedSiteAreas)
-                toDelete.Add(SiteAreaElement.ObrerexObjectGroup.CreateObjectName(siteArea.Row.ID, siteArea.Oid));
+                toDelete.Add(SiteAreaElement.FogObjectGroup.CreateObjectName(siteArea.Row.ID, siteArea.Oid));
 
             Structure.Catchment.DeleteCatchments(toDelete);
         }
@@ -442,6 +443,6 @@ namespace OBREREX.Project.HystemExtran7.Catchment.Division
 
         public IFogNamingStrategyFactory NamingStrategyFactory { get; set; }
 
-        private ObrerexSplitNamingStrategy NamingStrategy { get; set; }
+        private FogSplitNamingStrategy NamingStrategy { get; set; }
     }
 }
