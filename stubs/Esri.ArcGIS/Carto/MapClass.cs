@@ -278,6 +278,10 @@ namespace ESRI.ArcGIS.Carto
         {
         }
 
+        public void BuildCache(IEnvelope Extent)
+        {
+        }
+
         #endregion
 
         #region IActiveViewEvents: calling one raises the matching event
