@@ -18,6 +18,17 @@ namespace FOG.Common
     {
         #region Filters
 
+        private static readonly SimpleQueryFilterPool s_queryFilterPool = new SimpleQueryFilterPool();
+
+        /// <summary>
+        /// A query filter for all rows and fields lent from a shared pool; dispose it to give it
+        /// back.
+        /// </summary>
+        public static SimpleQueryFilterPool.QueryFilterProvider GetQueryFilterProvider()
+        {
+            return s_queryFilterPool.GetFreeQueryFilter(string.Empty, string.Empty);
+        }
+
         public static IQueryFilter CreateQueryFilter()
         {
             return new QueryFilterClass();
