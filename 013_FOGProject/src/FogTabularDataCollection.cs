@@ -17,14 +17,20 @@ namespace FOG.Project
             m_fogFClassName = StructureConstants.TabularData.ELEMENT_NAME;
             m_fogIDFieldName = StructureConstants.TabularData.CURVE_ID;
             m_fogGUIDFieldName = StructureConstants.TabularData.GUID;
-            // This field name is a literal, unlike the others, which come from the structure
-            // constants.
-            m_fogReadOnlyFieldName = "ReadOnly";
+            // The base collection keeps no read-only field name, so the tabular data's
+            // "ReadOnly" field is not named here.
             m_fogTypeFieldName = StructureConstants.TabularData.TYPE;
             m_fogDescriptionFieldName = StructureConstants.TabularData.DESCRIPTION;
 
-            m_dockableWindowUID = "{43CB4C7A-9701-4ff6-8B53-B7D24CD7D1A4}";
             m_hasZ = true;
+        }
+
+        /// <summary>
+        /// The tabular data editor window has a fixed UID.
+        /// </summary>
+        protected override string CreateEditorDocableWindowGuid()
+        {
+            return "{43CB4C7A-9701-4ff6-8B53-B7D24CD7D1A4}";
         }
     }
 }

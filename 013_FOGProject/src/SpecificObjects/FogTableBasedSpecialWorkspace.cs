@@ -25,6 +25,36 @@ namespace FOG.Project.SpecificObjects {
         protected abstract TTypeCode GetDatasetTypeCode(TDatasetType dataset);
 
         /// <summary>
+        /// Loads every dataset in the order they were added.
+        /// </summary>
+        public void LoadData() {
+            foreach (TDatasetType dataset in m_datasets) {
+                dataset.LoadData();
+            }
+        }
+
+        /// <summary>
+        /// Loads every dataset, giving one loading error object per dataset in the order they
+        /// were added; an object whose IsError is false means that dataset loaded cleanly.
+        /// </summary>
+        public IEnumerable<IFogRowProvidingDatasetLoadingError> LoadDataRemovingFailures() {
+            var loadingErrors = new List<IFogRowProvidingDatasetLoadingError>();
+            foreach (TDatasetType dataset in m_datasets) {
+                loadingErrors.Add(dataset.LoadDataRemovingFailures());
+            }
+            return loadingErrors;
+        }
+
+        /// <summary>
+        /// Saves every dataset in the order they were added.
+        /// </summary>
+        public void SaveData() {
+            foreach (TDatasetType dataset in m_datasets) {
+                dataset.SaveData();
+            }
+        }
+
+        /// <summary>
         /// Saving comes first so the reload reads back what was just written.
         /// </summary>
         public void SaveAndReloadData() {

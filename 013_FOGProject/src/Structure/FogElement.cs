@@ -193,7 +193,7 @@ namespace FOG.Project.Structure
 		{
 			// Requires both a display name and a defined geometry type. Either one missing makes
 			// the element table-only.
-			get { return (!string.IsNullOrEmpty(DisplayName)) && (GeometryType != GeometryClassType.Undefined); }
+			get { return (!string.IsNullOrEmpty(DisplayName)) && (GeometryType != GeometryType.None); }
 		}
 
 		/// <summary>Наличие выделения у активного слоя.</summary>
