@@ -11,6 +11,7 @@ using FOG.Project.HystemExtran7;
 using FOG.Project.HystemExtran7.Catchment.Assign.Automatic;
 using FOG.Project.HystemExtran7.Catchment.Assign;
 using FOG.Project.HystemExtran7.Catchment.Assign.Automatic.Site;
+using FOG.Project.HystemExtran7.ExportImport;
 
 namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic.Catchment
 {
@@ -28,7 +29,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic.Catchment
 
         public IHe7AutomaticCatchmentAssigningOptions Options { get; set; }
         public IFogStructure Structure { get; set; }
-        public IHeCatchmentAssignmentDataset CatchmentDataset { get; set; }
+        public IHe7CatchmentAssignmentDataset CatchmentDataset { get; set; }
         protected IFogElement CatchmentElement
         {
             get
@@ -36,7 +37,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic.Catchment
                 return CatchmentDataset.Element;
             }
         }
-        public IHeCoreAssignableConnectionPoints ConnectionPoints { get; set; }
+        public IHe7AssignableConnectionPoints ConnectionPoints { get; set; }
         public IHeRunoffSourceClassAssignerResults Results { get; private set; }
         public IFogProgressBar ProgressDialog { get; set; }
         public IFogProgressBar AuxiliaryProgressBar { get; set; }
