@@ -201,8 +201,8 @@ namespace FOG.Project
 
 			var itemsToSearchFor = new[]
 			{
-				project.Structure[StructureConstants.Pipes.ELEMENT_NAME].FOGObjectGroup,
-				project.Structure[StructureConstants.Manholes.ELEMENT_NAME].FOGObjectGroup,
+				project.Structure[StructureConstants.Pipes.ELEMENT_NAME].FogObjectGroup,
+				project.Structure[StructureConstants.Manholes.ELEMENT_NAME].FogObjectGroup,
 			};
 			m_cbItemToSearchFor.DataSource = itemsToSearchFor;
 			m_cbItemToSearchFor.DisplayMember = "TabTitle";

@@ -354,7 +354,7 @@ namespace FOG.Project.Objects
             if (m_currentObjectControl != null && groupDescription != null && 
                 groupDescription.Name == m_currentName)
             {
-                groupDescription.Element.FOGObjectGroup.GroupEditing.DoPostSavingActions(groupDescription);
+                groupDescription.Element.FogObjectGroup.GroupEditing.DoPostSavingActions(groupDescription);
             }
         }
 
@@ -363,7 +363,7 @@ namespace FOG.Project.Objects
             if (m_currentObjectControl != null && groupDescription != null &&
                 groupDescription.Name == m_currentName)
             {
-                groupDescription.Element.FOGObjectGroup.GroupEditing.DoGroupPreSavingActions(groupDescription);
+                groupDescription.Element.FogObjectGroup.GroupEditing.DoGroupPreSavingActions(groupDescription);
             }
         }
 
@@ -383,7 +383,7 @@ namespace FOG.Project.Objects
 			try
 			{
 			    var element = GroupEditingFactory.GetObjectGroup(m_currentName).Element;
-                var groupEditing = element.FOGObjectGroup.GroupEditing;
+                var groupEditing = element.FogObjectGroup.GroupEditing;
 
 				int fieldIndex = element.Fields.FindESRIIndex(fieldName);
 				if (fieldIndex < 0)
@@ -1370,7 +1370,7 @@ namespace FOG.Project.Objects
                     continue;
                 }
                 var groupEditing = GroupEditingFactory.GetObjectGroup(name);
-                var objectGroupEditing = groupEditing.Element.FOGObjectGroup.GroupEditing;
+                var objectGroupEditing = groupEditing.Element.FogObjectGroup.GroupEditing;
                 var objects = groupEditing.Objects.Where(o => !ShowSelectionOnly || o.Parameters.IsFromSelection);
                 foreach (var obj in objects)
                 {
@@ -1404,7 +1404,7 @@ namespace FOG.Project.Objects
                 var editedGroup = GroupEditingFactory.GetObjectGroup(name);
 	            var editedObjects = editedGroup.Objects.Where(o => !ShowSelectionOnly || o.Parameters.IsFromSelection).ToList();
 	            var element = editedGroup.Element;
-	            var objEditing = element.FOGObjectGroup.GroupEditing;
+	            var objEditing = element.FogObjectGroup.GroupEditing;
 	            foreach (var obj in editedObjects)
 	            {
 	                var result = objEditing.ValidateItemFromGroupEditing(obj.Values);
