@@ -95,7 +95,7 @@ namespace FOG.Project.GUI
         protected void BindingSourceBindingCompleteEventHandler(object sender, BindingCompleteEventArgs e)
         {
             // Only data errors are logged. Every other binding result is ignored.
-            if (e.BindingCompleteContext != BindingCompleteContext.DataError)
+            if (e.BindingCompleteState != BindingCompleteState.DataError)
                 return;
 
             Debug.WriteLine($"Data Error in '{e.Binding.PropertyName}' \t {e.ErrorText}");

@@ -13,7 +13,7 @@ namespace FOG.Project.GUI
 	/// Grid strategy that keeps plain objects in a sortable binding list and shows that list in the
 	/// grid.
 	/// </summary>
-	public class PocoDataGridViewStrategy<T> : DataGridViewStrategy<T>
+	public abstract class PocoDataGridViewStrategy<T> : DataGridViewStrategy<T>
 		where T : class
 	{
 		protected PocoDataGridViewStrategy()

@@ -3,7 +3,7 @@ using FOG.Project.GUI;
 
 namespace FOG.Project.Results
 {
-	public class FogResultNamesGridStrategy<T> : SimpleRowProvidersGridStrategy<T> where T : IFogResultName
+	public abstract class FogResultNamesGridStrategy<T> : SimpleRowProvidersGridStrategy<T> where T : IFogResultName
 	{
 		public IFogSimpleRowProviderDataset<T> ResultNamesDataset { get; set; }
 
