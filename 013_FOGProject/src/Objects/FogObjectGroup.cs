@@ -32,6 +32,16 @@ namespace FOG.Project.Objects
 
         protected abstract IFogObject CreateObjectAsExisting(string parentGroup, IFeature feature, IFogObjectGroup objectGroup, IFogProject project);
 
+        /// <summary>
+        /// Object for a row of a table (non-feature) element. Groups over tables override this;
+        /// a feature group is never asked, and any other group cannot build objects from plain
+        /// rows.
+        /// </summary>
+        protected virtual IFogObject CreateObjectAsExisting(string parentGroup, IRow row, IFogObjectGroup objectGroup, IFogProject project)
+        {
+            throw new NotSupportedException(string.Format("Object group '{0}' does not create objects from table rows.", GroupName));
+        }
+
         #region Constructors
         /// <summary>
         /// Constructor
