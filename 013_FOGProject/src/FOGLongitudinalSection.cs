@@ -24,14 +24,22 @@ namespace FOG.Project
 
 		private readonly IFogProject m_project;
 
-		public FOGLongitudinalSection(string name, IFogProject project) 
-			: this(-1, name, project) {}
+		/// <summary>
+		/// A section not stored yet: no OID, and a new GUID as its ID, in the braced upper-case
+		/// form of geodatabase GUID fields.
+		/// </summary>
+		public FOGLongitudinalSection(IFogProject project) 
+			: this(-1, Guid.NewGuid().ToString("B").ToUpperInvariant(), project) {}
 
-		public FOGLongitudinalSection(int oid, string name, IFogProject project)
+		/// <summary>
+		/// A section read from its row: the row OID and the GUID stored in it. The name and the
+		/// other values are set by the reader afterwards.
+		/// </summary>
+		public FOGLongitudinalSection(int oid, string id, IFogProject project)
 		{
 			m_project = project;
 			m_oid   = oid;
-			Name    = name;
+			ID      = id;
 			IsAdded = false;
 		}
 

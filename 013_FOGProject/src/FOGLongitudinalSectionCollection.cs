@@ -39,7 +39,7 @@ namespace FOG.Project
         /// </summary>
         public IFogLongitudinalSection Add()
         {
-            IFogLongitudinalSection section = new FOGLongitudinalSection();
+            IFogLongitudinalSection section = new FOGLongitudinalSection(m_project);
             // The default name uses the current local time, for example "Longitudinal section (…)"
             // with the date and time filled in. Two sections created within the same second get
             // the same name.
@@ -59,7 +59,7 @@ namespace FOG.Project
         public IFogLongitudinalSection Add(
             IFOGLongitudinalSectionContent sectionObject)
         {
-            IFogLongitudinalSection section = new FOGLongitudinalSection();
+            IFogLongitudinalSection section = new FOGLongitudinalSection(m_project);
             section.Name = string.Format(DEFAULT_NEW_SECTION_NAME, DateTime.Now);
             section.SectionContent = sectionObject;
             section.IsAdded = true;
@@ -166,7 +166,7 @@ namespace FOG.Project
                     foreach (IRow row in cursor.Rows)
                     {
                         string guid = GdbUtils.GetRowValue(row, guidFieldIndex) as string;
-                        IFogLongitudinalSection section = new FOGLongitudinalSection(row.OID, guid);
+                        IFogLongitudinalSection section = new FOGLongitudinalSection(row.OID, guid, m_project);
                         section.Name = GdbUtils.GetRowValue(row, nameFieldIndex) as string;
                         section.Start = Convert.ToDouble(GdbUtils.GetRowValue(row, startFieldIndex));
                         section.BackgroundSectionID = GdbUtils.GetRowValue(row, backSectionGuidFieldIndex) as string;
