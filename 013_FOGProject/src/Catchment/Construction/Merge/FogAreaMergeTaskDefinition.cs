@@ -1,14 +1,16 @@
+using System;
 using System.Linq;
 using ESRI.ArcGIS.Geometry;
+using FOG.Common;
 using FOG.Interfaces;
 
 namespace FOG.Project.Catchment.Construction.Merge
 {
     /// <summary>
     /// What one merge does: the areas taking part, the one whose row and parameters are kept and
-    /// the united shape of all of them.
+    /// the united shape of all of them. Disposing releases the united shape.
     /// </summary>
-    public class FogAreaMergeTaskDefinition
+    public class FogAreaMergeTaskDefinition : IDisposable
     {
         public FogAreaMergeTaskDefinition()
         {
@@ -35,6 +37,12 @@ namespace FOG.Project.Catchment.Construction.Merge
         public bool IsNotEnoughForMerge()
         {
             return Components.Count() < 2 || ComponentToKeep == null || CommonGeometry == null || CommonGeometry.IsEmpty;
+        }
+
+        public void Dispose()
+        {
+            CommonUtils.ReleaseComObject(CommonGeometry);
+            CommonGeometry = null;
         }
     }
 }
