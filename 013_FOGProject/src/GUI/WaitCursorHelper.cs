@@ -13,7 +13,7 @@ namespace FOG.Project.GUI
 		private bool m_applicationPreviousWaitCursorState;
 		private bool m_useApplicationCursor;
 
-		public IDisposable Start(bool applicationCursor = false)
+		public WaitCursorHelper Start(bool applicationCursor = false)
 		{
 			m_useApplicationCursor = applicationCursor;
 
