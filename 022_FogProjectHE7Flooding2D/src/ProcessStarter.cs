@@ -308,7 +308,7 @@ public abstract class ProcessStarter : IProcessStarter
 	}
 	#endregion
 	#region Properties
-	public string Name
+	public virtual string Name
 	{
 		get
 		{

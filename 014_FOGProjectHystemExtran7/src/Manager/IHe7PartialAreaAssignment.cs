@@ -5,7 +5,7 @@ namespace FOG.Project.HystemExtran7
   /// <summary>
   /// Area assignment that also stores the sewer type of its connection point.
   /// </summary>
-  internal interface IHe7PartialAreaAssignment : IFogSingleConnectionRunoffAreaAssignment
+  public interface IHe7PartialAreaAssignment : IFogSingleConnectionRunoffAreaAssignment
   {
     HeSewerType ConnectionPointType { get; set; }
   }

@@ -1,4 +1,5 @@
-using static Fog.Project.HE7Flooding2D.GisEventArgs;
+using Point = Fog.Project.HE7Flooding2D.GisEventArgs.Point;
+using Line = Fog.Project.HE7Flooding2D.GisEventArgs.Line;
 using FOG.Common;
 using FOG.Interfaces;
 using ESRI.ArcGIS.Carto;

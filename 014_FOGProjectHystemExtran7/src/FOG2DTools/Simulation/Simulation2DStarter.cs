@@ -35,6 +35,8 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.Simulation
         }
         public override string Name { get { return Resources.SIMULATION_2D_NAME; } }
 
+        public override EProcessType ProcessType => EProcessType.Simulation;
+
         protected override string Arguments => m_arguments;
 
         private string LocateSimulatorApplicationLocation()

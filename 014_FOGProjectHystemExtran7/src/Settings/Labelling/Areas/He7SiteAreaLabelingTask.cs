@@ -8,7 +8,7 @@ namespace FOG.Project.HystemExtran7.Settings.Labelling.Areas
     /// Beschriftungsaufgabe für eine Art von Siedlungsflächen: kennt das Element, dessen Flächen
     /// beschriftet werden, und den Namen der Beschriftungsebene.
     /// </summary>
-    internal abstract class He7SiteAreaLabelingTask : AreaLabelingTask
+    public abstract class He7SiteAreaLabelingTask : AreaLabelingTask
     {
         /// <summary>
         /// The element whose areas are labelled; tasks are looked up by its internal name.

@@ -7,7 +7,7 @@ using FOG.Common;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.SpecificObjects.Parameters.GroupItems;
 using FOG.Project.GUI;
-using FOG.Project.Network.Selection.FogSelectionConstructor;
+using static FOG.Project.Network.Selection.FogSelectionConstructor;
 using FOG.Project.Objects.Row;
 
 #endregion
