@@ -26,5 +26,11 @@ namespace FOG.Project.HystemExtran7.Objects.InfoPoint
             // Runs after all properties are added so each one is covered.
             InitReplacingNulls();
         }
+
+        protected override IFogObjectControl InstantiateControl()
+        {
+            // Info points have no editing control of their own.
+            return null;
+        }
     }
 }

@@ -73,5 +73,21 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.CrossingSections
         public override void ScaleToFitVisualSize(double width, double height)
         {
         }
+
+        /// <summary>
+        /// Spread of the table's Y values; null for an empty table.
+        /// </summary>
+        public override double? GetTotalHeight()
+        {
+            return TableValues.FindMaxY() - TableValues.FindMinY();
+        }
+
+        /// <summary>
+        /// Spread of the table's X values; null for an empty table.
+        /// </summary>
+        public override double? GetTotalWidth()
+        {
+            return TableValues.FindMaxX() - TableValues.FindMinX();
+        }
     }
 }
