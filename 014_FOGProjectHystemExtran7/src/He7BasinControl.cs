@@ -8,7 +8,6 @@ using FOG.Project.Objects;
 using FOG.Project.HystemExtran7.Objects.BasinBase;
 using FOG.Project.HystemExtran7.Objects;
 using FOG.Project.HystemExtran7.Properties;
-using FOG.Reporting.OutputControl;
 
 namespace FOG.Project.HystemExtran7
 {

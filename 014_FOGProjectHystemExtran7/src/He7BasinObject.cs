@@ -2,9 +2,7 @@ using System;
 
 using Extran.Data.DataObjects.Controll;
 using Fog.Application.Settings;
-using FOG.Data.Structures;
 using FOG.Interfaces;
-using FOG.Project.Esri.DataStructures;
 using FOG.Project.HystemExtran7.Objects;
 using FOG.Project.HystemExtran7.Properties;
 using FOG.Project.Objects;

@@ -1,14 +1,12 @@
 using Extran.Data.DataObjects;
 using Extran.Data.DataObjects.Controll;
 using FOG.Common;
-using FOG.Data.Structures;
 using FOG.Interfaces;
 using FOG.Interfaces.Settings;
 using FOG.Project.HystemExtran7.Objects;
 using FOG.Project.HystemExtran7.Properties;
 using FOG.Project.Objects;
 using FOG.Project;
-using FOG.Project.Esri.DataStructures;
 
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Project.HystemExtran7;

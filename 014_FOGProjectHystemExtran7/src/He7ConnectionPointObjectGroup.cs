@@ -3,7 +3,6 @@ using ESRI.ArcGIS.Geodatabase;
 
 using FOG.Interfaces;
 using FOG.Project.Objects;
-using FOG.Project.Objects.Pipe;
 
 using FOG.Project.HystemExtran7.Properties;
 

@@ -1,6 +1,5 @@
 using FOG.Common;
 using FOG.Interfaces;
-using FOG.Project.UIDataset;
 
 namespace FOG.Project.HystemExtran7
 {

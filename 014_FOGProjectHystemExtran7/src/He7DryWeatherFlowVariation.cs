@@ -1,9 +1,7 @@
 using System.ComponentModel;
 using FOG.Common;
 using FOG.Interfaces;
-using FOG.Project.Catalogues;
 using FOG.Project.HystemExtran7.Properties;
-using FOG.Project.UIDataset;
 using FOG.Project.HystemExtran7.SpecificObjects.Parameters.DryWeatherFlow;
 
 namespace FOG.Project.HystemExtran7

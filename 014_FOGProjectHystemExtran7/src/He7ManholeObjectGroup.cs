@@ -9,7 +9,6 @@ using FOG.Project.HystemExtran7.Objects.Manhole;
 using FOG.Project.HystemExtran7.Properties;
 using FOG.Common;
 using FOG.Common.Geo;
-using FOG.Project.HE.Common.Structure;
 
 namespace FOG.Project.HystemExtran7
 {

@@ -2,7 +2,6 @@ using FOG.Interfaces;
 using FOG.Project.HystemExtran7;
 using ESRI.ArcGIS.Geometry;
 using FOG.Project.HystemExtran7.Properties;
-using FOG.Project.UIDataset;
 using System.Collections.Generic;
 
 namespace FOG.Project.HystemExtran7

@@ -11,7 +11,6 @@ using FOG.Common.ProgressBars;
 using FOG.Interfaces;
 using FOG.Project.Catchment;
 using FOG.Project.Catchment.Construction;
-using FOG.Project.Controls;
 using FOG.Project.HystemExtran7.Catchment.Assign;
 using FOG.Project.HystemExtran7.Catchment.Assign.Automatic;
 using FOG.Project.HystemExtran7.Catchment.Calculation;

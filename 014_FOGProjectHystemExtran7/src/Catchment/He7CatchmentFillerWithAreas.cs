@@ -15,7 +15,6 @@ using FOG.Common.Utilities.Quick.Intersections;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Catchment.VirtualAreaUtils;
 using FOG.Project.Structure;
-using FOG.Project.Structure.Fields;
 using NodaTime.Extensions;
 using Resources = FOG.Project.HystemExtran7.Properties.Resources;
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using FOG.Project.HystemExtran7.Network;
 using FOG.Interfaces;
-using FOG.Project.Nds;
 
 namespace FOG.Project.HystemExtran7.Catchment
 {

@@ -1,6 +1,5 @@
 using FOG.Common.Utils;
 using FOG.Common.WinForms.Utils;
-using FOG.Infrastructure.Utils;
 using FOG.Interfaces;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Database;

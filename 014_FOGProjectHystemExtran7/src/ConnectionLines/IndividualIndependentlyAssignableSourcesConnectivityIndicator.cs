@@ -9,7 +9,6 @@ using System;
 using System.Diagnostics;
 using System.Linq;
 using FOG.Project.Structure;
-using FOG.Project.Nds;
 
 namespace FOG.Project.HystemExtran7.ConnectionLines
 {

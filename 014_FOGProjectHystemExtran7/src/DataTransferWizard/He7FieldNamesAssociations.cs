@@ -1,7 +1,6 @@
 using FOG.Common;
 using FOG.Interfaces;
 using FOG.Project.DataTransfer;
-using FOG.Project.DataTransfer.Associations;
 using FOG.Project.DataTransfer.PrefixManagement;
 using FOG.Project.HystemExtran7.DataTransferWizard.AssociationsFactories;
 

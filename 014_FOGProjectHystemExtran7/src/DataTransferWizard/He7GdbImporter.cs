@@ -6,8 +6,6 @@ using ESRI.ArcGIS.Geometry;
 using FOG.Common;
 using FOG.Interfaces;
 using FOG.Project.DataTransfer;
-using FOG.Project.DataTransfer.Associations;
-using FOG.Project.DataTransfer.Import;
 using FOG.Project.DataTransfer.PrefixManagement;
 using FOG.Project.HystemExtran7.Catchment;
 using FOG.Project.HystemExtran7.ConnectionLines;

@@ -1,6 +1,5 @@
 using FOG.Interfaces;
 using FOG.Project.Network.Construction;
-using FOG.Project.Network.Layers;
 
 namespace FOG.Project.HystemExtran7.Network
 {

@@ -5,7 +5,6 @@ using System.Linq;
 
 using FOG.Project.HystemExtran7.SpecificObjects.Parameters;
 using FOG.Interfaces;
-using FOG.Project.Queries;
 using FOG.Project.Objects;
 using FOG.Project.Objects.RowDataset;
 using ESRI.ArcGIS.Geodatabase;

@@ -5,7 +5,6 @@ using FOG.Project.HystemExtran7.SpecificObjects.Parameters;
 using FOG.Project.Objects.Row;
 using FOG.Project.Objects.RowDataset;
 using FOG.Project.Objects;
-using FOG.Project.Queries;
 using ESRI.ArcGIS.Geodatabase;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects

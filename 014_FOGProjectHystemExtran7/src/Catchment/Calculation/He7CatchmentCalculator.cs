@@ -6,7 +6,6 @@ namespace FOG.Project.HystemExtran7.Catchment.Calculation {
     using FOG.Common.Utilities;
     using FOG.Interfaces;
     using FOG.Project.Catchment.Connection;
-    using FOG.Project.Catchment.Runoff;
     using FOG.Project.HystemExtran7;
     using FOG.Project.HystemExtran7.Catchment.Assign;
     using FOG.Project.HystemExtran7.Catchment.Assign;

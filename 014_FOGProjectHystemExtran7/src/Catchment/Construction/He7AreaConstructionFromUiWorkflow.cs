@@ -3,12 +3,6 @@ using FOG.Common;
 using FOG.Common.EsriUtils;
 using FOG.Common.EsriUtils.Measurement;
 using FOG.Interfaces;
-using FOG.Project.Core.ArcGisSystem;
-using FOG.Project.Core.Utilities;
-using FOG.Project.Events;
-using FOG.Project.Events.Arguments;
-using FOG.Project.Structure.AreaConstruction;
-using FOG.Project.Structure.Constructors;
 using FOG.Project.Catchment.Construction;
 
 namespace FOG.Project.HystemExtran7.Catchment.Construction

@@ -7,10 +7,7 @@ using FOG.Common.Utilities;
 using FOG.Interfaces;
 using FOG.Project.Catchment;
 using FOG.Project.Catchment.Construction;
-using FOG.Project.Core.ArcGisSystem;
-using FOG.Project.Modifications;
 using FOG.Project.Structure;
-using FOG.Project.Structure.AreaConstruction;
 using FOG.Project.HystemExtran7.SpecificObjects.Parameters.DefaultRunoffParameters;
 
 namespace FOG.Project.HystemExtran7.Catchment.Construction

@@ -2,12 +2,10 @@ using System;
 using System.Collections.Generic;
 using FOG.Interfaces;
 using FOG.Project.Catchment.Construction.Merge;
-using FOG.Project.Structure.AreaConstruction;
 using ESRI.ArcGIS.Geometry;
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Common.ArcGisSystem;
 using FOG.Project.Objects;
-using FOG.Project.Objects.Dataset;
 using FOG.Common;
 
 namespace FOG.Project.HystemExtran7.Catchment.Construction

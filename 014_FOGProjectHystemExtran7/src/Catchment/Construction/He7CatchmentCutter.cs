@@ -10,12 +10,8 @@ using FOG.Interfaces;
 using FOG.Project.Catchment;
 using FOG.Project.Catchment.Construction;
 using FOG.Project.Catchment.Split;
-using FOG.Project.Core.ArcGisSystem;
-using FOG.Project.Core.ArcGisSystem.ArcMap;
 using FOG.Project.ExportImport.Core;
-using FOG.Project.Objects.Group;
 using FOG.Project.Objects.Row;
-using FOG.Project.Structure.AreaConstruction;
 
 namespace FOG.Project.HystemExtran7.Catchment.Construction
 {

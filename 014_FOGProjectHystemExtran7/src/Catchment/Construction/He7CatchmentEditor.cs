@@ -1,7 +1,4 @@
-using FOG.Project.ArcMap.Catchment;
 using FOG.Project.Catchment.Construction;
-using FOG.Project.Structure.AreaConstruction;
-using FOG.Project.Structure.Constructors;
 
 namespace FOG.Project.HystemExtran7.Catchment.Construction
 {

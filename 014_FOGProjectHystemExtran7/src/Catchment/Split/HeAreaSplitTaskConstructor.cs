@@ -1,7 +1,6 @@
 using FOG.Common;
 using FOG.Interfaces;
 using FOG.Project.Catchment.Split;
-using FOG.Project.Catchment.Split.SplitCoreObjects;
 using FOG.Project.HystemExtran7.Properties;
 using System.Collections.Generic;
 using System.Linq;

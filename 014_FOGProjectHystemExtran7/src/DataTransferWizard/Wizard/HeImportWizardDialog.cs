@@ -17,7 +17,6 @@ using FOG.Project.HystemExtran7.DataTransferWizard.WorkspaceFactories;
 using FOG.Project.HystemExtran7.DataTransferWizard.Wizard;
 using FOG.Project.HystemExtran7.Properties;
 using FOG.Project.HystemExtran7.Simulation;
-using FOG.Utilities;
 using Evdania.Logger;
 using System;
 using System.Collections.Generic;

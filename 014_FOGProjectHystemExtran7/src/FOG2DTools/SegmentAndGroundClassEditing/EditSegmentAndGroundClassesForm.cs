@@ -1,12 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
-using FOG.Application;
-using FOG.Gui;
-using FOG.Language;
-using FOG.Project.Data;
-using FOG.Project.Data.DataObjects;
-using FOG.Project.Editors;
 
 namespace FOG.Project.HystemExtran7.FOG2DTools.SegmentAndGroundClassEditing;
 

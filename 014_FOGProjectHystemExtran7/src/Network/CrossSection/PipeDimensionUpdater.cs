@@ -1,7 +1,6 @@
 using FOG.Common;
 using FOG.Common.ProgressBars;
 using FOG.Interfaces;
-using FOG.Project.ElementAccess;
 using FOG.Project.HystemExtran7.Properties;
 using System;
 

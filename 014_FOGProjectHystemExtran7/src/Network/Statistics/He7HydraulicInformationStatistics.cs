@@ -9,7 +9,6 @@ using FOG.Common;
 using FOG.Project.HystemExtran7;
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Common.GdbExtensions;
-using FOG.Project.Objects.RowDataSubset;
 using ESRI.ArcGIS.esriSystem;
 using FOG.Project.HystemExtran7.ExportImport;
 

@@ -4,7 +4,6 @@
 
 using FOG.Interfaces;
 using FOG.Project.Objects;
-using FOG.Project.Objects.Excel;
 using FOG.Project.HystemExtran7.Objects.BasinBase;
 using FOG.Project.HystemExtran7.Properties;
 

@@ -3,7 +3,6 @@ using ESRI.ArcGIS.Geodatabase;
 using FOG.Common;
 using FOG.Common.ThreadExtensions;
 using FOG.Interfaces;
-using FOG.Project.Extensions;
 
 namespace FOG.Project.HystemExtran7.Objects.BasinBase
 {

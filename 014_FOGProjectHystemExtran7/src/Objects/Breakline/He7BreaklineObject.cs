@@ -3,7 +3,6 @@ using FOG.Common;
 using FOG.Common.ArcGisSystem;
 using FOG.Interfaces;
 using FOG.Project.Objects;
-using FOG.Project.SpecificObjects.Catchment;
 
 namespace FOG.Project.HystemExtran7.Objects.Breakline
 {

@@ -1,6 +1,5 @@
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Interfaces;
-using FOG.Project.Extensions;
 using FOG.Project.HystemExtran7.Objects.RunoffSource;
 using FOG.Project.HystemExtran7.Properties;
 using FOG.Project.Objects;

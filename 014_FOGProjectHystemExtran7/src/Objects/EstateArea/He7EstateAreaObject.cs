@@ -4,7 +4,6 @@ using FOG.Project.HystemExtran7.Auxiliaries;
 using FOG.Common.DisplayContextSystem;
 using ESRI.ArcGIS.Geometry;
 using static FOG.Interfaces.StructureConstants;
-using FOG.Project.Nds;
 
 namespace FOG.Project.HystemExtran7.Objects.EstateArea
 {

@@ -2,7 +2,6 @@ using FOG.Project.HystemExtran7.Objects.RunoffSource;
 using FOG.Interfaces;
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Project.HystemExtran7.Properties;
-using FOG.Project.Nds;
 
 namespace FOG.Project.HystemExtran7.Objects.EstateArea
 {

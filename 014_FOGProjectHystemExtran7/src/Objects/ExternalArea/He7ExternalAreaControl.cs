@@ -4,20 +4,12 @@ using System.Linq;
 using System.Windows.Forms;
 using FOG.Common;
 using FOG.Common.GUI.Domaincontrols;
-using FOG.Control.Objects;
 using FOG.Interfaces;
 using FOG.Project.GUI.DataGrid;
-using FOG.Project.GUI.Extensions;
 using FOG.Project.HystemExtran7.SpecificObjects.Parameters.CnAreas;
 using FOG.Project.Objects;
-using FOG.Project.Objects.Controls.LookupSources;
 using FOG.Project.Objects.RowDataset;
-using FOG.Project.Project;
 using FOG.Project.SpecificObjects.Parameters;
-using FOG.Project.SpecificObjects.Parameters.BaseDischargePatterns;
-using FOG.Project.Util;
-using FOG.Project.Util.DelimitedText;
-using FOG.Project.Util.Util;
 
 namespace FOG.Project.HystemExtran7.Objects.ExternalArea
 {

@@ -2,7 +2,6 @@ using FOG.Common;
 using FOG.Common.Utils;
 using FOG.Interfaces;
 using FOG.Project.Objects;
-using FOG.Project.ProjectTreeview;
 using System;
 using System.ComponentModel;
 using System.Drawing;

@@ -3,7 +3,6 @@ using FOG.Common;
 using FOG.Common.Controls;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Objects.SiteAreas;
-using FOG.Project.Interaction;
 using FOG.Project.Structure;
 using FOG.Project.GUI;
 

@@ -1,4 +1,3 @@
-using FOG.Project.ProjectManagement.DatasetNames;
 using FOG.Project.ProjectManagement.Update.Subtasks;
 
 namespace FOG.Project.HystemExtran7.Project.Updater

@@ -8,8 +8,6 @@ using FOG.Project.Results;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Objects;
 using FOG.Project.Objects.Row;
-using FOG.Project.Objects.Link;
-using FOG.Project.Objects.ObjectGroup;
 
 namespace FOG.Project.HystemExtran7.Results.TimeSerieViewer
 {

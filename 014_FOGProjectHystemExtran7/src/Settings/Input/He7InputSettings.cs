@@ -3,8 +3,6 @@ using System.Windows.Forms;
 using Extran.Data.DataObjects.Controll;
 using Fog.Application.Settings;
 using FOG.Common;
-using FOG.Data.Structures;
-using FOG.Project.Controls;
 using FOG.Project.HystemExtran7.Properties;
 using FOG.Project.Objects;
 using FOG.Project;

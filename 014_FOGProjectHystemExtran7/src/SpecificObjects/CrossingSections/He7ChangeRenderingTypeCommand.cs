@@ -3,8 +3,6 @@ extern alias FOGControls;
 using FOG.Common;
 using FOG.GraphControls.Controls;
 using FOG.Interfaces;
-using FOG.Project.Configuration;
-using FOG.Project.SpecificObjects.Commands;
 using FOG.Project.SpecificObjects.TabularCommon.Commands;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.CrossingSections

@@ -1,6 +1,5 @@
 using FOG.Common.Geometry;
 using FOG.Interfaces;
-using FOG.Rules;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -1,7 +1,5 @@
 using FOG.Common;
 using FOG.Interfaces;
-using FOG.Project.Hystem.SpecificObjects.Geometry;
-using FOG.Rules;
 using Evdania.Gui.Controls.UndoRedo;
 using System.Linq;
 using ESriGeodatabase = ESRI.ArcGIS.Geodatabase;

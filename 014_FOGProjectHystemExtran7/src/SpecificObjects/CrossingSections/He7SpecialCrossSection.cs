@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Collections.Generic;
 using ESriGeodatabase = ESRI.ArcGIS.Geodatabase;
-using FOG.Rules;
 using Evdania.Gui.Controls.UndoRedo;
 using FOG.Common;
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Common;
 using FOG.Interfaces;
-using FOG.Project.Common;
 using FOG.Project.HystemExtran7.Properties;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.CrossingSections

@@ -4,8 +4,6 @@ using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.esriSystem;
 
 using FOG.Project.SpecificObjects.TabularData;
-using FOG.Project.AdditionalItemLibrary.TimeSeries;
-using FOG.Project.GUI.PropertyGrid;
 using FOG.Interfaces;
 using FOG.Project.SpecificObjects.TimeSeries;
 using FOG.Project.GUI.DataGrid;

@@ -3,7 +3,6 @@ using Extran.Data.DataObjects.Data;
 using FOG.Interfaces;
 using FOG.Interfaces.Settings;
 using FOG.Project.SpecificObjects;
-using FOG.Project.Utility;
 using Evdania.Basestructures;
 using System;
 using System.ComponentModel;

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using FOG.Common;
 using FOG.Interfaces;
 using FOG.Project.GUI;
-using FOG.Project.GUI.DataGridView;
 using FOG.Project.SpecificObjects.TabularCommon.Commands;
 using System.Collections.Generic;
 

@@ -10,7 +10,6 @@ using FOG.Project.HystemExtran7.Catchment.Construction;
 using FOG.Project.HystemExtran7.Properties;
 using FOG.Project.HystemExtran7.SpecificObjects.Parameters.DefaultRunoffParameters;
 using FOG.Project.Structure;
-using FOG.Project.Structure.DatasetProcessing;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.VirtualArea
 {

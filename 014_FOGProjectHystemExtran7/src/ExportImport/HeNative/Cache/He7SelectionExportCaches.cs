@@ -5,7 +5,6 @@ using static FOG.Interfaces.StructureConstants;
 using FOG.Project.HystemExtran7;
 using System.Collections.Generic;
 using FOG.Project.Structure;
-using FOG.Project.Nds;
 
 namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Cache
 {

@@ -10,7 +10,6 @@ using FOG.Common.ArcGisSystem;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.SpecificObjects.Parameters.Groundclass2D;
 using FOG.Project.Objects.RowDataset;
-using FOG.Tools;
 using Evdania.Basestructures;
 using Evdania.Extran.Data.DataObjects;
 

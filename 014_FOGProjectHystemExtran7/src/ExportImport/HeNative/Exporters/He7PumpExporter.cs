@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Interfaces;
-using FOG.Project.Analysable.HydraulicNetwork.Points;
 using FOG.Project.HystemExtran7.SpecificObjects.TabularData;
 using Evdania.Basestructures;
 using Evdania.Extran.Data.DataObjects;

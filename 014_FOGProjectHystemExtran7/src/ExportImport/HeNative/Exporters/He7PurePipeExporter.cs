@@ -3,7 +3,6 @@ using System.Linq;
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Common.ArcGisSystem;
 using FOG.Interfaces;
-using FOG.Project.Analysable.HydraulicNetwork.Line;
 using FOG.Project.HystemExtran7.ExportImport.HeNative.Cache;
 using FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters.Auxiliary;
 using Evdania.Extran.Data.DataObjects;

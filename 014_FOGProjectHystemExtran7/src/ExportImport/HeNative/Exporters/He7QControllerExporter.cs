@@ -1,7 +1,6 @@
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Common.ArcGisSystem;
 using FOG.Interfaces;
-using FOG.Project.Analysable.HydraulicNetwork.Points;
 using System.Linq;
 using Evdania.Extran.Data.DataObjects;
 

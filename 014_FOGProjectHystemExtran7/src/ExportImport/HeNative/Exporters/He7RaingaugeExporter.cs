@@ -2,7 +2,6 @@ using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using FOG.Common;
 using FOG.Interfaces;
-using FOG.Project.Analysable.HydraulicNetwork.Points;
 using Evdania.Extran.Data.DataObjects;
 
 namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters

@@ -1,5 +1,4 @@
 using FOG.Interfaces;
-using FOG.Project.Parameters;
 using FOG.Project.SpecificObjects.Parameters;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.DefaultRunoffParameters

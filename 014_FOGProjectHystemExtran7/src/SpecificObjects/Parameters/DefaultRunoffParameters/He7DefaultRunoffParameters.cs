@@ -1,5 +1,4 @@
 using System.Linq.Expressions;
-using FOG.Infrastructure.Cim.HydraulicLoadModels.Parameters;
 using FOG.Interfaces;
 using FOG.Project.Objects;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Linq.Expressions;
-using FOG.Infrastructure.Cim.HydraulicLoadModels.Parameters;
 using FOG.Interfaces;
 using FOG.Project.Objects.Row;
 

@@ -3,7 +3,6 @@ using FOG.Interfaces;
 using FOG.Project.HystemExtran7.SpecificObjects.Parameters.ReportCurves;
 using FOG.Project.HystemExtran7.SpecificObjects.Parameters.ReportDiagrams;
 using FOG.Project.SpecificObjects.Parameters;
-using FOG.Project.SpecificObjects.Parameters.Extran;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Extran
 {

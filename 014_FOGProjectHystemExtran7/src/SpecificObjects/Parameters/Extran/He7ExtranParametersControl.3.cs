@@ -6,7 +6,6 @@ using FOG.Common;
 using FOG.Common.Controls;
 using FOG.Common.Utils;
 using FOG.Interfaces;
-using FOG.Legacy.ESRI;
 using FOG.Project.GUI.DataGrid;
 using FOG.Project.GUI.RowProviderStrategies;
 using FOG.Project.HystemExtran7.Settings;

@@ -9,7 +9,6 @@ using FOG.Project.ExportImport;
 using FOG.Project.GUI;
 using FOG.Project.HystemExtran7.GroupFiltering;
 using FOG.Project.HystemExtran7.Simulation;
-using FOG.Project.Helpers;
 using FOG.Project.Simulation;
 using FOG.Project.SpecificObjects.Parameters;
 

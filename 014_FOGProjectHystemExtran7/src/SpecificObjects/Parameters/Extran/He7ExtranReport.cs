@@ -3,7 +3,6 @@ using ESRI.ArcGIS.Geodatabase;
 using FOG.Common.Utilities;
 using FOG.Interfaces;
 using FOG.Project.SpecificObjects.Parameters;
-using FOG.Project.SpecificObjects.Parameters.Extran;
 using FOG.Project.Objects.Row;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Extran

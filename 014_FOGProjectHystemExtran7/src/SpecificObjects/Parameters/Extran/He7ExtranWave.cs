@@ -2,7 +2,6 @@ using ESRI.ArcGIS.Geodatabase;
 using FOG.Common.Utilities;
 using FOG.Interfaces;
 using FOG.Project.SpecificObjects.Parameters;
-using FOG.Project.SpecificObjects.Parameters.Extran;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,5 @@
 using FOG.Interfaces;
 using FOG.Project.Objects.RowDataset;
-using FOG.Subject;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Groups
 {

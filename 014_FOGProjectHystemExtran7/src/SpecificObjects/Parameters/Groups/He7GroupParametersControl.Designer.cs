@@ -13,7 +13,6 @@ using FOG.Interfaces;
 using System.Collections.Generic;
 using FOG.Project.GUI.RowProviderStrategies;
 using ESRI.ArcGIS.Carto;
-using FOG.Project.SpecificObjects.Features.LayerStyle;
 using FOG.Project.SpecificObjects.Parameters;
 using FOG.Project.GUI;
 using FOG.Project.Network.Selection;

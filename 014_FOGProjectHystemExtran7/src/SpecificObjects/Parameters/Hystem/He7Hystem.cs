@@ -1,5 +1,4 @@
 using FOG.Interfaces;
-using FOG.Project.Utils;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Hystem
 {

@@ -2,7 +2,6 @@ using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Properties;
 using FOG.Project.HystemExtran7.SpecificObjects.Parameters.HystemRainAssignments;
 using FOG.Project.SpecificObjects.Parameters;
-using FOG.Subject;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Hystem
 {

@@ -1,13 +1,8 @@
 using FOG.Interfaces;
-using FOG.Project.Modules.NYI.SpecificImplementations.ExtendedFeatureClass;
-using FOG.Project.Modules.SpecificDefinitions.IO;
 using FOG.Project.Objects.RowDataset;
 using ESRI.ArcGIS.Geodatabase;
-using FOG.Project.Objects.FileInputOutput;
 using System.Diagnostics;
 using System;
-using FOG.Project.Objects.Repositorys;
-using FOG.Project.Objects.RowData;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Langzeit
 {

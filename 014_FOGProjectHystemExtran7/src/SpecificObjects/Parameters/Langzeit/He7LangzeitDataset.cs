@@ -1,5 +1,4 @@
 using FOG.Interfaces;
-using FOG.Project.Objects.RowData;
 using FOG.Project.Objects.RowDataset;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Langzeit

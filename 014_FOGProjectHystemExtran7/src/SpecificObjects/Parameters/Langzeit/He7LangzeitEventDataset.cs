@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using FOG.Project.Objects.RowDataset;
 using FOG.Project.Objects;
-using FOG.Project.Objects.Parameters;
-using FOG.Project.ProjectObjects;
 using FOG.Interfaces;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Langzeit

@@ -12,7 +12,6 @@ using FOG.Project.HystemExtran7.FOG2DTools.ModelGeneration;
 using FOG.Project.HystemExtran7.FOG2DTools.Utilities;
 using FOG.Project.HystemExtran7.Project;
 using FOG.Project.SpecificObjects.Parameters;
-using FOG.Project.Utilities;
 using FOG.Project.Simulation;
 using Extran.Data.DataObjects;
 
@@ -24,7 +23,6 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.ModelGeneration
     using FOG.Project;
     using FOG.Project.HystemExtran7;
     using FOG.Project.HystemExtran7.Properties;
-    using FOG.Project.Utilities;
     using FOG.Project.GUI;
     
     

@@ -1,7 +1,6 @@
 using System;
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Interfaces;
-using FOG.Project.SpecificObjects.Parameters.FogParameterEvents;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.OtterKoeniger
 {

@@ -1,4 +1,3 @@
-using FOG.Exceptions;
 using FOG.Interfaces;
 using FOG.Project.Objects;
 using FOG.Project.SpecificObjects.Parameters;

@@ -1,5 +1,4 @@
 using FOG.Interfaces;
-using FOG.Project.SpecificObjects.GraphData;
 using FOG.Project.SpecificObjects.Parameters;
 using ESRI.ArcGIS.Geodatabase;
 using System.Diagnostics;

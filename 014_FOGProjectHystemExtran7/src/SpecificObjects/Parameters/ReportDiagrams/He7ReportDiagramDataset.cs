@@ -1,6 +1,5 @@
 namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.ReportDiagrams
 {
-    using FOG.Extensions.HystemExtran.Interfaces.Parameters.ReportDiagrams;
     using FOG.Interfaces;
     using FOG.Project.Objects.RowDataset;
     using FOG.Project.SpecificObjects;

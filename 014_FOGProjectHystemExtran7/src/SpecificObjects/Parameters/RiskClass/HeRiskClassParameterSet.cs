@@ -1,7 +1,5 @@
 namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.RiskClass
 {
-    using FOG.Extensions.HystemExtran.Interfaces.Parameters.RiskClass;
-    using FOG.Extensions.HystemExtran.Objects.Parameters.RiskClass;
     using FOG.Project.HystemExtran7.Properties;
     using FOG.Project.SpecificObjects.Parameters;
 

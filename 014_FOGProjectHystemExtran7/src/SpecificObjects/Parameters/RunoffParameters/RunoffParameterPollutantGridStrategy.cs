@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using FOG.Interfaces;
-using FOG.Project.Extensions;
 using FOG.Project.GUI;
 using FOG.Project.Objects.Row;
 

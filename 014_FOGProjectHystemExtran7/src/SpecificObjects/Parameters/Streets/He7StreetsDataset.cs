@@ -1,5 +1,4 @@
 using FOG.Interfaces;
-using FOG.Project.SpecificObjects.Datasets;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Streets
 {

@@ -6,7 +6,6 @@ using FOG.Project.GUI.DataGrid;
 using FOG.Project.HystemExtran7.Properties;
 using FOG.Project.HystemExtran7.SpecificObjects.TabularData;
 using FOG.Project.SpecificObjects.TabularData;
-using FOG.Project.Utils;
 using Res = FOG.Project.HystemExtran7.Properties.Resources;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.TabularData.PumpRefLine

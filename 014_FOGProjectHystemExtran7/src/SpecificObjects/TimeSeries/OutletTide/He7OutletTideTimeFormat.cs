@@ -1,7 +1,6 @@
 using FOG.Project.GUI.DataGrid;
 using FOG.Interfaces;
 using FOG.Common;
-using FOG.Project.GUI.PropertyGrid;
 using System;
 
 using FOG.Project.SpecificObjects.TabularData;

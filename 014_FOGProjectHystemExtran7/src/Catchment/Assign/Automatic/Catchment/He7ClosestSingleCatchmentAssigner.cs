@@ -5,7 +5,6 @@ using FOG.Common.ProgressBars;
 using FOG.Interfaces;
 using FOG.Project.Catchment;
 using FOG.Project.Catchment.Assignment.Automatic;
-using FOG.Project.Catchment.Assignment.Automatic.Descriptions;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 

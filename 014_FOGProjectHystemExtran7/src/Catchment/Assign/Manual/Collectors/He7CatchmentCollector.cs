@@ -6,7 +6,6 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Manual.Collectors {
     using FOG.Common.ArcGisSystem;
     using FOG.Interfaces;
     using FOG.Project.Catchment.Assignment.Manual;
-    using FOG.Project.Catchment.Assignment.Manual.Entity;
     using FOG.Project.Catchment.Assignment.Manual.Model;
 
     /// <summary>

@@ -4,7 +4,6 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Manual.Collectors {
     using ESRI.ArcGIS.Geometry;
     using FOG.Common;
     using FOG.Interfaces;
-    using FOG.Project.Catchment.Assignment.Manual.Entity;
 
     /// <summary>
     /// Builds assignment descriptions for site runoff sources, carrying the independence flag and
