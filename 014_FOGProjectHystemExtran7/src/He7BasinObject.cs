@@ -1,6 +1,5 @@
 using System;
 
-using Extran.Data.DataObjects.Controll;
 using Fog.Application.Settings;
 using FOG.Data.Structures;
 using FOG.Interfaces;

@@ -1,5 +1,4 @@
 using Extran.Data.DataObjects;
-using Extran.Data.DataObjects.Controll;
 using FOG.Common;
 using FOG.Data.Structures;
 using FOG.Interfaces;

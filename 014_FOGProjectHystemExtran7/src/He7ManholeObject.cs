@@ -16,7 +16,6 @@ using FOG.Project.Network;
 using FOG.Project.Objects;
 using FOG.Project.HystemExtran7.Objects.Manhole;
 using FOG.Project.HystemExtran7.Properties;
-using HE.Extran.Data.ExtranIO;
 using ESRI.ArcGIS.Geometry;
 
 namespace FOG.Project.HystemExtran7

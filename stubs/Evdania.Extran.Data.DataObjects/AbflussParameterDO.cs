@@ -4,7 +4,7 @@ using Evdania.Business.Framework;
 namespace Evdania.Extran.Data.DataObjects
 {
     /// <summary>Runoff parameter set of areas; its substance parameters are in ListRefs.</summary>
-    public class AbflussParameterDO : BusinessEntity
+    public class AbflussParameterDO : ModellObjektDO
     {
         public ETypFlaechenArt Typ { get; set; }
 
@@ -29,10 +29,16 @@ namespace Evdania.Extran.Data.DataObjects
         public double SpeicherkonstanteMin { get; set; }
 
         public BodenklasseDO BodenklasseRef { get; set; }
+
+        public string Bodenklasse { get; set; }
+
+        public bool JahresgangVerluste { get; set; }
+
+        public double? Bemessungsregenspende { get; set; }
     }
 
     /// <summary>Soil class: infiltration of unpaved areas.</summary>
-    public class BodenklasseDO : BusinessEntity
+    public class BodenklasseDO : ModellObjektDO
     {
         public double InfiltrationsrateAnfang { get; set; }
 
@@ -43,5 +49,7 @@ namespace Evdania.Extran.Data.DataObjects
         public double Regenerationskonstante { get; set; }
 
         public double Rueckgangskonstante { get; set; }
+
+        public double? Saettigungswassergehalt { get; set; }
     }
 }

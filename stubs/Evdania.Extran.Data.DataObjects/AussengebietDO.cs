@@ -6,7 +6,7 @@ using Evdania.Business.Framework;
 namespace Evdania.Extran.Data.DataObjects
 {
     /// <summary>Outer (natural) catchment; Tabelle holds curve number and area pairs.</summary>
-    public class AussengebietDO : BusinessEntity
+    public class AussengebietDO : ModellObjektDO
     {
         private readonly List<EvdaniaKeyValuePair<double, double>> _tabelle = new List<EvdaniaKeyValuePair<double, double>>();
 
@@ -26,5 +26,20 @@ namespace Evdania.Extran.Data.DataObjects
         {
             get { return _tabelle; }
         }
+
+        public string Schacht { get; set; }
+
+        public KnotenDO SchachtRef { get; set; }
+
+        public string Regenschreiber { get; set; }
+
+        public string Zeitmuster { get; set; }
+
+        public EAussengebietVerfahren Verfahren { get; set; }
+
+        public double Gesamtflaeche { get; set; }
+
+        /// <summary>Places the area at its manhole when it has no coordinates of its own (or always when forced).</summary>
+        public void CalcPosition(bool force) { if (SchachtRef != null && (force || XKoordinate == null)) { XKoordinate = SchachtRef.XKoordinate; YKoordinate = SchachtRef.YKoordinate; } }
     }
 }

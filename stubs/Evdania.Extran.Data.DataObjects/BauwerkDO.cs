@@ -1,11 +1,12 @@
 // Stands in for the maker's library Evdania.Extran.Data.DataObjects (class BauwerkDO).
+using NetTopologySuite.Geometries;
 using System.Drawing;
 using Evdania.Business.Framework;
 
 namespace Evdania.Extran.Data.DataObjects
 {
     /// <summary>A special structure of the network (overflow, tank, pumping station, plant, ...).</summary>
-    public class BauwerkDO : BusinessEntity
+    public class BauwerkDO : ModellObjektDO
     {
         public EMWBauwerkArtDWAA166 ArtDWAA166 { get; set; }
 
@@ -39,5 +40,45 @@ namespace Evdania.Extran.Data.DataObjects
         {
             return Geometry;
         }
+
+        public string Strasse { get; set; }
+
+        public bool Entlastungsbauwerk { get; set; }
+
+        public double VolumenKanalnetz { get; set; }
+
+        public string Einzugsgebiet { get; set; }
+
+        public double ErforderlichesGesamtvolumen { get; set; }
+
+        public double MischwasserabflussZuKlaeranl { get; set; }
+
+        public double? TwKonzentrationAblauf { get; set; }
+
+        public bool HasRealGeometry2 { get; set; }
+
+        public double FlaecheRWBefestigt { get; set; }
+
+        public double FlaecheRWUnbefestigt { get; set; }
+
+        public double FlaecheRW { get; set; }
+
+        public double Flaeche { get; set; }
+
+        public double QtSiedlungstyp { get; set; }
+
+        public double QtEinzeleinleiter { get; set; }
+
+        public bool Ereignisbilanzierung { get; set; }
+
+        public bool EreignisIndividuell { get; set; }
+
+        public double EreignisGrenzwertAnfang { get; set; }
+
+        public double EreignisGrenzwertEnde { get; set; }
+
+        public double EreignisTrenndauer { get; set; }
+
+        public MultiPolygon Geometry2 { get; set; }
     }
 }

@@ -4,7 +4,7 @@ using Evdania.Business.Framework;
 namespace Evdania.Extran.Data.DataObjects
 {
     /// <summary>Link of a structure (Bauwerk) to the structure that follows it downstream.</summary>
-    public class BauwerkVorgaengerNachfolgerDO : BusinessEntity
+    public class BauwerkVorgaengerNachfolgerDO : ModellObjektDO
     {
         public string Bauwerk { get; set; }
 

@@ -6,7 +6,7 @@ using Evdania.Business.Framework;
 namespace Evdania.Extran.Data.DataObjects
 {
     /// <summary>Catchment of a structure: its areas, outer catchments and network elements are its ListRefs.</summary>
-    public class EinzugsgebietDO : BusinessEntity
+    public class EinzugsgebietDO : ModellObjektDO
     {
         public List<FlaecheDO> GetFlaechenListe()
         {

@@ -1,16 +1,36 @@
 // Stands in for the maker's library Evdania.Extran.Data.DataObjects (classes ElementDO and KanteDO).
+using NetTopologySuite.Geometries;
+using System.Linq;
 using Evdania.Business.Framework;
 
 namespace Evdania.Extran.Data.DataObjects
 {
     /// <summary>A network element (node or link) with a comment.</summary>
-    public class ElementDO : BusinessEntity
+    public class ElementDO : ModellObjektDO
     {
-        public string Kommentar { get; set; }
     }
 
     /// <summary>A link of the network (pipe, channel, pump, ...).</summary>
     public class KanteDO : ElementDO
     {
+        public string SchachtOben { get; set; }
+
+        public string SchachtUnten { get; set; }
+
+        public KnotenDO SchachtObenRef { get; set; }
+
+        public KnotenDO SchachtUntenRef { get; set; }
+
+        public LineString Geometry { get; set; }
+
+        public double KonstanterZufluss { get; set; }
+
+        public double HydraulischerRadius { get; set; } = double.NaN;
+
+        /// <summary>Draws the link as a straight line between its two nodes when both have coordinates.</summary>
+        public void UpdateGeometry() { if (SchachtObenRef?.XKoordinate != null && SchachtObenRef.YKoordinate != null && SchachtUntenRef?.XKoordinate != null && SchachtUntenRef.YKoordinate != null) Geometry = new LineString(new[] { new Coordinate(SchachtObenRef.XKoordinate.Value, SchachtObenRef.YKoordinate.Value), new Coordinate(SchachtUntenRef.XKoordinate.Value, SchachtUntenRef.YKoordinate.Value) }); }
+
+        /// <summary>The constant inflow of the link: the sum of the direct inflows of the point sources discharging into it.</summary>
+        public double GetKonstantenZufluss() { return EvdaniaSystem == null ? 0.0 : EvdaniaSystem.GetEnum<EinzeleinleiterDO>(e => e.Rohr == Name).Sum(e => e.ZuflussDirekt ?? 0.0); }
     }
 }

@@ -1,5 +1,4 @@
 // Stands in for the maker's library Evdania.Extran.Data.DataObjects (class ExtranSystem).
-using System.Collections.Generic;
 using System.Linq;
 using Evdania.Business.Framework;
 
@@ -7,26 +6,65 @@ namespace Evdania.Extran.Data.DataObjects
 {
     /// <summary>
     /// The in-memory model of one sewer system: every entity of the model, in creation order.
+    /// Model objects that join it know it through EvdaniaObjektDO.EvdaniaSystem.
     /// </summary>
-    public class ExtranSystem
+    public class ExtranSystem : EvdaniaSystem
     {
-        private readonly List<BusinessEntity> _entities = new List<BusinessEntity>();
+        private readonly Fehlerkriterien _fehlerkriterien = new Fehlerkriterien();
 
         /// <summary>Display name of the height reference system, e.g. "m NN".</summary>
         public string HoehenbezugssystemDisplay { get; set; } = "m NN";
 
-        /// <summary>Creates an entity of the given kind and adds it to the model.</summary>
-        public T CreateEntity<T>() where T : BusinessEntity, new()
+        /// <summary>Which findings the validation reports.</summary>
+        public Fehlerkriterien Fehlerkriterien
         {
-            T entity = new T();
-            _entities.Add(entity);
-            return entity;
+            get { return _fehlerkriterien; }
         }
 
-        /// <summary>All entities of the given kind (and its subkinds), in creation order.</summary>
-        public List<T> GetList<T>() where T : BusinessEntity
+        protected override void OnEntityAdded(BusinessEntity entity)
         {
-            return _entities.OfType<T>().ToList();
+            EvdaniaObjektDO modelObject = entity as EvdaniaObjektDO;
+            if (modelObject != null)
+            {
+                modelObject.EvdaniaSystem = this;
+            }
         }
+
+        /// <summary>Resolves the names the objects refer to into the objects of this model.</summary>
+        public override void CheckAllReferences()
+        {
+            foreach (KanteDO kante in GetList<KanteDO>())
+            {
+                kante.SchachtObenRef = GetByName<KnotenDO>(kante.SchachtOben);
+                kante.SchachtUntenRef = GetByName<KnotenDO>(kante.SchachtUnten);
+            }
+            foreach (RohrDO rohr in GetList<RohrDO>())
+            {
+                rohr.SonderprofilbezeichnungRef = string.IsNullOrEmpty(rohr.Sonderprofilbezeichnung) ? null : GetByName<SonderprofilDO>(rohr.Sonderprofilbezeichnung);
+            }
+            foreach (FlaecheDO flaeche in GetList<FlaecheDO>())
+            {
+                flaeche.HaltungRef = string.IsNullOrEmpty(flaeche.Haltung) ? null : GetByName<RohrDO>(flaeche.Haltung);
+            }
+            foreach (EinzeleinleiterDO einleiter in GetList<EinzeleinleiterDO>())
+            {
+                einleiter.RohrRef = string.IsNullOrEmpty(einleiter.Rohr) ? null : GetByName<RohrDO>(einleiter.Rohr);
+            }
+            foreach (AussengebietDO aussengebiet in GetList<AussengebietDO>())
+            {
+                aussengebiet.SchachtRef = string.IsNullOrEmpty(aussengebiet.Schacht) ? null : GetByName<KnotenDO>(aussengebiet.Schacht);
+            }
+            foreach (GruppenzuordnungDO zuordnung in GetList<GruppenzuordnungDO>())
+            {
+                zuordnung.CheckElementRef();
+            }
+        }
+    }
+
+    /// <summary>Switches for the findings of the model validation.</summary>
+    public class Fehlerkriterien
+    {
+        /// <summary>Whether a length finding is reported as information.</summary>
+        public bool LaengeInfo { get; set; } = true;
     }
 }

@@ -4,12 +4,28 @@ using Evdania.Business.Framework;
 namespace Evdania.Extran.Data.DataObjects
 {
     /// <summary>A substance of the pollution model (e.g. CSB).</summary>
-    public class StoffgroesseDO : BusinessEntity
+    public class StoffgroesseDO : ModellObjektDO
     {
+
+        public double Regenwasserkonzentration { get; set; }
+
+        public double Trockenwetterkonzentration { get; set; }
+
+        public double SchmutzfrachtpotenzialStart { get; set; }
+
+        public double SchmutzfrachtpotenzialMax { get; set; }
+
+        public double Akkumulationsrate { get; set; }
+
+        public double Abtragsrate { get; set; }
+
+        public double Grundwasserkonzentration { get; set; }
+
+        public double Abklingfaktor { get; set; }
     }
 
     /// <summary>Pollution parameters of one substance for a runoff parameter set.</summary>
-    public class StoffgroesseParameterDO : BusinessEntity
+    public class StoffgroesseParameterDO : ModellObjektDO
     {
         public string Stoffgroesse { get; set; }
 
@@ -24,6 +40,18 @@ namespace Evdania.Extran.Data.DataObjects
         public double Akkumulationsrate { get; set; }
 
         public double SchmutzfrachtpotenzialStart { get; set; }
+
+        public string AbflussParameter { get; set; }
+
+        public EStoffgroesseParameter Modus { get; set; }
+
+        public double RegenwasserkonzentrationKat1 { get; set; }
+
+        public double RegenwasserkonzentrationKat2 { get; set; }
+
+        public double RegenwasserkonzentrationKat3 { get; set; }
+
+        public double Trockenwetterkonzentration { get; set; }
     }
 
     /// <summary>Concentration of one substance in a sewage inflow.</summary>

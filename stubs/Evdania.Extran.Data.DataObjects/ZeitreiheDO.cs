@@ -30,7 +30,7 @@ namespace Evdania.Extran.Data.DataObjects
     /// A time series: pairs of time and value (null for a missing value). AktualisiereGrenzen
     /// brings Beginn, Ende and the value range up to date with the series.
     /// </summary>
-    public class ZeitreiheDO : BusinessEntity, INotifyPropertyChanged
+    public class ZeitreiheDO : ModellObjektDO, INotifyPropertyChanged
     {
         private EZeitreihe _typ;
 
@@ -103,11 +103,31 @@ namespace Evdania.Extran.Data.DataObjects
         {
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(name));
         }
+
+        public string Element { get; set; }
+
+        public ElementDO ElementRef { get; set; }
     }
 
     /// <summary>A rain series.</summary>
     public class RegenreiheDO : ZeitreiheDO
     {
+
+        public string Regenschreiber { get; set; }
+
+        public List<EvdaniaKeyValuePair<DateTime, double?>> Niederschlag { get; set; }
+
+        public bool? Modellregen { get; set; }
+
+        public string Datengrundlage { get; set; }
+
+        public string Methode { get; set; }
+
+        public double? Dauerstufe { get; set; }
+
+        public double? Wiederkehrzeit { get; set; }
+
+        public string Station { get; set; }
     }
 
     /// <summary>Measured data, taken at a network element (by reference or by name).</summary>
@@ -116,5 +136,7 @@ namespace Evdania.Extran.Data.DataObjects
         public ElementDO ElementRef { get; set; }
 
         public string Element { get; set; }
+
+        public bool MessdatenSteuernElement { get; set; }
     }
 }

@@ -64,7 +64,8 @@ namespace Evdania.Extran.Database
                 infos.Add(new EvdaniaProgInfo
                 {
                     Programm = Convert.ToString(row["PROGRAMM"], CultureInfo.InvariantCulture),
-                    Version = table.Columns.Contains("VERSION") ? Convert.ToString(row["VERSION"], CultureInfo.InvariantCulture) : null
+                    Version = table.Columns.Contains("VERSION") ? Convert.ToString(row["VERSION"], CultureInfo.InvariantCulture) : null,
+                    DBVersion = table.Columns.Contains("DBVERSION") && row["DBVERSION"] != DBNull.Value ? Convert.ToInt32(row["DBVERSION"], CultureInfo.InvariantCulture) : (int?)null
                 });
             }
             return infos;

@@ -7,5 +7,8 @@ namespace Evdania.Extran.Database
         public string Programm { get; set; }
 
         public string Version { get; set; }
+
+        /// <summary>Version of the database layout the program wrote; null when the table has no DBVERSION column.</summary>
+        public int? DBVersion { get; set; }
     }
 }

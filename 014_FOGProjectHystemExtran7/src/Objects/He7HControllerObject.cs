@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Extran.Data.DataObjects.Structures;
 using FOG.Base.ServiceResults;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Properties;

@@ -1,7 +1,6 @@
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Properties;
-using Extran.Data.DataObjects.Structures;
 using FOG.Base.ServiceResults;
 
 namespace FOG.Project.HystemExtran7.Objects

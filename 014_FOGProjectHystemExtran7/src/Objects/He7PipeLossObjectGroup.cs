@@ -1,4 +1,3 @@
-using Extran.DataObjects;
 using ESRI.ArcGIS.Geometry;
 using FOG.Interfaces;
 

@@ -1,6 +1,5 @@
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Properties;
-using Extran.DataObjects;
 using System;
 using ESRI.ArcGIS.Geodatabase;
 

@@ -1,5 +1,4 @@
 using FOG.Interfaces;
-using Extran.DataObjects;
 using ESRI.ArcGIS.Geometry;
 using ESRI.ArcGIS.Geodatabase;
 using ToDbTypes = FOG.Common.Utilities.Converters.ToDbTypes;

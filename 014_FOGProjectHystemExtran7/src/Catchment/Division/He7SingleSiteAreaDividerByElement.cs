@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
 using Extran.Data.DataObjects;
-using Extran.Data.DataObjects.FogStructure;
-using Extran.Data.DataObjects.FogStructure.FogSchematicContainer;
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
 using FOG.Common.Database;

@@ -1,7 +1,5 @@
 using System;
 using Evdania.Extran.Data.DataObjects;
-using Evdania.Extran.Data.DataObjects.HystemParametersatzDO;
-using Evdania.Extran.Data.DataObjects.ZebevParametersatzDO;
 using Evdania.Extran.Simulation;
 using FOG.Common.Controls;
 

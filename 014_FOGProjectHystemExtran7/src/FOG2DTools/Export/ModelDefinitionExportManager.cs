@@ -21,7 +21,6 @@ using FOG.Project.HystemExtran7.SpecificObjects.TableItems.SegmentClass2D;
 using FOG.Project.HystemExtran7.Validation;
 using FOG.Project.HystemExtran7.Validation.Manholes;
 using ExtranInterface.DataObjectsEnums;
-using HEEditor.Core.Behaviours;
 
 namespace FOG.Project.HystemExtran7.FOG2DTools.Export
 {

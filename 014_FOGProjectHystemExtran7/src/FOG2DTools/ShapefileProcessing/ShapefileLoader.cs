@@ -16,7 +16,6 @@ using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using ESRI.ArcGIS.Output;
 using Extran.Data.DataObjectsEnums;
-using Extran.Database;
 using FOG.Common;
 using FOG.Common.Controls;
 using FOG.Common.GUI;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Extran.Data.DataObjects.SiteArea.PollutionParameters;
 using FOG.Interfaces;
 using FOG.Project.GUI;
 using FOG.Project.HystemExtran7.Objects.Pollutant;

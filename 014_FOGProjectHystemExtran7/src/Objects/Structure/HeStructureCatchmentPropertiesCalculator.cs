@@ -12,8 +12,6 @@ using System.Linq;
 
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
-using Extran.Data.DataObjects.Mapping.FlowObjects;
-using Extran.Data.DataObjectsEnums.Mapping.FlowObjects;
 
 namespace FOG.Project.HystemExtran7.Objects.Structure
 {

@@ -1,4 +1,3 @@
-using Extran.Data.DataObjects.Abstractions;
 
 namespace FOG.Project.HystemExtran7.Settings.InflowLimitation
 {

@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using System.Windows.Forms;
-using Extran.Data.DataObjects.Controll;
 using Fog.Application.Settings;
 using FOG.Common;
 using FOG.Data.Structures;

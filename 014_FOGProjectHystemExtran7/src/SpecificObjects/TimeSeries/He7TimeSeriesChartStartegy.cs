@@ -1,5 +1,4 @@
 using C1.Win.C1Chart;
-using Extran.Data.DataObjects.Data;
 using FOG.Interfaces;
 using FOG.Interfaces.Settings;
 using FOG.Project.SpecificObjects;

@@ -1,6 +1,3 @@
-using Extran.Data.DataObjects.Enums;
-using Extran.Data.DataObjects.SiteArea;
-using Extran.Data.DataObjects.SiteArea.DrainageParameters;
 using FOG.Common;
 using FOG.Common.ExceptionDialog;
 using FOG.Common.Messaging;

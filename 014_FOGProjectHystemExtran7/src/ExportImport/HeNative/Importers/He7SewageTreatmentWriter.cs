@@ -3,8 +3,6 @@ using ESRI.ArcGIS.Geodatabase;
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
 using FOG.Interfaces;
-using Evdania.Extran.ExtranInterface;
-using Evdania.Extran.ExtranInterface.InternalGlobalTypes;
 
 namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers
 {

@@ -1,8 +1,6 @@
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Interfaces;
 using Evdania.Extran.Data.DataObjects;
-using Evdania.Extran.ExtranInterface;
-using Evdania.Extran.ExtranInterface.InternalGlobalTypes;
 using Evdania.Extran.Simulation;
 
 namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers

@@ -1,7 +1,5 @@
 using FOG.Common.ArcGisSystem;
 using FOG.Interfaces;
-using Evdania.Extran.ExtranInterface;
-using Evdania.Extran.ExtranInterface.InternalGlobalTypes;
 
 namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers
 {

@@ -2,10 +2,8 @@ using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Extensions;
 using FOG.Project.HystemExtran7.SpecificObjects.ProjectDownload.Hyd;
 using FOGGraphControls.Interfaces;
-using HEManagerInterface;
 using System;
 using System.Linq.Expressions;
-using ExtranDataObjects.Enums;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Kostra
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
-using Extran.Data.DataObjects.Helpers;
 using FOG.Interfaces;
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
