@@ -1,7 +1,9 @@
 // Stands in for the maker's library Evdania.Extran.Data.DataObjects (classes RohrDO and TeileinzugsgebietDO).
 using System.Linq;
+using System;
 using System.Collections.Generic;
 using Evdania.Business.Framework;
+using Evdania.Gui.Controls;
 
 namespace Evdania.Extran.Data.DataObjects
 {
@@ -35,7 +37,7 @@ namespace Evdania.Extran.Data.DataObjects
 
         public double Laenge { get; set; }
 
-        public ERauigkeitsansatz Rauigkeitsansatz { get; set; }
+        public bool Rauigkeitsansatz { get; set; }
 
         public double Rauigkeitsbeiwert { get; set; }
 
@@ -129,6 +131,123 @@ namespace Evdania.Extran.Data.DataObjects
 
         /// <summary>The runoff values of this pipe reach.</summary>
         public HaltungHystemDO GetHaltungHystem() { return EvdaniaSystem?.GetEnum<HaltungHystemDO>(h => h.Name == Name).FirstOrDefault(); }
+
+        /// <summary>Full-flow velocity [m/s] after the last CheckRohr; null before.</summary>
+        public double? GeschwindigkeitVollfuellung { get; set; }
+
+        /// <summary>Full-flow discharge [m³/s] after the last CheckRohr; null before.</summary>
+        public double? DurchflussVollfuellung { get; set; }
+
+        /// <summary>The roughness shown and used for the hydraulic check [mm].</summary>
+        public double RauhigkeitAnzeige { get; set; }
+
+        /// <summary>Inner diameter [m]: Geometrie1 is given in mm.</summary>
+        public double DurchmesserM
+        {
+            get { return Geometrie1 / 1000.0; }
+        }
+
+        /// <summary>The number of single pipes the reach is laid of.</summary>
+        public void CalcAnzEinzelrohre()
+        {
+            HaltungVerlustExt_EinzelrohrAnzahl = HaltungVerlustExt_EinzelrohrLaenge > 0 ? (int)Math.Ceiling(Laenge / HaltungVerlustExt_EinzelrohrLaenge) : 0;
+        }
+
+        /// <summary>One joint between every two single pipes.</summary>
+        public void CalcAnzRohrVerbindungen()
+        {
+            HaltungVerlustExt_RohrverbAnzahl = Math.Max(0, HaltungVerlustExt_EinzelrohrAnzahl - 1);
+        }
+
+        /// <summary>House connections from their number per 100 m of pipe.</summary>
+        public void CalcAnzHausAnschl(int anzahlPro100m)
+        {
+            HaltungVerlustExt_HausAnschlAnzahl = (int)Math.Round(Laenge * anzahlPro100m / 100.0);
+        }
+
+        /// <summary>Street inlets from their number per 100 m of pipe.</summary>
+        public void CalcAnzStrassenAnschl(int anzahlPro100m)
+        {
+            HaltungVerlustExt_StrassenEinlAnzahl = (int)Math.Round(Laenge * anzahlPro100m / 100.0);
+        }
+
+        /// <summary>
+        /// The deflection [°] at the lower manhole between this pipe and the pipe leaving it (0 when
+        /// the pipe runs straight on or nothing leaves the manhole).
+        /// </summary>
+        public void CalcWinkel()
+        {
+            HaltungVerlustExt_WinkelSchacht = 0;
+            RohrDO weiter = EvdaniaSystem?.GetEnum<RohrDO>(r => r.SchachtOben == SchachtUnten && !ReferenceEquals(r, this)).FirstOrDefault();
+            double[] a = Richtung(this), b = weiter == null ? null : Richtung(weiter);
+            if (a == null || b == null)
+            {
+                return;
+            }
+            double cos = (a[0] * b[0] + a[1] * b[1]) / (Math.Sqrt(a[0] * a[0] + a[1] * a[1]) * Math.Sqrt(b[0] * b[0] + b[1] * b[1]));
+            HaltungVerlustExt_WinkelSchacht = Math.Acos(Math.Max(-1.0, Math.Min(1.0, cos))) * 180.0 / Math.PI;
+        }
+
+        /// <summary>Counts and angle, then the loss coefficients and the operational roughness.</summary>
+        public void CalcAllVerlustbeiwerte()
+        {
+            CalcAnzEinzelrohre();
+            CalcAnzRohrVerbindungen();
+            CalcAnzHausAnschl(HelperClassGeneral.DefaultAnzahlHausAnschluesse);
+            CalcAnzStrassenAnschl(HelperClassGeneral.DefaultAnzahlStrassenAnschluesse);
+            CalcWinkel();
+            CalcVerlustbeiwRohrwand();
+            CalcBetrieblichRauheit();
+        }
+
+        /// <summary>
+        /// The loss coefficient of the pipe wall, λ·L/D after Prandtl-Colebrook with the pipe's
+        /// roughness at full flow (fully rough flow when no velocity is known yet).
+        /// </summary>
+        public void CalcVerlustbeiwRohrwand()
+        {
+            double d = DurchmesserM;
+            if (d <= 0 || Laenge <= 0)
+            {
+                HaltungVerlustExt_VerlBeiwertRohr = 0;
+                return;
+            }
+            double lambda = Hydraulik.Lambda(HaltungVerlustExt_RauheitRohr / 1000.0, d, GeschwindigkeitVollfuellung ?? 0.0);
+            HaltungVerlustExt_VerlBeiwertRohr = lambda * Laenge / d;
+        }
+
+        /// <summary>
+        /// The operational roughness [mm]: the roughness that gives, for the pipe alone, the loss of
+        /// the wall plus every single loss (joints, connections, inlets, manhole, junction).
+        /// </summary>
+        public void CalcBetrieblichRauheit()
+        {
+            double d = DurchmesserM;
+            if (d <= 0 || Laenge <= 0)
+            {
+                HaltungVerlustExt_SummeRaubeiwert = HaltungVerlustExt_RauheitRohr;
+                return;
+            }
+            double zeta = HaltungVerlustExt_VerlBeiwertRohr
+                + HaltungVerlustExt_RohrverbAnzahl * HaltungVerlustExt_VerlBeiwertRohrverb
+                + HaltungVerlustExt_HausAnschlAnzahl * HaltungVerlustExt_VerlBeiwertHausAnschl
+                + HaltungVerlustExt_StrassenEinlAnzahl * HaltungVerlustExt_VerlBeiWertStrEinlauf
+                + HaltungVerlustExt_EinzelrohrAnzahl * HaltungVerlustExt_VerlBeiwEinzelrohr
+                + HaltungVerlustExt_VerlBeiwertSchacht
+                + (HaltungVerlustExt_VerwendeVBWStroemungsZF ? HaltungVerlustExt_VerlBeiwStroemZusammenfrng : 0.0);
+            double lambda = zeta * d / Laenge;
+            HaltungVerlustExt_SummeRaubeiwert = lambda > 0 ? Hydraulik.RauheitAusLambda(lambda, d) * 1000.0 : 0.0;
+        }
+
+        private static double[] Richtung(RohrDO rohr)
+        {
+            KnotenDO oben = rohr.SchachtObenRef, unten = rohr.SchachtUntenRef;
+            if (oben?.XKoordinate == null || oben.YKoordinate == null || unten?.XKoordinate == null || unten.YKoordinate == null)
+            {
+                return null;
+            }
+            return new[] { unten.XKoordinate.Value - oben.XKoordinate.Value, unten.YKoordinate.Value - oben.YKoordinate.Value };
+        }
     }
 
     /// <summary>Settlement type of a sub-catchment: specific sewage flow and its substances.</summary>

@@ -51,8 +51,14 @@ namespace Evdania.Extran.Data.DataObjects
 
         public List<EvdaniaKeyValuePair<DateTime, double?>> Datenreihe { get; set; }
 
-        /// <summary>The model the series belongs to.</summary>
-        public object EvdaniaSystem { get; set; }
+        /// <summary>Start of the rain or measurement period.</summary>
+        public DateTime Regenbeginn { get; set; }
+
+        /// <summary>End of the rain or measurement period.</summary>
+        public DateTime Regenende { get; set; }
+
+        /// <summary>Interval width of the series [min].</summary>
+        public int Intervallbreite { get; set; }
 
         public DateTime Beginn { get; private set; }
 
@@ -133,10 +139,6 @@ namespace Evdania.Extran.Data.DataObjects
     /// <summary>Measured data, taken at a network element (by reference or by name).</summary>
     public class MessdatenDO : ZeitreiheDO
     {
-        public ElementDO ElementRef { get; set; }
-
-        public string Element { get; set; }
-
         public bool MessdatenSteuernElement { get; set; }
     }
 }

@@ -16,7 +16,6 @@ using FogHeInterfaces;
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Gui.Controls;
-using Evdania.Gui.Controls.View;
 using Evdania.Gui.Forms;
 using Extran = Evdania.HE_Editor.Core.EditorManager;
 

@@ -12,7 +12,6 @@ using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Simulation;
 using Evdania.HE_Editor.Core;
-using Evdania.Gui.Controls.View;
 using Evdania.Gui.Forms;
 
 namespace FOG.Project.HystemExtran7.Assistants

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using ExtranInterfaceEnums;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Properties;
 

@@ -1,7 +1,6 @@
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Properties;
-using Evdania.HE.Core.AttributesAuxiliary;
 
 namespace FOG.Project.HystemExtran7.Objects
 {

@@ -6,7 +6,6 @@ using FOG.Common.ArcGisSystem;
 using FOG.Common.ManagedGdbUtils.Ri;
 using FOG.Interfaces;
 using Evdania.Basestructures;
-using Process2D.Interfaces.Monitor;
 
 namespace FOG.Project.HystemExtran7.Catchment.Assign
 {

@@ -4,8 +4,6 @@ using System.Globalization;
 using System.Windows.Forms;
 using FOG.Common;
 using FOG.Common.Controls;
-using Evdania.Framework;
-using Evdania.Framework.Localization;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.CrossingSections 
 {

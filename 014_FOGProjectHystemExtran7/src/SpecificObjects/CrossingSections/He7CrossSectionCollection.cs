@@ -1,7 +1,6 @@
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using FOG.Interfaces;
-using Evdania.Interfaces;
 using System;
 using System.Collections.Generic;
 using FOG.Common;

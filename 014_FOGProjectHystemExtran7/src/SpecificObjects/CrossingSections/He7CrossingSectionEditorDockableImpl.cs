@@ -27,7 +27,6 @@ using FOG.Project.SpecificObjects.ArcGis;
 using FOG.Project.SpecificObjects.CrossingSection;
 using FOG.Project.SpecificObjects.SpecificObjects.TabularCommon.Commands;
 using FOG.Project.Utilities;
-using Evdania.Framework.Configuration;
 using ESRI.ArcGIS.Framework;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.CrossingSections

@@ -3,7 +3,6 @@ using FOG.Interfaces;
 using FOG.Project.Hystem.SpecificObjects.Geometry;
 using FOG.Project.HystemExtran7.SpecificObjects.TableParameters;
 using FOG.Rules;
-using Evdania.Gui.Controls.UndoRedo;
 using System.Linq;
 using ESriGeodatabase = ESRI.ArcGIS.Geodatabase;
 

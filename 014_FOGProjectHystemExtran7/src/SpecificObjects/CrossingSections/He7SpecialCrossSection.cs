@@ -5,7 +5,6 @@ using System.Linq;
 using System.Collections.Generic;
 using ESriGeodatabase = ESRI.ArcGIS.Geodatabase;
 using FOG.Rules;
-using Evdania.Gui.Controls.UndoRedo;
 using FOG.Common;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.CrossingSections

@@ -1,4 +1,3 @@
-using Gips.Interface;
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Interfaces;
 using Evdania.Extran.Data.DataObjects;

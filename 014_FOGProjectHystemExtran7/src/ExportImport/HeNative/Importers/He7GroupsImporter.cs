@@ -8,7 +8,6 @@ using FOG.Project.HystemExtran7.ExtensionMethods;
 using FOG.Project.HystemExtran7.SpecificObjects.Parameters.GroupItems;
 using FOG.Project.HystemExtran7.SpecificObjects.Parameters.Groups;
 using Evdania.Extran.Data.DataObjects;
-using Evdania.HystemExtran.Interface.FOGObjects.Network.ExternalAreas;
 
 namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers
 {

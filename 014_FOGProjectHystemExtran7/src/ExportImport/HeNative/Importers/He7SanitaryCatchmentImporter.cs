@@ -3,10 +3,8 @@ using ESRI.ArcGIS.Geometry;
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
 using FOG.Interfaces;
-using Evdania.BaseElements.Gui;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Simulation;
-using GeometryConverter = Evdania.BaseElements.Gui.GeometryConverter;
 
 namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers
 {

@@ -1,6 +1,5 @@
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.SpecificObjects.CrossingSections;
-using Evdania.Base.Computing.NumDomain;
 using Evdania.Extran.Data.DataObjects;
 
 namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers

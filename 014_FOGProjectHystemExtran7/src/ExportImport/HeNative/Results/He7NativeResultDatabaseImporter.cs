@@ -3,7 +3,6 @@ using FOG.Interfaces;
 using Evdania.Basestructures;
 using Evdania.Extran.Data.Net;
 using Evdania.Extran.Database;
-using Evdania.GUI.Controls;
 using System;
 using System.Collections.Generic;
 using System.Linq;

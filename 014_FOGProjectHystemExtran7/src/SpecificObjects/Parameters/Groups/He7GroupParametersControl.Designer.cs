@@ -1,4 +1,3 @@
-using Evdania.Gui.Core;
 using System;
 using System.ComponentModel;
 using System.Text;

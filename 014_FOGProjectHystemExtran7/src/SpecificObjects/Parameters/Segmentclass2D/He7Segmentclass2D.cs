@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
-using Evdania.BaseStructures.MathStruct;
 using log4net;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
-using ExtranInterfaceEnums;
 using FOG.Interfaces;
 using PelraRo;
 using FOG.Project.SpecificObjects.Parameters;

@@ -1,10 +1,7 @@
 using FOG.Interfaces;
 using Extran.Data.DataObjects;
 using Extran.Data.DataObjectsEnums;
-using ExtranInterfaceEnums;
 using PelraRo;
-using PelraRo.IO;
-using PelraRo.ObjectDatasetExchange;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Simulation2D
 {

@@ -1,5 +1,4 @@
 using System.Diagnostics;
-using FH.Interfaces.Extran;
 using OBREREX.BusinessFramework.Common;
 using FOG.Interfaces;
 using FOG.Project.Objects.RowDataset;
