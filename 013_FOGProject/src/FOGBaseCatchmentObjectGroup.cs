@@ -1,8 +1,8 @@
 using FOG.Interfaces;
+using FOG.Project.Objects;
 
 using ESRI.ArcGIS.Geodatabase;
 using System.Windows;
-using FOG.Entities.Structures;
 
 namespace FOG.Project
 {

@@ -17,6 +17,7 @@ using FOG.Project.Objects;
 using FOG.Project.HystemExtran7.Objects.Manhole;
 using FOG.Project.HystemExtran7.Properties;
 using ESRI.ArcGIS.Geometry;
+using FOG.Project.Objects.Row;
 
 namespace FOG.Project.HystemExtran7
 {

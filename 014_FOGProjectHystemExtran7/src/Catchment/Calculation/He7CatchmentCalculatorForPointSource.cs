@@ -11,6 +11,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Calculation {
     using System.Collections.Generic;
     using ESRI.ArcGIS.Geodatabase;
     using FOG.Common.ArcGisSystem;
+    using FOG.Project.HystemExtran7.SpecificObjects.Raingauge;
     /// <summary>
     /// Sums the model inflow of the point sources inside one catchment and links them to the owning
     /// catchment's connection point.
@@ -21,7 +22,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Calculation {
         public IFogElement SourceElement { get; set; }
         public IFogElement CatchmentElement { get; set; }
         public IUserCancelValidator CancelValidator { get; set; }
-        public IHePartialAreaAssignment CurrentOwnerCatchmentSubAssignment { get; set; }
+        public IHe7PartialAreaAssignment CurrentOwnerCatchmentSubAssignment { get; set; }
         public IHe7RunoffAreaAssignment OwnerCatchmentAssignment { get; set; }
         public IHe7CatchmentAssignmentDataset CatchmentDataset { get; set; }
         public IndexQueryPoolForElements IndexQueryPool { get; set; }

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using FOG.Interfaces;
 using FOG.Project.GUI;
-using FOG.Project.HystemExtran7.Objects.Pollutant;
 using FOG.Project.HystemExtran7.Objects.Structure;
-using FOG.Project.HystemExtran7.SpecificObjects.Parameters.ExternalAreaPollutants;
 using FOG.Project.HystemExtran7.SpecificObjects.Parameters.Pollutants;
 using FOG.Project.Objects.Row;
 

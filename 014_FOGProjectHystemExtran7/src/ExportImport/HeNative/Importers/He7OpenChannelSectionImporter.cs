@@ -11,14 +11,9 @@ using Evdania.Extran.Data.ExtranIO;
 using ESRI.ArcGIS.ConversionTools;
 using ESRI.ArcGIS.esriSystem;
 using ESRI.ArcGIS.Geoprocessing;
-using FOG.Project.HystemExtran7.SpecificObjects.Native;
 using log4net;
 using Evdania.Extran.Data.Net;
-using FOG.Project.HystemExtran7.SpecificObjects.Management;
-using FOG.Project.HystemExtran7.SpecificObjects.Logging;
-using FOG.Project.HystemExtran7.SpecificObjects.Props;
 using FOG.Project.HystemExtran7.SpecificObjects.CrossingSections;
-using FOG.Project.HystemExtran7.SpecificObjects.CrossingSections.Options;
 
 namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers
 {

@@ -12,12 +12,8 @@ using Evdania.Extran.Data.ExtranIO;
 using ESRI.ArcGIS.ConversionTools;
 using ESRI.ArcGIS.esriSystem;
 using ESRI.ArcGIS.Geoprocessing;
-using FOG.Project.HystemExtran7.SpecificObjects.Native;
 using log4net;
 using Evdania.Extran.Data.Net;
-using FOG.Project.HystemExtran7.SpecificObjects.Management;
-using FOG.Project.HystemExtran7.SpecificObjects.Logging;
-using FOG.Project.HystemExtran7.SpecificObjects.Props;
 using FOG.Project.HystemExtran7.SpecificObjects.CrossingSections;
 
 namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers

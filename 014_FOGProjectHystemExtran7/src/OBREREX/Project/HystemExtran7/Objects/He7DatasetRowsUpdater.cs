@@ -1,8 +1,9 @@
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7;
 using FOG.Project.HystemExtran7.Objects;
+using FOG.Project.HystemExtran7.ExportImport;
 
-namespace OBREREX.Project.HystemExtran7.Objects
+namespace FOG.Project.HystemExtran7.Objects
 {
 	/// <summary>
 	/// Row updater that uses the Hystem Extran 7 cross-section calculator and maps elements to pipe
@@ -23,7 +24,7 @@ namespace OBREREX.Project.HystemExtran7.Objects
 		/// </summary>
 		public override HePipeStructureType GetStructureTypeForElement(IFogElement element)
 		{
-			if (element.InternalName == HeStructureConstants.Orifices.ELEMENT_NAME)
+			if (element.InternalName == He7StructureConstants.Orifices.ELEMENT_NAME)
 			{
 				return HePipeStructureType.Orifice;
 			}
@@ -43,7 +44,7 @@ namespace OBREREX.Project.HystemExtran7.Objects
 				return HePipeStructureType.Throttle;
 			}
 
-			if (element.InternalName == HeStructureConstants.Weirs.ELEMENT_NAME)
+			if (element.InternalName == He7StructureConstants.Weirs.ELEMENT_NAME)
 			{
 				return HePipeStructureType.Weir;
 			}
