@@ -1,5 +1,6 @@
 // Stands in for the maker's library Evdania.Extran.Data.DataObjects (class BauwerkKnotenDO).
 using Evdania.Business.Framework;
+using Evdania.Extran.Simulation;
 
 namespace Evdania.Extran.Data.DataObjects
 {

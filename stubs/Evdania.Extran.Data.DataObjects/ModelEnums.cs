@@ -16,16 +16,6 @@ namespace Evdania.Extran.Data.DataObjects
         GebaeudeFlaeche
     }
 
-    /// <summary>Values of KategorieBauwerk.</summary>
-    public enum EKategorieBauwerk
-    {
-        Other = 0,
-        Inflow,
-        ThrottleDischarge,
-        BasinOverflow,
-        KlaerUeberlauf
-    }
-
     /// <summary>Values of Planungsstatus.</summary>
     public enum EPlanungsstatus
     {
@@ -407,6 +397,16 @@ namespace Evdania.Extran.Data.DataObjects
 
 namespace Evdania.Extran.Simulation
 {
+    /// <summary>Category of a structure's node or link.</summary>
+    public enum EKategorieBauwerk
+    {
+        Other = 0,
+        Inflow,
+        ThrottleDischarge,
+        BasinOverflow,
+        KlaerUeberlauf
+    }
+
     /// <summary>How the threshold below which manhole overflows are ignored is given.</summary>
     public enum ESchachtBagatellgrenzeUeberstau
     {

@@ -1,5 +1,6 @@
 // Stands in for the maker's library Evdania.HE_Editor.Core (its table dialogs for profiles, open channels, measurement data and longitudinal section settings).
 using Evdania.Extran.Data.DataObjects;
+using Evdania.Gui.Controls;
 
 namespace Evdania.HE_Editor.Core
 {

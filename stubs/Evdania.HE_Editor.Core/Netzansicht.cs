@@ -1,4 +1,4 @@
-// Stands in for the maker's library Evdania.HE_Editor.Core (the interfaces through which its dialogs ask the network view for a selection).
+// Stands in for the maker's library Evdania.HE_Editor.Core (interface INetzansichtULF, through which its dialogs ask the network view for links).
 using System.Collections.Generic;
 
 namespace Evdania.HE_Editor.Core
@@ -7,13 +7,5 @@ namespace Evdania.HE_Editor.Core
     public interface INetzansichtULF
     {
         List<string> GetAdjacentEdges(List<string> existingSelection);
-    }
-
-    /// <summary>Gives the node and the link selected in the network view.</summary>
-    public interface INetzansichtSelectedNodeAndLink
-    {
-        string GetSelectedNodeName();
-
-        string GetSelectedLinkName();
     }
 }

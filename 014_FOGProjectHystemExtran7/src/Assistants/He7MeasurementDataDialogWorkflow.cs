@@ -10,6 +10,7 @@ using FOG.Project.HystemExtran7.ExportImport.HeNative.Importers;
 using FOG.Project.HystemExtran7.Properties;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Simulation;
+using Evdania.Gui.Controls;
 using Evdania.Gui.Forms;
 
 namespace FOG.Project.HystemExtran7.Assistants
