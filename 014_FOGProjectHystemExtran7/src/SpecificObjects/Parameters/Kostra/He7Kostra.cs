@@ -1,9 +1,7 @@
 using FOG.Interfaces;
 using FOGGraphControls.Interfaces;
-using HEManagerInterface;
 using System;
 using System.Linq.Expressions;
-using ExtranDataObjects.Enums;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Kostra
 {
