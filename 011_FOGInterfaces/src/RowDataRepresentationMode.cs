@@ -7,6 +7,16 @@ namespace FOG.Interfaces
     {
         Horizontal = 0,
         Vertical = 1,
-        TwoSideVertical = 2
+        TwoSideVertical = 2,
+        None = 3,
+        Default = 4,
+        Standart = 5,
+        Hidden = 6,
+        HorizontalSingle = 7,
+        VerticalPair = 8,
+        VerticalOneText = 9,
+        VerticalTwoTexts = 10,
+        TwoRowsNoDetailInterval = 11,
+        ShowElementNameInSeparateRow = 12
     }
 }

@@ -23,6 +23,16 @@ namespace FOG.Interfaces
         /// <summary>
         /// Пересекающая труба.
         /// </summary>
-        CrossingPipe = 3
+        CrossingPipe = 3,
+
+        None = Unknown,
+
+        Cell = 4,
+
+        DistanceStation = 5,
+
+        Interval = 6,
+
+        Managholes = 7
     }
 }
