@@ -1,6 +1,5 @@
 using System.Drawing;
 using FOG.GraphControls.CoordinatePrimitive;
-using FOG.GraphControls.Extensions;
 using FOG.Interfaces;
 using FOG.Interfaces.Settings;
 using FOG.Common;

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using FOG.GraphControls.AxisArea;
 using FOG.GraphControls.CoordinatePrimitive;
+using FOG.GraphControls.WorkArea.Common;
 using FOG.Interfaces;
 using FOG.Interfaces.Settings;
 
@@ -18,11 +19,13 @@ namespace FOG.GraphControls.WorkArea.CrossSections
 
         public SimpleXyWorkAreaAdvanced()
         {
+            Background = new BackgroundImageArea();
             BackgroundMarkLines = new BackgroundMarkLinesArea();
             AxisX = new Axis(TypeAxis.Horizontal);
             AxisY = new Axis(TypeAxis.Vertical);
             DrawArea = new SimpleXyDrawArea();
 
+            AddGraphArea(Background);
             AddGraphArea(BackgroundMarkLines);
             AddGraphArea(AxisX);
             AddGraphArea(AxisY);
@@ -31,7 +34,17 @@ namespace FOG.GraphControls.WorkArea.CrossSections
             m_resizeSubAreaBeforeDraw = true;
         }
 
+        public BackgroundImageArea Background { get; private set; }
         public BackgroundMarkLinesArea BackgroundMarkLines { get; private set; }
+
+        /// <summary>
+        /// Image drawn behind the points, over their extent.
+        /// </summary>
+        public Image BackgroundImage
+        {
+            get { return Background.Image; }
+            set { Background.Image = value; }
+        }
         public Axis AxisX { get; private set; }
         public Axis AxisY { get; private set; }
         public SimpleXyDrawArea DrawArea { get; private set; }
@@ -43,6 +56,7 @@ namespace FOG.GraphControls.WorkArea.CrossSections
             {
                 m_objectToVisualize = value;
                 DrawArea.ObjectToVisualize = value;
+                Background.ImageRectangle = GetPointsExtent();
                 IsNeedRedraw = true;
             }
         }
@@ -69,15 +83,7 @@ namespace FOG.GraphControls.WorkArea.CrossSections
         {
             if (ViewPort == null)
                 return;
-            Domain2D extent = new Domain2D();
-            if (m_objectToVisualize != null && m_objectToVisualize.VisualRepresentation != null)
-            {
-                foreach (IVisualizablePoints points in m_objectToVisualize.VisualRepresentation)
-                {
-                    foreach (IPoint2D point in points)
-                        extent.UnionWith(point);
-                }
-            }
+            Domain2D extent = GetPointsExtent();
             if (extent.IsEmpty)
                 extent = new Domain2D(-50, -50, 100, 100);
             if (extent.SizeX <= 0)
@@ -90,6 +96,20 @@ namespace FOG.GraphControls.WorkArea.CrossSections
             ZoomToPhysicalExtent(ViewPort, extent);
         }
 
+        private Domain2D GetPointsExtent()
+        {
+            Domain2D extent = new Domain2D();
+            if (m_objectToVisualize != null && m_objectToVisualize.VisualRepresentation != null)
+            {
+                foreach (IVisualizablePoints points in m_objectToVisualize.VisualRepresentation)
+                {
+                    foreach (IPoint2D point in points)
+                        extent.UnionWith(point);
+                }
+            }
+            return extent;
+        }
+
         protected override void ResizeSubArea(ISimpleDrawer simpleDrawer)
         {
             Rectangle area = AreaBoundary;
@@ -99,6 +119,7 @@ namespace FOG.GraphControls.WorkArea.CrossSections
                 Math.Max(area.Top, area.Bottom - heightX));
             AxisY.Resize(new Rectangle(area.Left, drawRectangle.Top, widthY, drawRectangle.Height), simpleDrawer);
             AxisX.Resize(new Rectangle(drawRectangle.Left, drawRectangle.Bottom, drawRectangle.Width, heightX), simpleDrawer);
+            Background.Resize(drawRectangle, simpleDrawer);
             BackgroundMarkLines.Resize(drawRectangle, simpleDrawer);
             DrawArea.Resize(drawRectangle, simpleDrawer);
 
