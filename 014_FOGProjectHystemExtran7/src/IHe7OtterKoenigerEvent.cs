@@ -19,8 +19,6 @@ namespace FOG.Project.HystemExtran7
     /// </summary>
     TimeSpan Duration { get; set; }
 
-    double? Frequency { get; set; }
-
     bool? Calculate { get; set; }
 
     bool? ResultExists { get; set; }
