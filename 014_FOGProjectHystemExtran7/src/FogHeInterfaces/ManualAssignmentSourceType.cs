@@ -1,3 +1,4 @@
+using FOG.Project.HystemExtran7;
 namespace FogHeInterfaces
 {
     /// <summary>
