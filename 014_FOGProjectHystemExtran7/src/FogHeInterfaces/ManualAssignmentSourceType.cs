@@ -1,4 +1,3 @@
-using FOG.Project.HystemExtran7;
 namespace FogHeInterfaces
 {
     /// <summary>

@@ -3,7 +3,6 @@ using System.Linq;
 using FOG.Common;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Network;
-using FOG.Project.Network.Selection;
 using static FOG.Project.Network.Selection.FogSelectionConstructor;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Groups

@@ -9,7 +9,6 @@ using FOG.Project.HystemExtran7.SpecificObjects.Parameters.GroupItems;
 using FOG.Project.GUI;
 using static FOG.Project.Network.Selection.FogSelectionConstructor;
 using FOG.Project.Objects.Row;
-using FOG.Project.Network.Selection;
 
 #endregion
 
