@@ -17,8 +17,8 @@ namespace FOG.Project.HystemExtran7.Project.Updater
         private readonly He7MovePropertyToBaseElementTask m_movePropertyToBaseElementTask = new He7MovePropertyToBaseElementTask();
         private readonly He7MoveSettlementAttributesFromPointSourceToPipeTask m_moveSettlementTypeAttributesToPipeTask 
             = new He7MoveSettlementAttributesFromPointSourceToPipeTask();
-        private readonly He7ChangeOldObrerex73AreaTypesPartiallySealedAndUnsealedTask m_changeAreaTypesTask 
-            = new He7ChangeOldObrerex73AreaTypesPartiallySealedAndUnsealedTask();
+        private readonly He7ChangeOldFog73AreaTypesPartiallySealedAndUnsealedTask m_changeAreaTypesTask 
+            = new He7ChangeOldFog73AreaTypesPartiallySealedAndUnsealedTask();
         /// <summary>
         /// Each CopyIdFieldFromOidTask fills the "Name" ID field of one dataset from the object ID,
         /// so rows without a name still get an ID.
