@@ -1,6 +1,5 @@
 using FOG.Common;
 using FOG.Interfaces;
-using Evdania.Gui.Controls.UndoRedo;
 using System.Linq;
 using ESriGeodatabase = ESRI.ArcGIS.Geodatabase;
 

@@ -3,19 +3,14 @@ using FOG.Interfaces;
 using ESRI.ArcGIS.Geodatabase;
 
 using Evdania.Extran.Data.DataObjects;
-using IEFeature = Evdania.Extran.Data.DataObjects.IEFeature;
-using Evdania.Extran.Data.DataObjectsIF;
 using FOG.Common.ArcGisSystem;
 using FOG.Common.LogHandling;
 using FOG.Common;
 using FOG.Common.Protocoller;
-using Evdania.Extran.Data.DataObjects.Interfaces;
 using Evdania.Extran.Data.ExtranIO;
 using ESRI.ArcGIS.ConversionTools;
 using ESRI.ArcGIS.esriSystem;
 using ESRI.ArcGIS.Geoprocessing;
-using ExtranInterface;
-using Evdania.Extran.Data.DataObjects.Utilities;
 using log4net;
 using Evdania.Extran.Data.Net;
 namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers
