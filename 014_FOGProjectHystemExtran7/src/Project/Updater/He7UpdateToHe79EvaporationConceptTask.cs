@@ -9,8 +9,8 @@ namespace FOG.Project.HystemExtran7.Project.Updater
     using ESRI.ArcGIS.Geodatabase;
     using ESRI.ArcGIS.Geometry;
     using HystemExtran7.Import.Extensions;
-    using ProjectManagement.Update;
-    using ProjectManagement.Update.Subtasks;
+    using FOG.Project.ProjectManagement.Update;
+    using FOG.Project.ProjectManagement.Update.Subtasks;
     using GdbUtils = Common.GdbUtils;
     /// <summary>
     /// Upgrade step that turns per-parameter-set evaporation rates into rows of the evaporation

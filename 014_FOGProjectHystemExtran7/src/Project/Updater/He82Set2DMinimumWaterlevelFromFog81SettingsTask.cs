@@ -6,8 +6,8 @@ namespace FOG.Project.HystemExtran7.Project.Updater
     using Common;
     using Common.Controls;
     using Common.Properties;
-    using ProjectManagement.Update;
-    using ProjectManagement.Update.Subtasks;
+    using FOG.Project.ProjectManagement.Update;
+    using FOG.Project.ProjectManagement.Update.Subtasks;
     using GdbUtils = Common.GdbUtils;
 
     /// <summary>
