@@ -1,9 +1,7 @@
 using System;
 using System.Windows.Forms;
-using FOG.Base.ServiceResults;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Properties;
-using FogApplication;
 
 namespace FOG.Project.HystemExtran7.Objects
 {

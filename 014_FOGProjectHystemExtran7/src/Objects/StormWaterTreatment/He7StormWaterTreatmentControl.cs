@@ -15,7 +15,6 @@ using FOG.Project.HystemExtran7.Properties;
 using FOG.Project.Objects;
 using FOG.Project.SpecificObjects.Parameters;
 
-using FogApplication;
 
 using Evdania.Extran.Data.DataObjects;
 
