@@ -2,7 +2,6 @@ using ESRI.ArcGIS.Geodatabase;
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
 using FOG.Common.Controls;
-using FOG.Database.Providers;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Catchment;
 using FOG.Project.HystemExtran7.DataTransferWizard;
@@ -51,6 +50,8 @@ namespace FOG.Project.HystemExtran7.Structure
         }
 
         protected FogHystemExtran7StructureFactory StructureFactory { get; set; }
+
+        IHe7ParameterSetManager IHe7Structure.ParameterSetManager => (IHe7ParameterSetManager)ParameterSetManager;
 
         /// <summary>
         /// Only the shared description is cached; localizing runs on every call, so each instance

@@ -6,24 +6,16 @@ using FOG.Common.Controls;
 using FOG.Common.EnumerableExtensions;
 using FOG.Common.Extensions;
 using FOG.Common.Forms;
-using FOG.Domain;
 using FOG.Interfaces;
 using FOG.Project.GUI;
-using FOG.Project.GUI.Extensions;
 using FOG.Project.GUI.RowProviderStrategies;
-using FOG.Project.GUI.SpecificObjects.Parameters;
-using FOG.Project.GUI.ToolbarStrategies;
 using FOG.Project.SpecificObjects.Parameters;
 using FOG.Project.HystemExtran7.GroupFiltering;
 using FOG.Project.HystemExtran7.GroupFiltering.Controls;
 using FOG.Project.HystemExtran7.Properties;
-using FOG.Project.InterfaceExtensions;
-using FOGInterfaces.Extran.Mesh_2d;
-using FOGProjectHystemExtran7.Properties;
 using FogHeInterfaces;
 using NodaTime;
 using NodaTime.Text;
-using DataError = FogHeInterfaces.General.DataError;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Extran
 {

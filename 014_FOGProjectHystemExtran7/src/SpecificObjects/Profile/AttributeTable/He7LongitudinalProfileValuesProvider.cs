@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using FOG.Common;
 using FOG.GraphControls;
-using FOG.GraphControls.AttributeTable;
 using FOG.Interfaces;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.Profile.AttributeTable {

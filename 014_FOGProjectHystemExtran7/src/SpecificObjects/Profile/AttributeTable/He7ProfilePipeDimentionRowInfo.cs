@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using FOG.GraphControls.AttributeTable;
 using FOG.Interfaces;
 using FOG.Project.Results.ProfileTable;
 

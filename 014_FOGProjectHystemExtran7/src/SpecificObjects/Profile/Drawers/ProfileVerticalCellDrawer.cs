@@ -1,6 +1,5 @@
 using System.Drawing;
 using FOG.GraphControls.Drawers;
-using FOG.GraphControls.Extensions;
 using FOG.Interfaces;
 using FOG.Interfaces.Settings;
 
