@@ -15,7 +15,6 @@ namespace FOG.Project.HystemExtran7.Catchment.Construction
     using FOG.Project.ExportImport.Core;
     using FOG.Project.HystemExtran7.Catchment.Assign;
     using FOG.Project.HystemExtran7.Catchment.Split;
-    using FOG.Project.Objects.Decorator;
     using FOG.Project.Objects.Row;
     using FOG.Common;
 

@@ -14,7 +14,6 @@ using FOG.Common.ProgressBars;
 using FOG.Common.Utilities;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Properties;
-using FOGCommon;
 using ApplicationContext = FOG.Common.ApplicationContext;
 
 namespace FOG.Project.HystemExtran7.FOG2DTools.TopologyTools

@@ -19,7 +19,6 @@ using FOG.Project.HystemExtran7.Structure;
 using FOG.Project.Objects.Row;
 using FOG.Project.Simulation;
 using FOG.Project.SpecificObjects.Parameters;
-using FOGProject.Interfaces;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Hystem
 {

@@ -1,5 +1,4 @@
 using FOG.Interfaces;
-using FOGGraphControls.Interfaces;
 using System;
 using System.Linq.Expressions;
 

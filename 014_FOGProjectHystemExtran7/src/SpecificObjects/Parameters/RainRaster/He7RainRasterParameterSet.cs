@@ -5,11 +5,8 @@ using FOG.Common.Data.DataObjects;
 using FOG.Common.Data.DataObjects.Objects;
 using FOG.Interfaces;
 using FOG.Project.SpecificObjects.Parameters;
-using FOG.Project.Defaults;
 using FOG.Common.Providers;
-using FOG.Project.Defaults.SpecificObjects;
 using FOG.Project.SpecificObjects;
-using Xml;
 using FOG.Project.HystemExtran7.Properties;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.RainRaster

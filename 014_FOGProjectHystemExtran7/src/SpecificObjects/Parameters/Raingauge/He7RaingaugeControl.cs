@@ -12,12 +12,9 @@ using FOG.Project.GUI;
 using FOG.Project.GUI.RowProviderStrategies;
 using FOG.Project.HystemExtran7.Properties;
 using FOG.Project.SpecificObjects.Parameters;
-using FOG.Project.Defaults;
-using FOG.Project.Defaults.SpecificObjects;
 using FOG.Common.Providers;
 using FOG.Project.SpecificObjects;
 using FOG.Common.GraphicsProviders;
-using Xml;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Raingauge
 {
