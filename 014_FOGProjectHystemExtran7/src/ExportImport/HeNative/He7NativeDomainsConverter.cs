@@ -920,32 +920,32 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative
         #endregion
 
         #region InfoItem
-        public static Project.SpecificObjects.Info.InfoItemCategory GetHeInfoInfoItemCategory(ENotizTyp type)
+        public static FOG.Project.SpecificObjects.Info.InfoItemCategory GetHeInfoInfoItemCategory(ENotizTyp type)
         {
             // Any native note type other than the three named ones imports as Comment.
             switch (type)
             {
                 case ENotizTyp.Hinweise:
-                    return Project.SpecificObjects.Info.InfoItemCategory.Notice;
+                    return FOG.Project.SpecificObjects.Info.InfoItemCategory.Notice;
                 case ENotizTyp.Warnung:
-                    return Project.SpecificObjects.Info.InfoItemCategory.Warning;
+                    return FOG.Project.SpecificObjects.Info.InfoItemCategory.Warning;
                 case ENotizTyp.Fehler:
-                    return Project.SpecificObjects.Info.InfoItemCategory.Error;
+                    return FOG.Project.SpecificObjects.Info.InfoItemCategory.Error;
                 default:
-                    return Project.SpecificObjects.Info.InfoItemCategory.Comment;
+                    return FOG.Project.SpecificObjects.Info.InfoItemCategory.Comment;
             }
         }
 
-        public static ENotizTyp GetHeNativeNotizTyp(Project.SpecificObjects.Info.InfoItemCategory category)
+        public static ENotizTyp GetHeNativeNotizTyp(FOG.Project.SpecificObjects.Info.InfoItemCategory category)
         {
             // Comment and any other category export as Frei, so a Frei note reads back as Comment.
             switch (category)
             {
-                case Project.SpecificObjects.Info.InfoItemCategory.Notice:
+                case FOG.Project.SpecificObjects.Info.InfoItemCategory.Notice:
                     return ENotizTyp.Hinweise;
-                case Project.SpecificObjects.Info.InfoItemCategory.Warning:
+                case FOG.Project.SpecificObjects.Info.InfoItemCategory.Warning:
                     return ENotizTyp.Warnung;
-                case Project.SpecificObjects.Info.InfoItemCategory.Error:
+                case FOG.Project.SpecificObjects.Info.InfoItemCategory.Error:
                     return ENotizTyp.Fehler;
                 default:
                     return ENotizTyp.Frei;

@@ -9,7 +9,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.TabularData
     /// Base class for table items that read their data from a database row or ESRI row buffer;
     /// chart points are created as plain Point2D.
     /// </summary>
-    internal abstract class He7TableBasedSpecialItem : Project.SpecificObjects.FogTableBasedSpecialItem
+    internal abstract class He7TableBasedSpecialItem : FOG.Project.SpecificObjects.FogTableBasedSpecialItem
     {
         protected He7TableBasedSpecialItem(Interfaces.IFogRow row) : base(row)
         {

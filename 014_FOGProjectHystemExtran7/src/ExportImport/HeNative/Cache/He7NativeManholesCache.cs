@@ -1,7 +1,6 @@
 using FOG.Project.HystemExtran7.ExportImport.HeNative.Cache;
 using Evdania.Extran.Data.DataObjects;
 using System.Collections.Generic;
-using HeExtran = FOG.Project.HystemExtran7.HeExtran7;
 
 namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Cache
 {

@@ -1,6 +1,5 @@
 using Evdania.Extran.Data.DataObjects;
 using System.Collections.Generic;
-using HeExtran = FOG.Project.HystemExtran7.HeExtran7;
 
 namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Cache
 {
