@@ -68,7 +68,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.AssociationsFactories
 		private void CreateConnectionPointTableRules()
 		{
 			// Connection point rows are tagged as assignment-model content, not flow content.
-			var tableAssociation = new HeTableAssociations("ConnectionPoint", this.Structure)
+			var tableAssociation = new TableAssociations("ConnectionPoint", this.Structure)
 			{
 				ContentType = (short)FogContentType.AssignmentModel
 			};
@@ -86,7 +86,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.AssociationsFactories
 		private void CreateSubcatchmentTableRules()
 		{
 			var tableAssociation =
-				new HeTableAssociations("Subcatchments", this.Structure)
+				new TableAssociations("Subcatchments", this.Structure)
 				{
 					ContentType = (short)FogContentType.Flow
 				};
@@ -104,7 +104,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.AssociationsFactories
 		private void CreatePointSourceTableRules()
 		{
 			var tableAssociation =
-				new HeTableAssociations("PointSource", this.Structure)
+				new TableAssociations("PointSource", this.Structure)
 				{
 					ContentType = (short)FogContentType.FlowElement
 				};
@@ -140,7 +140,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.AssociationsFactories
 		private void CreateWaterTableRules()
 		{
 			var tableAssociation =
-				new HeTableAssociations("Water", this.Structure)
+				new TableAssociations("Water", this.Structure)
 				{
 					ContentType = (short)FogContentType.SurfaceRunoff
 				};
@@ -161,7 +161,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.AssociationsFactories
 		private void CreateGreenTableRules()
 		{
 			var tableAssociation =
-				new HeTableAssociations("Green", this.Structure)
+				new TableAssociations("Green", this.Structure)
 				{
 					ContentType = (short)FogContentType.SurfaceRunoff
 				};
@@ -180,7 +180,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.AssociationsFactories
 		private void CreateRoadTableRules()
 		{
 			var tableAssociation =
-				new HeTableAssociations("Road", this.Structure)
+				new TableAssociations("Road", this.Structure)
 				{
 					ContentType = (short)FogContentType.SurfaceRunoff
 				};
@@ -198,7 +198,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.AssociationsFactories
 		private void CreateBuildingsTableRules()
 		{
 			var tableAssociation =
-				new HeTableAssociations("Building", this.Structure)
+				new TableAssociations("Building", this.Structure)
 				{
 					ContentType = (short)FogContentType.SurfaceRunoff
 				};
@@ -216,7 +216,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.AssociationsFactories
 		private void CreateVirtualAreaTableRules()
 		{
 			var tableAssociation =
-				new HeTableAssociations("VirtualArea", this.Structure)
+				new TableAssociations("VirtualArea", this.Structure)
 				{
 					ContentType = (short)(FogContentType.SurfaceRunoff | FogContentType.Treatment)
 				};
@@ -236,7 +236,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.AssociationsFactories
 		private void CreatePumpTableRules()
 		{
 			var tableAssociation =
-				new HeTableAssociations("Pump", this.Structure)
+				new TableAssociations("Pump", this.Structure)
 				{
 					ContentType = (short)FogContentType.FlowElement
 				};
@@ -251,7 +251,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.AssociationsFactories
 		private void CreateBasinTableRules()
 		{
 			var tableAssociation =
-				new HeTableAssociations("Basin", this.Structure)
+				new TableAssociations("Basin", this.Structure)
 				{
 					ContentType = (short)FogContentType.FlowElement
 				};
@@ -265,7 +265,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.AssociationsFactories
 		private void CreateSoakawayTableRules()
 		{
 			var tableAssociation =
-				new HeTableAssociations("Soakaway", this.Structure)
+				new TableAssociations("Soakaway", this.Structure)
 				{
 					ContentType = (short)FogContentType.FlowElement
 				};
@@ -280,7 +280,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.AssociationsFactories
 		{
 			// One association covers both pipe tables, so a source named either Pipe or Haltung is
 			// imported as pipes.
-			var tableAssociation = new HeTableAssociations("Pipe", this.Structure)
+			var tableAssociation = new TableAssociations("Pipe", this.Structure)
 			{
 				ContentType = (short)FogContentType.System
 			};
@@ -292,7 +292,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.AssociationsFactories
 			this.AddAssociation(tableAssociation);
 		}
 
-		private void AddPipeTableAssociation(string tableName, HeTableAssociations tableAssociations)
+		private void AddPipeTableAssociation(string tableName, TableAssociations tableAssociations)
 		{
 			// The model table is always Pipe, whatever the source table is called.
 			var fieldRules = new TableFieldAssociations("Pipe", tableName, this.Structure);
@@ -332,7 +332,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.AssociationsFactories
 
 		private void CreateManholeTableRules()
 		{
-			var tableAssociation = new HeTableAssociations("Manhole", this.Structure)
+			var tableAssociation = new TableAssociations("Manhole", this.Structure)
 			{
 				ContentType = (short) FogContentType.FlowElement
 			};
@@ -360,7 +360,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.AssociationsFactories
 		private void CreateWeirTableRules()
 		{
 			var tableAssociation =
-				new HeTableAssociations("Weir", this.Structure)
+				new TableAssociations("Weir", this.Structure)
 				{
 					ContentType = (short)FogContentType.FlowElement
 				};
@@ -378,7 +378,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.AssociationsFactories
 		private void CreateOrificeTableRules()
 		{
 			var tableAssociation =
-				new HeTableAssociations("Orifice", this.Structure)
+				new TableAssociations("Orifice", this.Structure)
 				{
 					ContentType = (short)FogContentType.FlowElement
 				};
@@ -397,7 +397,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.AssociationsFactories
 		private void CreateValveTableRules()
 		{
 			var tableAssociation =
-				new HeTableAssociations("Valve", this.Structure)
+				new TableAssociations("Valve", this.Structure)
 				{
 					ContentType = (short)FogContentType.FlowElement
 				};
@@ -418,7 +418,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.AssociationsFactories
 		private void CreateThrottleTableRules()
 		{
 			var tableAssociation =
-				new HeTableAssociations("Throttle", this.Structure)
+				new TableAssociations("Throttle", this.Structure)
 				{
 					ContentType = (short)FogContentType.FlowElement
 				};
@@ -438,7 +438,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.AssociationsFactories
 		private void CreateCatchmentTableRules()
 		{
 			var tableAssociation =
-				new HeTableAssociations("Catchment", this.Structure)
+				new TableAssociations("Catchment", this.Structure)
 				{
 					ContentType = (short)FogContentType.SurfaceRunoff
 				};
@@ -457,7 +457,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.AssociationsFactories
 		private void CreateSanitaryCatchmentTableRules()
 		{
 			var tableAssociation =
-				new HeTableAssociations("SanitaryCatchment", this.Structure)
+				new TableAssociations("SanitaryCatchment", this.Structure)
 				{
 					ContentType = (short)FogContentType.SurfaceRunoff
 				};
@@ -473,7 +473,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.AssociationsFactories
 		private void CreateExternalAreaTableRules()
 		{
 			var tableAssociation =
-				new HeTableAssociations("ExternalAreas", this.Structure)
+				new TableAssociations("ExternalAreas", this.Structure)
 				{
 					ContentType = (short)FogContentType.SurfaceRunoff
 				};
@@ -497,7 +497,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.AssociationsFactories
 		private void CreateQControllerRules()
 		{
 			var tableAssociation =
-				new HeTableAssociations("QController", this.Structure)
+				new TableAssociations("QController", this.Structure)
 				{
 					ContentType = (short)FogContentType.FlowElement
 				};
@@ -512,7 +512,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.AssociationsFactories
 		private void CreateHControllerRules()
 		{
 			var tableAssociation =
-				new HeTableAssociations("HController", this.Structure)
+				new TableAssociations("HController", this.Structure)
 				{
 					ContentType = (short)FogContentType.FlowElement
 				};
@@ -528,7 +528,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.AssociationsFactories
 		private void CreateRaingaugeRules()
 		{
 			var tableAssociation =
-				new HeTableAssociations("Raingauge", this.Structure)
+				new TableAssociations("Raingauge", this.Structure)
 				{
 					ContentType = (short)FogContentType.FlowElement
 				};
@@ -545,7 +545,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.AssociationsFactories
 		private void CreateOutletTableRules()
 		{
 			var tableAssociation =
-				new HeTableAssociations("Outlet", this.Structure)
+				new TableAssociations("Outlet", this.Structure)
 				{
 					ContentType = (short)FogContentType.FlowElement
 				};
@@ -562,7 +562,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.AssociationsFactories
 		private void CreateStormwaterTreatmentTableRules()
 		{
 			var tableAssociation =
-				new HeTableAssociations("StormwaterTreatment", this.Structure)
+				new TableAssociations("StormwaterTreatment", this.Structure)
 				{
 					ContentType = (short)FogContentType.Treatment
 				};
@@ -576,7 +576,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.AssociationsFactories
 		private void CreateBoundaryTableRules()
 		{
 			var tableAssociation =
-				new HeTableAssociations("Boundaries", this.Structure)
+				new TableAssociations("Boundaries", this.Structure)
 				{
 					ContentType = (short)FogContentType.SurfaceRunoff
 				};
@@ -589,7 +589,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.AssociationsFactories
 		private void CreateBuilding2DTableRules()
 		{
 			var tableAssociation =
-				new HeTableAssociations("Buildings", this.Structure)
+				new TableAssociations("Buildings", this.Structure)
 				{
 					ContentType = (short)FogContentType.SurfaceRunoff
 				};
@@ -603,7 +603,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.AssociationsFactories
 		private void CreateBreaklineTableRules()
 		{
 			var tableAssociation =
-				new HeTableAssociations("Breaklines", this.Structure)
+				new TableAssociations("Breaklines", this.Structure)
 				{
 					ContentType = (short)FogContentType.AssignmentModel
 				};
@@ -616,7 +616,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.AssociationsFactories
 		private void CreateControlSectionTableRules()
 		{
 			var tableAssociation =
-				new HeTableAssociations("ControlSections", this.Structure)
+				new TableAssociations("ControlSections", this.Structure)
 				{
 					ContentType = (short)FogContentType.AssignmentModel
 				};
@@ -629,7 +629,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.AssociationsFactories
 		private void CreateMeasureTableRules()
 		{
 			var tableAssociation =
-				new HeTableAssociations("Measures", this.Structure)
+				new TableAssociations("Measures", this.Structure)
 				{
 					ContentType = (short)FogContentType.SurfaceRunoff
 				};
@@ -642,7 +642,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.AssociationsFactories
 		private void CreateGroundclassAreaRules()
 		{
 			var tableAssociation =
-				new HeTableAssociations("GroundtypeAreas", this.Structure)
+				new TableAssociations("GroundtypeAreas", this.Structure)
 				{
 					ContentType = (short)FogContentType.SurfaceRunoff
 				};
@@ -655,7 +655,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.AssociationsFactories
 		private void CreateSpecialResolutionZoneRules()
 		{
 			var tableAssociation =
-				new HeTableAssociations("SpecialResolutionZones", this.Structure)
+				new TableAssociations("SpecialResolutionZones", this.Structure)
 				{
 					ContentType = (short)FogContentType.SurfaceRunoff
 				};
@@ -668,7 +668,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.AssociationsFactories
 		private void CreateInletTableRules()
 		{
 			var tableAssociation =
-				new HeTableAssociations("Inlets", this.Structure)
+				new TableAssociations("Inlets", this.Structure)
 				{
 					ContentType = (short)FogContentType.Treatment
 				};
@@ -681,7 +681,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.AssociationsFactories
 		private void CreateGroundclassTableRules()
 		{
 			var tableAssociation =
-				new HeTableAssociations("Groundtypes", this.Structure)
+				new TableAssociations("Groundtypes", this.Structure)
 				{
 					ContentType = (short)FogContentType.Parameter
 				};
@@ -694,7 +694,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.AssociationsFactories
 		private void CreateSegmentclassTableRules()
 		{
 			var tableAssociation =
-				new HeTableAssociations("SegmentClass", this.Structure)
+				new TableAssociations("SegmentClass", this.Structure)
 				{
 					ContentType = (short)FogContentType.Parameter
 				};
