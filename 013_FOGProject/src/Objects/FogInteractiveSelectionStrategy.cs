@@ -8,6 +8,7 @@ using FOG.Common;
 using FOG.Interfaces;
 using FOG.Project.Structure;
 using ApplicationContext = FOG.Common.ApplicationContext;
+using ArcGisSystem = FOG.Common.ArcGisSystem;
 
 namespace FOG.Project.Objects
 {

@@ -5,6 +5,7 @@ using System.Text;
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Common;
 using FOG.Interfaces;
+using ArcGisSystem = FOG.Common.ArcGisSystem;
 
 namespace FOG.Project.Structure
 {

@@ -9,6 +9,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;using FOG.Project.GUI;
 using FOG.Project.HystemExtran7.ExportImport;
 using FOG.Project.HystemExtran7.GroupFiltering;
+using ArcGisSystem = FOG.Common.ArcGisSystem;
 
 #endregion
 

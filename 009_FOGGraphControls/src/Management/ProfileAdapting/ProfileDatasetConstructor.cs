@@ -5,6 +5,7 @@ using FOG.Interfaces;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using ArcGisSystem = FOG.Common.ArcGisSystem;
 
 namespace FOG.GraphControls.Management.ProfileAdapting
 {

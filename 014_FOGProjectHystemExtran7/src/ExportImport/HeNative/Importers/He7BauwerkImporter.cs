@@ -7,6 +7,7 @@ using FOG.Common.ArcGisSystem;
 using FOG.Interfaces;
 using ESRI.ArcGIS.Geometry;
 using Evdania.Business.Framework;
+using ArcGisSystem = FOG.Common.ArcGisSystem;
 
 namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers
 {
