@@ -20,7 +20,6 @@ using FOG.Project.HystemExtran7.SpecificObjects.Parameters.Segmentclass2D;
 using FOG.Project.HystemExtran7.Validation;
 using FOG.Project.HystemExtran7.Validation.Manholes;
 using ExtranInterface.DataObjectsEnums;
-using HEEditor.Core.Behaviours;
 
 namespace FOG.Project.HystemExtran7.FOG2DTools.Export
 {

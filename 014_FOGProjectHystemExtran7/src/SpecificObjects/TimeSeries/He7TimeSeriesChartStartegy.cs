@@ -1,9 +1,7 @@
 using C1.Win.C1Chart;
-using Extran.Data.DataObjects.Data;
 using FOG.Interfaces;
 using FOG.Interfaces.Settings;
 using FOG.Project.SpecificObjects;
-using FOG.Project.Utility;
 using Evdania.Basestructures;
 using System;
 using System.ComponentModel;

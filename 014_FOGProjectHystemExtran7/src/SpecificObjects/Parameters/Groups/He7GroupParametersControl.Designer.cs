@@ -1,4 +1,3 @@
-using Evdania.Gui.Core;
 using System;
 using System.ComponentModel;
 using System.Text;
@@ -13,7 +12,6 @@ using FOG.Interfaces;
 using System.Collections.Generic;
 using FOG.Project.GUI.RowProviderStrategies;
 using ESRI.ArcGIS.Carto;
-using FOG.Project.SpecificObjects.Features.LayerStyle;
 using FOG.Project.SpecificObjects.Parameters;
 using FOG.Project.GUI;
 using FOG.Project.Network.Selection;
