@@ -53,7 +53,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.OtterKoenigerEven
     public TimeSpan Duration
     {
       get { return TimeSpan.FromMinutes(Row.GetNullableRowValue<double>("Duration") ?? 0); }
-      set { SetRowValue("Duration", value, () => Duration, Objects.Row.StandardRowValueFormatters.TIMESPAN_TO_MINUTES); }
+      set { SetRowValue("Duration", value, () => Duration, FOG.Project.Objects.Row.StandardRowValueFormatters.TIMESPAN_TO_MINUTES); }
     }
     public bool? ResultExists
     {
