@@ -112,6 +112,11 @@ namespace FOG.Common
             return cursor;
         }
 
+        public void StepProgressBar()
+        {
+            Application.StatusBar.StepProgressBar();
+        }
+
         public void HideProgressBar()
         {
             Application.StatusBar.HideProgressBar();

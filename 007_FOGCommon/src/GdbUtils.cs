@@ -716,5 +716,98 @@ namespace FOG.Common
         }
 
         #endregion
+
+        #region Domains, datasets and buffers
+
+        /// <summary>
+        /// The codes of a coded value domain with their names; empty for other domains.
+        /// </summary>
+        public static IDictionary<object, string> GetDomainValuesAndNames(IDomain domain)
+        {
+            var result = new Dictionary<object, string>();
+            var codedValueDomain = domain as ICodedValueDomain;
+            if (codedValueDomain != null)
+            {
+                for (int i = 0; i < codedValueDomain.CodeCount; i++)
+                {
+                    result[codedValueDomain.get_Value(i)] = codedValueDomain.get_Name(i);
+                }
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// The datasets of that type in the workspace (inside feature datasets too).
+        /// </summary>
+        public static IList<IDataset> GetDatasetsOfType(this IWorkspace workspace, esriDatasetType datasetType)
+        {
+            using (var iterator = new SafeDatasetIterator())
+            {
+                iterator.Initalize(workspace, datasetType);
+                return iterator.ToList();
+            }
+        }
+
+        /// <summary>
+        /// Opens the shapefile of that name in the folder.
+        /// </summary>
+        public static IFeatureClass OpenFeatureClassFromShapefile(string folder, string shapefileName)
+        {
+            var workspace = OpenWorkspaceFromFile(folder, WorkspaceType.FileSystem);
+            return OpenFeatureClassFromWorkspace(workspace, System.IO.Path.GetFileNameWithoutExtension(shapefileName));
+        }
+
+        /// <summary>
+        /// Writes the default value of each editable field of the table into the buffer.
+        /// </summary>
+        public static void FillRowBufferByDefaultValues(IRowBuffer buffer, ITable table)
+        {
+            IFields fields = table.Fields;
+            for (int i = 0; i < fields.FieldCount; i++)
+            {
+                IField field = fields.get_Field(i);
+                if (field.Editable && field.Type != esriFieldType.esriFieldTypeGeometry && field.Type != esriFieldType.esriFieldTypeOID
+                    && field.DefaultValue != null && !(field.DefaultValue is DBNull))
+                {
+                    buffer.set_Value(i, field.DefaultValue);
+                }
+            }
+        }
+
+        /// <summary>
+        /// A new buffer of the table filled with its fields' default values.
+        /// </summary>
+        public static IRowBuffer FillRowBufferByDefaultValues(ITable table)
+        {
+            IRowBuffer buffer = table.CreateRowBuffer();
+            FillRowBufferByDefaultValues(buffer, table);
+            return buffer;
+        }
+
+        /// <summary>
+        /// The shapes of the features the filter finds, gathered in a geometry bag.
+        /// </summary>
+        public static IEnumGeometry GetGeometriesAsGeometryBag(IFeatureClass featureClass, IQueryFilter queryFilter)
+        {
+            IGeometryBag bag = new GeometryBagClass();
+            bag.SpatialReference = GetSpatialReference(featureClass);
+            var collection = (IGeometryCollection)bag;
+            object missing = Type.Missing;
+            using (var cursor = FOGCursor.MakeSearchCursor(featureClass, queryFilter, true))
+            {
+                foreach (var feature in cursor.Features)
+                {
+                    if (feature.Shape != null && !feature.Shape.IsEmpty)
+                    {
+                        collection.AddGeometry(feature.ShapeCopy, ref missing, ref missing);
+                    }
+                }
+            }
+            var geometries = (IEnumGeometry)bag;
+            geometries.Reset();
+            return geometries;
+        }
+
+        #endregion
     }
 }

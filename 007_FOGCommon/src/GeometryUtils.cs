@@ -649,5 +649,133 @@ namespace FOG.Common
         }
 
         #endregion
+
+        #region Rings, strings and ratios
+
+        /// <summary>
+        /// True for a polygon with inner rings (holes).
+        /// </summary>
+        public static bool IsDonut(IPolygon4 polygon)
+        {
+            if (IsNullOrEmpty(polygon))
+            {
+                return false;
+            }
+            var exteriorRings = (IGeometryCollection)polygon.ExteriorRingBag;
+            for (int i = 0; i < exteriorRings.GeometryCount; i++)
+            {
+                if (((IGeometryCollection)polygon.get_InteriorRingBag((IRing)exteriorRings.get_Geometry(i))).GeometryCount > 0)
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// The polygon of the outer rings only, holes filled.
+        /// </summary>
+        public static IPolygon GetPolygonExteriorShell(IPolygon polygon)
+        {
+            IPolygon shell = new PolygonClass();
+            shell.SpatialReference = polygon.SpatialReference;
+            if (IsNullOrEmpty(polygon))
+            {
+                return shell;
+            }
+            var exteriorRings = (IGeometryCollection)((IPolygon4)polygon).ExteriorRingBag;
+            for (int i = 0; i < exteriorRings.GeometryCount; i++)
+            {
+                ((IGeometryCollection)shell).AddGeometry(CreateCopy(exteriorRings.get_Geometry(i)), ref Missing, ref Missing);
+            }
+            return shell;
+        }
+
+        /// <summary>
+        /// Replaces the polygon by its outer rings, holes filled.
+        /// </summary>
+        public static void RemoveInteriorRings(ref IPolygon polygon)
+        {
+            polygon = GetPolygonExteriorShell(polygon);
+        }
+
+        /// <summary>
+        /// One polyline per path.
+        /// </summary>
+        public static IEnumerable<IPolyline> ExplodePolylineToSinglePartPolylines(IPolyline polyline)
+        {
+            var result = new List<IPolyline>();
+            var paths = polyline as IGeometryCollection;
+            if (paths == null || IsNullOrEmpty(polyline))
+            {
+                return result;
+            }
+            for (int i = 0; i < paths.GeometryCount; i++)
+            {
+                IPolyline part = new PolylineClass();
+                part.SpatialReference = polyline.SpatialReference;
+                ((IGeometryCollection)part).AddGeometry(CreateCopy(paths.get_Geometry(i)), ref Missing, ref Missing);
+                result.Add(part);
+            }
+            return result;
+        }
+
+        public static void MakeZAware(IGeometry geometry)
+        {
+            var zAware = geometry as IZAware;
+            if (zAware != null)
+            {
+                zAware.ZAware = true;
+            }
+        }
+
+        public static bool IsAreaReallyIntersectingArea(IGeometry first, IGeometry second)
+        {
+            return IsReallyIntersectingArea(first, second);
+        }
+
+        /// <summary>
+        /// Metres per unit of a projected spatial reference; 1 for others.
+        /// </summary>
+        public static double GetUnitsToMetersRatio(ISpatialReference spatialReference)
+        {
+            var projected = spatialReference as IProjectedCoordinateSystem;
+            return projected == null || projected.CoordinateUnit == null ? 1d : projected.CoordinateUnit.MetersPerUnit;
+        }
+
+        /// <summary>
+        /// The coordinates of all points of the collection.
+        /// </summary>
+        public static WKSPoint[] QueryAllWksPoints(IPointCollection points)
+        {
+            var result = new WKSPoint[points.PointCount];
+            for (int i = 0; i < result.Length; i++)
+            {
+                IPoint point = points.get_Point(i);
+                result[i] = new WKSPoint { X = point.X, Y = point.Y };
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// The spatial reference in ESRI's text form.
+        /// </summary>
+        public static string ConvertSpatialReferenceToString(ISpatialReference spatialReference)
+        {
+            string text;
+            int length;
+            ((IESRISpatialReferenceGEN2)spatialReference).ExportToESRISpatialReference2(out text, out length);
+            return text;
+        }
+
+        public static ISpatialReference CreateSpatialReferenceFromString(string text)
+        {
+            ISpatialReference spatialReference;
+            int bytesRead;
+            GetSpatialReferenceFactory().CreateESRISpatialReference(text, out spatialReference, out bytesRead);
+            return spatialReference;
+        }
+
+        #endregion
     }
 }
