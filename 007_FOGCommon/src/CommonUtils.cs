@@ -241,6 +241,49 @@ namespace FOG.Common
             }
         }
 
+        /// <summary>
+        /// Converts a length between linear units (such as metres to feet).
+        /// </summary>
+        public static double ConvertUnit(double value, esriUnits fromUnits, esriUnits toUnits)
+        {
+            if (fromUnits == toUnits)
+            {
+                return value;
+            }
+            return value * MetersPerUnit(fromUnits) / MetersPerUnit(toUnits);
+        }
+
+        private static double MetersPerUnit(esriUnits units)
+        {
+            switch (units)
+            {
+                case esriUnits.esriInches:
+                    return 0.0254;
+                case esriUnits.esriPoints:
+                    return 0.0254 / 72d;
+                case esriUnits.esriFeet:
+                    return 0.3048;
+                case esriUnits.esriYards:
+                    return 0.9144;
+                case esriUnits.esriMiles:
+                    return 1609.344;
+                case esriUnits.esriNauticalMiles:
+                    return 1852d;
+                case esriUnits.esriMillimeters:
+                    return 0.001;
+                case esriUnits.esriCentimeters:
+                    return 0.01;
+                case esriUnits.esriDecimeters:
+                    return 0.1;
+                case esriUnits.esriMeters:
+                    return 1d;
+                case esriUnits.esriKilometers:
+                    return 1000d;
+                default:
+                    throw new ArgumentException("No linear unit: " + units, nameof(units));
+            }
+        }
+
         public static double ConvertRadiansToDegrees(double radians)
         {
             return radians * 180d / Math.PI;
