@@ -38,6 +38,5 @@ namespace FOG.Tests.Common
             Assert.Equal(1, GdbUtils.GetFeatureCount(points));
             Assert.False(((IWorkspaceEdit)workspace).IsBeingEdited());
         }
-
     }
 }
