@@ -49,6 +49,33 @@ namespace FOG.Common
             return GetLayers(ArcMapLayerType.GroupLayer).OfType<IGroupLayer>().FirstOrDefault(l => ((ILayer)l).Name == name);
         }
 
+        /// <summary>
+        /// The feature layer of that name in the group layer (given, or found by its name); with
+        /// <paramref name="searchWholeMap"/> a layer outside the group is found too. Null when
+        /// there is none.
+        /// </summary>
+        public IFeatureLayer FindFeatureLayer(string layerName, IGroupLayer groupLayer, string groupLayerName, bool searchWholeMap)
+        {
+            var group = groupLayer ?? FindGroupLayer(groupLayerName);
+            if (group != null)
+            {
+                var composite = (ICompositeLayer)group;
+                for (int i = 0; i < composite.Count; i++)
+                {
+                    var featureLayer = composite.get_Layer(i) as IFeatureLayer;
+                    if (featureLayer != null && ((ILayer)featureLayer).Name == layerName)
+                    {
+                        return featureLayer;
+                    }
+                }
+            }
+            if (!searchWholeMap)
+            {
+                return null;
+            }
+            return GetLayers(ArcMapLayerType.FeatureLayer).OfType<IFeatureLayer>().FirstOrDefault(l => ((ILayer)l).Name == layerName);
+        }
+
         #endregion
 
         #region Selection
