@@ -128,6 +128,16 @@ namespace FOG.Common
         }
 
         /// <summary>
+        /// Handle of the program's window that is in front (has the focus); zero when none of its
+        /// windows is.
+        /// </summary>
+        public static IntPtr GetForegroundWindow()
+        {
+            var activeForm = Form.ActiveForm;
+            return activeForm == null ? IntPtr.Zero : activeForm.Handle;
+        }
+
+        /// <summary>
         /// The open forms of the given type.
         /// </summary>
         public static IEnumerable<T> FindOpenedForms<T>() where T : Form
