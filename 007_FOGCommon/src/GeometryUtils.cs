@@ -777,5 +777,53 @@ namespace FOG.Common
         }
 
         #endregion
+
+        #region Domains, edges and distances between references
+
+        /// <summary>
+        /// Gives the spatial reference its default domain (from its horizon), resolution and
+        /// tolerance; <paramref name="xyScale"/> is the number of steps per unit.
+        /// </summary>
+        public static void SetDefaultDomain(ISpatialReference spatialReference, out float xyScale)
+        {
+            var resolution = (ISpatialReferenceResolution)spatialReference;
+            resolution.ConstructFromHorizon();
+            resolution.SetDefaultXYResolution();
+            ((ISpatialReferenceTolerance)spatialReference).SetDefaultXYTolerance();
+            double step = resolution.get_XYResolution(true);
+            xyScale = step > 0 ? (float)(1d / step) : 0f;
+        }
+
+        /// <summary>
+        /// True when the outlines of the two geometries run together along some length (not just
+        /// meet at points), compared in the given spatial reference.
+        /// </summary>
+        public static bool ShareCommonEdge(IGeometry first, IGeometry second, ISpatialReference spatialReference)
+        {
+            if (IsNullOrEmpty(first) || IsNullOrEmpty(second))
+            {
+                return false;
+            }
+            IGeometry firstOutline = OutlineOf(CopyAndProject(first, spatialReference));
+            IGeometry secondOutline = OutlineOf(CopyAndProject(second, spatialReference));
+            var common = ((ITopologicalOperator)firstOutline).Intersect(secondOutline, esriGeometryDimension.esriGeometry1Dimension);
+            return !IsNullOrEmpty(common) && ((ICurve)common).Length > 0;
+        }
+
+        private static IGeometry OutlineOf(IGeometry geometry)
+        {
+            return geometry is IPolygon ? ((ITopologicalOperator)geometry).Boundary : geometry;
+        }
+
+        /// <summary>
+        /// A distance given in the units of <paramref name="distanceSpatialReference"/> expressed in
+        /// the units of the point's spatial reference.
+        /// </summary>
+        public static double ProjectDistanaceToSpatialReferenceOfPoint(double distance, IPoint point, ISpatialReference distanceSpatialReference)
+        {
+            return distance * GetUnitsToMetersRatio(distanceSpatialReference) / GetUnitsToMetersRatio(point.SpatialReference);
+        }
+
+        #endregion
     }
 }
