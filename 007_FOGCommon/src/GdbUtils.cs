@@ -809,5 +809,76 @@ namespace FOG.Common
         }
 
         #endregion
+
+        #region Changes, spatial queries and precision
+
+        /// <summary>
+        /// True when any field of the row was changed since it was read.
+        /// </summary>
+        public static bool IsAnyValueChanged(IRow row)
+        {
+            var changes = (IRowChanges)row;
+            for (int i = 0; i < row.Fields.FieldCount; i++)
+            {
+                if (changes.get_ValueChanged(i))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// The features of the class in the relation to the geometry (and the where clause, when
+        /// given).
+        /// </summary>
+        public static IFeatureCursor PerformSpatialQuery(IFeatureClass featureClass, IGeometry geometry,
+                                                         esriSpatialRelEnum spatialRelation, string whereClause)
+        {
+            var filter = CreateSpatialFilter(string.Empty, whereClause ?? string.Empty, geometry, featureClass.ShapeFieldName, spatialRelation);
+            return featureClass.Search(filter, false);
+        }
+
+        /// <summary>
+        /// The XY resolution of the class's spatial reference (its smallest coordinate step).
+        /// </summary>
+        public static double GetDatasetPrecision(IFeatureClass featureClass)
+        {
+            return GeometryUtils.GetSpatialReferencePrecision(GetSpatialReference(featureClass));
+        }
+
+        /// <summary>
+        /// The workspace's text for an SQL special character (such as the wildcard).
+        /// </summary>
+        public static string GetSpecialCharacter(IWorkspace workspace, esriSQLSpecialCharacters specialCharacter)
+        {
+            return ((ISQLSyntax)workspace).GetSpecialCharacter(specialCharacter);
+        }
+
+        /// <summary>
+        /// Appends copies of the source's rows to the target (fields mapped by name) and returns
+        /// the object ids of the new rows.
+        /// </summary>
+        public static IEnumerable<int> AddTableContent(ITable source, ITable target, FOG.Interfaces.IFogProgressBar progressBar)
+        {
+            var newOids = new List<int>();
+            var copier = new Utilities.RowValueCopier();
+            copier.InitializeMappingByName(source, target);
+            progressBar.Initialize(string.Empty, source.RowCount(null));
+            using (var insertCursor = FOGCursor.MakeInsertCursor(target))
+            using (var searchCursor = FOGCursor.MakeSearchCursor(source, null, true))
+            {
+                foreach (var row in searchCursor.Rows)
+                {
+                    IRowBuffer buffer = target.CreateRowBuffer();
+                    copier.CopyValues(row, buffer);
+                    newOids.Add(Convert.ToInt32(insertCursor.InsertRow(buffer)));
+                    progressBar.Step();
+                }
+            }
+            return newOids;
+        }
+
+        #endregion
     }
 }
