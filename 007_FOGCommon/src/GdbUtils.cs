@@ -78,18 +78,17 @@ namespace FOG.Common
         #region Row values
 
         /// <summary>
-        /// The value of the field; DBNull is returned as null.
+        /// The value of the field as stored (DBNull for no value).
         /// </summary>
-        public static object GetRowValue(IRow row, int fieldIndex)
+        public static object GetRowValue(IRowBuffer row, int fieldIndex)
         {
-            object value = row.get_Value(fieldIndex);
-            return value is DBNull ? null : value;
+            return row.get_Value(fieldIndex);
         }
 
         /// <summary>
         /// Sets the field; null is written as DBNull. The row is not stored.
         /// </summary>
-        public static void SetRowValue(IRow row, int fieldIndex, object value)
+        public static void SetRowValue(IRowBuffer row, int fieldIndex, object value)
         {
             row.set_Value(fieldIndex, value ?? DBNull.Value);
         }
@@ -561,7 +560,7 @@ namespace FOG.Common
                 foreach (var row in cursor.Rows)
                 {
                     object value = GetRowValue(row, fieldIndex);
-                    if (value == null && skipNulls)
+                    if ((value == null || value is DBNull) && skipNulls)
                     {
                         continue;
                     }
