@@ -83,13 +83,8 @@ namespace Evdania.Business.Framework
 			BusinessEntity businessEntity = entity as BusinessEntity;
 			if (businessEntity != null)
 			{
-				Delete(businessEntity);
+				entities.Remove(businessEntity);
 			}
-		}
-
-		public void Delete(BusinessEntity entity)
-		{
-			entities.Remove(entity);
 		}
 
 		/// <summary>Removes every entity of the kind the condition holds for.</summary>

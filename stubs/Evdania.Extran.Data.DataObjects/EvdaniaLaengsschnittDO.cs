@@ -63,10 +63,10 @@ namespace Evdania.Extran.Data.DataObjects
         public bool RL4ImSchriftband { get; set; }
 
         /// <summary>Drops links of the path that the model no longer holds; true when the path changed.</summary>
-        public bool RepairPathChangedPath() { if (EvdaniaSystem == null || KantenNames == null) return false; int before = KantenNames.Count; KantenNames.RemoveAll(k => EvdaniaSystem.GetEnum<KanteDO>(e => e.Name == k).Count == 0); return KantenNames.Count != before; }
+        public bool RepairPathChangedPath() { if (EvdaniaSystem == null || KantenNames == null) return false; var vorhanden = KantenNames.Where(k => EvdaniaSystem.GetByName<KanteDO>(k) != null).ToList(); if (vorhanden.Count == KantenNames.Count) return false; KantenNames = vorhanden; return true; }
 
-        public List<string> KantenNames { get; set; }
+        public IList<string> KantenNames { get; set; }
 
-        public List<string> KnotenNames { get; set; }
+        public IList<string> KnotenNames { get; set; }
     }
 }

@@ -415,3 +415,12 @@ namespace Evdania.Extran.Simulation
         Hoehe
     }
 }
+
+namespace Evdania.Extran.Data.DataObjectsEnums
+{
+    /// <summary>Structure code of a link in the engine's files; a plain pipe reach has code 1.</summary>
+    public enum TStructureType
+    {
+        StandardPipe = 1
+    }
+}

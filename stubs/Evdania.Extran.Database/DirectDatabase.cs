@@ -302,6 +302,12 @@ namespace Evdania.Extran.Database
             return value == DBNull.Value ? null : value;
         }
 
+        /// <summary>True when the open database has a table of the name.</summary>
+        public bool TableExists(string name)
+        {
+            return _data != null && _data.Tables.Contains(name);
+        }
+
         private DataTable Table(string name)
         {
             if (_data == null)

@@ -58,7 +58,7 @@ namespace Evdania.HE_Editor.Core
             {
                 return;
             }
-            section.KantenNames = NetzansichtSelector.GetAdjacentEdges(section.KantenNames ?? new List<string>());
+            section.KantenNames = NetzansichtSelector.GetAdjacentEdges(new List<string>(section.KantenNames ?? new List<string>()));
         }
 
         /// <summary>

@@ -5,7 +5,6 @@ using FOG.Project.HystemExtran7.Catchment;
 using FOG.Project.HystemExtran7.Catchment.Assign;
 using FOG.Project.HystemExtran7.Catchment.Connection;
 using FOG.Project.HystemExtran7.Objects.RunoffSource.GroupEditing;
-using HystemExtranConnections.DataAcess.Contracts;
 
 namespace FOG.Project.HystemExtran7.Objects.RunoffSource;
 

@@ -3,8 +3,6 @@ using FOG.Interfaces;
 using FOG.Project.HystemExtran7.ConnectionLines;
 using FOG.Project.HystemExtran7.Objects.RunoffSource;
 using FOG.Project.HystemExtran7.Properties;
-using HystemExtranConnections.DataAcess.Contracts;
-using Evdania.HydroExtran.EvdaniaDataModel.HQueryTables.Common;
 
 namespace FOG.Project.HystemExtran7.Objects.SanitaryCatchment;
 

@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Objects.RunoffSource;
-using HystemExtranConnections.DataAcess.Contracts;
-using HystemExtranConnections.DataAcess.Contracts.Dto;
-using Evdania.HydroExtran.EvdaniaDataModel.HQueryTables.Common;
 
 namespace FOG.Project.HystemExtran7.Objects.SanitaryCatchment;
 

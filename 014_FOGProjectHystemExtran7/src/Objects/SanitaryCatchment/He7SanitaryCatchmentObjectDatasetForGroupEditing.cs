@@ -1,8 +1,6 @@
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Catchment.Assign;
 using FOG.Project.Objects.RunoffSource;
-using HystemExtranConnections.DataAcess.Contracts;
-using Evdania.HydroExtran.EvdaniaDataModel.HQueryTables.Common;
 
 namespace FOG.Project.HystemExtran7.Objects.SanitaryCatchment;
 

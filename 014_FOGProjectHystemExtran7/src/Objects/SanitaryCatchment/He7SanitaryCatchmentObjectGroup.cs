@@ -3,8 +3,6 @@ using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Objects.RunoffSource;
 using FOG.Project.HystemExtran7.Properties;
 using FOG.Project.Objects.RunoffSource;
-using HystemExtranConnections.DataAcess.Contracts;
-using Evdania.HydroExtran.EvdaniaDataModel.HQueryTables.Common;
 
 namespace FOG.Project.HystemExtran7.Objects.SanitaryCatchment;
 
