@@ -8,6 +8,14 @@ namespace FOG.Interfaces
 
         PipeInvertToManholeInvert,
 
-        ManholeDistanceTo
+        ManholeDistanceTo,
+
+        // Other names the callers use for the same dialog types.
+        Types = Standard,
+        ManholeTopLevelTo = Standard,
+        ManholeLevel = ManholeInvertToPipeInvert,
+        PipeLevel = PipeInvertToManholeInvert,
+        PipeLevelsTo = PipeInvertToManholeInvert,
+        ManholeByDistance = ManholeDistanceTo,
     }
 }

@@ -10,6 +10,24 @@ namespace FOG.Interfaces {
 
 		UpdateNotMeasuredValues,
 
-		UpdateAllValues
+		UpdateAllValues,
+
+		// Other names the callers use for the same modes.
+		NotAssigning = None,
+		Undefined = None,
+		NoAssignment = None,
+		OnlyMissing = AssignOnlyToMissingValues,
+		AssignOnlyMissing = AssignOnlyToMissingValues,
+		NullOnly = AssignOnlyToMissingValues,
+		Selective = AssignOnlyToMissingValues,
+		OnlyEmpty = AssignOnlyToMissingValues,
+		OnlyEmptyItems = AssignOnlyToMissingValues,
+		UpdateAllExceptMeasured = UpdateNotMeasuredValues,
+		InvalidateInvalid = UpdateNotMeasuredValues,
+		Accordingly = UpdateNotMeasuredValues,
+		OnlyERM = UpdateNotMeasuredValues,
+		All = UpdateAllValues,
+		UpdateAll = UpdateAllValues,
+		AllValues = UpdateAllValues,
 	}
 }

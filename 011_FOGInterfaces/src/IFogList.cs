@@ -1,11 +1,12 @@
 using System;
+using System.Collections.Generic;
 
 namespace FOG.Interfaces
 {
     /// <summary>
     /// A list that raises events on removal, on clearing everything and on item changes.
     /// </summary>
-    public interface IFogList<T>
+    public interface IFogList<T> : IEnumerable<T>
     {
         void Add(params T[] items);
         void Insert(int position, T item);

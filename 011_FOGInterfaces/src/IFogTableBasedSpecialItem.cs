@@ -7,9 +7,9 @@ namespace FOG.Interfaces
 	/// Table-backed special item whose edits are staged: SetTableModified marks pending changes and
 	/// ApplyTableChanges commits them.
 	/// </summary>
-	public interface IFogTableBasedSpecialItem: IFogVisualSpecialObject
+	public interface IFogTableBasedSpecialItem: IFogTableBasedSpecialObject
 	{
-		ITableValues TableValues { get; }
+		new ITableValues TableValues { get; }
 
 		void SetTableModified();
 		void ApplyTableChanges();
