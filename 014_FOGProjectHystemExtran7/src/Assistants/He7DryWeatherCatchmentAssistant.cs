@@ -294,7 +294,7 @@ namespace FOG.Project.HystemExtran7.Assistants
         {
             // No group, or a group of type News, means no restriction, signalled by returning a
             // null filter.
-            if (group == null || group.Type == EGroupFilterType.News)
+            if (group == null || group.Type == EGroupFilterType.All)
                 return null;
             IFogElement connectionPoint = m_structure["ConnectionPoint"];
 

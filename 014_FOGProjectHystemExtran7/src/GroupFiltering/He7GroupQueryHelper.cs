@@ -11,7 +11,7 @@ namespace FOG.Project.HystemExtran7.GroupFiltering
         public static IQueryFilter MakeGroupQueryFilter(IFogElement targetElement, IHe7GenericGroupFilter genericGroup, bool includeDependentElements, string fields)
         {
             // Returns null for None, Selection or a null group, which means no filtering by query.
-            if (genericGroup == null || genericGroup.Type == EGroupFilterType.None || genericGroup.Type == EGroupFilterType.Selection)
+            if (genericGroup == null || genericGroup.Type == EGroupFilterType.All || genericGroup.Type == EGroupFilterType.Selection)
                 return null;
             return GdbUtils.CreateQueryFilter(fields, MakeGroupQuery(targetElement, genericGroup, includeDependentElements));
         }
@@ -19,7 +19,7 @@ namespace FOG.Project.HystemExtran7.GroupFiltering
         public static string MakeGroupQuery(IFogElement targetElement, IHe7GenericGroupFilter genericGroup, bool includeDependentElements)
         {
             // Unlike MakeGroupQueryFilter, this method does not accept a null group.
-            if (genericGroup.Type == EGroupFilterType.None)
+            if (genericGroup.Type == EGroupFilterType.All)
                 return string.Empty;
             if (genericGroup.Type == EGroupFilterType.Selection)
                 return string.Empty;

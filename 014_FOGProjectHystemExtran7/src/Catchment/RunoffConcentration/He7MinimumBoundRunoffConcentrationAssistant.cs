@@ -162,7 +162,7 @@ namespace FOG.Project.HystemExtran7.Catchment.RunoffConcentration
 			if (Parameters.Group != null)
 				if (Parameters.Group.Type == EGroupFilterType.SingleGroup || Parameters.Group.Type == EGroupFilterType.MetaGroup)
 				{
-					String groupQuery = He7GroupQueryHelper.MakeGroupQuery(element, Parameters.Group);
+					String groupQuery = He7GroupQueryHelper.MakeGroupQuery(element, Parameters.Group, false);
 					if (!String.IsNullOrEmpty(groupQuery))
 						coreQuery = FogQueryConstructor.And(coreQuery, groupQuery);
 				}

@@ -95,7 +95,7 @@ namespace FOG.Project.HystemExtran7.Network.Statistics
 
             // A missing group or NoGroup counts the whole table. A selection counts the selected
             // features of the layer.
-            if (group == null || group.Type == EGroupFilterType.NoGroup)
+            if (group == null || group.Type == EGroupFilterType.All)
             {
                 return targetElement.RowCount;
             }

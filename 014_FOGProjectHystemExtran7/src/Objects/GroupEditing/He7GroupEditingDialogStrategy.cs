@@ -70,7 +70,7 @@ namespace FOG.Project.HystemExtran7.Objects.GroupEditing
                 // returns before reading it in those cases.
                 this.m_includedObjectNames = null;
 
-                if( this.m_groupFilterStrategy.SelectedGroup.Type == EGroupFilterType.Undefined || m_groupFilterStrategy.SelectedGroup.Type == EGroupFilterType.Selection )
+                if( this.m_groupFilterStrategy.SelectedGroup.Type == EGroupFilterType.All || m_groupFilterStrategy.SelectedGroup.Type == EGroupFilterType.Selection )
                 {
                     return;
                 }
@@ -86,7 +86,7 @@ namespace FOG.Project.HystemExtran7.Objects.GroupEditing
 
             public override bool IsIncludedObject( IFogGroupEditedObject editedObject )
             {
-                if( this.m_groupFilterStrategy.SelectedGroup.Type == EGroupFilterType.Undefined )
+                if( this.m_groupFilterStrategy.SelectedGroup.Type == EGroupFilterType.All )
                 {
                     return true;
                 }
@@ -125,7 +125,7 @@ namespace FOG.Project.HystemExtran7.Objects.GroupEditing
                     var element = this.m_structure[this.SelectedGroupName];
                     var selectedGroup = this.m_groupFilterStrategy.SelectedGroup;
 
-                    if( selectedGroup.Type == EGroupFilterType.Undefined || selectedGroup.Type == EGroupFilterType.Selection )
+                    if( selectedGroup.Type == EGroupFilterType.All || selectedGroup.Type == EGroupFilterType.Selection )
                     {
                         return null;
                     }
@@ -151,7 +151,7 @@ namespace FOG.Project.HystemExtran7.Objects.GroupEditing
             protected override bool FilterComboboxList
             {
                 // Any chosen group, Selection included, narrows the layer list.
-                get { return this.m_groupFilterStrategy.SelectedGroup.Type != EGroupFilterType.Undefined; }
+                get { return this.m_groupFilterStrategy.SelectedGroup.Type != EGroupFilterType.All; }
             }
 
             protected override int GetSelectedFeatureCountForElement( IFogElement element )
@@ -160,7 +160,7 @@ namespace FOG.Project.HystemExtran7.Objects.GroupEditing
 
                 // Undefined and Selection fall back to the base count. Other groups count the rows
                 // matched by the group query.
-                if( type == EGroupFilterType.Undefined || type == EGroupFilterType.Selection )
+                if( type == EGroupFilterType.All || type == EGroupFilterType.Selection )
                 {
                     return base.GetSelectedFeatureCountForElement( element );
                 }
