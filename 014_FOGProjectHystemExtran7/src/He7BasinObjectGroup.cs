@@ -1,4 +1,4 @@
-using Extran.Data.DataObjects;
+using Evdania.Extran.Data.DataObjects;
 using FOG.Common;
 using FOG.Data.Structures;
 using FOG.Interfaces;

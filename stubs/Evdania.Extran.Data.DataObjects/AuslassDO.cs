@@ -7,7 +7,7 @@ using Evdania.Business.Framework;
 namespace Evdania.Extran.Data.DataObjects
 {
     /// <summary>An outlet.</summary>
-    public class AuslassDO : KnotenDO
+    public class AuslassDO : SchachtDO
     {
         public EAuslasstyp Typ { get; set; }
 

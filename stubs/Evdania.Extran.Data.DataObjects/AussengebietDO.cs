@@ -41,5 +41,19 @@ namespace Evdania.Extran.Data.DataObjects
 
         /// <summary>Places the area at its manhole when it has no coordinates of its own (or always when forced).</summary>
         public void CalcPosition(bool force) { if (SchachtRef != null && (force || XKoordinate == null)) { XKoordinate = SchachtRef.XKoordinate; YKoordinate = SchachtRef.YKoordinate; } }
+
+        public List<StoffzuordnungDO> Stoffzuordnung { get; } = new List<StoffzuordnungDO>();
+
+        /// <summary>
+        /// Gives the area one pollutant assignment per pollutant of the model, at the pollutant's
+        /// dry weather concentration; with nurFehlende the existing assignments stay and only the
+        /// missing pollutants are added. nurRegenwasser leaves out pollutants without a rain water
+        /// concentration.
+        /// </summary>
+        public void ResetStoffgroesse(bool nurFehlende, bool nurRegenwasser, List<StoffgroesseDO> stoffgroessen)
+        {
+            var auswahl = nurRegenwasser ? stoffgroessen.FindAll(s => s.Regenwasserkonzentration > 0) : stoffgroessen;
+            StoffzuordnungReset.Reset(this, Stoffzuordnung, nurFehlende, auswahl, z => { }, () => new StoffzuordnungDO());
+        }
     }
 }

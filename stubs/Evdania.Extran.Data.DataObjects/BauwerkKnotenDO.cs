@@ -20,5 +20,7 @@ namespace Evdania.Extran.Data.DataObjects
         public double Fliesszeit { get; set; }
 
         public string Bauwerk { get; set; }
+
+        public BauwerkDO BauwerkRef { get; set; }
     }
 }

@@ -6,6 +6,6 @@ namespace Evdania.Extran.Data.DataObjects
     /// <summary>Dry weather pollutant concentration of a structure.</summary>
     public class BauwerkStoffTwKonzentrationDO : ModellObjektDO
     {
-
+        public string Bauwerk { get; set; }
     }
 }

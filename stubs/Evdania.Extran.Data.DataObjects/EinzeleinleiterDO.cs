@@ -1,4 +1,5 @@
 // Stands in for the maker's library Evdania.Extran.Data.DataObjects (class EinzeleinleiterDO).
+using System;
 using System.Linq;
 using System.Collections.Generic;
 using Evdania.Business.Framework;
@@ -73,5 +74,28 @@ namespace Evdania.Extran.Data.DataObjects
 
         /// <summary>The runoff values of the pipe the source discharges into.</summary>
         public HaltungHystemDO GetHaltungHystem() { return EvdaniaSystem?.GetEnum<HaltungHystemDO>(h => h.Name == Rohr).FirstOrDefault(); }
+
+        /// <summary>
+        /// The inflow [l/s] of a fresh water consumption [m³] over an accounting period [days], less
+        /// the deduction [m³] that does not reach the sewer; never below 0.
+        /// </summary>
+        public static double BerechneFrischwasserverbrauchZufluss(double frischwasserverbrauch, double abrechnungszeitraum, double abzug)
+        {
+            if (abrechnungszeitraum <= 0)
+            {
+                return 0.0;
+            }
+            return Math.Max(0.0, frischwasserverbrauch - abzug) * 1000.0 / (abrechnungszeitraum * 86400.0);
+        }
+
+        /// <summary>
+        /// Gives the source one pollutant assignment per pollutant of the model, at the pollutant's
+        /// dry weather concentration; with nurFehlende the existing assignments stay and only the
+        /// missing pollutants are added.
+        /// </summary>
+        public void ResetStoffgroesse(bool nurFehlende, List<StoffgroesseDO> stoffgroessen)
+        {
+            StoffzuordnungReset.Reset(this, Stoffzuordnung, nurFehlende, stoffgroessen, z => ((StoffEinzeleinleiterDO)z).Einzeleinleiter = Name, () => new StoffEinzeleinleiterDO());
+        }
     }
 }

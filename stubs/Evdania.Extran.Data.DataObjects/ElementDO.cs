@@ -8,6 +8,11 @@ namespace Evdania.Extran.Data.DataObjects
     /// <summary>A network element (node or link) with a comment.</summary>
     public class ElementDO : ModellObjektDO
     {
+        public EPlanungsstatus Planungsstatus { get; set; }
+
+        public string Zusatztext1 { get; set; }
+
+        public string Zusatztext2 { get; set; }
     }
 
     /// <summary>A link of the network (pipe, channel, pump, ...).</summary>
@@ -17,13 +22,23 @@ namespace Evdania.Extran.Data.DataObjects
 
         public string SchachtUnten { get; set; }
 
-        public KnotenDO SchachtObenRef { get; set; }
+        public SchachtDO SchachtObenRef { get; set; }
 
-        public KnotenDO SchachtUntenRef { get; set; }
+        public SchachtDO SchachtUntenRef { get; set; }
 
         public LineString Geometry { get; set; }
 
         public double KonstanterZufluss { get; set; }
+
+        public bool Ereignisbilanzierung { get; set; }
+
+        public bool EreignisIndividuell { get; set; }
+
+        public double EreignisGrenzwertAnfang { get; set; }
+
+        public double EreignisGrenzwertEnde { get; set; }
+
+        public double EreignisTrenndauer { get; set; }
 
         public double HydraulischerRadius { get; set; } = double.NaN;
 

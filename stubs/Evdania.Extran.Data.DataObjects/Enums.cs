@@ -32,7 +32,10 @@ namespace Evdania.Extran.Data.DataObjects
         NichtDurchlaessig = 0,
         Unbefestigt = 1,
         Durchlaessig = 1,
-        FlaecheNatuerlich = 2
+        FlaecheNatuerlich = 2,
+        undurchlaessige_Flaeche = 0,
+        Flaechenlinie = 0,
+        Flaechenpunkt = 1
     }
 
     /// <summary>Whether an area drains separately or into the combined sewer.</summary>
@@ -48,7 +51,11 @@ namespace Evdania.Extran.Data.DataObjects
         Undefiniert = 0,
         A,
         B,
-        C
+        C,
+        Gewerbe,
+        Wohnen,
+        Sonstige,
+        Keine = Undefiniert
     }
 
     /// <summary>How the storage constant of an area is found.</summary>
@@ -57,7 +64,10 @@ namespace Evdania.Extran.Data.DataObjects
         Konstant = 0,
         Euler,
         FlaechenabhaengigeWerte,
-        EingabeFluesszeiten
+        EingabeFluesszeiten,
+        SpeicherUndFließgesetz,
+        Fließzeit,
+        Schwerpunktlaufzeit
     }
 
     /// <summary>What the infiltration water of a catchment refers to.</summary>

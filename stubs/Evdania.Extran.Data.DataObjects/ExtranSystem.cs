@@ -1,5 +1,7 @@
 // Stands in for the maker's library Evdania.Extran.Data.DataObjects (class ExtranSystem).
+using System.Collections.Generic;
 using System.Linq;
+using DotSpatial.Projections;
 using Evdania.Business.Framework;
 
 namespace Evdania.Extran.Data.DataObjects
@@ -12,8 +14,26 @@ namespace Evdania.Extran.Data.DataObjects
     {
         private readonly Fehlerkriterien _fehlerkriterien = new Fehlerkriterien();
 
+        private readonly Dictionary<string, string> _variablen = new Dictionary<string, string>();
+
         /// <summary>Display name of the height reference system, e.g. "m NN".</summary>
         public string HoehenbezugssystemDisplay { get; set; } = "m NN";
+
+        /// <summary>The coordinate system of the model's coordinates.</summary>
+        public ProjectionInfo Koordinatenbezugssystem { get; set; }
+
+        /// <summary>Sets a named value of the model (e.g. "Kommentar", "Zeitbezugssystem").</summary>
+        public void SetVariable(string name, string wert)
+        {
+            _variablen[name] = wert;
+        }
+
+        /// <summary>A named value of the model; null when it is not set.</summary>
+        public string GetVariable(string name)
+        {
+            string wert;
+            return _variablen.TryGetValue(name, out wert) ? wert : null;
+        }
 
         /// <summary>Which findings the validation reports.</summary>
         public Fehlerkriterien Fehlerkriterien
@@ -35,8 +55,8 @@ namespace Evdania.Extran.Data.DataObjects
         {
             foreach (KanteDO kante in GetList<KanteDO>())
             {
-                kante.SchachtObenRef = GetByName<KnotenDO>(kante.SchachtOben);
-                kante.SchachtUntenRef = GetByName<KnotenDO>(kante.SchachtUnten);
+                kante.SchachtObenRef = GetByName<SchachtDO>(kante.SchachtOben);
+                kante.SchachtUntenRef = GetByName<SchachtDO>(kante.SchachtUnten);
             }
             foreach (RohrDO rohr in GetList<RohrDO>())
             {
@@ -53,6 +73,18 @@ namespace Evdania.Extran.Data.DataObjects
             foreach (AussengebietDO aussengebiet in GetList<AussengebietDO>())
             {
                 aussengebiet.SchachtRef = string.IsNullOrEmpty(aussengebiet.Schacht) ? null : GetByName<KnotenDO>(aussengebiet.Schacht);
+            }
+            foreach (MetagruppenzuordnungDO zuordnung in GetList<MetagruppenzuordnungDO>())
+            {
+                zuordnung.GruppeRef = string.IsNullOrEmpty(zuordnung.Gruppe) ? null : GetByName<GruppeDO>(zuordnung.Gruppe);
+            }
+            foreach (BauwerkKnotenDO zuordnung in GetList<BauwerkKnotenDO>())
+            {
+                zuordnung.BauwerkRef = string.IsNullOrEmpty(zuordnung.Bauwerk) ? null : GetByName<BauwerkDO>(zuordnung.Bauwerk);
+            }
+            foreach (BauwerkKanteDO zuordnung in GetList<BauwerkKanteDO>())
+            {
+                zuordnung.BauwerkRef = string.IsNullOrEmpty(zuordnung.Bauwerk) ? null : GetByName<BauwerkDO>(zuordnung.Bauwerk);
             }
             foreach (GruppenzuordnungDO zuordnung in GetList<GruppenzuordnungDO>())
             {

@@ -4,7 +4,7 @@ using Evdania.Business.Framework;
 namespace Evdania.Extran.Data.DataObjects
 {
     /// <summary>A level controller between two manholes.</summary>
-    public class HReglerDO : KanteDO
+    public class HReglerDO : RohrDO
     {
         public double Maximum { get; set; }
 

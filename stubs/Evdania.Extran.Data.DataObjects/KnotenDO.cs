@@ -16,13 +16,7 @@ namespace Evdania.Extran.Data.DataObjects
 
         public double Sohlhoehe { get; set; }
 
-        public EPlanungsstatus Planungsstatus { get; set; }
-
         public double Gelaendehoehe { get; set; }
-
-        public string Zusatztext1 { get; set; }
-
-        public string Zusatztext2 { get; set; }
 
         public bool Sonderschacht { get; set; }
 

@@ -9,6 +9,8 @@ namespace Evdania.Extran.Data.DataObjects
     {
         public string LangzeitParametersatz { get; set; }
 
+        public string Regenreihe { get; set; }
+
         public double? Regenspende { get; set; }
 
         public double? Regensumme { get; set; }

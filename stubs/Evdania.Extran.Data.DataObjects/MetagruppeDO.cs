@@ -6,10 +6,10 @@ namespace Evdania.Extran.Data.DataObjects
     /// <summary>A metagroup: a group of groups with a throttle limit.</summary>
     public class MetagruppeDO : ModellObjektDO
     {
-        /// <summary>Keeps the group name equal to the metagroup's own name.</summary>
-        public void UpdateGruppeName() { Gruppe = Name; }
+        /// <summary>Keeps the name of the metagroup's group equal to the metagroup's own name.</summary>
+        public void UpdateGruppeName() { if (Gruppe != null) Gruppe.Name = Name; }
 
-        public string Gruppe { get; set; }
+        public GruppeDO Gruppe { get; set; }
 
         public double Drosselleistung { get; set; }
 

@@ -9,5 +9,7 @@ namespace Evdania.Extran.Data.DataObjects
         public string Metagruppe { get; set; }
 
         public string Gruppe { get; set; }
+
+        public GruppeDO GruppeRef { get; set; }
     }
 }

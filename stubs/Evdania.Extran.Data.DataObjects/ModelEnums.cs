@@ -424,3 +424,23 @@ namespace Evdania.Extran.Data.DataObjectsEnums
         StandardPipe = 1
     }
 }
+
+namespace Evdania.Extran.Data.DataObjectsEnums
+{
+    /// <summary>Sewer system of an object by its code in the engine's files: combined, storm, sanitary.</summary>
+    public enum HeSewerType
+    {
+        SWPOI = 1,
+        SWREG = 2,
+        SWWST = 3
+    }
+
+    /// <summary>The three sewer systems and the unspecified one.</summary>
+    public enum ThreeSewerSystemType
+    {
+        Unspecified = 0,
+        Combined = 1,
+        Storm = 2,
+        Sanitary = 3
+    }
+}

@@ -16,7 +16,7 @@ namespace Evdania.Extran.Data.DataObjects
 
         public double? NKanal { get; set; }
 
-        public ERauigkeitsansatz Rauigkeitsansatz { get; set; }
+        public bool Rauigkeitsansatz { get; set; }
 
         public double? NLinksAnzeige { get; set; }
 

@@ -4,7 +4,7 @@ using Evdania.Business.Framework;
 namespace Evdania.Extran.Data.DataObjects
 {
     /// <summary>A flow controller between two manholes.</summary>
-    public class QReglerDO : KanteDO
+    public class QReglerDO : RohrDO
     {
         public double Maximum { get; set; }
 

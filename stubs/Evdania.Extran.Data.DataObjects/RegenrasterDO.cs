@@ -7,6 +7,18 @@ namespace Evdania.Extran.Data.DataObjects
     /// <summary>A rain radar raster.</summary>
     public class RegenrasterDO : ModellObjektDO
     {
+        /// <summary>The files of the raster's directory, counted when the count is asked for again.</summary>
+        public int AnzahlDateien { get; private set; }
+
+        /// <summary>Counts the raster files in Verzeichnispfad (0 when it does not exist).</summary>
+        public void GetRepositoryInfo(object repository, object progress, bool forceRecalculation = false)
+        {
+            if (forceRecalculation || AnzahlDateien == 0)
+            {
+                AnzahlDateien = !string.IsNullOrEmpty(Verzeichnispfad) && System.IO.Directory.Exists(Verzeichnispfad) ? System.IO.Directory.GetFiles(Verzeichnispfad).Length : 0;
+            }
+        }
+
         public String Verzeichnispfad { get; set; }
 
         public string Radarstandort { get; set; }

@@ -42,6 +42,9 @@ namespace Evdania.Extran.Data.DataObjects
 
         public string Zeitmuster { get; set; }
 
+        /// <summary>The connected area [ha].</summary>
+        public double AngeschlFlaeche { get; set; }
+
         public bool EntleerungBeiRegen { get; set; }
 
         public EEntleerungRWN EntleerungTyp { get; set; }

@@ -27,8 +27,6 @@ namespace Evdania.Extran.Data.DataObjects
 
         public double? Geometrie4 { get; set; }
 
-        public EPlanungsstatus Planungsstatus { get; set; }
-
         public EProfiltyp Profiltyp { get; set; }
 
         public string Sonderprofilbezeichnung { get; set; }
@@ -60,10 +58,6 @@ namespace Evdania.Extran.Data.DataObjects
         public double Gesamtflaeche { get; set; }
 
         public bool Transporthaltung { get; set; }
-
-        public string Zusatztext1 { get; set; }
-
-        public string Zusatztext2 { get; set; }
 
         public double? Eintrittsverlust { get; set; }
 
@@ -241,7 +235,7 @@ namespace Evdania.Extran.Data.DataObjects
 
         private static double[] Richtung(RohrDO rohr)
         {
-            KnotenDO oben = rohr.SchachtObenRef, unten = rohr.SchachtUntenRef;
+            SchachtDO oben = rohr.SchachtObenRef, unten = rohr.SchachtUntenRef;
             if (oben?.XKoordinate == null || oben.YKoordinate == null || unten?.XKoordinate == null || unten.YKoordinate == null)
             {
                 return null;
@@ -263,6 +257,10 @@ namespace Evdania.Extran.Data.DataObjects
         }
 
         public double Einwohnerdichte { get; set; }
+
+        public double Fremdwasseranteil { get; set; }
+
+        public string Zeitmuster { get; set; }
 
         public double Wasserverbrauch { get; set; }
 

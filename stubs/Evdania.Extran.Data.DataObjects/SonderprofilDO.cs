@@ -8,6 +8,8 @@ namespace Evdania.Extran.Data.DataObjects
     /// <summary>A special cross section given by its height/width table.</summary>
     public class SonderprofilDO : ModellObjektDO
     {
+        public string Kurzbezeichnung { get; set; }
+
         public bool Geschlossen { get; set; }
 
         public double Profilhoehe { get; set; }

@@ -6,7 +6,7 @@ using Evdania.Business.Framework;
 namespace Evdania.Extran.Data.DataObjects
 {
     /// <summary>A storage structure (basin, storage manhole).</summary>
-    public class SpeicherbauwerkDO : KnotenDO
+    public class SpeicherbauwerkDO : SchachtDO
     {
         public List<EvdaniaKeyValuePair<double, double>> Tabelle { get; set; }
 

@@ -4,11 +4,8 @@ using Evdania.Business.Framework;
 namespace Evdania.Extran.Data.DataObjects
 {
     /// <summary>A pollutant concentration of a point source.</summary>
-    public class StoffEinzeleinleiterDO : ModellObjektDO
+    public class StoffEinzeleinleiterDO : StoffzuordnungDO
     {
-        public string Stoff { get; set; }
-
-        public double? Konzentration { get; set; }
 
         public string Zeitmuster { get; set; }
 

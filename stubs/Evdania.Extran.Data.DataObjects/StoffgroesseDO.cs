@@ -55,7 +55,7 @@ namespace Evdania.Extran.Data.DataObjects
     }
 
     /// <summary>Concentration of one substance in a sewage inflow.</summary>
-    public class StoffzuordnungDO
+    public class StoffzuordnungDO : ModellObjektDO
     {
         public string Stoff { get; set; }
 

@@ -4,7 +4,7 @@ using Evdania.Business.Framework;
 namespace Evdania.Extran.Data.DataObjects
 {
     /// <summary>A soakaway element.</summary>
-    public class VersickerungselementDO : ModellObjektDO
+    public class VersickerungselementDO : SpeicherbauwerkDO
     {
         public EVersickerungselement Typ { get; set; }
 

@@ -23,13 +23,5 @@ namespace Evdania.Extran.Data.DataObjects
         public double? Verfahrgeschwindigkeit { get; set; }
 
         public bool Verfahrbar { get; set; }
-
-        public string SchachtObenRef { get; set; }
-
-        public string SchachtOben { get; set; }
-
-        public string SchachtUntenRef { get; set; }
-
-        public string SchachtUnten { get; set; }
     }
 }

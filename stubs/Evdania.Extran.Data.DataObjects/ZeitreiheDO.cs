@@ -74,6 +74,18 @@ namespace Evdania.Extran.Data.DataObjects
         /// Reads a series stored as bytes: per pair 8 bytes time (OLE date, double) and 8 bytes
         /// value (double, NaN for no value), little-endian. Null bytes give null.
         /// </summary>
+        /// <summary>The values as bytes: per value the time (OLE date, 8 bytes) and the value (8 bytes, NaN for none); ConvertByteArrayToDataSeries reads them back.</summary>
+        public static byte[] ConvertDataSeriesToByteArray(List<EvdaniaKeyValuePair<DateTime, double?>> series)
+        {
+            var bytes = new List<byte>(series.Count * 16);
+            foreach (var value in series)
+            {
+                bytes.AddRange(BitConverter.GetBytes(value.Key.ToOADate()));
+                bytes.AddRange(BitConverter.GetBytes(value.Value ?? double.NaN));
+            }
+            return bytes.ToArray();
+        }
+
         public static List<EvdaniaKeyValuePair<DateTime, double?>> ConvertByteArrayToDataSeries(byte[] bytes)
         {
             if (bytes == null)

@@ -302,6 +302,24 @@ namespace Evdania.Extran.Database
             return value == DBNull.Value ? null : value;
         }
 
+        /// <summary>
+        /// The result function the database was written for (column FUNKTION of the program
+        /// table); null when the database has none.
+        /// </summary>
+        public string GetFunction()
+        {
+            if (!TableExists(ProgInfoTable))
+            {
+                return null;
+            }
+            DataTable table = Table(ProgInfoTable);
+            if (!table.Columns.Contains("FUNKTION") || table.Rows.Count == 0 || table.Rows[0]["FUNKTION"] == DBNull.Value)
+            {
+                return null;
+            }
+            return Convert.ToString(table.Rows[0]["FUNKTION"], CultureInfo.InvariantCulture);
+        }
+
         /// <summary>True when the open database has a table of the name.</summary>
         public bool TableExists(string name)
         {

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Extran.Data.DataObjectsEnums;
+using Evdania.Extran.Data.DataObjectsEnums;
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
 using FOG.Interfaces;

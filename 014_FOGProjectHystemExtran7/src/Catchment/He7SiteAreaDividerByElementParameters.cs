@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Extran.Data.DataObjectsEnums;
+using Evdania.Extran.Data.DataObjectsEnums;
 using ESRI.ArcGIS.Geometry;
 using FOG.Common.Controls;
 using FOG.Interfaces;

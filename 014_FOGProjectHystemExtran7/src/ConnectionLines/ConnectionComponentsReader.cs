@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
-using Extran.Data.DataObjectsEnums;
+using Evdania.Extran.Data.DataObjectsEnums;
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
 using FOG.Common.ProgressBars;

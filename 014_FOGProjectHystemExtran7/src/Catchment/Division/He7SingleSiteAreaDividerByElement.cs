@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
-using Extran.Data.DataObjects;
+using Evdania.Extran.Data.DataObjects;
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
 using FOG.Common.Database;

@@ -1,6 +1,6 @@
 namespace FOG.Project.HystemExtran7.Catchment.InflowLimitation
 {
-    using Extran.Data.DataObjects;
+    using Evdania.Extran.Data.DataObjects;
     using FOG.Common;
     using FOG.Common.ArcGisSystem;
     using FOG.Project.Network.Construction;

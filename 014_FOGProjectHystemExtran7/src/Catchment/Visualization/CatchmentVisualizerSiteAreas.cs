@@ -5,7 +5,7 @@ using FOG.Common;
 using FOG.Common.ArcGisSystem;
 using FOG.Common.ArcGisSystem.LayerDefinitions;
 using FOG.Common.GroupOrdering;
-using FOG.Extran.Data.DataObjects;
+using Evdania.Extran.Data.DataObjects;
 using FOG.Interfaces;
 using FOG.Project.Catchment;
 using FOG.Project.HystemExtran7.GroupFiltering;

@@ -7,7 +7,7 @@ using ESRI.ArcGIS.Carto;
 using FOG.Common;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.DataTransferWizard.Wizard;
-using ExtranData = Extran.Data.DataObjects;
+using ExtranData = Evdania.Extran.Data.DataObjectsEnums;
 using ApplicationContext = FOG.Common.ApplicationContext;
 
 namespace FOG.Project.HystemExtran7.FOG2DTools.InletGenerator

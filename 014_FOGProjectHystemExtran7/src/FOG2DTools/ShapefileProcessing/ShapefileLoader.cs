@@ -15,7 +15,7 @@ using ESRI.ArcGIS.Display;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using ESRI.ArcGIS.Output;
-using Extran.Data.DataObjectsEnums;
+using Evdania.Extran.Data.DataObjectsEnums;
 using FOG.Common;
 using FOG.Common.Controls;
 using FOG.Common.GUI;

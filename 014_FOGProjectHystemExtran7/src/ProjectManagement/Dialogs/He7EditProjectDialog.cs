@@ -21,7 +21,7 @@ using System.Windows.Controls;
 using System.Runtime.CompilerServices;
 using static Evdania.Basestructures.FogBaseEnums;
 using Evdania.Basestructures;
-using Extran.Data.DataObjects;
+using Evdania.Extran.Data.DataObjects;
 using System.Runtime.Versioning;
 using FOG.Common.Macros;
 

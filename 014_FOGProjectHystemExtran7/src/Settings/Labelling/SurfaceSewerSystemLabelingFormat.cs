@@ -1,6 +1,6 @@
 using System;
 using System.Drawing;
-using Extran.Data.DataObjectsEnums;
+using Evdania.Extran.Data.DataObjectsEnums;
 using FOG.Common;
 using FOG.Interfaces;
 using ESRI.ArcGIS.Display;

@@ -1,4 +1,4 @@
-using Extran.Data.DataObjectsEnums;
+using Evdania.Extran.Data.DataObjectsEnums;
 using FOG.Project.HystemExtran7.ExportImport;
 using Thiessen.CoreGeometry;
 using Thiessen.Definition;

@@ -4,8 +4,6 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
 
     using FOG.Common.ArcGisSystem;
 
-    using Gips.Interface;
-
     using Evdania.Extran.Data.DataObjects;
 
     /// <summary>

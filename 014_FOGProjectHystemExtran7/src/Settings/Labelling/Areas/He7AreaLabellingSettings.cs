@@ -7,8 +7,6 @@ namespace FOG.Project.HystemExtran7.Settings.Labelling.Areas
     using System.Windows.Forms;
 
     using global::Fog.Application.Settings;
-    using global::Extran.Database.ExtranCalcProject.Settings;
-    using global::Extran.Database.ExtranCalcProject.Settings.Label;
 
     using Properties;
 

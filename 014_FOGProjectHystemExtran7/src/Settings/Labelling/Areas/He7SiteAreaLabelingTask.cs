@@ -2,8 +2,6 @@ namespace FOG.Project.HystemExtran7.Settings.Labelling.Areas
 {
     using FOG.Interfaces;
 
-    using global::Extran.Database.ExtranCalcProject.Settings.Label;
-
     /// <summary>
     /// Beschriftungsaufgabe für eine Art von Siedlungsflächen: kennt das Element, dessen Flächen
     /// beschriftet werden, und den Namen der Beschriftungsebene.

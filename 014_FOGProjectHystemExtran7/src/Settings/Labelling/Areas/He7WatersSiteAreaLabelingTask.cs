@@ -4,8 +4,6 @@ namespace FOG.Project.HystemExtran7.Settings.Labelling.Areas
 {
     using FOG.Interfaces;
 
-    using global::Extran.DatabaseInterfaces.ExtranCalcProject;
-
     using Properties;
 
     /// <summary>

@@ -3,7 +3,7 @@ using ESRI.ArcGIS.Carto;
 using FOG.Common;
 using FOG.Project.HystemExtran7.Properties;
 using FOG.Interfaces;
-using ThreeSewerSystemType = Extran.Data.DataObjectsEnums.ThreeSewerSystemType;
+using ThreeSewerSystemType = Evdania.Extran.Data.DataObjectsEnums.ThreeSewerSystemType;
 
 namespace FOG.Project.HystemExtran7.Settings.Labelling.Base
 {

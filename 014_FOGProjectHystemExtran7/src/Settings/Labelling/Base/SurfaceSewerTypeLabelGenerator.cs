@@ -1,4 +1,5 @@
 using ESRI.ArcGIS.Display;
+using Evdania.Extran.Data.DataObjectsEnums;
 
 
 namespace FOG.Project.HystemExtran7.Settings.Labelling.Base

@@ -1,4 +1,5 @@
 using ESRI.ArcGIS.Display;
+using Evdania.Extran.Data.DataObjectsEnums;
 using FOG.Project.HystemExtran7.Properties;
 
 

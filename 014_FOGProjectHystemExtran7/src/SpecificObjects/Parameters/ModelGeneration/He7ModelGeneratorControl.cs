@@ -14,7 +14,7 @@ using FOG.Project.HystemExtran7.Project;
 using FOG.Project.SpecificObjects.Parameters;
 using FOG.Project.Utilities;
 using FOG.Project.Simulation;
-using Extran.Data.DataObjects;
+using Evdania.Extran.Data.DataObjects;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.ModelGeneration
 {

@@ -1,6 +1,6 @@
 using FOG.Interfaces;
-using Extran.Data.DataObjects;
-using Extran.Data.DataObjectsEnums;
+using Evdania.Extran.Data.DataObjects;
+using Evdania.Extran.Data.DataObjectsEnums;
 using PelraRo;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Simulation2D
