@@ -2,8 +2,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Fog.Application.Settings;
 using FOG.Common;
-using FOG.Data.Structures;
-using FOG.Project.Controls;
 using FOG.Project.HystemExtran7.Properties;
 using FOG.Project.Objects;
 using FOG.Project;

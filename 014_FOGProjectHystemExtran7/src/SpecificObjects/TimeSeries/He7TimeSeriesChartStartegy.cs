@@ -2,7 +2,6 @@ using C1.Win.C1Chart;
 using FOG.Interfaces;
 using FOG.Interfaces.Settings;
 using FOG.Project.SpecificObjects;
-using FOG.Project.Utility;
 using Evdania.Basestructures;
 using System;
 using System.ComponentModel;
