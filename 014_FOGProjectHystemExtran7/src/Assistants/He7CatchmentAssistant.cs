@@ -134,7 +134,7 @@ namespace FOG.Project.HystemExtran7.Assistants
                     mdDo.Name = inputElem.GetRowValue<string>(row, "Name");
                     // A null Type falls back to the default of the short, so it becomes the time
                     // series enum value that corresponds to 0.
-                    mdDo.Typ = (Evdania.Extran.Simulation.EZeitreihe)inputElem.GetNullableRowValue<Int16>(row, "Type").GetValueOrDefault();
+                    mdDo.Typ = (Evdania.Extran.Data.DataObjects.EZeitreihe)inputElem.GetNullableRowValue<Int16>(row, "Type").GetValueOrDefault();
                     mdDo.Element = inputElem.GetRowValue<string>(row, "Element");
                     // A missing control flag becomes false.
                     mdDo.MessdatenSteuernElement = inputElem.GetRowValueOrDefault<bool>(row, "MeasurementDataControlElement");

@@ -19,7 +19,6 @@ using ESRI.ArcGIS.Framework;
 using ESRI.ArcGIS.ArcMapUI;
 using System.Windows.Controls;
 using System.Runtime.CompilerServices;
-using static Evdania.Basestructures.FogBaseEnums;
 using Evdania.Basestructures;
 using Evdania.Extran.Data.DataObjects;
 using System.Runtime.Versioning;

@@ -4,7 +4,6 @@ using Evdania.Extran.Data.DataObjects;
 using FOG.Interfaces;
 using System;
 using Evdania.Extran.Data.Net;
-using static Evdania.Extran.Data.Net.EHe7NativeElementName;
 
 namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
 {

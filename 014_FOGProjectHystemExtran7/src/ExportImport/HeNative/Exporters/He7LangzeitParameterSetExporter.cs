@@ -6,7 +6,6 @@ using FOG.Project.Objects.Row;
 using FOG.Interfaces;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Data.Net;
-using static Evdania.Extran.Data.Net.EHe7NativeElementName;
 
 namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
 {
