@@ -38,14 +38,6 @@ namespace Evdania.Extran.Data.DataObjects
 
         public int Durchmesser { get; set; }
 
-        public string SchachtLangzeitExt_Risikoklasse { get; set; }
-
-        public double? SchachtLangzeitExt_ZulUeberstauvolumen { get; set; }
-
-        public double? SchachtLangzeitExt_Bezugsniveau { get; set; }
-
-        public double? SchachtLangzeitExt_Bagatellgrenze { get; set; }
-
         /// <summary>The links whose upper or lower node this node is.</summary>
         public List<KanteDO> GetKanten() { return EvdaniaSystem == null ? new List<KanteDO>() : EvdaniaSystem.GetEnum<KanteDO>(k => k.SchachtOben == Name || k.SchachtUnten == Name); }
     }

@@ -131,7 +131,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers
 
                 // The alternating list is CSV-encoded with the path parser, then wrapped as a blob
                 // for the Content field.
-                object blob = FogBlobConverter.ConvertToBlob(StringListParser.PfadCsvParser.Encode(rawPathFormat));
+                object blob = FogBlobConverter.ConvertToBlob(Evdania.Extran.Data.DataObjects.StringListParser.PfadCsvParser.Encode(rawPathFormat));
 
                 ElementToImportInto.SetRowValue(row, "Content", blob);
             }
