@@ -15,6 +15,9 @@ namespace Evdania.Extran.Data.DataObjects
         public string Ausdruck { get; set; }
 
         /// <summary>Names the treatment after its node and pollutant.</summary>
-        public void SetName(string knoten, string stoff) { Name = knoten + "_" + stoff; }
+        public void SetName(string knoten, string stoff)
+        {
+            Name = knoten + "_" + stoff;
+        }
     }
 }

@@ -40,7 +40,10 @@ namespace Evdania.Extran.Data.DataObjects
         public double Gesamtflaeche { get; set; }
 
         /// <summary>Places the area at its manhole when it has no coordinates of its own (or always when forced).</summary>
-        public void CalcPosition(bool force) { if (SchachtRef != null && (force || XKoordinate == null)) { XKoordinate = SchachtRef.XKoordinate; YKoordinate = SchachtRef.YKoordinate; } }
+        public void CalcPosition(bool force)
+        {
+            if (SchachtRef != null && (force || XKoordinate == null)) { XKoordinate = SchachtRef.XKoordinate; YKoordinate = SchachtRef.YKoordinate; }
+        }
 
         public List<StoffzuordnungDO> Stoffzuordnung { get; } = new List<StoffzuordnungDO>();
 

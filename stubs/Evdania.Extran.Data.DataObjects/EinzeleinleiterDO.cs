@@ -73,7 +73,10 @@ namespace Evdania.Extran.Data.DataObjects
         public string Messdaten { get; set; }
 
         /// <summary>The runoff values of the pipe the source discharges into.</summary>
-        public HaltungHystemDO GetHaltungHystem() { return EvdaniaSystem?.GetEnum<HaltungHystemDO>(h => h.Name == Rohr).FirstOrDefault(); }
+        public HaltungHystemDO GetHaltungHystem()
+        {
+            return EvdaniaSystem?.GetEnum<HaltungHystemDO>(h => h.Name == Rohr).FirstOrDefault();
+        }
 
         /// <summary>
         /// The inflow [l/s] of a fresh water consumption [m³] over an accounting period [days], less

@@ -43,9 +43,15 @@ namespace Evdania.Extran.Data.DataObjects
         public double HydraulischerRadius { get; set; } = double.NaN;
 
         /// <summary>Draws the link as a straight line between its two nodes when both have coordinates.</summary>
-        public void UpdateGeometry() { if (SchachtObenRef?.XKoordinate != null && SchachtObenRef.YKoordinate != null && SchachtUntenRef?.XKoordinate != null && SchachtUntenRef.YKoordinate != null) Geometry = new LineString(new[] { new Coordinate(SchachtObenRef.XKoordinate.Value, SchachtObenRef.YKoordinate.Value), new Coordinate(SchachtUntenRef.XKoordinate.Value, SchachtUntenRef.YKoordinate.Value) }); }
+        public void UpdateGeometry()
+        {
+            if (SchachtObenRef?.XKoordinate != null && SchachtObenRef.YKoordinate != null && SchachtUntenRef?.XKoordinate != null && SchachtUntenRef.YKoordinate != null) Geometry = new LineString(new[] { new Coordinate(SchachtObenRef.XKoordinate.Value, SchachtObenRef.YKoordinate.Value), new Coordinate(SchachtUntenRef.XKoordinate.Value, SchachtUntenRef.YKoordinate.Value) });
+        }
 
         /// <summary>The constant inflow of the link: the sum of the direct inflows of the point sources discharging into it.</summary>
-        public double GetKonstantenZufluss() { return EvdaniaSystem == null ? 0.0 : EvdaniaSystem.GetEnum<EinzeleinleiterDO>(e => e.Rohr == Name).Sum(e => e.ZuflussDirekt ?? 0.0); }
+        public double GetKonstantenZufluss()
+        {
+            return EvdaniaSystem == null ? 0.0 : EvdaniaSystem.GetEnum<EinzeleinleiterDO>(e => e.Rohr == Name).Sum(e => e.ZuflussDirekt ?? 0.0);
+        }
     }
 }

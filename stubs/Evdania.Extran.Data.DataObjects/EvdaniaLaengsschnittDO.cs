@@ -63,7 +63,14 @@ namespace Evdania.Extran.Data.DataObjects
         public bool RL4ImSchriftband { get; set; }
 
         /// <summary>Drops links of the path that the model no longer holds; true when the path changed.</summary>
-        public bool RepairPathChangedPath() { if (EvdaniaSystem == null || KantenNames == null) return false; var vorhanden = KantenNames.Where(k => EvdaniaSystem.GetByName<KanteDO>(k) != null).ToList(); if (vorhanden.Count == KantenNames.Count) return false; KantenNames = vorhanden; return true; }
+        public bool RepairPathChangedPath()
+        {
+            if (EvdaniaSystem == null || KantenNames == null) return false;
+            var vorhanden = KantenNames.Where(k => EvdaniaSystem.GetByName<KanteDO>(k) != null).ToList();
+            if (vorhanden.Count == KantenNames.Count) return false;
+            KantenNames = vorhanden;
+            return true;
+        }
 
         public IList<string> KantenNames { get; set; }
 

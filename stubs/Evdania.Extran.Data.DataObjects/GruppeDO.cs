@@ -13,9 +13,15 @@ namespace Evdania.Extran.Data.DataObjects
         public bool Metagruppe { get; set; }
 
         /// <summary>Takes the metagroup flag from the model: a group is a metagroup when a metagroup carries its name.</summary>
-        public void SyncMetagruppe() { IstMetagruppe = Metagruppe = EvdaniaSystem != null && EvdaniaSystem.GetEnum<MetagruppeDO>(m => m.Gruppe == this).Count > 0; }
+        public void SyncMetagruppe()
+        {
+            IstMetagruppe = Metagruppe = EvdaniaSystem != null && EvdaniaSystem.GetEnum<MetagruppeDO>(m => m.Gruppe == this).Count > 0;
+        }
 
         /// <summary>Counts the group's assignments into AnzahlElems.</summary>
-        public void GetRepositoryInfo(object repository, object progress, bool forceRecalculation = false) { AnzahlElems = EvdaniaSystem == null ? 0 : EvdaniaSystem.GetEnum<GruppenzuordnungDO>(z => z.Gruppe == Name).Count; }
+        public void GetRepositoryInfo(object repository, object progress, bool forceRecalculation = false)
+        {
+            AnzahlElems = EvdaniaSystem == null ? 0 : EvdaniaSystem.GetEnum<GruppenzuordnungDO>(z => z.Gruppe == Name).Count;
+        }
     }
 }

@@ -8,7 +8,10 @@ namespace Evdania.Extran.Data.DataObjects
     public class GruppenzuordnungDO : ModellObjektDO
     {
         /// <summary>Looks the referenced element up in the model by its class name and name.</summary>
-        public void CheckElementRef() { ElementRef = EvdaniaSystem?.GetEnum<ModellObjektDO>(e => e.GetClassName() == Elementtyp && e.Name == Element).FirstOrDefault(); }
+        public void CheckElementRef()
+        {
+            ElementRef = EvdaniaSystem?.GetEnum<ModellObjektDO>(e => e.GetClassName() == Elementtyp && e.Name == Element).FirstOrDefault();
+        }
 
         public ModellObjektDO ElementRef { get; set; }
 

@@ -39,6 +39,9 @@ namespace Evdania.Extran.Data.DataObjects
         public int Durchmesser { get; set; }
 
         /// <summary>The links whose upper or lower node this node is.</summary>
-        public List<KanteDO> GetKanten() { return EvdaniaSystem == null ? new List<KanteDO>() : EvdaniaSystem.GetEnum<KanteDO>(k => k.SchachtOben == Name || k.SchachtUnten == Name); }
+        public List<KanteDO> GetKanten()
+        {
+            return EvdaniaSystem == null ? new List<KanteDO>() : EvdaniaSystem.GetEnum<KanteDO>(k => k.SchachtOben == Name || k.SchachtUnten == Name);
+        }
     }
 }

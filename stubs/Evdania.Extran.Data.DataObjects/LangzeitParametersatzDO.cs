@@ -85,6 +85,9 @@ namespace Evdania.Extran.Data.DataObjects
         public bool UseOwnTimePeriod { get; set; }
 
         /// <summary>The events of this parameter set, in model order.</summary>
-        public EvdaniaBindingList<LangzeitEreignisseDO> GetEreignisListe() { return new EvdaniaBindingList<LangzeitEreignisseDO>(EvdaniaSystem == null ? new List<LangzeitEreignisseDO>() : EvdaniaSystem.GetEnum<LangzeitEreignisseDO>(e => e.LangzeitParametersatz == Name)); }
+        public EvdaniaBindingList<LangzeitEreignisseDO> GetEreignisListe()
+        {
+            return new EvdaniaBindingList<LangzeitEreignisseDO>(EvdaniaSystem == null ? new List<LangzeitEreignisseDO>() : EvdaniaSystem.GetEnum<LangzeitEreignisseDO>(e => e.LangzeitParametersatz == Name));
+        }
     }
 }

@@ -7,7 +7,10 @@ namespace Evdania.Extran.Data.DataObjects
     public class MetagruppeDO : ModellObjektDO
     {
         /// <summary>Keeps the name of the metagroup's group equal to the metagroup's own name.</summary>
-        public void UpdateGruppeName() { if (Gruppe != null) Gruppe.Name = Name; }
+        public void UpdateGruppeName()
+        {
+            if (Gruppe != null) Gruppe.Name = Name;
+        }
 
         public GruppeDO Gruppe { get; set; }
 

@@ -37,6 +37,9 @@ namespace Evdania.Extran.Data.DataObjects
         public bool Bildschirmausgabe { get; set; }
 
         /// <summary>The events of this parameter set, in model order.</summary>
-        public EvdaniaBindingList<OtterKoenigerEreignisDO> GetEreignisListe() { return new EvdaniaBindingList<OtterKoenigerEreignisDO>(EvdaniaSystem == null ? new List<OtterKoenigerEreignisDO>() : EvdaniaSystem.GetEnum<OtterKoenigerEreignisDO>(e => e.OtterKoenigerParametersatz == Name)); }
+        public EvdaniaBindingList<OtterKoenigerEreignisDO> GetEreignisListe()
+        {
+            return new EvdaniaBindingList<OtterKoenigerEreignisDO>(EvdaniaSystem == null ? new List<OtterKoenigerEreignisDO>() : EvdaniaSystem.GetEnum<OtterKoenigerEreignisDO>(e => e.OtterKoenigerParametersatz == Name));
+        }
     }
 }

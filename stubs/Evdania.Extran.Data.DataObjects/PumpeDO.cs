@@ -23,6 +23,9 @@ namespace Evdania.Extran.Data.DataObjects
         public List<EvdaniaKeyValuePair<double, double>> TabelleRunter { get; set; }
 
         /// <summary>Sorts the output table by level.</summary>
-        public void PruefePumpeTabelle() { Tabelle?.Sort((a, b) => a.Key.CompareTo(b.Key)); }
+        public void PruefePumpeTabelle()
+        {
+            Tabelle?.Sort((a, b) => a.Key.CompareTo(b.Key));
+        }
     }
 }

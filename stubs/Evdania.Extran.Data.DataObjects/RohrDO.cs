@@ -121,10 +121,16 @@ namespace Evdania.Extran.Data.DataObjects
         public static readonly ValidationRule ruleRohrQuerschnitt = new ValidationRule("RohrQuerschnitt");
 
         /// <summary>Sets the width of closed standard profiles equal to their height when none is given.</summary>
-        public void SetProfilbreite() { if (Geometrie2 == null && Profiltyp == EProfiltyp.Kreis) Geometrie2 = Geometrie1; }
+        public void SetProfilbreite()
+        {
+            if (Geometrie2 == null && Profiltyp == EProfiltyp.Kreis) Geometrie2 = Geometrie1;
+        }
 
         /// <summary>The runoff values of this pipe reach.</summary>
-        public HaltungHystemDO GetHaltungHystem() { return EvdaniaSystem?.GetEnum<HaltungHystemDO>(h => h.Name == Name).FirstOrDefault(); }
+        public HaltungHystemDO GetHaltungHystem()
+        {
+            return EvdaniaSystem?.GetEnum<HaltungHystemDO>(h => h.Name == Name).FirstOrDefault();
+        }
 
         /// <summary>Full-flow velocity [m/s] after the last CheckRohr; null before.</summary>
         public double? GeschwindigkeitVollfuellung { get; set; }
