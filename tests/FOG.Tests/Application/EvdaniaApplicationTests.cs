@@ -1,0 +1,91 @@
+using System;
+using System.Collections.Generic;
+using System.Resources;
+using System.Windows.Forms;
+using Fog.Application;
+using Fog.Application.Settings.Localisation;
+using FOG.Interfaces;
+using Xunit;
+using BareExtension = FOG.Tests.Application.SettingsTests.BareExtension;
+
+namespace FOG.Tests.Application
+{
+    public class EvdaniaApplicationTests
+    {
+        [Fact]
+        public void FactoryFindsTheEvdaniaApplication()
+        {
+            IFogApplication application = new FogApplicationFactory().CreateApplication();
+
+            Assert.Equal("Fog.Evdania.Application.FogEvdaniaApplication", application.GetType().FullName);
+            Assert.Same(application, new FogApplicationFactory().CreateApplication());
+            Assert.Equal("7.4", application.Version.MainApplicationReleaseVersionName);
+            Assert.Equal("evdania\\FOG\\7.4", application.Description.CommonProgramDataSubpath);
+        }
+
+        [Fact]
+        public void UpdateSettingsPageReportsTheSearchResult()
+        {
+            IFogApplication application = new FogApplicationFactory().CreateApplication();
+            var settings = new List<IFogSettings>();
+            application.SettingsFilter.FilterProjectSettings(settings, new BareExtension(), null);
+
+            IFogSettings updateSettings = Assert.Single(settings);
+            Control page = updateSettings.Control;
+            var searchButton = (Button)page.Controls["btnSearchNow"];
+            searchButton.PerformClick();
+
+            // No update hub is installed here, so the search can't succeed.
+            var texts = new ResourceManager("Fog.Evdania.Application.Properties.Resources", application.GetType().Assembly);
+            Assert.Equal(texts.GetString("UPDATER_SEARCH_NOT_SUCCESSFUL"), page.Controls["lblResult"].Text);
+            updateSettings.DisposeControls();
+        }
+
+        [Fact]
+        public void TemplateExtractionNeedsTheInstalledTemplates()
+        {
+            IFogApplication application = new FogApplicationFactory().CreateApplication();
+            string templates = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
+                "evdania", "FOG", "7.4", "Templates", "HystemExtran7");
+            Assert.False(System.IO.Directory.Exists(templates));
+
+            var exception = Assert.Throws<ApplicationException>(() => ((FogAbstractApplication)application).TemplateExtractor.ExtractTemplateIfNotExisting());
+            Assert.Contains("Template folder", exception.Message);
+        }
+
+        [Fact]
+        public void ExampleDataNeedsTheInstalledArchive()
+        {
+            var application = (FogAbstractApplication)new FogApplicationFactory().CreateApplication();
+            string exampleDirectory = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "FOG 7.4");
+            Assert.False(System.IO.Directory.Exists(exampleDirectory));
+
+            // Without the archive beside the installation nothing is copied, and the next start tries again.
+            Assert.Throws<System.IO.FileNotFoundException>(() => application.ExampleDataManager.CreateExampleDataOnce());
+            Assert.Throws<System.IO.FileNotFoundException>(() => application.ExampleDataManager.CreateExampleDataOnce());
+            Assert.False(System.IO.Directory.Exists(exampleDirectory));
+        }
+
+        [Fact]
+        public void LocalisationPageKeepsAnOfferedLanguage()
+        {
+            IFogApplication application = new FogApplicationFactory().CreateApplication();
+            var settings = new LocalisationSettings(new BareExtension { FogApplication = application });
+
+            using (var dialog = new Form())
+            {
+                Control page = settings.Control;
+                dialog.Controls.Add(page);
+                var control = (LocaliationsSettingsControl)page;
+                Assert.Equal("de", control.CultureName);
+
+                // A language the licence doesn't offer can't be chosen.
+                control.CultureName = "zh-CHS";
+                settings.Apply();
+            }
+
+            Assert.Equal("de", settings.CultureName);
+            Assert.Equal("de", application.SelectedCulture.Name);
+        }
+    }
+}
