@@ -60,8 +60,6 @@ namespace LicProtector
             {
                 case LicenseProtectorStatus.ok:
                     return "No error.";
-                case LicenseProtectorStatus.lpModuleIsNo:
-                    return "The module is switched off.";
                 case LicenseProtectorStatus.lpNoLicFileAccess:
                     return "The licence file can't be accessed: " + (m_licenseFilePath ?? string.Empty);
                 case LicenseProtectorStatus.lpModuleNotFound:
@@ -70,8 +68,6 @@ namespace LicProtector
                     return "The key can't be read.";
                 case LicenseProtectorStatus.lpInvalidLicFile:
                     return "The licence file is not valid: " + (m_licenseFilePath ?? string.Empty);
-                case LicenseProtectorStatus.lpUserCancel:
-                    return "Cancelled by the user.";
                 default:
                     return "Licence error " + (int)errorCode + ".";
             }

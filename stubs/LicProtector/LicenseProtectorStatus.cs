@@ -9,11 +9,9 @@ namespace LicProtector
     public enum LicenseProtectorStatus
     {
         ok = 0,
-        lpModuleIsNo = 3,
         lpNoLicFileAccess = 128,
         lpModuleNotFound = 256,
         lpKeyNotReadable = 258,
-        lpInvalidLicFile = 2048,
-        lpUserCancel = 5000
+        lpInvalidLicFile = 2048
     }
 }
