@@ -62,8 +62,6 @@ namespace LicProtector
                     return "No error.";
                 case LicenseProtectorStatus.lpNoLicFileAccess:
                     return "The licence file can't be accessed: " + (m_licenseFilePath ?? string.Empty);
-                case LicenseProtectorStatus.lpModuleNotFound:
-                    return "The module was not found in the licence file.";
                 case LicenseProtectorStatus.lpKeyNotReadable:
                     return "The key can't be read.";
                 case LicenseProtectorStatus.lpInvalidLicFile:

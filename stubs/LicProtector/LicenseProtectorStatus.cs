@@ -1,6 +1,6 @@
-// Stand-in for the licence library (LicProtector): its status codes. Only the codes the stand-in
-// answers with are here; their values are the library's return codes, which the program's own
-// OBREREX.License.LicenseProtectorStatus repeats.
+// Stand-in for the licence library (LicProtector): its status codes. Only ok, which the program
+// compares with, and the codes the stand-in answers with are here; their values are the library's
+// return codes, which the program's own OBREREX.License.LicenseProtectorStatus repeats.
 namespace LicProtector
 {
     /// <summary>
@@ -10,7 +10,6 @@ namespace LicProtector
     {
         ok = 0,
         lpNoLicFileAccess = 128,
-        lpModuleNotFound = 256,
         lpKeyNotReadable = 258,
         lpInvalidLicFile = 2048
     }
