@@ -7,7 +7,7 @@ namespace FOG.Project.Objects.Row
 		/// <summary>
 		/// Maps true to (short)1, false to (short)0, and null to null.
 		/// </summary>
-		public static readonly Func<bool?, Object> POSITIVE_BOOLEAN_FORMATTER = v => v.HasValue && v.Value == true
+		public static readonly Func<bool?, object> POSITIVE_BOOLEAN_FORMATTER = v => v.HasValue && v.Value == true
 			? (object)(short)1
 			: v.HasValue && v.Value == false ? (object)(short)0 : null;
 
@@ -15,7 +15,7 @@ namespace FOG.Project.Objects.Row
 		/// Null becomes 0. A value becomes its total minutes as a double, for example 90 seconds
 		/// gives 1.5.
 		/// </summary>
-		public static readonly Func<TimeSpan?, Object> TIMESPAN_TO_MINUTES = v => v.HasValue
+		public static readonly Func<TimeSpan?, object> TIMESPAN_TO_MINUTES = v => v.HasValue
 			? v.Value.TotalMinutes
 			: 0;
 	}
