@@ -5,19 +5,19 @@ namespace Fog.HystemExtran.Extension
    using Fog.Application.EsriEnvironment;
    using Fog.Extension;
    using Fog.Extension.Impl;
-   using Fog.GraphControls.Data;
-   using Fog.GraphControls.Lines;
+   using FogLongitudinalProfile = FOG.Extension.FOGLongitudinalProfile;
+   using FogTimeSeriesEditorWindow = FOG.Extension.FOGTimeSeriesEditor;
    using Fog.HystemExtran.Extension.Customization.DirectionLine;
    using Fog.HystemExtran.Extension.Customization.DynamicLayer;
    using Fog.HystemExtran.Extension.Customization.LongitudinalProfile;
-   using Fog.HystemExtran.Extension.Dockables;
+   using FogTimeSeriesViewer = FOG.Extension.Dockables.FOGTimeSeriesViewer;
    using Fog.HystemExtran.Extension.Selection;
 
-   using FOG.ExporterImporter.Exchange.Project;
+   using TabularDataEditorWindow = FOG.Extension.TabularDataEditorWindow;
    using FOG.Project.HystemExtran7.ExportImport;
-   using FOG.ProjectTypes.He.Dockables.Book.Plan.MapAnalysis;
+   using He7ResultViewerDockableWindow = FOG.Project.HystemExtran7.Results.TimeSerieViewer.He7ViewerManagerWindow;
 
-   using Evdania.Logger;
+   using global::Evdania.Logger;
 
    /// <summary>
    /// Loaded as both Mx and Gx extension; the constructor runs on load in either host.
@@ -68,7 +68,7 @@ namespace Fog.HystemExtran.Extension
          // Each interface gets one implementing type; opening a dockable for that interface
          // creates this type.
          this.Dockables.RegisterImplementation<FOG.Interfaces.ILongitudinalProfileDataset>(typeof(FogLongitudinalProfile));
-         this.Dockables.RegisterImplementation<FOG.Interfaces.IFogTabularDataCollection>(typeof(TabularDataEditorWindow));
+         this.Dockables.RegisterImplementation<FOG.Interfaces.IFogTabularDataDataset>(typeof(TabularDataEditorWindow));
 
          this.Dockables.RegisterImplementation<FOG.Interfaces.IFogTimeSeries>(typeof(FogTimeSeriesEditorWindow));
          this.Dockables.RegisterImplementation<FOG.Interfaces.IFogTimeSeriesViewer>(typeof(FogTimeSeriesViewer));

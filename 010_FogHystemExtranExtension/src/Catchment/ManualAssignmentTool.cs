@@ -261,7 +261,7 @@ namespace Fog.HystemExtran.Extension.Catchment
                 if (dlg.ShowDialog(Context.ApplicationWnd) == DialogResult.OK)
                 {
                     // Lets the map repaint after the dialog closes, before the assignment runs.
-                    Application.DoEvents();
+                    System.Windows.Forms.Application.DoEvents();
                     // An empty group or id from the dialog counts as no choice.
                     if (!string.IsNullOrEmpty(dlg.SelectedGroupName) && !string.IsNullOrEmpty(dlg.SelectedId))
                     {

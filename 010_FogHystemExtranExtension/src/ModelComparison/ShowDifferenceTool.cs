@@ -174,7 +174,7 @@ namespace Fog.HystemExtran.Extension.ModelComparison
               if (intermediateIdentifyForm.ShowDialog(Context.ApplicationWnd) != DialogResult.OK)
                 throw new OperationAbortedException();
               // Lets the closing dialog repaint before the difference display starts.
-              Application.DoEvents();
+              System.Windows.Forms.Application.DoEvents();
               if (string.IsNullOrEmpty(intermediateIdentifyForm.SelectedGroupName) || string.IsNullOrEmpty(intermediateIdentifyForm.SelectedId))
                 return;
               elementName = intermediateIdentifyForm.SelectedGroupName;

@@ -92,7 +92,7 @@ namespace Fog.HystemExtran.Extension.Network
 						{
 							// Lets pending window messages run, such as repainting after the
 							// dialog closes, before the action starts.
-							Application.DoEvents();
+							System.Windows.Forms.Application.DoEvents();
 							if (!string.IsNullOrEmpty(form.SelectedGroupName) && form.SelectedOid > -1)
 							{
 								DoActionWithPipe(form.SelectedOid);

@@ -30,7 +30,7 @@ namespace Fog.HystemExtran.Extension.ProjectManagement
             AddItem(typeof(NetworkErrorCheckingCommand));
             AddItem(typeof(SimulationParametersCommand));
             AddItem(typeof(He7MeasurementDataCommand));
-            AddItem(typeof(EditSessionCommand));
+            AddItem(typeof(Fog.HystemExtran.Extension.Base.EditSessionCommand));
             AddItem(typeof(SaveSessionCommand));
             AddItem(typeof(CloseAllWindowsCommand));
             AddItem(typeof(ZoomFullExtentCommand));

@@ -105,7 +105,7 @@ namespace Fog.HystemExtran.Extension.Results
                 {
                     // Lets pending window messages run after the dialog closes, before the result
                     // is shown.
-                    Application.DoEvents();
+                    System.Windows.Forms.Application.DoEvents();
                     // Confirming with no group or id selected leaves both outputs null, so the
                     // caller shows nothing.
                     if (!String.IsNullOrEmpty(form.SelectedGroupName) && !String.IsNullOrEmpty(form.SelectedId))
