@@ -7,8 +7,6 @@ using ESRI.ArcGIS.esriSystem;
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
-using FOG.Common.Dialogs;
-using FOG.Common.MapLayout;
 using FOG.Common.Properties;
 using FOG.Interfaces;
 

@@ -7,7 +7,6 @@ using System.Linq;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using FOG.Common;
-using FOG.Common.ArcGisSystem.Results;
 using FOG.Common.ArcGisSystem.MapSelection;
 using FOG.Interfaces;
 

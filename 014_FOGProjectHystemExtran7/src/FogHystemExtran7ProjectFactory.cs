@@ -4,7 +4,6 @@ using System.ComponentModel.Composition;
 using System.Diagnostics.CodeAnalysis;
 using System.Reflection;
 using FOG.Common;
-using FOG.Common.Utilities.Assemblies;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Project.Updater;
 using FOG.Project.HystemExtran7.Project;

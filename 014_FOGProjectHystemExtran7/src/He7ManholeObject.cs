@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using ESRI.ArcGIS.Geodatabase;
 
 using FOG.Common;
-using FOG.Common.Geo;
 using FOG.Common.Utilities;
 
 using FOG.Interfaces;

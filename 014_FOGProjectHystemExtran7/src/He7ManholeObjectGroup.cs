@@ -8,7 +8,6 @@ using FOG.Project.HystemExtran7.Objects;
 using FOG.Project.HystemExtran7.Objects.Manhole;
 using FOG.Project.HystemExtran7.Properties;
 using FOG.Common;
-using FOG.Common.Geo;
 
 namespace FOG.Project.HystemExtran7
 {

@@ -4,7 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 
-using FOG.Common.Utils;
+using FOG.Common;
 using FOG.Interfaces;
 using FOG.Interfaces.Settings;
 

@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 using Fog.Extension.Impl;
 using Fog.HystemExtran.Extension.Properties;
 
-using FOG.Common.Gui.ArcGis.ValueEditors;
+using FOG.Common;
 using FOG.Interfaces;
 
 namespace Fog.HystemExtran.Extension.Catchment

@@ -1,5 +1,4 @@
 using FOG.Common;
-using FOG.Common.Data;
 using Fog.Extension.Network.Design;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Navigator;

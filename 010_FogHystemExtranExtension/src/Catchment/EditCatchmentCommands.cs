@@ -4,7 +4,6 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using FOG.Common;
 using FOG.Common.Controls;
-using FOG.Common.Rules;
 using FOG.Common.Utilities;
 using FOG.Common.Utilities.Quick;
 using Fog.Extension.Catchment;

@@ -7,8 +7,6 @@ using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Geometry;
 using FOG.Common;
 using FOG.Common.Controls;
-using FOG.Common.Location;
-using FOG.Common.Types;
 using Fog.Extension.Impl;
 using FOG.Interfaces;
 using FOG.Project;

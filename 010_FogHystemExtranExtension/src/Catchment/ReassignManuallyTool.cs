@@ -7,8 +7,6 @@ using ESRI.ArcGIS.Geometry;
 using ESRI.ArcGIS.ArcMapUI;
 using ESRI.ArcGIS.SystemUI;
 using FOG.Common;
-using FOG.Common.Location;
-using FOG.Common.Types;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7;
 using FOG.Project.HystemExtran7.Catchment.Assign.SimpleManual;
@@ -22,7 +20,6 @@ using ESRI.ArcGIS.Display;
 using Fog.Extension.Impl;
 using Utils = FOG.Project.Network.Utils.Utils;
 using FOG.Project.Natural.Navigator;
-using FOG.Common.Data;
 
 namespace Fog.HystemExtran.Extension.Catchment
 {

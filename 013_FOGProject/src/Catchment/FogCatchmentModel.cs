@@ -2,7 +2,6 @@ using ESRI.ArcGIS.Geodatabase;
 
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
-using FOG.Common.ExpressionEvaluator;
 using FOG.Common.Utilities;
 using FOG.Interfaces;
 

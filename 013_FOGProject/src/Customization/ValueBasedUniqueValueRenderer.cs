@@ -4,7 +4,7 @@ using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.DataSourcesRaster;
 using ESRI.ArcGIS.Display;
 
-using FOG.Common.MapUtils.FOGRenderers;
+using FOG.Common;
 using FOG.Interfaces;
 
 namespace FOG.Project.Customization

@@ -6,7 +6,6 @@ using FOG.Project.Query;
 using FOG.Utilities;
 using FOG.Common;
 using FOG.Project.Query.Catalog;
-using FOG.Common.Geodatabase.Network;
 using ProjectDLL.FogException;
 using ProjectDLL.Simulation;
 

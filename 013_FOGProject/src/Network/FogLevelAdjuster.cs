@@ -8,7 +8,6 @@ using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 
 using FOG.Common;
-using FOG.Common.Database;
 using FOG.Common.ProgressBars;
 using FOG.Common.Terrain;
 using FOG.Interfaces;

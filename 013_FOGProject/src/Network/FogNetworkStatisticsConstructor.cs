@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Common;
-using FOG.Common.Locale;
 using FOG.Common.Properties;
 using FOG.Interfaces;
 using FOG.Project.Network.Statistics;

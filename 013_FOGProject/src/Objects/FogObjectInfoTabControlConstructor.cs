@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using FOG.Common;
-using FOG.Common.Window;
 using FOG.Interfaces;
 
 namespace FOG.Project.Objects

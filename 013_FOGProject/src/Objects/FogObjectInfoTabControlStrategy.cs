@@ -1,5 +1,4 @@
 using FOG.Common;
-using FOG.Common.Window;
 using FOG.Interfaces;
 using System.Windows.Forms;
 using System.Windows;

@@ -2,7 +2,7 @@ using System.Globalization;
 using System.Linq.Expressions;
 using ESRI.ArcGIS.Catalog;
 using FOG.Common.Utilities;
-using FOG.Common.Xml;
+using FOG.Common;
 using FOG.Interfaces;
 
 namespace FOG.Project.ProjectManagement

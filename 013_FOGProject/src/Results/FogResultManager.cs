@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Threading;
 using FOG.Common;
 using FOG.Common.Properties;
-using FOG.Common.Utils;
 using FOG.Interfaces;
 using FOG.Project.GUI;
 using FOG.Project.Results.ResultLayers;

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using FOG.Common.UiMessageInterfaces;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.GroupFiltering;
 using FOG.Project.HystemExtran7.GroupFiltering.Controls;

@@ -8,7 +8,6 @@ using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
-using FOG.Common.CollectionsUtilities;
 using FOG.Common.Controls;
 using FOG.Common.ProgressBars;
 using FOG.Common.Utilities.Quick.Intersections;

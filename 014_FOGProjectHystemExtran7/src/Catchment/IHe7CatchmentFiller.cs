@@ -1,5 +1,4 @@
-using FOG.Common.Utils;
-using FOG.Common.WinForms.Utils;
+using FOG.Common;
 using FOG.Interfaces;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Database;

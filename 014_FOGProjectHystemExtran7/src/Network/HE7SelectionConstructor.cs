@@ -1,5 +1,5 @@
 using FOG.Common.ArcGisSystem;
-using FOG.Common.ArcGisSystem.FilterConstructor;
+using FOG.Common;
 using FOG.Interfaces;
 using FOG.Project.Network.Selection;
 

@@ -5,7 +5,6 @@ using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Properties;
 using Fog.Application;
 using FOG.Common.Files;
-using FOG.Common.Configuration;
 using FOG.Common.Controls;
 using FOG.Common;
 

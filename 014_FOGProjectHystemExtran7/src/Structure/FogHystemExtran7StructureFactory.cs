@@ -5,7 +5,6 @@ using FOG.Project.Structure.Localization;
 using FOG.Common;
 using FOG.Project.HystemExtran7.Properties;
 using ESRI.ArcGIS.Display;
-using FOG.Common.Graphics;
 
 namespace FOG.Project.HystemExtran7.Structure
 {

@@ -7,7 +7,6 @@ using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 
 using FOG.Interfaces;
-using FOG.Common.Graphics;
 using FOG.Common;
 using FOG.Project.HystemExtran7.Catchment;
 

@@ -1,6 +1,5 @@
 using ESRI.ArcGIS.Geometry;
 using FOG.Common;
-using FOG.Common.Graphics;
 using FOG.Interfaces;
 using FOG.Project.Topology;
 using FOG.Project.Topology.Fixing;

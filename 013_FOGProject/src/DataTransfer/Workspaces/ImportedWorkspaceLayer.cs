@@ -5,7 +5,6 @@ using System.Linq;
 
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Common;
-using FOG.Common.ExtensionMethods;
 using FOG.Interfaces;
 
 namespace FOG.Project.DataTransfer.Workspaces

@@ -2,9 +2,7 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using FOG.Common;
-using FOG.Common.Log;
 using FOG.Common.ProgressBars;
-using FOG.Common.Utils;
 using FOG.Interfaces;
 using ESRI.ArcGIS.Geometry;
 

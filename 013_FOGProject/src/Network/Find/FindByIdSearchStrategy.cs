@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using ESRI.ArcGIS.Geodatabase;
-using FOG.Common.Extensions;
+using FOG.Common;
 using FOG.Interfaces;
 
 namespace FOG.Project.Network.Find

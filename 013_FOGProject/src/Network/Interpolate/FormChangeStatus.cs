@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Fog.Application;
 using FOG.Common;
-using FOG.Common.Model;
 using FOG.Interfaces;
 using FOG.Project;
 

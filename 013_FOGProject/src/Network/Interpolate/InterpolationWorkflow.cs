@@ -1,7 +1,4 @@
 using FOG.Common;
-using FOG.Common.Extensions;
-using FOG.Common.Config.Network.Graph;
-using FOG.Common.Output;
 using FOG.Interfaces;
 using FOG.Project.Network.Assign;
 using log4net;

@@ -3,7 +3,6 @@ using System.Linq;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using FOG.Common;
-using FOG.Common.ArcGisSystem.Geometry;
 using FOG.Interfaces;
 
 namespace FOG.Project.Network.MissingManholes

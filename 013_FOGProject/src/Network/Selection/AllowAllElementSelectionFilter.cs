@@ -1,4 +1,4 @@
-using FOG.Common.ArcGisSystem.Struct;
+using FOG.Common;
 using FOG.Interfaces;
 
 namespace FOG.Project.Network.Selection

@@ -1,6 +1,5 @@
 using System;
 using FOG.Interfaces;
-using FOG.Common.Utils;
 using FOG.Common;
 
 namespace FOG.Project.Profile.Commands

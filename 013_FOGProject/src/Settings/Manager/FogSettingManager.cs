@@ -1,8 +1,6 @@
 using Fog.Application.Settings;
 using Fog.Application.Settings.Localisation;
 using FOG.Common;
-using FOG.Common.Attributes;
-using FOG.Common.Utils;
 using FOG.Interfaces;
 using FOG.Interfaces.Settings;
 using FOG.Project.Settings;

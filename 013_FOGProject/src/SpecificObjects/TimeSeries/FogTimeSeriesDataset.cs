@@ -1,5 +1,5 @@
 using FOG.Common.Properties;
-using FOG.Common.Undoing;
+using FOG.Common;
 using FOG.Interfaces;
 using FOG.Project.Objects.RowDataset;
 

@@ -9,7 +9,6 @@ using ESRI.ArcGIS.Geometry;
 
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
-using FOG.Common.SystemExtensions;
 using FOG.Common.Utilities.Quick.Intersections;
 using FOG.Interfaces;
 using FOG.Common.Properties;

@@ -3,7 +3,6 @@ using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
-using FOG.Common.ManagedGdbUtils.Ri;
 using FOG.Interfaces;
 using Evdania.Basestructures;
 

@@ -5,7 +5,6 @@ using System.Runtime.InteropServices;
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
 using FOG.Common.Controls;
-using FOG.Common.EventHandling;
 using FOG.Common.ProgressBars;
 using FOG.Common.Utilities;
 using FOG.Common.Utilities.Quick;

@@ -1,7 +1,5 @@
 using System;
 using FOG.Common;
-using FOG.Common.EsriUtils;
-using FOG.Common.EsriUtils.Measurement;
 using FOG.Interfaces;
 using FOG.Project.Catchment.Construction;
 

@@ -5,7 +5,6 @@ using System.Runtime.InteropServices;
 using Extran.Data.DataObjects;
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
-using FOG.Common.Database;
 using FOG.Common.ProgressBars;
 using FOG.Interfaces;
 using FOG.Project.Catchment;

@@ -2,7 +2,6 @@ using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
-using FOG.Common.ArcGisSystem.LayerDefinitions;
 using FOG.Common.ProgressBars;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.ConnectionLines;

@@ -3,8 +3,6 @@ using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
-using FOG.Common.ArcGisSystem.LayerDefinitions;
-using FOG.Common.GroupOrdering;
 using FOG.Interfaces;
 using FOG.Project.Catchment;
 using FOG.Project.HystemExtran7.GroupFiltering;

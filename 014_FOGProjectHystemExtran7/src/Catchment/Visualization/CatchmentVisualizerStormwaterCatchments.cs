@@ -1,7 +1,6 @@
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using FOG.Common;
-using FOG.Common.ArcGisSystem.LayerDefinitions;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Properties;
 

@@ -7,7 +7,6 @@ using ESRI.ArcGIS.Geometry;
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
 using FOG.Common.Controls;
-using FOG.Common.FileIO;
 using FOG.Common.Utilities;
 using FOG.Interfaces;
 using FOG.Project.DataTransfer;

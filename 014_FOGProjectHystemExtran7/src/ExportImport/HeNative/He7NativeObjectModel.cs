@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using ESRI.ArcGIS.Geometry;
-using FOG.Common.Exceptions;
+using FOG.Common;
 using FOG.Interfaces;
 using FOG.Project.Structure;
 using Evdania.Business.Framework;

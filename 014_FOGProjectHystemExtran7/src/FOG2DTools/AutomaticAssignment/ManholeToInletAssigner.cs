@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
-using FOG.Common.Interfaces.ApplicationContext;
 using FOG.Common.ProgressBars;
 using FOG.Interfaces;
 using ESRI.ArcGIS.Carto;
@@ -10,7 +9,6 @@ using ESRI.ArcGIS.Display;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using ESRI.ArcGIS.esriSystem;
-using FOG.Common.Interfaces;
 using FOG.Project.HystemExtran7.ConnectionLines;
 using FOG.Project.HystemExtran7.Properties;
 

@@ -10,7 +10,6 @@ using System;
 using ESRI.ArcGIS.ConversionTools;
 using ESRI.ArcGIS.Display;
 using ESRI.ArcGIS.Output;
-using FOG.Common.LogFile;
 using FOG.Project.HystemExtran7.Properties;
 
 namespace FOG.Project.HystemExtran7.FOG2DTools.AutomaticAssignment

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Common;
 using FOG.Common.Controls;
-using FOG.Common.Projections;
 using FOG.Interfaces;
 using FOG.Project.GUI;
 using FOG.Project.HystemExtran7.Project;

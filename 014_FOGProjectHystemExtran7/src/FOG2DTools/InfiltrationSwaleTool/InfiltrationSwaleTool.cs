@@ -1,6 +1,5 @@
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
-using FOG.Common.FeatureClasses;
 using FOG.Common.Utilities.Quick.Intersections;
 using FOG.Interfaces;
 using FOG.Project.GUI;

@@ -6,7 +6,6 @@ using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Framework;
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
-using FOG.Common.DataBaseUtils;
 using FOG.Common.ProgressBars;
 using FOG.Common.Utilities;
 using FOG.Interfaces;

@@ -18,7 +18,6 @@ using ESRI.ArcGIS.Output;
 using Extran.Data.DataObjectsEnums;
 using FOG.Common;
 using FOG.Common.Controls;
-using FOG.Common.GUI;
 using FOG.Common.ProgressBars;
 using FOG.Interfaces;
 using FOG.Project.GUI;

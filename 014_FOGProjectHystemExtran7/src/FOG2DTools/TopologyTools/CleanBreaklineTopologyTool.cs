@@ -1,8 +1,5 @@
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
-using FOG.Common.Extensions;
-using FOG.Common.Forms;
-using FOG.Common.IO.Raster;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Properties;
 using ESRI.ArcGIS.ArcMapUI;

@@ -4,7 +4,6 @@ using ESRI.ArcGIS.Geometry;
 using FOG.Common;
 using FOG.Common.Controls;
 using FOG.Common.ProgressBars;
-using FOG.Common.ProgressBars.Extensions;
 using FOG.Interfaces;
 using FOG.Project.GUI;
 using FOG.Project.HystemExtran7.Properties;

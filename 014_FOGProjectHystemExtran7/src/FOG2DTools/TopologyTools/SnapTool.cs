@@ -7,7 +7,6 @@ using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
-using FOG.Common.Logging;
 using FOG.Common.ProgressBars;
 using FOG.Common.Utilities;
 using FOG.Interfaces;

@@ -8,7 +8,6 @@ using FOG.Project.Objects.RowDataset;
 using FOG.Common;
 using FOG.Project.HystemExtran7;
 using ESRI.ArcGIS.Geodatabase;
-using FOG.Common.GdbExtensions;
 using ESRI.ArcGIS.esriSystem;
 using FOG.Project.HystemExtran7.ExportImport;
 

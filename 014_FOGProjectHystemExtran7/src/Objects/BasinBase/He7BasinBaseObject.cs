@@ -1,7 +1,6 @@
 using ESRI.ArcGIS.Geodatabase;
 
 using FOG.Common;
-using FOG.Common.ThreadExtensions;
 using FOG.Interfaces;
 
 namespace FOG.Project.HystemExtran7.Objects.BasinBase

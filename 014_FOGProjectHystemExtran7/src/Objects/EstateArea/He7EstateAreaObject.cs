@@ -1,7 +1,7 @@
 using System;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Auxiliaries;
-using FOG.Common.DisplayContextSystem;
+using FOG.Common;
 using ESRI.ArcGIS.Geometry;
 using static FOG.Interfaces.StructureConstants;
 

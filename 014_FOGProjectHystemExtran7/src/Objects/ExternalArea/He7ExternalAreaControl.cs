@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using FOG.Common;
-using FOG.Common.GUI.Domaincontrols;
 using FOG.Interfaces;
 using FOG.Project.GUI.DataGrid;
 using FOG.Project.HystemExtran7.SpecificObjects.Parameters.CnAreas;

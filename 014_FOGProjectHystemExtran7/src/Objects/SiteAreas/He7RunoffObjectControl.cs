@@ -1,5 +1,4 @@
 using FOG.Common;
-using FOG.Common.FOGAddIn.Controls;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7;
 

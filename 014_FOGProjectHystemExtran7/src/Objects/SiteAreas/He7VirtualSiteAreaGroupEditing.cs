@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
-using FOG.Common.Server;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Objects.VirtualArea;
 using FOG.Project.Objects;

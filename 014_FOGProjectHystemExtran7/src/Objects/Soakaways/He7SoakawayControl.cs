@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using FOG.Common;
-using FOG.Common.Forms;
 using FOG.Project.HystemExtran7.Objects.BasinBase;
 using FOG.Project.Objects;
 using FOG.Interfaces;

@@ -1,5 +1,4 @@
 using FOG.Common;
-using FOG.Common.Utils;
 using FOG.Interfaces;
 using FOG.Project.Objects;
 using System;

@@ -2,7 +2,6 @@ using ESRI.ArcGIS.Geodatabase;
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
 using FOG.Common.Controls;
-using FOG.Common.ProgressReporting;
 using FOG.Project.ProjectManagement.Update;
 using FOG.Project.ProjectManagement.Update.Subtasks;
 using System.Linq;

@@ -23,7 +23,6 @@ using static Evdania.Basestructures.FogBaseEnums;
 using Evdania.Basestructures;
 using Extran.Data.DataObjects;
 using System.Runtime.Versioning;
-using FOG.Common.Macros;
 
 
 namespace FOG.Project.HystemExtran7.ProjectManagement.Dialogs

@@ -1,6 +1,5 @@
 using FOG.Common;
 using FOG.Common.Properties;
-using FOG.Common.SpecificObjects.CrossSections;
 using FOG.Interfaces;
 using FOG.Project.GUI.DataGrid;
 using FOG.Project.SpecificObjects.TabularData;

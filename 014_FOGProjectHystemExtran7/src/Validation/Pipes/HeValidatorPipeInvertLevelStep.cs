@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
-using FOG.Common.ArcGisSystem.Extensions;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Properties;
 using FOG.Project.Settings;

@@ -1,4 +1,4 @@
-using FOG.Common.Utils.Hydraulics.HystemExtran;
+using FOG.Common;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Properties;
 

@@ -5,7 +5,6 @@ using FOG.Common;
 using FOG.GraphControls;
 using Fog.Extension.Impl;
 using FOG.Common.Controls;
-using FOG.Common.Communication;
 using FOG.Project;
 
 namespace Fog.Extension.ImportExport

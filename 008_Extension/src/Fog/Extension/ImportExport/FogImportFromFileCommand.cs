@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using FOG.Extension.Properties;
 using FOG.Common;
-using FOG.Common.Communication;
 using Fog.Extension.Impl;
 using FOG.Common.Controls;
 using FOG.Project;

@@ -1,5 +1,4 @@
 using FOG.Common;
-using FOG.Common.ArcGisUtils;
 using FOG.Extension.LongitudinalProfile;
 using FOG.Extension.Properties;
 using FOG.Interfaces;

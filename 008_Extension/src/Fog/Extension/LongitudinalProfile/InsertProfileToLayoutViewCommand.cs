@@ -12,7 +12,6 @@ using FOG.Project.GUI;
 using Fog.Extension.Impl;
 using FOG.Extension.Properties;
 using System;
-using FOG.Common.GeoDataConverter;
 using FOG.Project.ExportImport;
 
 namespace Fog.Extension.LongitudinalProfile

@@ -5,7 +5,6 @@ using FOG.Project;
 using FOG.GraphControls;
 using Fog.Extension.Impl;
 using FOG.Project.GUI;
-using FOG.Common.Logic;
 using FOG.Common;
 using FOG.Common.Controls;
 using FOG.Common.ArcGisSystem;

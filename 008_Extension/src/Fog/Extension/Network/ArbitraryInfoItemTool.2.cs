@@ -1,7 +1,5 @@
 using FOG.Common;
 using FOG.Common.ArcGisSystem.MapSelection;
-using FOG.Common.ArcGisUtils;
-using FOG.Common.General;
 using FOG.Interfaces;
 using FOG.Project.SpecificObjects.Info;
 using FOG.Extension.Properties;

@@ -3,7 +3,6 @@ using Fog.Extension;
 using Fog.Extension.Impl;
 using FOG.Common;
 using FOG.Common.ArcGisSystem.MapSelection;
-using FOG.Common.ParameterHandling;
 using FOG.Interfaces;
 using FOG.Project;
 using FOG.Project.GUI;

@@ -5,7 +5,7 @@ using Fog.Extension.Impl;
 using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Geometry;
 using FOG.Common.Controls;
-using FOG.Common.GUI;
+using FOG.Common;
 using FOG.Interfaces;
 using FOG.Project;
 using FOG.Project.GUI;

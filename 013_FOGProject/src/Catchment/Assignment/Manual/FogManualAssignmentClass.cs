@@ -5,7 +5,6 @@ using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Geometry;
 using Fog.Application;
 using FOG.Common;
-using FOG.Common.Extensions;
 using FOG.Interfaces;
 using FOG.Project.Catchment.Assignment.Manual.Model;
 using FOG.Project.Objects;

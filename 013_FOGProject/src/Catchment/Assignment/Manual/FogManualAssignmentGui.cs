@@ -5,7 +5,6 @@ using System.Linq;
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
 using FOG.Common.Properties;
-using FOG.Common.WinForms;
 using FOG.Interfaces;
 using FOG.Project.Catchment.Construction;
 using ESRI.ArcGIS.Carto;

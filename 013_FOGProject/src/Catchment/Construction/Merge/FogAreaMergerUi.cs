@@ -5,7 +5,6 @@ using FOG.Common;
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Common.Properties;
 using System.Windows.Forms;
-using FOG.Common.Utils;
 using FOG.Common.ArcGisSystem;
 using ApplicationContext = FOG.Common.ApplicationContext;
 

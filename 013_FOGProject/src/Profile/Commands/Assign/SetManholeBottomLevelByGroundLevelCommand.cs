@@ -1,6 +1,5 @@
 using System;
 using FOG.Common;
-using FOG.Common.Events;
 using FOG.Interfaces;
 using FOG.Project.Profile.Interpolators;
 using FOG.Common.Properties;

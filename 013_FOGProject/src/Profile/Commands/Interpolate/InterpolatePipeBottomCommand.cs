@@ -1,6 +1,5 @@
 using System;
 using FOG.Common;
-using FOG.Common.Events;
 using FOG.Common.Properties;
 using FOG.Interfaces;
 using FOG.Project.Profile.Interpolators;

@@ -6,8 +6,6 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using FOG.Common;
 using FOG.Common.Controls;
-using FOG.Common.Extensions;
-using FOG.Common.Operations;
 using FOG.Common.Properties;
 using FOG.Common.Utilities;
 using FOG.Project.ProjectManagement.Update.Abstract;

@@ -1,5 +1,4 @@
 using FOG.Common;
-using FOG.Common.Data;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7;
 using FOG.Project.HystemExtran7.Catchment;

@@ -3,7 +3,6 @@ using System.Linq;
 using ESRI.ArcGIS.Geometry;
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
-using FOG.Common.FOGProgressExecutor;
 using FOG.Interfaces;
 using FOG.Project.Catchment;
 using ESRI.ArcGIS.Geodatabase;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using FOG.Common;
-using FOG.Common.Data;
 using FOG.Interfaces;
 using FOG.Project.Catchment;
 using FOG.Project.HystemExtran7;

@@ -2,7 +2,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
 {
     using ESRI.ArcGIS.Geodatabase;
 
-    using FOG.Common.Utils;
+    using FOG.Common;
     using FOG.Interfaces;
     using FOG.Project.SpecificObjects;
 

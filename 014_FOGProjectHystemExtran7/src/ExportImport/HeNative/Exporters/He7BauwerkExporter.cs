@@ -7,7 +7,6 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
 
     using FOG.Common;
     using FOG.Common.ArcGisSystem;
-    using FOG.Common.Utils;
     using FOG.Interfaces;
 
     using Evdania.Business.Framework;

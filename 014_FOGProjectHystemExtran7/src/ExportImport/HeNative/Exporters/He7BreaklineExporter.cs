@@ -5,7 +5,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
     using ESRI.ArcGIS.Geodatabase;
 
     using FOG.Common.ArcGisSystem;
-    using FOG.Common.Utils;
+    using FOG.Common;
 
     using Evdania.Extran.Data.DataObjects;
 

@@ -1,5 +1,4 @@
 using FOG.Common;
-using FOG.Common.Basis.Auxiliaries;
 using FOG.Interfaces;
 using static FOG.Interfaces.StructureConstants;
 using FOG.Project.HystemExtran7.Auxiliaries;

@@ -1,6 +1,6 @@
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Interfaces;
-using FOG.Common.Extensions;
+using FOG.Common;
 using System;
 using System.Linq;
 using Evdania.Extran.Data.DataObjects;

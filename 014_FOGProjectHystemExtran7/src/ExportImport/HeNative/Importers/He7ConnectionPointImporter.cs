@@ -1,7 +1,5 @@
 using System.Linq;
 using FOG.Common;
-using FOG.Common.OperationArguments;
-using FOG.Common.Operations.Descriptions;
 using FOG.Interfaces;
 using FOG.Project.Objects.RowDataset;
 using Evdania.Extran.Data.DataObjects;

@@ -1,6 +1,4 @@
 using FOG.Common;
-using FOG.Common.OperationArguments;
-using FOG.Common.Operations.Descriptions;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.ExportImport;
 using FOG.Project.HystemExtran7.SpecificObjects.Parameters.CrossSectionLists;

@@ -1,5 +1,4 @@
 using FOG.Common;
-using FOG.Common.Operations.Descriptions;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.SpecificObjects.CrossingSections;
 using FOG.Project.Objects.RowDataset;

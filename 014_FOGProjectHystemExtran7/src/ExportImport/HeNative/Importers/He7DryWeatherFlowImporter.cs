@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using FOG.Common;
-using FOG.Common.OperationArguments;
-using FOG.Common.Operations.Descriptions;
 using FOG.Common.Properties;
 using FOG.Interfaces;
 using FOG.Project.ExportImport;

@@ -1,4 +1,4 @@
-using FOG.Common.Operations.Descriptions;
+using FOG.Common;
 using FOG.Interfaces;
 using Evdania.Extran.Data.DataObjects;
 

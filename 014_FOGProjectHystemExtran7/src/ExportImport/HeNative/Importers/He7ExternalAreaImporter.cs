@@ -1,6 +1,5 @@
 using System;
 using FOG.Common;
-using FOG.Common.Operations.Descriptions;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.SpecificObjects.Parameters.CnAreas;
 using FOG.Project.Objects.RowDataset;

@@ -5,10 +5,8 @@ using ESRI.ArcGIS.Geodatabase;
 
 using Evdania.Extran.Data.DataObjects;
 using FOG.Common.ArcGisSystem;
-using FOG.Common.LogHandling;
 using System.Collections.Generic;
 using FOG.Common;
-using FOG.Common.Protocoller;
 using Evdania.Extran.Data.ExtranIO;
 using ESRI.ArcGIS.ConversionTools;
 using ESRI.ArcGIS.esriSystem;

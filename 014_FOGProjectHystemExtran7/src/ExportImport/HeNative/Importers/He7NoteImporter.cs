@@ -4,9 +4,7 @@ using ESRI.ArcGIS.Geodatabase;
 
 using Evdania.Extran.Data.DataObjects;
 using FOG.Common.ArcGisSystem;
-using FOG.Common.LogHandling;
 using FOG.Common;
-using FOG.Common.Protocoller;
 using Evdania.Extran.Data.ExtranIO;
 using ESRI.ArcGIS.ConversionTools;
 using ESRI.ArcGIS.esriSystem;

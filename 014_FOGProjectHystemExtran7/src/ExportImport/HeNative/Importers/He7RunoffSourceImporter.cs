@@ -1,6 +1,4 @@
 using FOG.Common;
-using FOG.Common.ExceptionDialog;
-using FOG.Common.Messaging;
 using FOG.Interfaces;
 using FOG.Project.Catchment;
 using FOG.Project.HystemExtran7.Properties;

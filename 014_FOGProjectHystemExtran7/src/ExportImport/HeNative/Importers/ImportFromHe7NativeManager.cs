@@ -7,7 +7,6 @@ using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
-using FOG.Common.ExceptionHandling;
 using FOG.Common.ProgressBars;
 using FOG.Interfaces;
 using FOG.Project.ExportImport;

@@ -6,7 +6,6 @@ using System.Collections.ObjectModel;
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
-using FOG.Common.ExtensionMethods;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Properties;
 using FOG.Project.Objects.Row;

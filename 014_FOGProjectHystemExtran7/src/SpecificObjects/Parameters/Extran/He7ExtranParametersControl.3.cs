@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using FOG.Common;
 using FOG.Common.Controls;
-using FOG.Common.Utils;
 using FOG.Interfaces;
 using FOG.Project.GUI.DataGrid;
 using FOG.Project.GUI.RowProviderStrategies;

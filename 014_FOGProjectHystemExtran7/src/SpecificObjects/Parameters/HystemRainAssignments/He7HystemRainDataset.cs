@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using FOG.Common.Utils;
+using FOG.Common;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.SpecificObjects.Parameters.RainSeries;
 using FOG.Project.Objects.RowDataset;

@@ -1,7 +1,4 @@
 using FOG.Common;
-using FOG.Common.Data;
-using FOG.Common.Data.DataObjects;
-using FOG.Common.Data.DataObjects.Objects;
 using FOG.Interfaces;
 using FOG.Project.SpecificObjects.Parameters;
 

@@ -1,11 +1,7 @@
 using System.ComponentModel;
 using FOG.Common;
-using FOG.Common.Data;
-using FOG.Common.Data.DataObjects;
-using FOG.Common.Data.DataObjects.Objects;
 using FOG.Interfaces;
 using FOG.Project.SpecificObjects.Parameters;
-using FOG.Common.Providers;
 using FOG.Project.SpecificObjects;
 using FOG.Project.HystemExtran7.Properties;
 

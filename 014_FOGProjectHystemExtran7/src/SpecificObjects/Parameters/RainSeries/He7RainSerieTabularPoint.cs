@@ -2,7 +2,6 @@ using System;
 using FOG.Interfaces;
 using ESRI.ArcGIS.esriSystem;
 using FOG.Common;
-using FOG.Common.Implementation;
 using FOG.Common.Utilities;
 using FOG.Project.SpecificObjects.TabularData;
 

@@ -1,5 +1,4 @@
 using FOG.Common;
-using FOG.Common.Formatter;
 using FOG.Common.Utilities;
 using FOG.Project.SpecificObjects.TabularData;
 using FOG.Interfaces;

@@ -1,6 +1,5 @@
 using System.Diagnostics;
-using FOG.Common.Data.DataObjects.Objects;
-using FOG.Common.ExtensionMethods;
+using FOG.Common;
 using FOG.Interfaces;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Raingauge

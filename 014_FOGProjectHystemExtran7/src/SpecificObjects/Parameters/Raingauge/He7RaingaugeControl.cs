@@ -6,15 +6,12 @@ using ESRI.ArcGIS.Display;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using FOG.Common;
-using FOG.Common.ExtensionMethods;
 using FOG.Interfaces;
 using FOG.Project.GUI;
 using FOG.Project.GUI.RowProviderStrategies;
 using FOG.Project.HystemExtran7.Properties;
 using FOG.Project.SpecificObjects.Parameters;
-using FOG.Common.Providers;
 using FOG.Project.SpecificObjects;
-using FOG.Common.GraphicsProviders;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Raingauge
 {

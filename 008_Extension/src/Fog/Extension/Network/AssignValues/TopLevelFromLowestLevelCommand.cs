@@ -6,7 +6,6 @@ using ESRI.ArcGIS.ArcMapUI;
 using FOG.Project;
 using Fog.Extension.Impl;
 using FOG.Project.GUI;
-using FOG.Common.Logic;
 using FOG.Common;
 using FOG.Common.Controls;
 

@@ -14,7 +14,6 @@ using ESRI.ArcGIS.Geodatabase;
 using FOG.Common;
 using FOG.Interfaces;
 using FOG.Project;
-using FOG.Common.Interfaces;
 
 namespace FOG.Extension.Network.Design
 {

@@ -14,7 +14,6 @@ using FOG.Graph;
 using FOG.Interfaces;
 using ESRI.ArcGIS.Display;
 using FOG.Project.Survey;
-using FOG.Common.Config;
 using ESRI.ArcGIS.Geodatabase;
 
 namespace FOG.Extension.Network.Design

@@ -8,7 +8,6 @@ using ESRI.ArcGIS.ADF.BaseClasses;
 using ESRI.ArcGIS.ADF.CATIDs;
 using System.Runtime.InteropServices;
 using FOG.Common;
-using FOG.Common.Config;
 using FOG.Extension.Properties;
 using FOG.Interfaces;
 using FOG.Project;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using FOG.Common;
-using FOG.Common.Collections;
 using FOG.Common.Utilities;
 using FOG.Interfaces;
 using FOG.Project.Catchment.Assignment.Manual.Model;

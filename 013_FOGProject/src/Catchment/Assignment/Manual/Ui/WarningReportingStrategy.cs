@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using FOG.Common;
-using FOG.Common.Collections;
 using FOG.Common.Utilities;
 using FOG.Interfaces;
 using FOG.Project.Catchment.Assignment.Manual.Model;

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 using FOG.Common;
-using FOG.Common.FileUtils;
 using FOG.Common.Properties;
 using FOG.Common.Utilities;
 using FOG.Common.Utilities.Quick.Intersections;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using FOG.Common;
-using FOG.Common.FileUtils;
 using FOG.Common.Utilities;
 using FOG.Interfaces;
 using FOG.Project.Catchment;

@@ -5,7 +5,6 @@ using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using FOG.Common;
-using FOG.Common.GraphIterators;
 using FOG.Common.ProgressBars;
 using FOG.Interfaces;
 using FOG.Project.Catchment.Assignment.Automatic;

@@ -3,8 +3,6 @@ using System.Windows.Forms;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using FOG.Common;
-using FOG.Common.ArcGis;
-using FOG.Common.ObjectHandle;
 using FOG.Interfaces;
 using FOG.Project.Catchment;
 using FOG.Project.HystemExtran7;

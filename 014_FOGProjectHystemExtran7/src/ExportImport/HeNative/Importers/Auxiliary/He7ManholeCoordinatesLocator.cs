@@ -5,7 +5,6 @@ using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
-using FOG.Common.ExceptionHandling;
 using FOG.Interfaces;
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;

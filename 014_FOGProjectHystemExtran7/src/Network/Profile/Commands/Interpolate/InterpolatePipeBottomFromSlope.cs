@@ -8,7 +8,6 @@ using ESRI.ArcGIS.Geodatabase;
 using FOG.Common;
 using FOG.Common.ArcGisSystem;
 using FOG.Common.Controls;
-using FOG.Common.ExtensionMethods;
 using FOG.Common.Properties;
 using FOG.Interfaces;
 using FOG.Project.Profile.Commands;
