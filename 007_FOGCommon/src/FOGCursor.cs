@@ -50,6 +50,18 @@ namespace FOG.Common
         }
 
         /// <summary>
+        /// Releases the cursor read so far and starts a new search over the feature class.
+        /// </summary>
+        public void InitSearchCursor(IFeatureClass featureClass, IQueryFilter queryFilter, bool recycling = false)
+        {
+            CommonUtils.ReleaseComObject(m_featureCursor);
+            CommonUtils.ReleaseComObject(m_cursor);
+            m_cursor = null;
+            m_currentRow = null;
+            m_featureCursor = featureClass.Search(queryFilter, recycling);
+        }
+
+        /// <summary>
         /// Searches the features of a layer (its definition query applies). With
         /// <see cref="CursorOptions.Selected"/> only the layer's selected features are read.
         /// </summary>
@@ -148,6 +160,15 @@ namespace FOG.Common
         public static string MakeFieldsList(IFeatureLayer featureLayer, bool includeOid, bool includeShape, params string[] fieldNames)
         {
             return MakeFieldsList(featureLayer.FeatureClass, includeOid, includeShape, fieldNames);
+        }
+
+        /// <summary>
+        /// Sub-fields list for an element: its object id and shape field when asked for, then the
+        /// real names of the given internal field names.
+        /// </summary>
+        public static string MakeFieldsList(IFogDataLayerSet element, bool includeOid, bool includeShape, params string[] fieldNames)
+        {
+            return FOG.Common.ArcGisSystem.FogQueryConstructor.MakeFieldsList(element, includeOid, includeShape, fieldNames);
         }
 
         public static string MakeFieldsList(IFeatureClass featureClass, bool includeOid, bool includeShape, params string[] fieldNames)
@@ -275,16 +296,16 @@ namespace FOG.Common
         /// <summary>
         /// Inserts a row from the buffer and returns its object id.
         /// </summary>
-        public object InsertRow(IRowBuffer buffer)
+        public int InsertRow(IRowBuffer buffer)
         {
             if (m_featureCursor != null)
             {
-                return m_featureCursor.InsertFeature((IFeatureBuffer)buffer);
+                return Convert.ToInt32(m_featureCursor.InsertFeature((IFeatureBuffer)buffer));
             }
-            return m_cursor.InsertRow(buffer);
+            return Convert.ToInt32(m_cursor.InsertRow(buffer));
         }
 
-        public object InsertFeature(IFeatureBuffer buffer)
+        public int InsertFeature(IFeatureBuffer buffer)
         {
             return InsertRow(buffer);
         }

@@ -85,5 +85,13 @@ namespace FOG.Common
             }
             DropDownWidth = width;
         }
+
+        /// <summary>
+        /// Fits the box, its list width and its list height to the entries.
+        /// </summary>
+        public void AutoAdjustControl(bool adjustWidth, bool adjustDropDownWidth, bool adjustDropDownHeight)
+        {
+            FOGBaseCombobox.AutoAdjust(this, adjustWidth, adjustDropDownWidth, adjustDropDownHeight);
+        }
     }
 }

@@ -9,7 +9,7 @@ namespace FOG.Common
     /// <summary>
     /// Writes objects of one type as XML to a file, a stream or an XML writer opened first.
     /// </summary>
-    public sealed class UsualXmlSerializer : IDisposable
+    public class UsualXmlSerializer : IDisposable
     {
         private readonly Type m_type;
         private XmlWriter m_writer;
@@ -23,7 +23,7 @@ namespace FOG.Common
         /// <summary>
         /// Writes to the file, replacing it (or, with <paramref name="append"/>, adding to its end).
         /// </summary>
-        public void Open(string fileName, bool append = false)
+        public virtual void Open(string fileName, bool append = false)
         {
             Close();
             var stream = new FileStream(fileName, append ? FileMode.Append : FileMode.Create, FileAccess.Write);
@@ -81,7 +81,7 @@ namespace FOG.Common
     /// <summary>
     /// Reads objects of one type from XML in a file, a stream or a reader opened first.
     /// </summary>
-    public sealed class UsualXmlDeserializer : IDisposable
+    public class UsualXmlDeserializer : IDisposable
     {
         private readonly Type m_type;
         private XmlReader m_reader;
