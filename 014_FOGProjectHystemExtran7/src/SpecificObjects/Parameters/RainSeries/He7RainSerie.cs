@@ -12,7 +12,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq.Expressions;
 using static FOG.Project.HystemExtran7.Properties.Resources;
-using static FOG.Common.FogValidator;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.RainSeries
 {

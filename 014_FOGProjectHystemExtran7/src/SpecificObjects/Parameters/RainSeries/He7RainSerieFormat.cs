@@ -5,7 +5,6 @@ using FOG.Project.SpecificObjects.TabularData;
 using FOG.Project.SpecificObjects.TimeSeries;
 using System;
 using static FOG.Project.HystemExtran7.Properties.Resources;
-using static FOG.Common.FogValidator;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.RainSeries
 {
