@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using FOG.Common;
 using FOG.Interfaces;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.TabularData

@@ -1,3 +1,4 @@
+using FOG.Common;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Properties;
 
