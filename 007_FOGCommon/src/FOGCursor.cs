@@ -34,7 +34,7 @@ namespace FOG.Common
 
         #region Creation
 
-        public static FOGCursor MakeSearchCursor(ITable table, IQueryFilter queryFilter, bool recycling)
+        public static FOGCursor MakeSearchCursor(ITable table, IQueryFilter queryFilter, bool recycling = false)
         {
             var featureClass = table as IFeatureClass;
             if (featureClass != null)
@@ -44,7 +44,7 @@ namespace FOG.Common
             return new FOGCursor(table.Search(queryFilter, recycling), false);
         }
 
-        public static FOGCursor MakeSearchCursor(IFeatureClass featureClass, IQueryFilter queryFilter, bool recycling)
+        public static FOGCursor MakeSearchCursor(IFeatureClass featureClass, IQueryFilter queryFilter, bool recycling = false)
         {
             return new FOGCursor(featureClass.Search(queryFilter, recycling), false);
         }
