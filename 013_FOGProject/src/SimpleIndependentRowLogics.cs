@@ -1,4 +1,5 @@
 using FOG.Common.Properties;
+using FOG.Common;
 using FOG.Interfaces;
 using System.Windows.Forms;
 

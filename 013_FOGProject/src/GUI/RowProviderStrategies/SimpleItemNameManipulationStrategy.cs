@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using FOG.Common;
 using FOG.Interfaces;
 
 namespace FOG.Project.GUI.RowProviderStrategies
