@@ -22,7 +22,6 @@ using System.Runtime.CompilerServices;
 using Evdania.Basestructures;
 using Evdania.Extran.Data.DataObjects;
 using System.Runtime.Versioning;
-using FOG.Common.Macros;
 
 
 namespace FOG.Project.HystemExtran7.ProjectManagement.Dialogs
