@@ -7,8 +7,6 @@ using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Geometry;
 using FOG.Common;
 using FOG.Common.Controls;
-using FOG.Common.Location;
-using FOG.Common.Types;
 using Fog.Extension.Impl;
 using FOG.Interfaces;
 using FOG.Project;
@@ -261,7 +259,7 @@ namespace Fog.HystemExtran.Extension.Catchment
                 if (dlg.ShowDialog(Context.ApplicationWnd) == DialogResult.OK)
                 {
                     // Lets the map repaint after the dialog closes, before the assignment runs.
-                    Application.DoEvents();
+                    System.Windows.Forms.Application.DoEvents();
                     // An empty group or id from the dialog counts as no choice.
                     if (!string.IsNullOrEmpty(dlg.SelectedGroupName) && !string.IsNullOrEmpty(dlg.SelectedId))
                     {
