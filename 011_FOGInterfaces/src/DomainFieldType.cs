@@ -11,6 +11,10 @@ namespace FOG.Interfaces {
 		Short = 0,
 
 		[EnumMember(Value = "Integer")]
-		Integer = 1
+		Integer = 1,
+
+		// A value of its own.
+		[EnumMember(Value = "Coded")]
+		Coded = 2
 	}
 }

@@ -7,6 +7,11 @@ namespace FOG.Interfaces {
 
 		TooOld,
 
-		NewerThanThisFogVersion
+		NewerThanThisFogVersion,
+
+		// Other names the callers use for the same values.
+		Current = Fitting,
+		Old = TooOld,
+		New = NewerThanThisFogVersion
 	}
 }

@@ -6,6 +6,12 @@ namespace FOG.Interfaces
 
         Demo,
 
-        Full
+        Full,
+
+        // Other names the callers use for the same values.
+        NoLicense = Invalid,
+        DemoLicense = Demo,
+        FullVersion = Full,
+        Paid = Full
     }
 }

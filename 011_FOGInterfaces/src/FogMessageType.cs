@@ -6,6 +6,10 @@ namespace FOG.Interfaces
 
         Warning,
 
-        Error
+        Error,
+
+        // Other names the callers use for the same values.
+        MESSAGE_TYPE_INFO = Info,
+        Normal = Info
     }
 }

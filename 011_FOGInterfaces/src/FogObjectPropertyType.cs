@@ -22,6 +22,37 @@ namespace FOG.Interfaces
 
         Field,
 
-        Delegate
+        Delegate,
+
+        // Other names the callers use for the same values; Lookup is a value of its own.
+        Bit = Boolean,
+        Bool = Boolean,
+        BOOL = Boolean,
+        Logical = Boolean,
+        YesNo = Boolean,
+        SmallInteger = Short,
+        ShortInteger = Short,
+        Int16 = Short,
+        Long = Integer,
+        Int = Integer,
+        INT = Integer,
+        IntegerValue = Integer,
+        LongValue = Integer,
+        Single = Float,
+        Real = Float,
+        DOUBLE = Double,
+        DoubleNumber = Double,
+        Decimal = Double,
+        DateTime = Date,
+        DateValue = Date,
+        DateTimeValue = Date,
+        Varchar = String,
+        Text = String,
+        StringValue = String,
+        SmallText = String,
+        Lookup = 11,
+        LookUp = Lookup,
+        DomainValue = Domain,
+        Custom = Delegate
     }
 }

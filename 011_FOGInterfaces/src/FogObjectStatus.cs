@@ -22,6 +22,16 @@ namespace FOG.Interfaces {
 		/// <summary>
 		/// Deleted object
 		/// </summary>
-		Deleted
+		Deleted,
+
+		// Other names the callers use for the same values; the rest are values of their own.
+		FOG_OBJECT_STATUS_NEW = New,
+		Exists = Existent,
+		Stored = Existent,
+		ToDelete = Deleted,
+		ToBeDeleted = Deleted,
+		MarkedForDelete = Deleted,
+		AttributeChanged = 4,
+		Incomplete = 5
 	}
 }

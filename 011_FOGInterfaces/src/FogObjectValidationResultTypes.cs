@@ -25,6 +25,11 @@ namespace FOG.Interfaces {
 		/// <summary>
 		/// Wraning
 		/// </summary>
-		Warning = 0x04
+		Warning = 0x04,
+
+		// Other names the callers use for the same values.
+		Valid = None,
+		ErrorsExists = Error,
+		WarningsExists = Warning
 	}
 }

@@ -12,6 +12,13 @@ namespace FOG.Interfaces
 
         YesNoQuestion,
 
-        Warning
+        Warning,
+
+        // Other names the callers use for the same values.
+        RT_UNKNOWN_RESULT = None,
+        Error = Critical,
+        Fatal = Critical,
+        LogicalWarning = Warning,
+        Question = YesNoQuestion
     }
 }

@@ -26,6 +26,14 @@ namespace FOG.Interfaces {
 
 		[XmlEnum(Name = "Polygon")]
 		[EnumMember(Value = "Polygon")]
-		Polygon = 4
+		Polygon = 4,
+
+		// Other names the callers use for the same values.
+		[XmlIgnore]
+		NONE = None,
+		[XmlIgnore]
+		Line = Polyline,
+		[XmlIgnore]
+		esriGeometryPolyline = Polyline
 	}
 }

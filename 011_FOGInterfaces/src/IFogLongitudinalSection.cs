@@ -15,6 +15,7 @@ namespace FOG.Interfaces
         bool IsModified { get; }                // Определяет наличие модификаций
 
         int OID { get; set; }                   // ObjectID
+        string ID { get; }                      // GUID of the section
         string Name { get; set; }               // Имя сечения
 
         double Start { get; set; }              // Пикет
@@ -24,6 +25,9 @@ namespace FOG.Interfaces
 
         double BackgroundStart { get; set; }    // Отметка земли
         double BackgroundBase {get;set;}        // Отметка заложения дна коллектора
+
+        bool ShowReferenceHeight { get; set; }  // Reference height is drawn
+        double ReferenceHeight { get; set; }    // Reference height
 
         string Content { get; set; }            // Содержимое сечения         
 

@@ -23,6 +23,20 @@ namespace FOG.Interfaces
         /// <summary>
         /// replace.
         /// </summary>
-        Replace = 3
+        Replace = 3,
+
+        // Other names the callers use for the same values.
+        InsertSelectUpdateObjects = All,
+        InsertSelect = AddNew,
+        Add = AddNew,
+        AppendAsIs = AddNew,
+        UpdateSelect = UpdateExisting,
+        Create = UpdateExisting,
+        Update = UpdateExisting,
+        UpdateOnly = UpdateExisting,
+        ForceInsert = Replace,
+        FullRewrite = Replace,
+        OverwriteData = Replace,
+        Overwrite = Replace
     }
 }

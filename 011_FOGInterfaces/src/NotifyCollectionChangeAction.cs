@@ -12,6 +12,11 @@ namespace FOG.Interfaces
         AddRange,
         Remove,
         Replace,
-        Reset
+        Reset,
+
+        // Other names the callers use for the same values.
+        Add = AddSingle,
+        Clear = Reset,
+        Refresh = Reset
     }
 }

@@ -17,6 +17,15 @@ namespace FOG.Interfaces
         /// <summary>
         /// Расстояние отсчитывается от центра.
         /// </summary>
-        Center = 2
+        Center = 2,
+
+        // Other names the callers use for the same values.
+        LocationAtTop = Top,
+        CrownElevation = Top,
+        BottomLevel = Bottom,
+        LocationAtBottom = Bottom,
+        InvertElevation = Bottom,
+        Middle = Center,
+        LocationAtCenter = Center
     }
 }

@@ -7,6 +7,11 @@ namespace FOG.Interfaces
     {
         Horizontal = 0,
         Vertical = 1,
-        TwoSideVertical = 2
+        TwoSideVertical = 2,
+
+        // Other names the callers use for the same values.
+        None = Horizontal,
+        Default = Horizontal,
+        HorizontalSingle = Horizontal
     }
 }

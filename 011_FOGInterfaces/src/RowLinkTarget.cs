@@ -23,6 +23,9 @@ namespace FOG.Interfaces
         /// <summary>
         /// Пересекающая труба.
         /// </summary>
-        CrossingPipe = 3
+        CrossingPipe = 3,
+
+        // Other names the callers use for the same values.
+        None = Unknown
     }
 }

@@ -10,7 +10,13 @@ namespace FOG.Interfaces
         /// </summary>
         Mixed = 0,
         Storm = 1,
-        Sanitary = 2
+        Sanitary = 2,
+
+        // Other names the callers use for the same values.
+        None = Mixed,
+        Separate = Storm,
+        Rainfall = Storm,
+        Foul = Sanitary
     }
 
 }

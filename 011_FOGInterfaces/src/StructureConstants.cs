@@ -126,6 +126,11 @@ namespace FOG.Interfaces {
 			public const string BACKGROUND_NAME = "BackgroundSectionName";
 			public const string BACKGROUND_START = "BackgroundStart";
 			public const string CONTENT = "Content";
+			public const string GUID = "GUID";
+			public const string BACKGROUND_GUID = "BackgroundSectionGUID";
+			public const string BACKGROUND_BASE = "HgLsBasis";
+			public const string SHOW_REFERENCE_HEIGHT = "ShowRefHeight";
+			public const string REFERENCE_HEIGHT = "RefHeight";
 		}
 		public abstract class ResultManager {
 			public const string ELEMENT_NAME = "ResultsManager";

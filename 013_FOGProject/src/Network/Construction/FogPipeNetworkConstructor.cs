@@ -7,6 +7,7 @@ using FOG.Common;
 using FOG.Common.ArcGisSystem;
 using FOG.Common.Properties;
 using FOG.Interfaces;
+using FOG.Project.Structure;
 
 namespace FOG.Project.Network.Construction
 {
