@@ -2,6 +2,7 @@ using FOG.Common.Properties;
 using FOG.Interfaces;
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace FOG.Project.DataTransfer.Wizard
@@ -79,7 +80,7 @@ namespace FOG.Project.DataTransfer.Wizard
             ImportModeCombo.BeginUpdate();
             // Every enum value gets an entry. A value not named below shows with an empty label,
             // so new modes need a case here.
-            foreach (ImportDataTransferMode mode in Enum.GetValues(typeof(ImportDataTransferMode)))
+            foreach (ImportDataTransferMode mode in Enum.GetValues(typeof(ImportDataTransferMode)).Cast<ImportDataTransferMode>().Distinct())
             {
                 ImportModeWrapper importModeWrapper = new ImportModeWrapper
                 {
