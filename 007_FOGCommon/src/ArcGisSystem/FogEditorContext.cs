@@ -51,6 +51,10 @@ namespace FOG.Common
 
         public void StartEditing(IWorkspace workspace)
         {
+            if (workspace == null)
+            {
+                throw new EditingOfMissingWorkspaceException("There is no workspace to edit.");
+            }
             m_editor.StartEditing(workspace);
         }
 

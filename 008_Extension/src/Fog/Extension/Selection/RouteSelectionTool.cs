@@ -46,7 +46,7 @@ namespace Fog.Extension.Selection
 
         protected override void OnClicked()
         {
-            m_mapSelection = new FogMapSelectAndClickRectangularSelection(Context.Application, this);
+            m_mapSelection = new FogMapSimpleSelectionByRectangle((ESRI.ArcGIS.ArcMapUI.IMxApplication)Context.Application, this);
             // A new route state and a new event subscription are made on every click; ReleaseAll
             // undoes both.
             m_routeFunctionality = new RouteFunctionality(CurrentProject);

@@ -47,7 +47,7 @@ namespace Fog.Extension.Selection
         /// </summary>
         protected override void OnClicked()
         {
-            m_mapSelection = new FogMapSelectAndClickRectangularSelection(Context.Application, this);
+            m_mapSelection = new FogMapSimpleSelectionByRectangle((ESRI.ArcGIS.ArcMapUI.IMxApplication)Context.Application, this);
 
             m_routeFunctionality = new RouteFunctionality(CurrentProject);
 
