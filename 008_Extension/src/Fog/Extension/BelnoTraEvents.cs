@@ -1,6 +1,6 @@
 using System;
 using FOG.Interfaces;
-using FOG.Project.ProjectCore;
+using FOG.Common.ArcGisSystem.Events;
 
 namespace Fog.Extension
 {
