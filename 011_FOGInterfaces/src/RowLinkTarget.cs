@@ -26,13 +26,11 @@ namespace FOG.Interfaces
         CrossingPipe = 3,
 
         None = Unknown,
-
         Cell = 4,
-
         DistanceStation = 5,
-
         Interval = 6,
-
         Managholes = 7
+        // Other names the callers use for the same values.
+        None = Unknown
     }
 }

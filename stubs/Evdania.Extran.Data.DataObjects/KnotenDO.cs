@@ -16,13 +16,7 @@ namespace Evdania.Extran.Data.DataObjects
 
         public double Sohlhoehe { get; set; }
 
-        public EPlanungsstatus Planungsstatus { get; set; }
-
         public double Gelaendehoehe { get; set; }
-
-        public string Zusatztext1 { get; set; }
-
-        public string Zusatztext2 { get; set; }
 
         public bool Sonderschacht { get; set; }
 
@@ -44,15 +38,10 @@ namespace Evdania.Extran.Data.DataObjects
 
         public int Durchmesser { get; set; }
 
-        public string SchachtLangzeitExt_Risikoklasse { get; set; }
-
-        public double? SchachtLangzeitExt_ZulUeberstauvolumen { get; set; }
-
-        public double? SchachtLangzeitExt_Bezugsniveau { get; set; }
-
-        public double? SchachtLangzeitExt_Bagatellgrenze { get; set; }
-
         /// <summary>The links whose upper or lower node this node is.</summary>
-        public List<KanteDO> GetKanten() { return EvdaniaSystem == null ? new List<KanteDO>() : EvdaniaSystem.GetEnum<KanteDO>(k => k.SchachtOben == Name || k.SchachtUnten == Name); }
+        public List<KanteDO> GetKanten()
+        {
+            return EvdaniaSystem == null ? new List<KanteDO>() : EvdaniaSystem.GetEnum<KanteDO>(k => k.SchachtOben == Name || k.SchachtUnten == Name);
+        }
     }
 }

@@ -60,18 +60,12 @@ namespace LicProtector
             {
                 case LicenseProtectorStatus.ok:
                     return "No error.";
-                case LicenseProtectorStatus.lpModuleIsNo:
-                    return "The module is switched off.";
                 case LicenseProtectorStatus.lpNoLicFileAccess:
                     return "The licence file can't be accessed: " + (m_licenseFilePath ?? string.Empty);
-                case LicenseProtectorStatus.lpModuleNotFound:
-                    return "The module was not found in the licence file.";
                 case LicenseProtectorStatus.lpKeyNotReadable:
                     return "The key can't be read.";
                 case LicenseProtectorStatus.lpInvalidLicFile:
                     return "The licence file is not valid: " + (m_licenseFilePath ?? string.Empty);
-                case LicenseProtectorStatus.lpUserCancel:
-                    return "Cancelled by the user.";
                 default:
                     return "Licence error " + (int)errorCode + ".";
             }

@@ -5,7 +5,7 @@ using Fog.Extension.Impl;
 using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Geometry;
 using FOG.Common.Controls;
-using FOG.Common.GUI;
+using FOG.Common;
 using FOG.Interfaces;
 using FOG.Project;
 using FOG.Project.GUI;
@@ -47,7 +47,7 @@ namespace Fog.Extension.Selection
         /// </summary>
         protected override void OnClicked()
         {
-            m_mapSelection = new FogMapSelectAndClickRectangularSelection(Context.Application, this);
+            m_mapSelection = new FogMapSimpleSelectionByRectangle((ESRI.ArcGIS.ArcMapUI.IMxApplication)Context.Application, this);
 
             m_routeFunctionality = new RouteFunctionality(CurrentProject);
 
