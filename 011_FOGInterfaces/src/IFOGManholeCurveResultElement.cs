@@ -3,7 +3,7 @@ namespace FOG.Interfaces
 /// <summary>
 /// Manhole results keyed by feature name.
 /// </summary>
-public interface IFOGManholeCurveResultElement
+public interface IFOGManholeCurveResultElement : IFOGBaseResultElement
 {
 	IFOGBaseResultValue this[string featureName]
 	{

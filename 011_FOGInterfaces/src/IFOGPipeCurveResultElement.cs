@@ -3,7 +3,7 @@ namespace FOG.Interfaces
 /// <summary>
 /// Pipe results keyed by feature name.
 /// </summary>
-public interface IFOGPipeCurveResultElement
+public interface IFOGPipeCurveResultElement : IFOGBaseResultElement
 {
 	IFOGBaseResultValue this[string featureName]
 	{

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 /// <summary>
 /// Pipe results that give several values along each pipe, keyed by distance.
 /// </summary>
-public interface IFOGPipeMultivalueCurveResultElement
+public interface IFOGPipeMultivalueCurveResultElement : IFOGBaseResultElement
 {
 	/// <summary>
 	/// Pairs of distance and value for one feature.

@@ -1,6 +1,6 @@
 namespace FOG.Interfaces
 {
-public interface IFOGValueResultElement
+public interface IFOGValueResultElement : IFOGBaseResultElement
 {
 	/// <summary>
 	/// Content of a result.

@@ -115,7 +115,7 @@ namespace FOG.Interfaces
     /// Fills the profile objects from geodatabase features of the current project, using the node
     /// and pipe elements set on it.
     /// </summary>
-    public interface ILongitudinalProfileElementsUpdater
+    public interface ILongitudinalProfileElementsUpdater : IFogNetworkPathConverter
     {
         IFogProject CurrentProject { get; set; }
         IFogElement NodeElement { get; set; }

@@ -5,7 +5,7 @@ namespace FOG.Interfaces
     /// <summary>
     /// Result values of one profile curve.
     /// </summary>
-    public interface IFogProfileCurveResultElement
+    public interface IFogProfileCurveResultElement : IFOGBaseResultElement
     {
         /// <summary>
         /// All values of the curve, also reachable through the indexer, GetElement and Count.

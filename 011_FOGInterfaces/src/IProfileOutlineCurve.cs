@@ -1,6 +1,6 @@
 namespace FOG.Interfaces
 {
-    public interface IProfileOutlineCurve
+    public interface IProfileOutlineCurve : IFOGBaseResultElement
     {
         /// <summary>
         /// True for the top curve, false for the bottom one.

@@ -35,6 +35,7 @@ namespace FOG.Interfaces
         /// </summary>
         void DrawPoint(Point location, int symbolSize, IFOGLineSetting setting);
         void DrawPoint(Point location, int symbolSize, IFOGAreaSetting setting);
+        void DrawPoint(Point location, int symbolSize, IFOGSymbolSetting setting);
 
         void DrawCircle(Point location, int radius, IFOGAreaSetting setting);
         void DrawCircle(Point location, int radius, IFOGLineSetting setting);

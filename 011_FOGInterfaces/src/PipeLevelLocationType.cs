@@ -26,6 +26,10 @@ namespace FOG.Interfaces
         LocationAtBottom = Bottom,
         InvertElevation = Bottom,
         Middle = Center,
-        LocationAtCenter = Center
+        LocationAtCenter = Center,
+        ConstraintReference = Center,
+
+        // Levels taken from a measurement.
+        Measured = 3
     }
 }
