@@ -18,10 +18,5 @@ namespace FOG.Interfaces
         VerticalTwoTexts = 10,
         TwoRowsNoDetailInterval = 11,
         ShowElementNameInSeparateRow = 12
-
-        // Other names the callers use for the same values.
-        None = Horizontal,
-        Default = Horizontal,
-        HorizontalSingle = Horizontal
     }
 }

@@ -30,7 +30,5 @@ namespace FOG.Interfaces
         DistanceStation = 5,
         Interval = 6,
         Managholes = 7
-        // Other names the callers use for the same values.
-        None = Unknown
     }
 }
