@@ -31,10 +31,10 @@ namespace FOG.GraphControls
         /// <summary>
         /// Обрезает отрезок по полосе от fromX до toX.
         /// </summary>
-        public void ClipByX(int fromX, int toX)
+        public void ClipByX(double fromX, double toX)
         {
-            int minX = Math.Min(fromX, toX);
-            int maxX = Math.Max(fromX, toX);
+            int minX = (int)Math.Round(Math.Min(fromX, toX));
+            int maxX = (int)Math.Round(Math.Max(fromX, toX));
             Start = ClipPoint(Start, minX, maxX);
             End = ClipPoint(End, minX, maxX);
         }
@@ -43,6 +43,33 @@ namespace FOG.GraphControls
         {
             int x = Math.Max(minX, Math.Min(maxX, point.X));
             return x == point.X ? point : new Point(x, (int)Math.Round(GetY(x)));
+        }
+
+        public void SetStartY(int y)
+        {
+            Start = new Point(Start.X, y);
+        }
+
+        public void SetEndY(int y)
+        {
+            End = new Point(End.X, y);
+        }
+
+        /// <summary>
+        /// Точка пересечения двух отрезков или Point.Empty, если они не пересекаются (или параллельны).
+        /// </summary>
+        public Point GetIntersection(DrawingLine other)
+        {
+            double x1 = Start.X, y1 = Start.Y, x2 = End.X, y2 = End.Y;
+            double x3 = other.Start.X, y3 = other.Start.Y, x4 = other.End.X, y4 = other.End.Y;
+            double denominator = (x1 - x2) * (y3 - y4) - (y1 - y2) * (x3 - x4);
+            if (denominator == 0)
+                return Point.Empty;
+            double t = ((x1 - x3) * (y3 - y4) - (y1 - y3) * (x3 - x4)) / denominator;
+            double u = -((x1 - x2) * (y1 - y3) - (y1 - y2) * (x1 - x3)) / denominator;
+            if (t < 0 || t > 1 || u < 0 || u > 1)
+                return Point.Empty;
+            return new Point((int)Math.Round(x1 + t * (x2 - x1)), (int)Math.Round(y1 + t * (y2 - y1)));
         }
 
         /// <summary>

@@ -147,6 +147,11 @@ namespace FOG.GraphControls
             DrawRectangle(new Rectangle(location.X - half, location.Y - half, symbolSize, symbolSize), setting);
         }
 
+        public void DrawPoint(Point location, int symbolSize, IFOGSymbolSetting setting)
+        {
+            DrawGp.GraphicsObjects.DrawSymbol(this, location, setting);
+        }
+
         public void DrawCircle(Point location, int radius, IFOGAreaSetting setting)
         {
             if (setting == null)

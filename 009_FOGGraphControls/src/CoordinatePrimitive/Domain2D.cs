@@ -36,6 +36,12 @@ namespace FOG.GraphControls.CoordinatePrimitive
         {
         }
 
+        public Domain2D(IPoint2D location, ISize2D size)
+            : this()
+        {
+            Set(location, size);
+        }
+
         public Domain2D(IPoint2D first, IPoint2D second)
             : this()
         {

@@ -124,9 +124,9 @@ namespace FOG.GraphControls.Management
 
                     // Pipe geometry may be drawn against the route direction. Such pipes are
                     // reversed so that sampling always runs from manholeFrom toward manholeTo.
-                    bool nullDirection = !GeometryUtils.IsPolylineDirectionFromTo(pipe.AssociatedGeometry, manholeFrom.AssociatedGeometry, manholeTo.AssociatedGeometry);
+                    bool nullDirection = !GeometryUtils.IsPolylineDirectionFromTo((IPolyline)pipe.AssociatedGeometry, manholeFrom.AssociatedGeometry, manholeTo.AssociatedGeometry);
 
-                    IPolyline projectedPipe = GeometryUtils.CopyAndProject(pipe.AssociatedGeometry, mapSpatialReference);
+                    IPolyline projectedPipe = GeometryUtils.CopyAndProject((IPolyline)pipe.AssociatedGeometry, mapSpatialReference);
                     if (nullDirection)
                     {
                         projectedPipe.ReverseOrientation();

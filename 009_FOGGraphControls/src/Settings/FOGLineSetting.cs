@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using FOG.Interfaces.Settings;
@@ -63,6 +64,22 @@ namespace FOG.GraphControls.Settings
             provider.SetValue(TaskID, COLOR_PROPERTY_NAME, Color.ToArgb());
             provider.SetValue(TaskID, WIDTH_PROPERTY_NAME, Width);
             provider.SetValue(TaskID, DASH_STYLE_PROPERTY_NAME, (int)DashStyle);
+        }
+
+        private static readonly Random m_random = new Random();
+
+        /// <summary>
+        /// A solid line of width 2 in a random colour.
+        /// </summary>
+        public static FOGLineSetting GetRandomLineSetting()
+        {
+            FOGLineSetting setting = new FOGLineSetting("RandomLine")
+            {
+                DefaultColor = Color.FromArgb(m_random.Next(256), m_random.Next(256), m_random.Next(256)),
+                DefaultWidth = 2
+            };
+            setting.DiscardAllValuesToDefaults();
+            return setting;
         }
 
         protected override IBaseSetting GetTemplate()

@@ -27,7 +27,7 @@ namespace FOG.GraphControls.WorkArea
 
         public string NoValueText
         {
-            get { return Common.Properties.Resources.NO_VALUE_BRACED; }
+            get { return FOG.Common.Properties.Resources.NO_VALUE_BRACED; }
         }
         
         /// <summary>

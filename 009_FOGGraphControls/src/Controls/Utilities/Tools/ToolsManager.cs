@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using FOG.Interfaces;
@@ -9,7 +10,7 @@ namespace FOG.GraphControls.Controls.Utilities.Tools
     /// mouse button gets the events of that button whatever tool is current. Each tool can have a
     /// toolbar button: pressing it makes the tool current, and the button of the current tool is checked.
     /// </summary>
-    public class ToolsManager
+    public class ToolsManager : IDisposable
     {
         private readonly FogChart m_mainDrawingControl;
         private readonly List<GraphicControlTool> m_tools = new List<GraphicControlTool>();
@@ -121,6 +122,18 @@ namespace FOG.GraphControls.Controls.Utilities.Tools
             GraphicControlTool tool = GetTool(e, MouseEventType.DoubleClick);
             if (tool != null)
                 tool.OnMouseDoubleClick((Control)sender, ToToolEventArgs(e));
+        }
+
+        /// <summary>
+        /// Stops listening to the draw surface.
+        /// </summary>
+        public void Dispose()
+        {
+            Control surface = m_mainDrawingControl.DrawSurface;
+            surface.MouseDown -= DrawSurface_MouseDown;
+            surface.MouseMove -= DrawSurface_MouseMove;
+            surface.MouseUp -= DrawSurface_MouseUp;
+            surface.MouseDoubleClick -= DrawSurface_MouseDoubleClick;
         }
     }
 }
