@@ -14,6 +14,7 @@ namespace FOG.GraphControls
         public const string PipeSlope = "PipeSlope";
         public const string PipeRoughness = "PipeRoughness";
         public const string PipeLevels = "PipeLevels";
+        public const string AccumulatedLengthAtManhole = "AccumulatedLengthAtManhole";
 
         /// <summary>
         /// Результаты расчета HystemExtran.

@@ -97,7 +97,7 @@ namespace FOG.GraphControls.Drawers
             return System.Math.Max(height, m_tableArea.MinRequiredHeight);
         }
 
-        protected string GenerateCellString(ITableRowItem cell, ProfileTableRowsDrawingSettings drawingSettings)
+        protected string GenerateCellString(ITableRowItem cell, IProfileTableRowsDrawingSettings drawingSettings)
         {
             if (cell == null)
                 return m_tableArea.NoValueText;
@@ -113,11 +113,11 @@ namespace FOG.GraphControls.Drawers
         }
 
         protected void DrawCellContent(ISimpleDrawer simpleDrawer, Rectangle rectangle, string text,
-            ProfileTableRowsDrawingSettings drawingSettings)
+            IProfileTableRowsDrawingSettings drawingSettings)
         {
-            if (rectangle.IsEmpty || string.IsNullOrEmpty(text))
+            if (rectangle.IsEmpty || string.IsNullOrEmpty(text) || drawingSettings.CellSetting == null)
                 return;
-            CellDrawer.DrawCellText(simpleDrawer, rectangle, text, drawingSettings.TextSettingsForContent);
+            CellDrawer.DrawCellText(simpleDrawer, rectangle, text, drawingSettings.CellSetting.Text);
         }
     }
 }
