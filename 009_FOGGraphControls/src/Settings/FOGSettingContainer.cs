@@ -92,9 +92,12 @@ namespace FOG.GraphControls.Settings
             get { return m_settings.Count; }
         }
 
+        /// <summary>
+        /// Every value takes its default. The defaults themselves are set when the container is made,
+        /// the container's own after those of its sub-settings, so they are not set again here.
+        /// </summary>
         public override void DiscardAllValuesToDefaults()
         {
-            InitailizeOwnDefaults();
             foreach (IBaseSetting setting in m_settings.ToArray())
                 setting.DiscardAllValuesToDefaults();
         }
