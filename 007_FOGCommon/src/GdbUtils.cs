@@ -78,18 +78,17 @@ namespace FOG.Common
         #region Row values
 
         /// <summary>
-        /// The value of the field; DBNull is returned as null.
+        /// The value of the field as stored (DBNull for no value).
         /// </summary>
-        public static object GetRowValue(IRow row, int fieldIndex)
+        public static object GetRowValue(IRowBuffer row, int fieldIndex)
         {
-            object value = row.get_Value(fieldIndex);
-            return value is DBNull ? null : value;
+            return row.get_Value(fieldIndex);
         }
 
         /// <summary>
         /// Sets the field; null is written as DBNull. The row is not stored.
         /// </summary>
-        public static void SetRowValue(IRow row, int fieldIndex, object value)
+        public static void SetRowValue(IRowBuffer row, int fieldIndex, object value)
         {
             row.set_Value(fieldIndex, value ?? DBNull.Value);
         }
@@ -561,7 +560,7 @@ namespace FOG.Common
                 foreach (var row in cursor.Rows)
                 {
                     object value = GetRowValue(row, fieldIndex);
-                    if (value == null && skipNulls)
+                    if ((value == null || value is DBNull) && skipNulls)
                     {
                         continue;
                     }
@@ -713,6 +712,170 @@ namespace FOG.Common
                     progressBar.Step();
                 }
             }
+        }
+
+        #endregion
+
+        #region Domains, datasets and buffers
+
+        /// <summary>
+        /// The codes of a coded value domain with their names; empty for other domains.
+        /// </summary>
+        public static IDictionary<object, string> GetDomainValuesAndNames(IDomain domain)
+        {
+            var result = new Dictionary<object, string>();
+            var codedValueDomain = domain as ICodedValueDomain;
+            if (codedValueDomain != null)
+            {
+                for (int i = 0; i < codedValueDomain.CodeCount; i++)
+                {
+                    result[codedValueDomain.get_Value(i)] = codedValueDomain.get_Name(i);
+                }
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// The datasets of that type in the workspace (inside feature datasets too).
+        /// </summary>
+        public static IList<IDataset> GetDatasetsOfType(this IWorkspace workspace, esriDatasetType datasetType)
+        {
+            using (var iterator = new SafeDatasetIterator())
+            {
+                iterator.Initalize(workspace, datasetType);
+                return iterator.ToList();
+            }
+        }
+
+        /// <summary>
+        /// Opens the shapefile of that name in the folder.
+        /// </summary>
+        public static IFeatureClass OpenFeatureClassFromShapefile(string folder, string shapefileName)
+        {
+            var workspace = OpenWorkspaceFromFile(folder, WorkspaceType.FileSystem);
+            return OpenFeatureClassFromWorkspace(workspace, System.IO.Path.GetFileNameWithoutExtension(shapefileName));
+        }
+
+        /// <summary>
+        /// Writes the default value of each editable field of the table into the buffer.
+        /// </summary>
+        public static void FillRowBufferByDefaultValues(IRowBuffer buffer, ITable table)
+        {
+            IFields fields = table.Fields;
+            for (int i = 0; i < fields.FieldCount; i++)
+            {
+                IField field = fields.get_Field(i);
+                if (field.Editable && field.Type != esriFieldType.esriFieldTypeGeometry && field.Type != esriFieldType.esriFieldTypeOID
+                    && field.DefaultValue != null && !(field.DefaultValue is DBNull))
+                {
+                    buffer.set_Value(i, field.DefaultValue);
+                }
+            }
+        }
+
+        /// <summary>
+        /// A new buffer of the table filled with its fields' default values.
+        /// </summary>
+        public static IRowBuffer FillRowBufferByDefaultValues(ITable table)
+        {
+            IRowBuffer buffer = table.CreateRowBuffer();
+            FillRowBufferByDefaultValues(buffer, table);
+            return buffer;
+        }
+
+        /// <summary>
+        /// The shapes of the features the filter finds, gathered in a geometry bag.
+        /// </summary>
+        public static IEnumGeometry GetGeometriesAsGeometryBag(IFeatureClass featureClass, IQueryFilter queryFilter)
+        {
+            IGeometryBag bag = new GeometryBagClass();
+            bag.SpatialReference = GetSpatialReference(featureClass);
+            var collection = (IGeometryCollection)bag;
+            object missing = Type.Missing;
+            using (var cursor = FOGCursor.MakeSearchCursor(featureClass, queryFilter, true))
+            {
+                foreach (var feature in cursor.Features)
+                {
+                    if (feature.Shape != null && !feature.Shape.IsEmpty)
+                    {
+                        collection.AddGeometry(feature.ShapeCopy, ref missing, ref missing);
+                    }
+                }
+            }
+            var geometries = (IEnumGeometry)bag;
+            geometries.Reset();
+            return geometries;
+        }
+
+        #endregion
+
+        #region Changes, spatial queries and precision
+
+        /// <summary>
+        /// True when any field of the row was changed since it was read.
+        /// </summary>
+        public static bool IsAnyValueChanged(IRow row)
+        {
+            var changes = (IRowChanges)row;
+            for (int i = 0; i < row.Fields.FieldCount; i++)
+            {
+                if (changes.get_ValueChanged(i))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// The features of the class in the relation to the geometry (and the where clause, when
+        /// given).
+        /// </summary>
+        public static IFeatureCursor PerformSpatialQuery(IFeatureClass featureClass, IGeometry geometry,
+                                                         esriSpatialRelEnum spatialRelation, string whereClause)
+        {
+            var filter = CreateSpatialFilter(string.Empty, whereClause ?? string.Empty, geometry, featureClass.ShapeFieldName, spatialRelation);
+            return featureClass.Search(filter, false);
+        }
+
+        /// <summary>
+        /// The XY resolution of the class's spatial reference (its smallest coordinate step).
+        /// </summary>
+        public static double GetDatasetPrecision(IFeatureClass featureClass)
+        {
+            return GeometryUtils.GetSpatialReferencePrecision(GetSpatialReference(featureClass));
+        }
+
+        /// <summary>
+        /// The workspace's text for an SQL special character (such as the wildcard).
+        /// </summary>
+        public static string GetSpecialCharacter(IWorkspace workspace, esriSQLSpecialCharacters specialCharacter)
+        {
+            return ((ISQLSyntax)workspace).GetSpecialCharacter(specialCharacter);
+        }
+
+        /// <summary>
+        /// Appends copies of the source's rows to the target (fields mapped by name) and returns
+        /// the object ids of the new rows.
+        /// </summary>
+        public static IEnumerable<int> AddTableContent(ITable source, ITable target, FOG.Interfaces.IFogProgressBar progressBar)
+        {
+            var newOids = new List<int>();
+            var copier = new Utilities.RowValueCopier();
+            copier.InitializeMappingByName(source, target);
+            progressBar.Initialize(string.Empty, source.RowCount(null));
+            using (var insertCursor = FOGCursor.MakeInsertCursor(target))
+            using (var searchCursor = FOGCursor.MakeSearchCursor(source, null, true))
+            {
+                foreach (var row in searchCursor.Rows)
+                {
+                    IRowBuffer buffer = target.CreateRowBuffer();
+                    copier.CopyValues(row, buffer);
+                    newOids.Add(Convert.ToInt32(insertCursor.InsertRow(buffer)));
+                    progressBar.Step();
+                }
+            }
+            return newOids;
         }
 
         #endregion

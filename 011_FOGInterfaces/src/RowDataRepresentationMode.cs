@@ -8,10 +8,15 @@ namespace FOG.Interfaces
         Horizontal = 0,
         Vertical = 1,
         TwoSideVertical = 2,
-
-        // Other names the callers use for the same values.
-        None = Horizontal,
-        Default = Horizontal,
-        HorizontalSingle = Horizontal
+        None = 3,
+        Default = 4,
+        Standart = 5,
+        Hidden = 6,
+        HorizontalSingle = 7,
+        VerticalPair = 8,
+        VerticalOneText = 9,
+        VerticalTwoTexts = 10,
+        TwoRowsNoDetailInterval = 11,
+        ShowElementNameInSeparateRow = 12
     }
 }

@@ -25,7 +25,14 @@ namespace FOG.Interfaces
         /// </summary>
         CrossingPipe = 3,
 
-        // Other names the callers use for the same values.
-        None = Unknown
+        None = Unknown,
+
+        Cell = 4,
+
+        DistanceStation = 5,
+
+        Interval = 6,
+
+        Managholes = 7
     }
 }

@@ -415,3 +415,32 @@ namespace Evdania.Extran.Simulation
         Hoehe
     }
 }
+
+namespace Evdania.Extran.Data.DataObjectsEnums
+{
+    /// <summary>Structure code of a link in the engine's files; a plain pipe reach has code 1.</summary>
+    public enum TStructureType
+    {
+        StandardPipe = 1
+    }
+}
+
+namespace Evdania.Extran.Data.DataObjectsEnums
+{
+    /// <summary>Sewer system of an object by its code in the engine's files: combined, storm, sanitary.</summary>
+    public enum HeSewerType
+    {
+        SWPOI = 1,
+        SWREG = 2,
+        SWWST = 3
+    }
+
+    /// <summary>The three sewer systems and the unspecified one.</summary>
+    public enum ThreeSewerSystemType
+    {
+        Unspecified = 0,
+        Combined = 1,
+        Storm = 2,
+        Sanitary = 3
+    }
+}

@@ -5,10 +5,8 @@ using ESRI.ArcGIS.Geodatabase;
 
 using Evdania.Extran.Data.DataObjects;
 using FOG.Common.ArcGisSystem;
-using FOG.Common.LogHandling;
 using System.Collections.Generic;
 using FOG.Common;
-using FOG.Common.Protocoller;
 using Evdania.Extran.Data.ExtranIO;
 using ESRI.ArcGIS.ConversionTools;
 using ESRI.ArcGIS.esriSystem;
@@ -131,7 +129,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers
 
                 // The alternating list is CSV-encoded with the path parser, then wrapped as a blob
                 // for the Content field.
-                object blob = FogBlobConverter.ConvertToBlob(StringListParser.PfadCsvParser.Encode(rawPathFormat));
+                object blob = FogBlobConverter.ConvertToBlob(Evdania.Extran.Data.DataObjects.StringListParser.PfadCsvParser.Encode(rawPathFormat));
 
                 ElementToImportInto.SetRowValue(row, "Content", blob);
             }

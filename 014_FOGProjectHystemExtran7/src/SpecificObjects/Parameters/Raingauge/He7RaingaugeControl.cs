@@ -6,18 +6,12 @@ using ESRI.ArcGIS.Display;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using FOG.Common;
-using FOG.Common.ExtensionMethods;
 using FOG.Interfaces;
 using FOG.Project.GUI;
 using FOG.Project.GUI.RowProviderStrategies;
 using FOG.Project.HystemExtran7.Properties;
 using FOG.Project.SpecificObjects.Parameters;
-using FOG.Project.Defaults;
-using FOG.Project.Defaults.SpecificObjects;
-using FOG.Common.Providers;
 using FOG.Project.SpecificObjects;
-using FOG.Common.GraphicsProviders;
-using Xml;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Raingauge
 {
