@@ -7,7 +7,6 @@ namespace FOG.Project.ProjectManagement
     using FOG.Common.ArcGisSystem.Events;
     using FOG.Common.Properties;
     using FOG.Interfaces;
-    using FOG.Project.ProjectCore;
 
     /// <summary>
     /// <para>

@@ -135,7 +135,7 @@ namespace FOG.Project.SpecificObjects
         public override string ID
         {
             get { return Row.ID; }
-            protected set { Row[Row.Element.Fields.FaceIDField.InternalName] = value; }
+            protected set { Row[Row.Element.Fields.FaceIDFieldName] = value; }
         }
 
         /// <summary>
