@@ -56,6 +56,37 @@ namespace FOG.Interfaces
 
         [XmlEnum(Name = "Auxiliary")]
         [EnumMember(Value = "Auxiliary")]
-        Auxiliary = 9
+        Auxiliary = 9,
+
+        // Other classes the callers name; fogLine is another name of Line.
+        [XmlEnum(Name = "Configuration")]
+        [EnumMember(Value = "Configuration")]
+        Configuration = 10,
+        [XmlEnum(Name = "ControlParameter")]
+        [EnumMember(Value = "ControlParameter")]
+        ControlParameter = 11,
+        [XmlEnum(Name = "Scenario")]
+        [EnumMember(Value = "Scenario")]
+        Scenario = 12,
+        [XmlEnum(Name = "Line")]
+        [EnumMember(Value = "Line")]
+        Line = 13,
+        [XmlEnum(Name = "Point")]
+        [EnumMember(Value = "Point")]
+        Point = 14,
+        [XmlEnum(Name = "PointView3D")]
+        [EnumMember(Value = "PointView3D")]
+        PointView3D = 15,
+        [XmlEnum(Name = "PolygonView3D")]
+        [EnumMember(Value = "PolygonView3D")]
+        PolygonView3D = 16,
+        [XmlEnum(Name = "Profile")]
+        [EnumMember(Value = "Profile")]
+        Profile = 17,
+        [XmlEnum(Name = "TableClass")]
+        [EnumMember(Value = "TableClass")]
+        TableClass = 18,
+        [XmlIgnore]
+        fogLine = Line
     }
 }

@@ -12,6 +12,14 @@ namespace FOG.Interfaces
         /// <summary>
         /// OBJECTID.
         /// </summary>
-        OnlyOid = 1
+        OnlyOid = 1,
+
+        // Other names the callers use for the same values; the rest are values of their own.
+        JoinAttributes = All,
+        JoinRow1AndRow2AttributesToRow2 = All,
+        NoJoining = OnlyOid,
+        JoinNone = OnlyOid,
+        JoinOnlyContainerAttributes = 2,
+        Container1Only = JoinOnlyContainerAttributes
     }
 }

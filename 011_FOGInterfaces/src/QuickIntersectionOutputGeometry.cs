@@ -16,6 +16,11 @@ namespace FOG.Interfaces
         /// <summary>
         /// Точки.
         /// </summary>
-        Points = 2
+        Points = 2,
+
+        // Other names the callers use for the same values.
+        InnerClassShape = SameAsInput,
+        Intersection = SameAsInput,
+        IntersectionPoint = Points
     }
 }

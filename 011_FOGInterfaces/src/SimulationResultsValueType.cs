@@ -17,6 +17,18 @@ namespace FOG.Interfaces
         /// Уникальные значения.
         /// </summary>
         [XmlEnum("UniqueValues")]
-        UniqueValues
+        UniqueValues,
+
+        // Other names the callers use for the same values; the rest are values of their own.
+        [XmlIgnore]
+        ContinuousNumeric = NumericRange,
+        [XmlIgnore]
+        StaticValueBasedClassBreaks = NumericRange,
+        [XmlIgnore]
+        Classification = NumericRange,
+        [XmlIgnore]
+        ValueBasedUniqueValues = UniqueValues,
+        [XmlEnum("Unknown")]
+        Unknown = 2
     }
 }

@@ -22,6 +22,14 @@ namespace FOG.Interfaces
         /// <summary>
         /// Трубы указывают на объекты, содержащие его точки.
         /// </summary>
-        fogCenterPoint = 3
+        fogCenterPoint = 3,
+
+        // Other names the callers use for the same values; the rest are values of their own.
+        geometricallyLinkPoint = fogVertex,
+        FromPointLink = fogVertex,
+        geometricallyLinkLineMiddle = fogCenterPoint,
+        MidPointLink = fogCenterPoint,
+        geometricallyLinkNearest = 4,
+        OuterLink = 5
     }
 }

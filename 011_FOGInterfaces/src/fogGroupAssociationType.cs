@@ -16,6 +16,19 @@ namespace FOG.Interfaces
         /// <summary>
         /// Конечный тип объекта завит от начального типа объекта.
         /// </summary>
-        gatToGroupDependsOnFrom = 2
+        gatToGroupDependsOnFrom = 2,
+
+		// Association kinds the callers name, values of their own.
+		stronglyAssociated = 3,
+		BelongsTo = 4,
+		HasMany = 5,
+		atChild = 6,
+		CHILD = 7,
+		agtByValue = 8,
+		fo2MainStructureObject = 9,
+		ParentChildren = 10,
+		Parent = 11,
+		Dependent = 12,
+		Composite = 13
 	}
 }

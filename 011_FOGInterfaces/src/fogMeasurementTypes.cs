@@ -18,6 +18,12 @@ namespace FOG.Interfaces
         /// <summary>
         /// No value.
         /// </summary>
-        NoValue
+        NoValue,
+
+        // Other names the callers use for the same values; the rest are values of their own.
+        NotMeasured = Assigned,
+        NotSet = NoValue,
+        Inner = 4,
+        fogMeasSurface = 5
     }
 }

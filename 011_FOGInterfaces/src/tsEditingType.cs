@@ -10,6 +10,12 @@ namespace FOG.Interfaces
         /// </summary>
         asNone = 0,
         asCoefficient = 1,
-        asValue = 2
+        asValue = 2,
+
+        // Other names the callers use for the same values; the rest are values of their own.
+        tseViewOnly = asNone,
+        tseAnyEditing = 3,
+        day = 4,
+        tsEditingTypeStepPattern = 5
     }
 }
