@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace FOG.Interfaces
 {
-    public interface IFogValidationDefinition: IFogLayerValidationDefinition
+    public interface IFogValidationDefinition: IFogLayerValidationDefinition, IFogObjectValidationDefinition
     {
         /// <summary>
         /// Validators run for this definition.
