@@ -8,7 +8,6 @@ using Fog.HystemExtran.Extension.Properties;
 using FogHeInterfaces;
 
 using FOG.Interfaces;
-using FOG.Project.HystemExtran7.Layer;
 
 namespace Fog.HystemExtran.Extension.Catchment
 {

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using FOG.Common;
 using FOG.Common.ArcGisSystem.MapSelection;
 using FOG.Interfaces;
-using FOG.Project.HystemExtran7.Layer;
 
 using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Geodatabase;

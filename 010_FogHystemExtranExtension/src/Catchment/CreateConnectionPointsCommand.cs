@@ -4,7 +4,6 @@ using System.Runtime.InteropServices;
 using Fog.Extension.Impl;
 using Fog.HystemExtran.Extension.Properties;
 
-using FOG.Common.Gui.ArcGis.ValueEditors;
 using FOG.Interfaces;
 
 namespace Fog.HystemExtran.Extension.Catchment

@@ -10,9 +10,6 @@ using ESRI.ArcGIS.Geometry;
 using FogHeInterfaces;
 using FOG.Common;
 using FOG.Interfaces;
-using FOG.Common.Forms;
-using FOG.Common.Gui.ArcGis.ValueEditors;
-using FOG.Project.HystemExtran7.Layer;
 using FOG.Project.HystemExtran7.Design;
 
 namespace Fog.HystemExtran.Extension.Catchment

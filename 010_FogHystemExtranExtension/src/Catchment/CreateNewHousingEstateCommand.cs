@@ -9,7 +9,6 @@ using FogHeInterfaces;
 
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Design;
-using FOG.Project.HystemExtran7.Layer;
 
 namespace Fog.HystemExtran.Extension.Catchment
 {

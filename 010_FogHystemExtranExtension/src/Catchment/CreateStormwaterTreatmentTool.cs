@@ -9,8 +9,7 @@ using ESRI.ArcGIS.ADF.CATIDs;
 using FogHeInterfaces;
 using FOG.Common;
 using FOG.Interfaces;
-using FOG.Common.Forms;
-using FOG.Project.HystemExtran7.Layer;
+using FOG.Project.HystemExtran7.Design.FOG.Project.HystemExtran7.Design;
 using FOG.Project.HystemExtran7.Design;
 using ESRI.ArcGIS.Geometry;
 

@@ -1,9 +1,7 @@
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using FOG.Common;
-using FOG.HystemExtran.Structure.Candidate4;
 using FOG.Interfaces;
-using FOG.Project.Network.Utils;
 using ESRI.ArcGIS.Display;
 using ESRI.ArcGIS.Geometry;
 using FogHeInterfaces;

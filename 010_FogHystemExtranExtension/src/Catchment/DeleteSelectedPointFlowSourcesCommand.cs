@@ -1,8 +1,6 @@
 using FOG.Common;
-using FOG.Common.Data;
 using Fog.Extension.Network.Design;
 using FOG.Interfaces;
-using FOG.Project.HystemExtran7.Navigator;
 using System;
 
 namespace Fog.HystemExtran.Extension.Catchment

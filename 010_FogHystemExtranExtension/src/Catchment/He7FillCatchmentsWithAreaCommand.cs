@@ -4,8 +4,6 @@ using Fog.Extension.Impl;
 using FOG.Interfaces;
 using FOG.Project;
 using FOG.Project.HystemExtran7;
-using FOG.Project.HystemExtran7.Catchment.Editor;
-using FOG.Project.Network.Utils;
 using FOG.Project.Properties;
 using System;
 using System.Runtime.InteropServices;

@@ -7,18 +7,13 @@ using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Geometry;
 using FOG.Common;
 using FOG.Common.Controls;
-using FOG.Common.Location;
-using FOG.Common.Types;
 using Fog.Extension.Impl;
 using FOG.Interfaces;
 using FOG.Project;
 using FOG.Project.HystemExtran7;
 using FOG.Project.HystemExtran7.Catchment.Assign.SimpleManual;
-using FOG.Project.Hystem7.Catchment.Assign;
 using FOG.Project.Network.Location;
-using FOG.Project.Network.Utils;
 using FOG.Project.Properties;
-using Utils = FOG.Project.Network.Utils.Utils;
 using FOG.Project.HystemExtran7.Properties;
 using FogHeInterfaces;
 

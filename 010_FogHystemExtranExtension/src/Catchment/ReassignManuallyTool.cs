@@ -7,22 +7,15 @@ using ESRI.ArcGIS.Geometry;
 using ESRI.ArcGIS.ArcMapUI;
 using ESRI.ArcGIS.SystemUI;
 using FOG.Common;
-using FOG.Common.Location;
-using FOG.Common.Types;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7;
 using FOG.Project.HystemExtran7.Catchment.Assign.SimpleManual;
 using FOG.Project.HystemExtran7.Properties;
-using FOG.Project.Hystem7.Catchment.Assign;
-using FOG.Project.Network.Elements;
 using FOG.Project.Network.Location;
 using FOG.Project.Properties;
 using FogHeInterfaces;
 using ESRI.ArcGIS.Display;
 using Fog.Extension.Impl;
-using Utils = FOG.Project.Network.Utils.Utils;
-using FOG.Project.Natural.Navigator;
-using FOG.Common.Data;
 
 namespace Fog.HystemExtran.Extension.Catchment
 {

@@ -352,6 +352,15 @@ namespace Fog.HystemExtran.Extension.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Divide site areas along 2D model boundaries.
+        /// </summary>
+        internal static string DIVIDE_SITE_AREAS_ALONG_2D_MODEL_BOUNDARIES_CAPTION {
+            get {
+                return ResourceManager.GetString("DIVIDE_SITE_AREAS_ALONG_2D_MODEL_BOUNDARIES_CAPTION", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Divide site areas on catchment border.
         /// </summary>
         internal static string DIVIDE_SITE_AREAS_ON_CATCHMENT_BORDER_COMMAND_CAPTION {
@@ -528,6 +537,15 @@ namespace Fog.HystemExtran.Extension.Properties {
         internal static string IDENTIFY_TOOLBAR {
             get {
                 return ResourceManager.GetString("IDENTIFY_TOOLBAR", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Import from MapInfo (ALLAZO).
+        /// </summary>
+        internal static string IMPORT_FROM_MAPINFO_ALLAZO_COMMAND {
+            get {
+                return ResourceManager.GetString("IMPORT_FROM_MAPINFO_ALLAZO_COMMAND", resourceCulture);
             }
         }
         

@@ -2,7 +2,6 @@ namespace Fog.HystemExtran.Extension.Selection
 {
   using System.Runtime.InteropServices;
   using FOG.Interfaces;
-  using FOG.Project.Objects.Overview;
 
   /// <summary>
   ///   Implements <see cref="Fog.Extension.Selection.FogSelectionTool" /> for

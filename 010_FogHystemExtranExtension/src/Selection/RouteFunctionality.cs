@@ -9,11 +9,7 @@ namespace Fog.HystemExtran.Extension.Selection
   using ESRI.ArcGIS.Geometry;
   using FOG.Common;
   using FOG.Common.ArcGisSystem;
-  using FOG.HystemExtran.GroupFiltering;
-  using FOG.HystemExtran.GroupFiltering.FilterStringEvaluating;
-  using FOG.HystemExtran.Selection;
   using FOG.Interfaces;
-  using FOG.Project.Geometric.Constants;
   using FOG.Project.HystemExtran7.GroupFiltering.NetworkViewFiltering;
 
   /// <summary>

@@ -10,11 +10,7 @@ namespace Fog.HystemExtran.Extension.Selection
   using FOG.Common;
   using FOG.Common.ArcGisSystem;
   using Fog.Extension.Impl;
-  using FOG.HystemExtran.GroupFiltering;
-  using FOG.HystemExtran.GroupFiltering.FilterStringEvaluating;
-  using FOG.HystemExtran.Selection;
   using FOG.Interfaces;
-  using FOG.Project.Geometric.Constants;
   using FOG.Project.HystemExtran7.GroupFiltering.NetworkViewFiltering;
   using Fog.HystemExtran.Extension.Properties;
 

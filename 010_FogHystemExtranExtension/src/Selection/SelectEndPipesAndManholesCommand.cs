@@ -5,7 +5,6 @@ namespace Fog.HystemExtran.Extension.Selection
   using Fog.Extension.Impl;
   using Fog.HystemExtran.Extension.Properties;
   using FOG.Interfaces;
-  using FOG.Project.HystemExtran7.Selection;
 
   /// <summary>
   ///   Implements <see cref="Fog.Extension.Selection.SelectEndPipesAndManholesCommand" /> for Hystem Extran

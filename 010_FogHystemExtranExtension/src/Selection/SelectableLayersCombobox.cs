@@ -6,7 +6,6 @@ namespace Fog.HystemExtran.Extension.Selection
   using Fog.Extension.Impl;
   using Fog.HystemExtran.Extension.Properties;
   using FOG.Interfaces;
-  using FOG.Project.HystemExtran7.DataSource;
 
   /// <summary>
   ///   Implementation of <see cref="Fog.Extension.Selection.SelectableLayersCombobox" />

@@ -2,7 +2,6 @@ using System;
 using System.Runtime.InteropServices;
 using FOG.Common;
 using FOG.Common.Controls;
-using FOG.Common.Rules;
 using FOG.Common.Utilities;
 using Fog.Extension.Impl;
 using FOG.Interfaces;

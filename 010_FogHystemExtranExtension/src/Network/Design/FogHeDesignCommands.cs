@@ -17,10 +17,7 @@ using Fog.HystemExtran.Extension.Properties;
 using FOG;
 using FOG.Common;
 using FOG.Interfaces;
-using FOG.Common.Feedback;
-using FOG.Common.UndoRedo;
 using FOG.Project;
-using FOG.Project.HystemExtran;
 
 namespace Fog.HystemExtran.Extension.Network.Design
 {

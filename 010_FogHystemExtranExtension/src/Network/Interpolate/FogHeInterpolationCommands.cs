@@ -4,9 +4,7 @@ using System.Runtime.InteropServices;
 using Fog.Extension.Base;
 using Fog.Extension.Impl;
 using Fog.HystemExtran.Extension.Properties;
-using FOG.Common.UndoRedo;
 using FOG.Interfaces;
-using FOG.Project.HystemExtran;
 
 namespace Fog.HystemExtran.Extension.Network.Interpolate
 {
