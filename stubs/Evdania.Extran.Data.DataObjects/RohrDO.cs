@@ -27,8 +27,6 @@ namespace Evdania.Extran.Data.DataObjects
 
         public double? Geometrie4 { get; set; }
 
-        public EPlanungsstatus Planungsstatus { get; set; }
-
         public EProfiltyp Profiltyp { get; set; }
 
         public string Sonderprofilbezeichnung { get; set; }
@@ -60,10 +58,6 @@ namespace Evdania.Extran.Data.DataObjects
         public double Gesamtflaeche { get; set; }
 
         public bool Transporthaltung { get; set; }
-
-        public string Zusatztext1 { get; set; }
-
-        public string Zusatztext2 { get; set; }
 
         public double? Eintrittsverlust { get; set; }
 
@@ -127,10 +121,16 @@ namespace Evdania.Extran.Data.DataObjects
         public static readonly ValidationRule ruleRohrQuerschnitt = new ValidationRule("RohrQuerschnitt");
 
         /// <summary>Sets the width of closed standard profiles equal to their height when none is given.</summary>
-        public void SetProfilbreite() { if (Geometrie2 == null && Profiltyp == EProfiltyp.Kreis) Geometrie2 = Geometrie1; }
+        public void SetProfilbreite()
+        {
+            if (Geometrie2 == null && Profiltyp == EProfiltyp.Kreis) Geometrie2 = Geometrie1;
+        }
 
         /// <summary>The runoff values of this pipe reach.</summary>
-        public HaltungHystemDO GetHaltungHystem() { return EvdaniaSystem?.GetEnum<HaltungHystemDO>(h => h.Name == Name).FirstOrDefault(); }
+        public HaltungHystemDO GetHaltungHystem()
+        {
+            return EvdaniaSystem?.GetEnum<HaltungHystemDO>(h => h.Name == Name).FirstOrDefault();
+        }
 
         /// <summary>Full-flow velocity [m/s] after the last CheckRohr; null before.</summary>
         public double? GeschwindigkeitVollfuellung { get; set; }
@@ -241,7 +241,7 @@ namespace Evdania.Extran.Data.DataObjects
 
         private static double[] Richtung(RohrDO rohr)
         {
-            KnotenDO oben = rohr.SchachtObenRef, unten = rohr.SchachtUntenRef;
+            SchachtDO oben = rohr.SchachtObenRef, unten = rohr.SchachtUntenRef;
             if (oben?.XKoordinate == null || oben.YKoordinate == null || unten?.XKoordinate == null || unten.YKoordinate == null)
             {
                 return null;
@@ -263,6 +263,10 @@ namespace Evdania.Extran.Data.DataObjects
         }
 
         public double Einwohnerdichte { get; set; }
+
+        public double Fremdwasseranteil { get; set; }
+
+        public string Zeitmuster { get; set; }
 
         public double Wasserverbrauch { get; set; }
 

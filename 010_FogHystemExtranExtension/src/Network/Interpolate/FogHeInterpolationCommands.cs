@@ -4,6 +4,7 @@ using System.Runtime.InteropServices;
 using Fog.Extension.Base;
 using Fog.Extension.Impl;
 using Fog.HystemExtran.Extension.Properties;
+using FOG.Common;
 using FOG.Interfaces;
 
 namespace Fog.HystemExtran.Extension.Network.Interpolate

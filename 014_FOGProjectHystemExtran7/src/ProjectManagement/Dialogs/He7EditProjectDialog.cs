@@ -19,11 +19,9 @@ using ESRI.ArcGIS.Framework;
 using ESRI.ArcGIS.ArcMapUI;
 using System.Windows.Controls;
 using System.Runtime.CompilerServices;
-using static Evdania.Basestructures.FogBaseEnums;
 using Evdania.Basestructures;
-using Extran.Data.DataObjects;
+using Evdania.Extran.Data.DataObjects;
 using System.Runtime.Versioning;
-using FOG.Common.Macros;
 
 
 namespace FOG.Project.HystemExtran7.ProjectManagement.Dialogs
