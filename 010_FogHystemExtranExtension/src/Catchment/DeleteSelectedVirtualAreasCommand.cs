@@ -1,7 +1,6 @@
 using FOG.Common;
 using Fog.Extension.Network.Design;
 using FOG.Interfaces;
-using FOG.Project.HystemExtran7.Navigator;
 using System;
 
 namespace Fog.HystemExtran.Extension.Catchment

@@ -18,7 +18,6 @@ using FOG;
 using FOG.Common;
 using FOG.Interfaces;
 using FOG.Project;
-using FOG.Project.HystemExtran;
 
 namespace Fog.HystemExtran.Extension.Network.Design
 {
