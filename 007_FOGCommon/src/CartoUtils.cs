@@ -60,6 +60,9 @@ namespace FOG.Common
             case ArcMapLayerType.GroupLayer:
                guid = typeof(IGroupLayer).GUID.ToString("B");
                break;
+            case ArcMapLayerType.RasterLayer:
+               guid = typeof(IRasterLayer).GUID.ToString("B");
+               break;
 
             default:
                guid = null;
@@ -92,6 +95,24 @@ namespace FOG.Common
       {
          if (map == null)
             throw new ArgumentNullException("map");
+
+         // Combined kinds give the layers of each kind, each layer once, kind after kind.
+         if (!Enum.IsDefined(typeof(ArcMapLayerType), layerType))
+         {
+            var seen = new HashSet<ILayer>();
+            foreach (ArcMapLayerType single in Enum.GetValues(typeof(ArcMapLayerType)))
+            {
+               if (single != ArcMapLayerType.Any && (layerType & single) == single)
+               {
+                  foreach (var layer in GetLayers(map, single))
+                  {
+                     if (seen.Add(layer))
+                        yield return layer;
+                  }
+               }
+            }
+            yield break;
+         }
 
          IEnumLayer layersCursor = GetLayerCursor(map, layerType);
          if (layersCursor == null)
