@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.DataSourcesFile;
 using ESRI.ArcGIS.DataSourcesGDB;
 using ESRI.ArcGIS.DataSourcesRaster;
@@ -568,6 +569,63 @@ namespace FOG.Common
                 }
             }
             return values;
+        }
+
+        /// <summary>
+        /// The distinct values of one field in the rows the filter finds; rows without value are
+        /// left out.
+        /// </summary>
+        public static HashSet<T> GetUniqueValues<T>(ITable table, IQueryFilter queryFilter, int fieldIndex)
+        {
+            return new HashSet<T>(GetValuesFromTable<T>(table, queryFilter, fieldIndex, true));
+        }
+
+        /// <summary>
+        /// The distinct values of one field in the selected features of the layer that the filter
+        /// finds; features without value are left out.
+        /// </summary>
+        public static HashSet<T> GetUniqueValuesFromSelection<T>(IFeatureLayer featureLayer, IQueryFilter queryFilter, int fieldIndex)
+        {
+            var values = new HashSet<T>();
+            using (var cursor = FOGCursor.MakeSearchCursor(featureLayer, queryFilter, true, FOG.Interfaces.CursorOptions.Selected))
+            {
+                foreach (var row in cursor.Rows)
+                {
+                    object value = GetRowValue(row, fieldIndex);
+                    if (value != null && !(value is DBNull))
+                    {
+                        values.Add(FogValuesConverter.ToType(value, default(T)));
+                    }
+                }
+            }
+            return values;
+        }
+
+        /// <summary>
+        /// The object ids of the selected features of the layer that the filter finds (all the
+        /// selected ones without a filter).
+        /// </summary>
+        public static IList<int> GetSelectedOids(IFeatureLayer featureLayer, IQueryFilter queryFilter)
+        {
+            var oids = new List<int>();
+            using (var cursor = FOGCursor.MakeSearchCursor(featureLayer, queryFilter, true, FOG.Interfaces.CursorOptions.Selected))
+            {
+                foreach (var row in cursor.Rows)
+                {
+                    oids.Add(row.OID);
+                }
+            }
+            return oids;
+        }
+
+        /// <summary>
+        /// The values of one field in the features the layer shows (its display feature class,
+        /// with its joins) that the filter finds; with <paramref name="skipNulls"/> features
+        /// without value are left out.
+        /// </summary>
+        public static IList<T> GetValuesFromDisplayClass<T>(IGeoFeatureLayer featureLayer, IQueryFilter queryFilter, int fieldIndex, bool skipNulls)
+        {
+            return GetValuesFromTable<T>((ITable)featureLayer.DisplayFeatureClass, queryFilter, fieldIndex, skipNulls);
         }
 
         public static string GetTableName(object table)
