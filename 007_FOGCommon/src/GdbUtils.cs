@@ -108,7 +108,7 @@ namespace FOG.Common
 
         #region Counts and clearing
 
-        public static int GetFeatureCount(IFeatureClass featureClass, IQueryFilter queryFilter = null)
+        public static int GetFeatureCount(this IFeatureClass featureClass, IQueryFilter queryFilter = null)
         {
             return featureClass.FeatureCount(queryFilter);
         }
@@ -130,12 +130,12 @@ namespace FOG.Common
 
         #region Datasets and workspaces
 
-        public static string GetFeatureClassName(IFeatureClass featureClass)
+        public static string GetFeatureClassName(this IFeatureClass featureClass)
         {
             return ((IDataset)featureClass).Name;
         }
 
-        public static ISpatialReference GetSpatialReference(IFeatureClass featureClass)
+        public static ISpatialReference GetSpatialReference(this IFeatureClass featureClass)
         {
             return ((IGeoDataset)featureClass).SpatialReference;
         }

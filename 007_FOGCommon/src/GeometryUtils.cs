@@ -19,14 +19,15 @@ namespace FOG.Common
 
         #region Checks
 
-        public static bool IsNullOrEmpty(IGeometry geometry)
+        public static bool IsNullOrEmpty(this IGeometry geometry)
         {
             return ArcGisSystem.Geometries.GeometryUtils.IsNullOrEmpty(geometry);
         }
 
-        public static void Simplify(IGeometry geometry, bool force = false)
+        public static T Simplify<T>(this T geometry, bool force = false) where T : class, IGeometry
         {
             ArcGisSystem.Geometries.GeometryUtils.Simplify(geometry, force);
+            return geometry;
         }
 
         #endregion
@@ -36,7 +37,7 @@ namespace FOG.Common
         /// <summary>
         /// A deep copy of the geometry; null stays null.
         /// </summary>
-        public static T CreateCopy<T>(T geometry) where T : class, IGeometry
+        public static T CreateCopy<T>(this T geometry) where T : class, IGeometry
         {
             return geometry == null ? null : (T)((IClone)geometry).Clone();
         }
@@ -46,7 +47,7 @@ namespace FOG.Common
         /// without spatial reference just takes the new one; null, empty or no target leave it
         /// as it is.
         /// </summary>
-        public static T Project<T>(T geometry, ISpatialReference spatialReference) where T : class, IGeometry
+        public static T Project<T>(this T geometry, ISpatialReference spatialReference) where T : class, IGeometry
         {
             if (geometry == null || spatialReference == null)
             {
@@ -66,22 +67,30 @@ namespace FOG.Common
         /// <summary>
         /// Projects the geometry in place into the map's spatial reference.
         /// </summary>
-        public static T Project<T>(T geometry, IMap map) where T : class, IGeometry
+        public static T Project<T>(this T geometry, IMap map) where T : class, IGeometry
         {
             return Project(geometry, map.SpatialReference);
         }
 
-        public static T CopyAndProject<T>(T geometry, ISpatialReference spatialReference) where T : class, IGeometry
+        /// <summary>
+        /// Projects the geometry in place into the feature class's spatial reference.
+        /// </summary>
+        public static T Project<T>(this T geometry, IFeatureClass featureClass) where T : class, IGeometry
+        {
+            return Project(geometry, GdbUtils.GetSpatialReference(featureClass));
+        }
+
+        public static T CopyAndProject<T>(this T geometry, ISpatialReference spatialReference) where T : class, IGeometry
         {
             return Project(CreateCopy(geometry), spatialReference);
         }
 
-        public static T CopyAndProject<T>(T geometry, IFeatureClass featureClass) where T : class, IGeometry
+        public static T CopyAndProject<T>(this T geometry, IFeatureClass featureClass) where T : class, IGeometry
         {
             return CopyAndProject(geometry, ((IGeoDataset)featureClass).SpatialReference);
         }
 
-        public static T CopyAndProject<T>(T geometry, IMap map) where T : class, IGeometry
+        public static T CopyAndProject<T>(this T geometry, IMap map) where T : class, IGeometry
         {
             return CopyAndProject(geometry, map.SpatialReference);
         }
@@ -90,7 +99,7 @@ namespace FOG.Common
         /// Projects the geometry into the spatial reference and snaps its coordinates to that
         /// reference's grid, so it can be stored there as it is.
         /// </summary>
-        public static T Calibrate<T>(T geometry, ISpatialReference spatialReference) where T : class, IGeometry
+        public static T Calibrate<T>(this T geometry, ISpatialReference spatialReference) where T : class, IGeometry
         {
             Project(geometry, spatialReference);
             if (geometry != null && !geometry.IsEmpty && geometry.SpatialReference != null)
@@ -98,6 +107,14 @@ namespace FOG.Common
                 geometry.SnapToSpatialReference();
             }
             return geometry;
+        }
+
+        /// <summary>
+        /// Calibrates the geometry into the feature class's spatial reference.
+        /// </summary>
+        public static T Calibrate<T>(this T geometry, IFeatureClass featureClass) where T : class, IGeometry
+        {
+            return Calibrate(geometry, GdbUtils.GetSpatialReference(featureClass));
         }
 
         #endregion
@@ -210,7 +227,7 @@ namespace FOG.Common
 
         #region Measures and parts
 
-        public static double GetDistanceBetweenTwoPoints(IPoint first, IPoint second)
+        public static double GetDistanceBetweenTwoPoints(this IPoint first, IPoint second)
         {
             double dx = first.X - second.X;
             double dy = first.Y - second.Y;
@@ -249,7 +266,7 @@ namespace FOG.Common
         /// <summary>
         /// The XY tolerance of the spatial reference; 0 without one.
         /// </summary>
-        public static double GetSpatialReferenceTolerance(ISpatialReference spatialReference)
+        public static double GetSpatialReferenceTolerance(this ISpatialReference spatialReference)
         {
             var tolerance = spatialReference as ISpatialReferenceTolerance;
             return tolerance == null ? 0d : tolerance.XYTolerance;
@@ -358,7 +375,7 @@ namespace FOG.Common
         /// <summary>
         /// The centre of the geometry's envelope.
         /// </summary>
-        public static IPoint GetCenterPoint(IGeometry geometry)
+        public static IPoint GetCenterPoint(this IGeometry geometry)
         {
             IEnvelope envelope = geometry.Envelope;
             return CreatePointAsIs((envelope.XMin + envelope.XMax) / 2d, (envelope.YMin + envelope.YMax) / 2d,
@@ -372,7 +389,7 @@ namespace FOG.Common
         /// <summary>
         /// True for no geometry, an empty one, or one without area.
         /// </summary>
-        public static bool IsEmptyArea(IGeometry geometry)
+        public static bool IsEmptyArea(this IGeometry geometry)
         {
             if (IsNullOrEmpty(geometry))
             {
@@ -412,7 +429,7 @@ namespace FOG.Common
         /// <summary>
         /// The union of two geometries; with one of them missing, a copy of the other.
         /// </summary>
-        public static IGeometry GetUnion(IGeometry first, IGeometry second)
+        public static IGeometry GetUnion(this IGeometry first, IGeometry second)
         {
             if (IsNullOrEmpty(first))
             {
@@ -445,7 +462,7 @@ namespace FOG.Common
         /// <summary>
         /// One polygon per outer ring, each with the inner rings inside it.
         /// </summary>
-        public static IEnumerable<IPolygon> ExplodePolygonToSinglePartPolygons(IPolygon4 polygon)
+        public static IEnumerable<IPolygon> ExplodePolygonToSinglePartPolygons(this IPolygon4 polygon)
         {
             var result = new List<IPolygon>();
             if (IsNullOrEmpty(polygon))
@@ -474,7 +491,7 @@ namespace FOG.Common
         /// True when the polyline runs from the first geometry towards the second: its start is
         /// nearer the first (or, without first, its end nearer the second).
         /// </summary>
-        public static bool IsPolylineDirectionFromTo(IPolyline polyline, IGeometry fromGeometry, IGeometry toGeometry)
+        public static bool IsPolylineDirectionFromTo(this IPolyline polyline, IGeometry fromGeometry, IGeometry toGeometry)
         {
             if (fromGeometry != null)
             {
@@ -576,7 +593,7 @@ namespace FOG.Common
         /// <summary>
         /// True for polygons with more than one outer ring and polylines with more than one path.
         /// </summary>
-        public static bool IsMultipart(IGeometry geometry)
+        public static bool IsMultipart(this IGeometry geometry)
         {
             var polygon = geometry as IPolygon;
             if (polygon != null)

@@ -187,7 +187,7 @@ namespace FOG.Common.ArcGisSystem
             return fieldName + " IN (" + idValues + ")";
         }
 
-        public static string IdFieldInList(IFogDataLayerSet element, string internalFieldName, IEnumerable<string> ids)
+        public static string IdFieldInList(this IFogDataLayerSet element, string internalFieldName, IEnumerable<string> ids)
         {
             return IdFieldInList(element.Fields.FindESRIName(internalFieldName), ids);
         }
@@ -229,7 +229,7 @@ namespace FOG.Common.ArcGisSystem
         /// <param name="element"></param>
         /// <param name="oids"></param>
         /// <returns></returns>
-        public static string OidInList(IFogDataLayerSet element, IEnumerable<int> oids)
+        public static string OidInList(this IFogDataLayerSet element, IEnumerable<int> oids)
         {
             return OidInList(element.ESRITable, oids);
         }
@@ -240,7 +240,7 @@ namespace FOG.Common.ArcGisSystem
         /// <param name="table"></param>
         /// <param name="oids"></param>
         /// <returns></returns>
-        public static string OidInList(ITable table, IEnumerable<int> oids)
+        public static string OidInList(this ITable table, IEnumerable<int> oids)
         {
             // This method has no empty-list check. An empty sequence gives "<oid> IN ()".
             string idValues = CreateCommaSeparatedList(oids, false);
