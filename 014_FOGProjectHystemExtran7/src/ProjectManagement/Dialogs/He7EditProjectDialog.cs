@@ -19,9 +19,8 @@ using ESRI.ArcGIS.Framework;
 using ESRI.ArcGIS.ArcMapUI;
 using System.Windows.Controls;
 using System.Runtime.CompilerServices;
-using static Evdania.Basestructures.FogBaseEnums;
 using Evdania.Basestructures;
-using Extran.Data.DataObjects;
+using Evdania.Extran.Data.DataObjects;
 using System.Runtime.Versioning;
 
 
