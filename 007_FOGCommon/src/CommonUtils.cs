@@ -138,6 +138,28 @@ namespace FOG.Common
         }
 
         /// <summary>
+        /// Brings the program's window with that handle to the front; a handle of no window of
+        /// the program does nothing.
+        /// </summary>
+        public static void ActivateWindow(IntPtr hWnd)
+        {
+            var form = Control.FromHandle(hWnd) as Form;
+            if (form != null)
+            {
+                if (form.WindowState == FormWindowState.Minimized)
+                {
+                    form.WindowState = FormWindowState.Normal;
+                }
+                form.Activate();
+            }
+        }
+
+        /// <summary>
+        /// The licence version shown in messages and reports, as the licence module gives it.
+        /// </summary>
+        public static string LicenceInfo { get; set; }
+
+        /// <summary>
         /// The open forms of the given type.
         /// </summary>
         public static IEnumerable<T> FindOpenedForms<T>() where T : Form

@@ -842,5 +842,167 @@ namespace FOG.Common
         }
 
         #endregion
+
+        #region Rings, indexes and coordinate systems
+
+        /// <summary>
+        /// Lets the geometry keep an index of its segments, which speeds up the relational
+        /// operations done on it again and again. Geometries that keep none are left as they are.
+        /// </summary>
+        public static void BuildSpatialIndex(IGeometry geometry)
+        {
+            var spatialIndex = geometry as ISpatialIndex;
+            if (spatialIndex != null)
+            {
+                spatialIndex.AllowIndexing = true;
+                spatialIndex.Invalidate();
+            }
+        }
+
+        /// <summary>
+        /// Moves every vertex of the polygon that lies within the XY tolerance of an earlier vertex
+        /// onto that vertex, so nearly equal points become equal.
+        /// </summary>
+        public static void SnapPointsWithinTolerance(IPolygon4 polygon)
+        {
+            if (IsNullOrEmpty(polygon))
+            {
+                return;
+            }
+            double tolerance = GetSpatialReferenceTolerance(polygon.SpatialReference);
+            var points = (IPointCollection)polygon;
+            var kept = new List<IPoint>();
+            bool changed = false;
+            for (int i = 0; i < points.PointCount; i++)
+            {
+                IPoint point = points.get_Point(i);
+                foreach (IPoint earlier in kept)
+                {
+                    double distance = Math.Sqrt((point.X - earlier.X) * (point.X - earlier.X) + (point.Y - earlier.Y) * (point.Y - earlier.Y));
+                    if (distance > 0 && distance <= tolerance)
+                    {
+                        point.X = earlier.X;
+                        point.Y = earlier.Y;
+                        points.UpdatePoint(i, point);
+                        changed = true;
+                        break;
+                    }
+                }
+                kept.Add(point);
+            }
+            if (changed)
+            {
+                ((IGeometry)polygon).SnapToSpatialReference();
+            }
+        }
+
+        /// <summary>
+        /// The outer rings of the polygon in one collection and all its inner rings in another.
+        /// </summary>
+        public static void GetExteriorAndInteriorGeometryCollections(IPolygon4 polygon, out IGeometryCollection exteriorRings, out IGeometryCollection interiorRings)
+        {
+            exteriorRings = GetExteriorRingGeometryCollection(polygon);
+            var interior = new GeometryBagClass();
+            interior.SpatialReference = polygon.SpatialReference;
+            interiorRings = interior;
+            for (int i = 0; i < exteriorRings.GeometryCount; i++)
+            {
+                var rings = (IGeometryCollection)polygon.get_InteriorRingBag((IRing)exteriorRings.get_Geometry(i));
+                for (int j = 0; j < rings.GeometryCount; j++)
+                {
+                    interiorRings.AddGeometry(rings.get_Geometry(j), ref Missing, ref Missing);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Splits the polygon into polygons without inner rings: each part with an inner ring is
+        /// cut along the vertical line through the middle of that ring until no part has one.
+        /// </summary>
+        public static IList<IPolygon4> SplitPolygonAtInnerRings(IPolygon4 polygon)
+        {
+            var result = new List<IPolygon4>();
+            var pending = new Queue<IPolygon>(ExplodePolygonToSinglePartPolygons(polygon));
+            while (pending.Count > 0)
+            {
+                var part = (IPolygon4)pending.Dequeue();
+                var exteriorRing = (IRing)((IGeometryCollection)part.ExteriorRingBag).get_Geometry(0);
+                var interiorRings = (IGeometryCollection)part.get_InteriorRingBag(exteriorRing);
+                if (interiorRings.GeometryCount == 0)
+                {
+                    result.Add(part);
+                    continue;
+                }
+                IEnvelope hole = ((IGeometry)interiorRings.get_Geometry(0)).Envelope;
+                IEnvelope extent = part.Envelope;
+                double x = (hole.XMin + hole.XMax) / 2;
+                IPolyline cutter = CreatePolyline(new[]
+                {
+                    CreatePointAsIs(x, extent.YMin - extent.Height, part.SpatialReference),
+                    CreatePointAsIs(x, extent.YMax + extent.Height, part.SpatialReference)
+                });
+                cutter.SpatialReference = part.SpatialReference;
+                IGeometry left;
+                IGeometry right;
+                ((ITopologicalOperator)part).Cut(cutter, out left, out right);
+                foreach (IGeometry side in new[] { left, right })
+                {
+                    if (!IsNullOrEmpty(side))
+                    {
+                        foreach (IPolygon piece in ExplodePolygonToSinglePartPolygons((IPolygon4)side))
+                        {
+                            pending.Enqueue(piece);
+                        }
+                    }
+                }
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// A Z-aware multipoint of copies of the points, in the spatial reference.
+        /// </summary>
+        public static IMultipoint Create3DMultipoint(IEnumerable<IPoint> points, ISpatialReference spatialReference)
+        {
+            IMultipoint multipoint = CreateMultipoint(points);
+            MakeZAware(multipoint);
+            multipoint.SpatialReference = spatialReference;
+            return multipoint;
+        }
+
+        /// <summary>
+        /// The smallest useful spatial index grid in the units of the spatial reference: one
+        /// metre.
+        /// </summary>
+        public static double GetMinimumIndexGridSize(ISpatialReference spatialReference)
+        {
+            return GetDistanceFromMeters(spatialReference, 1);
+        }
+
+        /// <summary>
+        /// The spatial index grid used for new models in the units of the spatial reference: a
+        /// kilometre.
+        /// </summary>
+        public static float GetRecommendedGridSize(ISpatialReference spatialReference)
+        {
+            return (float)GetDistanceFromMeters(spatialReference, 1000);
+        }
+
+        /// <summary>
+        /// Asks the user for a coordinate system, starting from the given one; null when the user
+        /// cancels. The flags are the options of the host's coordinate system dialog (high
+        /// precision, Z and M domains, editing); the choice here is by factory code.
+        /// </summary>
+        public static ISpatialReference SelectSpatialReference(ISpatialReference spatialReference, bool isHighPrecision, bool showZ, bool showM, bool allowEdit, int parentWindowHandle)
+        {
+            using (var form = new Controls.SpatialReferenceSelectionForm(spatialReference))
+            {
+                return form.ShowDialog(CommonUtils.GetWin32ApplicationWnd(parentWindowHandle)) == System.Windows.Forms.DialogResult.OK
+                    ? form.SelectedSpatialReference
+                    : null;
+            }
+        }
+
+        #endregion
     }
 }
