@@ -185,6 +185,21 @@ namespace FOG.Common
         }
 
         /// <summary>
+        /// The command, tool or bar registered under the id (and, unless negative, the subtype),
+        /// searched as the host's command bars search it.
+        /// </summary>
+        public ICommandItem GetCommandItem(string commandId, bool noRecurse, bool noCreate, int subType = -1)
+        {
+            UID uid = new UIDClass();
+            uid.Value = commandId;
+            if (subType >= 0)
+            {
+                uid.SubType = subType;
+            }
+            return Application.Document.CommandBars.Find(uid, noRecurse, noCreate);
+        }
+
+        /// <summary>
         /// Runs the command registered under the id; nothing when the host has none.
         /// </summary>
         public void ExecuteCommand(string commandId)
