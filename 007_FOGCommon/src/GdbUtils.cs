@@ -160,7 +160,7 @@ namespace FOG.Common
             return ((IFeatureWorkspace)workspace).OpenTable(tableName);
         }
 
-        public static void DeleteFeatureClass(IFeatureClass featureClass)
+        public static void DeleteFeatureClass(this IFeatureClass featureClass)
         {
             ((IDataset)featureClass).Delete();
         }
