@@ -105,7 +105,8 @@ namespace ProjectUpdater
                                                                                                  currentUpdater
                                                                                                      .ProjectType,
                                                                                                  workspaceLanguage,
-                                                                                                 currentUpdater.DatabaseVersion);
+                                                                                                 currentUpdater.DatabaseVersion,
+                                                                                                 null);
                     // Clearing keeps entries from an earlier run with the same updater instance
                     // out of this report.
                     if (currentUpdater.Log != null)
@@ -120,7 +121,7 @@ namespace ProjectUpdater
                 // entries.
                 if (Log == null)
                     Log = new SimpleEventLog();
-                Log.AddEntry(Properties.Resources.UNKNOW_TASK, ex.ToString(), EventType.Error);
+                Log.AddEntry(Properties.Resources.UNKNOW_TASK, ex.ToString(), EventType.Critical);
             }
         }
 
