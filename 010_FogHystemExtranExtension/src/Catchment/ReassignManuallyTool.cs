@@ -94,6 +94,62 @@ namespace Fog.HystemExtran.Extension.Catchment
         }
 
         /// <summary>
+        /// Selects the sources assigned to the connection points under the selection. Point
+        /// sources, sanitary catchments and stormwater treatments keep their connection point in
+        /// InletID, the other runoff sources in StormInletID.
+        /// </summary>
+        private void SelectSourceFeaturesForPipe(IGeometry selection, MapContext map, esriSelectionResultEnum mode)
+        {
+            SelectAssignedSources(FindTargetIds("ConnectionPoint", selection), map, mode,
+                elementName => elementName == "PointSource" || elementName == "SanitaryCatchment" || elementName == "StormwaterTreatment"
+                    ? "InletID"
+                    : "StormInletID");
+        }
+
+        /// <summary>
+        /// Selects the sources assigned to the manholes under the selection: external areas by
+        /// ManholeId, inlets by ManholeConnection.
+        /// </summary>
+        private void SelectSourceFeaturesForManhole(IGeometry selection, MapContext map, esriSelectionResultEnum mode)
+        {
+            SelectAssignedSources(FindTargetIds("Manhole", selection), map, mode,
+                elementName => elementName == "ExternalAreas" ? "ManholeId"
+                    : elementName == "Inlets" ? "ManholeConnection"
+                    : null);
+        }
+
+        private string[] FindTargetIds(string targetElementName, IGeometry selection)
+        {
+            var locator = new FogElementItemsLocator(CurrentProject.Structure);
+            return System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(locator.Find(targetElementName, selection), name => name.ID));
+        }
+
+        private void SelectAssignedSources(string[] targetIds, MapContext map, esriSelectionResultEnum mode, Func<string, string> assignmentFieldName)
+        {
+            // Nothing under the click selects nothing, whatever the combination mode.
+            if (targetIds.Length == 0)
+            {
+                return;
+            }
+
+            foreach (var elemName in SourceElementNames)
+            {
+                var elem = CurrentProject.Structure[elemName];
+                var lyr = elem?.ESRIFeatureLayer;
+                string fieldName = assignmentFieldName(elemName);
+                // As in the base selection, hidden layers are skipped.
+                if (lyr == null || lyr.Visible == false || fieldName == null)
+                {
+                    continue;
+                }
+
+                var filter = GdbUtils.CreateQueryFilter(string.Empty, FOG.Common.ArcGisSystem.FogQueryConstructor.IdFieldInList(elem, fieldName, targetIds));
+                map.SelectFeatures(lyr, filter, mode);
+                map.Refresh(lyr, esriViewDrawPhase.esriViewGeoSelection);
+            }
+        }
+
+        /// <summary>
         /// m_targetType is set before the base call, because the base ends by calling UpdateCursor,
         /// which reads it.
         /// </summary>
