@@ -357,7 +357,7 @@ namespace Fog.HystemExtran.Extension.Network.Design
             }
 
             // A copy is projected so the stored manhole geometry is not changed.
-            return GeometryUtils.CreateCopy(GetManholeGeometry(index)).Project(mapPoint.SpatialReference);
+            return GeometryUtils.Project(GeometryUtils.CreateCopy(GetManholeGeometry(index)), mapPoint.SpatialReference);
         }
 
         #endregion
@@ -451,7 +451,7 @@ namespace Fog.HystemExtran.Extension.Network.Design
         {
             if (manhole != null && manhole.Location != null)
             {
-                IGeometry projected = GeometryUtils.CreateCopy(manhole.Location).Project(MapSpatialReference);
+                IGeometry projected = GeometryUtils.Project(GeometryUtils.CreateCopy(manhole.Location), MapSpatialReference);
 
                 mapContext.DrawGeometryInActiveView(projected, mapContext.ManholeSymbol);
             }
@@ -467,7 +467,7 @@ namespace Fog.HystemExtran.Extension.Network.Design
             var line = pipe.AsPolyline();
             if (line != null)
             {
-                IGeometry projected = GeometryUtils.CreateCopy(line).Project(MapSpatialReference);
+                IGeometry projected = GeometryUtils.Project(GeometryUtils.CreateCopy(line), MapSpatialReference);
 
                 mapContext.DrawGeometryInActiveView(projected, mapContext.PipeSymbol);
             }
@@ -475,7 +475,7 @@ namespace Fog.HystemExtran.Extension.Network.Design
 
         private IPoint GetManholeCompatiblePoint(IGeometry point)
         {
-            var manholePoint = (IPoint) GeometryUtils.CreateCopy(point).Project(m_manholeSpatialReference);
+            var manholePoint = (IPoint) GeometryUtils.Project(GeometryUtils.CreateCopy(point), m_manholeSpatialReference);
 
             // Calibration is applied only when the input is in map coordinates.
             if (point.SpatialReference.FactoryCode == MapSpatialReference.FactoryCode)
@@ -488,7 +488,7 @@ namespace Fog.HystemExtran.Extension.Network.Design
 
         private IPoint GetPipeCompatiblePoint(IGeometry point)
         {
-            var manholePoint = (IPoint) GeometryUtils.CreateCopy(point).Project(m_pipeSpatialReference);
+            var manholePoint = (IPoint) GeometryUtils.Project(GeometryUtils.CreateCopy(point), m_pipeSpatialReference);
 
             if (point.SpatialReference.FactoryCode == MapSpatialReference.FactoryCode)
             {
