@@ -48,7 +48,7 @@ namespace Fog.HystemExtran.Extension.Support
 
     protected override void OnClicked()
     {
-      Process.Start("https://www.youtube.com/results?search_query=fog+hystem+extran");
+      Process.Start("https://vendor-support.example/de/software/software-support/videos/?software=fog");
     }
   }
 }
