@@ -22,7 +22,7 @@ namespace FOG.Common
         ArcFMGeodatabase = MdbOrGdb,
         Database = PersonalGeodatabase,
         RelationalDataBase = PersonalGeodatabase,
-        File = FileSystem,
-        FILE = FileSystem
+        File = FileGeodatabase,
+        FILE = FileGeodatabase
     }
 }
