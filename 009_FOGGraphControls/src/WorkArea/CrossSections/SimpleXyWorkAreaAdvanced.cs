@@ -149,6 +149,11 @@ namespace FOG.GraphControls.WorkArea.CrossSections
 
         public IFOGCrossingSectionSetting ConstructSettings { get; set; }
 
+        /// <summary>
+        /// Whether a symbol is drawn at every point.
+        /// </summary>
+        public bool DrawPoints { get; set; } = true;
+
         protected override void DrawDirect(ISimpleDrawer simpleDrawer)
         {
             if (ObjectToVisualize == null || ObjectToVisualize.VisualRepresentation == null || ConstructSettings == null)
@@ -163,6 +168,8 @@ namespace FOG.GraphControls.WorkArea.CrossSections
                         simpleDrawer.DrawLine(previous.Value, current, ConstructSettings.SectionLine);
                     previous = current;
                 }
+                if (!DrawPoints)
+                    continue;
                 foreach (IPoint2D point in points)
                 {
                     simpleDrawer.DrawCircle(new Point(ViewPort.ConvertToDeviceX(point.X), ViewPort.ConvertToDeviceY(point.Y)),
