@@ -18,5 +18,11 @@ namespace FOG.Project.HystemExtran7
 
         [EnumMember(Value = "3")]
         Sanitary,
+
+        // Other names the callers use for the same values.
+        None = Unknown,
+        Undefined = Unknown,
+        Separate = Unknown,
+        Wastewater = Sanitary,
     }
 }

@@ -14,6 +14,8 @@ using FOG.Project.Structure;
 
 namespace FOG.Project.HystemExtran7.FOG2DTools.InletGenerator
 {
+    using HeSewerType = Evdania.Extran.Data.DataObjectsEnums.HeSewerType;
+
     public class InletGenerator
     {
         private readonly IFogStructure m_structure;
