@@ -1,5 +1,7 @@
 // Stands in for the maker's library Evdania.Logger (class Evdania.Logger.Logger).
 using System.IO;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using log4net;
 using log4net.Appender;
 using log4net.Config;
@@ -35,5 +37,25 @@ namespace Evdania.Logger
         }
 
         public static ILog Log { get; private set; }
+
+        /// <summary>
+        /// Takes the log4net configuration from the calling assembly's configuration file
+        /// (&lt;assembly&gt;.dll.config) when there is one; otherwise the log stays as it is.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void InitializeFromCallingAssembly()
+        {
+            string location = Assembly.GetCallingAssembly().Location;
+            if (string.IsNullOrEmpty(location))
+            {
+                return;
+            }
+
+            var configFile = new FileInfo(location + ".config");
+            if (configFile.Exists)
+            {
+                XmlConfigurator.Configure(LogManager.GetRepository(typeof(Logger).Assembly), configFile);
+            }
+        }
     }
 }
