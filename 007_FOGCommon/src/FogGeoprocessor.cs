@@ -411,5 +411,228 @@ namespace FOG.Common
                 displayRelationshipClass.DisplayRelationshipClass(null, esriJoinType.esriLeftOuterJoin);
             }
         }
+
+        #region Rasters
+
+        /// <summary>
+        /// Clips the raster to the features of the clip class into a new raster of that name in
+        /// the raster workspace: the result covers the part of the raster under the features, and
+        /// cells whose centre lies in no clip feature get no data.
+        /// </summary>
+        public IRasterDataset ClipRaster(IRasterDataset rasterDataset, IWorkspace outputWorkspace, string outputName,
+                                         IFeatureClass clipFeatureClass, IFogProgressBar progressBar)
+        {
+            var raster = (IRaster2)((IRasterDataset2)rasterDataset).CreateFullRaster();
+            var props = (IRasterProps)raster;
+            IGeometry clipArea = null;
+            using (var cursor = FOGCursor.MakeSearchCursor(clipFeatureClass, null, true))
+            {
+                foreach (var clipFeature in cursor.Features)
+                {
+                    clipArea = GeometryUtils.GetUnion(clipArea, GeometryUtils.CopyAndProject(clipFeature.ShapeCopy, props.SpatialReference));
+                }
+            }
+            IEnvelope extent = props.Extent;
+            double cellSize = props.MeanCellSize().X;
+            int firstColumn = 0, firstRow = 0, lastColumn = props.Width - 1, lastRow = props.Height - 1;
+            if (!GeometryUtils.IsNullOrEmpty(clipArea))
+            {
+                IEnvelope clipExtent = clipArea.Envelope;
+                firstColumn = System.Math.Max(firstColumn, (int)System.Math.Floor((clipExtent.XMin - extent.XMin) / cellSize));
+                lastColumn = System.Math.Min(lastColumn, (int)System.Math.Ceiling((clipExtent.XMax - extent.XMin) / cellSize) - 1);
+                firstRow = System.Math.Max(firstRow, (int)System.Math.Floor((extent.YMax - clipExtent.YMax) / cellSize));
+                lastRow = System.Math.Min(lastRow, (int)System.Math.Ceiling((extent.YMax - clipExtent.YMin) / cellSize) - 1);
+            }
+            int width = System.Math.Max(0, lastColumn - firstColumn + 1), height = System.Math.Max(0, lastRow - firstRow + 1);
+            float noData = System.Convert.ToSingle(props.NoDataValue ?? -9999f, System.Globalization.CultureInfo.InvariantCulture);
+            var values = new float[width, height];
+            var relation = clipArea as IRelationalOperator;
+            progressBar.Initialize(string.Empty, height);
+            for (int row = 0; row < height; row++)
+            {
+                for (int column = 0; column < width; column++)
+                {
+                    double x, y;
+                    raster.PixelToMap(firstColumn + column, firstRow + row, out x, out y);
+                    object value = raster.GetPixelValue(0, firstColumn + column, firstRow + row);
+                    bool inside = relation == null || relation.Contains(GeometryUtils.CreatePointAsIs(x, y, props.SpatialReference));
+                    values[column, row] = inside && value != null ? System.Convert.ToSingle(value, System.Globalization.CultureInfo.InvariantCulture) : noData;
+                }
+                progressBar.Step();
+            }
+            return WriteRaster(outputWorkspace, outputName, extent.XMin + firstColumn * cellSize, extent.YMax - (firstRow + height) * cellSize,
+                               cellSize, props.SpatialReference, values, noData);
+        }
+
+        /// <summary>
+        /// Copies the raster into a new raster of that name in the raster workspace.
+        /// </summary>
+        public IRasterDataset CopyRaster(IRasterDataset rasterDataset, IWorkspace outputWorkspace, string outputName, IFogProgressBar progressBar)
+        {
+            var raster = (IRaster2)((IRasterDataset2)rasterDataset).CreateFullRaster();
+            var props = (IRasterProps)raster;
+            float noData = System.Convert.ToSingle(props.NoDataValue ?? -9999f, System.Globalization.CultureInfo.InvariantCulture);
+            var values = new float[props.Width, props.Height];
+            progressBar.Initialize(string.Empty, props.Height);
+            for (int row = 0; row < props.Height; row++)
+            {
+                for (int column = 0; column < props.Width; column++)
+                {
+                    object value = raster.GetPixelValue(0, column, row);
+                    values[column, row] = value != null ? System.Convert.ToSingle(value, System.Globalization.CultureInfo.InvariantCulture) : noData;
+                }
+                progressBar.Step();
+            }
+            IEnvelope extent = props.Extent;
+            return WriteRaster(outputWorkspace, outputName, extent.XMin, extent.YMin, props.MeanCellSize().X, props.SpatialReference, values, noData);
+        }
+
+        /// <summary>
+        /// Turns the raster into polygons (Raster To Polygon): one feature per connected area of
+        /// cells of one value, the value rounded to a whole number in the field "gridcode"; cells
+        /// without data give none. With <paramref name="simplify"/> the outlines are simplified.
+        /// </summary>
+        public IFeatureClass RasterToPolygonFeatureClass(IRasterDataset rasterDataset, IWorkspace outputWorkspace, string outputName,
+                                                         bool simplify, IFogProgressBar progressBar)
+        {
+            var raster = (IRaster2)((IRasterDataset2)rasterDataset).CreateFullRaster();
+            var props = (IRasterProps)raster;
+            double half = props.MeanCellSize().X / 2;
+            var cellsByValue = new SortedDictionary<int, IGeometryCollection>();
+            progressBar.Initialize(string.Empty, props.Height);
+            for (int row = 0; row < props.Height; row++)
+            {
+                for (int column = 0; column < props.Width; column++)
+                {
+                    object value = raster.GetPixelValue(0, column, row);
+                    if (value == null)
+                    {
+                        continue;
+                    }
+                    int code = System.Convert.ToInt32(value, System.Globalization.CultureInfo.InvariantCulture);
+                    IGeometryCollection cells;
+                    if (!cellsByValue.TryGetValue(code, out cells))
+                    {
+                        cellsByValue[code] = cells = new GeometryBagClass();
+                    }
+                    double x, y;
+                    raster.PixelToMap(column, row, out x, out y);
+                    var cell = new EnvelopeClass();
+                    cell.PutCoords(x - half, y - half, x + half, y + half);
+                    cell.SpatialReference = props.SpatialReference;
+                    cells.AddGeometry(GeometryUtils.CreateRectanglePolygon(cell), ref GeometryUtils.Missing, ref GeometryUtils.Missing);
+                }
+                progressBar.Step();
+            }
+            GdbUtils.DeleteFeatureClassInWorkspaceIfExists(outputWorkspace, outputName);
+            var result = GdbUtils.CreateFeatureClass(outputWorkspace, outputName, esriGeometryType.esriGeometryPolygon, props.SpatialReference);
+            int codeIndex = GdbUtils.CreateAndAddField((ITable)result, "gridcode", "gridcode", esriFieldType.esriFieldTypeInteger, 0, 0, true);
+            using (var insertCursor = FOGCursor.MakeInsertCursor(result))
+            {
+                foreach (var pair in cellsByValue)
+                {
+                    IPolygon union = new PolygonClass();
+                    union.SpatialReference = props.SpatialReference;
+                    ((ITopologicalOperator)union).ConstructUnion((IEnumGeometry)pair.Value);
+                    foreach (IPolygon part in GeometryUtils.ExplodePolygonToSinglePartPolygons((IPolygon4)union))
+                    {
+                        if (simplify)
+                        {
+                            ((IPolycurve)part).Generalize(half);
+                        }
+                        IFeatureBuffer featureBuffer = result.CreateFeatureBuffer();
+                        featureBuffer.Shape = part;
+                        featureBuffer.set_Value(codeIndex, pair.Key);
+                        insertCursor.InsertFeature(featureBuffer);
+                    }
+                }
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Turns the features of the class at the path (a geodatabase or folder path and the class
+        /// name) into a raster of that name in the raster workspace (Feature To Raster): each cell
+        /// takes the field value of the feature its centre lies in; cells in no feature get no data.
+        /// </summary>
+        public IRasterDataset FeatureClassToRaster(string inputFeatureClassPath, IRasterWorkspaceEx rasterWorkspace, string outputName,
+                                                   string fieldName, double cellSize, IFogProgressBar progressBar)
+        {
+            IWorkspace inputWorkspace = GdbUtils.OpenWorkspaceFromFile(Path.GetDirectoryName(inputFeatureClassPath));
+            IFeatureClass featureClass = GdbUtils.OpenFeatureClassFromWorkspace(inputWorkspace, Path.GetFileName(inputFeatureClassPath));
+            int fieldIndex = featureClass.FindField(fieldName);
+            ISpatialReference spatialReference = GdbUtils.GetSpatialReference(featureClass);
+            IEnvelope extent = ((IGeoDataset)featureClass).Extent;
+            int width = System.Math.Max(1, (int)System.Math.Ceiling(extent.Width / cellSize));
+            int height = System.Math.Max(1, (int)System.Math.Ceiling(extent.Height / cellSize));
+            const float noData = -9999f;
+            var values = new float[width, height];
+            for (int column = 0; column < width; column++)
+            {
+                for (int row = 0; row < height; row++)
+                {
+                    values[column, row] = noData;
+                }
+            }
+            progressBar.Initialize(string.Empty, featureClass.FeatureCount(null));
+            using (var cursor = FOGCursor.MakeSearchCursor(featureClass, null, true))
+            {
+                foreach (var feature in cursor.Features)
+                {
+                    IGeometry shape = feature.ShapeCopy;
+                    object value = feature.get_Value(fieldIndex);
+                    if (!GeometryUtils.IsNullOrEmpty(shape) && value != null && !(value is System.DBNull))
+                    {
+                        float number = System.Convert.ToSingle(value, System.Globalization.CultureInfo.InvariantCulture);
+                        IEnvelope envelope = shape.Envelope;
+                        int firstColumn = System.Math.Max(0, (int)System.Math.Floor((envelope.XMin - extent.XMin) / cellSize));
+                        int lastColumn = System.Math.Min(width - 1, (int)System.Math.Floor((envelope.XMax - extent.XMin) / cellSize));
+                        int firstRow = System.Math.Max(0, (int)System.Math.Floor((extent.YMin + height * cellSize - envelope.YMax) / cellSize));
+                        int lastRow = System.Math.Min(height - 1, (int)System.Math.Floor((extent.YMin + height * cellSize - envelope.YMin) / cellSize));
+                        var relation = (IRelationalOperator)shape;
+                        for (int column = firstColumn; column <= lastColumn; column++)
+                        {
+                            for (int row = firstRow; row <= lastRow; row++)
+                            {
+                                double x = extent.XMin + (column + 0.5) * cellSize;
+                                double y = extent.YMin + (height - row - 0.5) * cellSize;
+                                if (shape is IPoint || relation.Contains(GeometryUtils.CreatePointAsIs(x, y, spatialReference)))
+                                {
+                                    values[column, row] = number;
+                                }
+                            }
+                        }
+                    }
+                    progressBar.Step();
+                }
+            }
+            return WriteRaster((IWorkspace)rasterWorkspace, outputName, extent.XMin, extent.YMin, cellSize, spatialReference, values, noData);
+        }
+
+        /// <summary>
+        /// Writes the cells (column, row; row 0 at the top) as a new one-band raster of that name
+        /// in the raster workspace, its lower left corner at the given point.
+        /// </summary>
+        private static IRasterDataset WriteRaster(IWorkspace workspace, string name, double xMin, double yMin, double cellSize,
+                                                  ISpatialReference spatialReference, float[,] values, float noData)
+        {
+            IPoint origin = GeometryUtils.CreatePointAsIs(xMin, yMin, spatialReference);
+            IRasterDataset dataset = ((IRasterWorkspace2)workspace).CreateRasterDataset(
+                name, "GRID", origin, values.GetLength(0), values.GetLength(1), cellSize, cellSize, 1,
+                rstPixelType.PT_FLOAT, spatialReference, true);
+            IRaster raster = ((IRasterDataset2)dataset).CreateFullRaster();
+            ((IRasterProps)raster).NoDataValue = noData;
+            IPnt size = new PntClass();
+            size.SetCoords(values.GetLength(0), values.GetLength(1));
+            var block = (IPixelBlock3)raster.CreatePixelBlock(size);
+            block.set_PixelData(0, values);
+            IPnt topLeft = new PntClass();
+            topLeft.SetCoords(0, 0);
+            ((IRasterEdit)raster).Write(topLeft, block);
+            ((IRasterEdit)raster).Refresh();
+            return dataset;
+        }
+
+        #endregion
     }
 }

@@ -4,5 +4,6 @@ namespace ESRI.ArcGIS.Geodatabase
     public interface IRaster
     {
         int ResampleMethod { get; set; }
+        IPixelBlock CreatePixelBlock(ESRI.ArcGIS.Geometry.IPnt Size);
     }
 }

@@ -80,6 +80,12 @@ namespace ESRI.ArcGIS.Geodatabase
         public int ResampleMethod { get; set; }
         public IRasterDataset RasterDataset => this;
 
+        /// <summary>A block of float cells of that size, for Write.</summary>
+        public IPixelBlock CreatePixelBlock(IPnt Size)
+        {
+            return new MemoryPixelBlock(new float[(int)Size.X, (int)Size.Y]);
+        }
+
         public IRasterCursor CreateCursorEx(IPnt pixelBlockSize)
         {
             return new MemoryRasterCursor(this);
