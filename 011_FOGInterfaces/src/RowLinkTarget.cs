@@ -26,9 +26,13 @@ namespace FOG.Interfaces
         CrossingPipe = 3,
 
         None = Unknown,
+
         Cell = 4,
+
         DistanceStation = 5,
+
         Interval = 6,
+
         Managholes = 7
     }
 }

@@ -10,7 +10,6 @@ using Fog.Extension.Catchment;
 using Fog.Extension.Catchment.ToolBarCatchmentConstruction;
 using Fog.Extension.Impl;
 using FOG.Interfaces;
-using FOG.Project.HystemExtran7.Catchment.Assign.Region;
 using FOG.Project.HystemExtran7.Catchment.Simplify;
 using FOG.Project.HystemExtran7.Catchment.Visualization;
 using FOG.Project.HystemExtran7.FOG2DTools.GalmevikStormEvents;

@@ -6,7 +6,6 @@ using Fog.Extension.Impl;
 using Fog.HystemExtran.Extension.Properties;
 using FOG.Common;
 using FOG.Interfaces;
-using FOG.Project.HystemExtran;
 
 namespace Fog.HystemExtran.Extension.Network.Interpolate
 {
