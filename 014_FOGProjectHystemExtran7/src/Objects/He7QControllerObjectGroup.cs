@@ -1,7 +1,6 @@
 using FOG.Interfaces;
 using ESRI.ArcGIS.Geometry;
 using ESRI.ArcGIS.Geodatabase;
-using ToDbTypes = FOG.Common.Utilities.Converters.ToDbTypes;
 using System;
 
 namespace FOG.Project.HystemExtran7.Objects

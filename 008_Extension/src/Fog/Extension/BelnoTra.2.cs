@@ -19,7 +19,6 @@ using FOG.License;
 using FOG.Project;
 using FOG.Project.ApplicationManagement;
 using FOG.Project.ProjectManagement;
-using FOGCommon;
 using FOGMainExtensionLib;
 using ApplicationContext = FOG.Common.ApplicationContext;
 
