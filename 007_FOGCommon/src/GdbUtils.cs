@@ -94,6 +94,42 @@ namespace FOG.Common
             row.set_Value(fieldIndex, value ?? DBNull.Value);
         }
 
+        /// <summary>
+        /// The value of the field converted to T; no value gives T's default.
+        /// </summary>
+        public static T GetRowValue<T>(IRowBuffer row, int fieldIndex)
+        {
+            return FogValuesConverter.ToType(row.get_Value(fieldIndex), default(T));
+        }
+
+        /// <summary>
+        /// The value of the element's field (by its internal name) in the row; null for no value.
+        /// </summary>
+        public static object GetRowValue(IRowBuffer row, FOG.Interfaces.IFogDataLayerSet element, string internalFieldName)
+        {
+            object value = row.get_Value(FindRowFieldIndex(row, element, internalFieldName));
+            return value is DBNull ? null : value;
+        }
+
+        /// <summary>
+        /// Sets the element's field (by its internal name) in the row; null is written as DBNull.
+        /// </summary>
+        public static void SetRowValue(IRowBuffer row, FOG.Interfaces.IFogDataLayerSet element, string internalFieldName, object value)
+        {
+            SetRowValue(row, FindRowFieldIndex(row, element, internalFieldName), value);
+        }
+
+        private static int FindRowFieldIndex(IRowBuffer row, FOG.Interfaces.IFogDataLayerSet element, string internalFieldName)
+        {
+            string fieldName = element.Fields.FindESRIName(internalFieldName);
+            int index = string.IsNullOrEmpty(fieldName) ? -1 : row.Fields.FindField(fieldName);
+            if (index < 0)
+            {
+                throw new ArgumentException(string.Format("Field {0} is not in the row of {1}", internalFieldName, element.InternalName), nameof(internalFieldName));
+            }
+            return index;
+        }
+
         public static IFeatureBuffer CreateFeatureBuffer(IFeatureClass featureClass)
         {
             return featureClass.CreateFeatureBuffer();
