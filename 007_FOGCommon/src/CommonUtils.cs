@@ -276,7 +276,7 @@ namespace FOG.Common
         /// <summary>
         /// Converts a length between linear units (such as metres to feet).
         /// </summary>
-        public static double ConvertUnit(double value, esriUnits fromUnits, esriUnits toUnits)
+        public static double ConvertUnit(this double value, esriUnits fromUnits, esriUnits toUnits)
         {
             if (fromUnits == toUnits)
             {

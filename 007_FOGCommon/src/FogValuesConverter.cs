@@ -17,7 +17,7 @@ namespace FOG.Common
         /// <summary>
         /// Converts a value to T; null, DBNull and values that don't convert give the default.
         /// </summary>
-        public static T ToType<T>(object value, T defaultValue)
+        public static T ToType<T>(this object value, T defaultValue)
         {
             if (IsNull(value))
             {
@@ -61,7 +61,7 @@ namespace FOG.Common
         /// <summary>
         /// Converts a value to T; null, DBNull and values that don't convert give null.
         /// </summary>
-        public static T? ToNullableType<T>(object value) where T : struct
+        public static T? ToNullableType<T>(this object value) where T : struct
         {
             if (IsNull(value))
             {
@@ -71,22 +71,22 @@ namespace FOG.Common
             return converted;
         }
 
-        public static double ToDouble(object value, double defaultValue = 0d)
+        public static double ToDouble(this object value, double defaultValue = 0d)
         {
             return ToType(value, defaultValue);
         }
 
-        public static double? ToNullableDouble(object value)
+        public static double? ToNullableDouble(this object value)
         {
             return ToNullableType<double>(value);
         }
 
-        public static int ToInteger(object value, int defaultValue = 0)
+        public static int ToInteger(this object value, int defaultValue = 0)
         {
             return ToType(value, defaultValue);
         }
 
-        public static int? ToNullableInteger(object value)
+        public static int? ToNullableInteger(this object value)
         {
             return ToNullableType<int>(value);
         }
@@ -94,12 +94,12 @@ namespace FOG.Common
         /// <summary>
         /// Numbers count as true when not 0; text "true"/"false" (any case) as written.
         /// </summary>
-        public static bool ToBoolean(object value, bool defaultValue = false)
+        public static bool ToBoolean(this object value, bool defaultValue = false)
         {
             return ToNullableBoolean(value) ?? defaultValue;
         }
 
-        public static bool? ToNullableBoolean(object value)
+        public static bool? ToNullableBoolean(this object value)
         {
             if (IsNull(value))
             {
@@ -128,7 +128,7 @@ namespace FOG.Common
             return numeric.HasValue ? numeric.Value != 0 : (bool?)null;
         }
 
-        public static T ToEnum<T>(object value, T defaultValue) where T : struct
+        public static T ToEnum<T>(this object value, T defaultValue) where T : struct
         {
             return ToNullableEnum<T>(value) ?? defaultValue;
         }
@@ -136,7 +136,7 @@ namespace FOG.Common
         /// <summary>
         /// Converts a number or an enum name to the enum; null when it is neither.
         /// </summary>
-        public static T? ToNullableEnum<T>(object value) where T : struct
+        public static T? ToNullableEnum<T>(this object value) where T : struct
         {
             return ToNullableType<T>(value);
         }
@@ -144,7 +144,7 @@ namespace FOG.Common
         /// <summary>
         /// A measurement status field; no value (or one that doesn't convert) is NoValue.
         /// </summary>
-        public static fogMeasurementTypes ToMeasurementType(object value)
+        public static fogMeasurementTypes ToMeasurementType(this object value)
         {
             return ToEnum(value, fogMeasurementTypes.NoValue);
         }

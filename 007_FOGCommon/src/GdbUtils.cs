@@ -68,7 +68,7 @@ namespace FOG.Common
         /// <summary>
         /// A filter for the features of the class that intersect the geometry.
         /// </summary>
-        public static ISpatialFilter CreateSpatialFilter(IGeometry geometry, IFeatureClass featureClass)
+        public static ISpatialFilter CreateSpatialFilter(this IGeometry geometry, IFeatureClass featureClass)
         {
             return CreateSpatialFilter(string.Empty, string.Empty, geometry, featureClass.ShapeFieldName,
                                        esriSpatialRelEnum.esriSpatialRelIntersects);
@@ -81,7 +81,7 @@ namespace FOG.Common
         /// <summary>
         /// The value of the field as stored (DBNull for no value).
         /// </summary>
-        public static object GetRowValue(IRowBuffer row, int fieldIndex)
+        public static object GetRowValue(this IRowBuffer row, int fieldIndex)
         {
             return row.get_Value(fieldIndex);
         }
@@ -89,7 +89,7 @@ namespace FOG.Common
         /// <summary>
         /// Sets the field; null is written as DBNull. The row is not stored.
         /// </summary>
-        public static void SetRowValue(IRowBuffer row, int fieldIndex, object value)
+        public static void SetRowValue(this IRowBuffer row, int fieldIndex, object value)
         {
             row.set_Value(fieldIndex, value ?? DBNull.Value);
         }
@@ -97,7 +97,7 @@ namespace FOG.Common
         /// <summary>
         /// The value of the field converted to T; no value gives T's default.
         /// </summary>
-        public static T GetRowValue<T>(IRowBuffer row, int fieldIndex)
+        public static T GetRowValue<T>(this IRowBuffer row, int fieldIndex)
         {
             return FogValuesConverter.ToType(row.get_Value(fieldIndex), default(T));
         }
@@ -267,7 +267,7 @@ namespace FOG.Common
         /// <summary>
         /// Adds a new field to the table and returns its index.
         /// </summary>
-        public static int CreateAndAddField(ITable table, string name, string aliasName, esriFieldType fieldType, int length,
+        public static int CreateAndAddField(this ITable table, string name, string aliasName, esriFieldType fieldType, int length,
                                             object defaultValue = null, bool isNullable = true)
         {
             table.AddField(CreateField(name, aliasName, fieldType, length, defaultValue, isNullable));
@@ -339,7 +339,7 @@ namespace FOG.Common
                    || workspace2.get_NameExists(esriDatasetType.esriDTTable, name);
         }
 
-        public static void DeleteFeatureClassInWorkspaceIfExists(IWorkspace workspace, string name)
+        public static void DeleteFeatureClassInWorkspaceIfExists(this IWorkspace workspace, string name)
         {
             if (((IWorkspace2)workspace).get_NameExists(esriDatasetType.esriDTFeatureClass, name))
             {
@@ -853,7 +853,7 @@ namespace FOG.Common
         /// <summary>
         /// Writes the default value of each editable field of the table into the buffer.
         /// </summary>
-        public static void FillRowBufferByDefaultValues(IRowBuffer buffer, ITable table)
+        public static void FillRowBufferByDefaultValues(this IRowBuffer buffer, ITable table)
         {
             IFields fields = table.Fields;
             for (int i = 0; i < fields.FieldCount; i++)
@@ -908,7 +908,7 @@ namespace FOG.Common
         /// <summary>
         /// True when any field of the row was changed since it was read.
         /// </summary>
-        public static bool IsAnyValueChanged(IRow row)
+        public static bool IsAnyValueChanged(this IRow row)
         {
             var changes = (IRowChanges)row;
             for (int i = 0; i < row.Fields.FieldCount; i++)

@@ -276,7 +276,7 @@ namespace FOG.Common
         /// The XY resolution (smallest step between coordinates) of the spatial reference; 0
         /// without one.
         /// </summary>
-        public static double GetSpatialReferencePrecision(ISpatialReference spatialReference)
+        public static double GetSpatialReferencePrecision(this ISpatialReference spatialReference)
         {
             var resolution = spatialReference as ISpatialReferenceResolution;
             return resolution == null ? 0d : resolution.get_XYResolution(true);
@@ -285,7 +285,7 @@ namespace FOG.Common
         /// <summary>
         /// A distance in metres in the linear unit of the spatial reference.
         /// </summary>
-        public static double GetDistanceFromMeters(ISpatialReference spatialReference, double distanceInMeters)
+        public static double GetDistanceFromMeters(this ISpatialReference spatialReference, double distanceInMeters)
         {
             return CommonUtils.ConvertMetersToSpatialReferenceUnits(distanceInMeters, spatialReference);
         }

@@ -373,7 +373,7 @@ namespace FOG.Common
             return null;
         }
 
-        public static ISymbol GetDefaultSymbol(IFeatureLayer featureLayer)
+        public static ISymbol GetDefaultSymbol(this IFeatureLayer featureLayer)
         {
             if (featureLayer != null)
             {

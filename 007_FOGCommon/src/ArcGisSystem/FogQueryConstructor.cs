@@ -40,7 +40,7 @@ namespace FOG.Common.ArcGisSystem
         /// fields. The comma is added only once the list is non-empty, so there is never a leading
         /// comma.
         /// </summary>
-        public static string MakeFieldsList(IFogDataLayerSet element, bool addOid, bool addShape, params string[] fogFieldNames)
+        public static string MakeFieldsList(this IFogDataLayerSet element, bool addOid, bool addShape, params string[] fogFieldNames)
         {
             string fields = string.Empty;
             if(addOid)
@@ -155,7 +155,7 @@ namespace FOG.Common.ArcGisSystem
             return fieldName + " IN (" + vals + ")";
         }
 
-        public static string FieldInList(IFogElement element, string internalFieldName, IEnumerable<int> values)
+        public static string FieldInList(this IFogElement element, string internalFieldName, IEnumerable<int> values)
         {
             // The element's Fields is cast to IDbSetFields to look up the real name. If Fields
             // does not implement that interface, this throws InvalidCastException.
@@ -281,7 +281,7 @@ namespace FOG.Common.ArcGisSystem
         /// <summary>
         /// The object id is formatted with the current culture and has spaces around "=".
         /// </summary>
-        public static string OidEquals(ITable table, int oid)
+        public static string OidEquals(this ITable table, int oid)
         {
             return string.Format(
                 "{0} = {1}", table.OIDFieldName, oid);
@@ -302,7 +302,7 @@ namespace FOG.Common.ArcGisSystem
             return fieldName1 + "=" + fieldName2;
         }
 
-        public static string FieldEquals(IFogDataLayerSet element, string internalFieldName, string value)
+        public static string FieldEquals(this IFogDataLayerSet element, string internalFieldName, string value)
         {
             if (element == null)
             {
@@ -316,7 +316,7 @@ namespace FOG.Common.ArcGisSystem
         /// Object ids are not negative, so "OID=-1" matches no rows. It is used as an always-false
         /// clause.
         /// </summary>
-        public static string False(IFogDataLayerSet element)
+        public static string False(this IFogDataLayerSet element)
         {
             return element.ESRITable.OIDFieldName + "=-1";
         }
@@ -431,7 +431,7 @@ namespace FOG.Common.ArcGisSystem
             return "("+fieldName+" IS NULL) OR ("+fieldName+"='"+string.Empty+"')";
         }
 
-        public static string FieldIsNullOrEmpty(IFogDataLayerSet element, string internalFieldName)
+        public static string FieldIsNullOrEmpty(this IFogDataLayerSet element, string internalFieldName)
         {
             return FieldIsNullOrEmpty(element.Fields.FindESRIName(internalFieldName));
         }
@@ -528,7 +528,7 @@ namespace FOG.Common.ArcGisSystem
             return fieldName + " IS NULL";
         }
 
-        public static string FieldIsNotNullOrEmptyString(IFogDataLayerSet element, string internalFieldName)
+        public static string FieldIsNotNullOrEmptyString(this IFogDataLayerSet element, string internalFieldName)
         {
             return FieldIsNotNullOrEmptyString(element.Fields.FindESRIName(internalFieldName));
         }
@@ -640,7 +640,7 @@ namespace FOG.Common.ArcGisSystem
             return result;
         }
 
-        public static string Not(string expression1)
+        public static string Not(this string expression1)
         {
             if (String.IsNullOrEmpty(expression1))
             {
@@ -683,7 +683,7 @@ namespace FOG.Common.ArcGisSystem
             return string.Format("{0}={1}", fieldName, value);
         }
 
-        public static string FieldEquals(IFogDataLayerSet element, string internalFieldName, int value)
+        public static string FieldEquals(this IFogDataLayerSet element, string internalFieldName, int value)
         {
             return FieldEquals(element.Fields.FindESRIName(internalFieldName), value);
         }
@@ -728,7 +728,7 @@ namespace FOG.Common.ArcGisSystem
             return String.Format(CultureInfo.InvariantCulture, "{0}={1}", fieldName, value);
         }
 
-        public static string FieldEquals(IFogDataLayerSet element, string internalFieldName, double value)
+        public static string FieldEquals(this IFogDataLayerSet element, string internalFieldName, double value)
         {
             return FieldEquals(element.Fields.FindESRIName(internalFieldName), value);
         }
