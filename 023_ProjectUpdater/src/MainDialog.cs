@@ -56,7 +56,7 @@ namespace ProjectUpdater
         {
             public MainDialog Parent { get; set; }
 
-            public ProgressBar MainProgressBar => Parent.mainProgressBar;
+            public System.Windows.Controls.ProgressBar MainProgressBar => Parent.mainProgressBar;
 
             public void ExecuteViaWorker(ProjectDatabaseUpdator databaseUpdator)
             {
