@@ -76,7 +76,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
             }
         }
 
-        protected string GetId(IRow row)
+        protected virtual string GetId(IRow row)
         {
             // Trailing whitespace is removed, which matters for padded fixed-width text fields. A
             // null id becomes empty and is rejected above.
