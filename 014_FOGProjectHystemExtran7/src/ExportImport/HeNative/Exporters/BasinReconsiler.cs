@@ -13,6 +13,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
     {
         public Type Type => typeof (TStructure);
         public abstract void AssignStructure( TStructure entity, IRowBuffer row );
+        public void Assign( KnotenDO entity, IRowBuffer row ) => AssignStructure( (TStructure)entity, row );
     }
 
     [Export( typeof (IHe7ManholeStructureReconsiler) )]
