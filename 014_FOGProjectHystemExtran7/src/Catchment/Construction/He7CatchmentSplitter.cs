@@ -3,9 +3,6 @@ namespace FOG.Project.HystemExtran7.Catchment.Construction
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using DataObjects;
-    using DataObjects.Enums;
-    using DataObjects.Interfaces;
     using ESRI.ArcGIS.Geodatabase;
     using ESRI.ArcGIS.Geometry;
     using FOG.Interfaces;

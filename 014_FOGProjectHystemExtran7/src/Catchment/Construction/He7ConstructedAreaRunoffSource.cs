@@ -1,6 +1,5 @@
 namespace FOG.Project.HystemExtran7.Catchment.Construction
 {
-    using DataObjects.Enums;
     using ESRI.ArcGIS.Geometry;
     using FOG.Interfaces;
 

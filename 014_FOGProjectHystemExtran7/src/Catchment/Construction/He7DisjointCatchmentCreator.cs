@@ -2,14 +2,12 @@ namespace FOG.Project.HystemExtran7.Catchment.Construction
 {
     using System;
     using System.Collections.Generic;
-    using DataObjects.Enums;
     using ESRI.ArcGIS.Geodatabase;
     using ESRI.ArcGIS.Geometry;
     using FOG.Interfaces;
     using FOG.Project.Catchment;
     using FOG.Project.Catchment.Construction;
     using System.Linq;
-    using DataObjects;
     using FOG.Common;
 
     /// <summary>

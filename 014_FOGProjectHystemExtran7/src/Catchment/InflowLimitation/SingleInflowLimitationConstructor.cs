@@ -5,7 +5,6 @@ namespace FOG.Project.HystemExtran7.Catchment.InflowLimitation
     using FOG.Common.ArcGisSystem;
     using FOG.Project.Network.Construction;
     using FOG.Interfaces;
-    using Enum;
     using FOG.Project.HystemExtran7.ConnectionLines;
     using FOG.Project.HystemExtran7.Catchment.Connection;
     using FOG.Project.HystemExtran7.Properties;
