@@ -69,6 +69,28 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.ProcessManagement
             starter.WarningOccured += args => SetColumn(starter, 2, args.Message);
             starter.Finished += args => SetColumn(starter, 2, args.Message);
             starter.Exited += args => SetColumn(starter, 2, args.Message);
+            starter.GisData += args => RunOnUiThread(() => ShowGisData(args));
+        }
+
+        /// <summary>
+        /// Points and lines a process reports (for example the places of warnings) are shown as
+        /// temporary layers of the map.
+        /// </summary>
+        private void ShowGisData(GisEventArgs args)
+        {
+            if (Structure == null)
+            {
+                return;
+            }
+            var layerCreator = new TemporaryLayerCreator(Structure);
+            if (args.Points != null && args.Points.Count > 0)
+            {
+                layerCreator.ShowPointsAsLayer(args.Points, args.Message, args.Sender);
+            }
+            if (args.Lines != null && args.Lines.Count > 0)
+            {
+                layerCreator.ShowLinesAsLayer(args.Lines, args.Message, args.Sender);
+            }
         }
 
         private void SetColumn(IProcessStarter starter, int column, string text)
