@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace FOG.Project.HystemExtran7.FOG2DTools.TopologyTools
 {
-    partial class ClipToModelBoundaryForm : Basestructures.StandardApplicationDialog
+    partial class ClipToModelBoundaryForm : FOG.Common.StandardApplicationDialog
     {
         public ClipToModelBoundaryForm()
         {
