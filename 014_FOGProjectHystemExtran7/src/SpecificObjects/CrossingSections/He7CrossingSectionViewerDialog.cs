@@ -72,7 +72,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.CrossingSections
       }
     }
 
-    private ICalveNiaRepository ProjectRepository
+    private IFogProjectRepository ProjectRepository
     {
       get { return Extension.ProjectRepository; }
     }
