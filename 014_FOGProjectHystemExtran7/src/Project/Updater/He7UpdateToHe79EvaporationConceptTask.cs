@@ -8,7 +8,6 @@ namespace FOG.Project.HystemExtran7.Project.Updater
     using Common.Controls;
     using ESRI.ArcGIS.Geodatabase;
     using ESRI.ArcGIS.Geometry;
-    using HystemExtran7.Import.Extensions;
     using FOG.Project.ProjectManagement.Update;
     using FOG.Project.ProjectManagement.Update.Subtasks;
     using GdbUtils = Common.GdbUtils;
