@@ -58,5 +58,311 @@ namespace FOG.Project.Properties {
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Cannot find the metadata file '{0}' of the project '{1}'.
+        /// </summary>
+        public static string CANT_FIND_FOR_PROJECT {
+            get {
+                return ResourceManager.GetString("CANT_FIND_FOR_PROJECT", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Can't delete the project geodatabase.
+        /// </summary>
+        public static string CAN_T_DELETE_PROJECT_GEODATABASE {
+            get {
+                return ResourceManager.GetString("CAN_T_DELETE_PROJECT_GEODATABASE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to DEMO VERSION.
+        /// </summary>
+        public static string DEMO_VERSION {
+            get {
+                return ResourceManager.GetString("DEMO_VERSION", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Error finding the metadata field.
+        /// </summary>
+        public static string ERROR_METADATA_FIND_FIELD {
+            get {
+                return ResourceManager.GetString("ERROR_METADATA_FIND_FIELD", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Error loading the project metadata.
+        /// </summary>
+        public static string ERROR_METADATA_LOAD {
+            get {
+                return ResourceManager.GetString("ERROR_METADATA_LOAD", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The metadata field was not found.
+        /// </summary>
+        public static string ERROR_METADATA_NOT_FIND_FIELD {
+            get {
+                return ResourceManager.GetString("ERROR_METADATA_NOT_FIND_FIELD", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Error saving the project metadata.
+        /// </summary>
+        public static string ERROR_METADATA_SAVE {
+            get {
+                return ResourceManager.GetString("ERROR_METADATA_SAVE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Error updating the metadata field.
+        /// </summary>
+        public static string ERROR_METADATA_UPDATE {
+            get {
+                return ResourceManager.GetString("ERROR_METADATA_UPDATE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Language.
+        /// </summary>
+        public static string LANGUAGE {
+            get {
+                return ResourceManager.GetString("LANGUAGE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Active|Backup|Computation|Draft|History|Original.
+        /// </summary>
+        public static string METADATA_CATEGORIES_DOMAIN {
+            get {
+                return ResourceManager.GetString("METADATA_CATEGORIES_DOMAIN", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Computation path.
+        /// </summary>
+        public static string METADATA_COMPUTATION_PATH {
+            get {
+                return ResourceManager.GetString("METADATA_COMPUTATION_PATH", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Database version.
+        /// </summary>
+        public static string METADATA_DATABASE_VERSION {
+            get {
+                return ResourceManager.GetString("METADATA_DATABASE_VERSION", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Description.
+        /// </summary>
+        public static string METADATA_DESCRIPTION {
+            get {
+                return ResourceManager.GetString("METADATA_DESCRIPTION", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Engine.
+        /// </summary>
+        public static string METADATA_ENGINE {
+            get {
+                return ResourceManager.GetString("METADATA_ENGINE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Initialized.
+        /// </summary>
+        public static string METADATA_INITIALIZED {
+            get {
+                return ResourceManager.GetString("METADATA_INITIALIZED", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Last modified.
+        /// </summary>
+        public static string METADATA_LAST_MODIFIED {
+            get {
+                return ResourceManager.GetString("METADATA_LAST_MODIFIED", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Last user.
+        /// </summary>
+        public static string METADATA_LAST_USER {
+            get {
+                return ResourceManager.GetString("METADATA_LAST_USER", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Map spatial reference code.
+        /// </summary>
+        public static string METADATA_MAP_SPATIAL_REFERENCE_CODE {
+            get {
+                return ResourceManager.GetString("METADATA_MAP_SPATIAL_REFERENCE_CODE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Model folder.
+        /// </summary>
+        public static string METADATA_MODEL_FOLDER_NAME {
+            get {
+                return ResourceManager.GetString("METADATA_MODEL_FOLDER_NAME", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Model path.
+        /// </summary>
+        public static string METADATA_MODEL_PATH {
+            get {
+                return ResourceManager.GetString("METADATA_MODEL_PATH", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Base|Scenario.
+        /// </summary>
+        public static string METADATA_MODEL_TYPE_DOMAIN {
+            get {
+                return ResourceManager.GetString("METADATA_MODEL_TYPE_DOMAIN", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Sewer|Water.
+        /// </summary>
+        public static string METADATA_NETWORK_TYPE_DOMAIN {
+            get {
+                return ResourceManager.GetString("METADATA_NETWORK_TYPE_DOMAIN", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Prefix.
+        /// </summary>
+        public static string METADATA_PREFIX {
+            get {
+                return ResourceManager.GetString("METADATA_PREFIX", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Project ID.
+        /// </summary>
+        public static string METADATA_PROJECT_ID {
+            get {
+                return ResourceManager.GetString("METADATA_PROJECT_ID", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Raster dataset.
+        /// </summary>
+        public static string METADATA_RASTER_DATASET_NAME {
+            get {
+                return ResourceManager.GetString("METADATA_RASTER_DATASET_NAME", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Raster workspace path.
+        /// </summary>
+        public static string METADATA_RASTER_WORKSPACE_PATH {
+            get {
+                return ResourceManager.GetString("METADATA_RASTER_WORKSPACE_PATH", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to CSO|Detailed|Macro|Micro|Tunnel|Strategic|Network Data|Trunk|Other.
+        /// </summary>
+        public static string METADATA_SCELETON_DOMAIN {
+            get {
+                return ResourceManager.GetString("METADATA_SCELETON_DOMAIN", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to My PC|External|Server.
+        /// </summary>
+        public static string METADATA_STORE_DOMAIN {
+            get {
+                return ResourceManager.GetString("METADATA_STORE_DOMAIN", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Time zone.
+        /// </summary>
+        public static string METADATA_TIME_ZONE {
+            get {
+                return ResourceManager.GetString("METADATA_TIME_ZONE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Version.
+        /// </summary>
+        public static string METADATA_VERSION {
+            get {
+                return ResourceManager.GetString("METADATA_VERSION", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Copy.
+        /// </summary>
+        public static string METADATA_VERSION_TYPE_COPY {
+            get {
+                return ResourceManager.GetString("METADATA_VERSION_TYPE_COPY", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Master.
+        /// </summary>
+        public static string METADATA_VERSION_TYPE_MASTER {
+            get {
+                return ResourceManager.GetString("METADATA_VERSION_TYPE_MASTER", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Can't close the project.
+        /// </summary>
+        public static string PROJECT_CANT_CLOSE {
+            get {
+                return ResourceManager.GetString("PROJECT_CANT_CLOSE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Can't delete the project.
+        /// </summary>
+        public static string PROJECT_CANT_DELETE {
+            get {
+                return ResourceManager.GetString("PROJECT_CANT_DELETE", resourceCulture);
+            }
+        }
     }
 }
