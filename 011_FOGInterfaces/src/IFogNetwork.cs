@@ -62,6 +62,7 @@ namespace FOG.Interfaces
 		string ModelBottomLevelFieldName { get; }
 		string ModelBottomStatusFieldName { get; }
 		string ModelRoughnessFieldName { get; }
+		string ModelPipeStructureTypeFieldName { get; }
         void ShowNetworkStatistics();
         /// <summary>
         /// Moves pipe ends so they meet manholes.

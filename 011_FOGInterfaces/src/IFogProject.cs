@@ -53,6 +53,11 @@ namespace FOG.Interfaces
         /// </summary>
         IFogProjectMetadata Metadata { get; }
 
+        /// <summary>
+        /// Folder of the project's terrain raster, without a trailing separator.
+        /// </summary>
+        string GetRasterLocationPath();
+
         #endregion 
 
         #region Access-Helper

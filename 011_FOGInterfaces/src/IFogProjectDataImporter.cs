@@ -19,6 +19,11 @@ namespace FOG.Interfaces
         void ShowDataTransferDialog();
 
         /// <summary>
+        /// Copies the terrain raster into the project's raster folder.
+        /// </summary>
+        void ImportTerrainDataset(ESRI.ArcGIS.Geodatabase.IRasterDataset sourceDataset, IFogProgressBar progressBar);
+
+        /// <summary>
         /// Warnings from the last import.
         /// </summary>
         IList<string> Warnings { get;}

@@ -74,7 +74,7 @@ namespace FOG.Project
                 foreach (IFogResultLayerInfo layerInfo in m_resultLayerManager.ResultLayers.Values)
                 {
                     // Layers are grouped by category so that each category is listed as one block.
-                    aggregations[layerInfo.LayerCategory].Add(layerInfo);
+                    aggregations[layerInfo.FullName.LayerCategory].Add(layerInfo);
                 }
                 Font fnt = dataGrid.DefaultCellStyle.Font;
                 Font fnt2 = new Font(fnt.FontFamily, fnt.Size, FontStyle.Bold, fnt.Unit, fnt.GdiCharSet);
@@ -97,7 +97,7 @@ namespace FOG.Project
                     }
                     foreach (IFogResultLayerInfo value in aggregations[aggregationName])
                     {
-                        dataGrid.Rows.Add(value.Name, value.IsVisible, value.Description);
+                        dataGrid.Rows.Add(value.Name, value.IsVisible, value.FullName.Description);
                     }
                 }
             }

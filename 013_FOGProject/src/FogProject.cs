@@ -132,6 +132,11 @@ namespace FOG.Project
 
         public string MxdFilePath { get; private set; }
 
+        public string GetRasterLocationPath()
+        {
+            return (Metadata.RasterDatasetWorkspacePath ?? string.Empty).TrimEnd('\\', '/');
+        }
+
         public virtual string DemoLicenseMessage
         {
             get { return Properties.Resources.DEMO_VERSION; }

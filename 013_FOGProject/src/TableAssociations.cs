@@ -109,7 +109,7 @@ namespace FOG.Project
             map.Clear();
 
             bool fieldsAreMapped = true;
-            foreach (var fogField in TargetElement.Fields)
+            foreach (IFogField fogField in TargetElement.Fields)
             {
                 IField fldUserTable = fogField.ESRIField;
 

@@ -34,6 +34,21 @@ namespace FOG.Project.DataTransfer
         /// <returns>Import extents</returns>
         public abstract IEnvelope ImportData(IFogProjectDataImportParameters parameters, IFogProgressBar progressBar);
 
+        /// <summary>
+        /// Copies the terrain raster into the project's raster folder under the raster name of the metadata
+        /// </summary>
+        public virtual void ImportTerrainDataset(ESRI.ArcGIS.Geodatabase.IRasterDataset sourceDataset, IFogProgressBar progressBar)
+        {
+            var copier = new RasterCopier
+            {
+                RasterDataset = sourceDataset,
+                ProgressBar = progressBar,
+                TargetRasterWorkspacePath = Project.GetRasterLocationPath(),
+                TargetRasterName = Project.Metadata.RasterDatasetName
+            };
+            copier.Copy();
+        }
+
         #endregion
 
         #region Properties

@@ -52,6 +52,7 @@ namespace FOG.Project.Network
             ModelBottomLevelFieldName = "BottomLevel";
             ModelBottomStatusFieldName = "BottomStatus";
             ModelRoughnessFieldName = string.Empty;
+            ModelPipeStructureTypeFieldName = string.Empty;
             m_extension = extension;
             m_appContext = new Common.ApplicationContext(m_extension.Application);
             TemporaryGroupLayer = DEFAULT_TEMPORARY_GROUP_LAYER_NAME;
@@ -831,6 +832,8 @@ namespace FOG.Project.Network
 
 
         public string ModelRoughnessFieldName { get; protected set; }
+
+        public string ModelPipeStructureTypeFieldName { get; protected set; }
 
         #endregion
 

@@ -429,11 +429,11 @@ namespace FOG.Project.Objects
                                 continue;
                             }
                             var field = element.Fields[index];
-                            if (field != null && fogName == field.FOGName)
+                            if (field != null && fogName == field.InternalName)
                             {
-                                if (!calculatedFields.Contains(field.FOGName))
+                                if (!calculatedFields.Contains(field.InternalName))
                                 {
-                                    calculatedFields.Add(field.FOGName);
+                                    calculatedFields.Add(field.InternalName);
                                 }
                                 subitem.Text = GetValidTextValue(field, iteratedObj.Values[index]);
                                 SetItemColor(item, subitem, index);
@@ -770,7 +770,7 @@ namespace FOG.Project.Objects
                         //--------------------------------------------------------
                         var domainValues = new Dictionary<int, IDictionary<object, string>>();
 
-                        foreach (var field in group.Element.Fields)
+                        foreach (IFogField field in group.Element.Fields)
                         {
                             if (field.ESRIIndex < 0)
                             {
@@ -1266,7 +1266,7 @@ namespace FOG.Project.Objects
                         if (cursor.GetNext())
                         {
                             resultValue = Convert.ToString(GdbUtils.GetRowValue(
-                                cursor.CurrentRow, originElement.Fields.FaceIDField.ESRIIndex));
+                                cursor.CurrentRow, originElement.Fields.FindESRIIndex(originElement.Fields.FaceIDFieldName)));
                         }
                     }
                     

@@ -17,7 +17,7 @@ namespace FOG.Project.Structure
             // sees the full field set of this element.
             FaceIDFieldName = structureDescription.FaceIdFieldInternalName;
 
-            foreach (var field in this)
+            foreach (IFogField field in this)
             {
                 // Only relationships whose origin field already resolves are linked here; an
                 // origin in an element that does not exist yet, or this same element still being

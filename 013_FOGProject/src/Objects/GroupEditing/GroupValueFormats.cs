@@ -82,7 +82,7 @@ namespace FOG.Project.Objects.GroupEditing
                 {
                     foreach (var row in cursor.Rows)
                     {
-                        var rowId = row.GetRowValue(fields.IDField.ESRIIndex);
+                        var rowId = row.GetRowValue(fields.FindESRIIndex(fields.IDFieldName));
                         // Rows with a null ID are skipped because a null key cannot go into the
                         // dictionary.
                         if (rowId == null)
