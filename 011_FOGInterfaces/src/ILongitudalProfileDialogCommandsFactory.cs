@@ -44,5 +44,9 @@ namespace FOG.Interfaces
         /// changes manhole levels.
         /// </summary>
         ILongitudalProfileCommand CreateCommandPipeBottomFromSlope(double slope, bool fromFirstElevationValue, bool adaptManholes);
+
+        ILongitudalProfileCommand CreateCommandChangeManholeStatus(fogMeasurementTypes fromStatus, fogMeasurementTypes toStatus);
+
+        ILongitudalProfileCommand CreateCommandChangePipesStatus(fogMeasurementTypes fromStatus, fogMeasurementTypes toStatus);
     }
 }

@@ -99,6 +99,16 @@ namespace FOG.Project.Profile.Commands
             return InitializeCommand(command);
         }
 
+        public ILongitudalProfileCommand CreateCommandChangeManholeStatus(fogMeasurementTypes fromStatus, fogMeasurementTypes toStatus)
+        {
+            var command = new ChangeManholeStatusCommand(m_project.ProjectType, m_precision) { From = fromStatus, To = toStatus };
+            return InitializeCommand(command);
+        }
+        public ILongitudalProfileCommand CreateCommandChangePipesStatus(fogMeasurementTypes fromStatus, fogMeasurementTypes toStatus)
+        {
+            var command = new ChangePipesStatusCommand(m_project.ProjectType, m_precision) { From = fromStatus, To = toStatus };
+            return InitializeCommand(command);
+        }
         /// <summary>
         /// Every factory method passes through here and gets the same command back, so shared setup
         /// for all commands belongs in this one place.

@@ -261,6 +261,51 @@ namespace FOG.Project.Profile.Commands
             return levelMeasured;
         }
 
+        /// <summary>
+        /// A missing level has no value; otherwise its measured flag tells measured from assigned.
+        /// </summary>
+        public fogMeasurementTypes GetTopLevelStatusManhole(IManholeObject manhole)
+        {
+            return GetStatus(GetTopLevelManhole(manhole), GetTopLevelMeasuredManhole(manhole));
+        }
+        public fogMeasurementTypes GetBottomLevelStatusManhole(IManholeObject manhole)
+        {
+            return GetStatus(GetBottomLevelManhole(manhole), GetBottomLevelMeasuredManhole(manhole));
+        }
+        public fogMeasurementTypes GetFromLevelStatusPipe(IPipeObject pipe)
+        {
+            return GetStatus(GetFromLevelPipe(pipe), GetFromLevelMeasuredPipe(pipe));
+        }
+        public fogMeasurementTypes GetToLevelStatusPipe(IPipeObject pipe)
+        {
+            return GetStatus(GetToLevelPipe(pipe), GetToLevelMeasuredPipe(pipe));
+        }
+
+        /// <summary>
+        /// Manholes have no pending measured flag to write, so the stored flag is set.
+        /// </summary>
+        public void ChangeTopLevelStatusManhole(IManholeObject manhole, fogMeasurementTypes status)
+        {
+            manhole.TopLevelMeasured = status == fogMeasurementTypes.Measured;
+        }
+        public void ChangeBottomLevelStatusManhole(IManholeObject manhole, fogMeasurementTypes status)
+        {
+            manhole.BottomLevelMeasured = status == fogMeasurementTypes.Measured;
+        }
+        public void ChangeFromLevelStatusPipe(IPipeObject pipe, fogMeasurementTypes status)
+        {
+            pipe.FromLevelMeasuredChanged = status == fogMeasurementTypes.Measured;
+        }
+        public void ChangeToLevelStatusPipe(IPipeObject pipe, fogMeasurementTypes status)
+        {
+            pipe.ToLevelMeasuredChanged = status == fogMeasurementTypes.Measured;
+        }
+
+        private static fogMeasurementTypes GetStatus(double? level, bool measured)
+        {
+            if (!level.HasValue) return fogMeasurementTypes.NoValue;
+            return measured ? fogMeasurementTypes.Measured : fogMeasurementTypes.Assigned;
+        }
 
         public void Change()
         {

@@ -10,7 +10,7 @@ namespace FOG.Project.Profile.Commands.Interpolate
     /// </summary>
     public abstract class InterpolateInProfileCommand : LongitudalProfileCommand
     {
-        protected InterpolateInProfileCommand(ProjectTypes engineType, int precision, InterpolationMode mode)
+        protected InterpolateInProfileCommand(ProjectTypes engineType, int precision, InterpolationMode mode = InterpolationMode.BetweenFirstAndLastValue)
             : base(engineType, precision)
         {
             this.InterpolationMode = mode;
