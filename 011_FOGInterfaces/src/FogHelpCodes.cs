@@ -281,6 +281,7 @@ namespace FOG.Interfaces {
 		SelectionComplete = CompleteSelectionDialog,
 		NewProject = NewProjectDialog,
 		GroupEditingFormHelp = GroupEditingDialog,
+		TopologyCheckDialog = TopologyErrorCheckingDialog,
 		topology_errors_viewer_dialog = TopologyErrorDialog,
 		FOG_RulesetDefinition = TopologyRuleDialog,
 		HelpAutoAssignSiteDataSimple = AutomaticAssignmentDialog,

@@ -37,6 +37,11 @@ namespace FOG.Interfaces
         IFogObjectGroupFactory ObjectGroupFactory { get; }
 
         /// <summary>
+        /// Gets the lists of level statuses offered to the user.
+        /// </summary>
+        IFOGBaseValuesManager ValuesManager { get; }
+
+        /// <summary>
         /// Gets network manager object.
         /// </summary>
         IFogNetwork Network { get; }

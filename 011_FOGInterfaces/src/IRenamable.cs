@@ -1,6 +1,6 @@
 namespace FOG.Interfaces
 {
-    public interface IRenamable
+    public interface IRenamable : IDistinguishable
     {
         /// <summary>
         /// Assigns a new id to the object.

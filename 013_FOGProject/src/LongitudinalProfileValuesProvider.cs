@@ -81,7 +81,7 @@ namespace FOG.Project
             if (fieldNames != null && fieldNames.Length > 0)
             {
                 // The owner object must not be null, because its OID is read before any check.
-                IFogObject fogObject = GetFOGObject(elementName, ownerObject.OID);
+                IFogObject fogObject = GetFOGObject(elementName, ((INetworkIdentifiableEx)ownerObject).OID);
 
                 if (fogObject != null)
                 {
@@ -113,7 +113,7 @@ namespace FOG.Project
                                            string fieldName)
         {
             // Bypasses GetValueInternal, so overrides that format values have no effect here.
-            IFogObject fogObject = GetFOGObject(elementName, ownerObject.OID);
+            IFogObject fogObject = GetFOGObject(elementName, ((INetworkIdentifiableEx)ownerObject).OID);
 
             if (fogObject != null)
             {

@@ -226,12 +226,12 @@ namespace FOG.Project
                 return;
             }
 
-            chbAddTimeStamp.Checked = user.GetValue<bool>(DIALOG_TASK_NAME, ADD_TIME_STAMP_PROPERTY, true);
+            chbAddTimeStamp.Checked = user.GetValue(DIALOG_TASK_NAME, ADD_TIME_STAMP_PROPERTY, true);
 
             btnSelectCityPath.Enabled = true;
             try
             {
-                string standaloneModelPath = user.GetValue<string>(DIALOG_TASK_NAME, MODEL_PATH_PROPERTY, "");
+                string standaloneModelPath = user.GetValue(DIALOG_TASK_NAME, MODEL_PATH_PROPERTY, "");
                 // Only an existing folder is restored. The try block swallows paths that
                 // DirectoryInfo rejects, which leaves the folder unset.
                 if (System.IO.Directory.Exists(standaloneModelPath))
@@ -270,8 +270,8 @@ namespace FOG.Project
             }
 
             // -1 means no code has been saved, so only codes of 0 or more are restored.
-            int srCode = user.GetValue<int>(DIALOG_TASK_NAME, PROJECT_SPATIAL_REFERENCE_CODE, -1);
-            int dsrCode = user.GetValue<int>(DIALOG_TASK_NAME, DISTANCE_SPATIAL_REFERENCE_CODE, -1);
+            int srCode = user.GetValue(DIALOG_TASK_NAME, PROJECT_SPATIAL_REFERENCE_CODE, -1);
+            int dsrCode = user.GetValue(DIALOG_TASK_NAME, DISTANCE_SPATIAL_REFERENCE_CODE, -1);
 
             if (srCode >= 0)
             {

@@ -183,6 +183,8 @@ namespace FOG.Project.Structure
 
         public IFogObjectGroupFactory ObjectGroupFactory { get; protected set; }
 
+        public IFOGBaseValuesManager ValuesManager { get; } = new FOGBaseValuesManager();
+
         /// <summary>
         /// The edited-object factory is assigned before Initialize so initialization can use it.
         /// </summary>

@@ -136,21 +136,21 @@ namespace FOG.Project.Topology.Fixing
                 double minimumClusterTolerance = Math.Pow(((ISpatialReferenceTolerance)((IGeoDataset)fClass).SpatialReference).XYTolerance * 10, 2);
 
                 using (var qf = m_queryFilterPool.GetFreeQueryFilter(string.Empty,
-                    OidInList((ITable)fClass, oids)))
+                    FogQueryConstructor.OidInList((ITable)fClass, oids)))
                 using (var cursor = FOGCursor.MakeUpdateCursor(fClass, qf.Filter))
                 {
                     // The error shape is projected into this class's spatial reference once per
                     // class, so union and difference work in one coordinate system.
-                    IGeometry np = CopyAndProject(error.Shape, fClass);
-                    np = Simplify(np);
+                    IGeometry np = GeometryUtils.CopyAndProject(error.Shape, fClass);
+                    np = GeometryUtils.Simplify(np);
 
                     foreach (IFeature feature in cursor.Features)
                     {
-                        if (IsNullOrEmpty(feature.Shape))
+                        if (GeometryUtils.IsNullOrEmpty(feature.Shape))
                             continue;
 
                         IGeometry shape = feature.ShapeCopy;
-                        shape = Simplify(shape);
+                        shape = GeometryUtils.Simplify(shape);
 
                         IGeometry updatedShape;
                         bool isDifferenceUsed = false;
@@ -176,7 +176,7 @@ namespace FOG.Project.Topology.Fixing
 
                         // Only a difference can drop a feature for being below the threshold; an
                         // empty result deletes the feature whichever branch made it.
-                        if (IsNullOrEmpty(updatedShape) || (isDifferenceUsed && ((IArea)updatedShape).Area < minimumClusterTolerance))
+                        if (GeometryUtils.IsNullOrEmpty(updatedShape) || (isDifferenceUsed && ((IArea)updatedShape).Area < minimumClusterTolerance))
                         {
                             // The remaining area is too small to keep, so the feature is deleted.
                             batchRunoffAreaUpdateOperation.RegisterForDelete(feature.OID);
@@ -193,7 +193,7 @@ namespace FOG.Project.Topology.Fixing
 
                 // Deletions are collected during the cursor loop and applied after the cursor is
                 // disposed.
-                batchRunoffAreaUpdateOperation.ApplyChanges(Structure.GetElementByDatabaseName(GetFeatureClassName(fClass)));
+                batchRunoffAreaUpdateOperation.ApplyChanges(Structure.GetElementByDatabaseName(GdbUtils.GetFeatureClassName(fClass)));
             }
 
             // True whenever the error has any class group, even if every class was skipped as not
@@ -205,7 +205,7 @@ namespace FOG.Project.Topology.Fixing
         {
             // Snapping can leave the geometry non-simple, so it is simplified again afterwards.
             geometry.SnapToSpatialReference();
-            return Simplify(geometry);
+            return GeometryUtils.Simplify(geometry);
         }
 
         protected abstract TopologyItemName FindRecipientTopologyItem(IFogTopologyErrorDefinition error);

@@ -47,7 +47,7 @@ namespace FOG.Project.Topology.Fixing
                 {
                     foreach (IFeature feature in cursor.Features)
                     {
-                        if (!IsNullOrEmpty(feature.Shape))
+                        if (!GeometryUtils.IsNullOrEmpty(feature.Shape))
                         {
                             IArea shapeArea = feature.Shape as IArea;
                             if (shapeArea != null)

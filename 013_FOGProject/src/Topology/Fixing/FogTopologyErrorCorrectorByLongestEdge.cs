@@ -45,13 +45,13 @@ namespace FOG.Project.Topology.Fixing
 
                 IFeatureClass featureClass = fClass.FeatureClass;
                 ISpatialReference spatialReference = GdbUtils.GetSpatialReference(featureClass);
-                IGeometry errNp = CopyAndProject(error.Shape, spatialReference);
+                IGeometry errNp = GeometryUtils.CopyAndProject(error.Shape, spatialReference);
                 int[] oids = classItem.ToArray();
                 using (FOGCursor cursor = FOGCursor.MakeSearchCursor(featureClass.GetFeatures(oids, true)))
                 {
                     foreach (IFeature feature in cursor.Features)
                     {
-                        if (!IsNullOrEmpty(feature.Shape))
+                        if (!GeometryUtils.IsNullOrEmpty(feature.Shape))
                         {
                             // The feature minus the error leaves the part next to the error, and
                             // intersecting it as lines with the error gives the shared edge.
@@ -59,7 +59,7 @@ namespace FOG.Project.Topology.Fixing
                             IGeometry geometry = ((ITopologicalOperator)errNp).Intersect(diff, esriGeometryDimension.esriGeometry1Dimension);
                             // While edgeSpatialReference is still null this projects to null, so
                             // the first lengths stay in the first class's own reference.
-                            Project(geometry, edgeSpatialReference);
+                            GeometryUtils.Project(geometry, edgeSpatialReference);
                             ICurve curve = geometry as ICurve;
                             if (curve != null)
                             {
