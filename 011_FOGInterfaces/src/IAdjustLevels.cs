@@ -16,8 +16,8 @@ namespace FOG.Interfaces {
 		/// Both bools narrow which manholes get adjusted. With both false, every manhole the mode
 		/// allows is adjusted.
 		/// </summary>
-		ICommandResult AdjustManholeLevelsToPipeLevels(string caption, AssignmentMode mode, bool onlyManholesWithoutStructure,
-			bool onlyWhereManholeInvertIsHigher);
+		ICommandResult AdjustManholeLevelsToPipeLevels(string operationCaption, AssignmentMode mode, bool applyOnlyOnManholesWithoutStructure,
+			bool applyOnlyWhereManholeInvertHigherThanPipeInvert);
 
 		/// <summary>
 		/// With the flag set, only pipes whose invert lies below the manhole invert are changed.

@@ -14,8 +14,8 @@ namespace FOG.Interfaces
         /// above the pipes.
         /// </summary>
         ILongitudalProfileCommand CreateCommandBottomManholeToPipes(AssignmentMode mode,
-                                                                        bool onlyForManholesWithoutStructure,
-                                                                        bool onlyWhereManholeInvertHigher);
+                                                                        bool applyOnlyOnManholesWithoutStructure,
+                                                                        bool applyOnlyWhereManholeInvertHigherThanPipeInvert);
 
         ILongitudalProfileCommand CreateCommandHightManholeByBottom(double height, AssignmentMode mode);
 

@@ -53,6 +53,7 @@ namespace FOG.Interfaces
         Int = 11,
         Oid = Integer,
         Datetime = Date,
+        Geometry = Blob,
         Single = 9
     }
 }

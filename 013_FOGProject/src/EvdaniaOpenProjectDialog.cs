@@ -270,7 +270,7 @@ namespace FOG.Project
         {
             base.PrepareColumnsForMetadataFields();
 
-            Dictionary<string, string> metadataFields = m_repository.ConfigurationManager.MetadataTableStructure;
+            IFogMetadataTableStructure metadataFields = m_repository.ConfigurationManager.MetadataTableStructure;
 
             List<string> requiredTags = new List<string> {
                 "Model (Folder) Name",

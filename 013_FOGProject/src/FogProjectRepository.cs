@@ -265,7 +265,7 @@ namespace FOG.Project
                     // update, so a project whose update failed keeps its old version and is tried
                     // again next time.
                     project.Metadata.ProjectVersion = ConfigurationManager.Extension.FogApplication.Version.ApplicationVersion.ToString();
-                    project.Metadata.SaveLastModifiedNow(updateSharedProject: false);
+                    project.Metadata.SaveLastModifiedNow(true);
                 }
             }
             catch (FogValidationException ex)
@@ -545,7 +545,7 @@ namespace FOG.Project
                                                             project.Structure.CalculationSpatialReference;
 
                 project.Metadata.ProjectDatabaseVersion = project.DatabaseVersion;
-                project.Metadata.SaveLastModifiedNow(updateSharedProject: false);
+                project.Metadata.SaveLastModifiedNow(true);
                 // Initialized is set to false so the first opening runs project initialisation.
                 project.Metadata.Initialized = false;
 
@@ -697,7 +697,7 @@ namespace FOG.Project
                     return true;
                 };
 
-                workflow.Logon(loadCurrentDocument: false);
+                workflow.Logon(showWithCurrentMxd: false);
             }
             catch (Exception ex)
             {
@@ -746,7 +746,7 @@ namespace FOG.Project
                     return true;
                 };
 
-                workflow.Logon(loadCurrentDocument: true);
+                workflow.Logon(showWithCurrentMxd: true);
             }
             catch (Exception ex)
             {
@@ -844,7 +844,7 @@ namespace FOG.Project
                     // projectCopyMxdFileName stays null.
                     if (dialog.ShowDialog(m_appContext.ApplicationWnd) == DialogResult.OK && dialog.NewProjectDir != null)
                     {
-                        string mxdFilePathCopy = CopyProjectData(Common.Properties.Resources.COPYING, sourceProject, dialog.NewProjectDir, true);
+                        string mxdFilePathCopy = CopyProjectData(Common.Properties.Resources.COPYING, sourceProject, new DirectoryInfo(dialog.NewProjectDir), true);
 
                         if (mxdFilePathCopy != null)
                         {
@@ -883,7 +883,7 @@ namespace FOG.Project
                     return false;
                 }
 
-                targetName = new FogProjectRepositoryName() { NewProjectDir = dialog.NewProjectDir };
+                targetName = new FogProjectRepositoryName() { NewProjectDir = new DirectoryInfo(dialog.NewProjectDir) };
                 projectDescription = dialog.DescriptionText;
                 cutOptions = dialog.CutOptions;
             }

@@ -555,7 +555,7 @@ namespace FOG.Project.DataTransfer
                     {
                         if (this.UpdateMovedStructures(pipeObj, fromManholeIdField.ESRIIndex, toManholeIdField.ESRIIndex))
                         {
-                            var pipeInfo = this.GetPipeInfo(pipeObj);
+                            var pipeInfo = this.GetPipeInfo((IFeatureBuffer)pipeObj);
                             if (pipeInfo != null)
                             {
                                 this.Cache.AddPipe(pipeInfo);

@@ -130,6 +130,22 @@ namespace FOG.Project.GUI
         }
 
         /// <summary>
+        /// Detaches the handlers from the registered radio buttons; from the finalizer nothing is touched.
+        /// </summary>
+        protected virtual void Dispose(bool disposing)
+        {
+            if (!disposing)
+            {
+                return;
+            }
+            foreach (RadioButton radioButton in m_dependencies.Keys)
+            {
+                radioButton.CheckedChanged -= OnCurrentControlChanged;
+            }
+            m_dependencies.Clear();
+        }
+
+        /// <summary>
         /// Cleans up the object.
         /// </summary>
         public void Dispose()

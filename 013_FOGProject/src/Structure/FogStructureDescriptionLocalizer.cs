@@ -39,7 +39,7 @@ namespace FOG.Project.Structure {
 			foreach (var rule in prototype.m_localizationRules)
 				m_localizationRules[rule.Key] = rule.Value;
 
-			foreach (var description in descriptions.Reverse())
+			foreach (var description in Enumerable.Reverse(descriptions))
 				foreach (var rule in description.TranslationRules)
 					m_localizationRules[rule.Name] = rule;
 		}

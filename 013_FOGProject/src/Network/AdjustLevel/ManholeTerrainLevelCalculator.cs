@@ -56,7 +56,7 @@ namespace FOG.Project.Network.AdjustLevel
                         var point = feature.ShapeCopy as IPoint;
                         // Points are projected into the raster's spatial reference so sampling
                         // happens in raster coordinates.
-                        point = point.Project(gridAnalyzer.RasterSpatialReference);
+                        point = GeometryUtils.Project(point, gridAnalyzer.RasterSpatialReference);
 
                         projectedPoints.Add(point);
                         // manholeOIDs and projectedPoints are filled in lockstep, so position i in

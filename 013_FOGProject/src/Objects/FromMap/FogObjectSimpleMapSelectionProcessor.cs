@@ -38,7 +38,7 @@ namespace FOG.Project.Objects.FromMap
             string sourceKeyField = targetGroupObject != null ? targetGroupObject.KeyField : element.Fields.FaceIDFieldName;
             // The selection is projected into the layer's spatial reference so the spatial filter
             // compares like with like.
-            var filter = GdbUtils.CreateSpatialFilter(selection.Project(element.ESRISpatialReference), element.ESRIFeatureClass);
+            var filter = GdbUtils.CreateSpatialFilter(GeometryUtils.Project(selection, element.ESRISpatialReference), element.ESRIFeatureClass);
             using (var cursor = FOGCursor.MakeSearchCursor(element.ESRIFeatureClass, filter, true))
             {
                 if (cursor.GetNext())

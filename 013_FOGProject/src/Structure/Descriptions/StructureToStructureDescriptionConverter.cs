@@ -12,7 +12,7 @@ namespace FOG.Project.Structure.Descriptions
         {
             StructureDescription description = new StructureDescription();
 
-            foreach (var element in structure.Elements)
+            foreach (IFogElement element in structure.Elements)
             {
                 description.Elements.Add(ToDescription(element));
             }

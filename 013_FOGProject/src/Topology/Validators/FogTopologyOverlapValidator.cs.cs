@@ -739,7 +739,7 @@ namespace FOG.Project.Topology.Validators
                         var difference = SimpleDifference(detailedShape1, detailedShape2);
                         // The result is projected back to the first shape's reference, so callers
                         // receive geometry in the reference they passed in.
-                        return difference.Project(source.SpatialReference);
+                        return GeometryUtils.Project(difference, source.SpatialReference);
                     }
                 }
             }

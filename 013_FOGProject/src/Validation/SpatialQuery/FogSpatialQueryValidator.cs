@@ -110,7 +110,7 @@ namespace FOG.Project.Validation.SpatialQuery
                     simpleRenderer.Symbol = GraphicalUtils.CreateSimpleLineSymbol(esriSimpleLineStyle.esriSLSDot, 2, red);
                     break;
                 case GeometryType.Polygon:
-                    ISimpleLineSymbol resultFillLineSymbol = GraphicalUtils.CreateSimpleLineSymbol(esriSimpleLineStyle.esriSLSSolid, 2, red);
+                    ISimpleLineSymbol resultFillLineSymbol = (ISimpleLineSymbol)GraphicalUtils.CreateSimpleLineSymbol(esriSimpleLineStyle.esriSLSSolid, 2, red);
                     simpleRenderer.Symbol = GraphicalUtils.CreateSimpleFillSymbol(esriSimpleFillStyle.esriSFSDiagonalCross, red, resultFillLineSymbol);
                     break;
                 default:

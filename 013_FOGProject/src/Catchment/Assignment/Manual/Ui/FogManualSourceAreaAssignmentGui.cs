@@ -278,7 +278,7 @@ namespace FOG.Project.Catchment.Assignment.Manual.Ui
 
       private void ReadSourceComponentsBySelection(IGeometry selection)
       {
-        IEnumerable<ISimplifiedRowName> sourceNames = CurrentAssignmentStrategy.GetFeatureData(selection);
+        IEnumerable<ISimplifiedRowName> sourceNames = CurrentAssignmentStrategy.GetFeatureData(selection, CursorOptions.All);
         ReadSourceComponentsByIds(sourceNames);
       }
 
