@@ -50,6 +50,15 @@ namespace FOG.Common
         }
 
         /// <summary>
+        /// Searches the rows of an element (its feature class or table); a not editable cursor
+        /// recycles its row.
+        /// </summary>
+        public static FOGCursor MakeSearchCursor(IFogDataLayerSet element, IQueryFilter queryFilter, bool NotEditable = false)
+        {
+            return MakeSearchCursor(element.ESRITable, queryFilter, NotEditable);
+        }
+
+        /// <summary>
         /// Releases the cursor read so far and starts a new search over the feature class.
         /// </summary>
         public void InitSearchCursor(IFeatureClass featureClass, IQueryFilter queryFilter, bool recycling = false)

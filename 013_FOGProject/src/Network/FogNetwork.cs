@@ -350,7 +350,7 @@ namespace FOG.Project.Network
             IQueryFilter queryFilter = GdbUtils.CreateQueryFilter(string.Empty,
                 $"{pipeElement.Fields.IDField.ESRIName} IN ({commaSeparatedPipeIds})");
             using (var cursor =
-                   FOGCursor.MakeSearchCursor(pipeElement.ESRIFeatureClass, queryFilter, asRecycling: true))
+                   FOGCursor.MakeSearchCursor(pipeElement.ESRIFeatureClass, queryFilter, recycling: true))
             {
                 foreach (IFeature pipeFeature in cursor.Features)
                 {
@@ -435,7 +435,7 @@ namespace FOG.Project.Network
             IQueryFilter queryFilter = GdbUtils.CreateQueryFilter(string.Empty,
                 $"{manholeElement.Fields.IDField.ESRIName} IN ({commaSeparatedManholeIds})");
             using (var cursor =
-                   FOGCursor.MakeSearchCursor(manholeElement.ESRIFeatureClass, queryFilter, asRecycling: true))
+                   FOGCursor.MakeSearchCursor(manholeElement.ESRIFeatureClass, queryFilter, recycling: true))
             {
                 foreach (IFeature nodeFeature in cursor.Features)
                 {

@@ -72,7 +72,7 @@ namespace FOG.Project.Network
                     // be used to group selected items.
                     var queryFilter = CreateIdQueryFilter(fogElement);
                     using (var cursor = FOGCursor.MakeSearchCursor(fogElement.ESRIFeatureLayer, queryFilter,
-                        performanceCounting: true,
+                        recycling: true,
                         options: UseSelection ? CursorOptions.UseSelection : CursorOptions.None))
                     {
                         foreach (IRow row in cursor.Rows)

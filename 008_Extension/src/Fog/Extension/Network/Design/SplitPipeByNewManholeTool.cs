@@ -228,7 +228,7 @@ namespace Fog.Extension.Network.Design
 
                 // The query returns every pipe touching the buffer, including pipes that only pass
                 // through it. The loop then keeps only those whose own ends fall inside.
-                using (FOGCursor featureCursor = FOGCursor.MakeSearchCursor(m_pipeElement.ESRIFeatureClass, spatialFilter, recycle: true))
+                using (FOGCursor featureCursor = FOGCursor.MakeSearchCursor(m_pipeElement.ESRIFeatureClass, spatialFilter, recycling: true))
                 {
                     IRelationalOperator potentialManholePointEnvelopeOp = potentialManholePointEnvelope as IRelationalOperator;
 
@@ -283,7 +283,7 @@ namespace Fog.Extension.Network.Design
                                                                       m_pipeElement.Fields.ShapeFieldName,
                                                                       esriSpatialRelEnum.esriSpatialRelIntersects);
 
-            using (FOGCursor cursor = FOGCursor.MakeSearchCursor(m_pipeElement.ESRIFeatureClass, spatialFilter, recycle: true))
+            using (FOGCursor cursor = FOGCursor.MakeSearchCursor(m_pipeElement.ESRIFeatureClass, spatialFilter, recycling: true))
             {
                 if (cursor.GetNext())
                 {

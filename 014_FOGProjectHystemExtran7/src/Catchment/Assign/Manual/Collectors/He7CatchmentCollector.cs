@@ -34,7 +34,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Manual.Collectors {
             ISpatialFilter spatialFilter = CreateCompatibleSpatialFilter(queryGeometry);
             // Default options search the raw feature class; other options search through the
             // layer.
-            using (FOGCursor da = (options == default(CursorOptions)) ? FOGCursor.MakeSearchCursor(targetFeatureClass, spatialFilter, recycle: true) : FOGCursor.MakeSearchCursor(sourceLayer, spatialFilter, true, options)) {
+            using (FOGCursor da = (options == default(CursorOptions)) ? FOGCursor.MakeSearchCursor(targetFeatureClass, spatialFilter, recycling: true) : FOGCursor.MakeSearchCursor(sourceLayer, spatialFilter, true, options)) {
                 foreach (IFeature current in da.Features) {
                     string rowName = GdbUtils.GetRowValue(current, this.IdField.ESRIIndex) as string;
                     // Rows without a name are skipped but flagged, so callers can report that some
