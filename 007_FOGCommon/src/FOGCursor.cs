@@ -50,12 +50,11 @@ namespace FOG.Common
         }
 
         /// <summary>
-        /// Searches the rows of an element (its feature class or table); a not editable cursor
-        /// recycles its row.
+        /// Searches the rows of an element (its feature class or table).
         /// </summary>
-        public static FOGCursor MakeSearchCursor(IFogDataLayerSet element, IQueryFilter queryFilter, bool NotEditable = false)
+        public static FOGCursor MakeSearchCursor(IFogDataLayerSet element, IQueryFilter queryFilter, bool recycling = false)
         {
-            return MakeSearchCursor(element.ESRITable, queryFilter, NotEditable);
+            return MakeSearchCursor(element.ESRITable, queryFilter, recycling);
         }
 
         /// <summary>
@@ -74,7 +73,7 @@ namespace FOG.Common
         /// Searches the features of a layer (its definition query applies). With
         /// <see cref="CursorOptions.Selected"/> only the layer's selected features are read.
         /// </summary>
-        public static FOGCursor MakeSearchCursor(IFeatureLayer featureLayer, IQueryFilter queryFilter, bool recycling,
+        public static FOGCursor MakeSearchCursor(IFeatureLayer featureLayer, IQueryFilter queryFilter, bool recycling = false,
                                                  CursorOptions options = CursorOptions.All)
         {
             if (options == CursorOptions.Selected)

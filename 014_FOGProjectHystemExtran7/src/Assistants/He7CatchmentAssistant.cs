@@ -111,7 +111,7 @@ namespace FOG.Project.HystemExtran7.Assistants
 
             string idFieldName = inputElem.Fields.IDFieldName;
 
-            using (var cursor = FOG.Common.FOGCursor.MakeSearchCursor(inputElem, null, NotEditable: true))
+            using (var cursor = FOG.Common.FOGCursor.MakeSearchCursor(inputElem, null, recycling: true))
             {
                 foreach (var row in cursor.Rows)
                 {
@@ -125,7 +125,7 @@ namespace FOG.Project.HystemExtran7.Assistants
         {
             var inputElem = m_structure["MeasurementData"];
 
-            using (var cursor = FOG.Common.FOGCursor.MakeSearchCursor(inputElem, null, NotEditable: true))
+            using (var cursor = FOG.Common.FOGCursor.MakeSearchCursor(inputElem, null, recycling: true))
             {
                 foreach (var row in cursor.Rows)
                 {

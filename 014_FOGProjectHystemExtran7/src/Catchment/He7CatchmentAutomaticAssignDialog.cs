@@ -389,7 +389,7 @@ namespace FOG.Project.HystemExtran7.Catchment
 
             var selectionQuery = GdbUtils.CreateQueryFilter(string.Empty, query);
             // The cursor only sees the current selection, and the first row is enough to answer.
-            using (var cursor = FOGCursor.MakeSearchCursor(featureClass, selectionQuery, selected: true))
+            using (var cursor = FOGCursor.MakeSearchCursor(featureClass, selectionQuery, options: CursorOptions.Selected))
             {
                 return cursor.GetNext();
             }

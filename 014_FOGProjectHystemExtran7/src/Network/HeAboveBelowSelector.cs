@@ -87,7 +87,7 @@ namespace FOG.Project.HystemExtran7.Network
                 string.Empty, inactiveQueryPart);
 
             using (FOGCursor cursor
-                   = FOGCursor.MakeSearchCursor(manholeElement, inactiveFilter, doRecycling: true))
+                   = FOGCursor.MakeSearchCursor(manholeElement, inactiveFilter, recycling: true))
             {
                 foreach (IRow row in cursor.Rows)
                 {
@@ -140,7 +140,7 @@ namespace FOG.Project.HystemExtran7.Network
                 string.Empty, inactiveQueryPart);
 
             using (FOGCursor cursor
-                   = FOGCursor.MakeSearchCursor(pipeElement, inactiveFilter, doRecycling: true))
+                   = FOGCursor.MakeSearchCursor(pipeElement, inactiveFilter, recycling: true))
             {
                 foreach (IRow row in cursor.Rows)
                 {

@@ -93,7 +93,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers.Auxiliary
 
             Dictionary<string, HashSet<string>> consideredPollutants = new Dictionary<string, HashSet<string>>();
             
-            using (FOGCursor cursor = FOGCursor.MakeInsertCursor(element.ESRITable, flushImmediately: true))
+            using (FOGCursor cursor = FOGCursor.MakeInsertCursor(element.ESRITable, useBuffering: false))
             {
                 // The one row buffer is reused for every insert, so each field is set again per
                 // row, including the nulls.
