@@ -330,7 +330,7 @@ namespace FOG.Project.Network
             // selection; recycling means each feature is only valid until the next one is fetched,
             // so it is converted at once.
             using (var cursor = FOGCursor.MakeSearchCursor(pathConstructionContext.PipeElement.ESRIFeatureLayer,
-                       null, asRecycling: true, cursorOptions: CursorOptions.AllowUninterruptedSearch))
+                       null, recycling: true, options: CursorOptions.AllowUninterruptedSearch))
             {
                 foreach (IFeature pipeFeature in cursor.Features)
                 {
@@ -448,7 +448,7 @@ namespace FOG.Project.Network
             ConvertSelectedPathManholes(SelectionBasedNetworkPathConstructionContext pathConstructionContext)
         {
             using (var cursor = FOGCursor.MakeSearchCursor(pathConstructionContext.ManholeElement.ESRIFeatureLayer,
-                       null, true, cursorOptions: CursorOptions.AllowUninterruptedSearch))
+                       null, true, options: CursorOptions.AllowUninterruptedSearch))
             {
                 foreach (IFeature nodeFeature in cursor.Features)
                 {

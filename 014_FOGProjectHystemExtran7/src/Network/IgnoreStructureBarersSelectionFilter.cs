@@ -86,8 +86,8 @@ namespace FOG.Project.HystemExtran7.Network
         private IQueryFilter CreateIdQueryFilter(IFogElement fogElement)
         {
             string subfields = FOGCursor.MakeFieldsList(
-                fogElement, withObjectId: true, withCoord: false,
-                subfieldsToInclude: fogElement.Fields.FaceIDFieldName);
+                fogElement, true, false,
+                fogElement.Fields.FaceIDFieldName);
             string construction = FogQueryConstructor.FieldIsNotNull(
                 fogElement.Fields.FaceIDField.ESRIName);
             return GdbUtils.CreateQueryFilter(subfields, construction);

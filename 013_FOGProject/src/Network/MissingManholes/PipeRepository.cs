@@ -137,7 +137,7 @@ namespace FOG.Project.Network.MissingManholes
 		public FOGCursor GetAllPipes()
 		{
 			IQueryFilter filter = GdbUtils.CreateQueryFilter(
-				FOGCursor.MakeFieldsList((IFogDataLayerSet)PipeElement, useShapeFieldName: true, addObjectIdFieldName: true,
+				FOGCursor.MakeFieldsList((IFogDataLayerSet)PipeElement, includeShape: true, includeOid: true,
 					fieldNames: new[] { "PipeID", "FromManholeID", "ToManholeID", "FromLevel", "ToLevel" }
 				),
 				String.Empty

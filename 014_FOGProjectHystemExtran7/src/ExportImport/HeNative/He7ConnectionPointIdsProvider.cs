@@ -16,7 +16,7 @@ internal static class He7ConnectionPointIdsProvider
 	{
 		HashSet<string> hashSet = new HashSet<string>();
 		string query = connectionPointElement.FieldIsNotNullOrEmptyString("ConnectionPointID");
-		IQueryFilter filter = GdbUtils.CreateQueryFilter(connectionPointElement.MakeFieldsList(includeOidField: true, includeShapeField: false, "ConnectionPointID"), query);
+		IQueryFilter filter = GdbUtils.CreateQueryFilter(connectionPointElement.MakeFieldsList(addOid: true, addShape: false, "ConnectionPointID"), query);
 		using (FOGCursor fOGCursor = FOGCursor.MakeSearchCursor(connectionPointElement, filter, true))
 		{
 			foreach (IRow row in fOGCursor.Rows)
