@@ -209,7 +209,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign
             // The new features are added to the existing layer selection, and selection is not
             // limited to the visible extent.
             CartoUtils.SelectFeatures(catchmentLayer, queryFilter, COMBINATION_METHOD,
-                                    selectFeaturesOnlyInCurrentVisibleExtent: false);
+                                    justOne: false);
 
             CommonUtils.ReleaseComObject(queryFilter);
         }

@@ -382,8 +382,8 @@ namespace FOG.Extension.Network.Design
                 whereClause: string.Empty,
                 subFields: string.Empty,
                 geometry: selection,
-                fieldName: m_manholesClass.ShapeFieldName,
-                relation: esriSpatialRelEnum.esriSpatialRelIntersects);
+                geometryFieldName: m_manholesClass.ShapeFieldName,
+                spatialRelation: esriSpatialRelEnum.esriSpatialRelIntersects);
             try
             {
                 using (var manholeCursor = FOGCursor.MakeSearchCursor(m_manholesClass, spatialFilter, true))
