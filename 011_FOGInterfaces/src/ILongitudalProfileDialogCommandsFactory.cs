@@ -14,8 +14,8 @@ namespace FOG.Interfaces
         /// above the pipes.
         /// </summary>
         ILongitudalProfileCommand CreateCommandBottomManholeToPipes(AssignmentMode mode,
-                                                                        bool onlyForManholesWithoutStructure,
-                                                                        bool onlyWhereManholeInvertHigher);
+                                                                        bool applyOnlyOnManholesWithoutStructure,
+                                                                        bool applyOnlyWhereManholeInvertHigherThanPipeInvert);
 
         ILongitudalProfileCommand CreateCommandHightManholeByBottom(double height, AssignmentMode mode);
 
@@ -44,5 +44,9 @@ namespace FOG.Interfaces
         /// changes manhole levels.
         /// </summary>
         ILongitudalProfileCommand CreateCommandPipeBottomFromSlope(double slope, bool fromFirstElevationValue, bool adaptManholes);
+
+        ILongitudalProfileCommand CreateCommandChangeManholeStatus(fogMeasurementTypes fromStatus, fogMeasurementTypes toStatus);
+
+        ILongitudalProfileCommand CreateCommandChangePipesStatus(fogMeasurementTypes fromStatus, fogMeasurementTypes toStatus);
     }
 }
