@@ -61,7 +61,7 @@ namespace FOG.Project.Catchment.Assignment.Automatic
 
             var pkFieldName = element.Fields.IDFieldName;
 
-            string fieldsList = FogQueryConstructor.MakeFieldsList(element, excludeGeometry: true, excludeOid: true, fieldNames: new[] { pkFieldName, assignmentFieldName });
+            string fieldsList = FogQueryConstructor.MakeFieldsList(element, addShape: false, addOid: false, fogFieldNames: new[] { pkFieldName, assignmentFieldName });
             string whereExpression = FogQueryConstructor.FieldIsNotNullOrEmptyString(element, assignmentFieldName);
             whereExpression = FogQueryConstructor.And(whereExpression, FogQueryConstructor.FieldIsNotNullOrEmptyString(element, pkFieldName));
 
@@ -98,7 +98,7 @@ namespace FOG.Project.Catchment.Assignment.Automatic
             HashSet<string> restoredConnectionIds = new HashSet<string>();
 
             var pkFieldName = element.Fields.IDFieldName;
-            string fieldsList = FogQueryConstructor.MakeFieldsList(element, excludeGeometry: false, excludeOid: false, fieldNames: new[] { pkFieldName, assignmentFieldName });
+            string fieldsList = FogQueryConstructor.MakeFieldsList(element, addShape: true, addOid: true, fogFieldNames: new[] { pkFieldName, assignmentFieldName });
             // The query already limits rows to empty assignments; the check inside the loop
             // repeats it for the value actually read.
             string whereExpression = FogQueryConstructor.FieldIsNullOrEmpty(element, assignmentFieldName);
