@@ -331,7 +331,7 @@ namespace FOG.Project.Network
             // selection; recycling means each feature is only valid until the next one is fetched,
             // so it is converted at once.
             using (var cursor = FOGCursor.MakeSearchCursor(pathConstructionContext.PipeElement.ESRIFeatureLayer,
-                       null, asRecycling: true, cursorOptions: CursorOptions.AllowUninterruptedSearch))
+                       null, recycling: true, options: CursorOptions.AllowUninterruptedSearch))
             {
                 foreach (IFeature pipeFeature in cursor.Features)
                 {
@@ -351,7 +351,7 @@ namespace FOG.Project.Network
             IQueryFilter queryFilter = GdbUtils.CreateQueryFilter(string.Empty,
                 $"{pipeElement.Fields.IDField.ESRIName} IN ({commaSeparatedPipeIds})");
             using (var cursor =
-                   FOGCursor.MakeSearchCursor(pipeElement.ESRIFeatureClass, queryFilter, asRecycling: true))
+                   FOGCursor.MakeSearchCursor(pipeElement.ESRIFeatureClass, queryFilter, recycling: true))
             {
                 foreach (IFeature pipeFeature in cursor.Features)
                 {
@@ -436,7 +436,7 @@ namespace FOG.Project.Network
             IQueryFilter queryFilter = GdbUtils.CreateQueryFilter(string.Empty,
                 $"{manholeElement.Fields.IDField.ESRIName} IN ({commaSeparatedManholeIds})");
             using (var cursor =
-                   FOGCursor.MakeSearchCursor(manholeElement.ESRIFeatureClass, queryFilter, asRecycling: true))
+                   FOGCursor.MakeSearchCursor(manholeElement.ESRIFeatureClass, queryFilter, recycling: true))
             {
                 foreach (IFeature nodeFeature in cursor.Features)
                 {
@@ -449,7 +449,7 @@ namespace FOG.Project.Network
             ConvertSelectedPathManholes(SelectionBasedNetworkPathConstructionContext pathConstructionContext)
         {
             using (var cursor = FOGCursor.MakeSearchCursor(pathConstructionContext.ManholeElement.ESRIFeatureLayer,
-                       null, true, cursorOptions: CursorOptions.AllowUninterruptedSearch))
+                       null, true, options: CursorOptions.AllowUninterruptedSearch))
             {
                 foreach (IFeature nodeFeature in cursor.Features)
                 {

@@ -137,13 +137,13 @@ namespace FOG.Project.Network.MissingManholes
 		public FOGCursor GetAllPipes()
 		{
 			IQueryFilter filter = GdbUtils.CreateQueryFilter(
-				FOGCursor.MakeFieldsList((IFogDataLayerSet)PipeElement, useShapeFieldName: true, addObjectIdFieldName: true,
+				FOGCursor.MakeFieldsList((IFogDataLayerSet)PipeElement, includeShape: true, includeOid: true,
 					fieldNames: new[] { "PipeID", "FromManholeID", "ToManholeID", "FromLevel", "ToLevel" }
 				),
 				String.Empty
 			);
 			return (UseSelectedPipesOnly ?
-				FOGCursor.MakeSearchCursor(((IFogDataLayerSet)PipeElement).ESRIFeatureLayer, filter, recycling: true, cursorOptions: CursorOptions.ReadOnly) :
+				FOGCursor.MakeSearchCursor(((IFogDataLayerSet)PipeElement).ESRIFeatureLayer, filter, recycling: true, options: CursorOptions.ReadOnly) :
 				FOGCursor.MakeSearchCursor(((IFogDataLayerSet)PipeElement).ESRIFeatureClass, filter, recycling: true)
 			);
 		}
