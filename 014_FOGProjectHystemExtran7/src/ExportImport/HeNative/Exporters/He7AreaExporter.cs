@@ -159,7 +159,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
         {
             var result = new Dictionary<string, He7AreaType?>();
             IFogElement parameterElement = Structure["RunoffParameters"];
-            using (FOGCursor cursor = FOGCursor.MakeSearchCursor(parameterElement, null, true))
+            using (FOGCursor cursor = FOGCursor.MakeSearchCursor(parameterElement.ESRITable, null, true))
             {
                 foreach (IRow row in cursor.Rows)
                 {
