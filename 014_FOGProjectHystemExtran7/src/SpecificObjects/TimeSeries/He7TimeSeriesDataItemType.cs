@@ -3,7 +3,6 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.TimeSeries
     #region Usings
 
     using FOG.Interfaces;
-    using ProjectInterfaces.DataDomain;
     using FOG.Project.SpecificObjects.TimeSeries;
 
     #endregion

@@ -3,9 +3,6 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.TimeSeries
     #region Usings
 
     using FOG.Interfaces;
-    using ProjectData;
-    using ProjectData.StructureElements;
-    using ProjectInterfaces.DataDomain;
     using FOG.Project.SpecificObjects;
     using FOG.Project.SpecificObjects.TimeSeries;
 
