@@ -77,7 +77,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.TabularData
         }
     }
 
-    internal sealed class He7TabularDataWorkspace : FogTabularDataWorkspacee<TabularDataTypes, IHe7TabularDataDataset>, IHe7TabularDataWorkspace
+    internal sealed class He7TabularDataWorkspace : FOG.Project.SpecificObjects.FogTableBasedSpecialWorkspace<TabularDataTypes, IHe7TabularDataDataset>, IHe7TabularDataWorkspace
     {
         /// <summary>
         /// Each dataset is registered under the code taken from its DatasetType in
