@@ -1,6 +1,5 @@
 namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.CrossSectionLists
 {
-    using Gui.GolbalUtilityOperations;
     using Interfaces;
     using System;
     using System.ComponentModel;

@@ -1,4 +1,3 @@
-using FOG.Exceptions;
 using FOG.Interfaces;
 using FOG.Project.SpecificObjects;
 using FOG.Project.SpecificObjects.FileRepresentations.Peaks;
