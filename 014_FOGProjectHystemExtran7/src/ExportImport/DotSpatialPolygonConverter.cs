@@ -95,7 +95,7 @@ namespace FOG.Project.HystemExtran7.ExportImport
               coordinates.Add(new Coordinate(segment.FromPoint.X, segment.FromPoint.Y));
               // Straight lines add only their start point. Curves are densified into chords of
               // about one unit.
-              if (segment is Line)
+              if (segment is ILine)
               {
                   continue;
               }
