@@ -27,5 +27,15 @@ namespace FOG.Interfaces
         /// </summary>
         IFogGroupEditingTableColumn this[string name] { get; }
         IEnumerable<IFogGroupEditingTableColumn> GetColumns();
+
+        /// <summary>
+        /// Internal field names in column order.
+        /// </summary>
+        IEnumerable<string> FieldOrder { get; }
+
+        /// <summary>
+        /// Internal field names by ESRI field index.
+        /// </summary>
+        IDictionary<int, string> FieldIndexes { get; }
     }
 }

@@ -3,7 +3,7 @@ namespace FOG.Interfaces
     /// <summary>
     /// The group editing of all elements that allow it: one group per element name, saved together.
     /// </summary>
-    public interface IFogGroupEditingContent
+    public interface IFogGroupEditingContent : System.Collections.Generic.IEnumerable<IFogElementGroupEditing>
     {
         event GroupEditingGroupSaved GroupSaved;
 

@@ -42,6 +42,11 @@ namespace FOG.Interfaces
         IFOGBaseValuesManager ValuesManager { get; }
 
         /// <summary>
+        /// Creates the group editing of all elements that allow it.
+        /// </summary>
+        IFogGroupEditingContent CreateGroupEditingObjectFactory();
+
+        /// <summary>
         /// Gets network manager object.
         /// </summary>
         IFogNetwork Network { get; }

@@ -4,6 +4,7 @@ using FOG.Common;
 using FOG.Interfaces;
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Common.Properties;
+using FOG.Project.Objects.GroupEditing;
 
 namespace FOG.Project.Objects
 {
@@ -49,7 +50,7 @@ namespace FOG.Project.Objects
                 if (element.IsAllowGroupEditing)
                 {
                     m_groupDescriptions.Add(
-                        element.FOGName,
+                        element.InternalName,
                         new FogElementGroupEditing(element) { EditedObjectFactory = this.EditedObjectFactory });
                 }
             }

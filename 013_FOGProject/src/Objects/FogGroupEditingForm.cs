@@ -9,6 +9,7 @@ using FOG.Common;
 using FOG.Common.Properties;
 using FOG.Interfaces;
 using FOG.Project.GUI;
+using FOG.Project.Objects.GroupEditing;
 using ESRI.ArcGIS.ArcMapUI;
 using ESRI.ArcGIS.Geodatabase;
 using Math = System.Math;
@@ -354,7 +355,7 @@ namespace FOG.Project.Objects
             if (m_currentObjectControl != null && groupDescription != null && 
                 groupDescription.Name == m_currentName)
             {
-                groupDescription.Element.FogObjectGroup.GroupEditing.DoPostSavingActions(groupDescription);
+                groupDescription.Element.FogObjectGroup.GroupEditing.OnSaved(groupDescription);
             }
         }
 
@@ -363,7 +364,7 @@ namespace FOG.Project.Objects
             if (m_currentObjectControl != null && groupDescription != null &&
                 groupDescription.Name == m_currentName)
             {
-                groupDescription.Element.FogObjectGroup.GroupEditing.DoGroupPreSavingActions(groupDescription);
+                groupDescription.Element.FogObjectGroup.GroupEditing.OnSaving(groupDescription);
             }
         }
 
@@ -409,9 +410,10 @@ namespace FOG.Project.Objects
                     iteratedObj.Values[fieldIndex] = newValue;
                     // calculatedFieldIndexes is filled per object and cleared after each row, so
                     // each row's cells reflect only its own recalculation.
-                    groupEditing.PerformCalculation(fieldName,
-                                                    iteratedObj.Values,
-                                                    calculatedFieldIndexes);
+                    foreach (var calculatedName in ((IFogObjectGroupEditingImpl)groupEditing).PerformCalculation(fieldName, (FogGroupEditedObject)iteratedObj))
+                    {
+                        calculatedFieldIndexes.Add(element.Fields.FindESRIIndex(calculatedName));
+                    }
                     for (var i = 0; i < lstObjects.Columns.Count; i++)
                     {
                         var fogName = lstObjects.Columns[i].Tag as string;
@@ -537,7 +539,7 @@ namespace FOG.Project.Objects
                     {
                         var fogName = (string)column.Tag;
                         var presentation = GroupEditingFactory.GetObjectGroup(m_currentName).Presentation;
-                        presentation.SetFieldWidth(fogName, column.Width);
+                        presentation[fogName].Width = column.Width;
                     }
                 }
             }
@@ -674,10 +676,10 @@ namespace FOG.Project.Objects
                                     var info = 
                                         new LayerInfo
                                             {
-                                                FogElementName = element.FOGName,
+                                                FogElementName = element.InternalName,
                                                 DisplayText = 
                                                 string.Format("{0}  ({1} {2} {3})", 
-                                                              element.LayerName,
+                                                              element.DisplayName,
                                                               element.SelectedFeatureCount,
                                                               Resources.GROUP_EDITING_SELECTED_FROM,
                                                               element.RowCount)
@@ -737,7 +739,7 @@ namespace FOG.Project.Objects
                     if (currentName != null)
                     {
                         var group = GroupEditingFactory.GetObjectGroup(currentName);
-                        group.Load(ShowSelectionOnly);
+                        group.Load(ShowSelectionOnly, null);
 
                         //--------------------------------------------------------
                         // Initializing columns
@@ -755,8 +757,8 @@ namespace FOG.Project.Objects
                                 var column = new ColumnHeader {Tag = fogName};
                                 try
                                 {
-                                    column.Text = presentation.GetFieldTitle(fogName);
-                                    column.Width = presentation.GetFieldWidth(fogName);
+                                    column.Text = presentation[fogName].Caption;
+                                    column.Width = presentation[fogName].Width;
                                 }
                                 catch (Exception)
                                 {
@@ -817,12 +819,12 @@ namespace FOG.Project.Objects
                                         foreach (var row in cursor.Rows)
                                         {
                                             var id = GdbUtils.GetRowValue(
-                                                row, originElement.Fields.IDField.ESRIIndex);
+                                                row, originElement.Fields.FindESRIIndex(originElement.Fields.IDFieldName));
                                             if (id != null)
                                             {
                                                 var name = (string)GdbUtils.GetRowValue(
                                                                row,
-                                                               originElement.Fields.FaceIDField.ESRIIndex) ??
+                                                               originElement.Fields.FindESRIIndex(originElement.Fields.FaceIDFieldName)) ??
                                                            m_nullValueText;
                                                 // Dictionary.Add throws on a duplicate ID. The outer
                                                 // catch then drops the whole row list.
@@ -1178,7 +1180,7 @@ namespace FOG.Project.Objects
                         var hasValue = valuesOfGroup.TryGetValue(pair.Key, out groupValue);
                         double min1;
                         // The names are misleading: min1 holds the average, min2 the minimum and
-                        // max1 the maximum, in the order SetGroupValue takes them.
+                        // max1 the maximum.
                         if (!avarage.TryGetValue(pair.Key, out min1))
                         {
                             min1 = double.NaN;
@@ -1193,8 +1195,11 @@ namespace FOG.Project.Objects
                         {
                             max1 = double.NaN;
                         }
-                        m_currentObjectControl.SetGroupValue(
-                            fogName, groupValue, hasValue, storedValuesOfField, min1, min2, max1);
+                        m_currentObjectControl.UpdateSingleGroupValue(new FogGroupEditingValue
+                            {
+                                FieldName = fogName, SameValueForAll = groupValue, IsSameValueForAll = hasValue,
+                                Values = storedValuesOfField, Average = min1, Min = min2, Max = max1
+                            });
                     }
                     catch (Exception)
                     {
@@ -1407,7 +1412,7 @@ namespace FOG.Project.Objects
 	            var objEditing = element.FogObjectGroup.GroupEditing;
 	            foreach (var obj in editedObjects)
 	            {
-	                var result = objEditing.ValidateItemFromGroupEditing(obj.Values);
+	                var result = objEditing.ValidateItemFromGroupEditing(obj);
                     if (result != null && !result.Validated)
                     {
                         unValidatedResults.Add(result);

@@ -185,6 +185,13 @@ namespace FOG.Project.Structure
 
         public IFOGBaseValuesManager ValuesManager { get; } = new FOGBaseValuesManager();
 
+        public virtual IFogGroupEditingContent CreateGroupEditingObjectFactory()
+        {
+            var content = new Objects.FogGroupEditingContent(this) { EditedObjectFactory = new Objects.GroupEditing.FogGroupEditedObjectFactory() };
+            content.Initialize();
+            return content;
+        }
+
         /// <summary>
         /// The edited-object factory is assigned before Initialize so initialization can use it.
         /// </summary>

@@ -84,6 +84,16 @@ namespace FOG.Project.Objects.GroupEditing
             return fieldName;
         }
 
+        public IEnumerable<string> FieldOrder
+        {
+            get { return m_fieldOrder; }
+        }
+
+        public IDictionary<int, string> FieldIndexes
+        {
+            get { return m_fieldIndexesDictionary; }
+        }
+
         public SortOrder SortOrder { get; set; }
 
         public string SortedField { get; set; }
