@@ -64,22 +64,56 @@ namespace ArcMap
         public void LoadRegistered()
         {
             Registrar registrar = m_application.Registrar;
+            var definitions = new List<KeyValuePair<ComClass, object>>();
             foreach (Guid clsid in ComponentCategories.ClassesOf(nameof(MxCommandBars)))
             {
                 ComClass comClass = registrar.Find(clsid);
                 if (comClass == null || m_bars.Any(b => b.ComClass == comClass)) continue;
-                IToolBarDef definition;
+                object definition;
                 try
                 {
-                    definition = Activator.CreateInstance(comClass.Type) as IToolBarDef;
+                    definition = Activator.CreateInstance(comClass.Type);
                 }
                 catch (Exception e)
                 {
-                    Console.Error.WriteLine("Creating toolbar " + comClass + " threw: " + (e.InnerException ?? e));
+                    Console.Error.WriteLine("Creating command bar " + comClass + " threw: " + (e.InnerException ?? e));
                     continue;
                 }
-                if (definition == null) continue;
+                if (definition is IMenuDef menuDef)
+                {
+                    // A registered menu waits to be placed on a toolbar or menu; the window lists it under Menus.
+                    var menu = new HostCommandBar(m_application, comClass.ProgId, SafeText(() => menuDef.Caption, comClass), esriCmdBarType.esriCmdBarTypeMenu, comClass)
+                    {
+                        Name = SafeText(() => menuDef.Name, comClass),
+                        Visible = true
+                    };
+                    m_bars.Add(menu);
+                    definitions.Add(new KeyValuePair<ComClass, object>(comClass, definition));
+                }
+                else if (definition is IToolBarDef)
+                {
+                    definitions.Add(new KeyValuePair<ComClass, object>(comClass, definition));
+                }
+            }
 
+            // Menus first, so that toolbars and menus holding a menu find it filled.
+            foreach (KeyValuePair<ComClass, object> entry in definitions.Where(d => d.Value is IMenuDef))
+            {
+                var menuDef = (IMenuDef)entry.Value;
+                HostCommandBar menu = m_bars.First(b => b.ComClass == entry.Key);
+                for (int i = 0; i < menuDef.ItemCount; i++)
+                {
+                    var itemDef = new HostItemDef();
+                    menuDef.GetItemInfo(i, itemDef);
+                    HostCommandItem item = ItemOf(itemDef);
+                    if (item != null && item != menu) menu.Insert(item, null);
+                }
+            }
+
+            foreach (KeyValuePair<ComClass, object> entry in definitions.Where(d => d.Value is IToolBarDef))
+            {
+                ComClass comClass = entry.Key;
+                var definition = (IToolBarDef)entry.Value;
                 var bar = new HostCommandBar(m_application, comClass.ProgId, SafeText(() => definition.Caption, comClass), esriCmdBarType.esriCmdBarTypeToolbar, comClass)
                 {
                     Name = SafeText(() => definition.Name, comClass)
@@ -88,9 +122,8 @@ namespace ArcMap
                 {
                     var itemDef = new HostItemDef();
                     definition.GetItemInfo(i, itemDef);
-                    ComClass itemClass = registrar.Find(itemDef.ID);
-                    if (itemClass == null) continue; // a command of the host the stand-in doesn't have
-                    bar.Insert(new HostCommandItem(m_application, itemClass, itemDef.SubType) { Group = itemDef.Group }, null);
+                    HostCommandItem item = ItemOf(itemDef);
+                    if (item != null) bar.Insert(item, null);
                 }
                 // A toolbar the host hasn't seen before is shown.
                 bar.Visible = true;
@@ -179,6 +212,20 @@ namespace ArcMap
                 if (item != null) return item;
             }
             return null;
+        }
+
+        /// <summary>The item a toolbar or menu definition names: a registered menu, or a registered command; null for a command of the host the stand-in doesn't have.</summary>
+        private HostCommandItem ItemOf(HostItemDef itemDef)
+        {
+            HostCommandBar menu = m_bars.FirstOrDefault(b => b.BarType == esriCmdBarType.esriCmdBarTypeMenu && b.ComClass != null && b.ComClass.Matches(itemDef.ID));
+            if (menu != null)
+            {
+                menu.Group = itemDef.Group;
+                return menu;
+            }
+            ComClass itemClass = m_application.Registrar.Find(itemDef.ID);
+            if (itemClass == null || !typeof(ICommand).IsAssignableFrom(itemClass.Type)) return null;
+            return new HostCommandItem(m_application, itemClass, itemDef.SubType) { Group = itemDef.Group };
         }
 
         /// <summary>The host's own document commands: new, open, save, save as, exit.</summary>

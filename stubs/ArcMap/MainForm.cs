@@ -144,6 +144,18 @@ namespace ArcMap
             toolbars.DropDownItems.Add("(none)");
             m_menu.Items.Add(toolbars);
 
+            // The registered menus, wherever they are placed.
+            var menus = new ToolStripMenuItem("Menus");
+            menus.DropDownOpening += (s, e) =>
+            {
+                menus.DropDownItems.Clear();
+                foreach (HostCommandBar bar in m_application.HostCommandBars.Bars.Where(b => b.BarType == esriCmdBarType.esriCmdBarTypeMenu && b.ComClass != null))
+                    menus.DropDownItems.Add(MenuItemOf(bar));
+                if (menus.DropDownItems.Count == 0) menus.DropDownItems.Add("(none)");
+            };
+            menus.DropDownItems.Add("(none)");
+            m_menu.Items.Add(menus);
+
             var windows = new ToolStripMenuItem("Dockable Windows");
             foreach (Guid clsid in ComponentCategories.ClassesOf(nameof(MxDockableWindows)))
             {
@@ -262,6 +274,15 @@ namespace ArcMap
             foreach (HostCommandItem item in bar.Items)
             {
                 if (item.Group) strip.Items.Add(new ToolStripSeparator());
+                if (item is HostCommandBar menu)
+                {
+                    var menuItem = (ToolStripMenuItem)MenuItemOf(menu);
+                    var dropDown = new ToolStripDropDownButton(menu.Caption) { Tag = item };
+                    while (menuItem.DropDownItems.Count > 0) dropDown.DropDownItems.Add(menuItem.DropDownItems[0]);
+                    dropDown.DropDownOpening += (s, e) => UpdateMenuStates(dropDown.DropDownItems);
+                    strip.Items.Add(dropDown);
+                    continue;
+                }
                 ICommand command = item.Command;
                 var control = command as IToolControl;
                 Control hosted = null;

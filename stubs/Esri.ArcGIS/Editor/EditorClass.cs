@@ -14,7 +14,7 @@ namespace ESRI.ArcGIS.Editor
     /// The editor extension: starts and stops edit sessions on a workspace, groups edits into
     /// operations, and snaps points to the features of its snap agents.
     /// </summary>
-    public class EditorClass : IEditor, ISnapEnvironment, IExtension
+    public class EditorClass : IEditor, ISnapEnvironment, IExtension, IEditEvents_Event, IEditEvents2_Event
     {
         private readonly List<object> m_snapAgents = new List<object>();
         private IApplication m_application;
@@ -37,33 +37,99 @@ namespace ESRI.ArcGIS.Editor
         public IApplication Parent => m_application;
         public IAppDisplay Display => (m_application as IMxApplication)?.Display;
 
+        public event IEditEvents_OnUndoEventHandler OnUndo;
+        public event IEditEvents_OnRedoEventHandler OnRedo;
+        public event IEditEvents_OnStartEditingEventHandler OnStartEditing;
+        public event IEditEvents_OnStopEditingEventHandler OnStopEditing;
+        public event IEditEvents_OnSelectionChangedEventHandler OnSelectionChanged;
+        public event IEditEvents_OnCreateFeatureEventHandler OnCreateFeature;
+        public event IEditEvents_OnChangeFeatureEventHandler OnChangeFeature;
+        public event IEditEvents_OnDeleteFeatureEventHandler OnDeleteFeature;
+        public event IEditEvents2_BeforeStopEditingEventHandler BeforeStopEditing;
+        public event IEditEvents2_OnSaveEditsEventHandler OnSaveEdits;
+        public event IEditEvents2_OnStartOperationEventHandler OnStartOperation;
+        public event IEditEvents2_BeforeStopOperationEventHandler BeforeStopOperation;
+        public event IEditEvents2_OnStopOperationEventHandler OnStopOperation;
+        public event IEditEvents2_OnAbortEventHandler OnAbort;
+
         public void StartEditing(IWorkspace Workspace)
         {
             if (EditWorkspace != null) throw new InvalidOperationException("An edit session is open already.");
             (Workspace as IWorkspaceEdit)?.StartEditing(true);
             EditWorkspace = Workspace;
+            Watch(true);
+            OnStartEditing?.Invoke();
         }
 
         public void StopEditing(bool saveChanges)
         {
+            if (EditWorkspace == null) return;
+            BeforeStopEditing?.Invoke(saveChanges);
             (EditWorkspace as IWorkspaceEdit)?.StopEditing(saveChanges);
+            if (saveChanges) OnSaveEdits?.Invoke();
+            Watch(false);
             EditWorkspace = null;
+            OnStopEditing?.Invoke(saveChanges);
         }
 
         public void StartOperation()
         {
             (EditWorkspace as IWorkspaceEdit)?.StartEditOperation();
+            OnStartOperation?.Invoke();
         }
 
         public void StopOperation(string menuText)
         {
+            BeforeStopOperation?.Invoke();
             (EditWorkspace as IWorkspaceEdit)?.StopEditOperation();
+            OnStopOperation?.Invoke();
         }
 
         public void AbortOperation()
         {
             (EditWorkspace as IWorkspaceEdit)?.AbortEditOperation();
+            OnAbort?.Invoke();
         }
+
+        /// <summary>Hands the edits of the session's workspace and the map's selection changes on as edit events.</summary>
+        private void Watch(bool on)
+        {
+            if (EditWorkspace is MemoryWorkspace workspace)
+            {
+                workspace.ObjectCreated -= RaiseCreateFeature;
+                workspace.ObjectChanged -= RaiseChangeFeature;
+                workspace.ObjectDeleted -= RaiseDeleteFeature;
+                if (on)
+                {
+                    workspace.ObjectCreated += RaiseCreateFeature;
+                    workspace.ObjectChanged += RaiseChangeFeature;
+                    workspace.ObjectDeleted += RaiseDeleteFeature;
+                }
+            }
+            if (Map is IActiveViewEvents_Event viewEvents)
+            {
+                viewEvents.SelectionChanged -= RaiseSelectionChanged;
+                if (on) viewEvents.SelectionChanged += RaiseSelectionChanged;
+            }
+            if ((m_application?.Document as IMxDocument)?.OperationStack is ESRI.ArcGIS.SystemUI.OperationStackClass stack)
+            {
+                stack.Undone -= RaiseUndo;
+                stack.Redone -= RaiseRedo;
+                if (on)
+                {
+                    stack.Undone += RaiseUndo;
+                    stack.Redone += RaiseRedo;
+                }
+            }
+        }
+
+        private void RaiseUndo() => OnUndo?.Invoke();
+        private void RaiseRedo() => OnRedo?.Invoke();
+
+        private void RaiseCreateFeature(IObject obj) => OnCreateFeature?.Invoke(obj);
+        private void RaiseChangeFeature(IObject obj) => OnChangeFeature?.Invoke(obj);
+        private void RaiseDeleteFeature(IObject obj) => OnDeleteFeature?.Invoke(obj);
+        private void RaiseSelectionChanged() => OnSelectionChanged?.Invoke();
 
         public double SnapTolerance { get; set; } = 1;
         public esriSnapToleranceUnits SnapToleranceUnits { get; set; } = esriSnapToleranceUnits.esriSnapToleranceMapUnits;

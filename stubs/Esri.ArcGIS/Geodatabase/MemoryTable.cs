@@ -8,7 +8,7 @@ using ESRI.ArcGIS.Geometry;
 namespace ESRI.ArcGIS.Geodatabase
 {
     /// <summary>A table of an in-memory workspace: fields, indexes and rows by object id.</summary>
-    public class MemoryTable : ITable, IObjectClass, IDataset, ISchemaLock, IClassSchemaEdit, IDatasetEdit
+    public class MemoryTable : ITable, IObjectClass, IDataset, ISchemaLock, IClassSchemaEdit, IDatasetEdit, IObjectClassEvents_Event
     {
         internal readonly SortedDictionary<int, object[]> Rows = new SortedDictionary<int, object[]>();
         private readonly FieldsClass m_fields;
@@ -128,10 +128,15 @@ namespace ESRI.ArcGIS.Geodatabase
             return values;
         }
 
+        public event IObjectClassEvents_OnCreateEventHandler OnCreate;
+        public event IObjectClassEvents_OnChangeEventHandler OnChange;
+        public event IObjectClassEvents_OnDeleteEventHandler OnDelete;
+
         internal int Store(MemoryRow row)
         {
             int oid = row.OIDValue;
-            if (oid <= 0 || !Rows.ContainsKey(oid))
+            bool created = oid <= 0 || !Rows.ContainsKey(oid);
+            if (created)
             {
                 oid = m_nextOid++;
                 row.OIDValue = oid;
@@ -147,13 +152,27 @@ namespace ESRI.ArcGIS.Geodatabase
             }
             Rows[oid] = values;
             Changed = true;
+            if (created)
+            {
+                OnCreate?.Invoke(row);
+                MemoryWorkspace?.RaiseObjectCreated(row);
+            }
+            else
+            {
+                OnChange?.Invoke(row);
+                MemoryWorkspace?.RaiseObjectChanged(row);
+            }
             return oid;
         }
 
         internal void DeleteRow(int oid)
         {
+            MemoryRow row = Load(oid);
             Rows.Remove(oid);
             Changed = true;
+            if (row == null) return;
+            OnDelete?.Invoke(row);
+            MemoryWorkspace?.RaiseObjectDeleted(row);
         }
 
         internal MemoryRow Load(int oid)

@@ -23,6 +23,21 @@ namespace ESRI.ArcGIS.Geodatabase
         private int m_editLevel;
         private bool m_editing;
 
+        /// <summary>Raised when a row of one of the workspace's tables is stored for the first time.</summary>
+        public event Action<IObject> ObjectCreated;
+
+        /// <summary>Raised when a stored row of one of the workspace's tables is stored again.</summary>
+        public event Action<IObject> ObjectChanged;
+
+        /// <summary>Raised when a row of one of the workspace's tables is deleted.</summary>
+        public event Action<IObject> ObjectDeleted;
+
+        internal void RaiseObjectCreated(IObject obj) => ObjectCreated?.Invoke(obj);
+
+        internal void RaiseObjectChanged(IObject obj) => ObjectChanged?.Invoke(obj);
+
+        internal void RaiseObjectDeleted(IObject obj) => ObjectDeleted?.Invoke(obj);
+
         public MemoryWorkspace(string pathName, esriWorkspaceType type, IWorkspaceFactory factory)
         {
             PathName = pathName;

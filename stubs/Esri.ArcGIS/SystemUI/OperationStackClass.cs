@@ -11,6 +11,12 @@ namespace ESRI.ArcGIS.SystemUI
 
         public int Count => m_done.Count;
 
+        /// <summary>Raised after an operation is undone.</summary>
+        public event System.Action Undone;
+
+        /// <summary>Raised after an operation is redone.</summary>
+        public event System.Action Redone;
+
         public void Do(IOperation operation)
         {
             operation.Do();
@@ -26,6 +32,7 @@ namespace ESRI.ArcGIS.SystemUI
             operation.Undo();
             m_done.RemoveAt(m_done.Count - 1);
             m_undone.Add(operation);
+            Undone?.Invoke();
         }
 
         public void Redo()
@@ -36,6 +43,7 @@ namespace ESRI.ArcGIS.SystemUI
             operation.Redo();
             m_undone.RemoveAt(m_undone.Count - 1);
             m_done.Add(operation);
+            Redone?.Invoke();
         }
 
         public void Reset()
