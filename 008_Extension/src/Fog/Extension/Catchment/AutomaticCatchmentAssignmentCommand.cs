@@ -7,7 +7,6 @@ using FOG.Interfaces;
 using System.Linq;
 using FOG.Common.Utilities.Quick;
 using FOG.Project.Catchment;
-using FOG.Project.Features;
 
 
 namespace Fog.Extension.Catchment

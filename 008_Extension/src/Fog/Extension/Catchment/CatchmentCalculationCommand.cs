@@ -6,7 +6,6 @@ using Fog.Extension.Impl;
 using FOG.Interfaces;
 using ESRI.ArcGIS.Geometry;
 using FOG.Extension.Properties;
-using FOG.Project.Features;
 
 namespace Fog.Extension.Catchment
 {

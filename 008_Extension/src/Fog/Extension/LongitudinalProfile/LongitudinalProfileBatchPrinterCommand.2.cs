@@ -1,7 +1,6 @@
 using FOG.Common;
 using FOG.Extension.Properties;
 using FOG.Interfaces;
-using FOG.Project.GeneralPurpose;
 using System;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;

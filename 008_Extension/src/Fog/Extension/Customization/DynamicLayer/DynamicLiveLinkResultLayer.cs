@@ -4,7 +4,6 @@ using FOG.Common;
 using FOG.Interfaces;
 using FOG.Project;
 using FOG.Project.Customization;
-using FOG.Project.Serialization;
 
 namespace Fog.Extension.Customization.DynamicLayer
 {

@@ -9,7 +9,6 @@ using FOG.Project.Network;
 using System.Windows.Forms;
 using FOG.Interfaces;
 using ESRI.ArcGIS.Geometry;
-using FOG.Project.Network.EH;
 
 namespace FOG.Extension.Network.Design
 {

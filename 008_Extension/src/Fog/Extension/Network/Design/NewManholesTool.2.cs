@@ -10,10 +10,8 @@ using FOG.Extension.Properties;
 using FOG.Project;
 using FOG.Project.Network.Construction;
 using ESRI.ArcGIS.Geometry;
-using FOG.Graph;
 using FOG.Interfaces;
 using ESRI.ArcGIS.Display;
-using FOG.Project.Survey;
 using ESRI.ArcGIS.Geodatabase;
 
 namespace FOG.Extension.Network.Design

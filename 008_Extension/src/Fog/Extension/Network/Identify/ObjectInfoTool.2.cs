@@ -11,13 +11,9 @@ using ESRI.ArcGIS.Geodatabase;
 using FOG.Common;
 using FOG.Common.ArcGisSystem.MapSelection;
 using FOG.Extension.Properties;
-using FOG.Graph;
 using FOG.Interfaces;
 using FOG.Project;
-using FOG.Project.Graph.Command;
 using ESRI.ArcGIS.Geometry;
-using FOG.Project.Survey;
-using FOG.Graph.CrossSectionBuilder;
 
 namespace FOG.Extension.Network.Identify
 {

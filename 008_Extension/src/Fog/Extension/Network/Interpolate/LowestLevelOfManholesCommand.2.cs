@@ -15,7 +15,6 @@ using FOG.Project.Network;
 using FOG.Project.Network.Construction;
 using ESRI.ArcGIS.ArcMapUI;
 using System.Linq;
-using FOG.Graph;
 
 namespace FOG.Extension.Network.Interpolate
 {
