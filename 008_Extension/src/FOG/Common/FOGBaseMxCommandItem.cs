@@ -208,6 +208,14 @@ namespace FOG.Common
         }
 
         /// <summary>
+        /// Sets the caption, message and tooltip texts for Hystem-Extran projects.
+        /// </summary>
+        protected void SetHystemExtranCaptionMessageTooltip(params string[] texts)
+        {
+            SetCaptionMessageTooltip(ProjectTypes.HYSTEM_EXTRAN, texts);
+        }
+
+        /// <summary>
         /// Gets the texts for the current project type, else the texts set for an undefined project.
         /// </summary>
         private EntityInfo GetEntityInfo()

@@ -27,14 +27,6 @@ namespace FOG.Common
         }
 
         /// <summary>
-        /// Sets the caption, message and tooltip texts for Hystem-Extran projects.
-        /// </summary>
-        protected void SetHystemExtranCaptionMessageTooltip(params string[] texts)
-        {
-            SetCaptionMessageTooltip(ProjectTypes.HYSTEM_EXTRAN, texts);
-        }
-
-        /// <summary>
         /// Gets the command item of the tool that is activated when the user chooses in the control; null for none.
         /// </summary>
         protected virtual ICommandItem OnControlSelectToolToActivate

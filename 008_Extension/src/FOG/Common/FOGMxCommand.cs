@@ -43,6 +43,14 @@ namespace FOG.Common
         }
 
         /// <summary>
+        /// Sets the ProgIDs of the toolbars docked by this command for Hystem-Extran projects.
+        /// </summary>
+        protected void SetHystemExtranDockedToolBarProgIDs(params string[] dockedToolBarProgIDs)
+        {
+            SetDockedToolBarProgIDs(ProjectTypes.HYSTEM_EXTRAN, dockedToolBarProgIDs);
+        }
+
+        /// <summary>
         /// Gets the ProgIDs of the toolbars docked by this command for the current type of project.
         /// </summary>
         [XmlIgnore]

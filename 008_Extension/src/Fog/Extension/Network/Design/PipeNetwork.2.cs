@@ -383,7 +383,7 @@ namespace FOG.Extension.Network.Design
             }
             IPoint geometry = GetManholeGeometry(index);
             // A projected copy is returned, so the stored manhole geometry is never changed.
-            return GeometryUtils.CreateCopy(geometry).Project(mapPoint.SpatialReference) as IPoint;
+            return GeometryUtils.Project(GeometryUtils.CreateCopy(geometry), mapPoint.SpatialReference) as IPoint;
         }
         /// <summary>
         /// Gets the number of manholes.
@@ -509,7 +509,7 @@ namespace FOG.Extension.Network.Design
             if (manhole != null &&
                 manhole.Location != null)
             {
-                IGeometry geometry = GeometryUtils.CreateCopy(manhole.Location).Project(MapSpatialReference);
+                IGeometry geometry = GeometryUtils.Project(GeometryUtils.CreateCopy(manhole.Location), MapSpatialReference);
                 mapContext.DrawGeometryInActiveView(geometry, mapContext.ManholeSymbol);
             }
         }
@@ -527,7 +527,7 @@ namespace FOG.Extension.Network.Design
             IPolyline line = pipe.AsPolyline();
             if (line != null)
             {
-                IGeometry geometry = GeometryUtils.CreateCopy(line).Project(MapSpatialReference);
+                IGeometry geometry = GeometryUtils.Project(GeometryUtils.CreateCopy(line), MapSpatialReference);
                 mapContext.DrawGeometryInActiveView(geometry, mapContext.PipeSymbol);
             }
         }
@@ -538,7 +538,7 @@ namespace FOG.Extension.Network.Design
         /// <returns></returns>
         private IPoint GetManholeCompatiblePoint(IGeometry point)
         {
-            IPoint projectedManholePoint = (IPoint)GeometryUtils.CreateCopy(point).Project(m_manholeSpatialReference);
+            IPoint projectedManholePoint = (IPoint)GeometryUtils.Project(GeometryUtils.CreateCopy(point), m_manholeSpatialReference);
             // Calibrate against the map is applied only when the input point is in the map's
             // spatial reference, matched by factory code.
             if (point.SpatialReference.FactoryCode == MapSpatialReference.FactoryCode)
@@ -554,7 +554,7 @@ namespace FOG.Extension.Network.Design
         /// <returns></returns>
         private IPoint GetPipeCompatiblePoint(IGeometry point)
         {
-            IPoint projectedPipePoint = (IPoint)GeometryUtils.CreateCopy(point).Project(m_pipeSpatialReference);
+            IPoint projectedPipePoint = (IPoint)GeometryUtils.Project(GeometryUtils.CreateCopy(point), m_pipeSpatialReference);
             if (point.SpatialReference.FactoryCode == MapSpatialReference.FactoryCode)
             {
                 projectedPipePoint.Calibrate(MapSpatialReference);
