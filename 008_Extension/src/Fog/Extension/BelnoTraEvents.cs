@@ -49,6 +49,14 @@ namespace Fog.Extension
             ActiveViewEvents?.ChangeDocument(m_extension.Application.Document);
         }
 
+        /// <summary>
+        /// Raises the save event of the document events.
+        /// </summary>
+        public void InvokeOnSaveDocument()
+        {
+            (ExternalDocumentEvents as FogDocumentEvents)?.OnSaveDocument();
+        }
+
         public void Dispose()
         {
             if (ExternalDocumentEvents != null)

@@ -3,6 +3,8 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using ESRI.ArcGIS.ArcMapUI;
 using FOG.Common;
+using FOG.Interfaces;
+using Fog.Extension.Base;
 using FOG.Extension.Properties;
 
 namespace FOG.Extension.Base

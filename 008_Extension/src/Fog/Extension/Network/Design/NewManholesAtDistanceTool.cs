@@ -11,6 +11,7 @@ using FOG.Common;
 using FOG.Common.ArcGisSystem;
 using FOG.Common.ArcGisSystem.MapSelection;
 using FOG.Extension.Network;
+using FOG.Extension.Network.Design;
 using FOG.Interfaces;
 using FOG.Project.Network.Construction;
 

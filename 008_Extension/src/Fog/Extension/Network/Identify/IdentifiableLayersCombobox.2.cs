@@ -60,7 +60,7 @@ namespace FOG.Extension.Network.Identify
       get
       {
         // Choosing an entry activates the object info tool.
-        return this.Context.GetCommandItem(ObjectInfoTool.SELF_PROGID);
+        return this.Context.GetCommandItem(ObjectInfoTool.PROG_ID);
       }
     }
 

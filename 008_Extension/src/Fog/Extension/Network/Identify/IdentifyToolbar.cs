@@ -20,12 +20,12 @@ namespace FOG.Extension.Network.Identify
     {
       // Items appear in the order they are added; each BeginGroup starts a separator group.
       AddItem("FOG.Extension.Network.IdentifiableLayersCombobox");
-      AddItem(ObjectInfoTool.SELF_PROGID);
-      AddItem(CrossingSectionViewerTool.SELF_PROGID);
+      AddItem(ObjectInfoTool.PROG_ID);
+      AddItem("FOG.Extension.Network.CrossingSectionViewerTool");
       BeginGroup();
-      AddItem(GroupEditingCommand.SELF_PROGID);
+      AddItem(GroupEditingCommand.PROG_ID);
       BeginGroup();
-      AddItem(Help.InfoGroupEditHelpCommand.SELF_PROGID);
+      AddItem("FOG.Extension.Help.InfoGroupEditHelpCommand");
     }
 
     public override string Caption
