@@ -16,12 +16,13 @@ namespace FOG.Project.ProjectManagement
     /// </summary>
     public class FogConfigurationManager : IFogConfigurationManager
     {
-        private const string LAST_USER_PROPERTY = "Last user";
+        private const string LAST_USER_PROPERTY = "Last User";
 
         private readonly FogRepositoryDescription m_repositoryDescription;
         private readonly FogGlobalProperties m_globalProperties;
         private readonly FogProjectFactories m_projectFactories = new FogProjectFactories();
         private IFogMetadataTableStructure m_metadataTableStructure;
+        private readonly Dictionary<string, IFogUser> m_users = new Dictionary<string, IFogUser>(StringComparer.OrdinalIgnoreCase);
 
         public FogConfigurationManager(IBelnoTra extension)
         {
@@ -46,12 +47,24 @@ namespace FOG.Project.ProjectManagement
         }
 
         /// <summary>
-        /// Null when the user has no settings file.
+        /// Null when the user has no settings file. A user is created once, so every caller edits
+        /// the same settings.
         /// </summary>
         public IFogUser GetUser(string userName)
         {
             string filePath = GetUserFilePath(userName);
-            return File.Exists(filePath) ? new FogUser(filePath) : null;
+            if (!File.Exists(filePath))
+            {
+                m_users.Remove(userName);
+                return null;
+            }
+            IFogUser user;
+            if (!m_users.TryGetValue(userName, out user))
+            {
+                user = new FogUser(filePath);
+                m_users[userName] = user;
+            }
+            return user;
         }
 
         /// <summary>
@@ -87,6 +100,7 @@ namespace FOG.Project.ProjectManagement
             {
                 CurrentUser = null;
             }
+            m_users.Remove(userName);
             string filePath = GetUserFilePath(userName);
             if (File.Exists(filePath))
             {
