@@ -155,6 +155,12 @@ namespace FOG.Common
             return CommonUtils.ShowMessage(ApplicationWnd, text, caption, buttons, icon);
         }
 
+        public DialogResult ShowMessage(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon,
+                                        MessageBoxDefaultButton defaultButton)
+        {
+            return CommonUtils.ShowMessage(ApplicationWnd, text, caption, buttons, icon, defaultButton);
+        }
+
         public DialogResult ShowYesNoQuestion(string text)
         {
             return CommonUtils.ShowYesNoQuestion(ApplicationWnd, text);
@@ -200,6 +206,14 @@ namespace FOG.Common
         }
 
         /// <summary>
+        /// The command registered under the id and subtype.
+        /// </summary>
+        public ICommandItem GetCommandItem(string commandId, int subType)
+        {
+            return GetCommandItem(commandId, false, false, subType);
+        }
+
+        /// <summary>
         /// Runs the command registered under the id; nothing when the host has none.
         /// </summary>
         public void ExecuteCommand(string commandId)
@@ -234,6 +248,23 @@ namespace FOG.Common
         public void StopEditing(bool saveChanges)
         {
             Editor.StopEditing(saveChanges);
+        }
+
+        /// <summary>
+        /// Stops editing the workspace: through the editor when it edits this workspace, else on
+        /// the workspace itself.
+        /// </summary>
+        public void StopEditing(IWorkspace workspace, bool saveChanges)
+        {
+            var editor = Editor;
+            if (editor != null && editor.EditWorkspace == workspace)
+            {
+                editor.StopEditing(saveChanges);
+            }
+            else
+            {
+                ((IWorkspaceEdit)workspace).StopEditing(saveChanges);
+            }
         }
 
         #endregion

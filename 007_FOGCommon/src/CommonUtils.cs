@@ -23,7 +23,7 @@ namespace FOG.Common
         /// <summary>
         /// Releases a COM object at once; null and plain .NET objects are left alone.
         /// </summary>
-        public static void ReleaseComObject(object comObject)
+        public static void ReleaseComObject(this object comObject)
         {
             if (comObject != null && Marshal.IsComObject(comObject))
             {
@@ -55,12 +55,21 @@ namespace FOG.Common
                 : MessageBox.Show(owner, text, caption, buttons, icon);
         }
 
-        public static void ShowErrorMessage(IWin32Window owner, string text)
+        public static DialogResult ShowMessage(IWin32Window owner, string text, string caption,
+                                               MessageBoxButtons buttons, MessageBoxIcon icon,
+                                               MessageBoxDefaultButton defaultButton)
+        {
+            return owner == null
+                ? MessageBox.Show(text, caption, buttons, icon, defaultButton)
+                : MessageBox.Show(owner, text, caption, buttons, icon, defaultButton);
+        }
+
+        public static void ShowErrorMessage(this IWin32Window owner, string text)
         {
             ShowMessage(owner, text, Resources.ERROR_CAPTION, MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
 
-        public static void ShowWarningMessage(IWin32Window owner, string text)
+        public static void ShowWarningMessage(this IWin32Window owner, string text)
         {
             ShowMessage(owner, text, Resources.WARNING_CAPTION, MessageBoxButtons.OK, MessageBoxIcon.Warning);
         }
@@ -74,7 +83,7 @@ namespace FOG.Common
         /// Shows an error nobody expected: a user cancel as information, a project exception with
         /// its own message, anything else as unknown error with its details.
         /// </summary>
-        public static void ShowUnknownErrorMessage(IWin32Window owner, Exception exception)
+        public static void ShowUnknownErrorMessage(this IWin32Window owner, Exception exception)
         {
             if (exception is OperationAbortedException)
             {
@@ -174,7 +183,7 @@ namespace FOG.Common
         /// <summary>
         /// Null and DBNull both count as no value.
         /// </summary>
-        public static bool IsNull(object value)
+        public static bool IsNull(this object value)
         {
             return value == null || value is DBNull;
         }
@@ -235,7 +244,7 @@ namespace FOG.Common
         /// Converts metres to the linear unit of a projected spatial reference; for other
         /// references (or none) the distance is returned unchanged.
         /// </summary>
-        public static double ConvertMetersToSpatialReferenceUnits(double distanceInMeters, ISpatialReference spatialReference)
+        public static double ConvertMetersToSpatialReferenceUnits(this double distanceInMeters, ISpatialReference spatialReference)
         {
             var projected = spatialReference as IProjectedCoordinateSystem;
             if (projected == null || projected.CoordinateUnit == null || projected.CoordinateUnit.MetersPerUnit <= 0)

@@ -81,6 +81,11 @@ namespace FOG.Common
             return ToNullableType<double>(value);
         }
 
+        public static short ToShort(this object value, short defaultValue = 0)
+        {
+            return ToType(value, defaultValue);
+        }
+
         public static int ToInteger(this object value, int defaultValue = 0)
         {
             return ToType(value, defaultValue);

@@ -157,7 +157,7 @@ namespace FOG.Common
         /// <summary>
         /// Deletes the rows the filter finds, all rows without filter.
         /// </summary>
-        public static void ClearTable(ITable table, IQueryFilter queryFilter = null)
+        public static void ClearTable(this ITable table, IQueryFilter queryFilter = null)
         {
             table.DeleteSearchedRows(queryFilter);
         }
@@ -589,7 +589,7 @@ namespace FOG.Common
         /// The values of one field in the rows the filter finds, converted to T; with
         /// <paramref name="skipNulls"/> rows without value are left out.
         /// </summary>
-        public static IList<T> GetValuesFromTable<T>(ITable table, IQueryFilter queryFilter, int fieldIndex, bool skipNulls)
+        public static IList<T> GetValuesFromTable<T>(this ITable table, IQueryFilter queryFilter, int fieldIndex, bool skipNulls)
         {
             var values = new List<T>();
             using (var cursor = FOGCursor.MakeSearchCursor(table, queryFilter, true))
@@ -716,7 +716,7 @@ namespace FOG.Common
         /// The first row whose field holds the value (compared by value, so a short 1 matches an
         /// int 1); null when there is none.
         /// </summary>
-        public static IRow GetRowByFieldValue(ITable table, int fieldIndex, object value)
+        public static IRow GetRowByFieldValue(this ITable table, int fieldIndex, object value)
         {
             using (var cursor = FOGCursor.MakeSearchCursor(table, null, false))
             {
@@ -815,7 +815,7 @@ namespace FOG.Common
         /// <summary>
         /// The codes of a coded value domain with their names; empty for other domains.
         /// </summary>
-        public static IDictionary<object, string> GetDomainValuesAndNames(IDomain domain)
+        public static IDictionary<object, string> GetDomainValuesAndNames(this IDomain domain)
         {
             var result = new Dictionary<object, string>();
             var codedValueDomain = domain as ICodedValueDomain;

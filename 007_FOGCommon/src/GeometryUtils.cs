@@ -446,7 +446,7 @@ namespace FOG.Common
         /// The union of the shapes of the features the filter finds (all without filter), in the
         /// class's spatial reference; null when there are none.
         /// </summary>
-        public static IPolygon MakePolygonUnion(IFeatureClass featureClass, IQueryFilter queryFilter = null)
+        public static IPolygon MakePolygonUnion(this IFeatureClass featureClass, IQueryFilter queryFilter = null)
         {
             IGeometry union = null;
             using (var cursor = FOGCursor.MakeSearchCursor(featureClass, queryFilter, true))
@@ -849,7 +849,7 @@ namespace FOG.Common
         /// Lets the geometry keep an index of its segments, which speeds up the relational
         /// operations done on it again and again. Geometries that keep none are left as they are.
         /// </summary>
-        public static void BuildSpatialIndex(IGeometry geometry)
+        public static void BuildSpatialIndex(this IGeometry geometry)
         {
             var spatialIndex = geometry as ISpatialIndex;
             if (spatialIndex != null)

@@ -99,6 +99,37 @@ namespace FOG.Common
             ((IFeatureSelection)featureLayer).SelectFeatures(queryFilter, method, false);
         }
 
+        public void SelectFeatures(IFeatureLayer featureLayer, IQueryFilter queryFilter, esriSelectionResultEnum method, bool justOne)
+        {
+            CartoUtils.SelectFeatures(featureLayer, queryFilter, method, justOne);
+        }
+
+        /// <summary>
+        /// Selects the features whose id field holds one of the ids.
+        /// </summary>
+        public void SelectFeatures(IFeatureLayer featureLayer, string idFieldName, IEnumerable<string> ids,
+                                   esriSelectionResultEnum method, bool invers)
+        {
+            CartoUtils.SelectFeatures(featureLayer, idFieldName, ids, method, invers);
+        }
+
+        public void SelectFeatures(IFeatureLayer featureLayer, string idFieldName, IEnumerable<string> ids, bool addToSelection)
+        {
+            SelectFeatures(featureLayer, idFieldName, ids,
+                           addToSelection ? esriSelectionResultEnum.esriSelectionResultAdd : esriSelectionResultEnum.esriSelectionResultNew,
+                           false);
+        }
+
+        public void SelectFeature(IFeatureLayer featureLayer, int oid, bool addToSelection)
+        {
+            CartoUtils.SelectFeature(featureLayer, oid, addToSelection);
+        }
+
+        public void DeselectFeatures(IFeatureLayer featureLayer, IEnumerable<int> oids)
+        {
+            CartoUtils.DeselectFeatures(featureLayer, oids);
+        }
+
         /// <summary>
         /// Selects the features of the layer that intersect the geometry.
         /// </summary>

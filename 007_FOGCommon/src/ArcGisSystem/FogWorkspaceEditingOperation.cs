@@ -83,6 +83,14 @@ namespace FOG.Common
         /// </summary>
         public void StartEditing()
         {
+            StartEditing(true);
+        }
+
+        /// <summary>
+        /// Starts the operation; an own edit session is started with or without undo.
+        /// </summary>
+        public void StartEditing(bool withUndoRedo)
+        {
             if (m_isEditing)
             {
                 throw new InvalidOperationException("The editing operation has already been started.");
@@ -97,7 +105,7 @@ namespace FOG.Common
                 m_ownEditSession = !workspaceEdit.IsBeingEdited();
                 if (m_ownEditSession)
                 {
-                    workspaceEdit.StartEditing(true);
+                    workspaceEdit.StartEditing(withUndoRedo);
                 }
                 workspaceEdit.StartEditOperation();
             }
@@ -109,6 +117,15 @@ namespace FOG.Common
         /// for it is saved and closed.
         /// </summary>
         public void StopEditing(string operationName)
+        {
+            StopEditing(operationName, true);
+        }
+
+        /// <summary>
+        /// Ends the operation under the given name; an edit session started for it is closed,
+        /// saved or not.
+        /// </summary>
+        public void StopEditing(string operationName, bool saveEdits)
         {
             if (!m_isEditing)
             {
@@ -125,7 +142,7 @@ namespace FOG.Common
                 workspaceEdit.StopEditOperation();
                 if (m_ownEditSession)
                 {
-                    workspaceEdit.StopEditing(true);
+                    workspaceEdit.StopEditing(saveEdits);
                     m_ownEditSession = false;
                 }
             }
