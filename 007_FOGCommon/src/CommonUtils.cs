@@ -23,7 +23,7 @@ namespace FOG.Common
         /// <summary>
         /// Releases a COM object at once; null and plain .NET objects are left alone.
         /// </summary>
-        public static void ReleaseComObject(this object comObject)
+        public static void ReleaseComObject(object comObject)
         {
             if (comObject != null && Marshal.IsComObject(comObject))
             {

@@ -39,7 +39,7 @@ namespace FOG.Common
         /// A query filter with sub fields ("" for all fields) and a where clause ("" for all
         /// rows).
         /// </summary>
-        public static IQueryFilter CreateQueryFilter(string subFields, string whereClause)
+        public static IQueryFilter CreateQueryFilter(this string subFields, string whereClause)
         {
             IQueryFilter filter = new QueryFilterClass();
             if (!string.IsNullOrEmpty(subFields))
@@ -50,7 +50,7 @@ namespace FOG.Common
             return filter;
         }
 
-        public static ISpatialFilter CreateSpatialFilter(string subFields, string whereClause, IGeometry geometry,
+        public static ISpatialFilter CreateSpatialFilter(this string subFields, string whereClause, IGeometry geometry,
                                                          string geometryFieldName, esriSpatialRelEnum spatialRelation)
         {
             ISpatialFilter filter = new SpatialFilterClass();

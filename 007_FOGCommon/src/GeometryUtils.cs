@@ -24,9 +24,13 @@ namespace FOG.Common
             return ArcGisSystem.Geometries.GeometryUtils.IsNullOrEmpty(geometry);
         }
 
-        public static T Simplify<T>(this T geometry, bool force = false) where T : class, IGeometry
+        /// <summary>
+        /// Simplifies in place; as perceived by the user, a geometry flagged as simple is checked
+        /// again like a forced one.
+        /// </summary>
+        public static T Simplify<T>(this T geometry, bool force = false, bool asPerceivedByUser = false) where T : class, IGeometry
         {
-            ArcGisSystem.Geometries.GeometryUtils.Simplify(geometry, force);
+            ArcGisSystem.Geometries.GeometryUtils.Simplify(geometry, force || asPerceivedByUser);
             return geometry;
         }
 
@@ -37,7 +41,7 @@ namespace FOG.Common
         /// <summary>
         /// A deep copy of the geometry; null stays null.
         /// </summary>
-        public static T CreateCopy<T>(this T geometry) where T : class, IGeometry
+        public static T CreateCopy<T>(this T geometry) where T : class
         {
             return geometry == null ? null : (T)((IClone)geometry).Clone();
         }
@@ -211,6 +215,23 @@ namespace FOG.Common
         public static IPolygon CreatePolygon(ISpatialReference spatialReference, params IPoint[] points)
         {
             return CreatePolygon(points, spatialReference);
+        }
+
+        /// <summary>
+        /// A polygon of the outer ring and the inner rings (copies), in the outer ring's spatial
+        /// reference.
+        /// </summary>
+        public static IPolygon CreatePolygon(IRing exteriorRing, params IRing[] interiorRings)
+        {
+            IPolygon polygon = new PolygonClass();
+            polygon.SpatialReference = exteriorRing.SpatialReference;
+            var rings = (IGeometryCollection)polygon;
+            rings.AddGeometry(CreateCopy(exteriorRing), ref Missing, ref Missing);
+            foreach (var interiorRing in interiorRings)
+            {
+                rings.AddGeometry(CreateCopy(interiorRing), ref Missing, ref Missing);
+            }
+            return polygon;
         }
 
         public static IPolygon CreatePolygon(IEnumerable<WKSPoint> points, ISpatialReference spatialReference)
@@ -485,6 +506,34 @@ namespace FOG.Common
                 result.Add(part);
             }
             return result;
+        }
+
+        /// <summary>
+        /// The single parts of a geometry: one polygon per outer ring (with its inner rings), one
+        /// polyline per path, one point per point of a multipoint; other geometries as they are.
+        /// </summary>
+        public static IEnumerable<IGeometry> SplitMultipartGeometry(this IGeometry geometry)
+        {
+            if (geometry is IPolygon4)
+            {
+                return new List<IGeometry>(ExplodePolygonToSinglePartPolygons((IPolygon4)geometry));
+            }
+            if (geometry is IPolyline)
+            {
+                return new List<IGeometry>(ExplodePolylineToSinglePartPolylines((IPolyline)geometry));
+            }
+            var multipoint = geometry as IMultipoint;
+            if (multipoint != null)
+            {
+                var points = (IPointCollection)multipoint;
+                var result = new List<IGeometry>();
+                for (int i = 0; i < points.PointCount; i++)
+                {
+                    result.Add(CreateCopy(points.get_Point(i)));
+                }
+                return result;
+            }
+            return IsNullOrEmpty(geometry) ? new List<IGeometry>() : new List<IGeometry> { geometry };
         }
 
         /// <summary>

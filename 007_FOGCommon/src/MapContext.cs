@@ -239,6 +239,25 @@ namespace FOG.Common
         /// <summary>
         /// Shows the geometry's extent, widened by the given percent on each side.
         /// </summary>
+        /// <summary>
+        /// Sets the map extent to the geometry's envelope; Greatest keeps the current extent in
+        /// it as well.
+        /// </summary>
+        public void SetMapExtent(IGeometry geometry, ExtentSetBehavior behavior)
+        {
+            if (geometry == null || geometry.IsEmpty)
+            {
+                return;
+            }
+            IEnvelope envelope = GeometryUtils.CreateCopy(geometry.Envelope);
+            if (behavior == ExtentSetBehavior.Greatest && ActiveView.Extent != null && !ActiveView.Extent.IsEmpty)
+            {
+                envelope.Union(ActiveView.Extent);
+            }
+            ActiveView.Extent = envelope;
+            ActiveView.Refresh();
+        }
+
         public void SetMapExtent(IGeometry geometry, double percent)
         {
             if (geometry == null || geometry.IsEmpty)
