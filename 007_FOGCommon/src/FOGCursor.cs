@@ -19,6 +19,8 @@ namespace FOG.Common
         private IFeatureCursor m_featureCursor;
         private readonly bool m_isInsertCursor;
         private IRow m_currentRow;
+        private int m_flushInterval;
+        private int m_insertedSinceFlush;
 
         private FOGCursor(ICursor cursor, bool isInsertCursor)
         {
@@ -86,6 +88,14 @@ namespace FOG.Common
         }
 
         /// <summary>
+        /// Takes over a row cursor opened elsewhere (such as the rows of a table sort).
+        /// </summary>
+        public static FOGCursor MakeSearchCursor(ICursor cursor)
+        {
+            return new FOGCursor(cursor, false);
+        }
+
+        /// <summary>
         /// Takes over a feature cursor opened elsewhere.
         /// </summary>
         public static FOGCursor MakeSearchCursor(IFeatureCursor featureCursor)
@@ -137,6 +147,17 @@ namespace FOG.Common
         public static FOGCursor MakeInsertCursor(IFeatureClass featureClass, bool useBuffering = true)
         {
             return new FOGCursor(featureClass.Insert(useBuffering), true);
+        }
+
+        /// <summary>
+        /// A buffering insert cursor that writes its buffer after every bufferSize rows; 0 or
+        /// less inserts without buffering.
+        /// </summary>
+        public static FOGCursor MakeInsertCursor(ITable table, int bufferSize)
+        {
+            FOGCursor cursor = MakeInsertCursor(table, bufferSize > 0);
+            cursor.m_flushInterval = bufferSize;
+            return cursor;
         }
 
         #endregion
@@ -306,11 +327,22 @@ namespace FOG.Common
         /// </summary>
         public int InsertRow(IRowBuffer buffer)
         {
-            if (m_featureCursor != null)
+            int oid = m_featureCursor != null
+                ? Convert.ToInt32(m_featureCursor.InsertFeature((IFeatureBuffer)buffer))
+                : Convert.ToInt32(m_cursor.InsertRow(buffer));
+            if (m_flushInterval > 0 && ++m_insertedSinceFlush >= m_flushInterval)
             {
-                return Convert.ToInt32(m_featureCursor.InsertFeature((IFeatureBuffer)buffer));
+                m_insertedSinceFlush = 0;
+                if (m_featureCursor != null)
+                {
+                    m_featureCursor.Flush();
+                }
+                else
+                {
+                    m_cursor.Flush();
+                }
             }
-            return Convert.ToInt32(m_cursor.InsertRow(buffer));
+            return oid;
         }
 
         public int InsertFeature(IFeatureBuffer buffer)

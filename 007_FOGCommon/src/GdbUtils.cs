@@ -324,6 +324,19 @@ namespace FOG.Common
             return ((IFeatureWorkspace)workspace).CreateTable(name, fields, null, null, string.Empty);
         }
 
+        /// <summary>
+        /// Creates a table of the given fields.
+        /// </summary>
+        public static ITable CreateTable(IWorkspace workspace, string name, IEnumerable<IField> fields)
+        {
+            IFieldsEdit fieldsEdit = new FieldsClass();
+            foreach (var field in fields)
+            {
+                fieldsEdit.AddField(field);
+            }
+            return CreateTable(workspace, name, fieldsEdit);
+        }
+
         public static ITable OpenDatasetFromWorkspaceAsTable(IWorkspace workspace, string name)
         {
             return OpenTableFromWorkspace(workspace, name);

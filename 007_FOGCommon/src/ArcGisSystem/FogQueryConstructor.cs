@@ -66,6 +66,56 @@ namespace FOG.Common.ArcGisSystem
         }
 
         /// <summary>
+        /// Lists the object id and every field of the element except the excepted ones (internal
+        /// names); the shape field only when asked for. With canHandleMultiplyFields a real field
+        /// that several program fields map to is listed once, else once per program field.
+        /// </summary>
+        public static string MakeFieldsList(IFogElement element, bool appendShapeField, bool canHandleMultiplyFields,
+                                            IEnumerable<string> fieldsExceptions)
+        {
+            var exceptions = new HashSet<string>(fieldsExceptions.Select(name => element.Fields.FindESRIName(name)),
+                                                 StringComparer.OrdinalIgnoreCase);
+            var names = new List<string> { element.ESRITable.OIDFieldName };
+            foreach (IFogField field in element.Fields.OfType<IFogField>())
+            {
+                if (field.IsOIDField || field.ESRIFieldType == esriFieldType.esriFieldTypeGeometry ||
+                    exceptions.Contains(field.ESRIName))
+                {
+                    continue;
+                }
+                if (canHandleMultiplyFields && names.Contains(field.ESRIName, StringComparer.OrdinalIgnoreCase))
+                {
+                    continue;
+                }
+                names.Add(field.ESRIName);
+            }
+            if (appendShapeField && element.IsFeatureClass)
+            {
+                names.Add(element.ESRIFeatureClass.ShapeFieldName);
+            }
+            return String.Join(",", names);
+        }
+
+        /// <summary>
+        /// Lists the object id and the named columns (internal names, comma separated), leaving
+        /// out read-only and hidden ones when asked to.
+        /// </summary>
+        public static string MakeFieldsList(IFogElement element, bool excludeReadOnly, bool excludeHidden, string columnNames)
+        {
+            string fields = element.ESRITable.OIDFieldName;
+            foreach (var columnName in columnNames.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                var field = (IFogField)element.Fields[columnName.Trim()];
+                if ((excludeReadOnly && !field.ESRIField.Editable) || (excludeHidden && field.IsInvisible))
+                {
+                    continue;
+                }
+                fields += "," + field.ESRIName;
+            }
+            return fields;
+        }
+
+        /// <summary>
         /// Turns items into a comma-joined list. A null sequence gives an empty string. If no
         /// converter is given, Convert.ToString is used. When quoted is set, each item is wrapped
         /// in apostrophes, with any inner apostrophes doubled.
