@@ -70,8 +70,8 @@ namespace FOG.Common.ArcGisSystem
         /// names); the shape field only when asked for. With canHandleMultiplyFields a real field
         /// that several program fields map to is listed once, else once per program field.
         /// </summary>
-        public static string MakeFieldsList(IFogElement element, bool appendShapeField, bool canHandleMultiplyFields,
-                                            IEnumerable<string> fieldsExceptions)
+        public static string MakeFieldsList(IFogElement element, IEnumerable<string> fieldsExceptions,
+                                            bool appendShapeField, bool canHandleMultiplyFields)
         {
             var exceptions = new HashSet<string>(fieldsExceptions.Select(name => element.Fields.FindESRIName(name)),
                                                  StringComparer.OrdinalIgnoreCase);
@@ -100,7 +100,7 @@ namespace FOG.Common.ArcGisSystem
         /// Lists the object id and the named columns (internal names, comma separated), leaving
         /// out read-only and hidden ones when asked to.
         /// </summary>
-        public static string MakeFieldsList(IFogElement element, bool excludeReadOnly, bool excludeHidden, string columnNames)
+        public static string MakeFieldsList(IFogElement element, string columnNames, bool excludeReadOnly, bool excludeHidden)
         {
             string fields = element.ESRITable.OIDFieldName;
             foreach (var columnName in columnNames.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
