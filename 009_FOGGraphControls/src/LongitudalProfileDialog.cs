@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using ESRI.ArcGIS.Framework;
 
 using FOG.Common;
+using FOG.Common.Controls;
 using FOG.Common.Properties;
 
 using FOG.Interfaces;

@@ -8,6 +8,7 @@ using System.Text;
 using System.Windows.Forms;
 using ESRI.ArcGIS.Framework;
 using FOG.Common;
+using FOG.Common.Controls;
 using FOG.GraphControls.Settings;
 using FOG.Interfaces;
 using FOG.Interfaces.Settings;
