@@ -790,7 +790,7 @@ namespace FOG.Project
                 // the project document; any other document the user opened is left alone.
                 if (m_lastDocumentComparer.IsLastOpenedDocumentAFogOne())
                 {
-                    ConfigurationManager.ShowUntitledMxd(shouldSaveAsTemplate: true);
+                    ConfigurationManager.ShowUntitledMxd(justNewButton: false);
                 }
             }
             catch (Exception ex)

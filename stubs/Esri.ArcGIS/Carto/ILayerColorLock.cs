@@ -3,7 +3,7 @@ namespace ESRI.ArcGIS.Carto
 {
     public interface ILayerColorLock
     {
-        bool get_LayerColorLock();
-        void set_LayerColorLock(bool locked);
+        bool get_LayerColorLock(int index);
+        void set_LayerColorLock(int index, bool locked);
     }
 }
