@@ -5,5 +5,7 @@ namespace ESRI.ArcGIS.Carto
     {
         bool get_LayerColorLock(int index);
         void set_LayerColorLock(int index, bool locked);
+        bool get_LayerColorLock(int Index);
+        void set_LayerColorLock(int Index, bool locked);
     }
 }
