@@ -3,8 +3,6 @@ namespace ESRI.ArcGIS.Carto
 {
     public interface ILayerColorLock
     {
-        bool get_LayerColorLock(int index);
-        void set_LayerColorLock(int index, bool locked);
         bool get_LayerColorLock(int Index);
         void set_LayerColorLock(int Index, bool locked);
     }
