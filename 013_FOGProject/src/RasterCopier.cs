@@ -92,7 +92,7 @@ namespace FOG.Project
             {
                 AddOutputsToMap = AddToMap
             };
-            geoProcessor.Validate(copyRaster, true);
+            geoProcessor.Validate(copyRaster, true, false);
 
             IGeoProcessorResult result = (IGeoProcessorResult) geoProcessor.Execute(copyRaster, cancelTracker);
             ValidateToolExecution(result);
