@@ -24,6 +24,9 @@ namespace ESRI.ArcGIS.Geodatabase
         internal MemoryTable MemoryTable { get; }
         internal int OIDValue { get; set; }
 
+        /// <summary>Made by CreateRow and not yet stored by its caller: its first Store creates it.</summary>
+        internal bool PendingCreate { get; set; }
+
         public IFields Fields => MemoryTable.Fields;
 
         public object get_Value(int Index)

@@ -152,8 +152,12 @@ namespace ESRI.ArcGIS.Geodatabase
             }
             Rows[oid] = values;
             Changed = true;
-            if (created)
+            if (created && row.PendingCreate)
             {
+            }
+            else if (created || row.PendingCreate)
+            {
+                row.PendingCreate = false;
                 OnCreate?.Invoke(row);
                 MemoryWorkspace?.RaiseObjectCreated(row);
             }
@@ -212,6 +216,8 @@ namespace ESRI.ArcGIS.Geodatabase
         public IRow CreateRow()
         {
             var row = NewRowObject(0, NewValues());
+            // Stored now to take its object id; its first Store by the caller announces it as created.
+            row.PendingCreate = true;
             row.Store();
             return row;
         }
