@@ -37,6 +37,16 @@ namespace FOG.Interfaces
         IFogObjectGroupFactory ObjectGroupFactory { get; }
 
         /// <summary>
+        /// Gets the lists of level statuses offered to the user.
+        /// </summary>
+        IFOGBaseValuesManager ValuesManager { get; }
+
+        /// <summary>
+        /// Creates the group editing of all elements that allow it.
+        /// </summary>
+        IFogGroupEditingContent CreateGroupEditingObjectFactory();
+
+        /// <summary>
         /// Gets network manager object.
         /// </summary>
         IFogNetwork Network { get; }

@@ -183,6 +183,15 @@ namespace FOG.Project.Structure
 
         public IFogObjectGroupFactory ObjectGroupFactory { get; protected set; }
 
+        public IFOGBaseValuesManager ValuesManager { get; } = new FOGBaseValuesManager();
+
+        public virtual IFogGroupEditingContent CreateGroupEditingObjectFactory()
+        {
+            var content = new Objects.FogGroupEditingContent(this) { EditedObjectFactory = new Objects.GroupEditing.FogGroupEditedObjectFactory() };
+            content.Initialize();
+            return content;
+        }
+
         /// <summary>
         /// The edited-object factory is assigned before Initialize so initialization can use it.
         /// </summary>
