@@ -299,7 +299,7 @@ namespace Fog.Extension.Network.Design
             // The floating point is moved to the exact clicked position first, so the manhole is
             // submitted where the user clicked and not where the last mouse move left it.
             m_pipeNetwork.MoveFloatingPoint(mapPoint);
-            m_pipeNetwork.SubmitFloatingPointAsManhole();
+            m_pipeNetwork.SubmitFloatingPointAsManhole(-1);
         }
 
         /// <summary>
