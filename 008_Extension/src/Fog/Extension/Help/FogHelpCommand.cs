@@ -55,7 +55,7 @@ namespace FOG.Extension.Help
 				// The help system is resolved at click time. A failure to get it or to show the
 				// topic only produces a warning.
 				IHelpSystem help = Extension.HelpFactory.Current;
-				help.ShowTopic(HelpCode);				
+				help.ShowTopic(null, HelpCode);				
 			}
 			catch (Exception ex)
 			{

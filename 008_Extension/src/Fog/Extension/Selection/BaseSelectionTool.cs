@@ -124,7 +124,7 @@ namespace Fog.Extension.Selection
 
         // Only Shift by itself switches to XOR, so that clicks toggle features. Shift with Ctrl or
         // Alt keeps the environment's combination method.
-        if (ModifierKeys == Keys.Shift)
+        if (Control.ModifierKeys == Keys.Shift)
           selectionOption = esriSelectionResultEnum.esriSelectionResultXOR;
 
         //в цикле: выбор элементов на соответствующем слое
