@@ -198,7 +198,7 @@ namespace Fog.Extension.Utilities
 
 		private void CacheMap()
 		{
-			((IMapCache)Context.DefaultMapContext.Map).BuildCache();
+			((IMapCache)Context.DefaultMapContext.Map).BuildCache(((IActiveView)Context.DefaultMapContext.Map).Extent);
 		}
 		/// <summary>
 		/// Changes AutoCacheActive only when it differs from the requested state.
