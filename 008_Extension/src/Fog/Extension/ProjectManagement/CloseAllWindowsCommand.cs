@@ -61,7 +61,7 @@ namespace Fog.Extension.ProjectManagement
 		protected virtual HashSet<Type> GetExceptionalDockableWindowTypes(IFogApplication fogApplication)
 		{
 			var longitudinalProfileDatasetType =
-				fogApplication.ExtensionEnvironment.GetImplementatingType<ILongitudinalProfileDataset>();
+				((IDockableWindows)fogApplication.ExtensionEnvironment).GetImplementatingType<ILongitudinalProfileDataset>();
 
 			var exceptionalTypes =
 				new HashSet<Type>();
