@@ -80,7 +80,7 @@ namespace Fog.Extension.Catchment
             if (CurrentProject.Structure["ConnectionPoint"] == null ||
                 CurrentProject.Structure["ConnectionPoint"].ESRIFeatureLayer == null)
                 return false;
-            IFogElementCollection connectionPointParent = CurrentProject.Structure[CurrentProject.Structure.Catchment.ConnectionPointParent];
+            IFogElement connectionPointParent = CurrentProject.Structure[CurrentProject.Structure.Catchment.ConnectionPointParent];
             if (connectionPointParent == null || !connectionPointParent.IsFeatureClass)
                 return false;
             if (!connectionPointParent.IsExistSelection)
