@@ -70,7 +70,7 @@ namespace FOG.Extension.Catchment
                 FogCatchmentTopologyErrorViewer topologyErrorViewer = CommonUtils.FindOpenedForms<FogCatchmentTopologyErrorViewer>().FirstOrDefault();
                 if(topologyErrorViewer != null)
                 {
-                    topologyErrorViewer.Initialize();
+                    topologyErrorViewer.PopulateErrorListIfRequired();
                 }
                 else if(hasErrors)
                 {
