@@ -66,7 +66,7 @@ namespace FOG.Project.GUI
                 if (this.TrackBar.Value != (int)(100 - fromPercentValue))
                     this.TrackBar.Value = (int)(100 - fromPercentValue);
 
-                if ((100 - fromPercentValue) != this.ToPercentControl.Value)
+                if ((100 - fromPercentValue) != this.ToPercentControl.DoubleValue)
                     this.ToPercentControl.Value = (100 - fromPercentValue);
             }
             finally
@@ -90,7 +90,7 @@ namespace FOG.Project.GUI
                 if (this.TrackBar.Value != (int)toPercentValue)
                     this.TrackBar.Value = (int)toPercentValue;
 
-                if ((100 - toPercentValue) != this.FromPercentControl.Value)
+                if ((100 - toPercentValue) != this.FromPercentControl.DoubleValue)
                     this.FromPercentControl.Value = (100 - toPercentValue);
             }
             finally
@@ -110,10 +110,10 @@ namespace FOG.Project.GUI
 
             try
             {
-                if ((PercentScrollerMediator.MAX_STEP - this.TrackBar.Value) != this.FromPercentControl.Value)
+                if ((PercentScrollerMediator.MAX_STEP - this.TrackBar.Value) != this.FromPercentControl.DoubleValue)
                     this.FromPercentControl.Value = PercentScrollerMediator.MAX_STEP - this.TrackBar.Value;
 
-                if (this.TrackBar.Value != this.ToPercentControl.Value)
+                if (this.TrackBar.Value != this.ToPercentControl.DoubleValue)
                     this.ToPercentControl.Value = this.TrackBar.Value;
             }
             finally
