@@ -150,6 +150,27 @@ namespace FOG.Common
             CommonUtils.ShowUnknownErrorMessage(ApplicationWnd, exception);
         }
 
+        /// <summary>
+        /// Shows an error nobody expected under the caption: a user cancel as information, a
+        /// project exception with its own message, anything else as unknown error with its details.
+        /// </summary>
+        public void ShowUnknownErrorMessage(string caption, Exception exception)
+        {
+            if (exception is OperationAbortedException)
+            {
+                ShowMessage(exception.Message, caption, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            }
+            else if (exception is FOGException)
+            {
+                ShowMessage(exception.Message, caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            else
+            {
+                ShowMessage(Properties.Resources.UNKNOWN_ERROR + Environment.NewLine + exception, caption,
+                            MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+        }
+
         public DialogResult ShowMessage(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
         {
             return CommonUtils.ShowMessage(ApplicationWnd, text, caption, buttons, icon);

@@ -47,7 +47,7 @@ namespace FOG.Common
 
         #region Messages
 
-        public static DialogResult ShowMessage(IWin32Window owner, string text, string caption,
+        public static DialogResult ShowMessage(this IWin32Window owner, string text, string caption,
                                                MessageBoxButtons buttons, MessageBoxIcon icon)
         {
             return owner == null
