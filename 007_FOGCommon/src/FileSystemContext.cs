@@ -64,19 +64,31 @@ namespace FOG.Common
 
         /// <summary>
         /// Deletes a folder (with its content when recursive); read-only files are made writable
-        /// first. A missing folder is nothing to do.
+        /// first. A missing folder is nothing to do; false when the folder can't be deleted.
         /// </summary>
-        public virtual void DeleteDirectory(string path, bool recursive)
+        public virtual bool DeleteDirectory(string path, bool recursive)
         {
             if (!Directory.Exists(path))
             {
-                return;
+                return true;
             }
-            if (recursive)
+            try
             {
-                MakeDirectoryWritableWithSubdirectories(path);
+                if (recursive)
+                {
+                    MakeDirectoryWritableWithSubdirectories(path);
+                }
+                Directory.Delete(path, recursive);
+                return true;
             }
-            Directory.Delete(path, recursive);
+            catch (IOException)
+            {
+                return false;
+            }
+            catch (UnauthorizedAccessException)
+            {
+                return false;
+            }
         }
 
         /// <summary>
