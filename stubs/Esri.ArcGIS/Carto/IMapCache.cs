@@ -6,6 +6,6 @@ namespace ESRI.ArcGIS.Carto
         bool AutoCacheActive { get; set; }
         void EmptyCache();
         void RefreshAutoCache();
-        void BuildCache(ESRI.ArcGIS.Geometry.IEnvelope Extent);
+        void BuildCache(ESRI.ArcGIS.Geometry.IEnvelope Extent = null);
     }
 }

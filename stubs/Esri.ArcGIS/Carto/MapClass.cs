@@ -278,7 +278,7 @@ namespace ESRI.ArcGIS.Carto
         {
         }
 
-        public void BuildCache(IEnvelope Extent)
+        public void BuildCache(IEnvelope Extent = null)
         {
         }
 

@@ -44,7 +44,7 @@ namespace ESRI.ArcGIS.Geoprocessor
             throw new NotSupportedException("Tools are run by their objects; the tool " + Name + " is not known by name.");
         }
 
-        public object Validate(IGPProcess process, bool updateValues, bool validateOutput)
+        public object Validate(IGPProcess process, bool updateValues, bool validateOutput = false)
         {
             return null;
         }
