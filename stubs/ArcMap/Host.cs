@@ -222,6 +222,10 @@ namespace ArcMap
             output.WriteLine("Extensions started: " + Application.Extensions.Count);
             foreach (IExtension extension in Application.Extensions)
                 output.WriteLine("  " + extension.GetType().FullName);
+            output.WriteLine("Registered toolbars and menus:");
+            foreach (HostCommandBar bar in Application.HostCommandBars.Bars.Where(b => b.ComClass != null))
+                output.WriteLine("  " + (bar.BarType == esriCmdBarType.esriCmdBarTypeMenu ? "menu " : "toolbar ") + bar.Caption
+                    + (bar.ParentBar != null ? " (on " + bar.ParentBar.Caption + ")" : string.Empty) + ": " + string.Join(", ", bar.Items.Select(i => i.Caption)));
             foreach (HostProblem problem in m_problems)
                 output.WriteLine("Problem: " + problem);
         }
