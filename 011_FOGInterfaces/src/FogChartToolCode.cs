@@ -17,6 +17,11 @@ namespace FOG.Interfaces {
 		Identify = 8,
 		IdTool = Identify,
 		ZoomRectangleIn = 9,
-		ZoomRectangleOut = 10
+		ZoomRectangleOut = 10,
+		// Names the longitudinal section window's callers use: selection is its default mode.
+		DefaultCommand = Select,
+		Sel = Select,
+		LongitudinalSectionCommand = 11,
+		SplitCommentFace = LongitudinalSectionCommand
 	}
 }

@@ -37,6 +37,11 @@ namespace FOG.Interfaces
         IFogGroupObjectControl GetGroupControl(string groupName);
 
         /// <summary>
+        /// Opens the group editing form for the selected objects.
+        /// </summary>
+        void ShowObjectsBySelection();
+
+        /// <summary>
         /// Updater that writes dataset rows for the groups of this factory.
         /// </summary>
         IFogDatasetRowsUpdater DatasetRowsUpdater { get; }

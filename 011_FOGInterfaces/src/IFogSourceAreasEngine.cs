@@ -5,6 +5,6 @@ namespace FOG.Interfaces
 		/// <summary>
 		/// Screen used for assigning sources by hand.
 		/// </summary>
-		IFogManualAssignmentGui CustomManualAssignment { get; }
+		new IFogManualAssignmentGui CustomManualAssignment { get; }
 	}
 }

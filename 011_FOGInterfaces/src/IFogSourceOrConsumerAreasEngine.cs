@@ -46,6 +46,10 @@ namespace FOG.Interfaces
 		/// </summary>
 		string ConnectionPointParent { get; }
 		void CreateConnectionPointsBySelection();
+		/// <summary>
+		/// Tells the engine whether connection point creation is enabled now.
+		/// </summary>
+		void RequestsCreateConnectionEnabled(bool enable);
 		void CreateConnectionPointsBySelection(IFogConnectionPointConstructionParameters parameters);
 		/// <summary>
 		/// Creates a connection point with the given ID at the given location, optionally with
@@ -77,5 +81,9 @@ namespace FOG.Interfaces
 		void AutomaticAssign();
 		IFogCatchmentErrorChecker ErrorChecking { get; }
 		IConnectionPointAssignedItemDetector ConnectionPointAssignedItemDetector { get; }
+		/// <summary>
+		/// Screen used for assigning areas by hand; null where the engine has none.
+		/// </summary>
+		IFogManualAssignmentGui CustomManualAssignment { get; }
 	}
 }

@@ -5,7 +5,8 @@ namespace FOG.Interfaces
     /// </summary>
     public enum LicenseModuleType
     {
-        HystemExtran = 1
+        HystemExtran = 1,
+        OverlayGen = 2
     }
 
 }

@@ -86,6 +86,15 @@ namespace FOG.Interfaces
         [XmlEnum(Name = "TableClass")]
         [EnumMember(Value = "TableClass")]
         TableClass = 18,
+        [XmlEnum(Name = "FallingFlow")]
+        [EnumMember(Value = "FallingFlow")]
+        FallingFlow = 19,
+        [XmlEnum(Name = "FallingElement")]
+        [EnumMember(Value = "FallingElement")]
+        FallingElement = 20,
+        [XmlEnum(Name = "SimpleFallingElement")]
+        [EnumMember(Value = "SimpleFallingElement")]
+        SimpleFallingElement = 21,
         [XmlIgnore]
         fogLine = Line
     }

@@ -28,6 +28,8 @@ namespace FOG.Interfaces
         Middle = Center,
         LocationAtCenter = Center,
         ConstraintReference = Center,
+        Outer = Top,
+        Inner = Bottom,
 
         // Levels taken from a measurement.
         Measured = 3

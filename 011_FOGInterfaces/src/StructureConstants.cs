@@ -93,6 +93,12 @@ namespace FOG.Interfaces {
 			public const string CONNECTION_POINT_ID = "NameObjectTo";
 		}
 
+		/// <summary>
+		/// The catchment assignment code names the connection line table so.
+		/// </summary>
+		public abstract class ConnectionTable : ConnectionLines {
+		}
+
 		public abstract class TabularData {
 			public const string ELEMENT_NAME = "TabularData";
 			public const string GUID = "GUID";

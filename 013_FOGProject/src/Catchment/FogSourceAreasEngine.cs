@@ -80,12 +80,6 @@ namespace FOG.Project.Catchment
 
         #endregion
         #endregion Methods
-
-        public IFogManualAssignmentGui CustomManualAssignment
-        {
-            get; 
-            protected set;
-        }
     }
 
 }

@@ -106,6 +106,11 @@ namespace FOG.Project.Catchment
 		public string ConnectionPointParent { get; protected set; }
 		public FogCatchmentRelationshipType CatchmentRelationshipType { get; protected set; }
 		public IConnectionPointAssignedItemDetector ConnectionPointAssignedItemDetector { get; protected set; }
+        public IFogManualAssignmentGui CustomManualAssignment
+        {
+            get; 
+            protected set;
+        }
 		#endregion
 
 		#region Protected methods
@@ -423,6 +428,11 @@ namespace FOG.Project.Catchment
 
 			m_appContext.DefaultMapContext.Refresh();
 		}
+
+        public virtual void RequestsCreateConnectionEnabled(bool enable)
+        { 
+            
+        }
 
 		public virtual void CreateConnectionPointsBySelection()
 		{

@@ -148,6 +148,12 @@ namespace FOG.Project.Objects
             return obj;
         }
 
+        public void ShowObjectsBySelection()
+        {
+            FogGroupEditingForm dlg = new FogGroupEditingForm(Project,true);
+            dlg.Show(Project.OwnerHWnd);
+        }
+
         public virtual IFogGroupObjectControl GetGroupControl(string groupName)
         {
             return null;

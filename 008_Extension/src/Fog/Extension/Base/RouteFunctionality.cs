@@ -201,9 +201,9 @@ namespace FOG.Extension.Base
                     if (m_project.Structure != null)
                     {
                         // -1 matches the "no route" value used by LastSelectedManholeOID.
-                        m_project.Structure.ObjectGroupFactory.FirstSelectedManholeOID = -1;
-                        m_project.Structure.ObjectGroupFactory.SelectedManholeOIDs = null;
-                        m_project.Structure.ObjectGroupFactory.SelectedPipeOIDs = null;
+                        m_project.Structure.ObjectGroupFactory.RoutingSelection.FirstSelectedManholeOid = -1;
+                        m_project.Structure.ObjectGroupFactory.RoutingSelection.SelectedManholeOids = null;
+                        m_project.Structure.ObjectGroupFactory.RoutingSelection.SelectedPipeOids = null;
                     }
                 }
             }
@@ -220,9 +220,9 @@ namespace FOG.Extension.Base
         {
             m_selectedManholeOids.Clear();
             m_selectedPipeOids.Clear();
-            m_project.Structure.ObjectGroupFactory.FirstSelectedManholeOID = -1;
-            m_project.Structure.ObjectGroupFactory.SelectedManholeOIDs = null;
-            m_project.Structure.ObjectGroupFactory.SelectedPipeOIDs = null;
+            m_project.Structure.ObjectGroupFactory.RoutingSelection.FirstSelectedManholeOid = -1;
+            m_project.Structure.ObjectGroupFactory.RoutingSelection.SelectedManholeOids = null;
+            m_project.Structure.ObjectGroupFactory.RoutingSelection.SelectedPipeOids = null;
 
             m_appContext.DefaultMapContext.ClearSelection(m_pipeFeatureLayer);
             m_appContext.DefaultMapContext.ClearSelection(m_manholeFeatureLayer);
@@ -516,7 +516,7 @@ namespace FOG.Extension.Base
 
                         m_appContext.DefaultMapContext.Refresh(m_manholeFeatureLayer, esriViewDrawPhase.esriViewGeoSelection);
                         m_appContext.DefaultMapContext.RefreshTocSelectionView(m_manholeFeatureLayer);
-                        m_project.Structure.ObjectGroupFactory.FirstSelectedManholeOID = feature.OID;
+                        m_project.Structure.ObjectGroupFactory.RoutingSelection.FirstSelectedManholeOid = feature.OID;
 
                         CommonUtils.ReleaseComObject(feature);
                     }

@@ -60,7 +60,7 @@ namespace FOG.Extension.Catchment.ToolBarCatchmentConstruction
                     // Creation runs inside one workspace edit operation; on failure the catch
                     // aborts it so no partial edit is left.
                     nukeEditOp.StartEditing();
-                    CurrentProject.Structure.Catchment.CreateCatchment(selection);
+                    CurrentProject.Structure.Catchment.CreateNewAreaFromUi(selection);
                     nukeEditOp.StopEditing(Resources.CREATE_AREA);
                     Context.DefaultMapContext.Refresh((ILayer)groupElement.ESRIFeatureLayer);
                 }
@@ -78,7 +78,7 @@ namespace FOG.Extension.Catchment.ToolBarCatchmentConstruction
             {
                 // Setting LastEnabledState to false deactivates the tool when it becomes
                 // unavailable.
-                LastEnabledState = CurrentProject.Structure.Catchment.CanCreateCatchment;
+                LastEnabledState = CurrentProject.Structure.Catchment.CanCreateArea;
                 return LastEnabledState;
             }
 

@@ -68,9 +68,9 @@ namespace FOG.Extension.Catchment.ToolBarCatchmentConstruction
         {
             if(base.IsEnabled() && Extension.Editor.IsEditingCurrentProject)
             {
-                // Uses the same CanCreateCatchment condition as CreateCatchmentTool; a change to
+                // Uses the same CanCreateArea condition as CreateCatchmentTool; a change to
                 // false deactivates the tool through LastEnabledState.
-                LastEnabledState = CurrentProject.Structure.Catchment.CanCreateCatchment;
+                LastEnabledState = CurrentProject.Structure.Catchment.CanCreateArea;
                 return LastEnabledState;
             }
 
