@@ -27,6 +27,14 @@ namespace FOG.Interfaces
         void OpenProject();
 
         void CloseProject();
+
+        /// <summary>
+        /// Multi-user mode: copies a project of the server folder into the workspace and opens
+        /// it, or copies a workspace project back to the server folder.
+        /// </summary>
+        void DownloadProject();
+
+        void UploadProject();
         
         /// <summary>
         /// The copy's map document file name is returned through the out parameter.

@@ -15,6 +15,14 @@ namespace FOG.Interfaces
 		void StartSimulation();
 		void Import(IFogProject project);
 		void Export(IFogProject project);
+		/// <summary>
+		/// Exports a group of module elements to a file.
+		/// </summary>
+		void ExportGroup();
+		/// <summary>
+		/// Parameter dialogs the simulation offers for the named group; empty when it has none.
+		/// </summary>
+		IList<IParameterDialog> GetParameterDialogItems(string groupName);
 		IFogWindowCollection TimeSeriesViewerWindows { get; }
 		IFogTimeSeriesViewer TimeSeriesViewer { get; }
 		/// <summary>

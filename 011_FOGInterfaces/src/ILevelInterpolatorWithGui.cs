@@ -18,5 +18,12 @@ namespace FOG.Interfaces
         /// gives a drop of 0.5.
         /// </summary>
         void CalculateBottomLevelsFromSlope(string caption);
+
+        /// <summary>
+        /// Changes the status of manholes or pipes in the longitudinal profile.
+        /// </summary>
+        void UndoManholeLevelStatus(string caption);
+
+        void UndoPipeLevelStatus(string caption);
     }
 }

@@ -10,7 +10,7 @@ namespace FOG.Interfaces
         IPolyline AsPolyline();
     }
 
-    public interface IPipeToCreateEdit
+    public interface IPipeToCreateEdit : IPipeToCreate
     {
         /// <summary>
         /// Builds the pipe one segment at a time; RemoveLast undoes the latest segment.

@@ -822,6 +822,74 @@ namespace FOG.Project
             ((Interfaces.IFogUserRepository)ConfigurationManager).CurrentUser.RecentProjects.RemoveProjectByMxdPath(project.MxdFilePath);
         }
 
+        public void DownloadProject()
+        {
+            if (ServerDir == null || !ServerDir.Exists || WorkspaceDir == null)
+            {
+                throw new FogProjectManagementWarningException(Common.Properties.Resources.ResourceManager.GetString("UNABLE_TO_CONNECT_TO_SERVER_FOLDER"));
+            }
+
+            using (var dialog = new OpenFileDialog { InitialDirectory = ServerDir.FullName, Filter = "*" + MXD_EXTENSION + "|*" + MXD_EXTENSION })
+            {
+                if (dialog.ShowDialog(m_appContext.ApplicationWnd) != DialogResult.OK)
+                {
+                    return;
+                }
+
+                var serverProject = CreateProjectObject(dialog.FileName);
+                string version = serverProject.Metadata.Version;
+                if (!string.IsNullOrEmpty(version) && !string.Equals(FOGMetadataTableStructure.MASTER_TEXT, version, StringComparison.CurrentCultureIgnoreCase))
+                {
+                    throw new FogProjectManagementWarningException(Common.Properties.Resources.ALLOWED_TO_DOWNLOAD_MASTER_ONLY);
+                }
+
+                // The local copy takes the place the project has under the server folder.
+                string localProjectDir = serverProject.ProjectPath.Replace(ServerDir.FullName, WorkspaceDir.FullName);
+                string mxdFilePathCopy = CopyProjectData(Common.Properties.Resources.COPYING, serverProject, new DirectoryInfo(localProjectDir), false);
+                if (mxdFilePathCopy == null)
+                {
+                    throw new FogProjectManagementWarningException(Common.Properties.Resources.ResourceManager.GetString("ERROR_CANT_DOWNLOAD_PROJECT"));
+                }
+
+                if (!Contains(mxdFilePathCopy))
+                {
+                    LoadProjectInternal(mxdFilePathCopy);
+                }
+                OpenProject(GetProject(mxdFilePathCopy));
+            }
+        }
+
+        public void UploadProject()
+        {
+            if (ServerDir == null || !ServerDir.Exists || WorkspaceDir == null)
+            {
+                throw new FogProjectManagementWarningException(Common.Properties.Resources.ResourceManager.GetString("UNABLE_TO_CONNECT_TO_SERVER_FOLDER"));
+            }
+
+            using (var dialog = new EvdaniaOpenProjectDialog(this, Common.Properties.Resources.CAPTION_OPEN_PROJECT_DIALOG, false))
+            {
+                if (dialog.ShowDialog(m_appContext.ApplicationWnd) != DialogResult.OK || dialog.SelectedProject == null)
+                {
+                    return;
+                }
+
+                // Only a master copy goes back, over the server project it was downloaded from.
+                var localProject = dialog.SelectedProject;
+                string serverMxdFilePath = localProject.MxdFilePath.Replace(WorkspaceDir.FullName, ServerDir.FullName);
+                if (localProject.Metadata.Version != FOGMetadataTableStructure.MASTER_TEXT || !File.Exists(serverMxdFilePath) ||
+                    CreateProjectObject(serverMxdFilePath).Metadata.Version != "Copy")
+                {
+                    throw new FogProjectManagementWarningException(Common.Properties.Resources.ResourceManager.GetString("UNABLE_TO_UPLOAD_PROJECT_TO_SERVER"));
+                }
+
+                if (CopyProjectData(Common.Properties.Resources.COPYING, localProject,
+                    new DirectoryInfo(Path.GetDirectoryName(serverMxdFilePath)), false) == null)
+                {
+                    throw new FogProjectManagementWarningException(Common.Properties.Resources.ResourceManager.GetString("ERROR_CANT_UPLOAD_PROJECT"));
+                }
+            }
+        }
+
         public void EditProject()
         {
             CurrentProject?.Edit(this);

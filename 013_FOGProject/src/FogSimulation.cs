@@ -203,6 +203,20 @@ namespace FOG.Project
         /// </summary>
         /// <param name="project">The actual project to export from.</param>
         public abstract void Export(IFogProject project);
+
+        /// <summary>
+        /// Exports a group of module elements to a file.
+        /// </summary>
+        public abstract void ExportGroup();
+
+        /// <summary>
+        /// Parameter dialogs of the named group; the base simulation offers none.
+        /// </summary>
+        /// <param name="groupName">Name of the parameter group.</param>
+        public virtual IList<IParameterDialog> GetParameterDialogItems(string groupName)
+        {
+            return new List<IParameterDialog>();
+        }
         #endregion
     }
 }

@@ -1,3 +1,4 @@
+using ESRI.ArcGIS.Geometry;
 using FOG.Interfaces;
 
 namespace FOG.Extension.Network
@@ -8,5 +9,9 @@ namespace FOG.Extension.Network
     /// </summary>
     public interface INewManholeToCreate : IManholeToCreate
     {
+        /// <summary>
+        /// Settable here, so the floating manhole follows the pointer.
+        /// </summary>
+        new IPoint Location { get; set; }
     }
 }

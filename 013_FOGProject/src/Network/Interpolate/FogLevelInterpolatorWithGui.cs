@@ -56,5 +56,17 @@ namespace FOG.Project.Network.Interpolate
 			var workflow = new PipeBottomFromSlopeInterpolationWorkflow(CurrentProject, Context);
 			workflow.Run(caption);
 		}
+
+		public void UndoManholeLevelStatus(string caption)
+		{
+			var workflow = new UndoManholeLevelWorkflow(CurrentProject, Context);
+			workflow.Run(caption);
+		}
+
+		public void UndoPipeLevelStatus(string caption)
+		{
+			var workflow = new UndoPipeLevelWorkflow(CurrentProject, Context);
+			workflow.Run(caption);
+		}
 	}
 }

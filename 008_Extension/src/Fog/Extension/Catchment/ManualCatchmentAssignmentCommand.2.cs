@@ -63,7 +63,7 @@ namespace FOG.Extension.Catchment
                 m_mapSelection = new FOG.Common.ArcGisSystem.MapSelection.FogMapSimpleSelectionByRectangle(Context.MxApplication, this);
                 m_manualAssignment = CurrentProject.Structure.Catchment.CustomManualAssignment;
 
-                m_manualAssignment.OnClicked();
+                m_manualAssignment.OnStarted();
             }
         }
 
@@ -71,7 +71,7 @@ namespace FOG.Extension.Catchment
         {
             // With no handler the tool can always be deactivated; otherwise the handler decides,
             // and can refuse.
-            return m_manualAssignment == null || m_manualAssignment.OnDeactivate();
+            return m_manualAssignment == null || m_manualAssignment.OnStoped();
         }
 
         public override void OnKeyDown(int keyCode, int shift)

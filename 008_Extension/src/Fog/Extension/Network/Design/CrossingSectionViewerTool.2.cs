@@ -47,7 +47,7 @@ namespace FOG.Extension.Network.Design
         /// </summary>
         protected override void DoActionWithPipe(int pipeOid)
         {
-            CurrentProject.Structure.ShowCrossingSection(pipeOid);
+            CurrentProject.Structure.Editors.ShowCrossingSection(pipeOid);
         }
     }
 }

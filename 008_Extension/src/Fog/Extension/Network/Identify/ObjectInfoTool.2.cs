@@ -241,7 +241,7 @@ namespace FOG.Extension.Network.Identify
                             IFogGroupObjectNamesList allFromGroup = objectNameSelection.GetAllFromGroup(fogGroupName);
                             if (allFromGroup.Count == 1)
                             {
-                                CurrentProject.Structure.Show(null, fogGroupName, allFromGroup[0].OID);
+                                CurrentProject.Structure.Editors.Show(null, fogGroupName, allFromGroup[0].OID);
                                 return;
                             }
                         }
@@ -249,14 +249,14 @@ namespace FOG.Extension.Network.Identify
                         {
                             IFogGroupObjectNamesList allFromManhole = objectNameSelection.GetAllFromGroup(StructureConstants.Manholes.ELEMENT_NAME);
                             IFOGObjectName objectName = allFromManhole[0];
-                            CurrentProject.Structure.Show(null, StructureConstants.Manholes.ELEMENT_NAME, objectName.OID);
+                            CurrentProject.Structure.Editors.Show(null, StructureConstants.Manholes.ELEMENT_NAME, objectName.OID);
                             return;
                         }
                         if (pipeFeaturesCnt == 1)
                         {
                             IFogGroupObjectNamesList allFromManhole = objectNameSelection.GetAllFromGroup(StructureConstants.Pipes.ELEMENT_NAME);
                             IFOGObjectName objectName = allFromManhole[0];
-                            CurrentProject.Structure.Show(null, StructureConstants.Pipes.ELEMENT_NAME, objectName.OID);
+                            CurrentProject.Structure.Editors.Show(null, StructureConstants.Pipes.ELEMENT_NAME, objectName.OID);
                             return;
                         }
 
@@ -268,7 +268,7 @@ namespace FOG.Extension.Network.Identify
                                 // object is shown.
                                 Application.DoEvents();
                                 if (!string.IsNullOrEmpty(objectListDialog.SelectedGroupName) && objectListDialog.SelectedOid > -1)
-                                    CurrentProject.Structure.Show(null, objectListDialog.SelectedGroupName, objectListDialog.SelectedOid);
+                                    CurrentProject.Structure.Editors.Show(null, objectListDialog.SelectedGroupName, objectListDialog.SelectedOid);
                             }
                         }
                     }
