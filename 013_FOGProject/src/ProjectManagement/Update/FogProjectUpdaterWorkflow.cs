@@ -9,7 +9,6 @@ using FOG.Common.Properties;
 using FOG.Interfaces;
 using FOG.Project.ProjectManagement.Update.Abstract;
 using FOG.Project.ProjectManagement.Update.Backup;
-using FOG.Project.ProjectManagement.Update.Gui;
 using ApplicationContext = FOG.Common.ApplicationContext;
 
 namespace FOG.Project.ProjectManagement.Update
@@ -110,11 +109,8 @@ namespace FOG.Project.ProjectManagement.Update
             // Log is set only after the updater completes Perform; a throw in DoUpdate leaves it
             // as it was and skips this dialog.
             logParser.ParseLog(this.Log);
-            var resultsDialog = new ResultsDialog { LogReport = logParser.Report };
-            // Owning the WPF dialog by the ArcMap window keeps it modal over and in front of the
-            // application.
-            new WindowInteropHelper(resultsDialog).Owner = this.Context.ApplicationWnd.Handle;
-            resultsDialog.ShowDialog();
+            // The report is shown in its plain text form, over the application window.
+            this.Context.ShowInfoMessage(logParser.Report.MainMessage + Environment.NewLine + logParser.Report.ConvertReportItemsToString());
         }
 
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes", Justification = "We do want to trap all of them, real or programming, to provide valuable information for the user.")]
