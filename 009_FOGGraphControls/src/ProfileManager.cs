@@ -172,6 +172,11 @@ namespace FOG.GraphControls
             }
         }
 
+        public void LoadProfileManager()
+        {
+            ShowLongitudinalProfileWithData();
+        }
+
         /// <summary>
         /// Clears the dialog data before raising DatasetReplaced, so mirrors see an empty profile.
         /// Settings are saved only when a user is known, which requires a current project.

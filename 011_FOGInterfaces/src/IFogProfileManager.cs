@@ -16,6 +16,11 @@ namespace FOG.Interfaces
         void LoadMapSelectionToProfile();
 
         /// <summary>
+        /// Shows the profile window with the profile it holds.
+        /// </summary>
+        void LoadProfileManager();
+
+        /// <summary>
         /// Loads the given section into the longitudinal profile.
         /// </summary>
         void LoadSectionToLongitudinalProfile(IFogLongitudinalSection longitudinalSection);

@@ -35,7 +35,7 @@ namespace FOG.Extension.LongitudinalProfile
         {
             try
             {
-                Extension.ProfileManager.LoadProfileManagerWithMapSelection();
+                Extension.ProfileManager.LoadMapSelectionToProfile();
             }
             catch (Exception exc)
             {

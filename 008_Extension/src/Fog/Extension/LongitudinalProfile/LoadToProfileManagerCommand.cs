@@ -34,7 +34,7 @@ namespace Fog.Extension.LongitudinalProfile
             {
                 // The selected manholes come from the map, so the command needs a manhole
                 // selection to work on.
-                Extension.ProfileManager.LoadProfileManagerWithMapSelection();
+                Extension.ProfileManager.LoadMapSelectionToProfile();
             }
             catch (Exception exc)
             {
