@@ -264,6 +264,10 @@ namespace FOG.Common
         public void StartEditing(IWorkspace workspace)
         {
             Editor.StartEditing(workspace);
+            if (Editor.EditState != esriEditState.esriStateEditing)
+            {
+                throw new FogWorkspaceStartEditingException("Editing of the workspace could not be started.");
+            }
         }
 
         public void StopEditing(bool saveChanges)
