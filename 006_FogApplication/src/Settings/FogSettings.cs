@@ -186,6 +186,26 @@ namespace Fog.Application.Settings
             // them.
             customSteps(settingsData);
         }
+
+        /// <summary>
+        /// Each public property marked with UserSettingDescriptionProperty is written to the
+        /// current user's values, the counterpart of InitializeSettings; the user's settings are
+        /// then saved.
+        /// </summary>
+        protected void StoreSettings(FogSettingsSetData settingsData)
+        {
+            IFogUser currentUser = m_projectRepository.ConfigurationManager.CurrentUser;
+            foreach (PropertyInfo info in settingsData.GetType().GetProperties())
+            {
+                object[] customAttributes = info.GetCustomAttributes(typeof(UserSettingDescriptionProperty), false);
+                if (customAttributes == null || customAttributes.Length == 0)
+                    continue;
+
+                var attribute = (UserSettingDescriptionProperty)customAttributes[0];
+                currentUser.SetValue(attribute.TaskID, attribute.PropertyName, info.GetValue(settingsData, null));
+            }
+            currentUser.SaveSettings();
+        }
         #endregion
 
         #region Serialization
@@ -361,6 +381,22 @@ namespace Fog.Application.Settings
         public object GetFromResource(string name)
         {
             return m_resourceManager.GetObject(name, Resources.Culture);
+        }
+
+        /// <summary>
+        /// True once a property changed its value through CheckIfUpdated.
+        /// </summary>
+        public bool IsUpdated { get; set; }
+
+        /// <summary>
+        /// Marks the data as updated when a property gets a value other than the one it holds.
+        /// </summary>
+        protected void CheckIfUpdated(object oldValue, object newValue)
+        {
+            if (!Equals(oldValue, newValue))
+            {
+                IsUpdated = true;
+            }
         }
     }
 

@@ -247,10 +247,9 @@ namespace FOG.Project.Network
                     Context.StartEditing(workspace);
                 }
 
-                IFogCatchmentEngine catchmentEngine = Structure.Catchment;
-                SimpleParametersDictionary calculationParameters = new SimpleParametersDictionary();
-                calculationParameters.Add("UseSelection", isSelectionStatistics);
-                catchmentEngine.Calculate(calculationParameters);
+                // The areas engine recalculates all areas; it has no selection-only option.
+                IFogSourceOrConsumerAreasEngine catchmentEngine = Structure.Catchment;
+                catchmentEngine.Calculate();
             }
             // The result is always empty. The catchment calculation runs only as a side effect
             // when recalculation is requested.

@@ -3,6 +3,6 @@ namespace ESRI.ArcGIS.Carto
 {
     public interface IPageLayout
     {
-        object Page { get; }
+        IPage Page { get; }
     }
 }

@@ -6,6 +6,6 @@ namespace ESRI.ArcGIS.Carto
     /// <summary>The layout view: a page with graphics.</summary>
     public class PageLayoutClass : MapClass, IPageLayout
     {
-        public object Page { get; } = new EnvelopeClass();
+        public IPage Page { get; } = new PageClass();
     }
 }

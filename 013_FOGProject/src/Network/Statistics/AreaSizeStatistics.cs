@@ -14,7 +14,8 @@ namespace FOG.Project.Network.Statistics
 
 		/// <summary>
 		/// Always returns an empty dictionary. Its only effect is to recalculate catchments when
-		/// NeedRecalculate is set, limited to the selection when CalculateForSelectionOnly is set.
+		/// NeedRecalculate is set; the areas engine recalculates all areas, whatever
+		/// CalculateForSelectionOnly says.
 		/// </summary>
 		public override IDictionary<string, object> CollectStatisticsData(IFogStructure structure)
 		{
@@ -24,9 +25,7 @@ namespace FOG.Project.Network.Statistics
 			{
 				ForceEditingToBeReversibleLaterIfPossible(structure);
 
-				var dictionary = new SimpleParametersDictionary();
-				dictionary.Add("UseSelection", CalculateForSelectionOnly); 
-				structure.Catchment.Calculate(dictionary);
+				structure.Catchment.Calculate();
 			}
 
 			return data;
