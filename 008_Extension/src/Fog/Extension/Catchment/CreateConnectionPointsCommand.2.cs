@@ -46,12 +46,9 @@ namespace FOG.Extension.Catchment
             {
                 editOp.StartEditing();
 
-                // A false result is treated like a cancellation: the edit is rolled back without
-                // an error message.
-                if (!CurrentProject.Structure.Catchment.CreateConnectionPointsBySelection())
-                {
-                    throw new OperationAbortedException();
-                }
+                // A cancellation comes as OperationAbortedException: the edit is rolled back
+                // without an error message.
+                CurrentProject.Structure.Catchment.CreateConnectionPointsBySelection();
                 editOp.StopEditing(Resources.CREATE_CONNECTION_POINTS);
                 // Refreshed only after the edit has been saved, so the element shows the new
                 // points.

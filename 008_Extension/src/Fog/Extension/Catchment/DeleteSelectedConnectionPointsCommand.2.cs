@@ -64,7 +64,7 @@ namespace FOG.Extension.Catchment
                 IFogElement elem = CurrentProject.Structure[catchmentName];
                 IFogField idField = elem.Fields.IDField;
                 IQueryFilter catchmentQuery = GdbUtils.CreateQueryFilter(
-                    FOGCursor.MakeFieldsList(elem, true, false, new[] { idField.FOGName }),
+                    FOGCursor.MakeFieldsList(elem, true, false, new[] { idField.InternalName }),
                     string.Format("{0} IS NOT NULL", idField.ESRIName));
 
                 // The cursor honours the layer's current selection. The catchment IDs collected
@@ -97,14 +97,14 @@ namespace FOG.Extension.Catchment
 
                 IFogField idField1 = elem1.Fields.IDField;
                 IQueryFilter query = GdbUtils.CreateQueryFilter(
-                    FOGCursor.MakeFieldsList(elem1, true, false, new[] { idField1.FOGName }),
+                    FOGCursor.MakeFieldsList(elem1, true, false, new[] { idField1.InternalName }),
                     string.Format("{0} IS NOT NULL", idField1.ESRIName));
 
                 // This cursor runs on the feature class, not on the layer, so all connection
                 // points are scanned and then filtered here.
                 using (var cursors = FOGCursor.MakeSearchCursor(elem1.ESRIFeatureClass, query, true))
                 {
-                    IFogObjectGroup group = elem1.FOGObjectGroup;
+                    IFogObjectGroup group = elem1.FogObjectGroup;
                     foreach (IRow oRow in cursors.Rows)
                     {
                         var val = (string) GdbUtils.GetRowValue(oRow, idField1.ESRIIndex);
@@ -125,9 +125,10 @@ namespace FOG.Extension.Catchment
                 // happens inside the edit.
                 transaction = FogWorkspaceEditingOperation.Create(elem1.Workspace);
                 transaction.StartEditing();
-                bool st = CurrentProject.Structure.Catchment.DeleteConnectionPoints(list);
-                // A false result aborts the operation, so nothing partial is committed. The
-                // extent, selection and redraw are updated only on success.
+                CurrentProject.Structure.Catchment.DeleteConnectionPoints(list);
+                // A failure throws and the catch below aborts the operation, so nothing partial is
+                // committed. The extent, selection and redraw are updated only on success.
+                bool st = true;
                 if (st)
                 {
                     GdbUtils.UpdateFeatureClassExtent(elem1.ESRIFeatureClass);

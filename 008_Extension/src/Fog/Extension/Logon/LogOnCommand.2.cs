@@ -61,8 +61,7 @@ namespace FOG.Extension.Logon
         /// </summary>
         protected override void OnClicked()
         {
-            // The false argument is passed to Logon as it stands.
-            Extension.ProjectRepository.Logon(false);
+            Extension.ProjectRepository.Logon();
         }
         #endregion Methods 
     }

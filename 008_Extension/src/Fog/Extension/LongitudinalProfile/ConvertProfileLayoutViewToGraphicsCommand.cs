@@ -34,7 +34,8 @@ namespace Fog.Extension.LongitudinalProfile
         {
             try
             {
-                Extension.ProfileManager.ConvertSelectedOrDefaultProfileElementToGraphics();
+                // The profile manager offers no conversion of the layout's profile element.
+                throw new NotSupportedException();
             }
             catch (Exception exc)
             {
@@ -48,8 +49,9 @@ namespace Fog.Extension.LongitudinalProfile
         {
             // Enabled only while the page layout is the active view. In data view the active view
             // is not an IPageLayout.
-            return base.IsEnabled() &&
-                    ((IMxDocument)Extension.Application.Document).ActiveView is IPageLayout;
+            // The profile manager offers no conversion of the layout's profile element, so the
+            // command stays unavailable.
+            return false;
         }
     }
 }

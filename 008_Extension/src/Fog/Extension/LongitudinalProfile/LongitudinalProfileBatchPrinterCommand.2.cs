@@ -38,7 +38,8 @@ namespace FOG.Extension.LongitudinalProfile
 		{
 			try
 			{
-				Extension.ProfileManager.BatchPrintExportProfiles();
+				// The profile manager offers no batch printing of profiles.
+				throw new NotSupportedException();
 			}
 			catch (Exception e)
 			{
@@ -49,8 +50,9 @@ namespace FOG.Extension.LongitudinalProfile
 
 		protected override bool IsEnabled()
 		{
-			// Enabled only when the project structure contains a longitudinal sections element.
-			return (base.IsEnabled() && CurrentProject.Structure[StructureConstants.LongitudinalSections.ELEMENT_NAME] != null);
+			// The profile manager offers no batch printing of profiles, so the command stays
+			// unavailable.
+			return false;
 		}
 	}
 }

@@ -33,7 +33,8 @@ namespace Fog.Extension.LongitudinalProfile
         {
             try
             {
-                Extension.ProfileManager.BatchPrintExportProfiles();
+                // The profile manager offers no batch printing of profiles.
+                throw new NotSupportedException();
             }
             catch (Exception ex)
             {
@@ -45,9 +46,9 @@ namespace Fog.Extension.LongitudinalProfile
 
         protected override bool IsEnabled()
         {
-            // Enabled only when the project structure contains the longitudinal sections element.
-            // Without it there are no profiles to print.
-            return base.IsEnabled() && CurrentProject.Structure[StructureConstants.LongitudinalSections.ELEMENT_NAME] != null;
+            // The profile manager offers no batch printing of profiles, so the command stays
+            // unavailable.
+            return false;
         }
     }
 }

@@ -61,7 +61,7 @@ namespace FOG.Extension.Network
             IFogElement pipesLayer = this.CurrentProject.Structure[StructureConstants.Pipes.ELEMENT_NAME];
             if (pipesLayer != null)
             {
-                IFogObjectGroup pipObjectGroup = pipesLayer.FOGObjectGroup;
+                IFogObjectGroup pipObjectGroup = pipesLayer.FogObjectGroup;
                 int idFieldIndex = pipesLayer.Fields.FaceIDField.ESRIIndex;
                 if (pipObjectGroup != null && idFieldIndex > -1)
                 {
@@ -72,7 +72,7 @@ namespace FOG.Extension.Network
                         IGeometry pipesFGDBselection = GeometryUtils.CreateCopy(selection);
                         GeometryUtils.Project(pipesFGDBselection, pipesLayer.ESRISpatialReference);
 
-                        String[] subFields = FOGCursor.MakeFieldsList(pipesLayer, true, true,
+                        String subFields = FOGCursor.MakeFieldsList(pipesLayer, true, true,
                                                                       new string[] { pipesLayer.Fields.IDFieldName });
 
                         ISpatialFilter spatialFilter = GdbUtils.CreateSpatialFilter(

@@ -36,7 +36,7 @@ namespace FOG.Extension.Network
         {
             // Opens the tabular data editor window from the project structure; IsEnabled
             // guarantees the element exists before this runs.
-            this.CurrentProject.Structure.TabularData.Editor.ShowWindow();
+            this.CurrentProject.Structure.TabularData.Editor.ShowWindow(true);
         }
         protected override bool IsEnabled()
         {

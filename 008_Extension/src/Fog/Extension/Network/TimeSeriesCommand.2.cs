@@ -40,7 +40,7 @@ namespace FOG.Extension.Network
             // viewer instead.
             if(CurrentProject.ProjectType == ProjectTypes.Simulation)
             {
-                CurrentProject.Structure.TimeSeriesSet.Editor.ShowWindow();
+                CurrentProject.Structure.TimeSeriesSet.Editor.ShowWindow(true);
             }
             else
             {

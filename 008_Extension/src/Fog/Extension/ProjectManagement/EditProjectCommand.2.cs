@@ -42,10 +42,10 @@ namespace FOG.Extension.ProjectManagement
 
         protected override void OnClicked()
         {
-            // EditProject reports failure by returning false rather than throwing, so a false
-            // result shows the metadata warning.
-            if (!Extension.ProjectRepository.EditProject())
-                Context.ShowWarningMessage(Common.Properties.Resources.ERROR_CANT_UPDATE_METADATA);
+            // EditProject reports failure by throwing FOGException, which shows the metadata
+            // warning.
+            try { Extension.ProjectRepository.EditProject(); }
+            catch (FOGException) { Context.ShowWarningMessage(Common.Properties.Resources.ERROR_CANT_UPDATE_METADATA); }
         }
 	}
 }

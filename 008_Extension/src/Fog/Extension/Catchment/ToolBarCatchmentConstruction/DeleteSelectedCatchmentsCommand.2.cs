@@ -198,14 +198,14 @@ namespace FOG.Extension.Catchment.ToolBarCatchmentConstruction
             private static IFogGroupObjectNamesList CollectSelectedItemNames(IFogElement areaElement)
             {
                 IFeatureLayer afl = areaElement.ESRIFeatureLayer;
-                IFogObjectGroup group = areaElement.FOGObjectGroup;
+                IFogObjectGroup group = areaElement.FogObjectGroup;
                 IFogGroupObjectNamesList list = new FogGroupObjectNamesList();
 
                 // Only the ID field is fetched. Each selected row becomes a name paired with its
                 // OID, and the pair is what the delete acts on.
                 IFogField nameField = areaElement.Fields.IDField;
                 IQueryFilter query = GdbUtils.CreateQueryFilter(
-                    FOGCursor.MakeFieldsList(areaElement, true, false, new[] { nameField.FOGName }),
+                    FOGCursor.MakeFieldsList(areaElement, true, false, new[] { nameField.InternalName }),
                     string.Empty);
                 using (var cursor = FOGCursor.MakeSearchCursor(afl, query, true, CursorOptions.StartEditing))
                 {

@@ -90,7 +90,7 @@ namespace FOG.Extension.Network.Design
           editing.StopEditing(FOG.Extension.Properties.Resources.RECALCULATE_SLOPE_COMMAND);
           // Runs only after StopEditing, so cached objects are rebuilt from the saved rows,
           // followed by the profile reload.
-          element.FOGObjectGroup.UpdateObjectsByFeatures(objectIds);
+          element.FogObjectGroup.UpdateObjectsByFeatures(objectIds);
           this.Extension.ProfileManager.ReloadProfileNetworkValues();
         }
       }

@@ -198,7 +198,7 @@ namespace FOG.Extension.Network.Design
     {
       int splitPipeObjectId = FindPipeToSplit(splitPoint);
       int newManholeObjectId = this.CurrentProject.Structure.Network.CreateManholeUnsafe(splitPoint);
-      this.CurrentProject.Structure.Network.SplitPipeByManhole(splitPipeObjectId, newManholeObjectId, true);
+      this.CurrentProject.Structure.Network.SplitPipeByManhole(splitPipeObjectId, newManholeObjectId);
     }
 
     private int FindPipeToSplit(IPoint splitPoint)

@@ -170,13 +170,13 @@ namespace FOG.Extension.Network.Identify
                     {
                         var savableObjectGroups = objectGroups.Select(objectGroup => new { objectGroup, fogElement = CurrentProject.Structure[objectGroup.GroupName] }).
                             Where(e => e.fogElement != null && e.fogElement.IsAllowGroupEditing &&
-                                       objectNameSelection.GetAllFromGroup(e.fogElement.FOGName) == null && !catchmentElementNames.Contains(e.fogElement.FOGName));
+                                       objectNameSelection.GetAllFromGroup(e.fogElement.InternalName) == null && !catchmentElementNames.Contains(e.fogElement.InternalName));
 
                         var groupedElements = savableObjectGroups.Select(e => e.fogElement);
                         foreach (IFogElement groupedElement in groupedElements)
                         {
 
-                            PopulateObjectNameSelection(searchGeometry, objectNameSelection, groupedElement.FOGName, null);
+                            PopulateObjectNameSelection(searchGeometry, objectNameSelection, groupedElement.InternalName, null);
                         }
 
                         var catchmentElements = identifiableLayers != null
@@ -217,7 +217,7 @@ namespace FOG.Extension.Network.Identify
                                                     GdbUtils.GetRowValue(cursor.CurrentRow,
                                                                          catchmentElement.Fields.FaceIDField.ESRIIndex);
 
-                                                IFOGObjectName objectName = catchmentElement.FOGObjectGroup.CreateObjectName(id, cursor.CurrentRow.OID);
+                                                IFOGObjectName objectName = catchmentElement.FogObjectGroup.CreateObjectName(id, cursor.CurrentRow.OID);
                                                 objectNameSelection.Add(objectName);
                                             }
                                         }
@@ -291,7 +291,7 @@ namespace FOG.Extension.Network.Identify
             IFogElement fogElement = CurrentProject.Structure[fogElementName];
             if (fogElement != null)
             {
-                IFogObjectGroup objectGroup = fogElement.FOGObjectGroup;
+                IFogObjectGroup objectGroup = fogElement.FogObjectGroup;
                 int idFieldIndex = fogElement.Fields.FaceIDField.ESRIIndex;
                 if (objectGroup != null && idFieldIndex > -1)
                 {
