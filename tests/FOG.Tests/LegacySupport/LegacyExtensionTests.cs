@@ -68,6 +68,33 @@ namespace FOG.Tests.LegacySupport
             }, consumer.Seen);
         }
 
+        [Fact]
+        public void The_extensions_index_updater_rebuilds_the_attribute_indexes_of_every_table()
+        {
+            Host host = StartHost();
+            var extension = (IFogLegacyExtension)host.Application.FindExtensionByName("Fog.LegacySupport.Extension.FogLegacyExtension");
+            IWorkspace workspace = WorkspaceFactoryContext.Default.GetOrCreateScratchWorkspaceFactory().CreateNewScratchWorkspace();
+            IFeatureClass manholes = GdbUtils.CreateFeatureClass(workspace, "Manholes", esriGeometryType.esriGeometryPoint, null,
+                new[] { GdbUtils.CreateField("NAME", "NAME", esriFieldType.esriFieldTypeString, 20) });
+            IFieldsEdit indexFields = new FieldsClass();
+            indexFields.AddField(manholes.Fields.get_Field(manholes.FindField("NAME")));
+            IIndexEdit index = new IndexClass();
+            index.Name_2 = "IX_NAME";
+            index.Fields_2 = indexFields;
+            index.IsUnique_2 = true;
+            manholes.AddIndex((IIndex)index);
+            int indexCount = manholes.Indexes.IndexCount;
+
+            extension.ProjectUpdaterFactory.CreateAttributeIndexUpdater().BatchUpdate(workspace);
+
+            Assert.Equal(indexCount, manholes.Indexes.IndexCount);
+            int found;
+            manholes.Indexes.FindIndex("IX_NAME", out found);
+            IIndex rebuilt = manholes.Indexes.get_Index(found);
+            Assert.Equal("NAME", rebuilt.Fields.get_Field(0).Name);
+            Assert.True(rebuilt.IsUnique);
+        }
+
         private sealed class EditorConsumer : IFogEditorEventsConsumer
         {
             public readonly List<string> Seen = new List<string>();
