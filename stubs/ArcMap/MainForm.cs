@@ -278,7 +278,10 @@ namespace ArcMap
                 {
                     var menuItem = (ToolStripMenuItem)MenuItemOf(menu);
                     var dropDown = new ToolStripDropDownButton(menu.Caption) { Tag = item };
-                    while (menuItem.DropDownItems.Count > 0) dropDown.DropDownItems.Add(menuItem.DropDownItems[0]);
+                    var items = new ToolStripItem[menuItem.DropDownItems.Count];
+                    menuItem.DropDownItems.CopyTo(items, 0);
+                    menuItem.DropDownItems.Clear();
+                    dropDown.DropDownItems.AddRange(items);
                     dropDown.DropDownOpening += (s, e) => UpdateMenuStates(dropDown.DropDownItems);
                     strip.Items.Add(dropDown);
                     continue;
