@@ -12,7 +12,6 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.CrossSectionLists
     using FOG.Project.GUI;
     using FOG.Project.GUI.DataGrid;
     using FOG.Project.GUI.RowProviderStrategies;
-    using GUI.TableDataHandling;
     using Properties;
     using FOG.Project.SpecificObjects.Parameters;
 

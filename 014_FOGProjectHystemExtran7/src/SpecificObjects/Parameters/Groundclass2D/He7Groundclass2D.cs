@@ -6,7 +6,7 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Linq.Expressions;
 using FOG.Interfaces;
-using FOG.Project.SpecificObjects.FogTableBasedSpecialItem;
+using FOG.Project.SpecificObjects;
 using FOG.Project.HystemExtran7.SpecificObjects.TabularData;
 
 #endregion

@@ -1,7 +1,5 @@
 using FOG.Interfaces;
 using FOG.Project.SpecificObjects;
-using FOG.Project.SpecificObjects.FileRepresentations.Peaks;
-using FOG.Project.SpecificObjects.Parameters.VisualParameters;
 using FOG.Project.SpecificObjects.TabularData;
 using FOG.Project.SpecificObjects.TimeSeries;
 using FOG.Project.HystemExtran7.SpecificObjects.TabularData;

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using FOG.GraphControls;
 using FOG.GraphControls.Drawers;
-using FOG.GraphControls.Extensions;
 using FOG.Interfaces;
 using FOG.Interfaces.Settings;
 

@@ -4,7 +4,6 @@ using System.Linq;
 using FOG.Common;
 using FOG.GraphControls;
 using FOG.GraphControls.Drawers;
-using FOG.GraphControls.Extensions;
 using FOG.Interfaces;
 using FOG.Interfaces.Settings;
 
