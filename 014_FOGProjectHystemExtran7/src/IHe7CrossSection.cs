@@ -2,7 +2,7 @@ namespace FOG.Project.HystemExtran7
 {
     using FOG.Interfaces;
 
-    internal interface IHe7CrossSection : IFogCrossSection
+    internal interface IHe7CrossSection : IFogCrossSection, IFogParameterBuffer
     {
         // Methods
         IFogCrossSectionTablePoint CreateNewTabularPoint(double x, double y);

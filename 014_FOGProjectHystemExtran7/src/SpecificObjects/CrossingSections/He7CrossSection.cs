@@ -170,6 +170,8 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.CrossingSections
             get { return TableValues; }
         }
 
+        IAbstractTableValues IFogTableBasedSpecialObject.TableValues => TableValues;
+
         ICrossSectionValues IFogCrossSection.TableValues
         {
             get { return TableValues; }

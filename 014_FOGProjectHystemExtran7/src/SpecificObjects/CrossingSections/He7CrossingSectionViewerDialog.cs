@@ -14,7 +14,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.CrossingSections
   /// Tool window that draws one cross-section; it only draws once both CrossSection and Format are
   /// set, in either order.
   /// </summary>
-  public class He7CrossingSectionViewerDialog : StandardApplicationDialog
+  internal class He7CrossingSectionViewerDialog : StandardApplicationDialog
   {
     private readonly He7CrossSectionChartStrategy m_chartStrategy = new He7CrossSectionChartStrategy();
 

@@ -24,6 +24,13 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters
             SetStyle(ControlStyles.ContainerControl, false);
         }
 
+        public event RenameDatasetItemEventHandler ItemRenamed;
+
+        public string ElementName => ParameterSet.ElementName;
+
+        public virtual void UnbindFromItems()
+        { }
+
         protected IFogParameterSet ParameterSet { get; private set; }
 
         protected string DefaultItemId { get; private set; }

@@ -7,7 +7,6 @@ using FOG.Common.ArcGisSystem;
 using FOG.Interfaces;
 using FOG.Project.Catchment.Assignment.Manual;
 using FOG.Project.HystemExtran7.Catchment.Connection;
-using DatasetIdsCollection = FOG.Project.Catchment.Assignment.Manual.FogManualAssigner.DatasetIdsCollection;
 
 namespace FOG.Project.HystemExtran7.Catchment.Assign.Manual
 {

@@ -27,6 +27,11 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.OtterKoeniger
             AddDependentDataset(EventDataset);
         }
 
+        public override IFogParameterControl CreateControl()
+        {
+            return new He7ParameterControl();
+        }
+
         public static DateTime GetDefaultRainBegin()
         {
             // Midnight of today's local date, for example 14:35 becomes 00:00 on the same day.
