@@ -53,7 +53,7 @@ namespace Thiessen
                 return result;
             }
 
-            foreach (var polygon in ThiessenDiagramGeometry.BuildOwnerPolygons(sites, m_workingArea, null, null))
+            foreach (var polygon in ThiessenDiagramGeometry.BuildOwnerPolygons(sites, m_workingArea, null, null, null))
             {
                 result.Add(polygon.Key, new GeoApiPolygon { InternalShape = ThiessenDiagramGeometry.ToMultiPolygon(polygon.Value) });
             }

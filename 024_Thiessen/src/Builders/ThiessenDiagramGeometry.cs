@@ -46,10 +46,11 @@ namespace Thiessen
 
         /// <summary>
         /// Builds the areas of all sites, clips them to the working area and unites the areas of
-        /// each owner. Owners keep the order of their first site.
+        /// each owner. Owners keep the order of their first site. The steps are shown on the
+        /// progress bar; the cancel validator is asked before each owner.
         /// </summary>
         public static List<KeyValuePair<int, Geometry>> BuildOwnerPolygons(IList<FortuneVector> sites, MultiPolygon workingArea,
-            IThiessenProgressBar progressBar, string progressTemplate)
+            IUserCancelValidator cancelValidator, IThiessenProgressBar progressBar, string progressTemplate)
         {
             Envelope extent = workingArea.EnvelopeInternal.Copy();
             // The diagram reaches a bit beyond the working area, so no cell edge lies on its border.
@@ -75,7 +76,7 @@ namespace Thiessen
             int step = 0;
             foreach (int owner in owners)
             {
-                progressBar?.ValidateCanceled();
+                cancelValidator?.ValidateCanceled();
                 Geometry united = CascadedPolygonUnion.Union(cellsByOwner[owner]);
                 Geometry clipped = united == null ? null : united.Intersection(workingArea);
                 if (clipped != null && !clipped.IsEmpty && clipped.Area > 0)

@@ -80,7 +80,7 @@ namespace Thiessen
             LineApproximations = ApproximateLines(FindCrossingPoints());
             List<FortuneVector> sites = CollectSites(LineApproximations);
             foreach (var polygon in ThiessenDiagramGeometry.BuildOwnerPolygons(sites, m_catchment,
-                         m_options.ProgressDialogManager, m_options.ProgressTemplateMessage))
+                         m_options.ProgressDialogManager, m_options.AuxiliaryProgressBar, m_options.ProgressTemplateMessage))
             {
                 result.Add(polygon.Key, new GeoApiPolygon { InternalShape = ThiessenDiagramGeometry.ToMultiPolygon(polygon.Value) });
             }
@@ -129,7 +129,7 @@ namespace Thiessen
             // Larger parts are joined first, so smaller ones can border on them.
             foreach (Geometry part in splitParts.OrderByDescending(p => p.Area))
             {
-                m_options.AuxiliaryProgressBar?.ValidateCanceled();
+                m_options.ProgressDialogManager?.ValidateCanceled();
                 Geometry border = part.Boundary;
                 int bestOid = 0;
                 double bestLength = 0;

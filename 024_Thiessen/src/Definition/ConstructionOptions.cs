@@ -32,12 +32,12 @@ namespace Thiessen.Definition
         public double DiagramScale { get; set; }
 
         /// <summary>
-        /// The main progress bar; may be null.
+        /// The main progress bar, asked whether the user cancelled; may be null.
         /// </summary>
         public IThiessenProgressBar ProgressDialogManager { get; set; }
 
         /// <summary>
-        /// The progress bar of the single steps; may be null.
+        /// The progress bar that shows the steps of the construction; may be null.
         /// </summary>
         public IThiessenProgressBar AuxiliaryProgressBar { get; set; }
 

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using NetTopologySuite.Geometries;
 using Thiessen;
@@ -144,6 +145,83 @@ namespace FOG.Tests.Thiessen
 
             Assert.Equal((50.0, 0.0), (meeting.X, meeting.Y));
             Assert.Empty(locator.FindCrossingPoint(apart, existing));
+        }
+
+        [Fact]
+        public void A_cancel_on_the_main_dialog_stops_the_construction_after_the_steps_were_announced()
+        {
+            var main = new RecordingProgressBar { CancelRequested = true };
+            var auxiliary = new RecordingProgressBar();
+            var options = new ExtendedThiessenForLineConstructionOptions
+            {
+                Tolerance = 0.25,
+                ProgressDialogManager = main,
+                AuxiliaryProgressBar = auxiliary,
+                ProgressTemplateMessage = "Zone A: {0} of {1}"
+            };
+            var builder = new ThiessenPolygonBuilderForLines(Area(0, 0, 100, 0, 100, 100, 0, 100), new[] { Line(1, 25, 10, 25, 90), Line(2, 75, 10, 75, 90) }, options);
+
+            Assert.Throws<OperationCanceledException>(() => builder.BuildPolygons());
+
+            Assert.Null(builder.PolygonCollection);
+            Assert.Equal(("Zone A: 0 of 2", 2.0), (auxiliary.Message, auxiliary.Maximum));
+            Assert.Equal(0, auxiliary.Position);
+        }
+
+        private class RecordingProgressBar : IThiessenProgressBar
+        {
+            public bool CancelRequested { get; set; }
+
+            public string Message { get; set; }
+
+            public double Maximum { get; private set; }
+
+            public double Position { get; private set; }
+
+            public void ValidateCanceled()
+            {
+                if (CancelRequested)
+                {
+                    throw new OperationCanceledException();
+                }
+            }
+
+            public void Initialize(string message, double max)
+            {
+                Message = message;
+                Maximum = max;
+                Position = 0;
+            }
+
+            public void Update(string message, double max)
+            {
+                Message = message;
+                Maximum = max;
+            }
+
+            public void CoverRest()
+            {
+                Position = Maximum;
+            }
+
+            public void Hide()
+            {
+            }
+
+            public void SetPosition(double position)
+            {
+                Position = position;
+            }
+
+            public void Step(double delta)
+            {
+                Position += delta;
+            }
+
+            public void Step()
+            {
+                Position++;
+            }
         }
 
         private class TestLine : IThiessenLine
