@@ -171,6 +171,14 @@ namespace FOG.Common
             return ((IDataset)featureClass).Name;
         }
 
+        /// <summary>
+        /// Name of the dataset of a table or feature class.
+        /// </summary>
+        public static string DatasetName(this IClass table)
+        {
+            return ((IDataset)table).Name;
+        }
+
         public static ISpatialReference GetSpatialReference(this IFeatureClass featureClass)
         {
             return ((IGeoDataset)featureClass).SpatialReference;

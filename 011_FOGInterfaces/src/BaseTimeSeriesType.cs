@@ -14,6 +14,8 @@ namespace FOG.Interfaces {
 		Volume = 8,
 		Temparature = 9,
 		Rainfall = 10,
-		Evaporation = 11
+		Evaporation = 11,
+		HydraulicNode = 12,
+		HydraulicLink = 13
 	}
 }

@@ -16,6 +16,7 @@ namespace FOG.Interfaces
         NoOverlap = AreaNoOverlap,
         OverlapRule = AreaNoOverlap,
         SnapMapArea = 3,
-        CLUSTER_TOLERANCE = 4
+        CLUSTER_TOLERANCE = 4,
+        ContainedByClass = 5
     }
 }

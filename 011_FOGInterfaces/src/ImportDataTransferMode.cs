@@ -37,6 +37,7 @@ namespace FOG.Interfaces
         ForceInsert = Replace,
         FullRewrite = Replace,
         OverwriteData = Replace,
-        Overwrite = Replace
+        Overwrite = Replace,
+        CreateUpdateAndDelete = Replace
     }
 }

@@ -14,6 +14,7 @@ namespace FOG.Project
         Multipoints = 4,
         Polylines = 8,
         Polygons = 16,
-        All = Table | Points | Multipoints | Polylines | Polygons
+        All = Table | Points | Multipoints | Polylines | Polygons,
+        DataTable = Table
     }
 }

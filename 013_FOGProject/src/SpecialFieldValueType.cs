@@ -11,6 +11,7 @@ namespace FOG.Project
         Hidden,
         List,
         Interval,
-        Options
+        Options,
+        FixedExceptForSourceString = Simple
     }
 }

@@ -1223,6 +1223,18 @@ namespace FOG.Project.HystemExtran7
       private SpecialCrossSections() { }
     }
 
+    /// <summary>
+    /// Cross sections given by a point table; one field tells whether the profile is open.
+    /// </summary>
+    internal abstract class OriginalCrossSections : CrossSections
+    {
+      public const string ELEMENT_NAME = "OriginalCrossSection";
+
+      internal const string OPENED = "Opened";
+
+      private OriginalCrossSections() { }
+    }
+
     internal abstract class OpenWaterChannels : CrossSections
     {
       public const string ELEMENT_NAME = "OpenWaterChannel"; //Offenes Gewässer

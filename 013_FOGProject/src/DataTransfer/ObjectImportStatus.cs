@@ -9,6 +9,7 @@ namespace FOG.Project.DataTransfer
     public enum ObjectImportStatus
     {
         None = 0,
+        Unchanged = None,
         New = 0x1,
         Updated = 0x2,
         UpdatedGeometry = 0x4

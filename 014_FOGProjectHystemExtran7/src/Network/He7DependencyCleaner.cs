@@ -45,6 +45,19 @@ namespace FOG.Project.HystemExtran7.Network
             m_appContext = new ApplicationContext(Structure.Application);
         }
 
+        /// <summary>
+        /// Deleting a feature in the editor then clears its group entries and references.
+        /// </summary>
+        public void RegisterOnDeletedEvents()
+        {
+            Structure.Extension.Editor.EditorEvents.OnDeleteFeature += OnDelete;
+        }
+
+        public void UnregisterOnDeletedEvents()
+        {
+            Structure.Extension.Editor.EditorEvents.OnDeleteFeature -= OnDelete;
+        }
+
         private void OnDelete(IObject changedObject)
         {
             // Only feature deletions are handled; rows of plain tables are ignored.

@@ -111,6 +111,14 @@ namespace FOG.Project.HystemExtran7.Structure
         /// Topology stays null if InitMainDependentObjects has not run, so the call is skipped
         /// rather than failing.
         /// </summary>
+        /// <summary>
+        /// New features get their unique ID as the editor creates them.
+        /// </summary>
+        private void InitEditEvents()
+        {
+            Extension.Editor.EditorEvents.OnCreateFeature += OnCreate;
+        }
+
         private void InitializeTopology()
         {
             if (Topology != null)
@@ -137,7 +145,7 @@ namespace FOG.Project.HystemExtran7.Structure
             CrossingSections = new He7CrossSectionCollection(Project);
             TabularData = new FogHystemExtran7TabularDatas(Project);
             TimeSeriesSet = new FogHystemExtran7TimeSeriesSet(Project);
-            LongitudinalSections = new FogLongitudinalSectionCollection(Project);
+            LongitudinalSections = new FOGLongitudinalSectionCollection(Project);
             m_externalDBFieldNames = new He7FieldNamesAssociations(this);
             ProfileValuesProvider = new He7LongitudinalProfileValuesProvider(this);
             Topology = new He7Topology(Project);
@@ -236,6 +244,7 @@ namespace FOG.Project.HystemExtran7.Structure
         {
             m_dependencyCleaner?.UnregisterOnDeletedEvents();
             m_dependencyCleaner = null;
+            Extension.Editor.EditorEvents.OnCreateFeature -= OnCreate;
             base.Destroy();
         }
 

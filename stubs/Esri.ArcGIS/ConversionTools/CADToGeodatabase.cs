@@ -8,6 +8,18 @@ namespace ESRI.ArcGIS.ConversionTools
     /// <summary>CAD To Geodatabase: reading CAD drawings needs the host's CAD reader, which the stand-in does not have; the run fails with that message.</summary>
     public class CADToGeodatabase : GPToolBase
     {
+        public CADToGeodatabase()
+        {
+        }
+
+        public CADToGeodatabase(object inputCadDatasets, object outGdbPath, object outDatasetName, object referenceScale)
+        {
+            input_cad_datasets = inputCadDatasets;
+            out_gdb_path = outGdbPath;
+            out_dataset_name = outDatasetName;
+            reference_scale = referenceScale;
+        }
+
         public object input_cad_datasets { get; set; }
         public object out_gdb_path { get; set; }
         public object out_dataset_name { get; set; }

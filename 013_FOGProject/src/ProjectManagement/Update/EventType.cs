@@ -7,6 +7,7 @@ namespace FOG.Project.ProjectManagement.Update
     {
         Info = 1,
         Warning = 2,
-        Critical = 3
+        Critical = 3,
+        Error = Critical
     }
 }

@@ -178,7 +178,7 @@ namespace FOG.Project.HystemExtran7.Project.Updater
                 throw new FogValidationException(string.Format(FOG.Common.Properties.Resources.CANT_FIND_FIELD , targetNameColumnName , "Bodenklasse"));
             }
 
-            using(var cursor = FOGCursor.MakeSearchCursor(soilClassTable))
+            using(var cursor = FOGCursor.MakeSearchCursor(soilClassTable, null))
             {
                 foreach(var row in cursor.Rows)
                 {

@@ -157,7 +157,7 @@ namespace FOG.Project.HystemExtran7.Project.Updater
           // ignored.
           if (dictionary.ContainsKey(pipeId))
           {
-            Log.AddEntry(TaskName, string.Format(Resources.PIPE_HAS_MORE_THAN_ONE_POINT_SOURCE_OF_TYPE_SETTLEMENTTYPE_ASSIGNED, pipeId), ProjectManagement.Update.EventType.Warning);
+            Log.AddEntry(TaskName, string.Format(Resources.PIPE_HAS_MORE_THAN_ONE_POINT_SOURCE_OF_TYPE_SETTLEMENTTYPE_ASSIGNED, pipeId), EventType.Warning);
             continue;
           }
           var attributes = new SettlementTypeAttributes
@@ -235,7 +235,7 @@ namespace FOG.Project.HystemExtran7.Project.Updater
       {
         throw new FogValidationException(string.Format(CommonResources.CANT_FIND_FIELD, impermeableAreaSetByUserFieldName, "Haltung"));
       }
-      using (FOGCursor cursor = FOGCursor.MakeUpdateCursor(pipeTable))
+      using (FOGCursor cursor = FOGCursor.MakeUpdateCursor(pipeTable, null))
       {
         foreach (IRow row in cursor.Rows)
         {

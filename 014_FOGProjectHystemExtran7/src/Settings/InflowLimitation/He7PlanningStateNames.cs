@@ -20,10 +20,10 @@ namespace FOG.Project.HystemExtran7.Settings.InflowLimitation
             : base(new[]
                 {
                     new NamedItem<PlanningState>(Resources.PLANNING_STATE_UNKNOWN, PlanningState.Unknown),
-                    new NamedItem<PlanningState>(Resources.PLANNING_STATE_EXISTING, PlanningState.Exists),
+                    new NamedItem<PlanningState>(Resources.PLANNING_STATE_EXISTING, PlanningState.Existing),
                     new NamedItem<PlanningState>(Resources.PLANNING_STATE_PLANNED, PlanningState.Planned),
                     new NamedItem<PlanningState>(Resources.PLANNING_STATE_FICTICIOUS, PlanningState.Fictitious),
-                    new NamedItem<PlanningState>(Resources.PLANNING_STATE_OUT_OF_SERVICE, PlanningState.NotInUse),
+                    new NamedItem<PlanningState>(Resources.PLANNING_STATE_OUT_OF_SERVICE, PlanningState.OutOfService),
                     new NamedItem<PlanningState>(Resources.PLANNING_STATE_FILLED, PlanningState.Filled)
                 })
         {

@@ -24,12 +24,12 @@ namespace Fog.Project.HE7Flooding2D.Objects.Building2D
             this.InitializeControlBindingToElement(objectGroupFactory, groupName);
             // Segment class values are picked from the SegmentClass2D table.
             FogControlLookupSource lookupSource = new FogControlLookupSource("SegmentClass2D");
-            this.AddControlStrategy((IFogControlStrategy)new FogDataControlStrategy("SegmentClass", FogObjectPropertyType.String, (Control)this.cmbSegmentclass)
+            this.AddControlStrategy(new FogDataControlStrategy("SegmentClass", FogObjectPropertyType.String, (Control)this.cmbSegmentclass)
             {
-                Lookup = (IObjectLookupSource)lookupSource
+                Lookup = lookupSource
             });
-            this.AddControlStrategy((IFogControlStrategy)new FogDataControlStrategy("Name", FogObjectPropertyType.Name, (Control)this.txtName));
-            this.AddControlStrategy((IFogControlStrategy)new FogFindControlStrategy("Name", "Buildings", (Control)this.btnNameFind));
+            this.AddControlStrategy(new FogDataControlStrategy("Name", FogObjectPropertyType.String, (Control)this.txtName));
+            this.AddControlStrategy(new FogFindControlStrategy("Name", "Buildings", (Control)this.btnNameFind));
 
             // Built after the data strategies so the parameter combobox strategy works against the
             // bound structure.

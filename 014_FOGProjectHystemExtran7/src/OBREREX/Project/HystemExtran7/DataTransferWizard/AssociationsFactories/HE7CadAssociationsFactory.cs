@@ -6,6 +6,7 @@ using FOG.Common.Utilities;
 using FOG.Project.DataTransfer;
 using FOG.Project.HystemExtran7.DataTransferWizard.Cad;
 using ESRI.ArcGIS.Geodatabase;
+using HeTableAssociations = FOG.Project.TableAssociations;
 
 namespace FOG.Project.HystemExtran7.DataTransferWizard.AssociationsFactories
 {

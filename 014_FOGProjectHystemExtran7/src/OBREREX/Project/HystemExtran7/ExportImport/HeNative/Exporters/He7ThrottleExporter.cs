@@ -44,7 +44,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
             // The switching table must be loaded before base.DoExport, because Assign reads it for
             // every tabular throttle. It is disposed and cleared afterwards, so it lives only for
             // one export.
-            m_tabularData = tabularDataWorkspace.Workspace[TabularDataTypes.ThrottleSwitching];
+            m_tabularData = ((IHe7TabularDataWorkspace)tabularDataWorkspace)[TabularDataTypes.ThrottleCurve];
             m_tabularData.LoadData();
 
             base.DoExport(model);

@@ -138,7 +138,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers
                 he7RainAssignment.RainserieId = assignment.Regenreihe;
                 he7RainAssignment.RainStart = ConvertHeDateTimeToNullableDateTime(assignment.RegenBeginn);
                 he7RainAssignment.RainEnd = ConvertHeDateTimeToNullableDateTime(assignment.RegenEnde);
-                he7RainAssignment.PreRain = assignment.Vorregen;
+                he7RainAssignment.PreRain = Convert.ToDouble(assignment.Vorregen);
             }
 
             m_rainAssignmentDataset.ReconcileEditableItems();

@@ -98,7 +98,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers
 			langzeit.KostraDataSet = entity.KostraDatensatz;
 			langzeit.RainBegin = entity.RegenBeginn;
 			langzeit.RainEnd = entity.RegenEnde;
-			langzeit.EffectiveRain = entity.Effektivregen;
+			langzeit.EffectiveRain = Convert.ToDouble(entity.Effektivregen);
 			langzeit.RelevantValue = He7NativeDomainsConverter.GetHeLangzeitRelevantValue(entity.ArtRelevanterWert);
 			langzeit.ModelRainType = He7NativeDomainsConverter.GetHeLangzeitModelRainType(entity.ArtUeberregnung);
 			langzeit.YearRainSeries = entity.JahreRegenreihe;
