@@ -19,6 +19,9 @@ namespace FOG.Interfaces
         Error = Critical,
         Fatal = Critical,
         LogicalWarning = Warning,
-        Question = YesNoQuestion
+        Question = YesNoQuestion,
+        ReferenceFault = Critical,
+        IllegalAssignment = Critical,
+        Info = Warning
     }
 }

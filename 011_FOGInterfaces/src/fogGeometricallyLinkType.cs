@@ -30,6 +30,12 @@ namespace FOG.Interfaces
         geometricallyLinkLineMiddle = fogCenterPoint,
         MidPointLink = fogCenterPoint,
         geometricallyLinkNearest = 4,
-        OuterLink = 5
+        OuterLink = 5,
+        Selection = OuterLink,
+        INFORM_PARENTS_OF_INVALID_GEOMETRY = OuterLink,
+        StartsAtFromOrToPoint = FromPointLink,
+        ReplaceEnd = FromPointLink,
+        eExist = FromPointLink,
+        ktDependentPolyline = FromPointLink
     }
 }

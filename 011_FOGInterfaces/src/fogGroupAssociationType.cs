@@ -29,6 +29,13 @@ namespace FOG.Interfaces
 		ParentChildren = 10,
 		Parent = 11,
 		Dependent = 12,
-		Composite = 13
+		Composite = 13,
+		OneToOne = Parent,
+		eOneToOne = Parent,
+		ReversedOneToOne = Parent,
+		AssociationParent = Parent,
+		SINGLE_VALUE = Parent,
+		ktExclusiveGrouping = Parent,
+		ManyToOne = 14
 	}
 }

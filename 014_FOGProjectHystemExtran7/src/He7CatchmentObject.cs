@@ -20,6 +20,7 @@ namespace FOG.Project.HystemExtran7
         /// geometry and is not read from a stored field.
         /// </summary>
         internal const string TOTAL_AREA_VIRTUAL_PROPERTY = "TotalArea";
+        internal const string PROPERTY_STORMINLETID = He7StructureConstants.Catchments.STORM_INLET_ID;
 
         public He7CatchmentObject(string parentGroup, IFeature feature, IFogObjectGroup objectGroup, IFogProject project)
             : base(parentGroup, feature, objectGroup, project)

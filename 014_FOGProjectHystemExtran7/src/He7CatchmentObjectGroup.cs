@@ -11,6 +11,8 @@ namespace FOG.Project.HystemExtran7
 {
     internal sealed class He7CatchmentObjectGroup : FogRunoffSourceAreaObjectGroup, IHe7RunoffObjectGroup
     {
+        internal const string GROUP_NAME_CATCHMENT = StructureConstants.Catchments.ELEMENT_NAME;
+        internal const string ELEMENT_NAME_CATCHMENT = StructureConstants.Catchments.ELEMENT_NAME;
         public IHe7RunoffObjectDataset RunoffObjectDataset { get; private set; }
         public IFogRunoffObjectDatasetForGroupEditing GroupRunoffObjectDataset { get; private set; }
         public He7CatchmentObjectGroup(IFogProject project, IFogObjectGroupFactory groupFactory)

@@ -9,6 +9,7 @@ namespace FOG.Project.HystemExtran7
     /// </summary>
     sealed class He7PipeObjectGroup : Objects.He7ObjectGroup
     {
+        internal const string FIELD_PIPEID = StructureConstants.Pipes.PIPE_ID;
         public He7PipeObjectGroup(IFogProject project,
             IFogObjectGroupFactory groupFactory)
         {

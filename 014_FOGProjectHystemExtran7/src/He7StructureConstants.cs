@@ -118,6 +118,19 @@ namespace FOG.Project.HystemExtran7
       private VirtualAreas() { }
     }
 
+    /// <summary>
+    /// Areas of a new housing estate; each points at its catchment through the origin catchment
+    /// field.
+    /// </summary>
+    public abstract class NewEstateAreas : SiteAreas
+    {
+      public const string ELEMENT_NAME = "NewEstateArea";
+      public const string NEW_ESTATE_TYPE = "NewEstateType";
+      public const string HOUSING_ESTATE_ID = ORIGIN_CATCHMENT;
+
+      private NewEstateAreas() { }
+    }
+
     public abstract class StormwaterTreatments
     {
       public const string ELEMENT_NAME = "StormwaterTreatment";

@@ -81,6 +81,14 @@ namespace FOG.Project.HystemExtran7.CommonControls
             }
         }
 
+        /// <summary>
+        /// The selected item's name, or null when nothing is selected.
+        /// </summary>
+        public string SelectedId
+        {
+            get { return GetSelectedValue() as string; }
+        }
+
         public bool Contains(string item)
         {
             if (string.IsNullOrEmpty(item))

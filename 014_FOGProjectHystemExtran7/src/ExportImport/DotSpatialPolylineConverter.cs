@@ -18,6 +18,11 @@ namespace FOG.Project.HystemExtran7.ExportImport
      return GetLineStringFromSegmentCollection((ISegmentCollection)((IFeatureBuffer)row).Shape);
     }
 
+    public static LineString GetDotSpatialLineStringFromEsriGeometry(IGeometry geometry)
+    {
+     return GetLineStringFromSegmentCollection((ISegmentCollection)geometry);
+    }
+
     private static LineString GetLineStringFromSegmentCollection(ISegmentCollection segmentCollection)
     {
         var coordinates = new List<Coordinate>();

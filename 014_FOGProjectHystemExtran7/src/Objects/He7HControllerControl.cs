@@ -19,13 +19,13 @@ namespace FOG.Project.HystemExtran7.Objects
             this.InitializeControlBindingToElement(objectGroupFactory, groupName);
             // Property names here must match the literals compared in ApplyValueToControl, or the
             // enabling rules will not fire.
-            this.AddControlStrategy(new Project.Objects.FogDataControlStrategy("MaxWaterLevel", FogObjectPropertyType.Double, this.nmMaxWaterLevel));
-            this.AddControlStrategy(new Project.Objects.FogDataControlStrategy("VariationRate", FogObjectPropertyType.Double, this.nmVariationRate));
-            this.AddControlStrategy(new Project.Objects.FogDataControlStrategy("EventBalance", FogObjectPropertyType.Bool, this.chbEventBalance));
-            this.AddControlStrategy(new Project.Objects.FogDataControlStrategy("EventIndividual", FogObjectPropertyType.Bool, this.chbEventIndividual));
-            this.AddControlStrategy(new Project.Objects.FogDataControlStrategy("EventLimitValueBegin", FogObjectPropertyType.Double, this.nmBeginFlowValue));
-            this.AddControlStrategy(new Project.Objects.FogDataControlStrategy("EventLimitValueEnd", FogObjectPropertyType.Double, this.nmEndFlowValue));
-            this.AddControlStrategy(new Project.Objects.FogDataControlStrategy("EventSeparationDuration", FogObjectPropertyType.Double, this.nmSeparationDuration));
+            this.AddControlStrategy(new FOG.Project.Objects.FogDataControlStrategy("MaxWaterLevel", FogObjectPropertyType.Double, this.nmMaxWaterLevel));
+            this.AddControlStrategy(new FOG.Project.Objects.FogDataControlStrategy("VariationRate", FogObjectPropertyType.Double, this.nmVariationRate));
+            this.AddControlStrategy(new FOG.Project.Objects.FogDataControlStrategy("EventBalance", FogObjectPropertyType.Bool, this.chbEventBalance));
+            this.AddControlStrategy(new FOG.Project.Objects.FogDataControlStrategy("EventIndividual", FogObjectPropertyType.Bool, this.chbEventIndividual));
+            this.AddControlStrategy(new FOG.Project.Objects.FogDataControlStrategy("EventLimitValueBegin", FogObjectPropertyType.Double, this.nmBeginFlowValue));
+            this.AddControlStrategy(new FOG.Project.Objects.FogDataControlStrategy("EventLimitValueEnd", FogObjectPropertyType.Double, this.nmEndFlowValue));
+            this.AddControlStrategy(new FOG.Project.Objects.FogDataControlStrategy("EventSeparationDuration", FogObjectPropertyType.Double, this.nmSeparationDuration));
             this.m_controlStrategyCollection.DeleteControl.Control = this.btnDelete;
             this.Init(fogObject);
         }

@@ -70,7 +70,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Connection
             var synchronizer = new SingleAssignmentVisualizationSynchronizer(Structure);
             var synchrRunoffSource = new SingleAssignmentVisualizationSynchronizer.RunoffSource
             {
-                Name = new Project.Objects.Row.FogRowName(runoffSource.AreaType.Element, runoffSource.AreaId),
+                Name = new FOG.Project.Objects.Row.FogRowName(runoffSource.AreaType.Element, runoffSource.AreaId),
             };
             // Lines are built for the assignment's AreaId within the source's element.
             synchronizer.VisualizeAssignment(synchrRunoffSource, assignment);

@@ -80,7 +80,7 @@ namespace FOG.Project.HystemExtran7.Objects.PipeLoss
 			this.NativePipe.HaltungVerlustExt_VerlBeiwStroemZusammenfrng = this.PipeLossObject.GetNullableValue<double>("LossJunctionStructure").GetValueOrDefault();
 			IFogObject fromManhole = null;
 			IFogObject toManhole = null;
-			IFogObject[] associatedObjects = this.PipeObject.GetAssociatedObjects("Manhole");
+			IFogObject[] associatedObjects = this.PipeObject.GetAssociatedObjects("Manhole").ToArray();
 			// A manhole that matches neither ID is ignored; if no match is found, the native pipe
 			// keeps the manhole references made by the converter.
 			for (int i = 0; i < (int)associatedObjects.Length; i++)

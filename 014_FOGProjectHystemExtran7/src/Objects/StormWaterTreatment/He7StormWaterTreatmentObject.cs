@@ -22,6 +22,33 @@ namespace FOG.Project.HystemExtran7.Objects.StormWaterTreatment
         public const string Y_COORDINATE = "YCoordinate";
         public const string CALCULATED_THROTTLE_FLOW_RATE = "CalculatedThrottleFlowRate";
 
+        public const string PROPERTY_STORMWATERTREATMENTID = He7StructureConstants.StormwaterTreatments.NAME;
+        public const string PROPERTY_INLETID = He7StructureConstants.StormwaterTreatments.INLET_ID;
+        public const string PROPERTY_AREA1 = He7StructureConstants.StormwaterTreatments.AREA_1;
+        public const string PROPERTY_AREA2 = He7StructureConstants.StormwaterTreatments.AREA_2;
+        public const string PROPERTY_DRAINAGEPERCENTAGE = He7StructureConstants.StormwaterTreatments.DRAINAGE_PERCENTAGE;
+        public const string PROPERTY_HYDRAULICCONDUCTIVITY1 = He7StructureConstants.StormwaterTreatments.HYDRAULIC_CONDUCTIVITY_1;
+        public const string PROPERTY_HYDRAULICCONDUCTIVITY2 = He7StructureConstants.StormwaterTreatments.HYDRAULIC_CONDUCTIVITY_2;
+        public const string PROPERTY_OVERFLOWTOSEWERSYSTEM = He7StructureConstants.StormwaterTreatments.OVERFLOW_TO_SEWER_SYSTEM;
+        public const string PROPERTY_OVERFLOWTROUGHTODITCH = He7StructureConstants.StormwaterTreatments.OVERFLOW_TROUGH_TO_DITCH;
+        public const string PROPERTY_PLANNINGSTATE = He7StructureConstants.StormwaterTreatments.PLANNING_STATUS;
+        public const string PROPERTY_REMARK = He7StructureConstants.StormwaterTreatments.REMARK;
+        public const string PROPERTY_STREET = He7StructureConstants.StormwaterTreatments.STREET;
+        public const string PROPERTY_THROTTLEFLOWRATE = He7StructureConstants.StormwaterTreatments.THROTTLE_FLOW_RATE;
+        public const string PROPERTY_TYPE = He7StructureConstants.StormwaterTreatments.TYPE;
+        public const string PROPERTY_VOLUME1 = He7StructureConstants.StormwaterTreatments.VOLUME_1;
+        public const string PROPERTY_VOLUME2 = He7StructureConstants.StormwaterTreatments.VOLUME_2;
+        public const string PROPERTY_MAXCATCHMENTYIELDFACTOR = He7StructureConstants.StormwaterTreatments.MAX_CATCHMENT_YIELD_FACTOR;
+        public const string PROPERTY_MINTHROTTLEFLOWRATE = He7StructureConstants.StormwaterTreatments.MIN_THROTTLE_FLOW_RATE;
+        public const string PROPERTY_EVAPORATIONFACTOR = He7StructureConstants.StormwaterTreatments.EVAPORATION_FACTOR;
+        public const string PROPERTY_TIMEPATTERNID = He7StructureConstants.StormwaterTreatments.TIME_PATTERN_ID;
+        public const string PROPERTY_EMPTYINGDURINGRAIN = He7StructureConstants.StormwaterTreatments.EMPTYING_DURING_RAIN;
+        public const string PROPERTY_EMPTYINGTYPE = He7StructureConstants.StormwaterTreatments.EMPTYING_TYPE;
+        public const string PROPERTY_EMPTYINGDIRECT = He7StructureConstants.StormwaterTreatments.EMPTYING_DIRECT;
+        public const string PROPERTY_EMPTYINGNUMBEROFINHABITANTS = He7StructureConstants.StormwaterTreatments.EMPTYING_NUMBER_OF_INHABITANTS;
+        public const string PROPERTY_EMPTYINGWATERCONSUMPTION = He7StructureConstants.StormwaterTreatments.EMPTYING_WATER_CONSUMPTION;
+        public const string PROPERTY_DRAINPIPEELEVATIONABOVEDITCHINVERT = He7StructureConstants.StormwaterTreatments.DRAIN_PIPE_ELEVATION_ABOVE_DITCH_INVERT;
+
         /// <summary>
         /// Coordinate edits count as changes only after SetCoordinates has filled them from the
         /// feature.
@@ -46,7 +73,7 @@ namespace FOG.Project.HystemExtran7.Objects.StormWaterTreatment
             AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_OVERFLOWTROUGHTODITCH, FogObjectPropertyType.Boolean));
             AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_PLANNINGSTATE, FogObjectPropertyType.Enum));
             AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_REMARK, FogObjectPropertyType.Text));
-            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_STREET, FogObjectPropertyType.Text) { LookupTable = new PropertyLookupTable(He7ObjectGroupCollection.Streets, He7StreetObject.FIELD_STREETID) });
+            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_STREET, FogObjectPropertyType.Text) { LookupTable = new PropertyLookupTable(He7ObjectGroupCollection.Streets, He7StructureConstants.Streets.NAME) });
             AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_THROTTLEFLOWRATE, FogObjectPropertyType.Real));
             AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_TYPE, FogObjectPropertyType.Enum));
             AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_VOLUME1, FogObjectPropertyType.Real));
@@ -55,7 +82,7 @@ namespace FOG.Project.HystemExtran7.Objects.StormWaterTreatment
             AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_MINTHROTTLEFLOWRATE, FogObjectPropertyType.Real));
             AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_EVAPORATIONFACTOR, FogObjectPropertyType.Real));
 
-            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_TIMEPATTERNID, FogObjectPropertyType.NaturalKey) { LookupTable = new PropertyLookupTable(He7ObjectGroupCollection.FlowPatterns, He7FlowPatternObjectGroup.PROPERTY_TIMEPATTERNID) });
+            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_TIMEPATTERNID, FogObjectPropertyType.NaturalKey) { LookupTable = new PropertyLookupTable(He7ObjectGroupCollection.FlowPatterns, He7StructureConstants.FlowPatterns.NAME) });
 
             AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_EMPTYINGDURINGRAIN, FogObjectPropertyType.Boolean));
             AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_EMPTYINGTYPE, FogObjectPropertyType.Enum));
