@@ -39,7 +39,7 @@ namespace FOG.Common
         /// A query filter with sub fields ("" for all fields) and a where clause ("" for all
         /// rows).
         /// </summary>
-        public static IQueryFilter CreateQueryFilter(this string subFields, string whereClause)
+        public static IQueryFilter CreateQueryFilter(this string subFields, string whereClause = null)
         {
             IQueryFilter filter = new QueryFilterClass();
             if (!string.IsNullOrEmpty(subFields))

@@ -109,6 +109,14 @@ namespace FOG.Common
             return CreateColor(GetRGBColor(red, green, blue));
         }
 
+        /// <summary>
+        /// The ArcObjects color of a system color; the alpha is dropped.
+        /// </summary>
+        public static IRgbColor Convert(this Color color)
+        {
+            return CreateColor(color.R, color.G, color.B);
+        }
+
         // AGS Red blue is reversed...
         public static int GetRGBColor(int red, int green, int blue)
         {

@@ -85,6 +85,8 @@ namespace FOG.Project.HystemExtran7
         /// path of flow cross section is used for calculation.
         /// </summary>
         Kst = 2,
+
+        Standard = Undefined,
     }
 
     /// <summary>

@@ -69,7 +69,7 @@ namespace FOG.Project.Objects
         /// <param name="editorDisplayName"></param>
         /// <param name="keyField"></param>
         /// <param name="keyParentField"></param>
-        protected void Init(IFogProject project, IFogObjectGroupFactory groupFactory, IFogObjectGroup objectGroup, string groupName, string groupDisplayName, string editorDisplayName, string keyField, string keyParentField)
+        protected void Init(IFogProject project, IFogObjectGroupFactory groupFactory, IFogObjectGroup objectGroup, string groupName, string groupDisplayName, string editorDisplayName, string keyField, string keyParentField = null)
         {
             m_project = project;
             

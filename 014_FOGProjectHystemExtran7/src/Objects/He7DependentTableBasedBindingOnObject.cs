@@ -146,7 +146,7 @@ namespace FOG.Project.HystemExtran7.Objects
     /// Throws when the owner's current properties allow no curve type; otherwise creates the curve
     /// on first display.
     /// </summary>
-    public void ShowForObject(IWin32Window ownerDialog, IFogTabularDataTableLayout format = null)
+    public void ShowForObject(IWin32Window ownerDialog, IFogSpecialObjectTableLayout format = null)
     {
       var newCurveType = GeneralBinding.Definition.GetCurveType(Owner);
       if (newCurveType == null)

@@ -115,6 +115,15 @@ namespace FOG.Project.Objects.GroupEditing
     }
 
     /// <summary>
+    /// Текущее значение атрибута по ESRI Index
+    /// </summary>
+    public object this[int esriIndex]
+    {
+      get { return Values[esriIndex]; }
+      set { Values[esriIndex] = value; }
+    }
+
+    /// <summary>
     /// Нужно ли сохранять сведения об исходных данных
     /// </summary>
     public bool ExistStoredValues { get; }

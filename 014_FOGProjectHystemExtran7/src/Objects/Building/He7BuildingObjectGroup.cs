@@ -13,7 +13,7 @@ namespace FOG.Project.HystemExtran7.Objects.Building
         public He7BuildingObjectGroup(IFogProject project, IFogObjectGroupFactory groupFactory)
             : base(project)
         {
-            Init(project, groupFactory, this, "Building",  Resources.BUILDING_GROUP_NAME, Resources.BUILDING_EDITOR_TITLE, nameFieldName: "Name", secondaryKeyField: "Name");
+            Init(project, groupFactory, this, "Building",  Resources.BUILDING_GROUP_NAME, Resources.BUILDING_EDITOR_TITLE, "Name", "Name");
             CanSimpleCreate = false;
             m_associatedGroupNames.Add("Building");
         }

@@ -201,7 +201,7 @@ namespace FOG.Project.HystemExtran7.Objects.Catchment
             m_stormwaterTreatments = new HashSet<string>();
             var elems = Structure["StormwaterTreatment"];
             var query = GdbUtils.CreateQueryFilter(
-                FogQueryConstructor.MakeFieldsList(elems, subfields: "StormwaterTreatmentID"));
+                FogQueryConstructor.MakeFieldsList(elems, false, false, "StormwaterTreatmentID"));
 
             using (FOGCursor cursor = FOGCursor.MakeSearchCursor(elems, query, true))
             {

@@ -77,6 +77,11 @@ namespace FOG.Project.HystemExtran7.Objects.EstateArea
             AddProperty(new InternalProperty(He7StructureConstants.SiteAreas.SLOPE_CLASS, FogObjectPropertyType.Selection));
         }
 
+        private static ILookupTableReference GetLookupTable(string tableName, string idFieldName)
+        {
+            return new PropertyLookupTable(tableName, idFieldName);
+        }
+
         protected override IFogObjectControl InstantiateControl()
         {
             return new He7EstateAreaControl(this, Group.GroupName, Group.GroupFactory);

@@ -80,7 +80,7 @@ namespace FOG.Project.HystemExtran7.Objects.GroupEditing
                 {
                     var element = m_structure[groupName];
                     // Maps each group layer name to the set of object IDs in the selected group.
-                    this.m_includedObjectNames[groupName] = He7GroupQueryHelper.GetGroupItems( element, this.m_groupFilterStrategy.SelectedGroup, useSearchRadius: true );
+                    this.m_includedObjectNames[groupName] = He7GroupQueryHelper.GetGroupItems( element, this.m_groupFilterStrategy.SelectedGroup, includeDependentElements: true );
                 }
             }
 

@@ -81,7 +81,7 @@ namespace FOG.Project.HystemExtran7.Objects.RunoffSource
             // connection.
             visualizer.VisualizeAssignment(
                 runoffSource,
-                new Catchment.Assign.He7SingleRunoffAreaAssignment(id));
+                new HystemExtran7.Catchment.Assign.He7SingleRunoffAreaAssignment(id));
         }
 
         public ObjectSavingSession OnObjectSaving()

@@ -58,7 +58,7 @@ namespace FOG.Project.HystemExtran7.Objects.RunoffSource
                     fogElement.ESRISpatialReference);
 
                 var sourceQuery = GdbUtils.CreateSpatialFilter(
-                    FOGCursor.MakeFieldsList(fogElement),
+                    FOGCursor.MakeFieldsList(fogElement, true, true),
                     string.Empty,
                     ownGeometryCopy,
                     fogElement.Fields.ShapeFieldName,

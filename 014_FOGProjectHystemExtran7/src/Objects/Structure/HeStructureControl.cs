@@ -327,8 +327,8 @@ namespace FOG.Project.HystemExtran7.Objects.Structure
             // The combo column needs its item source and member names before binding. nameof keeps
             // the member names in step with the item type.
             ColEdgeCategory.DataSource = EdgeCategoryColumn.Items;
-            ColEdgeCategory.ValueMember = nameof(EdgeCategoryColumn.Item.Value);
-            ColEdgeCategory.DisplayMember = nameof(EdgeCategoryColumn.Item.DisplayName);
+            ColEdgeCategory.ValueMember = nameof(HeStructureEdgeCategoryItem.Value);
+            ColEdgeCategory.DisplayMember = nameof(HeStructureEdgeCategoryItem.DisplayName);
 
             m_edgeItemGridStrategy.BindToColumn(ColEdgeCategory, listItem => listItem.Category, new EdgeCategoryColumn());
 
@@ -682,7 +682,7 @@ namespace FOG.Project.HystemExtran7.Objects.Structure
                     };
 
                     // select
-                    var selector = new MapFeaturesSelector
+                    var selector = new FOG.Project.Network.Selection.MapFeaturesSelector
                     {
                         Structure = this.Structure,
                         Map = m_appContext.DefaultMapContext,
@@ -945,7 +945,7 @@ namespace FOG.Project.HystemExtran7.Objects.Structure
             System.Windows.Forms.Label lbEndFlowValue;
             System.Windows.Forms.Label lbBeginFlowValueUnit;
             System.Windows.Forms.Label lbBeginFlowValue;
-            System.Windows.Forms.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FOG.Project.HystemExtran7.Objects.Structure.HeStructureControl));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FOG.Project.HystemExtran7.Objects.Structure.HeStructureControl));
             this.txtRemark = new System.Windows.Forms.TextBox();
             this.btnFind = new System.Windows.Forms.Button();
             this.imageList = new System.Windows.Forms.ImageList(this.components);

@@ -105,7 +105,7 @@ namespace FOG.Project.HystemExtran7.Objects.Synchronization
                 return ignoreLengthComparison;
             }
             var dialogResult = CommonUtils.ShowYesNoCancelQuestion(element.Structure.Project.OwnerHWnd,
-                Properties.Resources.UPDATE_PIPE_LENGTH_QUESTION, System.Windows.Forms.MessageBoxDefaultButton.Button1);
+                Properties.Resources.UPDATE_PIPE_LENGTH_QUESTION);
             if (dialogResult == System.Windows.Forms.DialogResult.Cancel)
             {
                 // On Cancel the move state is reset first, then the whole operation is aborted.

@@ -93,7 +93,7 @@ namespace FOG.Project.HystemExtran7.Objects.Synchronization
                     connectionPoints.SetRowValue(row, "Type", parent.SewerType);
                     // The parent shape is projected into the connection point layer's spatial
                     // reference before it is assigned.
-                    row.Shape = parent.Shape.Project(connectionPoints.ESRISpatialReference);
+                    row.Shape = GeometryUtils.Project(parent.Shape, connectionPoints.ESRISpatialReference);
 
                     cursor.UpdateCurrent();
                 }
