@@ -109,14 +109,6 @@ namespace FOG.Common
             return CreateColor(GetRGBColor(red, green, blue));
         }
 
-        /// <summary>
-        /// The ArcObjects color of a system color; the alpha is dropped.
-        /// </summary>
-        public static IRgbColor Convert(this Color color)
-        {
-            return CreateColor(color.R, color.G, color.B);
-        }
-
         // AGS Red blue is reversed...
         public static int GetRGBColor(int red, int green, int blue)
         {
@@ -137,7 +129,7 @@ namespace FOG.Common
             return ColorTranslator.FromOle(esriColor.RGB);
         }
 
-        public static IRgbColor Convert(Color color)
+        public static IRgbColor Convert(this Color color)
         {
             return CreateColor(GetRGBColor(color));
         }

@@ -206,7 +206,7 @@ namespace FOG.Project.Objects
         /// <param name="groupName"></param>
         /// <param name="associatedField"></param>
         /// <param name="associationType"></param>
-        protected void AddAssociatedGroup(string groupName, string associatedField, fogGroupAssociationType associationType)
+        protected void AddAssociatedGroup(string groupName, string associatedField, fogGroupAssociationType associationType = fogGroupAssociationType.gatIndependentGroups)
         {
             // Uses this group's KeyField as the local field, so the call only fits when the local
             // key field is the one that joins.
