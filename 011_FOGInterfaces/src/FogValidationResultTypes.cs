@@ -21,7 +21,7 @@ namespace FOG.Interfaces
         LogicalWarning = Warning,
         Question = YesNoQuestion,
         ReferenceFault = Critical,
-        IllegalAssignment = Critical,
+        IllegalAssignment = Warning,
         Info = Warning
     }
 }

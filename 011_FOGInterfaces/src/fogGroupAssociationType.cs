@@ -30,12 +30,14 @@ namespace FOG.Interfaces
 		Parent = 11,
 		Dependent = 12,
 		Composite = 13,
+
+		// Other names the callers use for kinds above.
 		OneToOne = Parent,
 		eOneToOne = Parent,
 		ReversedOneToOne = Parent,
 		AssociationParent = Parent,
 		SINGLE_VALUE = Parent,
 		ktExclusiveGrouping = Parent,
-		ManyToOne = 14
+		ManyToOne = HasMany
 	}
 }
