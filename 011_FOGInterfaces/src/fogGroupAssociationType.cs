@@ -29,6 +29,15 @@ namespace FOG.Interfaces
 		ParentChildren = 10,
 		Parent = 11,
 		Dependent = 12,
-		Composite = 13
+		Composite = 13,
+
+		// Other names the callers use for kinds above.
+		OneToOne = Parent,
+		eOneToOne = Parent,
+		ReversedOneToOne = Parent,
+		AssociationParent = Parent,
+		SINGLE_VALUE = Parent,
+		ktExclusiveGrouping = Parent,
+		ManyToOne = HasMany
 	}
 }
