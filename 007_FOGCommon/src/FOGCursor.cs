@@ -36,7 +36,7 @@ namespace FOG.Common
 
         #region Creation
 
-        public static FOGCursor MakeSearchCursor(ITable table, IQueryFilter queryFilter, bool recycling = false)
+        public static FOGCursor MakeSearchCursor(ITable table, IQueryFilter queryFilter = null, bool recycling = false)
         {
             var featureClass = table as IFeatureClass;
             if (featureClass != null)
@@ -46,7 +46,7 @@ namespace FOG.Common
             return new FOGCursor(table.Search(queryFilter, recycling), false);
         }
 
-        public static FOGCursor MakeSearchCursor(IFeatureClass featureClass, IQueryFilter queryFilter, bool recycling = false)
+        public static FOGCursor MakeSearchCursor(IFeatureClass featureClass, IQueryFilter queryFilter = null, bool recycling = false)
         {
             return new FOGCursor(featureClass.Search(queryFilter, recycling), false);
         }
@@ -54,7 +54,7 @@ namespace FOG.Common
         /// <summary>
         /// Searches the rows of an element (its feature class or table).
         /// </summary>
-        public static FOGCursor MakeSearchCursor(IFogDataLayerSet element, IQueryFilter queryFilter, bool recycling = false)
+        public static FOGCursor MakeSearchCursor(IFogDataLayerSet element, IQueryFilter queryFilter = null, bool recycling = false)
         {
             return MakeSearchCursor(element.ESRITable, queryFilter, recycling);
         }
@@ -75,7 +75,7 @@ namespace FOG.Common
         /// Searches the features of a layer (its definition query applies). With
         /// <see cref="CursorOptions.Selected"/> only the layer's selected features are read.
         /// </summary>
-        public static FOGCursor MakeSearchCursor(IFeatureLayer featureLayer, IQueryFilter queryFilter, bool recycling = false,
+        public static FOGCursor MakeSearchCursor(IFeatureLayer featureLayer, IQueryFilter queryFilter = null, bool recycling = false,
                                                  CursorOptions options = CursorOptions.All)
         {
             if (options == CursorOptions.Selected)
@@ -103,7 +103,7 @@ namespace FOG.Common
             return new FOGCursor(featureCursor, false);
         }
 
-        public static FOGCursor MakeUpdateCursor(ITable table, IQueryFilter queryFilter, bool recycling = false)
+        public static FOGCursor MakeUpdateCursor(ITable table, IQueryFilter queryFilter = null, bool recycling = false)
         {
             var featureClass = table as IFeatureClass;
             if (featureClass != null)
@@ -113,7 +113,7 @@ namespace FOG.Common
             return new FOGCursor(table.Update(queryFilter, recycling), false);
         }
 
-        public static FOGCursor MakeUpdateCursor(IFeatureClass featureClass, IQueryFilter queryFilter, bool recycling = false)
+        public static FOGCursor MakeUpdateCursor(IFeatureClass featureClass, IQueryFilter queryFilter = null, bool recycling = false)
         {
             return new FOGCursor(featureClass.Update(queryFilter, recycling), false);
         }
@@ -122,7 +122,7 @@ namespace FOG.Common
         /// Updates the features of a layer; with <see cref="CursorOptions.Selected"/> only the
         /// selected ones.
         /// </summary>
-        public static FOGCursor MakeUpdateCursor(IFeatureLayer featureLayer, IQueryFilter queryFilter,
+        public static FOGCursor MakeUpdateCursor(IFeatureLayer featureLayer, IQueryFilter queryFilter = null,
                                                  CursorOptions options = CursorOptions.All)
         {
             if (options == CursorOptions.Selected)

@@ -81,6 +81,15 @@ namespace FOG.Common
             return ToNullableType<double>(value);
         }
 
+        /// <summary>
+        /// A level is valid unless it is NaN or one of the unset values double.MinValue and
+        /// double.MaxValue.
+        /// </summary>
+        public static bool IsLevelValid(this double level)
+        {
+            return FogBaseValidator.IsLevelValid(level);
+        }
+
         public static short ToShort(this object value, short defaultValue = 0)
         {
             return ToType(value, defaultValue);

@@ -633,7 +633,7 @@ namespace FOG.Common
         /// The distinct values of one field in the selected features of the layer that the filter
         /// finds; features without value are left out.
         /// </summary>
-        public static HashSet<T> GetUniqueValuesFromSelection<T>(IFeatureLayer featureLayer, IQueryFilter queryFilter, int fieldIndex)
+        public static HashSet<T> GetUniqueValuesFromSelection<T>(this IFeatureLayer featureLayer, IQueryFilter queryFilter, int fieldIndex)
         {
             var values = new HashSet<T>();
             using (var cursor = FOGCursor.MakeSearchCursor(featureLayer, queryFilter, true, FOG.Interfaces.CursorOptions.Selected))

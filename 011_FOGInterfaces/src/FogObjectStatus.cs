@@ -31,6 +31,7 @@ namespace FOG.Interfaces {
 		ToDelete = Deleted,
 		ToBeDeleted = Deleted,
 		MarkedForDelete = Deleted,
+		Mark = Deleted,
 		AttributeChanged = 4,
 		Incomplete = 5
 	}

@@ -37,6 +37,9 @@ namespace FOG.Interfaces
         ForceInsert = Replace,
         FullRewrite = Replace,
         OverwriteData = Replace,
-        Overwrite = Replace
+        Overwrite = Replace,
+        Insert = All,
+        CollectNewElements = AddNew,
+        BackupWithoutMeasure = Replace
     }
 }

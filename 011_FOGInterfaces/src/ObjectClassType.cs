@@ -58,7 +58,8 @@ namespace FOG.Interfaces
         [EnumMember(Value = "Auxiliary")]
         Auxiliary = 9,
 
-        // Other classes the callers name; fogLine is another name of Line.
+        // Other classes the callers name; fogLine is another name of Line, Link and
+        // HierarchicalObjectClass of Structure, Zone and File of Site.
         [XmlEnum(Name = "Configuration")]
         [EnumMember(Value = "Configuration")]
         Configuration = 10,
@@ -96,6 +97,14 @@ namespace FOG.Interfaces
         [EnumMember(Value = "SimpleFallingElement")]
         SimpleFallingElement = 21,
         [XmlIgnore]
-        fogLine = Line
+        fogLine = Line,
+        [XmlIgnore]
+        Link = Structure,
+        [XmlIgnore]
+        HierarchicalObjectClass = Structure,
+        [XmlIgnore]
+        Zone = Site,
+        [XmlIgnore]
+        File = Site
     }
 }

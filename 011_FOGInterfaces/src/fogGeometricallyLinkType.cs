@@ -30,6 +30,16 @@ namespace FOG.Interfaces
         geometricallyLinkLineMiddle = fogCenterPoint,
         MidPointLink = fogCenterPoint,
         geometricallyLinkNearest = 4,
-        OuterLink = 5
+        OuterLink = 5,
+        Beginning = fogVertex,
+        LinkToOneVertex = fogVertex,
+        glDependentPoint = fogVertex,
+        LinkToEndVertices = geometricallyLinkNearest,
+        fogGeoLineOrPoint = OuterLink,
+        Linked = OuterLink,
+        ExtremitiesToExtremities = OuterLink,
+        StartOrEndEquals = OuterLink,
+        glIndependent = fogNone,
+        glPreferDependentLine = 6
     }
 }

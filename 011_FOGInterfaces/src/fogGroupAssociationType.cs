@@ -29,6 +29,15 @@ namespace FOG.Interfaces
 		ParentChildren = 10,
 		Parent = 11,
 		Dependent = 12,
-		Composite = 13
+		Composite = 13,
+		// A parent's link to its dependent objects, and a dependent object's link to its parent.
+		atParent = Dependent,
+		Containment = Dependent,
+		OneToOne = Parent,
+		OneToMany = Parent,
+		fogGrpOnedirectional = Parent,
+		A = Parent,
+		WeakContainment = 14,
+		OneWay = 15
 	}
 }

@@ -740,7 +740,7 @@ namespace FOG.Project
         /// Hands out the cached IDs one at a time, nulling each as it is used. When none remain, it
         /// computes a fresh batch of 15.
         /// </summary>
-        protected string GetFreeID(string prefix, int StartID)
+        protected string GetFreeID(string prefix, int StartID = 1)
         {
             string ret = null;
             if (m_generatedNames != null && m_generatedNames.Count > 0)

@@ -62,7 +62,10 @@ namespace FOG.Project.HystemExtran7
         /// Water level measurements.
         /// </summary>
         MeasurementData = 5,
-
+        /// <summary>
+        /// No outlet type set.
+        /// </summary>
+        None = -1,
     }
 
     /// <summary>
@@ -204,6 +207,7 @@ namespace FOG.Project.HystemExtran7
         /// The lag time
         /// </summary>
         LagTime = 3,
+        Lag = LagTime,
     }
 
     /// <summary>

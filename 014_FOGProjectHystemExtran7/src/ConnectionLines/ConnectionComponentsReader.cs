@@ -52,9 +52,9 @@ namespace FOG.Project.HystemExtran7.ConnectionLines
             // Pipe targets also fetch the Type field because ReadTarget takes their sewer type
             // from it.
             var targetFilter = GdbUtils.CreateQueryFilter((target as IFogDataLayerSet).InternalName == "Pipe"
-                    ? FogQueryConstructor.MakeFieldsList(target, prependAssetLayer: true, prependAlias: true,
+                    ? FogQueryConstructor.MakeFieldsList(target, addOid: true, addShape: true,
                         target.Fields.IDField.InternalName, "Type")
-                    : FogQueryConstructor.MakeFieldsList(target, prependAssetLayer: true, prependAlias: true,
+                    : FogQueryConstructor.MakeFieldsList(target, addOid: true, addShape: true,
                         target.Fields.IDField.InternalName),
                 filterString);
             return ReadTargets(targetFilter, progressBar);
@@ -77,7 +77,7 @@ namespace FOG.Project.HystemExtran7.ConnectionLines
 
             var result = new List<ConnectionComponent>();
             // The progress total is the whole layer's feature count, not the filtered count.
-            progressBar.Initialize(featureClassCount: (target as IFogDataLayerSet).FeatureCount);
+            progressBar.Initialize(progressBar.Message, (target as IFogDataLayerSet).FeatureCount);
             using (var cursor = (target as IFogDataLayerSet).Search(filter))
                 result.AddRange(cursor.Features.Select(feature =>
                     {
@@ -216,7 +216,7 @@ namespace FOG.Project.HystemExtran7.ConnectionLines
             // progress bar.
             bool progress = !(progressBar is DummyProgressBar);
             if (progress)
-                progressBar.Initialize(featureClassCount: (source as IFogDataLayerSet).ESRITable.RowCount(filter));
+                progressBar.Initialize(progressBar.Message, (source as IFogDataLayerSet).ESRITable.RowCount(filter));
 
             var result = new List<ConnectionSource>();
             using (var cursor = (source as IFogDataLayerSet).Search(filter))
@@ -237,7 +237,7 @@ namespace FOG.Project.HystemExtran7.ConnectionLines
         {
             var filter = GdbUtils.CreateQueryFilter(string.Empty, string.Empty);
             var source = ConnectionType.SourceElement;
-            progressBar.Initialize(featureClassCount: source.SelectedFeatureCount);
+            progressBar.Initialize(progressBar.Message, source.SelectedFeatureCount);
 
             var result = new List<ConnectionSource>();
             using (var cursor = FOGCursor.MakeSearchCursor((source as IFogDataLayerSet).ESRIFeatureLayer, filter, true,

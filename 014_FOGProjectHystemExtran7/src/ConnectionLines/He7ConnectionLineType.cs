@@ -19,6 +19,12 @@ namespace FOG.Project.HystemExtran7.ConnectionLines
         {
             get { return m_sourceForeignKeys; }
         }
+
+        /// <summary>
+        /// Source field that marks a source as assigned independently of the catchments; empty
+        /// when the source has none.
+        /// </summary>
+        public string IsIndependentAssignmentField { get; set; }
     }
 
     public class He7ConnectionLineTypeCollection : FogConnectionLineTypeCollection<FogConnectionLineType>

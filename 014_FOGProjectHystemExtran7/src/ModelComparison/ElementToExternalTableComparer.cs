@@ -77,7 +77,7 @@ namespace FOG.Project.HystemExtran7.ModelComparison
                                 continue;
                             }
                             var listOfAttributClash = new HashSet<string>();
-                            foreach (IDbSetField field in element.Fields) {
+                            foreach (IFogField field in element.Fields) {
                                 // A null set means every editable, non-OID field is compared.
                                 if (fieldsToCompare != null && !fieldsToCompare.Contains(field.InternalName))
                                 {

@@ -9,7 +9,7 @@ namespace FOG.Project.SpecificObjects.TabularData {
     /// <summary>
     /// Column layout for a table-based item, plus parsing of pasted text rows.
     /// </summary>
-    public abstract class FogTableBasedSpecialItemFormat : IFogSpecialObjectTableLayout, IFogSpecialObjectVisualizationFormat {
+    public abstract class FogTableBasedSpecialItemFormat : IFogTabularDataTableLayout, IFogSpecialObjectVisualizationFormat {
         private IParseRulesForExternalPaste m_parseRulesForExternalPaste;
 
         public abstract object GetValue(IFogTableBasedSpecialItem tabularItem, int index, IFogSpecialObjectTableColumn column);
