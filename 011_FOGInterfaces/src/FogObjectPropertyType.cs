@@ -24,6 +24,26 @@ namespace FOG.Interfaces
 
         Delegate,
 
+        // Names of the object properties and controls of the network objects for the same values.
+        PropertyText = String,
+        fogGlobalId = String,
+        PropertyDouble = Double,
+        fogDoubleType = Double,
+        FogScale = Double,
+        ProjectUnitValue = Double,
+        PropertyBool = Boolean,
+        fogBooleanType = Boolean,
+        HECalculated = Short,
+        FogFeatureByInt = Integer,
+        NaturalNumber = Integer,
+        BitEnum = Integer,
+        DomainDependent = Domain,
+        fogEnumerationType = Domain,
+        PumpType = Domain,
+        OutletType = Domain,
+        LookupButtonForPlanningState = Domain,
+        Reference = Lookup,
+
         // Other names the callers use for the same values; Lookup is a value of its own.
         Bit = Boolean,
         Bool = Boolean,
@@ -53,29 +73,6 @@ namespace FOG.Interfaces
         Lookup = 11,
         LookUp = Lookup,
         DomainValue = Domain,
-        Custom = Delegate,
-        PropertyText = String,
-        Identifier = String,
-        fogGlobalId = String,
-        PropertyDouble = Double,
-        fogDoubleType = Double,
-        FogScale = Double,
-        Numeric = Double,
-        ProjectUnitValue = Double,
-        PropertyBool = Boolean,
-        fogBooleanType = Boolean,
-        HECalculated = Short,
-        FogFeatureByInt = Integer,
-        NaturalNumber = Integer,
-        BitEnum = Integer,
-        DomainDependent = Domain,
-        fogEnumerationType = Domain,
-        Enum = Domain,
-        List = Domain,
-        PumpType = Domain,
-        OutletType = Domain,
-        LookupButtonForPlanningState = Domain,
-        Enumeration = Lookup,
-        Reference = Lookup
+        Custom = Delegate
     }
 }

@@ -24,6 +24,8 @@ namespace FOG.Interfaces {
 		/// </summary>
 		Deleted,
 
+		Mark = Deleted,
+
 		// Other names the callers use for the same values; the rest are values of their own.
 		FOG_OBJECT_STATUS_NEW = New,
 		Exists = Existent,
@@ -31,7 +33,6 @@ namespace FOG.Interfaces {
 		ToDelete = Deleted,
 		ToBeDeleted = Deleted,
 		MarkedForDelete = Deleted,
-		Mark = Deleted,
 		AttributeChanged = 4,
 		Incomplete = 5
 	}

@@ -25,6 +25,11 @@ namespace FOG.Interfaces
         /// </summary>
         Replace = 3,
 
+        // Names of the native import modes for the same values.
+        Insert = All,
+        CollectNewElements = AddNew,
+        BackupWithoutMeasure = Replace,
+
         // Other names the callers use for the same values.
         InsertSelectUpdateObjects = All,
         InsertSelect = AddNew,
@@ -37,9 +42,6 @@ namespace FOG.Interfaces
         ForceInsert = Replace,
         FullRewrite = Replace,
         OverwriteData = Replace,
-        Overwrite = Replace,
-        Insert = All,
-        CollectNewElements = AddNew,
-        BackupWithoutMeasure = Replace
+        Overwrite = Replace
     }
 }

@@ -58,8 +58,17 @@ namespace FOG.Interfaces
         [EnumMember(Value = "Auxiliary")]
         Auxiliary = 9,
 
-        // Other classes the callers name; fogLine is another name of Line, Link and
-        // HierarchicalObjectClass of Structure, Zone and File of Site.
+        // Link and HierarchicalObjectClass are other names of Structure, Zone and File of Site.
+        [XmlIgnore]
+        Link = Structure,
+        [XmlIgnore]
+        HierarchicalObjectClass = Structure,
+        [XmlIgnore]
+        Zone = Site,
+        [XmlIgnore]
+        File = Site,
+
+        // Other classes the callers name; fogLine is another name of Line.
         [XmlEnum(Name = "Configuration")]
         [EnumMember(Value = "Configuration")]
         Configuration = 10,
@@ -97,14 +106,6 @@ namespace FOG.Interfaces
         [EnumMember(Value = "SimpleFallingElement")]
         SimpleFallingElement = 21,
         [XmlIgnore]
-        fogLine = Line,
-        [XmlIgnore]
-        Link = Structure,
-        [XmlIgnore]
-        HierarchicalObjectClass = Structure,
-        [XmlIgnore]
-        Zone = Site,
-        [XmlIgnore]
-        File = Site
+        fogLine = Line
     }
 }

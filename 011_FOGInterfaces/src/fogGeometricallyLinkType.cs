@@ -24,13 +24,8 @@ namespace FOG.Interfaces
         /// </summary>
         fogCenterPoint = 3,
 
-        // Other names the callers use for the same values; the rest are values of their own.
-        geometricallyLinkPoint = fogVertex,
-        FromPointLink = fogVertex,
-        geometricallyLinkLineMiddle = fogCenterPoint,
-        MidPointLink = fogCenterPoint,
-        geometricallyLinkNearest = 4,
-        OuterLink = 5,
+        // Links of the network objects: a point at a vertex, a manhole at the nearest pipe end,
+        // the parent's shape copied, or no link; glPreferDependentLine is a value of its own.
         Beginning = fogVertex,
         LinkToOneVertex = fogVertex,
         glDependentPoint = fogVertex,
@@ -40,6 +35,14 @@ namespace FOG.Interfaces
         ExtremitiesToExtremities = OuterLink,
         StartOrEndEquals = OuterLink,
         glIndependent = fogNone,
-        glPreferDependentLine = 6
+        glPreferDependentLine = 6,
+
+        // Other names the callers use for the same values; the rest are values of their own.
+        geometricallyLinkPoint = fogVertex,
+        FromPointLink = fogVertex,
+        geometricallyLinkLineMiddle = fogCenterPoint,
+        MidPointLink = fogCenterPoint,
+        geometricallyLinkNearest = 4,
+        OuterLink = 5
     }
 }

@@ -18,6 +18,16 @@ namespace FOG.Interfaces
         /// </summary>
         gatToGroupDependsOnFrom = 2,
 
+		// A parent's link to its dependent objects, and a dependent object's link to its parent;
+		// weak containment and one-way links are values of their own.
+		atParent = Dependent,
+		Containment = Dependent,
+		OneToMany = Parent,
+		fogGrpOnedirectional = Parent,
+		A = Parent,
+		WeakContainment = 20,
+		OneWay = 21,
+
 		// Association kinds the callers name, values of their own.
 		stronglyAssociated = 3,
 		BelongsTo = 4,
@@ -29,15 +39,6 @@ namespace FOG.Interfaces
 		ParentChildren = 10,
 		Parent = 11,
 		Dependent = 12,
-		Composite = 13,
-		// A parent's link to its dependent objects, and a dependent object's link to its parent.
-		atParent = Dependent,
-		Containment = Dependent,
-		OneToOne = Parent,
-		OneToMany = Parent,
-		fogGrpOnedirectional = Parent,
-		A = Parent,
-		WeakContainment = 14,
-		OneWay = 15
+		Composite = 13
 	}
 }
