@@ -58,6 +58,16 @@ namespace FOG.Interfaces
         [EnumMember(Value = "Auxiliary")]
         Auxiliary = 9,
 
+        // Link and HierarchicalObjectClass are other names of Structure, Zone and File of Site.
+        [XmlIgnore]
+        Link = Structure,
+        [XmlIgnore]
+        HierarchicalObjectClass = Structure,
+        [XmlIgnore]
+        Zone = Site,
+        [XmlIgnore]
+        File = Site,
+
         // Other classes the callers name; fogLine is another name of Line.
         [XmlEnum(Name = "Configuration")]
         [EnumMember(Value = "Configuration")]
