@@ -175,7 +175,12 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.CrossingSections
             OnModified();
         }
 
-        public IEnumerator<IFogSpecialTablePoint> GetEnumerator()
+        public IEnumerator<IFogCrossSectionTablePoint> GetEnumerator()
+        {
+            return m_points.GetEnumerator();
+        }
+
+        IEnumerator<IFogSpecialTablePoint> IEnumerable<IFogSpecialTablePoint>.GetEnumerator()
         {
             return m_points.Cast<IFogSpecialTablePoint>().GetEnumerator();
         }
