@@ -824,6 +824,20 @@ namespace FOG.Common
         }
 
         /// <summary>
+        /// The coordinates of all points of the collection, with their heights.
+        /// </summary>
+        public static WKSPointZ[] QueryAllWksPoints(IPointCollection4 points)
+        {
+            var result = new WKSPointZ[points.PointCount];
+            for (int i = 0; i < result.Length; i++)
+            {
+                IPoint point = points.get_Point(i);
+                result[i] = new WKSPointZ { X = point.X, Y = point.Y, Z = point.Z };
+            }
+            return result;
+        }
+
+        /// <summary>
         /// The spatial reference in ESRI's text form.
         /// </summary>
         public static string ConvertSpatialReferenceToString(ISpatialReference spatialReference)
@@ -1015,6 +1029,26 @@ namespace FOG.Common
         {
             IMultipoint multipoint = CreateMultipoint(points);
             MakeZAware(multipoint);
+            multipoint.SpatialReference = spatialReference;
+            return multipoint;
+        }
+
+        /// <summary>
+        /// A Z-aware multipoint of the coordinates, in the spatial reference.
+        /// </summary>
+        public static IMultipoint Create3DMultipoint(IEnumerable<WKSPointZ> points, ISpatialReference spatialReference)
+        {
+            IMultipoint multipoint = new MultipointClass();
+            MakeZAware(multipoint);
+            var collection = (IPointCollection)multipoint;
+            foreach (var wksPoint in points)
+            {
+                IPoint point = new PointClass();
+                MakeZAware(point);
+                point.PutCoords(wksPoint.X, wksPoint.Y);
+                point.Z = wksPoint.Z;
+                collection.AddPoint(point, ref Missing, ref Missing);
+            }
             multipoint.SpatialReference = spatialReference;
             return multipoint;
         }

@@ -28,6 +28,7 @@ namespace FOG.Project.HystemExtran7
         new bool Closed { get; set; }
         new bool IsStandardazied { get; set; }
         IHe7CrossSectionValues TableValues { get; set; }
+        CrossSectionFormat Format { get; set; }
 
         /// <summary>
         /// True when references held by id must be updated, for example after a rename.

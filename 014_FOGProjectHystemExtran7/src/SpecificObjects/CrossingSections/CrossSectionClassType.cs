@@ -11,6 +11,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.CrossingSections
     {
         //The order of enumeration has to be the same as the XML definition of ENUM "TParentClass": "None", "Special", "OpenWaterChannel"                
         None = 1,
+        Original = None, // the table-defined sections, which have no parent class
         Special = 2, //Corresponds to "TRegularTripel"
         OpenWaterChannel = 3
     }

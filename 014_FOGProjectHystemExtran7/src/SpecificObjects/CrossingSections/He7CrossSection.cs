@@ -45,12 +45,14 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.CrossingSections
         {
             VisualizingFactorX = 1;
             VisualizingFactorY = 1;
+            Format = this is IHe7SpecialCrossSection ? CrossSectionFormat.HW : CrossSectionFormat.XY;
         }
 
         protected He7CrossSection(ESRI.ArcGIS.Geodatabase.IRowBuffer esriRow, IFogElement element) :
             base(esriRow, element)
         {
             PropertyChanged += OnPropertyChanged;
+            Format = this is IHe7SpecialCrossSection ? CrossSectionFormat.HW : CrossSectionFormat.XY;
         }
 
         private void OnPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs propertyChangedEventArgs)
@@ -96,6 +98,12 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.CrossingSections
             set { SetRowValue("CrossSectionId", value, () => Name); }
         }
 
+        /// <summary>
+        /// The layout the table points are read in: height/width for special sections, coordinates
+        /// for the others until a conversion or the editor sets another.
+        /// </summary>
+        public CrossSectionFormat Format { get; set; }
+
         public void AssignId(string name)
         {
             Name = name;
@@ -103,7 +111,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.CrossingSections
 
         public IFogCrossSectionTablePoint CreateNewTabularPoint(double x, double y)
         {
-            return new Project.SpecificObjects.CrossingSection.FogCrossSectionTablePoint(ConvertToValidValue(x), ConvertToValidValue(y));
+            return new FOG.Project.SpecificObjects.CrossingSection.FogCrossSectionTablePoint(ConvertToValidValue(x), ConvertToValidValue(y));
         }
 
         protected IPoint2D CreateNewDrawingPoint(double x, double y)

@@ -35,6 +35,14 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.CrossingSections
             IHe7CrossSection sourceCrossSection, IHe7CrossSection targetCrossSection,
             He7ConvertCrossSectionArguments arguments);
 
+        /// <summary>
+        /// Whether a converted section may be kept; sections of this kind always may.
+        /// </summary>
+        public virtual bool Validate(IHe7CrossSection crossSection)
+        {
+            return true;
+        }
+
         protected He7CrossSectionDataset(IFogStructure structure,
             He7CrossSectionWorkspace workspace)
             : base(structure)
@@ -166,7 +174,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.CrossingSections
             {
                 newCrossSection.TableValues.EndInit();
             }
-            if (!newCrossSection.Validate())
+            if (!dataset.Validate(newCrossSection))
             {
                 // The target is removed even if it existed before the conversion.
                 dataset.Items.Remove(newCrossSection);

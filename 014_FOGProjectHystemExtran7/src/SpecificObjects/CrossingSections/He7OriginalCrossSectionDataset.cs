@@ -195,6 +195,16 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.CrossingSections
             return new He7OriginalCrossSection(newCrossSectionFogRow);
         }
 
+        /// <summary>
+        /// A coordinate table must describe one valid outline; height/width tables are kept as
+        /// they are.
+        /// </summary>
+        public override bool Validate(IHe7CrossSection crossSection)
+        {
+            return crossSection.Format != CrossSectionFormat.XY ||
+                   new He7XyOriginalCrossSectionValidator().Validate((IHe7OriginalCrossSection) crossSection);
+        }
+
         protected override void ConvertCrossSectionSpecificData(
             IHe7OriginalCrossSection sourceCrossSection, IHe7CrossSection targetCrossSection,
             He7ConvertCrossSectionArguments arguments)

@@ -6,7 +6,6 @@ using FOG.Project.SpecificObjects.TabularData;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.CrossingSections
 {
-#if VERSION7
 
 	internal sealed class He7XyCrossSectionFormat : He7CrossSectionDataFormat
 	{
@@ -62,5 +61,4 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.CrossingSections
 
 		#endregion
 	}
-#endif
 }
