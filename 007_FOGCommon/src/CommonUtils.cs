@@ -74,7 +74,7 @@ namespace FOG.Common
             ShowMessage(owner, text, Resources.WARNING_CAPTION, MessageBoxButtons.OK, MessageBoxIcon.Warning);
         }
 
-        public static void ShowInfoMessage(IWin32Window owner, string text)
+        public static void ShowInfoMessage(this IWin32Window owner, string text)
         {
             ShowMessage(owner, text, Resources.INFORMATION_CAPTION, MessageBoxButtons.OK, MessageBoxIcon.Information);
         }

@@ -157,12 +157,12 @@ namespace FOG.Common
         /// <summary>
         /// A duration as "d.hh:mm:ss" (days only when there are any).
         /// </summary>
-        public static string TimeSpanToString(TimeSpan value)
+        public static string TimeSpanToString(this TimeSpan value)
         {
             return value.ToString("c", CultureInfo.InvariantCulture);
         }
 
-        public static TimeSpan TimeSpanFromString(string text)
+        public static TimeSpan TimeSpanFromString(this string text)
         {
             return TimeSpan.Parse(text.Trim(), CultureInfo.InvariantCulture);
         }

@@ -19,6 +19,7 @@ namespace FOG.Interfaces
         Error = Critical,
         Fatal = Critical,
         LogicalWarning = Warning,
-        Question = YesNoQuestion
+        Question = YesNoQuestion,
+        Suggestion = Warning
     }
 }

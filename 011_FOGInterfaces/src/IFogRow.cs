@@ -26,7 +26,8 @@ namespace FOG.Interfaces
 		/// </summary>
 		/// <typeparam name="T">Type of value returned from this method.</typeparam>
 		/// <param name="internalFieldName">Internal name of field provided as a input.</param>
-		Nullable<T> GetNullableRowValue<T>(string internalFieldName) where T : struct;
+		/// <remarks>Called without a name, it reads the field named as the calling property.</remarks>
+		Nullable<T> GetNullableRowValue<T>([System.Runtime.CompilerServices.CallerMemberName] string internalFieldName = null) where T : struct;
 
 		/// <summary>
 		/// Gets value of field with the indicated internal name or the default value if it cannot be retrieved (value is null).
@@ -40,7 +41,8 @@ namespace FOG.Interfaces
 		/// </summary>
 		/// <typeparam name="T">Type of value returned from this method.</typeparam>
 		/// <param name="internalFieldName">Internal name of field provided as a input.</param>
-		T GetRowValue<T>(string internalFieldName) where T : class;
+		/// <remarks>Called without a name, it reads the field named as the calling property.</remarks>
+		T GetRowValue<T>([System.Runtime.CompilerServices.CallerMemberName] string internalFieldName = null) where T : class;
 
 		/// <summary>
 		/// Gets or sets the value of the field indicated by its index.

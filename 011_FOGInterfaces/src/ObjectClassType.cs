@@ -95,6 +95,9 @@ namespace FOG.Interfaces
         [XmlEnum(Name = "SimpleFallingElement")]
         [EnumMember(Value = "SimpleFallingElement")]
         SimpleFallingElement = 21,
+        [XmlEnum(Name = "EndPointFeatureLayer")]
+        [EnumMember(Value = "EndPointFeatureLayer")]
+        EndPointFeatureLayer = 22,
         [XmlIgnore]
         fogLine = Line
     }

@@ -29,6 +29,7 @@ namespace FOG.Interfaces
 		ParentChildren = 10,
 		Parent = 11,
 		Dependent = 12,
-		Composite = 13
+		Composite = 13,
+		PrimaryDependent = 14
 	}
 }

@@ -16,6 +16,7 @@ namespace FOG.Interfaces
         tseViewOnly = asNone,
         tseAnyEditing = 3,
         day = 4,
-        tsEditingTypeStepPattern = 5
+        tsEditingTypeStepPattern = 5,
+        TDTSeditTable = 6
     }
 }

@@ -31,6 +31,10 @@ namespace FOG.Project.HystemExtran7
         /// The ground orifice.
         /// </summary>
         Ground = 2,
+        /// <summary>
+        /// The rectangular opening in the wall, which is the side orifice.
+        /// </summary>
+        Rectangular = Side,
     }
 
     /// <summary>

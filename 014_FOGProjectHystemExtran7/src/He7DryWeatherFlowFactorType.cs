@@ -6,6 +6,7 @@ namespace FOG.Project.HystemExtran7
     internal enum He7DryWeatherFlowFactorType : short
     {
         Unknown = 0,
+        Undefined = Unknown,
         Hourly = 1,
         HourlyWeekend = 2,
         Daily = 3,

@@ -13,5 +13,9 @@ namespace FOG.Project.HystemExtran7
 
         [EnumMember(Value = "2")]
         Horseshoe,
+
+        // The names of the egg (W:H = 2:3) and DIN horseshoe (W:H = 2:1.5) shapes.
+        Egg_WH_23 = Egg,
+        HorseShoeDin_WH_215 = Horseshoe,
     }
 }

@@ -17,5 +17,7 @@ namespace FOG.Project.HystemExtran7
         /* @!besonderes Format => Niederschlagerfassung={ 1=>event( Hystem/HE: Inhalt von\\binary\\ukfmesdat.txt [Defaultwert!], 2=>meas( Hystem/HE: Inhalt von\\binary\\ukfmesdat.txt.tvm und.tvv, 3=>raster( ASCII-Raster ) } */
         [EnumMember(Value = "3")]
         RainRaster,
+
+        Raster = RainRaster,
     }
 }

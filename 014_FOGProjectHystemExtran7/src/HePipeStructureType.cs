@@ -25,5 +25,7 @@ namespace FOG.Project.HystemExtran7
 
         [EnumMember(Value = "8")]
         Throttle = 8,
+
+        ThrottleControl = Throttle,
     }
 }

@@ -69,7 +69,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Groundclass2D
 
             itemMediator.BindNumericControlToProperty(numID,
                 (numericControl, item) => numericControl.Value = item.ClassID,
-                (numericControl, item) => item.ClassID = numericControl.Value.ToString().ConvertStringToNullable<int>());
+                (numericControl, item) => item.ClassID = ConversionTools.ConvertStringToNullable<int>(numericControl.Value.ToString()));
 
             itemMediator.BindCheckBoxToProperty(chkIsManningStricklerWaterlevelDependent,
                 (checkBox   , item) => checkBox.Checked = item.IsManningStricklerWaterlevelDependent.GetValueOrDefault(),

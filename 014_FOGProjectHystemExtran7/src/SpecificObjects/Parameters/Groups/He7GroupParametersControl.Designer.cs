@@ -104,11 +104,11 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Groups
       };
       m_mediator.ItemControlsMediator = new FogDataItemControlMediator<IHe7Group>();
       m_mediator.ItemControlsMediator.BindTextBoxToProperty(txtName,
-        getValue: (textbox, item) => { textbox.Text = item.ID; },
-        setValue: (textbox, item) => { item.AssignId(textbox.Text); });
+        (textbox, item) => { textbox.Text = item.ID; },
+        (textbox, item) => { item.AssignId(textbox.Text); });
       m_mediator.ItemControlsMediator.BindTextBoxToProperty(txtDescription,
-        getValue: (textbox, item) => { textbox.Text = item.Comments; },
-        setValue: (textbox, item) => { item.Comments = textbox.Text; });
+        (textbox, item) => { textbox.Text = item.Comments; },
+        (textbox, item) => { item.Comments = textbox.Text; });
 
       m_editModeOnlyButtonMediator.AddButton(btnDeleteElements);
     }

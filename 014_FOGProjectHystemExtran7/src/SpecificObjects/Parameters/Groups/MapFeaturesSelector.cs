@@ -29,7 +29,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Groups
                 // Group keys are database element names, while AllElementNames holds FOG names, so
                 // names are matched through the element.
                 IFogElement element = Structure.GetElementByDatabaseName(group.Key);
-                allElementNames.Remove(element.FOGName);
+                allElementNames.Remove(element.InternalName);
                 Map.SelectFeatures(element.ESRIFeatureLayer,
                     element.Fields.FaceIDField.ESRIName,
                     group,
@@ -38,6 +38,40 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Groups
                 Map.Refresh(element.ESRIFeatureLayer, ESRI.ArcGIS.Carto.esriViewDrawPhase.esriViewGeoSelection);
             }
 
+            foreach (string name in allElementNames)
+            {
+                IFogElement element = Structure[name];
+                Map.ClearSelection(element.ESRIFeatureLayer);
+                Map.Refresh(element.ESRIFeatureLayer, ESRI.ArcGIS.Carto.esriViewDrawPhase.esriViewGeoSelection);
+            }
+        }
+
+        /// <summary>
+        /// Selects the items of each dataset on its layer in the given selection mode, or all
+        /// other features of the layer when inverse. A new selection also clears every other known
+        /// layer.
+        /// </summary>
+        public void SelectMapFeaturesByDatasetName(FogNamedHashsets<string> groupedItemIds,
+            ESRI.ArcGIS.Carto.esriSelectionResultEnum selectionMode, bool invers)
+        {
+            var allElementNames = new HashSet<string>(AllElementNames);
+
+            foreach (string datasetName in groupedItemIds.Names)
+            {
+                IFogElement element = Structure.GetElementByDatabaseName(datasetName);
+                allElementNames.Remove(element.InternalName);
+                Map.SelectFeatures(element.ESRIFeatureLayer,
+                    element.Fields.FaceIDField.ESRIName,
+                    groupedItemIds[datasetName],
+                    selectionMode,
+                    invers);
+                Map.Refresh(element.ESRIFeatureLayer, ESRI.ArcGIS.Carto.esriViewDrawPhase.esriViewGeoSelection);
+            }
+
+            if (selectionMode != ESRI.ArcGIS.Carto.esriSelectionResultEnum.esriSelectionResultNew)
+            {
+                return;
+            }
             foreach (string name in allElementNames)
             {
                 IFogElement element = Structure[name];

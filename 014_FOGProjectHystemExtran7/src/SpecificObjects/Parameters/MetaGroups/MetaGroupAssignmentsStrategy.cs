@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using FOG.Common.Controls;
 using FOG.Interfaces;
 using FOG.Project.GUI;
+using FOG.Project.Objects.Row;
 using FOG.Project.HystemExtran7.Properties;
 using FOG.Project.HystemExtran7.SpecificObjects.Parameters.MetaGroupAssignments;
 
