@@ -11,6 +11,11 @@ namespace FOG.Project.SpecificObjects.TabularData
     {
         public IFogTimeInfoConverter TimeConverter { get; protected set; }
 
+        /// <summary>
+        /// Caption of the characteristic the series shows.
+        /// </summary>
+        public string CharacteristicText { get; protected set; }
+
         public override bool ContainsInterconnectedValues
         {
             get { return false; }

@@ -156,7 +156,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Raingauge
                 foreach (var raingaugeOid in resultPolygonsCollection.Oids)
                 {
                     progressBar.Step();
-                    IPolygon polygonArea = ExportImport.DotSpatialPolygonConverter
+                    IPolygon polygonArea = (IPolygon)ExportImport.DotSpatialPolygonConverter
                         .CreateEsriPolygonFromDotSpatialMultipolygon(((ThiessenGeometry.GeoApiPolygon)resultPolygonsCollection[raingaugeOid].Shape).InternalShape, Structure.CalculationSpatialReference, targetLocationDataSource.ESRISpatialReference);
                     // Projected into the element's own reference so the intersection and disjoint
                     // tests compare like coordinates.
@@ -206,8 +206,8 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Raingauge
                 GdbUtils.CreateQueryFilter(string.Empty, FogQueryConstructor.FieldIsNotNull(raingaugeIdField.ESRIName));
             // Select
             using (var sCursor = (m_raingaugeAssignmentParameters.SelectedOnly) ?
-                m_raingaugeElement.ESRIFeatureLayer.MakeSearchCursor(queryFilter, true, CursorOptions.Selected) :
-                m_raingaugeElement.ESRIFeatureClass.MakeSearchCursor(queryFilter, true))
+                FOGCursor.MakeSearchCursor(m_raingaugeElement.ESRIFeatureLayer, queryFilter, true, CursorOptions.Selected) :
+                FOGCursor.MakeSearchCursor(m_raingaugeElement.ESRIFeatureClass, queryFilter, true))
             {
                 foreach (var feature in sCursor.Features)
                 {

@@ -24,7 +24,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Raingauge
             // The limit is projected to the calculation reference and simplified, since the gauge
             // coordinates passed below are used unprojected.
             areaPolygon = areaPolygon.CopyAndProject(calculationSpatialReferece).Simplify(true);
-            var multiPolygon = areaPolygon.GetDotSpatialMultipolygonFromEsriShape(Structure.CalculationSpatialReference);
+            var multiPolygon = DotSpatialPolygonConverter.GetDotSpatialMultipolygonFromEsriShape(areaPolygon, Structure.CalculationSpatialReference);
             var iPolygon = GeoApiGeometryFactory.GeoApiDefault.CreateEngineShape(multiPolygon);
             var thiessenPoints = raingaugePoints.Select(p =>
                 new Thiessen.Definition.ThiessenPoint(GeoApiGeometryFactory.GeoApiDefault.CreateEnginePoint((p.Point.X), (p.Point.Y)), p.Oid));

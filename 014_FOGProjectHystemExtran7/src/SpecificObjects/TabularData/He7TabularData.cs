@@ -54,7 +54,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.TabularData
         #endregion
     }
 
-    abstract class He7TabularDataItemFormat : FogTableBasedSpecialItemFormat
+    abstract class He7TabularDataItemFormat : FogTableBasedSpecialItemFormat, IFogTabularDataTableLayout
     {
         public He7TabularDataItemFormat(IFogStructure structure)
         {

@@ -217,7 +217,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.TimeSeries
             m_isNewRowInitializing = true; // prevent update on row value property change.
 			if (SelectedTimeSerie != null)
 			{
-				DoCommand(new FogInsertTablePointVertexAfterCommand(newValue, rowIndex + 1, SelectedTimeSerie));
+				DoCommand(new FogInsertOrAddTablePointCommand(newValue, rowIndex + 1, SelectedTimeSerie));
 			}
 
 			m_isNewRowInitializing = false;

@@ -317,7 +317,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.RainRaster
         {
             // Assumes the owning project is a FogHystemExtran7Project; any other project type
             // throws an InvalidCastException.
-            return ((FogHystemExtran7Project)this.Row.Element.Project).TimeZone;
+            return ((FogHystemExtran7Project)((IFogElement)this.Row.Element).Project).TimeZone;
         }
     }
 }

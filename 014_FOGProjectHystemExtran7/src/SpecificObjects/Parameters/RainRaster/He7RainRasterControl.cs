@@ -261,7 +261,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.RainRaster
 				// Converts the clicked point into the dataset's spatial reference before
 				// subtracting, so the shift is in the same units as the raster's X/Y. The point is
 				// copied first so the caller's map point is not reprojected in place.
-				var currentPointCoordinates = point.CreateCopy().Project( ( (IFogRowProviderDataset)m_owner.Dataset ).Element.ESRISpatialReference );
+				var currentPointCoordinates = GeometryUtils.Project( point.CreateCopy(), ( (IFogRowProviderDataset)m_owner.Dataset ).Element.ESRISpatialReference );
 				// Shift is the clicked position minus the raster origin, e.g. click at 1050 with X
 				// 1000 gives XShift 50. The numeric controls are set for display, and the item is
 				// written separately below.

@@ -35,8 +35,8 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Segmentclass2D
          // Inflow is in cubic metres per second and water level is in metres. UnitY below reuses
          // this unit, so the table and the generic properties agree.
          string unitY = (boundaryConditionType == EHe7BoundaryConditionType.InflowTimeSeries) ?
-            Fog.Resources.UNIT_CBM_S : 
-            Fog.Resources.UNIT_M;
+            Fog::Resources.UNIT_CBM_S : 
+            Fog::Resources.UNIT_M;
          
          string valueName = (boundaryConditionType == EHe7BoundaryConditionType.InflowTimeSeries) ?
             Resources.INFLOW : 
@@ -45,7 +45,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Segmentclass2D
          #region Table columns
          AddColumn(new FogSpecialObjectTableTimeSpanColumn(
             TIME_COLUMN, 
-            Resources.OUTLET_CURVE_FULL_TIME) { Units = Fog.Resources.UNIT_DAY_TIME_SPAN });
+            Resources.OUTLET_CURVE_FULL_TIME) { Units = Fog::Resources.UNIT_DAY_TIME_SPAN });
          
          AddColumn(new FogSpecialObjectTableDoubleColumn(VALUE_COLUMN, valueName)
          {

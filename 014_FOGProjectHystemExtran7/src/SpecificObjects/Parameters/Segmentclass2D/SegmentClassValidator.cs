@@ -25,7 +25,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Segmentclass2D
          }
          catch
          {
-            throw new FogValidationException(Fog.Resources.CANNOT_CONVERT_TO_INT);
+            throw new FogValidationException(Fog::Resources.CANNOT_CONVERT_TO_INT);
          }
          
          if (value < 0 || value > 99)

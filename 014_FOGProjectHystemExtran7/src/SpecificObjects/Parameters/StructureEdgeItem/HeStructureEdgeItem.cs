@@ -73,7 +73,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.StructureEdgeItem
                 PlanningState planningState = HystemExtran7.PlanningState.Unknown;
                 HePipeStructureType structureType = HePipeStructureType.Pipe;
 
-                var pipeDataLayer = Row.Element.Structure["Pipe"];
+                var pipeDataLayer = ((IFogElement)Row.Element).Structure["Pipe"];
                 var pipeSecId_FieldFilter = pipeDataLayer.FieldEquals("PipeID", EdgeName);
                 var pipeSearchFilter = GdbUtils.CreateQueryFilter(string.Empty, pipeSecId_FieldFilter);
                 using (var pipeCursor = FOGCursor.MakeSearchCursor(pipeDataLayer, pipeSearchFilter))
@@ -125,7 +125,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.StructureEdgeItem
         /// </summary>
         private bool IsContainedInElement(string elementName)
         {
-            var controllerDataLayer = Row.Element.Structure[elementName];
+            var controllerDataLayer = ((IFogElement)Row.Element).Structure[elementName];
             var secId_FieldFilter = controllerDataLayer.FieldEquals(controllerDataLayer.Fields.IDFieldName, EdgeName);
             var searchFilter = GdbUtils.CreateQueryFilter(string.Empty, secId_FieldFilter);
             return controllerDataLayer.ESRITable.RowCount(searchFilter) > 0;

@@ -69,7 +69,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.StructureNodeItem
             string info = string.Empty;
             try
             {
-                var manholeDataLayer = Row.Element.Structure["Manhole"];
+                var manholeDataLayer = ((IFogElement)Row.Element).Structure["Manhole"];
                 var nodeInManhole_FieldFilter = manholeDataLayer.FieldEquals("ManholeID", NodeName);
                 var manholeSearchFilter = GdbUtils.CreateQueryFilter(string.Empty, nodeInManhole_FieldFilter);
                 using (var manholeCursor = FOGCursor.MakeSearchCursor(manholeDataLayer, manholeSearchFilter))
@@ -108,7 +108,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.StructureNodeItem
         {
             try
             {
-                var manholeDataLayer = Row.Element.Structure["Outlet"];
+                var manholeDataLayer = ((IFogElement)Row.Element).Structure["Outlet"];
                 var manholeSecId_FieldFilter = manholeDataLayer.FieldEquals("OutletID", NodeName);
                 var manholeSearchFilter = GdbUtils.CreateQueryFilter(string.Empty, manholeSecId_FieldFilter);
                 using (var manholeCursor = FOGCursor.MakeSearchCursor(manholeDataLayer, manholeSearchFilter))
