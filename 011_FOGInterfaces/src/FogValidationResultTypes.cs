@@ -22,6 +22,7 @@ namespace FOG.Interfaces
         Question = YesNoQuestion,
         ReferenceFault = Critical,
         IllegalAssignment = Warning,
-        Info = Warning
+        Info = Warning,
+        Suggestion = Warning
     }
 }

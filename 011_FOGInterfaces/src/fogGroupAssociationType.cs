@@ -48,6 +48,7 @@ namespace FOG.Interfaces
 		AssociationParent = Parent,
 		SINGLE_VALUE = Parent,
 		ktExclusiveGrouping = Parent,
-		ManyToOne = HasMany
+		ManyToOne = HasMany,
+		PrimaryDependent = 14
 	}
 }
