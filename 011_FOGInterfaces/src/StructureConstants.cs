@@ -39,6 +39,10 @@ namespace FOG.Interfaces {
 			public const string Y_COORD = "YCoord";
 		}
 
+		public abstract class Pumps {
+			public const string ELEMENT_NAME = "Pump";
+		}
+
 		public abstract class Reservoirs {
 			public const string ELEMENT_NAME = "Reservoir";
 			public const string RESERVOIR_ID = "ReservoirID";

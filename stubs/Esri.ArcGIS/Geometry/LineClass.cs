@@ -5,7 +5,7 @@ using System.Collections.Generic;
 namespace ESRI.ArcGIS.Geometry
 {
     /// <summary>A straight segment between two points.</summary>
-    public class LineClass : PathClass, ILine, IConstructLine
+    public class LineClass : PathClass, Line, IConstructLine
     {
         public override esriGeometryType GeometryType => esriGeometryType.esriGeometryLine;
 

@@ -15,7 +15,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
         {
             // Every read in Assign goes through this element definition, so it must name the table
             // whose columns match the field names used below.
-            ExportedElement = Structure[ElementDefinitionNames.LongitudinalSectionConfiguration];
+            ExportedElement = Structure[He7StructureConstants.LongitudinalSectionConfiguration.ELEMENT_NAME];
         }
 
         /// <inheritdoc />

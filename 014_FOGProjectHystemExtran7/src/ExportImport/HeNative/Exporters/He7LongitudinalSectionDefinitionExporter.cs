@@ -17,9 +17,9 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
         /// <inheritdoc />
         public He7LongitudinalSectionDefinitionExporter(IFogProject project) : base(project)
         {
-            // Column names below come from LongitudinalSectionLayer constants, except a few
+            // Column names below come from He7StructureConstants.LongitudinalSections, except a few
             // literal names that must match the table exactly.
-            ExportedElement = Structure[ElementDefinitionNames.LongitudinalSections];
+            ExportedElement = Structure[He7StructureConstants.LongitudinalSections.ELEMENT_NAME];
         }
 
         /// <inheritdoc />
@@ -28,26 +28,26 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
             // Start stays nullable, so an empty column means no deviating stationing rather than a
             // stationing of 0.
             entity.AbweichStationierung =
-                ExportedElement.GetNullableRowValue<double>(row, LongitudinalSectionLayer.Start);
+                ExportedElement.GetNullableRowValue<double>(row, He7StructureConstants.LongitudinalSections.START);
             entity.HgLsDef =
-                ExportedElement.GetRowValue<string>(row, LongitudinalSectionLayer.BackgroundSectionName);
+                ExportedElement.GetRowValue<string>(row, He7StructureConstants.LongitudinalSections.BACKGROUND_NAME);
             entity.HgLsOffsetLinks =
-                ExportedElement.GetRowValueOrDefault<double>(row, LongitudinalSectionLayer.BackgroundStart);
+                ExportedElement.GetRowValueOrDefault<double>(row, He7StructureConstants.LongitudinalSections.BACKGROUND_START);
             entity.HgLsOffsetRechts =
-                ExportedElement.GetRowValueOrDefault<double>(row, LongitudinalSectionLayer.BackgroundEnd);
+                ExportedElement.GetRowValueOrDefault<double>(row, He7StructureConstants.LongitudinalSections.BACKGROUND_END);
             entity.ReferenzHoehe =
                 ExportedElement.GetRowValueOrDefault<double>(row, "RefHeight");
             entity.UseReferenzHoehe =
-                ExportedElement.GetRowValueOrDefault<bool>(row, LongitudinalSectionLayer.ShowRefHeight);
-            entity.Kommentar = ExportedElement.GetRowValue<string>(row, LongitudinalSectionLayer.Remark);
+                ExportedElement.GetRowValueOrDefault<bool>(row, He7StructureConstants.LongitudinalSections.SHOW_REFERENCE_HEIGHT);
+            entity.Kommentar = ExportedElement.GetRowValue<string>(row, He7StructureConstants.LongitudinalSections.REMARK);
             entity.ShowAnschlHaltungen =
-                ExportedElement.GetRowValueOrDefault<bool>(row, LongitudinalSectionLayer.ShowConnectedPipes);
+                ExportedElement.GetRowValueOrDefault<bool>(row, He7StructureConstants.LongitudinalSections.SHOW_CONNECTED_PIPES);
             entity.ShowKreuzendeHaltungen =
-                ExportedElement.GetRowValueOrDefault<bool>(row, LongitudinalSectionLayer.ShowCrossingPipes);
+                ExportedElement.GetRowValueOrDefault<bool>(row, He7StructureConstants.LongitudinalSections.SHOW_CROSSING_PIPES);
             entity.ShowProfilLegende =
-                ExportedElement.GetRowValueOrDefault<bool>(row, LongitudinalSectionLayer.ShowProfileLegend);
+                ExportedElement.GetRowValueOrDefault<bool>(row, He7StructureConstants.LongitudinalSections.SHOW_PROFILE_LEGEND);
             entity.ShowRechenlaufLegende =
-                ExportedElement.GetRowValueOrDefault<bool>(row, LongitudinalSectionLayer.ShowSimulationLegend);
+                ExportedElement.GetRowValueOrDefault<bool>(row, He7StructureConstants.LongitudinalSections.SHOW_SIMULATION_LEGEND);
             entity.VerbindeDeckelhoehen =
                 ExportedElement.GetRowValueOrDefault<bool>(row,
                     "ConnectManholeTopLevels");
@@ -55,37 +55,37 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
                 ExportedElement.GetRowValueOrDefault<bool>(row,
                     "ConnectManholeSurfaceLevels");
             entity.UseRechenlaufMaximum =
-                ExportedElement.GetRowValueOrDefault<bool>(row, LongitudinalSectionLayer.UseSimulationMaximum);
+                ExportedElement.GetRowValueOrDefault<bool>(row, He7StructureConstants.LongitudinalSections.USE_SIMULATION_MAXIMUM);
             entity.HgLsBasis =
-                ExportedElement.GetRowValueOrDefault<double>(row, LongitudinalSectionLayer.HgLsBasis);
+                ExportedElement.GetRowValueOrDefault<double>(row, He7StructureConstants.LongitudinalSections.HgLsBasis);
             entity.HgLsInStranglaenge =
-                ExportedElement.GetRowValueOrDefault<bool>(row, LongitudinalSectionLayer.HgLsInStranglaenge);
-            entity.RL1Path = ExportedElement.GetRowValue<string>(row, LongitudinalSectionLayer.RL1Path);
+                ExportedElement.GetRowValueOrDefault<bool>(row, He7StructureConstants.LongitudinalSections.HgLsInStranglaenge);
+            entity.RL1Path = ExportedElement.GetRowValue<string>(row, He7StructureConstants.LongitudinalSections.RL1Path);
             // A null curve type column becomes enum value 0 through the default read and the cast.
             entity.RL1GLType =
-                (EEvdaniaLaengsschnittGanglinienType)ExportedElement.GetRowValueOrDefault<short>(row, LongitudinalSectionLayer.RL1GLType);
+                (EEvdaniaLaengsschnittGanglinienType)ExportedElement.GetRowValueOrDefault<short>(row, He7StructureConstants.LongitudinalSections.RL1GLType);
             entity.RL1ImSchriftband =
-                ExportedElement.GetRowValueOrDefault<bool>(row, LongitudinalSectionLayer.RL1ImSchriftband);
-            entity.RL2Path = ExportedElement.GetRowValue<string>(row, LongitudinalSectionLayer.RL2Path);
+                ExportedElement.GetRowValueOrDefault<bool>(row, He7StructureConstants.LongitudinalSections.RL1ImSchriftband);
+            entity.RL2Path = ExportedElement.GetRowValue<string>(row, He7StructureConstants.LongitudinalSections.RL2Path);
             entity.RL2GLType =
-                (EEvdaniaLaengsschnittGanglinienType)ExportedElement.GetRowValueOrDefault<short>(row, LongitudinalSectionLayer.RL2GLType);
+                (EEvdaniaLaengsschnittGanglinienType)ExportedElement.GetRowValueOrDefault<short>(row, He7StructureConstants.LongitudinalSections.RL2GLType);
             entity.RL2ImSchriftband =
-                ExportedElement.GetRowValueOrDefault<bool>(row, LongitudinalSectionLayer.RL2ImSchriftband);
-            entity.RL3Path = ExportedElement.GetRowValue<string>(row, LongitudinalSectionLayer.RL3Path);
+                ExportedElement.GetRowValueOrDefault<bool>(row, He7StructureConstants.LongitudinalSections.RL2ImSchriftband);
+            entity.RL3Path = ExportedElement.GetRowValue<string>(row, He7StructureConstants.LongitudinalSections.RL3Path);
             entity.RL3GLType =
-                (EEvdaniaLaengsschnittGanglinienType)ExportedElement.GetRowValueOrDefault<short>(row, LongitudinalSectionLayer.RL3GLType);
+                (EEvdaniaLaengsschnittGanglinienType)ExportedElement.GetRowValueOrDefault<short>(row, He7StructureConstants.LongitudinalSections.RL3GLType);
             entity.RL3ImSchriftband =
-                ExportedElement.GetRowValueOrDefault<bool>(row, LongitudinalSectionLayer.RL3ImSchriftband);
-            entity.RL4Path = ExportedElement.GetRowValue<string>(row, LongitudinalSectionLayer.RL4Path);
+                ExportedElement.GetRowValueOrDefault<bool>(row, He7StructureConstants.LongitudinalSections.RL3ImSchriftband);
+            entity.RL4Path = ExportedElement.GetRowValue<string>(row, He7StructureConstants.LongitudinalSections.RL4Path);
             entity.RL4GLType =
-                (EEvdaniaLaengsschnittGanglinienType)ExportedElement.GetRowValueOrDefault<short>(row, LongitudinalSectionLayer.RL4GLType);
+                (EEvdaniaLaengsschnittGanglinienType)ExportedElement.GetRowValueOrDefault<short>(row, He7StructureConstants.LongitudinalSections.RL4GLType);
             entity.RL4ImSchriftband =
-                ExportedElement.GetRowValueOrDefault<bool>(row, LongitudinalSectionLayer.RL4ImSchriftband);
+                ExportedElement.GetRowValueOrDefault<bool>(row, He7StructureConstants.LongitudinalSections.RL4ImSchriftband);
 
             /*
              * Only the names of the pipes are exported here.
              */
-            string pipeNamesListString = FogBlobConverter.ConvertToString(ExportedElement.GetRowValue(row, LongitudinalSectionLayer.Content));
+            string pipeNamesListString = FogBlobConverter.ConvertToString(ExportedElement.GetRowValue(row, He7StructureConstants.LongitudinalSections.CONTENT));
             // The decoded content list alternates entries, and only the odd positions are kept as
             // pipe names. For example, entries [a, P1, b, P2] give the names P1 and P2.
             string[] pipeNames = PfadCsvParser.Decode(pipeNamesListString).ToArray();

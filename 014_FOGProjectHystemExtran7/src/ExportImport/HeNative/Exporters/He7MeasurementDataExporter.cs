@@ -21,7 +21,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
         {
             // Datenreihe below is rebuilt from the blob on every export, so an existing series on
             // the entity is always replaced.
-            ExportedElement = Structure[ElementDefinitionNames.MeasurementData];
+            ExportedElement = Structure[He7StructureConstants.MeasurementData.ELEMENT_NAME];
         }
 
         /// <inheritdoc />
@@ -29,21 +29,21 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
         {
             entity.Kommentar = ExportedElement.GetRowValue<string>(row, "Comments");
             entity.Regenbeginn =
-                ExportedElement.GetRowValueOrDefault<DateTime>(row, TimeSeriesLayer.Start);
+                ExportedElement.GetRowValueOrDefault<DateTime>(row, He7StructureConstants.MeasurementData.START);
             entity.Regenende =
-                ExportedElement.GetRowValueOrDefault<DateTime>(row, TimeSeriesLayer.End);
+                ExportedElement.GetRowValueOrDefault<DateTime>(row, He7StructureConstants.MeasurementData.END);
             entity.Intervallbreite =
-                ExportedElement.GetRowValueOrDefault<int>(row, TimeSeriesLayer.IntervalWidth);
+                ExportedElement.GetRowValueOrDefault<int>(row, He7StructureConstants.MeasurementData.INTERVAL_WIDTH);
             // The time series type is cast from a short without validation, and a null column
             // gives enum value 0.
             entity.Typ =
-                (EZeitreihe)ExportedElement.GetRowValueOrDefault<short>(row, TimeSeriesLayer.Type);
+                (EZeitreihe)ExportedElement.GetRowValueOrDefault<short>(row, He7StructureConstants.MeasurementData.TYPE);
             entity.Element =
-                ExportedElement.GetRowValue<string>(row, MeasurementDataPointLayer.Element);
+                ExportedElement.GetRowValue<string>(row, He7StructureConstants.MeasurementData.ELEMENT);
             entity.MessdatenSteuernElement =
                 ExportedElement.GetRowValueOrDefault<bool>(row, "MeasurementDataControlElement");
             object measurementData =
-                ExportedElement.GetRowValue(row, MeasurementDataPointLayer.Data);
+                ExportedElement.GetRowValue(row, He7StructureConstants.MeasurementData.DATA);
             // A null data column clears the series instead of keeping the previous values.
             if (measurementData != null)
             {

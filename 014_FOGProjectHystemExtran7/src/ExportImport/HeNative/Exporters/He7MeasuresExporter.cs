@@ -15,13 +15,13 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
         {
             // Each row becomes one terrain change measure, with its polygon reprojected into the
             // calculation reference.
-            ExportedElement = Structure[ElementDefinitionNames.Measures];
+            ExportedElement = Structure[He7StructureConstants.Measures.ELEMENT_NAME];
         }
 
         /// <inheritdoc />
         protected override void Assign(GelaendeaenderungDO entity, IRowBuffer row)
         {
-            entity.Name = ExportedElement.GetRowValue<string>(row, MeasureLayer.MeasureID);
+            entity.Name = ExportedElement.GetRowValue<string>(row, He7StructureConstants.Measures.NAME);
             // The geometry is converted into the calculation spatial reference so it matches the
             // other model geometries.
             entity.Geometry = DotSpatialPolygonConverter.GetDotSpatialMultipolygonFromEsriRow(row,
@@ -29,9 +29,9 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
             // A missing elevation change becomes 0.0 and a missing absolute flag becomes false, so
             // an empty row exports as a relative change of zero.
             entity.Hoehenaenderung =
-                ExportedElement.GetNullableRowValue<double>(row, MeasureLayer.ElevationChange).GetValueOrDefault();
+                ExportedElement.GetNullableRowValue<double>(row, He7StructureConstants.Measures.ELEVATION_CHANGE).GetValueOrDefault();
             entity.Absolut =
-                ExportedElement.GetNullableRowValue<bool>(row, MeasureLayer.Absolute).GetValueOrDefault();
+                ExportedElement.GetNullableRowValue<bool>(row, He7StructureConstants.Measures.IS_ABSOLUTE).GetValueOrDefault();
         }
     }
 }

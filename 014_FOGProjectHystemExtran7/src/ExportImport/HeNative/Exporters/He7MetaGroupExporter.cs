@@ -28,7 +28,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
         public He7MetaGroupExporter(IFogProject project)
             : base(project)
         {
-            ExportedElement = Structure[ElementDefinitionNames.MetaGroups];
+            ExportedElement = Structure[He7StructureConstants.MetaGroups.ELEMENT_NAME];
         }
 
         /// <inheritdoc />

@@ -15,18 +15,18 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
         public He7ModelBoundaryExporter(IFogProject project) : base(project)
         {
             // Each row becomes one 2D model boundary polygon, named by its boundary ID.
-            ExportedElement = Structure[ElementDefinitionNames.Boundaries];
+            ExportedElement = Structure[He7StructureConstants.Boundaries.ELEMENT_NAME];
         }
 
         /// <inheritdoc />
         protected override void Assign(Modellgrenze2DDO entity, IRowBuffer row)
         {
-            entity.Name = ExportedElement.GetRowValue<string>(row, BoundaryLayer.BoundaryID);
+            entity.Name = ExportedElement.GetRowValue<string>(row, He7StructureConstants.Boundaries.NAME);
             entity.Geometry = DotSpatialPolygonConverter.GetDotSpatialMultipolygonFromEsriRow(row,
                 Structure.CalculationSpatialReference);
             // A missing segment class becomes 0 and is stored as the text "0". InvariantCulture
             // keeps the number format the same on every system locale.
-            int intSegmentclass = ExportedElement.GetNullableRowValue<int>(row, BoundaryLayer.SegmentClass).GetValueOrDefault();
+            int intSegmentclass = ExportedElement.GetNullableRowValue<int>(row, He7StructureConstants.Boundaries.SEGMENT_CLASS).GetValueOrDefault();
             entity.Segmentklasse = intSegmentclass.ToString(CultureInfo.InvariantCulture);
         }
     }

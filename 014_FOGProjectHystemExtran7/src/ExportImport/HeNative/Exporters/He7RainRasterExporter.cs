@@ -14,7 +14,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
         public He7RainRasterExporter(IFogProject project)
             : base(project)
         {
-            ExportedElement = Structure[He7ElementsStructure.El_RainRaster];
+            ExportedElement = Structure[He7StructureConstants.RainRaster.ELEMENT_NAME];
         }
 
         protected override void Assign(RegenrasterDO entity, IRowBuffer row)

@@ -18,7 +18,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
         public He7RainSeriesExporter(IFogProject project)
             : base(project)
         {
-            ExportedElement = Structure[He7ElementsStructure.El_Rainseries];
+            ExportedElement = Structure[He7StructureConstants.RainSeries.ELEMENT_NAME];
         }
 
         protected override void Assign(RegenreiheDO entity, IRowBuffer row)

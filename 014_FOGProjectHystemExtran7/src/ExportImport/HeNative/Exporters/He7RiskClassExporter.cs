@@ -9,7 +9,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
         public He7RiskClassExporter(IFogProject project)
             : base(project)
         {
-            ExportedElement = Structure[He7ElementsStructure.El_RiskClass];
+            ExportedElement = Structure[He7StructureConstants.RiskClass.ELEMENT_NAME];
         }
 
         /// <summary>

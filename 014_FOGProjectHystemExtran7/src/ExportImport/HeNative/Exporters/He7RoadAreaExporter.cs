@@ -12,7 +12,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
         public He7RoadAreaExporter(IFogProject project)
             : base(project)
         {
-            ExportedElement = Structure[He7ElementsStructure.El_Road];
+            ExportedElement = Structure[He7StructureConstants.Roads.ELEMENT_NAME];
         }
 
         protected override EFlaechentyp GetFlaechentyp(string parameterSet)

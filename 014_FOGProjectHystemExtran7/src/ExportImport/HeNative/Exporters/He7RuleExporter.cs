@@ -9,7 +9,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
         public He7RuleExporter(IFogProject project)
             : base(project)
         {
-            ExportedElement = Structure[He7ElementsStructure.El_Rules];
+            ExportedElement = Structure[He7StructureConstants.Rules.ELEMENT_NAME];
         }
 
         /// <summary>

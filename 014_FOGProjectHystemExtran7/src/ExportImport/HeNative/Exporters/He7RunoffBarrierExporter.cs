@@ -13,7 +13,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
         public He7RunoffBarrierExporter(IFogProject project)
             : base(project)
         {
-            ExportedElement = Structure[He7ElementsStructure.El_Buildings];
+            ExportedElement = Structure[He7StructureConstants.Buildings2D.ELEMENT_NAME];
         }
 
         protected override void Assign(Abflusshindernis2DDO entity, IRowBuffer row)

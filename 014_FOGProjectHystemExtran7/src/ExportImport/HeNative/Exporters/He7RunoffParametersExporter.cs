@@ -9,7 +9,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
         public He7RunoffParametersExporter(IFogProject project)
             : base(project)
         {
-            ExportedElement = Structure[He7ElementsStructure.El_RunoffParameters];
+            ExportedElement = Structure[He7StructureConstants.RunoffParameters.ELEMENT_NAME];
         }
 
         /// <summary>

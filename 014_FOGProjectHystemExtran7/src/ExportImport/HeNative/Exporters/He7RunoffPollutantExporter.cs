@@ -9,7 +9,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
         public He7RunoffPollutantExporter(IFogProject project)
             : base(project)
         {
-            ExportedElement = Structure[He7ElementsStructure.El_RunoffPollutants];
+            ExportedElement = Structure[He7StructureConstants.RunoffPollutants.ELEMENT_NAME];
         }
 
         /// <summary>

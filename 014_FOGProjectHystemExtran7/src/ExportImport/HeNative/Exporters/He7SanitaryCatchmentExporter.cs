@@ -13,7 +13,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
         public He7SanitaryCatchmentExporter(IFogProject project)
             : base(project)
         {
-            ExportedElement = Structure[He7ElementsStructure.El_SanitaryCatchment];
+            ExportedElement = Structure[He7StructureConstants.SanitaryCatchments.ELEMENT_NAME];
         }
 
         protected override bool SupportsGroupFiltering

@@ -17,7 +17,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
         public He7SegmentClassExporter(IFogProject project)
             : base(project)
         {
-            ExportedElement = Structure[He7ElementsStructure.El_SegmentClass];
+            ExportedElement = Structure[He7StructureConstants.SegmentClass.ELEMENT_NAME];
         }
 
         protected override void Assign(SegmentklasseDO entity, IRowBuffer row)

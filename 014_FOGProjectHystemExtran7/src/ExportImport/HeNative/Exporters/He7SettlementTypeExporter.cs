@@ -16,7 +16,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
         public He7SettlementTypeExporter(IFogProject project)
             : base(project)
         {
-            ExportedElement = Structure[He7ElementsStructure.El_Subcatchments];
+            ExportedElement = Structure[He7StructureConstants.Subcatchments.ELEMENT_NAME];
         }
 
         /// <summary>

@@ -9,7 +9,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
         public He7Simulation2DExporter(IFogProject project)
             : base(project)
         {
-            ExportedElement = Structure[He7ElementsStructure.El_Simulation2DParameters];
+            ExportedElement = Structure[He7StructureConstants.Simulation2DParameterSet.ELEMENT_NAME];
         }
 
         /// <summary>

@@ -14,7 +14,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
         public He7SoakawayExporter(IFogProject project)
             : base(project)
         {
-            ExportedElement = Structure[He7ElementsStructure.El_Soakaway];
+            ExportedElement = Structure[He7StructureConstants.Soakaways.ELEMENT_NAME];
         }
 
         protected override void CacheExistingIds(IHe7NativeObjectModel model)

@@ -9,7 +9,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
         public He7SoilTypeExporter(IFogProject project)
             : base(project)
         {
-            ExportedElement = Structure[He7ElementsStructure.El_SoilTypes];
+            ExportedElement = Structure[He7StructureConstants.SoilTypes.ELEMENT_NAME];
         }
 
         /// <summary>
