@@ -19,6 +19,6 @@ namespace Evdania.Extran.Data.DataObjects
 
         public List<EvdaniaKeyValuePair<double, double>> Tabelle { get; set; }
 
-        public List<EvdaniaKeyValuePair<DateTime, double>> Zeitreihe { get; set; }
+        public List<EvdaniaKeyValuePair<TimeSpan, double>> Zeitreihe { get; set; }
     }
 }

@@ -8,7 +8,7 @@ namespace Evdania.Extran.Data.DataObjects
     /// <summary>Outer (natural) catchment; Tabelle holds curve number and area pairs.</summary>
     public class AussengebietDO : ModellObjektDO
     {
-        private readonly List<EvdaniaKeyValuePair<double, double>> _tabelle = new List<EvdaniaKeyValuePair<double, double>>();
+        private List<EvdaniaKeyValuePair<double, double>> _tabelle = new List<EvdaniaKeyValuePair<double, double>>();
 
         public double? XKoordinate { get; set; }
 
@@ -25,6 +25,7 @@ namespace Evdania.Extran.Data.DataObjects
         public List<EvdaniaKeyValuePair<double, double>> Tabelle
         {
             get { return _tabelle; }
+            set { _tabelle = value; }
         }
 
         public string Schacht { get; set; }

@@ -10,7 +10,7 @@ namespace Evdania.Extran.Data.DataObjects
     {
         public double ManningStricklerBeiwert { get; set; }
 
-        public bool? IstTiefenabhaengig { get; set; }
+        public bool IstTiefenabhaengig { get; set; }
 
         public List<EvdaniaKeyValuePair<double, double>> Tabelle { get; set; }
     }

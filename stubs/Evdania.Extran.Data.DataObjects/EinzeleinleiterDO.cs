@@ -12,9 +12,9 @@ namespace Evdania.Extran.Data.DataObjects
     /// </summary>
     public class EinzeleinleiterDO : ModellObjektDO
     {
-        private readonly List<StoffzuordnungDO> _stoffzuordnung = new List<StoffzuordnungDO>();
+        private readonly List<StoffEinzeleinleiterDO> _stoffzuordnung = new List<StoffEinzeleinleiterDO>();
 
-        public List<StoffzuordnungDO> Stoffzuordnung
+        public List<StoffEinzeleinleiterDO> Stoffzuordnung
         {
             get { return _stoffzuordnung; }
         }
@@ -22,16 +22,16 @@ namespace Evdania.Extran.Data.DataObjects
         /// <summary>Given inflow in l/s.</summary>
         public double Zufluss { get; set; }
 
-        public double Einwohner { get; set; }
+        public double? Einwohner { get; set; }
 
         /// <summary>Specific water use in l per inhabitant and day.</summary>
-        public double Wasserverbrauch { get; set; }
+        public double? Wasserverbrauch { get; set; }
 
         public double SchmutzwasserZufluss { get; private set; }
 
         public void BerechneZuflussModell()
         {
-            SchmutzwasserZufluss = Einwohner > 0 ? Einwohner * Wasserverbrauch / 86400.0 : Zufluss;
+            SchmutzwasserZufluss = Einwohner > 0 ? Einwohner.Value * Wasserverbrauch.GetValueOrDefault() / 86400.0 : Zufluss;
         }
 
         public double? XKoordinate { get; set; }
@@ -98,7 +98,7 @@ namespace Evdania.Extran.Data.DataObjects
         /// </summary>
         public void ResetStoffgroesse(bool nurFehlende, List<StoffgroesseDO> stoffgroessen)
         {
-            StoffzuordnungReset.Reset(this, Stoffzuordnung, nurFehlende, stoffgroessen, z => ((StoffEinzeleinleiterDO)z).Einzeleinleiter = Name, () => new StoffEinzeleinleiterDO());
+            StoffzuordnungReset.Reset(this, Stoffzuordnung, nurFehlende, stoffgroessen, z => z.Einzeleinleiter = Name, () => new StoffEinzeleinleiterDO());
         }
     }
 }

@@ -40,19 +40,19 @@ namespace Evdania.Extran.Data.DataObjects
 
         public bool VariablerZeitschritt { get; set; }
 
-        public double CourantFaktor { get; set; }
+        public double? CourantFaktor { get; set; }
 
-        public double MinimalerZeitschritt { get; set; }
+        public double? MinimalerZeitschritt { get; set; }
 
-        public double ZeitschrittRohrverlaengerung { get; set; }
+        public double? ZeitschrittRohrverlaengerung { get; set; }
 
         public string Verdunstung { get; set; }
 
-        public double ZuflussanteilSchachtUnten { get; set; }
+        public double? ZuflussanteilSchachtUnten { get; set; }
 
         public double SimulationZeitschritt { get; set; }
 
-        public double BerichtZeitschritt { get; set; }
+        public TimeSpan BerichtZeitschritt { get; set; }
 
         public bool TrockenwetterzuflussJa { get; set; }
 
@@ -60,7 +60,7 @@ namespace Evdania.Extran.Data.DataObjects
 
         public bool NurTrockenwetterzufluss { get; set; }
 
-        public double Mindesthaltungslaenge { get; set; }
+        public double? Mindesthaltungslaenge { get; set; }
 
         public bool GueteSimulation { get; set; }
 
@@ -72,7 +72,7 @@ namespace Evdania.Extran.Data.DataObjects
 
         public bool KompletteAusgabe { get; set; }
 
-        public bool FinalHotStart { get; set; }
+        public string FinalHotStart { get; set; }
 
         public bool TWIdealePumpen { get; set; }
 

@@ -23,9 +23,11 @@ namespace Evdania.Extran.Data.DataObjects
 
         public double Groesse { get; set; }
 
-        public bool IsEinzugsflaeche { get { return Typ == EGipsEinzugsflaechenTyp.Entwaesserung; } }
+        /// <summary>Drains rain water: a catchment of the runoff model.</summary>
+        public bool IsEinzugsflaeche { get; set; }
 
-        public bool IsTwEinzugsflaeche { get { return Typ == EGipsEinzugsflaechenTyp.Trockenwetter; } }
+        /// <summary>Carries dry weather flow: a sanitary catchment.</summary>
+        public bool IsTwEinzugsflaeche { get; set; }
 
         public bool IsHaltungsflaeche { get { return Typ == EGipsEinzugsflaechenTyp.Haltungsflaeche; } }
     }

@@ -35,6 +35,9 @@ namespace Evdania.Extran.Data.DataObjects
 
         public double Laenge { get; set; }
 
+        /// <summary>Slope of the pipe as stored in the model database.</summary>
+        public double Gefaelle { get; set; }
+
         public bool Rauigkeitsansatz { get; set; }
 
         public double Rauigkeitsbeiwert { get; set; }

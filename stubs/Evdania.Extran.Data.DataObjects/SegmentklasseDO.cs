@@ -13,6 +13,6 @@ namespace Evdania.Extran.Data.DataObjects
 
         public ESegmentklasse? Typ { get; set; }
 
-        public List<EvdaniaKeyValuePair<DateTime, double>> Zeitreihe { get; set; }
+        public List<EvdaniaKeyValuePair<TimeSpan, double>> Zeitreihe { get; set; }
     }
 }

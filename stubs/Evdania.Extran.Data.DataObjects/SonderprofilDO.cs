@@ -10,6 +10,8 @@ namespace Evdania.Extran.Data.DataObjects
     {
         public string Kurzbezeichnung { get; set; }
 
+        public string Langbezeichnung { get; set; }
+
         public bool Geschlossen { get; set; }
 
         public double Profilhoehe { get; set; }

@@ -8,12 +8,12 @@ namespace Evdania.Extran.Data.DataObjects
     /// <summary>Rebuilds the pollutant assignments of an object from the pollutants of the model.</summary>
     internal static class StoffzuordnungReset
     {
-        internal static void Reset(EvdaniaObjektDO owner, List<StoffzuordnungDO> zuordnung, bool nurFehlende, List<StoffgroesseDO> stoffgroessen,
-            Action<StoffzuordnungDO> binden, Func<StoffzuordnungDO> neu)
+        internal static void Reset<T>(EvdaniaObjektDO owner, List<T> zuordnung, bool nurFehlende, List<StoffgroesseDO> stoffgroessen,
+            Action<T> binden, Func<T> neu) where T : StoffzuordnungDO
         {
             if (!nurFehlende)
             {
-                foreach (StoffzuordnungDO alt in zuordnung)
+                foreach (T alt in zuordnung)
                 {
                     owner.EvdaniaSystem?.Delete(alt);
                 }
@@ -21,7 +21,7 @@ namespace Evdania.Extran.Data.DataObjects
             }
             foreach (StoffgroesseDO stoff in stoffgroessen.Where(s => zuordnung.All(z => z.Stoff != s.Name)))
             {
-                StoffzuordnungDO z = neu();
+                T z = neu();
                 z.Stoff = stoff.Name;
                 z.Konzentration = stoff.Trockenwetterkonzentration;
                 z.Name = owner.Name + "_" + stoff.Name;

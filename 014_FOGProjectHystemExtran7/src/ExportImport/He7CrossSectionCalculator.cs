@@ -60,7 +60,7 @@ namespace FOG.Project.HystemExtran7.ExportImport
             {
                 return GetTrapezoidArea(pipeBuffer);
             }
-            if (areaComputer.SectionType == CrossSectionType.None)
+            if (areaComputer.SectionType == He7StandardCrossSections.Unspecified)
             {
                 int pipeIdIndex = m_pipeElement.Fields.FindESRIIndex("PipeID");
                 // The message names the pipe by its PipeID so the bad row can be found.

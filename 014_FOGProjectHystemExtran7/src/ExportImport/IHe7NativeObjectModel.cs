@@ -36,7 +36,7 @@ namespace FOG.Project.HystemExtran7.ExportImport
         /// <summary>
         /// Gets the list of all objects of a given type
         /// </summary>
-        IList<T> GetList<T>() where T : BusinessEntity;
+        List<T> GetList<T>() where T : BusinessEntity;
 
         /// <summary>
         /// Gets the number of all objects of a given type

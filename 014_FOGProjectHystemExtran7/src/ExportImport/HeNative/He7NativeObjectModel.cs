@@ -188,7 +188,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative
             this.ExtranSystem.Close();
         }
 
-        public IList<T> GetList<T>() where T : BusinessEntity
+        public List<T> GetList<T>() where T : BusinessEntity
         {
             return this.ExtranSystem.GetList<T>();
         }

@@ -85,7 +85,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
             entity.Flaechengruppe = ExportedElement.GetRowValueOrDefault<EFlaechengruppe>(row, "AreaGroup");
             entity.Belastungskategorie = ExportedElement.GetRowValueOrDefault<EBelastungskategorie>(row, "PollutionCategory");
 
-            entity.Typ = He7NativeDomainsConverter.GetNativeHe7AreaType(GetAreaType(row));
+            entity.Typ = (ETypFlaechenArt2)He7NativeDomainsConverter.GetNativeHe7AreaType(GetAreaType(row));
             entity.Flaechentyp = GetFlaechentyp(parameterSet);
 
             AssignAreaValue(entity, row);

@@ -40,7 +40,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
         {
             var tabularDataStructure = new SpecificObjects.TabularData.He7TabularDataWorkspace();
             tabularDataStructure.Initialize(Structure);
-            m_tabularData = tabularDataStructure[TabularDataTypes.BasinSurfaces];
+            m_tabularData = tabularDataStructure[TabularDataTypes.BasinSurface];
 
             // Faulty area curves are dropped here so the remaining tables can still be used; their
             // row IDs are reported after the export.

@@ -33,7 +33,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
 
 			// Each list is a fresh copy, so the entity does not share the selection with the cross
 			// section list.
-			entity.DurchmesserEi = new List<int>(crossSectionShapes.SelectHeights(He7NativeCrossSectionType.EggShape));
+			entity.DurchmesserEi = new List<int>(crossSectionShapes.SelectHeights(He7NativeCrossSectionType.Egg));
 			entity.DurchmesserKreis = new List<int>(crossSectionShapes.SelectHeights(He7NativeCrossSectionType.Circle));
 			entity.DurchmesserMaul = new List<int>(crossSectionShapes.SelectHeights(He7NativeCrossSectionType.Horseshoe));
 		}

@@ -54,7 +54,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
 				// as a progress step.
 				if (CanInsert(dwfPattern.Name))
 				{
-					var entity = InstantiateNewItem(model, dwfPattern.Name);
+					var entity = model.CreateEntity<ZeitmusterDO>(dwfPattern.Name);
 					Assign(entity, dwfPattern);
 				}
 				else if (CanUpdate(dwfPattern.Name))

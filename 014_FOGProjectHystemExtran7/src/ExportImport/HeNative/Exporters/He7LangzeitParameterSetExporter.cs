@@ -67,17 +67,17 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
         {
             var parameterSet = CreateLangzeitParameterSet(row);
 
-            entity.Art = parameterSet.Type.GetNativeELangzeitArt();
-            entity.ArtAuswertung = parameterSet.EvaluationType.GetNativeELangzeitArtAuswertung();
-            entity.ArtEreignisauswahl = parameterSet.EventSelectionType.GetNativeELangzeitArtEreignisauswahl();
-            entity.ArtSchachtUeberstauvolumen = parameterSet.ManholeOverflowVolumeType.GetNativeELangzeitArtSchachtUeberstauvolumen();
+            entity.Art = He7NativeDomainsConverter.GetNativeELangzeitArt(parameterSet.Type);
+            entity.ArtAuswertung = He7NativeDomainsConverter.GetNativeELangzeitArtAuswertung(parameterSet.EvaluationType);
+            entity.ArtEreignisauswahl = He7NativeDomainsConverter.GetNativeELangzeitArtEreignisauswahl(parameterSet.EventSelectionType);
+            entity.ArtSchachtUeberstauvolumen = He7NativeDomainsConverter.GetNativeELangzeitArtSchachtUeberstauvolumen(parameterSet.ManholeOverflowVolumeType);
             // KostraRainDuration and MinimumRecurrenceInterval are assigned again further down;
             // the later assignment wins, so a missing recurrence interval ends up 0.0, not 1.
             entity.KostraRegendauer = parameterSet.KostraRainDuration ?? 120;
             entity.MindestWiederkehrzeit = parameterSet.MinimumRecurrenceInterval ?? 1D;
             entity.Mindestregensumme = parameterSet.MinimumRainAmount ?? 0D;
-            entity.NachweisIsybau2001 = parameterSet.EvidenceIsybau2001.GetNativeELangzeitNachweis2001();
-            entity.NachweisIsybau2006 = parameterSet.EvidenceIsybau2006.GetNativeELangzeitNachweis2006();
+            entity.NachweisIsybau2001 = He7NativeDomainsConverter.GetNativeELangzeitNachweis2001(parameterSet.EvidenceIsybau2001);
+            entity.NachweisIsybau2006 = He7NativeDomainsConverter.GetNativeELangzeitNachweis2006(parameterSet.EvidenceIsybau2006);
             entity.Regenreihe = parameterSet.RainSeries;
             // Missing dry-weather settings default to 24 values at an interval of 1, with norm and
             // dry series 0.
@@ -103,8 +103,8 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
             entity.RegenBeginn = parameterSet.RainBegin ?? false;
             entity.RegenEnde = parameterSet.RainEnd ?? false;
             entity.Effektivregen = parameterSet.EffectiveRain ?? false;
-            entity.ArtRelevanterWert = parameterSet.RelevantValue.GetNativeELangzeitRelevanterWert();
-            entity.ArtUeberregnung = parameterSet.ModelRainType.GetNativeELangzeitArtUeberregnung();
+            entity.ArtRelevanterWert = He7NativeDomainsConverter.GetNativeELangzeitRelevanterWert(parameterSet.RelevantValue);
+            entity.ArtUeberregnung = He7NativeDomainsConverter.GetNativeELangzeitArtUeberregnung(parameterSet.ModelRainType);
             entity.JahreRegenreihe = parameterSet.YearRainSeries;
             entity.AnzahlBatchdateien = parameterSet.NumberOfBatchFiles ?? 0;
             entity.ModelldatenDatei = parameterSet.ModelDataFile;

@@ -42,8 +42,8 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
             // each outlet.
             var timeSeriesWorkspace = new He7TimeSeriesWorkspace();
             timeSeriesWorkspace.Initialize(Structure);
-            m_levelByHours = timeSeriesWorkspace[TimeSeriesTypes.OutletTideCurve];
-            m_levelByTimestamp = timeSeriesWorkspace[TimeSeriesTypes.OutletTimeSeries];
+            m_levelByHours = timeSeriesWorkspace[TimeSeriesTypes.OutletLevelHours];
+            m_levelByTimestamp = timeSeriesWorkspace[TimeSeriesTypes.OutletLevelTimestamp];
             m_levelByHours.LoadData();
             m_levelByTimestamp.LoadData();
 

@@ -30,8 +30,8 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
 
             // Both datasets must be loaded before base.DoExport runs, because Assign reads them
             // for every row through AssignTabularData.
-            m_refLineTabularData = specialWorkspace[TabularDataTypes.PumpOutputRefLine];
-            m_onOffTabularData = specialWorkspace[TabularDataTypes.PumpOutputOnOff];
+            m_refLineTabularData = specialWorkspace[TabularDataTypes.PumpingCurveRefLine];
+            m_onOffTabularData = specialWorkspace[TabularDataTypes.PumpingCurveOnOff];
             m_refLineTabularData.LoadData();
             m_onOffTabularData.LoadData();
 

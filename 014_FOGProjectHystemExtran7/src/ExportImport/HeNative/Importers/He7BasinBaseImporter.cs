@@ -55,7 +55,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers
             base.ClearTable(model);
             var specificWorkspace = new He7TabularDataWorkspace();
             specificWorkspace.Initialize(Structure);
-            m_tabularData = specificWorkspace[TabularDataTypes.ManholeCrossSections];
+            m_tabularData = specificWorkspace[TabularDataTypes.BasinSurface];
             m_tabularData.LoadData();
             // Deleting and saving only when items exist avoids a needless write; the items are
             // disposed either way.
@@ -88,7 +88,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers
             // through AssignTabularData for every entity.
             var specificWorkspace = new He7TabularDataWorkspace();
             specificWorkspace.Initialize(Structure);
-            m_tabularData = specificWorkspace[TabularDataTypes.ManholeCrossSections];
+            m_tabularData = specificWorkspace[TabularDataTypes.BasinSurface];
             m_tabularData.LoadData();
 
             base.DoImport(model);

@@ -38,7 +38,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers
 
             var workspace = new He7TimeSeriesWorkspace();
             workspace.Initialize(Structure);
-            m_levelByHours = workspace[TimeSeriesTypes.LevelHour];
+            m_levelByHours = workspace[TimeSeriesTypes.OutletLevelHours];
             m_levelByHours.LoadData();
 
             // Deleting and saving are skipped when the dataset is empty, avoiding a needless
@@ -57,7 +57,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers
             m_levelByHours.Items.Dispose();
             m_levelByHours = null;
 
-            m_levelByTimestamp = workspace[TimeSeriesTypes.LevelFull];
+            m_levelByTimestamp = workspace[TimeSeriesTypes.OutletLevelTimestamp];
             m_levelByTimestamp.LoadData();
 
             if (m_levelByTimestamp.Items.Any())
@@ -85,8 +85,8 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers
 
             workspace.Initialize(Structure);
 
-            m_levelByHours = workspace[TimeSeriesTypes.LevelHour];
-            m_levelByTimestamp = workspace[TimeSeriesTypes.LevelFull];
+            m_levelByHours = workspace[TimeSeriesTypes.OutletLevelHours];
+            m_levelByTimestamp = workspace[TimeSeriesTypes.OutletLevelTimestamp];
 
             m_levelByHours.LoadData();
             m_levelByTimestamp.LoadData();

@@ -37,7 +37,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers
 
             // Reference line table
             {
-                m_refLineTabularData = workspace[TabularDataTypes.PumpOutputRefLine];
+                m_refLineTabularData = workspace[TabularDataTypes.PumpingCurveRefLine];
 
                 m_refLineTabularData.LoadData();
                 // Nothing is deleted or saved when the dataset already holds no items.
@@ -63,7 +63,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers
 
             // OnOff table
             {
-                m_onOffTabularData = workspace[TabularDataTypes.PumpOutputOnOff];
+                m_onOffTabularData = workspace[TabularDataTypes.PumpingCurveOnOff];
 
                 m_onOffTabularData.LoadData();
                 if (m_onOffTabularData.Items.Any())
@@ -93,9 +93,9 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers
                 var workspace = new He7TabularDataWorkspace();
                 workspace.Initialize(Structure);
 
-                m_refLineTabularData = workspace[TabularDataTypes.PumpOutputRefLine];
+                m_refLineTabularData = workspace[TabularDataTypes.PumpingCurveRefLine];
 
-                m_onOffTabularData = workspace[TabularDataTypes.PumpOutputOnOff];
+                m_onOffTabularData = workspace[TabularDataTypes.PumpingCurveOnOff];
 
                 m_refLineTabularData.LoadData();
                 m_onOffTabularData.LoadData();

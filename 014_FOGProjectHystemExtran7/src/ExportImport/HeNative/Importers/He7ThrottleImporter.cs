@@ -31,7 +31,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers
             var tabularData = new He7TabularDataWorkspace();
             tabularData.Initialize(Structure);
 
-            m_tabularData = tabularData[TabularDataTypes.ThrottleFlow];
+            m_tabularData = tabularData[TabularDataTypes.ThrottleCurve];
 
             m_tabularData.LoadData();
 
@@ -62,7 +62,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers
             var tabularData = new He7TabularDataWorkspace();
             tabularData.Initialize(Structure);
 
-            m_tabularData = tabularData[TabularDataTypes.ThrottleFlow];
+            m_tabularData = tabularData[TabularDataTypes.ThrottleCurve];
 
             m_tabularData.LoadData();
 
