@@ -255,6 +255,13 @@ namespace FOG.Common
             return Math.Sqrt(dx * dx + dy * dy);
         }
 
+        public static double GetDistanceBetweenTwoPoints(double x1, double y1, double x2, double y2)
+        {
+            double dx = x1 - x2;
+            double dy = y1 - y2;
+            return Math.Sqrt(dx * dx + dy * dy);
+        }
+
         /// <summary>
         /// The boundary: the rings of a polygon as polyline, the end points of a polyline.
         /// </summary>

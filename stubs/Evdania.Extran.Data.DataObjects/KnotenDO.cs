@@ -26,7 +26,7 @@ namespace Evdania.Extran.Data.DataObjects
 
         public double Schluckvermoegen { get; set; }
 
-        public double? Deckelhoehe { get; set; }
+        public double Deckelhoehe { get; set; }
 
         public double? Oberflaeche { get; set; }
 

@@ -64,13 +64,13 @@ namespace Evdania.Extran.Data.DataObjects
 
         public DateTime RegenEnde { get; set; }
 
-        public bool Effektivregen { get; set; }
+        public double Effektivregen { get; set; }
 
         public ELangzeitRelevanterWert ArtRelevanterWert { get; set; }
 
         public ELangzeitArtUeberregung ArtUeberregnung { get; set; }
 
-        public double JahreRegenreihe { get; set; }
+        public double? JahreRegenreihe { get; set; }
 
         public int AnzahlBatchdateien { get; set; }
 

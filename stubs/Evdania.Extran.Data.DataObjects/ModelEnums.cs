@@ -376,8 +376,8 @@ namespace Evdania.Extran.Data.DataObjects
     /// <summary>Values of AbwasserbehandlungTyp.</summary>
     public enum EAbwasserbehandlungTyp
     {
-        Wirkungsgrad = 0,
-        Konzentration
+        Konzentration = 0,
+        Wirkungsgrad
     }
 
     /// <summary>Values of Segmentklasse.</summary>

@@ -9,7 +9,7 @@ namespace Evdania.Extran.Data.DataObjects
     {
         public double? Wiederkehrzeit { get; set; }
 
-        public double Beginn { get; set; }
+        public DateTime Beginn { get; set; }
 
         public bool? Berechnen { get; set; }
 
@@ -21,7 +21,7 @@ namespace Evdania.Extran.Data.DataObjects
 
         public double? Regensumme { get; set; }
 
-        public double? Dauerstufe { get; set; }
+        public int Dauerstufe { get; set; }
 
         public string Regenreihe { get; set; }
 

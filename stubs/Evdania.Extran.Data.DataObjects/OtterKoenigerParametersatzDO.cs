@@ -28,7 +28,7 @@ namespace Evdania.Extran.Data.DataObjects
 
         public string KostraDatensatz { get; set; }
 
-        public double Leerlaufzeit { get; set; }
+        public int Leerlaufzeit { get; set; }
 
         public string ModelldatenDatei { get; set; }
 

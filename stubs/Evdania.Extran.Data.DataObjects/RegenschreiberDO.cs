@@ -12,6 +12,6 @@ namespace Evdania.Extran.Data.DataObjects
 
         public double? YKoordinate { get; set; }
 
-        public double ZKoordinate { get; set; }
+        public double? ZKoordinate { get; set; }
     }
 }

@@ -17,6 +17,6 @@ namespace Evdania.Extran.Data.DataObjects
 
         public DateTime RegenEnde { get; set; }
 
-        public bool Vorregen { get; set; }
+        public double Vorregen { get; set; }
     }
 }

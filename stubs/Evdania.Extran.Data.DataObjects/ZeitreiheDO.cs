@@ -141,7 +141,7 @@ namespace Evdania.Extran.Data.DataObjects
 
         public string Methode { get; set; }
 
-        public double? Dauerstufe { get; set; }
+        public int? Dauerstufe { get; set; }
 
         public double? Wiederkehrzeit { get; set; }
 

@@ -28,7 +28,7 @@ namespace Evdania.Extran.Data.Net
         public double? geschwindigkeit;
         public double? wasserstandOben;
         public double? wasserstandUnten;
-        public double? stabilitaetsindex;
+        public int? stabilitaetsindex;
         public double? froude;
         public double? auslastungOben;
         public double? auslastungUnten;
@@ -89,13 +89,13 @@ namespace Evdania.Extran.Data.Net
         public double? mittelUeberstauVolumen;
     }
 
-    /// <summary>The peak values of all objects.</summary>
+    /// <summary>The peak values of all objects, by name.</summary>
     public class Bilanzdaten
     {
-        public List<MaxDatenKante> listeKanten = new List<MaxDatenKante>();
-        public List<MaxDatenKnoten> listeKnoten = new List<MaxDatenKnoten>();
-        public List<MaxDatenStrassenablauf> listeStrassenablauf = new List<MaxDatenStrassenablauf>();
-        public List<MaxDatenRegenwasserbehandlung> listeRegenwasserbehandlung = new List<MaxDatenRegenwasserbehandlung>();
+        public Dictionary<string, MaxDatenKante> listeKanten = new Dictionary<string, MaxDatenKante>();
+        public Dictionary<string, MaxDatenKnoten> listeKnoten = new Dictionary<string, MaxDatenKnoten>();
+        public Dictionary<string, MaxDatenStrassenablauf> listeStrassenablauf = new Dictionary<string, MaxDatenStrassenablauf>();
+        public Dictionary<string, MaxDatenRegenwasserbehandlung> listeRegenwasserbehandlung = new Dictionary<string, MaxDatenRegenwasserbehandlung>();
     }
 
     /// <summary>The long-term statistics of all nodes.</summary>

@@ -56,9 +56,18 @@ namespace Evdania.Extran.Data.Net
             return new Langzeitdaten { listeKnoten = Lies<LangzeitDatenKnoten>() };
         }
 
-        private static List<T> Filter<T>(List<T> rows, ICollection<string> names, Func<T, string> name)
+        private static Dictionary<string, T> Filter<T>(List<T> rows, ICollection<string> names, Func<T, string> name)
         {
-            return names == null ? rows : rows.FindAll(r => names.Contains(name(r)));
+            var result = new Dictionary<string, T>();
+            foreach (T row in rows)
+            {
+                string key = name(row);
+                if (key != null && (names == null || names.Contains(key)))
+                {
+                    result[key] = row;
+                }
+            }
+            return result;
         }
 
         private List<T> Lies<T>() where T : new()

@@ -418,6 +418,12 @@ namespace FOG.Common.Properties {
             }
         }
         
+        public static string MISSING_REQUIRED_NET_FRAMEWORK_TEMPLATE {
+            get {
+                return ResourceManager.GetString("MISSING_REQUIRED_NET_FRAMEWORK_TEMPLATE", resourceCulture);
+            }
+        }
+        
         public static string MISSING_WORKSPACE_FOLDER {
             get {
                 return ResourceManager.GetString("MISSING_WORKSPACE_FOLDER", resourceCulture);

@@ -54,7 +54,7 @@ namespace FOG.Project.HystemExtran7.ExportImport
     }
 
 
-    public static IPolyline CreateEsriPolylineFromDotSpatialLineString(LineString lineString, ISpatialReference calculationSpatialReference,
+    public static IPolyline CreateEsriPolylineFromDotSpatialLineString(this LineString lineString, ISpatialReference calculationSpatialReference,
       ISpatialReference elementSpatialReference)
     {
       var result = new PolylineClass

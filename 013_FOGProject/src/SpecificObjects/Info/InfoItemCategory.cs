@@ -8,6 +8,11 @@ namespace FOG.Project.SpecificObjects.Info
         Info = 1,
         Question = 2,
         Research = 3,
-        Action = 4
+        Action = 4,
+        // The note kinds of the HE model database.
+        Notice = 5,
+        Warning = 6,
+        Error = 7,
+        Comment = 8
     }
 }

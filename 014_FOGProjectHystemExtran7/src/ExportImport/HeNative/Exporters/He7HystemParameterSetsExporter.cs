@@ -87,8 +87,8 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
             entity.Bildschirmausgabe = hystem.ScreenOutput ?? false;
             entity.ErgebnisAusgabedatei = hystem.ResultDatabase;
             entity.Anwendername = hystem.UserName;
-            entity.SimulationAnfang = hystem.SimulationStart ?? false;
-            entity.SimulationEnde = hystem.SimulationEnd ?? false;
+            entity.SimulationAnfang = hystem.SimulationStart ?? System.DateTime.MinValue;
+            entity.SimulationEnde = hystem.SimulationEnd ?? System.DateTime.MinValue;
             entity.Gruppe = hystem.GroupName;
             entity.AnteilUntererSchacht = hystem.PercentOfPipeWaterFlowingInToManhole ?? 0;
             entity.GueteSimulation = hystem.WithPollutantSimulation;
@@ -194,12 +194,12 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
             // each gauge can appear only once per set.
             modelRainAssignment.Name =  $"{modelHystemParameterSet.Id}-{modelRaingauge.Id}";
             modelRainAssignment.Kommentar = rainAssignment.Comments;
-            modelRainAssignment.RegenBeginn = rainAssignment.RainStart ?? 0;
-            modelRainAssignment.RegenEnde = rainAssignment.RainEnd ?? 0;
+            modelRainAssignment.RegenBeginn = rainAssignment.RainStart ?? System.DateTime.MinValue;
+            modelRainAssignment.RegenEnde = rainAssignment.RainEnd ?? System.DateTime.MinValue;
             modelRainAssignment.HystemParametersatz = rainAssignment.HystemId;
             modelRainAssignment.Regenschreiber = rainAssignment.RaingaugeId;
             modelRainAssignment.Regenreihe = rainAssignment.RainserieId;
-            modelRainAssignment.Vorregen = rainAssignment.PreRain ?? false;
+            modelRainAssignment.Vorregen = rainAssignment.PreRain ?? 0D;
         }
 
         protected override void CacheExistingIds(IHe7NativeObjectModel model)

@@ -83,8 +83,8 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
             // dry series 0.
             entity.TWAnzahl = parameterSet.DryWeatherCount ?? 24;
             entity.TWIntervall = parameterSet.DryWeatherInterval ?? 1;
-            entity.TWRegelserie = parameterSet.DryWeatherNormSeries ?? 0;
-            entity.TWTrockenserie = parameterSet.DryWeatherDrySeries ?? 0;
+            entity.TWRegelserie = parameterSet.DryWeatherNormSeries ?? false;
+            entity.TWTrockenserie = parameterSet.DryWeatherDrySeries ?? false;
             entity.Trockenaequivalent = parameterSet.DryEquivalent ?? 0.1;
             entity.KostraRegendauer = parameterSet.KostraRainDuration ?? 120;
             entity.MindestWiederkehrzeit = parameterSet.MinimumRecurrenceInterval ?? 0.0;
@@ -100,9 +100,9 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
             entity.Batchdatei = parameterSet.BatchFile;
             entity.ErgebnisAusgabedatei = parameterSet.ResultFile;
             entity.KostraDatensatz = parameterSet.KostraDataSet;
-            entity.RegenBeginn = parameterSet.RainBegin ?? false;
-            entity.RegenEnde = parameterSet.RainEnd ?? false;
-            entity.Effektivregen = parameterSet.EffectiveRain ?? false;
+            entity.RegenBeginn = parameterSet.RainBegin ?? DateTime.MinValue;
+            entity.RegenEnde = parameterSet.RainEnd ?? DateTime.MinValue;
+            entity.Effektivregen = parameterSet.EffectiveRain ?? 0D;
             entity.ArtRelevanterWert = He7NativeDomainsConverter.GetNativeELangzeitRelevanterWert(parameterSet.RelevantValue);
             entity.ArtUeberregnung = He7NativeDomainsConverter.GetNativeELangzeitArtUeberregnung(parameterSet.ModelRainType);
             entity.JahreRegenreihe = parameterSet.YearRainSeries;
@@ -198,7 +198,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
             modelEvent.LangzeitParametersatz = lzEvent.LangzeitParameterSetId;
             modelEvent.Regenspende = lzEvent.UnitAreaRainfallRate ?? 0D;
             modelEvent.Regensumme = lzEvent.RainAmount ?? 0D;
-            modelEvent.Beginn = lzEvent.Begin ?? 0;
+            modelEvent.Beginn = lzEvent.Begin ?? DateTime.MinValue;
             modelEvent.Dauer = lzEvent.Duration;
             modelEvent.Haeufigkeit = lzEvent.Frequency ?? 0D;
             modelEvent.Berechnen = lzEvent.Calculate ?? false;

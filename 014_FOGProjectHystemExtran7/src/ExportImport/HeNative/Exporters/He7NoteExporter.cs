@@ -206,7 +206,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
             IFogElement pipe = Structure["Pipe"];
             // Only non-default structure types are queried, which keeps the lookup small; the
             // check on the loop's values below repeats that filter after the domain conversion.
-            string where = FogQueryConstructor.FieldIsNotEqual(pipe, "StructureType", (int)PipeStructureType.Pipe);
+            string where = FogQueryConstructor.FieldIsNotEqual(pipe, "StructureType", (int)HePipeStructureType.Pipe);
             IQueryFilter filter = GdbUtils.CreateQueryFilter(string.Empty, where);
 
             // With a recycling cursor the row object may be reused, so only the extracted values

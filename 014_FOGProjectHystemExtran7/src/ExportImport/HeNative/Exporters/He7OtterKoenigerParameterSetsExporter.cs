@@ -68,7 +68,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
             // A missing recurrence interval, rain duration or rain begin is written as 0.
             entity.Wiederkehrzeit = otterKoeniger.RecurrenceInterval ?? default(double);
             entity.MaxRegendauer = otterKoeniger.MaxRainDuration ?? default(double);
-            entity.Regenbeginn = otterKoeniger.BeginRain ?? default(double);
+            entity.Regenbeginn = otterKoeniger.BeginRain ?? default(System.DateTime);
             entity.ArtBestimmungNiederschlagshoehe =
                 He7NativeDomainsConverter.GetNativeHe7OtterKoenigerMethodAssignRainAmountType(
                     otterKoeniger.MethodForRainAmountAssignment);
@@ -136,7 +136,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
             newEntity.SetDefaultValues();
             newEntity.Name = okEvent.ID;
             newEntity.OtterKoenigerParametersatz = okEvent.OtterKoenigerParameterSetId;
-            newEntity.Beginn = okEvent.Begin ?? default(double);
+            newEntity.Beginn = okEvent.Begin ?? default(System.DateTime);
             newEntity.Berechnen = okEvent.Calculate ?? default(bool);
             newEntity.Dauer = okEvent.Duration;
             newEntity.ErgebnisVorhanden = okEvent.ResultExists ?? default(bool);

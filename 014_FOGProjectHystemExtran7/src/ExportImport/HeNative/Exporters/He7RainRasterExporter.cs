@@ -31,7 +31,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
             entity.Extension = parameterSet.Extension ?? 0.0;
 
             // Unlike the shifts, an empty repository type does not fall back to zero but to 33.
-            entity.RepoType = parameterSet.RepoType ?? 33;
+            entity.RepoType = (int?)parameterSet.RepoType ?? 33;
             // Passed on as read, with no fallback when the field is empty.
             entity.OffsetToUTC = parameterSet.OffsetToUTC;
         }

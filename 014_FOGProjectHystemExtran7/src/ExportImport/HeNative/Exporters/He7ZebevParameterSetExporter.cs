@@ -35,12 +35,12 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
             entity.Standardprofile = ExportedElement.GetRowValueOrDefault<bool>(row, "StandardCS");
             // Orientation and SewerType are stored as project enums and must pass through the
             // domain converter, since the native model uses its own enum types.
-            entity.Orientierung = He7NativeDomainsConverter.GetNativeHe7ZeberParameterOrientation(ExportedElement.GetRowValueOrDefault<HeExtran7.He7ZebevParameterOrientation>(row, "Orientation"));
+            entity.Orientierung = He7NativeDomainsConverter.GetNativeHe7ZeberParameterOrientation(ExportedElement.GetRowValueOrDefault<He7ZebevParameterOrientation>(row, "Orientation"));
             entity.Kostra = ExportedElement.GetRowValueOrDefault<bool>(row, "Kostra");
             entity.KostraDatensatz = ExportedElement.GetRowValue<string>(row, "KostraDataSet");
             entity.MinSpitzenabflussbeiwert = ExportedElement.GetRowValueOrDefault<double>(row, "MinRunoffCoefficientEnd");
             entity.Bebauungsanteil = ExportedElement.GetRowValueOrDefault<double>(row, "PercSealed");
-            entity.System = He7NativeDomainsConverter.GetNativeHe7SewerSystemType(ExportedElement.GetRowValueOrDefault<HeExtran7.HeSewerType>(row, "SewerType"));
+            entity.System = He7NativeDomainsConverter.GetNativeHe7SewerSystemType(ExportedElement.GetRowValueOrDefault<HeSewerType>(row, "SewerType"));
             entity.ProfilListe = ExportedElement.GetRowValue<string>(row, "CrossSectionListId");
             entity.Bildschirmausgabe = ExportedElement.GetRowValueOrDefault<bool>(row, "ScreenOutput");
             entity.ErgebnisAusgabedatei = ExportedElement.GetRowValue<string>(row, "ResultsFile");

@@ -33,7 +33,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
                     abwasserbehandlungDO.Stoff = fogElement.GetRowValue<string>(current, "PollutantId");
                     abwasserbehandlungDO.Knoten = fogElement.GetRowValue<string>(current, "ManholeId");
                     abwasserbehandlungDO.Ausdruck = fogElement.GetRowValue<string>(current, "Expression");
-                    abwasserbehandlungDO.Typ = fogElement.GetRowValueOrDefault<HeExtran7.EHe7SewageTreatmentType>(current, "Type");
+                    abwasserbehandlungDO.Typ = (EAbwasserbehandlungTyp)fogElement.GetRowValueOrDefault<EHe7SewageTreatmentType>(current, "Type");
                     // The entity name is built from manhole and pollutant, so it must be set after
                     // both fields are assigned.
                     abwasserbehandlungDO.SetName(abwasserbehandlungDO.Knoten, abwasserbehandlungDO.Stoff);

@@ -106,7 +106,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers
             // is null or empty.
             if (entity.Geometry != null && !entity.Geometry.IsEmpty)
             {
-                row.Shape = DotSpatialPolylineConverter.CreateEsriPolylineFromDotSpatialLineString(entity.Geometry,
+                ((ESRI.ArcGIS.Geodatabase.IFeatureBuffer)row).Shape = DotSpatialPolylineConverter.CreateEsriPolylineFromDotSpatialLineString(entity.Geometry,
                     Structure.CalculationSpatialReference, ElementToImportInto.ESRISpatialReference);
             }
             else
@@ -127,7 +127,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers
         /// </summary>
         private void EnsurePipeToBePure(T entity)
         {
-            m_structureTypes.AddConcurrentStructuresToDeleting(m_geodatabaseCache, entity.Name, DeletingTask);
+            m_structureTypes.AddConcurrentStructuresToDeleting<T>(m_geodatabaseCache, entity.Name, DeletingTask);
             var pipeId = entity.Name;
             if (m_geodatabaseCache.HasHController(pipeId) || m_geodatabaseCache.HasQController(pipeId) ||
                 m_geodatabaseCache.IsOrifice(pipeId) || m_geodatabaseCache.IsValve(pipeId) ||

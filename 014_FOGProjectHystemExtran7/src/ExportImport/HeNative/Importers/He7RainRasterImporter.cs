@@ -36,8 +36,8 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers
 			parameters.CellSize = entity.Zellengroesse;
 			parameters.Begin = entity.Beginn;
 			parameters.End = entity.Ende;
-			parameters.Extension = entity.Extension;
-			parameters.RepoType = entity.RepoType;
+			parameters.Extension = (short)entity.Extension;
+			parameters.RepoType = (He7RainRasterRepoType)entity.RepoType;
 			parameters.OffsetToUTC = entity.OffsetToUTC;
 			parameters.Row.ToRowBuffer(row);
 		}

@@ -50,7 +50,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers
 					ElementToImportInto.ESRISpatialReference);
 			}
 
-			row.Shape = geometry;
+			((IFeatureBuffer)row).Shape = geometry;
 		}
 	}
 }

@@ -39,13 +39,13 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Results
                                                    IFogProgressBar progressBar,
                                                    List<He7ResultType> resultTypes )
         {
-            // The peak pass runs whenever any of flow, water level or stormwater treatment is
-            // requested, not per type.
-            bool aImportMaxWaterLevel = ( resultTypes.Contains( He7ResultType.MaximumFlow ) ||
-                                          resultTypes.Contains( He7ResultType.MaximumWaterLevel ) ) ||
-                                        resultTypes.Contains( He7ResultType.MaximumStormwaterTreatment );
-            bool aImportDryWeatherOrLongTermResult = resultTypes.Contains( He7ResultType.DryWeatherFlow ) ||
-                                                     resultTypes.Contains( He7ResultType.LongTermResult );
+            // The peak pass runs whenever the database holds any hydrodynamic results (1D, 2D or
+            // long-term single events), not per type.
+            bool aImportMaxWaterLevel = ( resultTypes.Contains( He7ResultType.EXTRAN ) ||
+                                          resultTypes.Contains( He7ResultType.EXTRAN_2D ) ) ||
+                                        resultTypes.Contains( He7ResultType.LZ_HE_EINZEL );
+            bool aImportDryWeatherOrLongTermResult = resultTypes.Contains( He7ResultType.HYSTEM ) ||
+                                                     resultTypes.Contains( He7ResultType.LZ_HE_SERIE );
 
             // With none of the relevant result types requested, nothing is read and the progress
             // bar is left untouched.
