@@ -14,7 +14,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
         public He7RainRasterExporter(IFogProject project)
             : base(project)
         {
-            ExportedElement = Structure[He7ElementsStructure.El_RainRaster];
+            ExportedElement = Structure[He7StructureConstants.RainRaster.ELEMENT_NAME];
         }
 
         protected override void Assign(RegenrasterDO entity, IRowBuffer row)
@@ -31,7 +31,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
             entity.Extension = parameterSet.Extension ?? 0.0;
 
             // Unlike the shifts, an empty repository type does not fall back to zero but to 33.
-            entity.RepoType = parameterSet.RepoType ?? 33;
+            entity.RepoType = (int?)parameterSet.RepoType ?? 33;
             // Passed on as read, with no fallback when the field is empty.
             entity.OffsetToUTC = parameterSet.OffsetToUTC;
         }
