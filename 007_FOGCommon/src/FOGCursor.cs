@@ -160,6 +160,13 @@ namespace FOG.Common
             return cursor;
         }
 
+        public static FOGCursor MakeInsertCursor(IFeatureClass featureClass, int bufferSize)
+        {
+            FOGCursor cursor = MakeInsertCursor(featureClass, bufferSize > 0);
+            cursor.m_flushInterval = bufferSize;
+            return cursor;
+        }
+
         #endregion
 
         #region Field lists

@@ -385,11 +385,35 @@ namespace FOG.Common
         }
 
         /// <summary>
-        /// The extent of all features of the class.
+        /// The extent of all features of the class; with a filter, the extent of the features it
+        /// finds (null when there are none).
         /// </summary>
-        public static IEnvelope GetCommonEnvelope(IFeatureClass featureClass)
+        public static IEnvelope GetCommonEnvelope(this IFeatureClass featureClass, IQueryFilter queryFilter = null)
         {
-            return ((IGeoDataset)featureClass).Extent;
+            if (queryFilter == null)
+            {
+                return ((IGeoDataset)featureClass).Extent;
+            }
+            IEnvelope envelope = null;
+            using (var cursor = FOGCursor.MakeSearchCursor(featureClass, queryFilter, true))
+            {
+                foreach (var feature in cursor.Features)
+                {
+                    if (feature.Shape == null || feature.Shape.IsEmpty)
+                    {
+                        continue;
+                    }
+                    if (envelope == null)
+                    {
+                        envelope = GeometryUtils.CreateCopy(feature.Shape.Envelope);
+                    }
+                    else
+                    {
+                        envelope.Union(feature.Shape.Envelope);
+                    }
+                }
+            }
+            return envelope;
         }
 
         #endregion

@@ -481,6 +481,23 @@ namespace FOG.Common
         }
 
         /// <summary>
+        /// The union of the shapes of the layer's selected features that the filter finds; null
+        /// when there are none.
+        /// </summary>
+        public static IPolygon MakePolygonUnion(this IFeatureLayer featureLayer, IQueryFilter queryFilter)
+        {
+            IGeometry union = null;
+            using (var cursor = FOGCursor.MakeSearchCursor(featureLayer, queryFilter, true, FOG.Interfaces.CursorOptions.Selected))
+            {
+                foreach (var feature in cursor.Features)
+                {
+                    union = GetUnion(union, feature.ShapeCopy);
+                }
+            }
+            return union as IPolygon;
+        }
+
+        /// <summary>
         /// One polygon per outer ring, each with the inner rings inside it.
         /// </summary>
         public static IEnumerable<IPolygon> ExplodePolygonToSinglePartPolygons(this IPolygon4 polygon)
@@ -687,7 +704,7 @@ namespace FOG.Common
             return point;
         }
 
-        public static IGeometry GetDifference(IGeometry geometry, IGeometry other)
+        public static IGeometry GetDifference(this IGeometry geometry, IGeometry other)
         {
             if (IsNullOrEmpty(other))
             {

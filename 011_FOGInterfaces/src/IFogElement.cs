@@ -34,6 +34,10 @@ namespace FOG.Interfaces
         /// </summary>
         string Prefix { get; }
         /// <summary>
+        /// Name of the element's layer in the map.
+        /// </summary>
+        string LayerName { get; }
+        /// <summary>
         /// True when several features may be edited together.
         /// </summary>
         bool IsAllowGroupEditing { get;}

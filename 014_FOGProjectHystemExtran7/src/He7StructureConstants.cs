@@ -250,6 +250,8 @@ namespace FOG.Project.HystemExtran7
       public const string SEALED_AREA = "Sealed";
       public const string UNSEALED_AREA = "Unsealed";
       public const string NO_PARAMETER_AREA = "WithoutParameter";
+      public const string BUILDING_AREA = "BuildingArea";
+      public const string ROAD_AREA = "RoadArea";
     }
 
     public abstract class ConnectionLines : StructureConstants.ConnectionLines

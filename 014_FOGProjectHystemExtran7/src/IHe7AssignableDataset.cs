@@ -65,6 +65,8 @@ namespace FOG.Project.HystemExtran7
         /// </summary>
         IFogSingleConnectionRunoffAreaAssignment ReadAssignment(IFeatureBuffer feature);
 
+        IFogSingleConnectionRunoffAreaAssignment ReadAssignment(IFeature feature);
+
         void SelectAssignedArea(IEnumerable<string> inletIds);
     }
 }

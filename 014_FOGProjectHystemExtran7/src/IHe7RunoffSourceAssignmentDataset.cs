@@ -24,5 +24,10 @@ namespace FOG.Project.HystemExtran7
         /// on a catchment.
         /// </summary>
         IQueryFilter CreateAllPossiblyCatchmentDependentQuery(IEnvelope envelope);
+
+        /// <summary>
+        /// Builds a query for all features that may be assigned.
+        /// </summary>
+        IQueryFilter CreateAllAssignableQuery();
     }
 }

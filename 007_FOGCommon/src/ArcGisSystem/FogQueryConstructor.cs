@@ -453,6 +453,14 @@ namespace FOG.Common.ArcGisSystem
             return FieldIsNullOrEquals(element.Fields.FindESRIName(internalFieldName), value);
         }
 
+        /// <summary>
+        /// A boolean field is stored as 0 or 1.
+        /// </summary>
+        public static string FieldIsNullOrEquals(IFogDataLayerSet element, string internalFieldName, bool value)
+        {
+            return FieldIsNullOrEquals(element, internalFieldName, value ? 1 : 0);
+        }
+
         public static string FieldIsNullOrEquals(string fieldName, string value)
         {
             if (string.IsNullOrEmpty(fieldName))
@@ -736,6 +744,14 @@ namespace FOG.Common.ArcGisSystem
         public static string FieldEquals(this IFogDataLayerSet element, string internalFieldName, int value)
         {
             return FieldEquals(element.Fields.FindESRIName(internalFieldName), value);
+        }
+
+        /// <summary>
+        /// A boolean field is stored as 0 or 1.
+        /// </summary>
+        public static string FieldEquals(this IFogDataLayerSet element, string internalFieldName, bool value)
+        {
+            return FieldEquals(element, internalFieldName, value ? 1 : 0);
         }
 
         public static string QualifiedFieldEquals(IFogDataLayerSet element, string internalFieldName, int value)

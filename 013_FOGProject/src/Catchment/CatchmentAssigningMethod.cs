@@ -8,6 +8,8 @@ namespace FOG.Project.Catchment
         Natural,
         Nearest,
         ClosestRepresentationPoints,
-        Thiessen
+        Thiessen,
+        ClosestArea,
+        ClosestRepresentationPoint
     }
 }

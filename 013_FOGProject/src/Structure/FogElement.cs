@@ -113,7 +113,7 @@ namespace FOG.Project.Structure
 		}
 
 		/// <summary>Имя слоя, выводимое в слоевом представлении</summary>
-		private string LayerName
+		public string LayerName
 		{
 			get { return Definition.DisplayName; }
 		}

@@ -28,8 +28,8 @@ namespace FOG.Project.HystemExtran7.Catchment
                                                                         IHe7PartialAreaAssignment connectionPointAssignment)
         {
             var result = AreaDescriptionFactory.CreateNewArea(id, geometryForConnectionPoint, parentArea);
-            // Storm or sanitary inlets are filled according to the connection point's sewer type.
-            result.Assignment = new He7RunoffAreaAssignment(connectionPointAssignment);
+            // The new area takes the inlet of its connection point.
+            result.Assignment = new He7SingleRunoffAreaAssignment(connectionPointAssignment);
             result.OID = oid;
             return result;
         }
@@ -43,7 +43,7 @@ namespace FOG.Project.HystemExtran7.Catchment
             // The parent keeps its existing feature, and its assignment is replaced by the one
             // from the connection point.
             var result = AreaDescriptionFactory.CreateExistingArea(parentFeature, id, geometryForConnectionPoint, AreaElement);
-            result.Assignment = new He7RunoffAreaAssignment(connectionPointAssignment);
+            result.Assignment = new He7SingleRunoffAreaAssignment(connectionPointAssignment);
             return result;
         }
     }

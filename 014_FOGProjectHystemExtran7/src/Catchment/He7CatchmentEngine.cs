@@ -40,6 +40,25 @@ namespace FOG.Project.HystemExtran7.Catchment
     private readonly string m_bauwerkeDbName;
     private const int MAX_MESSAGE_LINES_COUNT = 200;
 
+    public He7CatchmentEngine(IFogProject project)
+      : base(project, new[] { "Catchment", "SanitaryCatchment" })
+    {
+      CatchmentModel = new He7CatchmentModel();
+      var catchmentEditor = new He7CatchmentEditor { CurrentProject = project };
+      catchmentEditor.Initialize();
+      CatchmentEditor = catchmentEditor;
+      ConnectionStrategy = new He7ConnectionStrategy(Structure);
+      ConnectionPointParent = "Catchment";
+      ConnectionPointAssignedItemDetector = new He7ConnectionPointAssignedItemDetector(m_extension);
+      CustomManualAssignment = new Assign.Manual.He7ManualAssignmentGui(m_extension);
+      SingleConnectionPointGeometryBuilder = new He7SingleConnectionGeometryBuilder();
+      IncompatibleInletIdResetter = new He7IncompatibleInletIdResetter { Structure = Structure };
+      m_pointRunoffSourceCreator = new He7PointRunoffSourceCreator { Project = project };
+      m_virtualAreaCreator = new He7VirtualAreaCreator(project);
+      m_connectionGeometryConstructorFactory = new ConnectionGeometryConstructorFactory(Structure);
+      m_bauwerkeDbName = "Bauwerk";
+    }
+
     public new IHe7CatchmentModel CatchmentModel
     {
       get { return (IHe7CatchmentModel) base.CatchmentModel; }
@@ -449,6 +468,15 @@ namespace FOG.Project.HystemExtran7.Catchment
              areaElement.InternalName == "VirtualArea";
     }
 
+    /// <summary>
+    /// Breaks the connections of the site areas of the element that intersect the geometry.
+    /// </summary>
+    public void BreakSiteConnections(IFogElement siteElement, IGeometry geometry)
+    {
+      new He7RunoffSourceConnectionBreakingStrategy { Structure = Structure }
+        .BreakSiteConnections(siteElement, new He7RunoffSourceFeaturesSelectorByIntersection(siteElement, geometry));
+    }
+
     public IHe7AreaIntersectingCatchmentIndicator CreateCatchmentIntersectionIndicator()
     {
       return new He7AreaIntersectingCatchmentIndicator(Structure["Catchment"]);
@@ -545,7 +573,7 @@ namespace FOG.Project.HystemExtran7.Catchment
           {
             // Only the virtual area geometry is regenerated here; other dependent objects are left
             // unchanged.
-            new He7VirtualAreaGeometryUpdater(Structure).UpdateGeometryForVirtualAreaId(changedObject.OID, updateOnlyAreaVirtual: true);
+            new He7VirtualAreaGeometryUpdater(Structure).UpdateGeometryForVirtualAreaId(changedObject.OID, considerSizeChange: false);
 
             if (virtualAreaElement.ESRIFeatureLayer != null)
             {
@@ -634,7 +662,7 @@ namespace FOG.Project.HystemExtran7.Catchment
           if (parameters.CustomValues == null)
           {
             parameters.CustomValues = new FogPartialRowBuffer(
-              new Project.ExportImport.Core.StringUniqueRowId()
+              new FOG.Project.ExportImport.Core.StringUniqueRowId()
                         {
                           Id = catchmentElement.GetRowValue<string>(catchmentFeature, catchmentElement.Fields.IDFieldName )
                         });

@@ -19,6 +19,35 @@ namespace FOG.Project.HystemExtran7.Catchment
             return CollectSingleRunoffSourceConnectionTypes(runoffSourceIds, connectionPointTypesById, assignments);
         }
 
+        /// <summary>
+        /// Finds the multiple connection types (sanitary and storm inlet) for every runoff source
+        /// named in the assignments, using one connection point query for the whole batch.
+        /// </summary>
+        public IEnumerable<IHe7RunoffSourceMultipleConnectionType> FindMultipleConnectionTypes(
+            IEnumerable<IFogRunoffSourceAssignment> assignments)
+        {
+            IEnumerable<string> runoffSourceIds = CollectRunoffSourceIdsInvolvedIntoConnections(assignments);
+            Dictionary<string, HeSewerType> connectionPointTypesById = CollectConnectionPointTypes(assignments);
+            var multipleRunoffSourceConnections = new List<IHe7RunoffSourceMultipleConnectionType>();
+            foreach (string runoffSourceId in runoffSourceIds)
+            {
+                var multipleConnectionType = new He7RunoffSourceMultipleConnectionType { RunoffSourceId = runoffSourceId };
+                multipleConnectionType.AnalyzeConnections(assignments.Where(a => a.SourceId == runoffSourceId).ToList(), connectionPointTypesById);
+                multipleRunoffSourceConnections.Add(multipleConnectionType);
+            }
+            return multipleRunoffSourceConnections;
+        }
+
+        /// <summary>
+        /// Like FindSingleConnectionType: the first result, or an entry with Unknown type built
+        /// from runoffSourceId.
+        /// </summary>
+        public IHe7RunoffSourceMultipleConnectionType FindMultipleConnectionType(IFogElement element, string runoffSourceId, IEnumerable<IFogRunoffSourceAssignment> assignments)
+        {
+            return FindMultipleConnectionTypes(assignments).FirstOrDefault()
+                ?? new He7RunoffSourceMultipleConnectionType { RunoffSourceId = runoffSourceId };
+        }
+
         private IEnumerable<string> CollectRunoffSourceIdsInvolvedIntoConnections(
             IEnumerable<IFogRunoffSourceAssignment> assignments)
         {

@@ -125,17 +125,17 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign
             IFogElement subcatchments = Structure["StormwaterTreatment"];
 
             string filterCondition = FogQueryConstructor.IdFieldInList(
-                subcatchments, nameof(Connection.InletID), inletIdsArray);
+                subcatchments, "InletID", inletIdsArray);
 
             IQueryFilter queryFilter = GdbUtils.CreateQueryFilter(
-                FogQueryConstructor.MakeFieldsList(subcatchments, true, false, nameof(Connection.InletID)),
+                FogQueryConstructor.MakeFieldsList(subcatchments, true, false, "InletID"),
                 filterCondition);
 
             using (FOGCursor cursor = FOGCursor.MakeUpdateCursor(subcatchments.ESRIFeatureClass, queryFilter))
             {
                 foreach (IRow siteRow in cursor.Rows)
                 {
-                    subcatchments.SetRowValue(siteRow, nameof(Connection.InletID), null);
+                    subcatchments.SetRowValue(siteRow, "InletID", null);
                     cursor.UpdateCurrent();
                 }
             }

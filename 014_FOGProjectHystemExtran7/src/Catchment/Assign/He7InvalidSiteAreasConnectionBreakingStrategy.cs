@@ -89,7 +89,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign
                 // assignment interface; any other type throws InvalidCastException.
                 IHe7RunoffSourceAssignmentDataset catchmentModel = (IHe7RunoffSourceAssignmentDataset)Structure.Catchment.CatchmentModel.CreateRunoffSourceDataset(sourceElement);
                 IQueryFilter query = CreateCatchmentQueryFilter();
-                var runoffSourceQuery = catchmentModel.CreateAllPossiblyCatchmentDependentQuery();
+                var runoffSourceQuery = catchmentModel.CreateAllPossiblyCatchmentDependentQuery(null);
                 // A null query means the index is built against all catchments, not only a
                 // selection.
                 intersections = catchmentIndex.Create(query, runoffSourceQuery, bar);
@@ -134,7 +134,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign
                     // Restricts CATCHMENT_ID by the selected object ids, rendered as an IN list on
                     // the OID field.
                     query = GdbUtils.CreateQueryFilter(StructureConstants.Catchments.CATCHMENT_ID,
-                        catchment.Fields.OIDFieldName.FieldInList(ids));
+                        FogQueryConstructor.FieldInList(catchment.Fields.OIDFieldName, ids));
                 }
             }
             return query;

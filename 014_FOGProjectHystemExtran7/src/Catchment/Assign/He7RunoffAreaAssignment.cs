@@ -30,13 +30,13 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign
             if (partialAssignment.ConnectionPointType == HeSewerType.Combined || partialAssignment.ConnectionPointType == HeSewerType.Sanitary)
             {
                 SanitaryInletId = partialAssignment.InletId;
-                IsSanitaryLocked = partialAssignment.IsLocked;
+                IsSanitaryLocked = partialAssignment.Locked;
             }
 
             if (partialAssignment.ConnectionPointType == HeSewerType.Combined || partialAssignment.ConnectionPointType == HeSewerType.Storm)
             {
                 StormInletId = partialAssignment.InletId;
-                IsStormLocked = partialAssignment.IsLocked;                    
+                IsStormLocked = partialAssignment.Locked;                    
             }          
         }
 

@@ -129,7 +129,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign
         {
             He7PointSourceSewageType sewageType =
                 Element.GetNullableRowValue<He7PointSourceSewageType>(siteFeature, "SewageType")
-                       .GetValueOrDefault(He7PointSourceSewageType.Sanitary);
+                       .GetValueOrDefault(He7PointSourceSewageType.Domestic);
             
             return sewageType == He7PointSourceSewageType.FreshWater ? 
                 He7PointRunoffSourceType.Storm : He7PointRunoffSourceType.Sanitary;
@@ -149,7 +149,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign
                     IRow row = cursor.CurrentRow;
                     He7PointSourceSewageType? sewageType =
                         Element.GetNullableRowValue<He7PointSourceSewageType>(row, "SewageType");
-                    return sewageType.GetValueOrDefault(He7PointSourceSewageType.Sanitary) ==
+                    return sewageType.GetValueOrDefault(He7PointSourceSewageType.Domestic) ==
                         He7PointSourceSewageType.FreshWater ?
                         He7PointRunoffSourceType.Storm : He7PointRunoffSourceType.Sanitary;
                 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
+using FOG.Common;
 using FOG.Common.ArcGisSystem;
 using FOG.Interfaces;
 
@@ -88,6 +89,14 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign
         }
 
         public abstract IQueryFilter CreateAllPossiblyCatchmentDependentQuery(IEnvelope envelope);
+
+        /// <summary>
+        /// Every source may be assigned (see IsAssignmentAllowed), so the filter reads all rows.
+        /// </summary>
+        public IQueryFilter CreateAllAssignableQuery()
+        {
+            return GdbUtils.CreateQueryFilter(string.Empty, string.Empty);
+        }
 
         public abstract bool IsCatchmentIndependentAssignment(IFeature feature);
 

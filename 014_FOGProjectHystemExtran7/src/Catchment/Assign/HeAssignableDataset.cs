@@ -54,5 +54,9 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign
         public abstract void SaveAssignmentInFeature(IFogSingleConnectionRunoffAreaAssignment assignment, IFeatureBuffer feature);
         public abstract void SaveAssignmentInFeature(IFogSingleConnectionRunoffAreaAssignment assignment, IFeature feature);
         public abstract IFogSingleConnectionRunoffAreaAssignment ReadAssignment(IFeatureBuffer feature);
+        public IFogSingleConnectionRunoffAreaAssignment ReadAssignment(IFeature feature)
+        {
+            return ReadAssignment((IFeatureBuffer) feature);
+        }
     }
 }

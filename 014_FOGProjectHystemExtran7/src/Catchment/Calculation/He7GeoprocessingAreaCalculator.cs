@@ -201,7 +201,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Calculation
                     {
                         m_elementGeometryValidator.Validate(
                             elementsToValidate.ToArray(),
-                            p);
+                            p, null, false);
                     }
                 }
                 catch (FeatureClassGeometryIsInvalidException exception)
@@ -1097,7 +1097,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Calculation
             Dictionary<string, He7AreaType?> areaTypes = new Dictionary<string, He7AreaType?>();
             IFogElement parameterElement = Structure["RunoffParameters"];
 
-            using (FOGCursor cursor = FOGCursor.MakeSearchCursor(parameterElement))
+            using (FOGCursor cursor = FOGCursor.MakeSearchCursor(parameterElement, null))
             {
                 foreach (IRow row in cursor.Rows)
                 {
@@ -1134,7 +1134,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Calculation
                     SanitaryCatchmentElement.ESRIFeatureClass.GetFeatureClassName()),
                 count); 
 
-            using (FOGCursor cursor = FOGCursor.MakeSearchCursor(SanitaryCatchmentElement))
+            using (FOGCursor cursor = FOGCursor.MakeSearchCursor(SanitaryCatchmentElement, null))
             {
                 foreach (IFeature sanitaryCatchment in cursor.Features)
                 {
@@ -1228,7 +1228,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Calculation
                 PointSourceElement.FeatureCount);
 
             // Every point source is updated, not only those in the chosen catchments.
-            using (FOGCursor cursor = FOGCursor.MakeUpdateCursor(PointSourceElement.ESRIFeatureClass))
+            using (FOGCursor cursor = FOGCursor.MakeUpdateCursor(PointSourceElement.ESRIFeatureClass, null))
             {
                 foreach (IFeature feature in cursor.Features)
                 {
@@ -1676,7 +1676,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Calculation
                 m_parentAreas = new Dictionary<string, double>();
                 var included = new HashSet<string>();
 
-                using (FOGCursor cursor = FOGCursor.MakeSearchCursor(intersectionFeatureClass))
+                using (FOGCursor cursor = FOGCursor.MakeSearchCursor(intersectionFeatureClass, null))
                 {
                     foreach (IRow row in cursor.Rows)
                     {

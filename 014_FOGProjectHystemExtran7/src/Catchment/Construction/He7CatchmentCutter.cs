@@ -128,7 +128,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Construction
                     // stays unchanged.
                     if (!GeometryUtils.Equals (diffGeometry, feature.Shape))
                     {
-                        IGeometry[] splittedAreas = diffGeometry.SplitMultipartGeometry ();
+                        IGeometry[] splittedAreas = diffGeometry.SplitMultipartGeometry ().ToArray ();
                         // A multipart leftover replaces the parent: every part, including the
                         // first, is queued as a new area named from the parent's ID.
                         if (splittedAreas.Count () > 1)

@@ -195,15 +195,15 @@ namespace FOG.Project.HystemExtran7.Catchment.InflowLimitation
             }
             else
             {
-                // Relative100 is used when each catchment supplies its own sealing degree,
-                // Relative when one common degree applies to all.
+                // The individual area-specific type is used when each catchment supplies its own
+                // sealing degree, the constant one when one common degree applies to all.
                 InflowLimitationConstructorValues.EInflowLimitationConstructorType
                     limitationType =
                         useCatchmentSealingDegree
                             ? InflowLimitationConstructorValues.EInflowLimitationConstructorType
-                                .Relative100
+                                .AreaSpecificIndiviudalSealingDegree
                             : InflowLimitationConstructorValues
-                                .EInflowLimitationConstructorType.Relative;
+                                .EInflowLimitationConstructorType.AreaSpecificConstantSealingDegree;
                 flowLimitation.InflowLimitationConstructorType = limitationType;
                 flowLimitation.FlowLimitationValue =
                     FogValuesConverter.ToDouble(maxRunoffYield, 0d);

@@ -2,12 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using nl = FOG.Common;
-using Fog = FOG.Project.HystemExtran7.Properties.Resources;
 using FOG.Interfaces;
 using FOG.Common;
 
 namespace FOG.Project.HystemExtran7.Catchment.InflowLimitation
 {
+    using Fog = FOG.Project.HystemExtran7.Properties.Resources;
+
     /// <summary>
     /// Dialog for InflowLimitationAssistant
     /// </summary>

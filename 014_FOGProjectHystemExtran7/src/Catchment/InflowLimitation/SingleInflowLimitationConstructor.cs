@@ -166,7 +166,7 @@ namespace FOG.Project.HystemExtran7.Catchment.InflowLimitation
             double sitedAreaAreaHa;
 
             if (Parameters.RainFlowLimitation.InflowLimitationConstructorType ==
-                InflowLimitationConstructorType.ConstantValue)
+                InflowLimitationConstructorValues.EInflowLimitationConstructorType.Absolute)
             {
                 // A missing constant value becomes a throttle flow of 0.
                 sitedAreaAreaHa = Parameters.RainFlowLimitation.FlowLimitationValue ?? 0;

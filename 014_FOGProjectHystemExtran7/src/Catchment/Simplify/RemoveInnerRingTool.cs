@@ -98,7 +98,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Simplify
 						{
 							// The copy is modified and then written back, which avoids changing
 							// the shape instance the cursor holds.
-							ESRI.ArcGIS.Geometry.IPolygon4 polygon = (ESRI.ArcGIS.Geometry.IPolygon4)cursor.CurrentFeature.ShapeCopy;
+							ESRI.ArcGIS.Geometry.IPolygon polygon = (ESRI.ArcGIS.Geometry.IPolygon4)cursor.CurrentFeature.ShapeCopy;
 							GeometryUtils.RemoveInteriorRings(ref polygon);
 							cursor.CurrentFeature.Shape = polygon;
 

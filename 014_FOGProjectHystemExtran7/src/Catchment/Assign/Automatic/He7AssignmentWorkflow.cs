@@ -105,14 +105,14 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic
 				// this assignment.
 				IFogAutomaticAssignmentReportCollector collector = new FogAutomaticAssignmentReportCollector();
 
-				// Site, Building and Street sources use the site area assigner. Every other type,
+				// Site areas and point sources use the site area assigner. Every other type,
 				// including Catchment and SanitaryCatchment, falls through to the catchment
 				// assigner.
 				switch (options.AssignmentSourceType)
 				{
-					case AssignmentSourceType.Site:
-					case AssignmentSourceType.Building:
-					case AssignmentSourceType.Street:
+					case AssignmentSourceType.SiteArea:
+					case AssignmentSourceType.StormPointSource:
+					case AssignmentSourceType.SanitaryPointSource:
 						var siteAreaAssigner = new SiteAreaAssigner(this);
 						siteAreaAssigner.AutomaticAssign(options, collector);
 						break;
@@ -166,10 +166,10 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic
 			{
 				var elements = new List<IFogElement>();
 
-				// Geometries are collected only for the FirstThenNearest method. Other methods
+				// Geometries are collected only for the ClosestArea method. Other methods
 				// leave the list empty.
 				if (options.AssignmentSourceType == AssignmentSourceType.Catchment &&
-					options.Method == CatchmentAssigningMethod.FirstThenNearest)
+					options.Method == CatchmentAssigningMethod.ClosestArea)
 				{
 					IFogElement catchment = Structure["Catchment"];
 					// When only selected data is wanted and nothing is selected in this layer, the
@@ -181,7 +181,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic
 				}
 
 				if (options.AssignmentSourceType == AssignmentSourceType.SanitaryCatchment &&
-					options.Method == CatchmentAssigningMethod.FirstThenNearest)
+					options.Method == CatchmentAssigningMethod.ClosestArea)
 				{
 					IFogElement sanatryCatchment = Structure["SanitaryCatchment"];
 					if (options.SelectedData == false || sanatryCatchment.SelectedFeatureCount > 0)
@@ -190,8 +190,8 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic
 					}
 				}
 
-				if (options.AssignmentSourceType == AssignmentSourceType.Site &&
-					options.Method == CatchmentAssigningMethod.FirstThenNearest)
+				if (options.AssignmentSourceType == AssignmentSourceType.SiteArea &&
+					options.Method == CatchmentAssigningMethod.ClosestArea)
 				{
 					IList<IFogSiteLayer> siteLayers = options.SiteLayers;
 					// With SelectedData set, only site layers that have a selection are validated.

@@ -11,7 +11,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic
     {
       // Defaults: nearest-connection assignment, existing links kept, and all original catchment
       // boundaries respected when the Thiessen method is chosen.
-      Method = CatchmentAssigningMethod.ClosestCatchmentTopOffsetOnly;
+      Method = CatchmentAssigningMethod.ClosestArea;
       RemoveExistingConnections = false;
       OriginalBoundaryRespecting = ThiessenBoundaryRespecting.RespectAll;
     }

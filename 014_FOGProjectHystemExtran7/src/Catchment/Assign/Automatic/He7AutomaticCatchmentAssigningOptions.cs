@@ -12,7 +12,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic {
         /// </summary>
         public He7AutomaticCatchmentAssigningOptions() {
             RemoveExistingConnections = false;
-            Method = CatchmentAssigningMethod.NearestArea;
+            Method = CatchmentAssigningMethod.ClosestArea;
             OriginalBoundaryRespecting = ThiessenBoundaryRespecting.RespectAll;
         }
 

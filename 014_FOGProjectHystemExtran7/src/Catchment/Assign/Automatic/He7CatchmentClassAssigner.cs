@@ -8,7 +8,6 @@ using FOG.Project.HystemExtran7.Catchment.Assign.Automatic.Catchment;
 using FOG.Project.HystemExtran7.Catchment.Connection;
 using FOG.Project.HystemExtran7.ExportImport;
 using FOG.Project.Objects.Row;
-using Properties = FOG.Common.Properties.Resources;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -16,6 +15,7 @@ using System.Linq;
 
 namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic
 {
+  using Properties = FOG.Common.Properties.Resources;
   internal sealed class He7CatchmentClassAssigner
   {
     private FOG.Project.HystemExtran7.Catchment.Connection.IndividualFeatureConnectionBreakingStrategy m_featureConnectionBreakingStrategy;
@@ -49,9 +49,9 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic
       // Must run first: it creates Results, the dataset and the breaking strategy that every
       // branch below relies on.
       this.InitializeAssignmentParameters();
-      if (this.Options.Method == CatchmentAssigningMethod.ThiessenPolygonMethod && this.Options.OriginalBoundaryRespecting == ThiessenBoundaryRespecting.IgnoreAdjacent)
+      if (this.Options.Method == CatchmentAssigningMethod.Thiessen && this.Options.OriginalBoundaryRespecting == ThiessenBoundaryRespecting.IgnoreAdjacent)
         this.AssignAllAdjacentAreasAsOne();
-      else if (this.Options.Method == CatchmentAssigningMethod.ThiessenPolygonMethod && this.Options.OriginalBoundaryRespecting == ThiessenBoundaryRespecting.IgnoreAll)
+      else if (this.Options.Method == CatchmentAssigningMethod.Thiessen && this.Options.OriginalBoundaryRespecting == ThiessenBoundaryRespecting.IgnoreAll)
         this.AssignAllAreasAsOne();
       else
         this.AssignEachAreaInItsTurn();
@@ -163,8 +163,8 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic
     {
       switch (this.Options.Method)
       {
-        case CatchmentAssigningMethod.UseOriginalCatchments:
-        case CatchmentAssigningMethod.ClosestCatchmentTopOffsetOnly:
+        case CatchmentAssigningMethod.ClosestArea:
+        case CatchmentAssigningMethod.ClosestRepresentationPoint:
           He7RunoffSourceConnectionTypeDictionary connectionTypeDictionary = new He7RunoffSourceConnectionTypeDictionary()
           {
             Structure = this.Structure
@@ -185,13 +185,13 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic
               GeometrySampler = new He7CatchmentGeometrySampler()
             }
           };
-        case CatchmentAssigningMethod.ThiessenPolygonMethod:
+        case CatchmentAssigningMethod.Thiessen:
           return (IHe7SingleCatchmentAssigner) new He7ThiessenSingleCatchmentAssigner()
           {
             Structure = this.Structure,
             CatchmentDataset = this.CatchmentDataset,
             ConnectionPoints = this.ConnectionPoints,
-            CatchmentDescriptionFactory = (IHe7CatchmentDescriptionFactory) new He7CatchmentDescriptionFactory(),
+            CatchmentDescriptionFactory = new He7CatchmentDescriptionFactory(),
             CancelValidator = this.ProgressDialog,
             ProgressDialog = this.ProgressDialog,
             AuxiliaryProgressBar = this.AuxiliaryProgressBar

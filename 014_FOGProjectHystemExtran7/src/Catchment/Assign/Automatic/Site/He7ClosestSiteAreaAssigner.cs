@@ -56,10 +56,10 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic.Site
 			string whereClause = string.Empty;
 			switch (Options.AssignmentSourceType)
 			{
-				case AssignmentSourceType.AssignToRunoffSourcesWithSewageAreaAsSource:
+				case AssignmentSourceType.StormPointSource:
 					whereClause = FogQueryConstructor.FieldEquals(SiteLayer.Element, "SewageType", 4);
 					break;
-				case AssignmentSourceType.AssignToRunoffSourcesWithoutSewageAreaAsSource:
+				case AssignmentSourceType.SanitaryPointSource:
 					whereClause = FogQueryConstructor.FieldIsNotEqual(SiteLayer.Element, "SewageType", 4);
 					break;
 				// Features already tied to a stormwater treatment are left out, except on the

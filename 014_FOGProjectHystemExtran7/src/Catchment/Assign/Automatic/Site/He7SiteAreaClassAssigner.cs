@@ -38,7 +38,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic.Site
 			// if that assigner fails.
 			Results = new HeRunoffSourceClassAssignerResults();
 
-			if (Options.Method == CatchmentAssigningMethod.ThiessenPolygons)
+			if (Options.Method == CatchmentAssigningMethod.Thiessen)
 			{
 				AssignViaThiessenPolygons();
 			}
@@ -107,7 +107,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic.Site
 		{
 			He7ClosestSiteAreaAssigner assigner = new He7ClosestSiteAreaAssigner
 			{
-				CatchmentIntersectionIndicator = Options.AssignmentSourceType == AssignmentSourceType.AssignToRunoffSourcesWithoutSewageAreaAsSource ? SanitaryCatchmentIntersectionIndicator : CatchmentIntersectionIndicator,
+				CatchmentIntersectionIndicator = Options.AssignmentSourceType == AssignmentSourceType.SanitaryPointSource ? SanitaryCatchmentIntersectionIndicator : CatchmentIntersectionIndicator,
 				ConnectionPoints = this.ConnectionPoints,
 				SourceDataset = this.SourceDataset,
 				ProgressBar = this.ProgressBar,

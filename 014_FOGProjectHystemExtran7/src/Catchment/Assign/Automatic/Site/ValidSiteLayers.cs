@@ -30,8 +30,8 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic.Site
 
 			// Sewage-type modes always work on the PointSource layer alone and ignore
 			// options.SiteLayers.
-			if (options.AssignmentSourceType == AssignmentSourceType.AssignToRunoffSourcesWithSewageAreaAsSource ||
-				options.AssignmentSourceType == AssignmentSourceType.AssignToRunoffSourcesWithoutSewageAreaAsSource)
+			if (options.AssignmentSourceType == AssignmentSourceType.StormPointSource ||
+				options.AssignmentSourceType == AssignmentSourceType.SanitaryPointSource)
 			{
 				IFogSiteLayer iFogSiteLayer = structure["PointSource"].SiteLayer;
 				if (CheckIfSiteLayerIsCompatibeWithOptions(iFogSiteLayer))
@@ -62,7 +62,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic.Site
 			}
 
 			// Thiessen polygons need polygon areas, so point and line layers are rejected.
-			if (m_options.Method == CatchmentAssigningMethod.ThiessenPolygons &&
+			if (m_options.Method == CatchmentAssigningMethod.Thiessen &&
 				siteLayer.Element.GeometryType != GeometryType.Polygon)
 			{
 				return false;
