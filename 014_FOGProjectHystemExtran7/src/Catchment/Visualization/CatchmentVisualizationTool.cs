@@ -61,7 +61,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Visualization
             // One scratch workspace is shared by every visualizer in this run; the provider is
             // disposed once the workspace exists.
             IWorkspace outputWorkspace;
-            using (ScratchWorkspaceProvider workspaceProvider = new ScratchWorkspaceProvider())
+            using (ScratchWorkspaceProvider workspaceProvider = new FileScratchWorkspaceProvider())
             {
                 outputWorkspace = (IWorkspace) workspaceProvider.CreateWorkspace();
             }

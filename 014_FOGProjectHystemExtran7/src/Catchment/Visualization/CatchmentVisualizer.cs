@@ -53,13 +53,13 @@ namespace FOG.Project.HystemExtran7.Catchment.Visualization
         public abstract void Visualize(IHe7GroupFilter group, string metaGroupName, int postfix);
         
         /// <summary>
-        /// Returns null when there is no group or its type is Undefined; callers then pass that
+        /// Returns null when there is no group or its type is All; callers then pass that
         /// null filter on to the search and the union.
         /// </summary>
         protected IQueryFilter CreateQueryFilter(IFogElement element, IHe7GenericGroupFilter group)
         {
             IQueryFilter filter = null;
-            if (group != null && group.Type != He7GroupType.Undefined)
+            if (group != null && group.Type != EGroupFilterType.All)
             {
                 filter = He7GroupQueryHelper.MakeGroupQueryFilter(
                     element, group, false,
