@@ -25,6 +25,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic.Site
 		public Dictionary<string, int> MaxChildIdUsedByCatchment { get; set; }
 		public IFogProgressBar ProgressDialog { get; set; }
 		public IFogProgressBar AuxiliaryProgressBar { get; set; }
+		public HeSewerType CatchmentType { get; set; }
 		public IList<He7CatchmentDescription> NewCatchments { get; private set; }
 
 		public void Assign()
