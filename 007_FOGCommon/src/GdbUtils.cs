@@ -278,7 +278,7 @@ namespace FOG.Common
         /// Creates a simple feature class with an object id, a shape of the type in the spatial
         /// reference, and the further fields given.
         /// </summary>
-        public static IFeatureClass CreateFeatureClass(IWorkspace workspace, string name, esriGeometryType geometryType,
+        public static IFeatureClass CreateFeatureClass(this IWorkspace workspace, string name, esriGeometryType geometryType,
                                                        ISpatialReference spatialReference, IFields additionalFields = null)
         {
             IFields fields = new FieldsClass();
@@ -371,7 +371,7 @@ namespace FOG.Common
         /// <summary>
         /// Recomputes the stored extent of the class after features were added or removed.
         /// </summary>
-        public static void UpdateFeatureClassExtent(IFeatureClass featureClass)
+        public static void UpdateFeatureClassExtent(this IFeatureClass featureClass)
         {
             ((IFeatureClassManage)featureClass).UpdateExtent();
         }

@@ -192,7 +192,7 @@ namespace FOG.Common
         /// <summary>
         /// A polygon with one ring through the points; the ring is closed.
         /// </summary>
-        public static IPolygon CreatePolygon(IEnumerable<IPoint> points, ISpatialReference spatialReference = null)
+        public static IPolygon CreatePolygon(this IEnumerable<IPoint> points, ISpatialReference spatialReference = null)
         {
             IPolygon polygon = new PolygonClass();
             var collection = (IPointCollection)polygon;
@@ -401,6 +401,24 @@ namespace FOG.Common
             IEnvelope envelope = geometry.Envelope;
             return CreatePointAsIs((envelope.XMin + envelope.XMax) / 2d, (envelope.YMin + envelope.YMax) / 2d,
                                    geometry.SpatialReference);
+        }
+
+        /// <summary>
+        /// The shape as the geometry interface asked for; a shape of another kind is refused with
+        /// an exception that names both kinds.
+        /// </summary>
+        public static T SafeCastShape<T>(this IGeometry shape) where T : class
+        {
+            if (shape == null)
+            {
+                throw new ArgumentNullException(nameof(shape));
+            }
+            var casted = shape as T;
+            if (casted == null)
+            {
+                throw new InvalidCastException(string.Format("A shape of type {0} is no {1}.", shape.GeometryType, typeof(T).Name));
+            }
+            return casted;
         }
 
         #endregion

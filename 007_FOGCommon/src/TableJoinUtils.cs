@@ -26,7 +26,7 @@ namespace FOG.Common
         /// <summary>
         /// Removes every join of the layer.
         /// </summary>
-        public static void RemoveAllJoins(IFeatureLayer featureLayer)
+        public static void RemoveAllJoins(this IFeatureLayer featureLayer)
         {
             ((IDisplayRelationshipClass)featureLayer).DisplayRelationshipClass(null, esriJoinType.esriLeftInnerJoin);
         }

@@ -21,6 +21,9 @@ namespace FOG.Interfaces
         // Other names the callers use for the same values.
         InnerClassShape = SameAsInput,
         Intersection = SameAsInput,
-        IntersectionPoint = Points
+        IntersectionPoint = Points,
+        KeepBoth = SameAsInput,
+        Polygon = SameAsInput,
+        IntersectionUsingContainerType = SameAsInput
     }
 }

@@ -19,7 +19,7 @@ namespace ESRI.ArcGIS.CatalogUI
         public bool AllowMultiSelect { get; set; }
         public string ButtonCaption { get; set; }
         public IGxObject FinalLocation { get; private set; }
-        public object InternalCatalog => null;
+        public IGxCatalog InternalCatalog { get; } = new GxCatalogClass();
         public string Name { get; set; }
         public IGxObjectFilter ObjectFilter { get; set; }
         public bool RememberLocation { get; set; }

@@ -8,7 +8,7 @@ namespace ESRI.ArcGIS.CatalogUI
         bool AllowMultiSelect { get; set; }
         string ButtonCaption { get; set; }
         IGxObject FinalLocation { get; }
-        object InternalCatalog { get; }
+        IGxCatalog InternalCatalog { get; }
         string Name { get; set; }
         IGxObjectFilter ObjectFilter { get; set; }
         bool RememberLocation { get; set; }

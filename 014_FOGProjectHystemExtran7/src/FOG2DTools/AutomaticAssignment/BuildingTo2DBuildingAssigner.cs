@@ -7,6 +7,7 @@ using FOG.Common.Utilities;
 using FOG.Common.Utilities.Quick.Intersections;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Properties;
+using Fog.Project.HE7Flooding2D.AutomaticAssignment;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -60,7 +60,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.ControlSections
                 showVolume = formLoadControlSectionResults.ShowVolume;
             }
 
-            using (new WaitCursorHelper().Start(leaveOn: false))
+            using (new WaitCursorHelper().Start(applicationCursor: false))
             {
                 VisualizeControlSectionForResult(resultName, showVolume);
             }

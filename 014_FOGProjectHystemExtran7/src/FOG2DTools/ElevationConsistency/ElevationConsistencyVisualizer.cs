@@ -84,7 +84,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.ElevationConsistency
 
             string modelDirPath = Path.Combine(m_structure.Project.GetWorkspace2D(), modelName + ".model");
             // All result feature classes of one run share this scratch workspace.
-            m_scratchWorkspace = (IWorkspace) new ScratchWorkspaceProvider().CreateWorkspace();
+            m_scratchWorkspace = (IWorkspace) new FileScratchWorkspaceProvider().CreateWorkspace();
 
             IFeatureLayer manholeResultFeatureLayer = null;
             IFeatureLayer outletResultFeatureLayer = null;

@@ -50,5 +50,17 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.GalmevikStormEvents
         /// Static scenario for verschlammt-extrem.
         /// </summary>
         VerschlaemmtExtrem,
+
+        // Other names the callers use for the same scenarios.
+        ExtendedUVselected = UnverschlaemmtSelten,
+        ExtendedUVrest = UnverschlaemmtAussergewoehnlich,
+        ExtendedVselected = VerschlaemmtSelten,
+        ExtendedVrest = VerschlaemmtAussergewoehnlich,
+        ExtendedVextended = VerschlaemmtExtrem,
+        EreignisSeltenNichtVerschlammt = UnverschlaemmtSelten,
+        EreignisAussergewoehnlichNichtVerschlammt = UnverschlaemmtAussergewoehnlich,
+        EreignisSeltenVerschlammt = VerschlaemmtSelten,
+        EreignisAussergewoehnlichVerschlammt = VerschlaemmtAussergewoehnlich,
+        VolumenbildungVersagen = VerschlaemmtExtrem,
     }
 }

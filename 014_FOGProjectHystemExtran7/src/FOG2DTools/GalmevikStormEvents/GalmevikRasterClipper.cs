@@ -143,11 +143,11 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.GalmevikStormEvents
             // empty class, the raster is copied unchanged.
             if (m_clipFeatureClass != null && m_clipFeatureClass.FeatureCount(null) > 0)
             {
-                rasterDatasetResult = gp.ClipRaster(iRasterDataset, workspace, rasterNameOutput, m_clipFeatureClass, progressBar);
+                rasterDatasetResult = gp.ClipRaster(iRasterDataset, (IWorkspace)workspace, rasterNameOutput, m_clipFeatureClass, progressBar);
             }
             else
             {
-                rasterDatasetResult = gp.CopyRaster(iRasterDataset, workspace, rasterNameOutput, progressBar);
+                rasterDatasetResult = gp.CopyRaster(iRasterDataset, (IWorkspace)workspace, rasterNameOutput, progressBar);
             }
             // After all the gp processes it would seem that the nodata of the original raster has been lost
             int noDataValue = NoDataHelper.GetNoDataValue(GetRasterProps(iRasterDataset));

@@ -108,7 +108,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.GalmevikStormEvents
 			this.folderPathControlInputDirectory.Name = "folderPathControlInputDirectory";
 			this.folderPathControlInputDirectory.ShowNewFolderButton = false;
 			this.folderPathControlInputDirectory.UseLabelAsPathStorage = false;
-			this.folderPathControlInputDirectory.OnFolderPathChanged += new FOG.Common.Controls.FolderPathControl.FolderPathChanged(this.folderPathControlInputDirectory_OnFolderPathChanged);
+			this.folderPathControlInputDirectory.OnFolderPathChanged += new FOG.Common.Controls.FolderPathChanged(this.folderPathControlInputDirectory_OnFolderPathChanged);
 			// 
 			// label7
 			// 

@@ -258,7 +258,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.ResultsAsRaster
             int inputFieldIndex = featureClass.FindField(m_fieldName);
             int outputFieldIndex = resultFeatureClass.FindField(m_fieldName);
 
-            using (FOGCursor insertCursor = FOGCursor.MakeInsertCursor(resultFeatureClass, 1000))
+            using (FOGCursor insertCursor = FOGCursor.MakeInsertCursor((ITable)resultFeatureClass, 1000))
             {
                 IFeatureBuffer featureBufferToWrite = resultFeatureClass.CreateFeatureBuffer();
 

@@ -1123,10 +1123,10 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.ShapefileProcessing {
                 }
 
                 var gp = new FogGeoprocessor();
-                gp.CreateAttributeIndex(featureClass, fieldName);
+                gp.CreateAttributeIndex((IFeatureClass)featureClass, fieldName);
             }
             catch (Exception e) {
-                Logger.Log.Message(e);
+                Evdania.IO.Logger.Log.Message(e);
             }
         }
 

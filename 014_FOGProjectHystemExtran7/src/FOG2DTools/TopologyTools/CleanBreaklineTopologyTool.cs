@@ -162,7 +162,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.TopologyTools
         {
             progressBar.PrepareSimpleTaskSharing(2);
 
-            using (FOGCursor cursor = FOGCursor.MakeUpdateCursor(featureClass))
+            using (FOGCursor cursor = FOGCursor.MakeUpdateCursor(featureClass, null))
             {
                 foreach (IFeature feature in cursor.Features)
                 {
@@ -442,7 +442,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.TopologyTools
         private void RemoveTooShortBreaklines(IFeatureClass featureClass, double limit, IFogProgressBar progressBar)
         {
             progressBar.Initialize(Common.Properties.Resources.PROCESSING, featureClass.FeatureCount(null));
-            using (FOGCursor cursor = FOGCursor.MakeUpdateCursor(featureClass))
+            using (FOGCursor cursor = FOGCursor.MakeUpdateCursor(featureClass, null))
             {
                 foreach (IFeature feature in cursor.Features)
                 {

@@ -139,7 +139,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.TopologyTools
     private IEnumerable<IFeature> GetManholeChildFeatures(IFeatureClass manholeFeatureClass, string childElementName, string idFieldName)
     {
       var childElement = m_structure[childElementName];
-      var filter = GdbUtils.CreateQueryFilter(FOGCursor.MakeFieldsList(childElement, false, true, idFieldName));
+      var filter = GdbUtils.CreateQueryFilter(FOGCursor.MakeFieldsList(childElement, false, true, idFieldName), string.Empty);
       List<string> ids = new List<string>();
       using (FOGCursor childCursor = FOGCursor.MakeSearchCursor(childElement, filter, true))
       {

@@ -249,13 +249,14 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.TopologyTools
             var ring = new RingClass();
 
             var path = (IPointCollection)ring;
+            object missing = Type.Missing;
             // The corners are added in the order lower left, upper left, upper right, lower right,
             // which gives a clockwise ring. ArcObjects treats a clockwise ring as an exterior
             // polygon ring.
-            path.AddPoint(envelope.LowerLeft, Type.Missing, Type.Missing);
-            path.AddPoint(envelope.UpperLeft, Type.Missing, Type.Missing);
-            path.AddPoint(envelope.UpperRight, Type.Missing, Type.Missing);
-            path.AddPoint(envelope.LowerRight, Type.Missing, Type.Missing);
+            path.AddPoint(envelope.LowerLeft, ref missing, ref missing);
+            path.AddPoint(envelope.UpperLeft, ref missing, ref missing);
+            path.AddPoint(envelope.UpperRight, ref missing, ref missing);
+            path.AddPoint(envelope.LowerRight, ref missing, ref missing);
             ring.Close();
             return ring;
         }

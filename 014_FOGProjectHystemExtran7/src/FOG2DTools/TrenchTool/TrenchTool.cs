@@ -60,7 +60,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.TrenchTool
             }
             // Buffers and cut lines are built in the project's spatial reference, so a layer in
             // another coordinate system is refused before any work starts.
-            if (m_polylineLayer.FeatureClass.SpatialReference.FactoryCode != m_spatialReference.FactoryCode)
+            if (((IGeoDataset)m_polylineLayer.FeatureClass).SpatialReference.FactoryCode != m_spatialReference.FactoryCode)
             {
                 m_appContext.ShowErrorMessage("Koordinatensystem des gewählten Layers stimmt nicht mit dem Koordinatensystem des Projekts überein");
                 return;
@@ -76,7 +76,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.TrenchTool
         {
             TrenchToolprogressBar.Initialize(Resources.COLLECT_INFORMATION, 1);
             var trencheCreationArguments = new List<TrenchCreationArguments>();
-            using (var cursor = FOGCursor.MakeSearchCursor(m_polylineLayer.FeatureClass))
+            using (var cursor = FOGCursor.MakeSearchCursor(m_polylineLayer.FeatureClass, null))
             {
                 foreach (IFeature feature in cursor.Features)
                 {
@@ -188,7 +188,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.TrenchTool
             var queryFilter = GdbUtils.CreateQueryFilter(string.Empty, query);
             IPolygon bufferPolygon;
             var buffer = geoprocessor.BufferFeatureClass(inputFeatureClass, queryFilter, trenchCreationArguments.TrenchWidth.Value/2, false, scratchWorkspace, "buffer", dummyProgressBar);
-            using (var cursor = FOGCursor.MakeSearchCursor(buffer))
+            using (var cursor = FOGCursor.MakeSearchCursor(buffer, null))
             {
                 if (!cursor.GetNext()) return;
                 bufferPolygon = cursor.CurrentFeature.ShapeCopy as IPolygon;

@@ -183,7 +183,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.ResultDiagrams.FloodingZoneResult
 
             // The scratch table is replaced on every run, so only the latest series is kept.
             GdbUtils.DeleteTableInWorkspaceIfExists(scratch, tableName);
-            ITable table = GdbUtils.CreateTable(scratch, tableName, null);
+            ITable table = GdbUtils.CreateTable(scratch, tableName, (IFields)null);
             IField timeStampField = GdbUtils.CreateField(timeFieldName, timeFieldName, esriFieldType.esriFieldTypeDate, 8, null, true);
             table.AddField(timeStampField);
             IField volumeField = GdbUtils.CreateField(volumeFieldName, volumeFieldName, esriFieldType.esriFieldTypeDouble, 8, null, true);

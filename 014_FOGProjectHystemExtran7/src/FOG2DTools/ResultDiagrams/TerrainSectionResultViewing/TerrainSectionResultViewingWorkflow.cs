@@ -8,6 +8,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.ResultDiagrams.TerrainSectionResu
     using ESRI.ArcGIS.Geometry;
     using Common;
     using Structure;
+    using FOG.Project.Structure;
     using Interfaces;
     using Common.Controls;
     using Common.Utilities.Quick.Intersections;
@@ -169,7 +170,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.ResultDiagrams.TerrainSectionResu
                 // The profile table is dropped and recreated on every call, so an earlier profile
                 // in the scratch workspace is overwritten.
                 GdbUtils.DeleteTableInWorkspaceIfExists(scratch, "ProfileTable");
-                var profileTable = GdbUtils.CreateTable(scratch, "ProfileTable", null);
+                var profileTable = GdbUtils.CreateTable(scratch, "ProfileTable", (IFields)null);
 
                 // Add profile points to the profile table
                 using (var progress = progressBar.CreateShareCoverer())
