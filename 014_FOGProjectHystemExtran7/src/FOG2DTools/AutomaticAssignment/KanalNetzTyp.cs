@@ -8,11 +8,11 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.AutomaticAssignment
         /// <summary>
         /// Combined sewer network.
         /// </summary>
-        MIXED = HeSewerType.Combined,
+        MIXED = (short)HeSewerType.Combined,
 
         /// <summary>
         /// Storm water sewer network.
         /// </summary>
-        SW_DRAINAGE = HeSewerType.Storm
+        SW_DRAINAGE = (short)HeSewerType.Storm
     }
 }
