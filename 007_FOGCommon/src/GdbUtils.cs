@@ -267,7 +267,7 @@ namespace FOG.Common
         /// <summary>
         /// Adds a new field to the table and returns its index.
         /// </summary>
-        public static int CreateAndAddField(this ITable table, string name, string aliasName, esriFieldType fieldType, int length,
+        public static int CreateAndAddField(this IClass table, string name, string aliasName, esriFieldType fieldType, int length,
                                             object defaultValue = null, bool isNullable = true)
         {
             table.AddField(CreateField(name, aliasName, fieldType, length, defaultValue, isNullable));

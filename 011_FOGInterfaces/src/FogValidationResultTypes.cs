@@ -17,6 +17,7 @@ namespace FOG.Interfaces
         // Other names the callers use for the same values.
         RT_UNKNOWN_RESULT = None,
         Error = Critical,
+        TypeError = Critical,
         Fatal = Critical,
         LogicalWarning = Warning,
         Question = YesNoQuestion

@@ -33,6 +33,7 @@ namespace FOG.Interfaces
         UpdateSelect = UpdateExisting,
         Create = UpdateExisting,
         Update = UpdateExisting,
+        Modify = UpdateExisting,
         UpdateOnly = UpdateExisting,
         ForceInsert = Replace,
         FullRewrite = Replace,

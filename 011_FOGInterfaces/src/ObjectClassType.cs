@@ -95,6 +95,21 @@ namespace FOG.Interfaces
         [XmlEnum(Name = "SimpleFallingElement")]
         [EnumMember(Value = "SimpleFallingElement")]
         SimpleFallingElement = 21,
+        [XmlEnum(Name = "Manholes")]
+        [EnumMember(Value = "Manholes")]
+        Manholes = 22,
+        [XmlEnum(Name = "Support")]
+        [EnumMember(Value = "Support")]
+        Support = 23,
+        [XmlEnum(Name = "Basin")]
+        [EnumMember(Value = "Basin")]
+        Basin = 24,
+        [XmlEnum(Name = "Measured")]
+        [EnumMember(Value = "Measured")]
+        Measured = 25,
+        [XmlEnum(Name = "Aggregation")]
+        [EnumMember(Value = "Aggregation")]
+        Aggregation = 26,
         [XmlIgnore]
         fogLine = Line
     }

@@ -11,6 +11,10 @@ namespace FOG.Project
         Hidden,
         List,
         Interval,
-        Options
+        Options,
+        NA,
+        Null,
+        GeneratedInt,
+        GeneratedDate
     }
 }

@@ -135,6 +135,11 @@ namespace FOG.Project.HystemExtran7
         /// The filled.
         /// </summary>
         Filled = 5,
+
+        // Other names the callers use for the same values.
+        InOperation = Existing,
+        PlanInactive = OutOfService,
+        PlanDeleted = Filled,
     }
 
     /// <summary>

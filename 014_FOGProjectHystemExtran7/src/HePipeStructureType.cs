@@ -25,5 +25,12 @@ namespace FOG.Project.HystemExtran7
 
         [EnumMember(Value = "8")]
         Throttle = 8,
+
+        // No structure type stored.
+        Unspecified = 0,
+
+        // Other names the callers use for the same values.
+        Tube = Pipe,
+        Channel = Pipe,
     }
 }

@@ -104,7 +104,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
             // Only pipes whose status differs from the enum default, that is pipes touched by this
             // import, get their connection lines rebuilt.
             var pipesToUpdate =
-                Cache.Pipes.Where(p => p.Status != default(DataImportStatus)).Select(p => p.ID);
+                Cache.Pipes.Where(p => p.Status != default(ObjectImportStatus)).Select(p => p.ID);
 
             var cb = new He7ConnectionLineBuilder(Structure);
             cb.UpdateConnectionsForTargetObjects(Structure["Pipe"], pipesToUpdate.ToArray());

@@ -128,7 +128,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
             }
             else if (isAdded)
             {
-                pipeInfo.Status = ObjectImportStatus.Added;
+                pipeInfo.Status = ObjectImportStatus.New;
             }
 
             // Order matters: the previous original type moves into NewStructureType before

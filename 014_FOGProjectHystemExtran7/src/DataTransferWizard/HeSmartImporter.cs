@@ -230,7 +230,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
                 // An OID other than -1 means the buffer holds an existing row being updated.
                 // get_OriginalValue then returns the stored type, which can be compared with the
                 // incoming one.
-                if ( featureBuffer.OID != -1 )
+                if ( ((IRow)featureBuffer).OID != -1 )
                 {
                     // check if we should reset something for updating pipes
                     HePipeStructureType newPipeType = ( ( (IRowChanges)featureBuffer ).get_OriginalValue( structureTypeFindex ) ).ToEnum( HePipeStructureType.Pipe );
@@ -267,7 +267,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
                             } );
                 // The line is built in the manhole reference and then projected to the pipe's
                 // reference.
-                featureBuffer.Shape = (IGeometry)geometry.Project( pipeElement.ESRISpatialReference );
+                featureBuffer.Shape = (IGeometry)GeometryUtils.Project( geometry, pipeElement.ESRISpatialReference );
             }
             return true;
         }
@@ -316,7 +316,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
             if ( pipeInfo.OriginalStructureType != structure.Type )
             {
                 if ( pipeInfo.OriginalStructureType == HePipeStructureType.Pipe &&
-                     ( pipeInfo.Status & ImportObjectStatus.NewObject ) != ImportObjectStatus.NewObject )
+                     ( pipeInfo.Status & ObjectImportStatus.New ) != ObjectImportStatus.New )
                 {
                     AddCommonWarning( HeImportWarnings.SomePipesWereTurnedToStructure, structure.Id );
                 }
@@ -358,7 +358,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
 
             // Both helpers already return a point in this reference, so this projection adds no
             // further change.
-            featureBuffer.Shape = (IGeometry)shapeCenter.Project( fogElement.ESRISpatialReference );
+            featureBuffer.Shape = (IGeometry)GeometryUtils.Project( shapeCenter, fogElement.ESRISpatialReference );
             return true;
         }
 
@@ -369,7 +369,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
             // With asRatio true, a distance of 0.5 gives the point halfway along the line's
             // length, not the midpoint of the straight line between its ends.
             pipePolyline.QueryPoint( esriSegmentExtension.esriNoExtension, 0.5, true, shapeCenter );
-            return shapeCenter.Project( targetSpatialReference );
+            return GeometryUtils.Project( shapeCenter, targetSpatialReference );
         }
 
         /// <summary>
@@ -384,10 +384,10 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
             {
                 return null;
             }
-            return GeometryUtils.CreatePoint(
+            return GeometryUtils.Project( GeometryUtils.CreatePoint(
                 ( fromManholeInfo.X + toManholeInfo.X ) / 2.0, // Structure spatial reference
                 ( fromManholeInfo.Y + toManholeInfo.Y ) / 2.0,
-                Structure[ "Manhole" ].ESRISpatialReference ).Project( targetSpatialReference );
+                Structure[ "Manhole" ].ESRISpatialReference ), targetSpatialReference );
         }
 
         
@@ -414,7 +414,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
                     {
                         string pipeId = (string)GdbUtils.GetRowValue( feature, pipeIdField.ESRIIndex );
                         ImportPipeInfo pipeInfo = Cache.TryGetPipe( pipeId );
-                        if ( pipeInfo != null && ( pipeInfo.Status & ImportObjectStatus.Changed ) == ImportObjectStatus.Changed )
+                        if ( pipeInfo != null && ( pipeInfo.Status & ObjectImportStatus.Updated ) == ObjectImportStatus.Updated )
                         {
                             IPolyline newGeom = GeometryUtils.CreatePolyline( new List<IPoint>
                                                                                   {
@@ -422,7 +422,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
                                                                                       GeometryUtils.CreatePoint( pipeInfo.EndX, pipeInfo.EndY, structureSR )
                                                                                   } );
 
-                            feature.Shape = (IGeometry)newGeom.Project( pipe.ESRISpatialReference );
+                            feature.Shape = (IGeometry)GeometryUtils.Project( newGeom, pipe.ESRISpatialReference );
                             cursor.UpdateCurrent();
                         }
                     }
@@ -490,7 +490,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
         /// </summary>
         private bool NeedUpdatePipesGeometries()
         {
-            return Cache.Pipes.Any( pipe => ( pipe.Status & ImportObjectStatus.Changed ) == ImportObjectStatus.Changed );
+            return Cache.Pipes.Any( pipe => ( pipe.Status & ObjectImportStatus.Updated ) == ObjectImportStatus.Updated );
         }
 
         /// <summary>
@@ -544,7 +544,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
                 if ( !CommonUtils.IsNull( x ) && !CommonUtils.IsNull( y ) )
                 {
                     IPoint newPoint = GeometryUtils.CreatePoint( (double)x, (double)y, m_defaultSpatialReference );
-                    featureBuffer.Shape = (IGeometry)newPoint.Project( manholeElement.ESRISpatialReference );
+                    featureBuffer.Shape = (IGeometry)GeometryUtils.Project( newPoint, manholeElement.ESRISpatialReference );
                 }
                 else if ( featureBuffer.Shape == null )
                 {
@@ -598,7 +598,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
 
             IFogElement manholes = Structure[ "Manhole" ];
             IPoint newPoint = GeometryUtils.CreatePoint( manhole.X, manhole.Y, manholes.ESRISpatialReference );
-            featureBuffer.Shape = (IGeometry)newPoint.Project( fogElement.ESRISpatialReference );
+            featureBuffer.Shape = (IGeometry)GeometryUtils.Project( newPoint, fogElement.ESRISpatialReference );
             return true;
         }
 

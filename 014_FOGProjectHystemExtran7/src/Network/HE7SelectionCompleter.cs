@@ -124,7 +124,7 @@ namespace FOG.Project.HystemExtran7.Network
                 // The IfNull wrap plus IS NOT NULL keeps only rows with a positive face ID; weirs
                 // are left out here and come back only through the controller list.
                 string where = $"{qFaceIdField.ESRIName} IS NOT NULL AND ({sqlFunctionName}({qFaceIdField.ESRIName})>0)" +
-                               $" AND {qElement.Fields.FindESRIName ("StructureType")}<>{(short)StructureType.Weir}";
+                               $" AND {qElement.Fields.FindESRIName ("StructureType")}<>{(short)HePipeStructureType.Weir}";
                 var q31HWeirsControllerIds = GetQandHControllerIds ();
 
                 // Skipped when there are no controllers, so no empty ID list goes into the query.

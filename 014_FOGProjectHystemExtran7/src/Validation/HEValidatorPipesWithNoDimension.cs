@@ -46,7 +46,7 @@ namespace FOG.Project.HystemExtran7.Validation
             // Only pipes typed as normal are selected, so a null structure type never matches.
             // Length or diameter must be null or zero; for example, a length of 12 and a null
             // diameter is flagged.
-            string defQuery = String.Format("({0} IS NOT NULL) AND ({0}={3}) AND (({1} IS NULL) OR ({1}=0) OR ({2} IS NULL) OR ({2}=0))", structureTypeFieldName, lengthFieldName, diameterFieldName, (short)PipeStructureTypes.NormalPipe);
+            string defQuery = String.Format("({0} IS NOT NULL) AND ({0}={3}) AND (({1} IS NULL) OR ({1}=0) OR ({2} IS NULL) OR ({2}=0))", structureTypeFieldName, lengthFieldName, diameterFieldName, (short)HePipeStructureType.Pipe);
 			((IFeatureLayerDefinition)featureLayer).DefinitionExpression = defQuery;
 
 			// Show results

@@ -27,7 +27,7 @@ namespace FOG.Project.HystemExtran7.Validation
             // A null StructureType counts as a pipe line, so features without a type are still
             // checked.
             string onlyPipeLinesString = FogQueryConstructor.FieldIsNullOrEquals(pipeElement, "StructureType",
-                HeStructureType.PipeLine);
+                (int)HePipeStructureType.Pipe);
             // Custom cross section types need a SpecialCrossSectionId; any other non-empty type is
             // complete on its own.
             IEnumerable<int> specialCrossSectionTypesAsIntegers =
@@ -37,7 +37,7 @@ namespace FOG.Project.HystemExtran7.Validation
             // empty sections are both reported.
             string pipesWithUnspecifiedCrossSectionQueryString = FogQueryConstructor.Or(
                 FogQueryConstructor.FieldIsNullOrEquals(pipeElement, "CrossSectionType",
-                (int)He7StandardCrossSections.Empty),
+                (int)He7StandardCrossSections.Unspecified),
                 FogQueryConstructor.And(
                 FogQueryConstructor.NumericFieldInList(pipeElement, "CrossSectionType", specialCrossSectionTypesAsIntegers),
                 FogQueryConstructor.FieldIsNull(pipeElement, "SpecialCrossSectionId")));

@@ -32,7 +32,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.Cad
             // With no CAD tables the estimate is zero, giving an empty progress range instead of
             // an exception.
             if (cadTables != null)
-                estimateIterationsCount += cadTables.Sum(item => item.Value.GetRowCount());
+                estimateIterationsCount += cadTables.Sum(item => GdbUtils.GetRowCount(item.Value));
             return estimateIterationsCount;
         }
 

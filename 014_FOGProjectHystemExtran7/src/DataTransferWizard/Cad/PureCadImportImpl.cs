@@ -56,7 +56,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.Cad
                 var idQueue = new Queue<string>(fogElement.GetNewUniqueIds(virtualFeatureClass.GetFeatureCount(queryFilter)));
                 var mapping = info.CreateIndicesMapping();
                 var tableAssociations = ((TableAssociations)AssociationsFactory[fogElement.InternalName]);
-                var associations = tableAssociations[info.CorrespondingTable.Name];
+                var associations = tableAssociations[((IDataset)info.CorrespondingTable).Name];
                 using (var searchCursor = FOGCursor.MakeSearchCursor(virtualFeatureClass, queryFilter, true))
                 using (var insertCursor = FOGCursor.MakeInsertCursor(fogElement.ESRIFeatureClass))
                 {

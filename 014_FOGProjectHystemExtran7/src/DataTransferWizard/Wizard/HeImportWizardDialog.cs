@@ -728,7 +728,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.Wizard {
         private void ImportNetwork() {
             if((m_networkWorkspaceLayer != null) && (m_networkWorkspaceLayer.ExternalFeatureClasses.Count > 0)) {
                 int maxAvailableSteps = 0;
-                IDictionary<string, IFogProjectTableImportInfo> associations = m_mediator.GetAssociationsForFeatureClasses(
+                Dictionary<string, IFogProjectTableImportInfo> associations = m_mediator.GetAssociationsForFeatureClasses(
                     m_pnlNetwork, m_networkWorkspaceLayer, ref maxAvailableSteps);
 
                 this.AppendFilterToAssociations(associations, cmbNetworkLayer, chkNetworkOnlySelectedFeatures);
@@ -776,7 +776,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.Wizard {
         private void ImportAreas() {
             if((m_areaWorkspaceLayer != null) && (m_areaWorkspaceLayer.ExternalFeatureClasses.Count > 0)) {
                 int maxAvailableSteps = 0;
-                IDictionary<string, IFogProjectTableImportInfo> associations = m_mediator.GetAssociationsForFeatureClasses(
+                Dictionary<string, IFogProjectTableImportInfo> associations = m_mediator.GetAssociationsForFeatureClasses(
                 m_pnlArea, m_areaWorkspaceLayer, ref maxAvailableSteps);
 
                 // With no associations nothing is imported, and the workspace stays open.
@@ -815,7 +815,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.Wizard {
         private void ImportAuxiliaries() {
             if((m_auxiliaryWorkspaceLayer != null) && (m_auxiliaryWorkspaceLayer.ExternalFeatureClasses.Count > 0)) {
                 int maxAvailableSteps = 0;
-                IDictionary<string, IFogProjectTableImportInfo> associations = m_mediator.GetAssociationsForFeatureClasses(
+                Dictionary<string, IFogProjectTableImportInfo> associations = m_mediator.GetAssociationsForFeatureClasses(
                 m_pnlAuxiliaries, m_auxiliaryWorkspaceLayer, ref maxAvailableSteps);
 
                 this.AppendFilterToAssociations(associations, cmbAuxiliaryLayer, chkAuxiliariesOnlySelectedFeatures);
@@ -951,11 +951,11 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.Wizard {
         }
 
         private void btnSaveAreaMapping_Click(object sender, EventArgs e) {
-            SaveMapping(m_pnlArea, txtAreaMappingFilePath, MappingTarget.Areas, m_areaWorkspaceLayer);
+            SaveMapping(m_pnlArea, txtAreaMappingFilePath, MappingTarget.Area, m_areaWorkspaceLayer);
         }
 
         private void btnLoadAreaMapping_Click(object sender, EventArgs e) {
-            LoadMapping(m_pnlArea, txtAreaMappingFilePath, MappingTarget.Areas, m_areaWorkspaceLayer);
+            LoadMapping(m_pnlArea, txtAreaMappingFilePath, MappingTarget.Area, m_areaWorkspaceLayer);
         }
 
         private void btnSaveAuxiliaryMapping_Click(object sender, EventArgs e) {
@@ -1004,13 +1004,13 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.Wizard {
                     if(featureClass != null && externalFeatureClass != null) {
                         var datasetMapping = new DatasetMappingInfo() {
                             Name = featureClass.DBName,
-                            ExternalName = externalFeatureClass.GetTableName()
+                            ExternalName = GdbUtils.GetTableName(externalFeatureClass)
                         };
                         foreach(var pair in item.Map) {
                             datasetMapping.FieldMappingList.Add(new FieldMappingInfo() {
                                 Field = pair.Key,
                                 ExternalField = pair.Value,
-                                MapType = FieldMappingType.Explicit
+                                MapType = FieldMappingType.FieldToField
                             });
                         }
                         mappingInfo.DatasetMappingInfoList.Add(datasetMapping);

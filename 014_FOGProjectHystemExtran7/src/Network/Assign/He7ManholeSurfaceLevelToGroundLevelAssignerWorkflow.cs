@@ -30,7 +30,7 @@ namespace FOG.Project.HystemExtran7.Network.Assign
 
         protected override ICommandResult DoInMapSelection(string operationCaption)
         {
-            IFogElement manholeElement = base.Structure[ElementName.Manhole.ToString()];
+            IFogElement manholeElement = base.Structure[StructureConstants.Manholes.ELEMENT_NAME];
             // Validation runs before the user is asked, so invalid data throws before any prompt.
             base.ValidateManholeToTerrainAssignment(manholeElement);
 

@@ -42,6 +42,11 @@ namespace FOG.Project.HystemExtran7.Validation.Pipes
         protected string m_manholeLevelField;
 
         /// <summary>
+        /// The status field of the checked manhole level.
+        /// </summary>
+        protected string m_manholeLevelStatusField;
+
+        /// <summary>
         /// Depending if the Top or the Bottom of Manhole and Pipe is checked, the error Message will change!
         /// Gets the error message to be displayed in the Fog Error Window in case the validation fails
         /// validation could check TopLevel or SoleLevel

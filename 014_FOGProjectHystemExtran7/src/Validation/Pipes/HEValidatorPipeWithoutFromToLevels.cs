@@ -41,10 +41,10 @@ namespace FOG.Project.HystemExtran7.Validation.Pipes
             IFOGValuesDictionary additionalValues = CollectAdditionalObjectsForValidation(sender, propertyName, value);
             // A missing structure type is treated as a normal pipe, which matches the null case in
             // the layer query.
-            short structureType = additionalValues.GetShort("StructureType", (short)PipeStructureTypes.NormalPipe);
+            short structureType = additionalValues.GetShort("StructureType", (short)HePipeStructureType.Pipe);
             if ((propertyName == "FromLevel") || (propertyName == "ToLevel"))
             {
-                if (structureType == (short)PipeStructureTypes.NormalPipe)
+                if (structureType == (short)HePipeStructureType.Pipe)
                 {
                     // Only normal pipes need levels; other structure types always pass.
                     if (!FogBaseValidator.IsLevelValid(FogValuesConverter.ToDouble(value)))
@@ -76,7 +76,7 @@ namespace FOG.Project.HystemExtran7.Validation.Pipes
 
             // A null structure type counts as normal here, unlike the dimension check. A pipe is
             // flagged when either level is null.
-            string defQuery = String.Format("(({0} IS NULL) OR ({0}={1})) AND (({2} IS NULL) OR ({3} IS NULL))", structureTypeFieldName, (short)PipeStructureTypes.NormalPipe, fromLevelFieldName, toLevelFieldName);
+            string defQuery = String.Format("(({0} IS NULL) OR ({0}={1})) AND (({2} IS NULL) OR ({3} IS NULL))", structureTypeFieldName, (short)HePipeStructureType.Pipe, fromLevelFieldName, toLevelFieldName);
             ((IFeatureLayerDefinition)featureLayer).DefinitionExpression = defQuery;
 
 			// Show results

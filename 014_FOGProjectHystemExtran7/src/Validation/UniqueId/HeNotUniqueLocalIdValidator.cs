@@ -18,6 +18,8 @@ namespace FOG.Project.HystemExtran7.Validation.UniqueId
 
 		}
 
+		public ApplicationContext Context { get; set; }
+
 		protected override bool IsUnsupportedElement(IFogElement element)
 		{
 

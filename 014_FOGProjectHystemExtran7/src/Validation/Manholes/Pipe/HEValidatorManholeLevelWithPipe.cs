@@ -17,6 +17,7 @@ namespace FOG.Project.HystemExtran7.Validation.Manholes.Pipe
     internal abstract class HEValidatorManholeLevelWithPipe : FogSingleGroupValidator
     {
         protected string m_manholeLevelField;
+        protected string m_manholeLevelStatusField;
         protected string m_errorMessage;
         public IHe7HasStructureChecker StructureChecker { get; set; }
 
@@ -47,7 +48,7 @@ namespace FOG.Project.HystemExtran7.Validation.Manholes.Pipe
                 // without a name nothing is checked.
                 if (!string.IsNullOrEmpty(manholeName))
                 {
-                    IFogObjectCollection pipes = sender.GetAssociatedObjects("Pipe");
+                    IList<IFogObject> pipes = sender.GetAssociatedObjects("Pipe");
 
                     foreach (IFogObject pipe in pipes)
                     {
