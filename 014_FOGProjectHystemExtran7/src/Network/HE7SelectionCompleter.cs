@@ -115,7 +115,7 @@ namespace FOG.Project.HystemExtran7.Network
                 var qElement = this.Structure[FogElementName.Pipe];
 
                 var sqlFunctionName =
-                    qElement.Workspace.GetFunctionName (esriSQLFunctionName.esriSQLFunctionIfNull);
+                    ((ISQLSyntax)qElement.Workspace).GetFunctionName (esriSQLFunctionName.esriSQLFunctionIfNull);
 
                 var qFaceIdField = qElement.Fields.FaceIDField;
 
@@ -292,7 +292,7 @@ namespace FOG.Project.HystemExtran7.Network
                 var conPointElement = this.Structure[FogElementName.ConnectionPoint];
 
                 var sqlFunctionName =
-                    pipeElement.Workspace.GetFunctionName (esriSQLFunctionName.esriSQLFunctionIfNull);
+                    ((ISQLSyntax)pipeElement.Workspace).GetFunctionName (esriSQLFunctionName.esriSQLFunctionIfNull);
 
                 var idField = conPointElement.Fields.IDField;
                 var typeField = conPointElement.Fields [FogFieldName.Type];
