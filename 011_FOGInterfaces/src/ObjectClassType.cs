@@ -108,6 +108,21 @@ namespace FOG.Interfaces
         [XmlEnum(Name = "EndPointFeatureLayer")]
         [EnumMember(Value = "EndPointFeatureLayer")]
         EndPointFeatureLayer = 22,
+        [XmlEnum(Name = "Manholes")]
+        [EnumMember(Value = "Manholes")]
+        Manholes = 23,
+        [XmlEnum(Name = "Support")]
+        [EnumMember(Value = "Support")]
+        Support = 24,
+        [XmlEnum(Name = "Basin")]
+        [EnumMember(Value = "Basin")]
+        Basin = 25,
+        [XmlEnum(Name = "Measured")]
+        [EnumMember(Value = "Measured")]
+        Measured = 26,
+        [XmlEnum(Name = "Aggregation")]
+        [EnumMember(Value = "Aggregation")]
+        Aggregation = 27,
         [XmlIgnore]
         fogLine = Line
     }

@@ -27,5 +27,11 @@ namespace FOG.Project.HystemExtran7
         Throttle = 8,
 
         ThrottleControl = Throttle,
+        // No structure type stored.
+        Unspecified = 0,
+
+        // Other names the callers use for the same values.
+        Tube = Pipe,
+        Channel = Pipe,
     }
 }
