@@ -307,12 +307,12 @@ namespace Fog.HystemExtran.Extension.Selection
           intermediateLastPipeGeometry = lastSelectedPipe.get_Point(1);
         }
 
-        IPolyline seg = GeometryUtils.CreateLine(lastManholeGeometry, intermediateLastPipeGeometry);
+        ILine seg = GeometryUtils.CreateLine(lastManholeGeometry, intermediateLastPipeGeometry);
         lastSegmentLength = seg.Length;
       }
       else
       {
-        IPolyline lastSegment = GeometryUtils.CreateLine(lastManholeGeometry, candidateToSelect.ManholeShape);
+        ILine lastSegment = GeometryUtils.CreateLine(lastManholeGeometry, candidateToSelect.ManholeShape);
         lastSegmentLength = lastSegment.Length;
       }
 
