@@ -1,4 +1,5 @@
-using System;
+using System.Linq;
+using FOG.Project.ProjectManagement.Update;
 using ProjectUpdater.Updaters;
 using Xunit;
 
@@ -7,15 +8,16 @@ namespace FOG.Tests.Updater
     public class ProjectUpdaterCollectorTests
     {
         [Fact]
-        public void Collecting_updaters_fails_when_no_project_assembly_beside_it_holds_one()
+        public void Collecting_updaters_finds_the_project_types_updater_beside_it()
         {
-            // The folder holds FOGProject.dll, whose external updater is abstract; the project types'
-            // updaters come with their own FOGProject*.dll.
+            // The folder holds FOGProjectHystemExtran7.dll, whose external updater the collector loads
+            // and prepares; FOGProject.dll's own updater is abstract.
             var collector = new ProjectUpdaterCollector();
 
-            Exception error = Assert.ThrowsAny<Exception>(() => collector.CollectAvailableProjectFactories());
+            collector.CollectAvailableProjectFactories();
 
-            Assert.StartsWith("No updater is found in the target location", error.Message);
+            IFogExternalProjectUpdator updater = Assert.Single(collector.ToCollection());
+            Assert.Equal("He7ExternalProjectUpdater", updater.GetType().Name);
         }
     }
 }
