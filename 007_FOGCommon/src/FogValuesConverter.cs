@@ -81,6 +81,15 @@ namespace FOG.Common
             return ToNullableType<double>(value);
         }
 
+        /// <summary>
+        /// A level is valid unless it is NaN or one of the unset values double.MinValue and
+        /// double.MaxValue.
+        /// </summary>
+        public static bool IsLevelValid(this double level)
+        {
+            return FogBaseValidator.IsLevelValid(level);
+        }
+
         public static short ToShort(this object value, short defaultValue = 0)
         {
             return ToType(value, defaultValue);
@@ -157,12 +166,12 @@ namespace FOG.Common
         /// <summary>
         /// A duration as "d.hh:mm:ss" (days only when there are any).
         /// </summary>
-        public static string TimeSpanToString(TimeSpan value)
+        public static string TimeSpanToString(this TimeSpan value)
         {
             return value.ToString("c", CultureInfo.InvariantCulture);
         }
 
-        public static TimeSpan TimeSpanFromString(string text)
+        public static TimeSpan TimeSpanFromString(this string text)
         {
             return TimeSpan.Parse(text.Trim(), CultureInfo.InvariantCulture);
         }

@@ -39,7 +39,7 @@ namespace FOG.Common
         /// A query filter with sub fields ("" for all fields) and a where clause ("" for all
         /// rows).
         /// </summary>
-        public static IQueryFilter CreateQueryFilter(this string subFields, string whereClause)
+        public static IQueryFilter CreateQueryFilter(this string subFields, string whereClause = null)
         {
             IQueryFilter filter = new QueryFilterClass();
             if (!string.IsNullOrEmpty(subFields))
@@ -275,7 +275,7 @@ namespace FOG.Common
         /// <summary>
         /// Adds a new field to the table and returns its index.
         /// </summary>
-        public static int CreateAndAddField(this ITable table, string name, string aliasName, esriFieldType fieldType, int length,
+        public static int CreateAndAddField(this IClass table, string name, string aliasName, esriFieldType fieldType, int length,
                                             object defaultValue = null, bool isNullable = true)
         {
             table.AddField(CreateField(name, aliasName, fieldType, length, defaultValue, isNullable));
@@ -286,7 +286,7 @@ namespace FOG.Common
         /// Creates a simple feature class with an object id, a shape of the type in the spatial
         /// reference, and the further fields given.
         /// </summary>
-        public static IFeatureClass CreateFeatureClass(IWorkspace workspace, string name, esriGeometryType geometryType,
+        public static IFeatureClass CreateFeatureClass(this IWorkspace workspace, string name, esriGeometryType geometryType,
                                                        ISpatialReference spatialReference, IFields additionalFields = null)
         {
             IFields fields = new FieldsClass();
@@ -379,7 +379,7 @@ namespace FOG.Common
         /// <summary>
         /// Recomputes the stored extent of the class after features were added or removed.
         /// </summary>
-        public static void UpdateFeatureClassExtent(IFeatureClass featureClass)
+        public static void UpdateFeatureClassExtent(this IFeatureClass featureClass)
         {
             ((IFeatureClassManage)featureClass).UpdateExtent();
         }
@@ -393,11 +393,35 @@ namespace FOG.Common
         }
 
         /// <summary>
-        /// The extent of all features of the class.
+        /// The extent of all features of the class; with a filter, the extent of the features it
+        /// finds (null when there are none).
         /// </summary>
-        public static IEnvelope GetCommonEnvelope(IFeatureClass featureClass)
+        public static IEnvelope GetCommonEnvelope(this IFeatureClass featureClass, IQueryFilter queryFilter = null)
         {
-            return ((IGeoDataset)featureClass).Extent;
+            if (queryFilter == null)
+            {
+                return ((IGeoDataset)featureClass).Extent;
+            }
+            IEnvelope envelope = null;
+            using (var cursor = FOGCursor.MakeSearchCursor(featureClass, queryFilter, true))
+            {
+                foreach (var feature in cursor.Features)
+                {
+                    if (feature.Shape == null || feature.Shape.IsEmpty)
+                    {
+                        continue;
+                    }
+                    if (envelope == null)
+                    {
+                        envelope = GeometryUtils.CreateCopy(feature.Shape.Envelope);
+                    }
+                    else
+                    {
+                        envelope.Union(feature.Shape.Envelope);
+                    }
+                }
+            }
+            return envelope;
         }
 
         #endregion
@@ -641,7 +665,7 @@ namespace FOG.Common
         /// The distinct values of one field in the selected features of the layer that the filter
         /// finds; features without value are left out.
         /// </summary>
-        public static HashSet<T> GetUniqueValuesFromSelection<T>(IFeatureLayer featureLayer, IQueryFilter queryFilter, int fieldIndex)
+        public static HashSet<T> GetUniqueValuesFromSelection<T>(this IFeatureLayer featureLayer, IQueryFilter queryFilter, int fieldIndex)
         {
             var values = new HashSet<T>();
             using (var cursor = FOGCursor.MakeSearchCursor(featureLayer, queryFilter, true, FOG.Interfaces.CursorOptions.Selected))

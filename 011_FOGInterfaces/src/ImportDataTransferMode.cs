@@ -25,6 +25,11 @@ namespace FOG.Interfaces
         /// </summary>
         Replace = 3,
 
+        // Names of the native import modes for the same values.
+        Insert = All,
+        CollectNewElements = AddNew,
+        BackupWithoutMeasure = Replace,
+
         // Other names the callers use for the same values.
         InsertSelectUpdateObjects = All,
         InsertSelect = AddNew,
@@ -33,6 +38,7 @@ namespace FOG.Interfaces
         UpdateSelect = UpdateExisting,
         Create = UpdateExisting,
         Update = UpdateExisting,
+        Modify = UpdateExisting,
         UpdateOnly = UpdateExisting,
         ForceInsert = Replace,
         FullRewrite = Replace,

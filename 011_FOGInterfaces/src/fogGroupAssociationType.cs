@@ -18,6 +18,16 @@ namespace FOG.Interfaces
         /// </summary>
         gatToGroupDependsOnFrom = 2,
 
+		// A parent's link to its dependent objects, and a dependent object's link to its parent;
+		// weak containment and one-way links are values of their own.
+		atParent = Dependent,
+		Containment = Dependent,
+		OneToMany = Parent,
+		fogGrpOnedirectional = Parent,
+		A = Parent,
+		WeakContainment = 20,
+		OneWay = 21,
+
 		// Association kinds the callers name, values of their own.
 		stronglyAssociated = 3,
 		BelongsTo = 4,
@@ -29,6 +39,16 @@ namespace FOG.Interfaces
 		ParentChildren = 10,
 		Parent = 11,
 		Dependent = 12,
-		Composite = 13
+		Composite = 13,
+
+		// Other names the callers use for kinds above.
+		OneToOne = Parent,
+		eOneToOne = Parent,
+		ReversedOneToOne = Parent,
+		AssociationParent = Parent,
+		SINGLE_VALUE = Parent,
+		ktExclusiveGrouping = Parent,
+		ManyToOne = HasMany,
+		PrimaryDependent = 14
 	}
 }

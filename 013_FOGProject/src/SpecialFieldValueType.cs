@@ -12,6 +12,10 @@ namespace FOG.Project
         List,
         Interval,
         Options,
+        NA,
+        Null,
+        GeneratedInt,
+        GeneratedDate,
         FixedExceptForSourceString = Simple
     }
 }
