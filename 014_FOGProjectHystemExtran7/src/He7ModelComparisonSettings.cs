@@ -6,12 +6,11 @@ using FOG.Project.HystemExtran7.Properties;
 namespace FOG.Project.HystemExtran7
 {
     /// <summary>
-    /// Folder of the database the project is compared with.
+    /// Folder of the database the project is compared with. It is stored with the project's
+    /// settings and edited in the model comparison settings dialog, so it has no page of its own.
     /// </summary>
     internal class He7ModelComparisonSettings : FogSettings, IHe7ModelComparisonSettings
     {
-        private TextBox m_path;
-
         public He7ModelComparisonSettings(IFogProject project)
             : base(project.ConfigurationManager.Extension)
         {
@@ -25,20 +24,7 @@ namespace FOG.Project.HystemExtran7
 
         protected override Control CreateControl()
         {
-            m_path = new TextBox { Text = ComparisonDatabasePath, Width = 400 };
-            return m_path;
-        }
-
-        /// <summary>
-        /// Takes the path of the page, if it was shown.
-        /// </summary>
-        public override void Apply()
-        {
-            base.Apply();
-            if (m_path != null && !m_path.IsDisposed)
-            {
-                ComparisonDatabasePath = m_path.Text;
-            }
+            return null;
         }
     }
 }
