@@ -48,7 +48,7 @@ namespace PelraRo
 		private bool Lesen(string path)
 		{
 			var zellen = XDocument.Load(path).Descendants()
-				.Where(e => string.Equals(e.Name.LocalName, "Kostra", StringComparison.OrdinalIgnoreCase))
+				.Where(e => e.Name.LocalName == "Kostra")
 				.Select(ZelleLesen)
 				.ToList();
 			foreach (KostraDO zelle in zellen)
