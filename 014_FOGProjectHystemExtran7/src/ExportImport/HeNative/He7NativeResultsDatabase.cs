@@ -95,7 +95,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative
                 case "Maximum":
                     resultFunction = He7ResultFunction.MAX;
                     break;
-                case "Minumum":
+                case "Minimum":
                     resultFunction = He7ResultFunction.MIN;
                     break;
                 case "Summe":
