@@ -192,7 +192,7 @@ namespace FOG.Common
         /// <summary>
         /// A polygon with one ring through the points; the ring is closed.
         /// </summary>
-        public static IPolygon CreatePolygon(IEnumerable<IPoint> points, ISpatialReference spatialReference = null)
+        public static IPolygon CreatePolygon(this IEnumerable<IPoint> points, ISpatialReference spatialReference = null)
         {
             IPolygon polygon = new PolygonClass();
             var collection = (IPointCollection)polygon;
@@ -410,6 +410,24 @@ namespace FOG.Common
                                    geometry.SpatialReference);
         }
 
+        /// <summary>
+        /// The shape as the geometry interface asked for; a shape of another kind is refused with
+        /// an exception that names both kinds.
+        /// </summary>
+        public static T SafeCastShape<T>(this IGeometry shape) where T : class
+        {
+            if (shape == null)
+            {
+                throw new ArgumentNullException(nameof(shape));
+            }
+            var casted = shape as T;
+            if (casted == null)
+            {
+                throw new InvalidCastException(string.Format("A shape of type {0} is no {1}.", shape.GeometryType, typeof(T).Name));
+            }
+            return casted;
+        }
+
         #endregion
 
         #region Areas
@@ -478,6 +496,23 @@ namespace FOG.Common
         {
             IGeometry union = null;
             using (var cursor = FOGCursor.MakeSearchCursor(featureClass, queryFilter, true))
+            {
+                foreach (var feature in cursor.Features)
+                {
+                    union = GetUnion(union, feature.ShapeCopy);
+                }
+            }
+            return union as IPolygon;
+        }
+
+        /// <summary>
+        /// The union of the shapes of the layer's selected features that the filter finds; null
+        /// when there are none.
+        /// </summary>
+        public static IPolygon MakePolygonUnion(this IFeatureLayer featureLayer, IQueryFilter queryFilter)
+        {
+            IGeometry union = null;
+            using (var cursor = FOGCursor.MakeSearchCursor(featureLayer, queryFilter, true, FOG.Interfaces.CursorOptions.Selected))
             {
                 foreach (var feature in cursor.Features)
                 {
@@ -694,7 +729,7 @@ namespace FOG.Common
             return point;
         }
 
-        public static IGeometry GetDifference(IGeometry geometry, IGeometry other)
+        public static IGeometry GetDifference(this IGeometry geometry, IGeometry other)
         {
             if (IsNullOrEmpty(other))
             {
@@ -826,6 +861,20 @@ namespace FOG.Common
             {
                 IPoint point = points.get_Point(i);
                 result[i] = new WKSPoint { X = point.X, Y = point.Y };
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// The coordinates of all points of the collection, with their heights.
+        /// </summary>
+        public static WKSPointZ[] QueryAllWksPoints(IPointCollection4 points)
+        {
+            var result = new WKSPointZ[points.PointCount];
+            for (int i = 0; i < result.Length; i++)
+            {
+                IPoint point = points.get_Point(i);
+                result[i] = new WKSPointZ { X = point.X, Y = point.Y, Z = point.Z };
             }
             return result;
         }
@@ -1022,6 +1071,26 @@ namespace FOG.Common
         {
             IMultipoint multipoint = CreateMultipoint(points);
             MakeZAware(multipoint);
+            multipoint.SpatialReference = spatialReference;
+            return multipoint;
+        }
+
+        /// <summary>
+        /// A Z-aware multipoint of the coordinates, in the spatial reference.
+        /// </summary>
+        public static IMultipoint Create3DMultipoint(IEnumerable<WKSPointZ> points, ISpatialReference spatialReference)
+        {
+            IMultipoint multipoint = new MultipointClass();
+            MakeZAware(multipoint);
+            var collection = (IPointCollection)multipoint;
+            foreach (var wksPoint in points)
+            {
+                IPoint point = new PointClass();
+                MakeZAware(point);
+                point.PutCoords(wksPoint.X, wksPoint.Y);
+                point.Z = wksPoint.Z;
+                collection.AddPoint(point, ref Missing, ref Missing);
+            }
             multipoint.SpatialReference = spatialReference;
             return multipoint;
         }

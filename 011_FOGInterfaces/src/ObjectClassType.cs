@@ -58,6 +58,16 @@ namespace FOG.Interfaces
         [EnumMember(Value = "Auxiliary")]
         Auxiliary = 9,
 
+        // Link and HierarchicalObjectClass are other names of Structure, Zone and File of Site.
+        [XmlIgnore]
+        Link = Structure,
+        [XmlIgnore]
+        HierarchicalObjectClass = Structure,
+        [XmlIgnore]
+        Zone = Site,
+        [XmlIgnore]
+        File = Site,
+
         // Other classes the callers name; fogLine is another name of Line.
         [XmlEnum(Name = "Configuration")]
         [EnumMember(Value = "Configuration")]
@@ -95,6 +105,24 @@ namespace FOG.Interfaces
         [XmlEnum(Name = "SimpleFallingElement")]
         [EnumMember(Value = "SimpleFallingElement")]
         SimpleFallingElement = 21,
+        [XmlEnum(Name = "EndPointFeatureLayer")]
+        [EnumMember(Value = "EndPointFeatureLayer")]
+        EndPointFeatureLayer = 22,
+        [XmlEnum(Name = "Manholes")]
+        [EnumMember(Value = "Manholes")]
+        Manholes = 23,
+        [XmlEnum(Name = "Support")]
+        [EnumMember(Value = "Support")]
+        Support = 24,
+        [XmlEnum(Name = "Basin")]
+        [EnumMember(Value = "Basin")]
+        Basin = 25,
+        [XmlEnum(Name = "Measured")]
+        [EnumMember(Value = "Measured")]
+        Measured = 26,
+        [XmlEnum(Name = "Aggregation")]
+        [EnumMember(Value = "Aggregation")]
+        Aggregation = 27,
         [XmlIgnore]
         fogLine = Line
     }

@@ -31,6 +31,10 @@ namespace FOG.Project.HystemExtran7
         /// The ground orifice.
         /// </summary>
         Ground = 2,
+        /// <summary>
+        /// The rectangular opening in the wall, which is the side orifice.
+        /// </summary>
+        Rectangular = Side,
     }
 
     /// <summary>
@@ -62,7 +66,10 @@ namespace FOG.Project.HystemExtran7
         /// Water level measurements.
         /// </summary>
         MeasurementData = 5,
-
+        /// <summary>
+        /// No outlet type set.
+        /// </summary>
+        None = -1,
     }
 
     /// <summary>
@@ -85,6 +92,8 @@ namespace FOG.Project.HystemExtran7
         /// path of flow cross section is used for calculation.
         /// </summary>
         Kst = 2,
+
+        Standard = Undefined,
     }
 
     /// <summary>
@@ -135,6 +144,11 @@ namespace FOG.Project.HystemExtran7
         /// The filled.
         /// </summary>
         Filled = 5,
+
+        // Other names the callers use for the same values.
+        InOperation = Existing,
+        PlanInactive = OutOfService,
+        PlanDeleted = Filled,
     }
 
     /// <summary>
@@ -204,6 +218,7 @@ namespace FOG.Project.HystemExtran7
         /// The lag time
         /// </summary>
         LagTime = 3,
+        Lag = LagTime,
     }
 
     /// <summary>
