@@ -192,7 +192,7 @@ namespace FOG.Common
         /// <summary>
         /// A polygon with one ring through the points; the ring is closed.
         /// </summary>
-        public static IPolygon CreatePolygon(IEnumerable<IPoint> points, ISpatialReference spatialReference = null)
+        public static IPolygon CreatePolygon(this IEnumerable<IPoint> points, ISpatialReference spatialReference = null)
         {
             IPolygon polygon = new PolygonClass();
             var collection = (IPointCollection)polygon;
@@ -252,6 +252,13 @@ namespace FOG.Common
         {
             double dx = first.X - second.X;
             double dy = first.Y - second.Y;
+            return Math.Sqrt(dx * dx + dy * dy);
+        }
+
+        public static double GetDistanceBetweenTwoPoints(double x1, double y1, double x2, double y2)
+        {
+            double dx = x1 - x2;
+            double dy = y1 - y2;
             return Math.Sqrt(dx * dx + dy * dy);
         }
 
@@ -401,6 +408,24 @@ namespace FOG.Common
             IEnvelope envelope = geometry.Envelope;
             return CreatePointAsIs((envelope.XMin + envelope.XMax) / 2d, (envelope.YMin + envelope.YMax) / 2d,
                                    geometry.SpatialReference);
+        }
+
+        /// <summary>
+        /// The shape as the geometry interface asked for; a shape of another kind is refused with
+        /// an exception that names both kinds.
+        /// </summary>
+        public static T SafeCastShape<T>(this IGeometry shape) where T : class
+        {
+            if (shape == null)
+            {
+                throw new ArgumentNullException(nameof(shape));
+            }
+            var casted = shape as T;
+            if (casted == null)
+            {
+                throw new InvalidCastException(string.Format("A shape of type {0} is no {1}.", shape.GeometryType, typeof(T).Name));
+            }
+            return casted;
         }
 
         #endregion
@@ -841,6 +866,20 @@ namespace FOG.Common
         }
 
         /// <summary>
+        /// The coordinates of all points of the collection, with their heights.
+        /// </summary>
+        public static WKSPointZ[] QueryAllWksPoints(IPointCollection4 points)
+        {
+            var result = new WKSPointZ[points.PointCount];
+            for (int i = 0; i < result.Length; i++)
+            {
+                IPoint point = points.get_Point(i);
+                result[i] = new WKSPointZ { X = point.X, Y = point.Y, Z = point.Z };
+            }
+            return result;
+        }
+
+        /// <summary>
         /// The spatial reference in ESRI's text form.
         /// </summary>
         public static string ConvertSpatialReferenceToString(ISpatialReference spatialReference)
@@ -1032,6 +1071,26 @@ namespace FOG.Common
         {
             IMultipoint multipoint = CreateMultipoint(points);
             MakeZAware(multipoint);
+            multipoint.SpatialReference = spatialReference;
+            return multipoint;
+        }
+
+        /// <summary>
+        /// A Z-aware multipoint of the coordinates, in the spatial reference.
+        /// </summary>
+        public static IMultipoint Create3DMultipoint(IEnumerable<WKSPointZ> points, ISpatialReference spatialReference)
+        {
+            IMultipoint multipoint = new MultipointClass();
+            MakeZAware(multipoint);
+            var collection = (IPointCollection)multipoint;
+            foreach (var wksPoint in points)
+            {
+                IPoint point = new PointClass();
+                MakeZAware(point);
+                point.PutCoords(wksPoint.X, wksPoint.Y);
+                point.Z = wksPoint.Z;
+                collection.AddPoint(point, ref Missing, ref Missing);
+            }
             multipoint.SpatialReference = spatialReference;
             return multipoint;
         }

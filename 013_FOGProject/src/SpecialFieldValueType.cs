@@ -11,6 +11,11 @@ namespace FOG.Project
         Hidden,
         List,
         Interval,
-        Options
+        Options,
+        NA,
+        Null,
+        GeneratedInt,
+        GeneratedDate,
+        FixedExceptForSourceString = Simple
     }
 }

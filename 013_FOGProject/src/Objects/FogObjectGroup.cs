@@ -69,7 +69,7 @@ namespace FOG.Project.Objects
         /// <param name="editorDisplayName"></param>
         /// <param name="keyField"></param>
         /// <param name="keyParentField"></param>
-        protected void Init(IFogProject project, IFogObjectGroupFactory groupFactory, IFogObjectGroup objectGroup, string groupName, string groupDisplayName, string editorDisplayName, string keyField, string keyParentField)
+        protected void Init(IFogProject project, IFogObjectGroupFactory groupFactory, IFogObjectGroup objectGroup, string groupName, string groupDisplayName, string editorDisplayName, string keyField, string keyParentField = null)
         {
             m_project = project;
             
@@ -206,7 +206,7 @@ namespace FOG.Project.Objects
         /// <param name="groupName"></param>
         /// <param name="associatedField"></param>
         /// <param name="associationType"></param>
-        protected void AddAssociatedGroup(string groupName, string associatedField, fogGroupAssociationType associationType)
+        protected void AddAssociatedGroup(string groupName, string associatedField, fogGroupAssociationType associationType = fogGroupAssociationType.gatIndependentGroups)
         {
             // Uses this group's KeyField as the local field, so the call only fits when the local
             // key field is the one that joins.
