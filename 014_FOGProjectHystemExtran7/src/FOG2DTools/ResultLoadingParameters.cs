@@ -5,7 +5,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools
     /// <summary>
     /// Settings that say how a 2D result is loaded and displayed.
     /// </summary>
-    internal class ResultLoadingParameters
+    public class ResultLoadingParameters
     {
         public string ResultName { get; set; }
         public ClassBreakColorMapping ColorMapping { get; set; }

@@ -13,11 +13,14 @@ using ESRI.ArcGIS.DataSourcesRaster;
 using FOG.Project.HystemExtran7.Project;
 using FOG.Project.HystemExtran7.Properties;
 using FOG.Project.Structure;
+using FOG.Project.GUI;
+using FOG.Common.ProgressBars;
+using FOG.Project.HystemExtran7.FOG2DTools.ShapefileProcessing;
 
 
 namespace FOG.Project.HystemExtran7.FOG2DTools.ResultsAsRaster
 {
-    internal class ResultAsRasterLoader
+    public class ResultAsRasterLoader
     {
         private readonly IFogStructure m_structure;
         private readonly ApplicationContext m_appContext;
@@ -31,6 +34,37 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.ResultsAsRaster
         {
             m_structure = structure;
             m_appContext = new ApplicationContext(m_structure.Application);
+        }
+
+        /// <summary>
+        /// Asks for a 2D result, the cell size and the interpolation, as loading a result does, and adds
+        /// the result's maximum water level as a raster layer to the focus map. Cancelling adds nothing.
+        /// </summary>
+        public void ShowResultAsRaster()
+        {
+            var parameters = new ResultLoadingParameters();
+            using (var form = new LoadResultShapefileForm(m_structure.Project))
+            {
+                if (form.ShowDialog(m_appContext.ApplicationWnd) != System.Windows.Forms.DialogResult.OK)
+                {
+                    return;
+                }
+                parameters.ResultName = form.ResultDirectory;
+                parameters.InterpolateRasters = form.InterpolateRaster;
+                parameters.RasterCellSize = form.RasterCellSize;
+            }
+
+            if (string.IsNullOrEmpty(parameters.ResultName))
+            {
+                return;
+            }
+
+            using (new WaitCursorHelper().Start(false))
+            {
+                IRasterLayer layer = GetResultAsRasterLayer(parameters, "WLevelMax", new DummyProgressBar());
+                layer.Name = parameters.ResultName + " " + Resources.MAX_WATERLEVEL + " (Raster) [" + Common.Properties.Resources.UNIT_M + "]";
+                m_appContext.FocusMap.AddLayer(layer);
+            }
         }
 
         public IRasterLayer GetResultAsRasterLayer(ResultLoadingParameters parameters, string fieldName, IFogProgressBar progressBar)
