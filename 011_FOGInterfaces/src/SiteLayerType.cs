@@ -11,10 +11,11 @@ namespace FOG.Interfaces
         Mixed = 0,
         Storm = 1,
         Sanitary = 2,
+        // Point sources: told apart from storm layers wherever layers are sorted.
+        Separate = 3,
 
         // Other names the callers use for the same values.
         None = Mixed,
-        Separate = Storm,
         Rainfall = Storm,
         Foul = Sanitary
     }

@@ -88,7 +88,7 @@ namespace FOG.Project.ProjectManagement
             {
                 using (TextWriter writer = new StreamWriter(filePath, false))
                 {
-                    new XmlSerializer(typeof(FOGUserSettings)).Serialize(writer, new FOGUserSettings());
+                    new XmlSerializer(typeof(FOGUserSettings)).Serialize(writer, new FOGUserSettings { Tasks_2 = new FOG.Common.FOGTasks() });
                 }
             }
             return true;
