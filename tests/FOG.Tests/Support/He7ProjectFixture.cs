@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using ArcMap;
+using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Editor;
 using ESRI.ArcGIS.Framework;
 using ESRI.ArcGIS.Geodatabase;
@@ -31,6 +32,7 @@ namespace FOG.Tests.Support
         public He7ProjectFixture()
         {
             Host = Host.Create(null);
+            Host.StartExtensions(false);
             Extension = new ProjectExtension(Host.Application);
             var configurationManager = new FogConfigurationManager(Extension);
             configurationManager.LoadXmlConfiguration();
@@ -58,6 +60,13 @@ namespace FOG.Tests.Support
             var metadata = new FogProjectMetadata(ProjectFolder, configurationManager);
             Project = (FogHystemExtran7Project)configurationManager.CreateProjectObject(ProjectTypes.HystemExtran7, mxdPath, metadata);
             Project.LoadProject();
+
+            // The network layers in the map, as the project's map document shows them.
+            foreach (string elementName in new[] { "Manhole", "Pipe" })
+            {
+                IFogElement element = Structure[elementName];
+                Host.Application.MxDocument.FocusMap.AddLayer(CartoUtils.CreateFeatureLayer(element.LayerName, element.ESRIFeatureClass));
+            }
         }
 
         public Host Host { get; }
@@ -75,7 +84,7 @@ namespace FOG.Tests.Support
         public IFogStructure Structure => Project.Structure;
 
         /// <summary>
-        /// A manhole at the point, stored with its id and invert (bottom) level.
+        /// A manhole at the point, stored with its id and its measured invert (bottom) level.
         /// </summary>
         public IFeature AddManhole(string id, double x, double y, double bottomLevel)
         {
@@ -84,8 +93,17 @@ namespace FOG.Tests.Support
             manhole.Shape = GeometryUtils.CreatePointAsIs(x, y);
             manholes.SetRowValue(manhole, manholes.Fields.IDFieldName, id);
             manholes.SetRowValue(manhole, "BottomLevel", bottomLevel);
+            manholes.SetRowValue(manhole, "BottomStatus", (short)fogMeasurementTypes.Measured);
             manhole.Store();
             return manhole;
+        }
+
+        /// <summary>
+        /// Selects the feature in its element's layer, as a click in the map does.
+        /// </summary>
+        public void Select(string elementName, IFeature feature)
+        {
+            ((IFeatureSelection)Structure[elementName].ESRIFeatureLayer).Add(feature);
         }
 
         /// <summary>
