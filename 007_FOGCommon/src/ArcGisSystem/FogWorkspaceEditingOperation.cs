@@ -1,6 +1,7 @@
 using System;
 using ESRI.ArcGIS.Editor;
 using ESRI.ArcGIS.Geodatabase;
+using FOG.Project.Services;
 
 namespace FOG.Common
 {
@@ -9,7 +10,7 @@ namespace FOG.Common
     /// an editor operation (it appears in the host's undo list); otherwise the workspace is put in
     /// an edit session of its own for the operation, which is saved on stop.
     /// </summary>
-    public sealed class FogWorkspaceEditingOperation : IDisposable
+    public sealed class FogWorkspaceEditingOperation : IDisposable, IFogWorkspaceEditingOperation
     {
         private readonly IWorkspace m_workspace;
         private readonly IEditor m_editor;
@@ -123,13 +124,13 @@ namespace FOG.Common
 
         /// <summary>
         /// Ends the operation under the given name; an edit session started for it is closed,
-        /// saved or not.
+        /// saved or not. Nothing happens when the operation is not running (e.g. after an abort).
         /// </summary>
         public void StopEditing(string operationName, bool saveEdits)
         {
             if (!m_isEditing)
             {
-                throw new InvalidOperationException("The editing operation has not been started.");
+                return;
             }
             m_isEditing = false;
             if (m_editor != null)

@@ -343,7 +343,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.MapInfoAllazo
 			IGroupLayer groupLayer = m_mapContext.FindGroupLayer(layerName);
 			if (groupLayer == null)
 			{
-				groupLayer = CartoUtils.CreateGroupLayer(layerName);
+				groupLayer = CartoUtils.CreateGroupLayer(layerName, true, true);
 				m_mapContext.Map.AddLayer(groupLayer);
 			}
 			return groupLayer;
