@@ -233,7 +233,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.MapInfoAllazo
 					for (int i = 0; i < featureClass.Fields.FieldCount; i++)
 					{
 						IField field = featureClass.Fields.get_Field(i);
-						if (field.Type != esriFieldType.esriFieldTypeOID && field.Type != esriFieldType.esriFieldTypeGeometry)
+						if (field.Editable && field.Type != esriFieldType.esriFieldTypeOID && field.Type != esriFieldType.esriFieldTypeGeometry)
 						{
 							buffer.SetRowValue(i, metaData[field.Name]);
 						}
