@@ -1,6 +1,7 @@
 using System.Linq;
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Interfaces;
+using FOG.Project.HystemExtran7;
 using FOG.Tests.Support;
 using Xunit;
 
@@ -27,6 +28,21 @@ namespace FOG.Tests.Project
 
                 Assert.Equal(9.75, manholes.GetRowValue(manholes.ESRITable.GetRow(manhole.OID), "BottomLevel"));
                 Assert.Equal(2, group.Objects.Count());
+            }
+        }
+        [Fact]
+        public void Project_settings_stored_in_the_project_folder_are_loaded_back()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                var settings = (IHe7SettingsManager)fixture.Project.SettingsManager;
+                settings.ModelComparisonSettings.ComparisonDatabasePath = "Vergleich.gdb";
+                settings.Store();
+                settings.ModelComparisonSettings.ComparisonDatabasePath = null;
+
+                settings.Load();
+
+                Assert.Equal("Vergleich.gdb", settings.ModelComparisonSettings.ComparisonDatabasePath);
             }
         }
     }
