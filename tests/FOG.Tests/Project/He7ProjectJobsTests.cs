@@ -1,7 +1,10 @@
 using System.Linq;
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Interfaces;
+using ESRI.ArcGIS.Geometry;
 using FOG.Project.HystemExtran7;
+using FOG.Project.Network;
+using FOG.Project.Network.MissingManholes;
 using FOG.Tests.Support;
 using Xunit;
 
@@ -43,6 +46,49 @@ namespace FOG.Tests.Project
                 settings.Load();
 
                 Assert.Equal("Vergleich.gdb", settings.ModelComparisonSettings.ComparisonDatabasePath);
+            }
+        }
+        [Theory]
+        [InlineData(true, "S2")]
+        [InlineData(false, null)]
+        public void Missing_manholes_are_created_at_the_open_pipe_ends_and_the_pipes_refer_to_them(bool nameFromPipe, string expectedName)
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFeature upper = fixture.AddManhole("S1", 0, 0, 10.5);
+                IFeature lost = fixture.AddManhole("S2", 30, 0, 10.2);
+                IFeature pipe = fixture.AddPipe("H1", upper, lost);
+                lost.Delete();
+                var constructor = new FogMissingManholesConstructorForTest
+                {
+                    CurrentProject = fixture.Project,
+                    ManholeConstructor = ((FogNetwork)fixture.Structure.Network).ManholeConstructor,
+                    Parameters = new CreateMissingManholeParameters { TryDeriveNewManholeNameFromReferenceInPipe = nameFromPipe },
+                };
+
+                constructor.CreateMissingManholes();
+
+                IFogElement manholes = fixture.Structure["Manhole"];
+                IFogElement pipes = fixture.Structure["Pipe"];
+                var createdFeatures = new System.Collections.Generic.List<IFeature>();
+                IFeatureCursor cursor = manholes.ESRIFeatureClass.Search(null, false);
+                for (IFeature f = cursor.NextFeature(); f != null; f = cursor.NextFeature())
+                {
+                    if (f.OID != upper.OID) createdFeatures.Add(f);
+                }
+                IFeature newManhole = Assert.Single(createdFeatures);
+                string newId = (string)manholes.GetRowValue(newManhole, "ManholeID");
+                Assert.Equal(newId, pipes.GetRowValue(pipes.ESRITable.GetRow(pipe.OID), "ToManholeID"));
+                Assert.Equal(30, ((IPoint)newManhole.Shape).X, 6);
+                if (expectedName != null)
+                {
+                    Assert.Equal(expectedName, newId);
+                }
+                else
+                {
+                    // Without the pipe's reference the manhole gets a new id of its own.
+                    Assert.NotEqual("S2", newId);
+                }
             }
         }
     }
