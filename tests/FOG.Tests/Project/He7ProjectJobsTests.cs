@@ -1,5 +1,6 @@
 using System.Linq;
 using ESRI.ArcGIS.Geodatabase;
+using FOG.Common;
 using FOG.Interfaces;
 using ESRI.ArcGIS.Geometry;
 using FOG.Project.HystemExtran7;
@@ -89,6 +90,46 @@ namespace FOG.Tests.Project
                     // Without the pipe's reference the manhole gets a new id of its own.
                     Assert.NotEqual("S2", newId);
                 }
+            }
+        }
+        [Fact]
+        public void Without_open_pipe_ends_creating_missing_manholes_reports_that_none_are_missing()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                fixture.AddPipe("H1", fixture.AddManhole("S1", 0, 0, 10.5), fixture.AddManhole("S2", 30, 0, 10.2));
+                var constructor = new FogMissingManholesConstructorForTest
+                {
+                    CurrentProject = fixture.Project,
+                    ManholeConstructor = ((FogNetwork)fixture.Structure.Network).ManholeConstructor,
+                    Parameters = new CreateMissingManholeParameters(),
+                };
+
+                Assert.Throws<FOG.Project.NotApplicableDataException>(() => constructor.CreateMissingManholes());
+                Assert.Equal(2, fixture.Structure["Manhole"].RowCount);
+            }
+        }
+
+        [Fact]
+        public void Logical_snapping_moves_the_pipe_ends_onto_the_manholes_they_refer_to()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFeature pipe = fixture.AddPipe("H1", fixture.AddManhole("S1", 0, 0, 10.5), fixture.AddManhole("S2", 30, 0, 10.2));
+                var drawn = new PolylineClass();
+                drawn.AddPoint(GeometryUtils.CreatePointAsIs(0.5, 0.4));
+                drawn.AddPoint(GeometryUtils.CreatePointAsIs(29, -1));
+                pipe.Shape = drawn;
+                pipe.Store();
+
+                new PipeToManholesSnapper { Structure = fixture.Structure }
+                    .SnapForTesting(PipeSnappingMode.StraightLine, PipeSnappingType.Logical, 0);
+
+                var snapped = (IPolyline)fixture.Structure["Pipe"].ESRIFeatureClass.GetFeature(pipe.OID).Shape;
+                Assert.Equal(0, snapped.FromPoint.X, 6);
+                Assert.Equal(0, snapped.FromPoint.Y, 6);
+                Assert.Equal(30, snapped.ToPoint.X, 6);
+                Assert.Equal(0, snapped.ToPoint.Y, 6);
             }
         }
     }
