@@ -9,6 +9,7 @@ namespace ESRI.ArcGIS.Geodatabase
     public class FieldClass : IFieldEdit, IClone
     {
         private string m_aliasName;
+        private bool? m_editable;
 
         public string Name { get; set; }
         public string AliasName { get => m_aliasName ?? Name; set => m_aliasName = value; }
@@ -18,7 +19,8 @@ namespace ESRI.ArcGIS.Geodatabase
         public int Scale { get; set; }
         public bool IsNullable { get; set; } = true;
         public bool Required { get; set; }
-        public bool Editable { get; set; } = true;
+        // The object id is the table's own; ArcObjects reports it not editable unless told otherwise.
+        public bool Editable { get => m_editable ?? Type != esriFieldType.esriFieldTypeOID; set => m_editable = value; }
         public object DefaultValue { get; set; } = DBNull.Value;
         public IDomain Domain { get; set; }
         public bool DomainFixed { get; set; }
@@ -88,7 +90,7 @@ namespace ESRI.ArcGIS.Geodatabase
             Scale = other.Scale;
             IsNullable = other.IsNullable;
             Required = other.Required;
-            Editable = other.Editable;
+            m_editable = other.m_editable;
             DefaultValue = other.DefaultValue;
             Domain = other.Domain;
             DomainFixed = other.DomainFixed;

@@ -1,4 +1,6 @@
+using System.IO;
 using System.Linq;
+using ArcMap;
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Common;
 using FOG.Interfaces;
@@ -130,6 +132,37 @@ namespace FOG.Tests.Project
                 Assert.Equal(0, snapped.FromPoint.Y, 6);
                 Assert.Equal(30, snapped.ToPoint.X, 6);
                 Assert.Equal(0, snapped.ToPoint.Y, 6);
+            }
+        }
+        [Fact]
+        public void Copying_manholes_duplicates_the_inner_manhole_of_the_selected_path_and_rewires_its_pipes()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFeature first = fixture.AddManhole("S1", 0, 0, 10.5);
+                IFeature middle = fixture.AddManhole("S2", 30, 0, 10.2);
+                IFeature last = fixture.AddManhole("S3", 60, 0, 9.9);
+                IFeature upperPipe = fixture.AddPipe("H1", first, middle);
+                IFeature lowerPipe = fixture.AddPipe("H2", middle, last);
+                foreach (IFeature manhole in new[] { first, middle, last })
+                {
+                    fixture.Select("Manhole", manhole);
+                }
+                fixture.Select("Pipe", upperPipe);
+                fixture.Select("Pipe", lowerPipe);
+                IFogNetwork network = fixture.Structure.Network;
+
+                var output = new StringWriter();
+                using (HiddenWindow.TryCreate(fixture.Host.Application, output))
+                {
+                    network.DuplicateManholes(network.CollectSelectionToNetworkPath(null, false));
+                }
+
+                Assert.Equal(string.Empty, output.ToString());
+                IFogElement pipes = fixture.Structure["Pipe"];
+                Assert.Equal(4, fixture.Structure["Manhole"].RowCount);
+                Assert.Equal("Dup_S2", pipes.GetRowValue(pipes.ESRITable.GetRow(upperPipe.OID), "ToManholeID"));
+                Assert.Equal("Dup_S2", pipes.GetRowValue(pipes.ESRITable.GetRow(lowerPipe.OID), "FromManholeID"));
             }
         }
     }
