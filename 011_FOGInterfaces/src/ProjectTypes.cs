@@ -43,6 +43,7 @@ namespace FOG.Interfaces
         HE_Flooding2D = HystemExtran7,
         HeModel2D = HystemExtran7,
         Local2dFlooding = HystemExtran7,
+        Model = HystemExtran7,
 
         // Project types of other engines, which no project of this program has.
         EpanetDemand = 2,
@@ -72,7 +73,6 @@ namespace FOG.Interfaces
         DATABASE = 22,
         Rastr = 23,
         DE = 24,
-        Model = 25,
         Hydraulics = 26,
         MugeaProject = 27,
         Szenarienprorgamm = 28

@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace ArcMap
@@ -52,6 +53,9 @@ namespace ArcMap
         private static string Texts(Control control)
         {
             var texts = new List<string>();
+            // Mono's message box draws its text itself instead of holding it in a label.
+            if (control.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(control) is string message)
+                texts.Add(message.Trim());
             Collect(control, texts);
             return texts.Count == 0 ? string.Empty : ": " + string.Join(" | ", texts);
         }

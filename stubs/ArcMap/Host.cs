@@ -28,7 +28,7 @@ namespace ArcMap
 
         public override string ToString()
         {
-            return Step + " " + Subject + ": " + Error.GetType().FullName + ": " + Error.Message;
+            return Step + " " + Subject + ": " + Error;
         }
     }
 
@@ -68,11 +68,12 @@ namespace ArcMap
         }
 
         /// <summary>
-        /// Registers the COM classes of the assemblies in the folder (and of the assemblies given), and
-        /// creates the application with its command bars.
+        /// Installs the program data shipped beside the host, registers the COM classes of the assemblies
+        /// in the folder (and of the assemblies given), and creates the application.
         /// </summary>
         public static Host Create(string folder, IEnumerable<Assembly> assemblies = null)
         {
+            HostInstallation.InstallApplicationData(OwnFolder);
             var registrar = new Registrar();
             var toRegister = new List<Assembly>();
             if (folder != null) toRegister.AddRange(registrar.LoadAssemblies(folder));
@@ -84,20 +85,21 @@ namespace ArcMap
                 host.m_problems.Add(new HostProblem("Loading", error, new BadImageFormatException(error)));
             foreach (RegistrationFailure failure in registrar.Failures)
                 host.m_problems.Add(new HostProblem("Registering", failure.Type.FullName, failure.Error));
-            host.Application.HostCommandBars.LoadRegistered();
             return host;
         }
 
         /// <summary>
         /// Starts the host's editor, creates each extension registered in the MxExtension category and
         /// calls its Startup with the application, switches on the extensions the user switched on
-        /// (enableExtensions), opens the map document given or a new one, and reports the application
-        /// initialized.
+        /// (enableExtensions), loads the registered command bars (after the extensions, as the host
+        /// builds them with the document), opens the map document given or a new one, and reports the
+        /// application initialized.
         /// </summary>
         public void StartExtensions(bool enableExtensions, string documentPath = null)
         {
             CreateExtensions();
             if (enableExtensions) EnableExtensions();
+            Application.HostCommandBars.LoadRegistered();
             if (string.IsNullOrEmpty(documentPath))
             {
                 Application.MxDocument.RaiseNewDocument();

@@ -34,7 +34,11 @@ namespace ArcMap
 
             if (list)
             {
-                host.StartExtensions(enable, document);
+                // A hidden window closes the dialogs the start opens, as with --run.
+                using (HiddenWindow.TryCreate(host.Application, Console.Out))
+                {
+                    host.StartExtensions(enable, document);
+                }
                 host.List(Console.Out);
                 return 0;
             }

@@ -35,6 +35,9 @@ namespace FOG.Project.ProjectManagement
             ApplicationDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
                                                m_repositoryDescription.CommonProgramDataSubpath);
             m_globalProperties = new FogGlobalProperties(m_repositoryDescription, ApplicationDataPath);
+            // The project types are known from the start: the repository, created before the
+            // configuration is loaded, asks for their template folders.
+            m_projectFactories.CollectAvailableProjectFactories();
         }
 
         #region IFogUserRepository
@@ -206,12 +209,11 @@ namespace FOG.Project.ProjectManagement
         }
 
         /// <summary>
-        /// Finds the project types beside this assembly and builds the metadata table with their
-        /// engine names.
+        /// Builds the metadata table with the engine names of the project types found beside this
+        /// assembly.
         /// </summary>
         public void LoadXmlConfiguration()
         {
-            m_projectFactories.CollectAvailableProjectFactories();
             m_metadataTableStructure = new MetadataTableStructure(
                 m_projectFactories.AvailableProjectTypeConfigurations.Select(configuration => configuration.Name).ToArray());
         }

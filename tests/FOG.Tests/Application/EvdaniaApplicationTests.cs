@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO.Compression;
 using System.Resources;
 using System.Windows.Forms;
 using Fog.Application;
@@ -42,15 +43,29 @@ namespace FOG.Tests.Application
         }
 
         [Fact]
-        public void TemplateExtractionNeedsTheInstalledTemplates()
+        public void TemplateExtractionUnpacksTheInstalledModelTemplateOfAnOfferedLanguage()
         {
             IFogApplication application = new FogApplicationFactory().CreateApplication();
-            string templates = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
-                "evdania", "FOG", "7.4", "Templates", "HystemExtran7");
-            Assert.False(System.IO.Directory.Exists(templates));
+            // The template folder is installed (the host stand-in plays the installer); a language folder is added here.
+            ArcMap.HostInstallation.InstallApplicationData(ArcMap.Host.OwnFolder);
+            string language = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
+                "evdania", "FOG", "7.4", "Templates", "HystemExtran7", "de");
+            string model = System.IO.Path.Combine(language, "WGS", "Model");
+            System.IO.Directory.CreateDirectory(model);
+            try
+            {
+                using (ZipArchive zip = ZipFile.Open(System.IO.Path.Combine(model, "Model.gdb.zip"), ZipArchiveMode.Create))
+                using (var writer = new System.IO.StreamWriter(zip.CreateEntry("gdb").Open()))
+                    writer.Write("template");
 
-            var exception = Assert.Throws<ApplicationException>(() => ((FogAbstractApplication)application).TemplateExtractor.ExtractTemplateIfNotExisting());
-            Assert.Contains("Template folder", exception.Message);
+                ((FogAbstractApplication)application).TemplateExtractor.ExtractTemplateIfNotExisting();
+
+                Assert.Equal("template", System.IO.File.ReadAllText(System.IO.Path.Combine(model, "Model.gdb", "gdb")));
+            }
+            finally
+            {
+                System.IO.Directory.Delete(language, true);
+            }
         }
 
         [Fact]
