@@ -100,6 +100,8 @@ namespace ArcMap
             CreateExtensions();
             if (enableExtensions) EnableExtensions();
             Application.HostCommandBars.LoadRegistered();
+            foreach (KeyValuePair<ComClass, Exception> failure in Application.HostCommandBars.Failures)
+                m_problems.Add(new HostProblem("Creating command bar", failure.Key.ToString(), failure.Value));
             if (string.IsNullOrEmpty(documentPath))
             {
                 Application.MxDocument.RaiseNewDocument();

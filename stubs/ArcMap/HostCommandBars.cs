@@ -19,6 +19,7 @@ namespace ArcMap
 
         private readonly HostApplication m_application;
         private readonly List<HostCommandBar> m_bars = new List<HostCommandBar>();
+        private readonly List<KeyValuePair<ComClass, Exception>> m_failures = new List<KeyValuePair<ComClass, Exception>>();
 
         public HostCommandBars(HostApplication application)
         {
@@ -54,6 +55,9 @@ namespace ArcMap
 
         public IList<HostCommandBar> Bars => m_bars.AsReadOnly();
 
+        /// <summary>The registered toolbar and menu definitions whose creation threw, with what they threw.</summary>
+        public IList<KeyValuePair<ComClass, Exception>> Failures => m_failures.AsReadOnly();
+
         /// <summary>Raised when a bar is added.</summary>
         public event EventHandler<HostCommandBar> BarAdded;
 
@@ -76,7 +80,7 @@ namespace ArcMap
                 }
                 catch (Exception e)
                 {
-                    Console.Error.WriteLine("Creating command bar " + comClass + " threw: " + (e.InnerException ?? e));
+                    m_failures.Add(new KeyValuePair<ComClass, Exception>(comClass, e.InnerException ?? e));
                     continue;
                 }
                 if (definition is IMenuDef menuDef)
