@@ -23,6 +23,8 @@ namespace FOG.Interfaces {
 		ApplyOnSelection = Selected,
 		AllowSelectedSetOnly = Selected,
 		UpdateSelection = Selected,
+		// The network path is collected from the layers' selection with it.
+		AllowUninterruptedSearch = Selected,
 		ReadOnly = 3,
 		Recycling,
 		RecycleFeatureBuffer,
@@ -37,7 +39,6 @@ namespace FOG.Interfaces {
 		CombineRowsSupport,
 		NativeCursor,
 		DBCursor,
-		AllowUninterruptedSearch,
 		CommonUseCursor,
 		ApplyUserSelectiveEditMode
 	}

@@ -139,22 +139,13 @@ namespace FOG.Tests.Project
         {
             using (var fixture = new He7ProjectFixture())
             {
-                IFeature first = fixture.AddManhole("S1", 0, 0, 10.5);
-                IFeature middle = fixture.AddManhole("S2", 30, 0, 10.2);
-                IFeature last = fixture.AddManhole("S3", 60, 0, 9.9);
-                IFeature upperPipe = fixture.AddPipe("H1", first, middle);
-                IFeature lowerPipe = fixture.AddPipe("H2", middle, last);
-                foreach (IFeature manhole in new[] { first, middle, last })
-                {
-                    fixture.Select("Manhole", manhole);
-                }
-                fixture.Select("Pipe", upperPipe);
-                fixture.Select("Pipe", lowerPipe);
-                IFogNetwork network = fixture.Structure.Network;
+                IFeature upperPipe, lowerPipe;
+                IFeature middle = AddSelectedPath(fixture, out upperPipe, out lowerPipe);
 
                 var output = new StringWriter();
                 using (HiddenWindow.TryCreate(fixture.Host.Application, output))
                 {
+                    IFogNetwork network = fixture.Structure.Network;
                     network.DuplicateManholes(network.CollectSelectionToNetworkPath(null, false));
                 }
 
@@ -163,6 +154,72 @@ namespace FOG.Tests.Project
                 Assert.Equal(4, fixture.Structure["Manhole"].RowCount);
                 Assert.Equal("Dup_S2", pipes.GetRowValue(pipes.ESRITable.GetRow(upperPipe.OID), "ToManholeID"));
                 Assert.Equal("Dup_S2", pipes.GetRowValue(pipes.ESRITable.GetRow(lowerPipe.OID), "FromManholeID"));
+                IPoint moved = ((IPolyline)fixture.Structure["Pipe"].ESRIFeatureClass.GetFeature(upperPipe.OID).Shape).ToPoint;
+                Assert.False(moved.X == ((IPoint)middle.Shape).X && moved.Y == ((IPoint)middle.Shape).Y);
+            }
+        }
+
+        [Fact]
+        public void A_copied_manhole_whose_copy_name_is_taken_gets_another_free_name()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                fixture.AddManhole("Dup_S2", 100, 100, 8);
+                IFeature upperPipe, lowerPipe;
+                AddSelectedPath(fixture, out upperPipe, out lowerPipe);
+
+                IFogNetwork network = fixture.Structure.Network;
+                network.DuplicateManholes(network.CollectSelectionToNetworkPath(null, false));
+
+                IFogElement pipes = fixture.Structure["Pipe"];
+                var copyName = (string)pipes.GetRowValue(pipes.ESRITable.GetRow(lowerPipe.OID), "FromManholeID");
+                Assert.StartsWith("Dup_S2", copyName);
+                Assert.NotEqual("Dup_S2", copyName);
+                Assert.Equal(5, fixture.Structure["Manhole"].RowCount);
+            }
+        }
+
+        /// <summary>
+        /// S1 - H1 - S2 - H2 - S3, all selected; returns S2.
+        /// </summary>
+        private static IFeature AddSelectedPath(He7ProjectFixture fixture, out IFeature upperPipe, out IFeature lowerPipe)
+        {
+            IFeature first = fixture.AddManhole("S1", 0, 0, 10.5);
+            IFeature middle = fixture.AddManhole("S2", 30, 0, 10.2);
+            IFeature last = fixture.AddManhole("S3", 60, 0, 9.9);
+            upperPipe = fixture.AddPipe("H1", first, middle);
+            lowerPipe = fixture.AddPipe("H2", middle, last);
+            foreach (IFeature manhole in new[] { first, middle, last })
+            {
+                fixture.Select("Manhole", manhole);
+            }
+            fixture.Select("Pipe", upperPipe);
+            fixture.Select("Pipe", lowerPipe);
+            return middle;
+        }
+
+        [Fact]
+        public void Spatial_snapping_gives_pipes_without_references_the_manholes_near_their_ends()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFeature pipe = fixture.AddPipe("H1", fixture.AddManhole("S1", 0, 0, 10.5), fixture.AddManhole("S2", 30, 0, 10.2));
+                IFogElement pipes = fixture.Structure["Pipe"];
+                pipes.SetRowValue(pipe, "FromManholeID", null);
+                pipes.SetRowValue(pipe, "ToManholeID", null);
+                var drawn = new PolylineClass();
+                drawn.AddPoint(GeometryUtils.CreatePointAsIs(0.3, 0));
+                drawn.AddPoint(GeometryUtils.CreatePointAsIs(30, 0.2));
+                pipe.Shape = drawn;
+                pipe.Store();
+
+                new PipeToManholesSnapper { Structure = fixture.Structure }
+                    .SnapForTesting(PipeSnappingMode.StraightLine, PipeSnappingType.Spatial, 1);
+
+                IFeature snapped = pipes.ESRIFeatureClass.GetFeature(pipe.OID);
+                Assert.Equal("S1", pipes.GetRowValue(snapped, "FromManholeID"));
+                Assert.Equal("S2", pipes.GetRowValue(snapped, "ToManholeID"));
+                Assert.Equal(0, ((IPolyline)snapped.Shape).FromPoint.X, 6);
             }
         }
     }
