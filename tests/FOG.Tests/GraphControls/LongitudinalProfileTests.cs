@@ -1,0 +1,57 @@
+using System.Drawing;
+using FOG.GraphControls;
+using FOG.GraphControls.ConstructPrimitive;
+using FOG.GraphControls.Settings;
+using FOG.Interfaces;
+using Xunit;
+
+namespace FOG.Tests.GraphControls
+{
+    public class LongitudinalProfileTests
+    {
+        private static LongitudinalProfileDataset TwoManholesAndAPipe()
+        {
+            var dataset = new LongitudinalProfileDataset();
+            var upper = new ManholeObject(1, "S1") { TopLevel = 100, BottomLevel = 97, FixUpX = 0 };
+            var lower = new ManholeObject(2, "S2") { TopLevel = 99, BottomLevel = 95.5, FixUpX = 50 };
+            var pipe = new PipeObject(1, "H1")
+            {
+                FromManholeID = "S1", ToManholeID = "S2", Length = 50, FixUpX = 0, Height = 0.3, FromLevel = 97, ToLevel = 95.5,
+            };
+            dataset.Manholes.Add(upper);
+            dataset.Manholes.Add(lower);
+            dataset.Pipes.Add(pipe);
+            dataset.UpdateAllProfileElements();
+            return dataset;
+        }
+
+        [Fact]
+        public void The_profile_dialog_shows_a_loaded_profile_whole_and_draws_it_for_the_layout()
+        {
+            using (var dialog = new LongitudalProfileDialog { Size = new Size(800, 500) })
+            using (var bitmap = new Bitmap(600, 400))
+            using (Graphics graphics = Graphics.FromImage(bitmap))
+            {
+                // No project open: the dialog draws with the standard drawers.
+                ((ILongitudalProfileDialog)dialog).CurrentProject = null;
+                var settings = new ProfileDialogSetting("fogLP");
+                settings.DiscardAllValuesToDefaults();
+                dialog.Settings = settings;
+                dialog.LoadData(TwoManholesAndAPipe());
+                dialog.ZoomAll();
+
+                IDomain2D shown = dialog.CurrentExtents[dialog.ProfileDataset.MainProfileUnit];
+                Assert.True(shown.MinX <= 0 && shown.MaxX >= 50, "X " + shown.MinX + ".." + shown.MaxX);
+                Assert.True(shown.MinY <= 95.5 && shown.MaxY >= 100, "Y " + shown.MinY + ".." + shown.MaxY);
+
+                dialog.DrawToCustomRectangle(graphics, new Rectangle(0, 0, 600, 400), false);
+                int drawn = 0;
+                for (int x = 0; x < 600; x += 3)
+                    for (int y = 0; y < 400; y += 3)
+                        if (bitmap.GetPixel(x, y).ToArgb() != Color.White.ToArgb())
+                            drawn++;
+                Assert.True(drawn > 100, drawn + " pixels drawn");
+            }
+        }
+    }
+}
