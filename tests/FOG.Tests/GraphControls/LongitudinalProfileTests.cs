@@ -1,4 +1,6 @@
 using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
 using FOG.GraphControls;
 using FOG.GraphControls.ConstructPrimitive;
 using FOG.GraphControls.Settings;
@@ -52,6 +54,65 @@ namespace FOG.Tests.GraphControls
                             drawn++;
                 Assert.True(drawn > 100, drawn + " pixels drawn");
             }
+        }
+    
+        private static T FieldAfter<T>(Control form, string caption) where T : Control
+        {
+            Control fields = form.Controls.OfType<TableLayoutPanel>().Single();
+            for (int i = 0; i < fields.Controls.Count - 1; i++)
+                if (fields.Controls[i] is Label && fields.Controls[i].Text == caption)
+                    return (T)fields.Controls[i + 1];
+            throw new Xunit.Sdk.XunitException("No field " + caption);
+        }
+
+        [Fact]
+        public void The_profile_options_dialog_writes_the_options_on_ok_and_tells_which_group_changed()
+        {
+            var settings = new ProfileDialogSetting("fogLP");
+            settings.DiscardAllValuesToDefaults();
+            bool table = settings.ControlSettings.WorkArea.TableArea.IsDrawTable.Value;
+            OnProfileSettingsChangedArgs told = null;
+
+            using (var dialog = new ProfileOptionsDialog { Settings = settings })
+            {
+                dialog.OnChangeOptions += args => told = args;
+                dialog.Show();
+                FieldAfter<CheckBox>(dialog, "Table").Checked = !table;
+                dialog.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+                dialog.Close();
+            }
+
+            Assert.Equal(!table, settings.ControlSettings.WorkArea.TableArea.IsDrawTable.Value);
+            Assert.NotNull(told);
+            Assert.True(told.AreBasicOptionsChanged);
+            Assert.False(told.IsZoomOptionsChanged);
+            Assert.False(told.IsLayoutSynchronizationOptionsChanged);
+        }
+
+        [Fact]
+        public void Zooming_the_map_to_the_profile_before_any_profile_was_loaded_is_refused()
+        {
+            Assert.Throws<NoCurrentProfileException>(() => new ProfileManager().ZoomMapToCurrentLongitudinalSection());
+        }
+
+        [Fact]
+        public void Levels_edited_in_the_profile_are_listed_for_writing_until_accepted_or_declined()
+        {
+            LongitudinalProfileDataset dataset = TwoManholesAndAPipe();
+            IManholeObject lower = dataset.Manholes[1];
+
+            lower.ChangedBottomLevel = 95.2;
+            Assert.True(dataset.ContainsChangedElements);
+            Assert.Equal(new[] { "S2" }, dataset.GetIdsForChangedManholes());
+            Assert.Empty(dataset.GetIdsForChangedPipes());
+            dataset.DeclineChanges();
+            Assert.Equal(95.5, lower.BottomLevel);
+            Assert.Empty(dataset.GetIdsForChangedManholes());
+
+            lower.ChangedBottomLevel = 95.2;
+            dataset.AcceptChanges();
+            Assert.Equal(95.2, lower.BottomLevel);
+            Assert.False(dataset.ContainsChangedElements);
         }
     }
 }
