@@ -59,5 +59,17 @@ namespace FOG.Tests.GraphControls
             Assert.Equal(200, domain.SizeX, 6);
             Assert.False(domain.ZoomOut(new Domain1D(10, 0)));
         }
+    
+        [Fact]
+        public void A_view_port_never_shows_less_than_a_millimetre_across()
+        {
+            var viewPort = new ViewPort2D(new Domain2D(0, 0, 10, 10), new Rectangle(0, 0, 100, 100));
+
+            viewPort.PhysicalPort = new Domain2D(5, 5, 0.0001, 3);
+
+            Assert.Equal(0.002, viewPort.PhysicalPort.SizeX, 9);
+            Assert.Equal(3, viewPort.PhysicalPort.SizeY, 9);
+            Assert.Equal(5, viewPort.PhysicalPort.MinX, 9);
+        }
     }
 }
