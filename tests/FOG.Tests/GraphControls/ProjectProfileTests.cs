@@ -1,0 +1,72 @@
+using System.Drawing;
+using ESRI.ArcGIS.Carto;
+using FOG.GraphControls;
+using FOG.GraphControls.Management.ProfileAdapting;
+using FOG.GraphControls.Settings;
+using FOG.Interfaces;
+using FOG.Project.HystemExtran7;
+using FOG.Tests.Support;
+using Xunit;
+
+namespace FOG.Tests.GraphControls
+{
+    public class ProjectProfileTests
+    {
+        [Fact]
+        public void A_section_over_two_manholes_and_a_pipe_of_the_project_becomes_a_profile_the_dialog_shows()
+        {
+            using (var fixture = new He7ProjectFixture())
+            using (var dialog = new LongitudalProfileDialog { Size = new Size(800, 500) })
+            {
+                ESRI.ArcGIS.Geodatabase.IFeature upper = fixture.AddManhole("S1", 0, 0, 97);
+                ESRI.ArcGIS.Geodatabase.IFeature lower = fixture.AddManhole("S2", 40, 30, 95.5);
+                ESRI.ArcGIS.Geodatabase.IFeature pipe = fixture.AddPipe("H1", upper, lower);
+                IFogElement pipes = fixture.Structure["Pipe"];
+                pipes.SetRowValue(pipe, "StructureType", (short)HePipeStructureType.Pipe);
+                pipes.SetRowValue(pipe, "Length", 50.0);
+                pipes.SetRowValue(pipe, "FromLevel", 97.0);
+                pipes.SetRowValue(pipe, "ToLevel", 95.5);
+                pipe.Store();
+                // The map document holds the layers of the manholes and pipes.
+                foreach (string name in new[] { "Manhole", "Pipe" })
+                {
+                    IFogElement element = fixture.Structure[name];
+                    fixture.Host.Application.MxDocument.FocusMap.AddLayer(new FeatureLayerClass { FeatureClass = element.ESRIFeatureClass, Name = element.LayerName });
+                }
+                var section = new FOGLongitudinalSectionObject();
+                section.Manholes.Add("S1");
+                section.Manholes.Add("S2");
+                section.Pipes.Add("H1");
+
+                // As the profile converter builds it from a saved section, short of the result curves: the
+                // HE7 simulation has no result manager yet.
+                var constructor = new ProfileDatasetConstructor
+                {
+                    CurrentProject = fixture.Project,
+                    NodesClassDescription = fixture.Structure["Manhole"],
+                    PipesClassDescription = fixture.Structure["Pipe"],
+                };
+                constructor.CreateNewProfileDataset();
+                IFogNetworkPath path = fixture.Structure.Network.RestoreExistingNetworkPath(
+                    fixture.Project.GuiConfiguration.ProfileElementsUpdater, section.Manholes, section.Pipes, true);
+                constructor.FillContentFromPathSelection(path);
+                ILongitudinalProfileDataset profile = constructor.ProfileDatasetObject;
+
+                Assert.Equal(new[] { "S1", "S2" }, profile.GetManholeIds());
+                Assert.Equal(new[] { "H1" }, profile.GetPipeIds());
+                Assert.Equal(0, profile.Pipes[0].FixUpX, 6);
+                Assert.Equal(50, profile.Pipes[0].FixUpNextX, 6);
+                Assert.Equal(95.5, profile.Manholes[1].BottomLevel.Value, 6);
+                Assert.Equal(97, profile.Pipes[0].FromLevel.Value, 6);
+
+                ((ILongitudalProfileDialog)dialog).CurrentProject = null;
+                var settings = new ProfileDialogSetting("fogLP");
+                settings.DiscardAllValuesToDefaults();
+                dialog.Settings = settings;
+                dialog.LoadData(profile);
+                IDomain2D shown = dialog.CurrentExtents[profile.MainProfileUnit];
+                Assert.True(shown.MinX <= 0 && shown.MaxX >= 50, "X " + shown.MinX + ".." + shown.MaxX);
+            }
+        }
+    }
+}
