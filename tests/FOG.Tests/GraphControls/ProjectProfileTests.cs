@@ -1,4 +1,7 @@
 using System.Drawing;
+using System.IO;
+using ArcMap;
+using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Carto;
 using FOG.GraphControls;
 using FOG.GraphControls.Management.ProfileAdapting;
@@ -12,45 +15,58 @@ namespace FOG.Tests.GraphControls
 {
     public class ProjectProfileTests
     {
+        /// <summary>
+        /// The profile of a section over two manholes and a pipe of the project, as the profile converter
+        /// builds it from the saved section, short of the result curves: the HE7 simulation has no result
+        /// manager yet.
+        /// </summary>
+        private static ILongitudinalProfileDataset TwoManholesAndAPipe(He7ProjectFixture fixture)
+        {
+            IFeature upper = fixture.AddManhole("S1", 0, 0, 97);
+            IFeature lower = fixture.AddManhole("S2", 40, 30, 95.5);
+            IFogElement manholes = fixture.Structure["Manhole"];
+            manholes.SetRowValue(upper, "TopLevel", 100.0);
+            upper.Store();
+            manholes.SetRowValue(lower, "TopLevel", 99.0);
+            lower.Store();
+            IFeature pipe = fixture.AddPipe("H1", upper, lower);
+            IFogElement pipes = fixture.Structure["Pipe"];
+            pipes.SetRowValue(pipe, "StructureType", (short)HePipeStructureType.Pipe);
+            pipes.SetRowValue(pipe, "Length", 50.0);
+            pipes.SetRowValue(pipe, "FromLevel", 97.0);
+            pipes.SetRowValue(pipe, "ToLevel", 95.5);
+            pipe.Store();
+            // The map document holds the layers of the manholes and pipes.
+            foreach (string name in new[] { "Manhole", "Pipe" })
+            {
+                IFogElement element = fixture.Structure[name];
+                fixture.Host.Application.MxDocument.FocusMap.AddLayer(new FeatureLayerClass { FeatureClass = element.ESRIFeatureClass, Name = element.LayerName });
+            }
+            var section = new FOGLongitudinalSectionObject();
+            section.Manholes.Add("S1");
+            section.Manholes.Add("S2");
+            section.Pipes.Add("H1");
+
+            var constructor = new ProfileDatasetConstructor
+            {
+                CurrentProject = fixture.Project,
+                NodesClassDescription = fixture.Structure["Manhole"],
+                PipesClassDescription = fixture.Structure["Pipe"],
+            };
+            constructor.CreateNewProfileDataset();
+            IFogNetworkPath path = fixture.Structure.Network.RestoreExistingNetworkPath(
+                fixture.Project.GuiConfiguration.ProfileElementsUpdater, section.Manholes, section.Pipes, true);
+            constructor.FillContentFromPathSelection(path);
+            return constructor.ProfileDatasetObject;
+        }
+
         [Fact]
         public void A_section_over_two_manholes_and_a_pipe_of_the_project_becomes_a_profile_the_dialog_shows()
         {
             using (var fixture = new He7ProjectFixture())
             using (var dialog = new LongitudalProfileDialog { Size = new Size(800, 500) })
             {
-                ESRI.ArcGIS.Geodatabase.IFeature upper = fixture.AddManhole("S1", 0, 0, 97);
-                ESRI.ArcGIS.Geodatabase.IFeature lower = fixture.AddManhole("S2", 40, 30, 95.5);
-                ESRI.ArcGIS.Geodatabase.IFeature pipe = fixture.AddPipe("H1", upper, lower);
-                IFogElement pipes = fixture.Structure["Pipe"];
-                pipes.SetRowValue(pipe, "StructureType", (short)HePipeStructureType.Pipe);
-                pipes.SetRowValue(pipe, "Length", 50.0);
-                pipes.SetRowValue(pipe, "FromLevel", 97.0);
-                pipes.SetRowValue(pipe, "ToLevel", 95.5);
-                pipe.Store();
-                // The map document holds the layers of the manholes and pipes.
-                foreach (string name in new[] { "Manhole", "Pipe" })
-                {
-                    IFogElement element = fixture.Structure[name];
-                    fixture.Host.Application.MxDocument.FocusMap.AddLayer(new FeatureLayerClass { FeatureClass = element.ESRIFeatureClass, Name = element.LayerName });
-                }
-                var section = new FOGLongitudinalSectionObject();
-                section.Manholes.Add("S1");
-                section.Manholes.Add("S2");
-                section.Pipes.Add("H1");
-
-                // As the profile converter builds it from a saved section, short of the result curves: the
-                // HE7 simulation has no result manager yet.
-                var constructor = new ProfileDatasetConstructor
-                {
-                    CurrentProject = fixture.Project,
-                    NodesClassDescription = fixture.Structure["Manhole"],
-                    PipesClassDescription = fixture.Structure["Pipe"],
-                };
-                constructor.CreateNewProfileDataset();
-                IFogNetworkPath path = fixture.Structure.Network.RestoreExistingNetworkPath(
-                    fixture.Project.GuiConfiguration.ProfileElementsUpdater, section.Manholes, section.Pipes, true);
-                constructor.FillContentFromPathSelection(path);
-                ILongitudinalProfileDataset profile = constructor.ProfileDatasetObject;
+                ILongitudinalProfileDataset profile = TwoManholesAndAPipe(fixture);
 
                 Assert.Equal(new[] { "S1", "S2" }, profile.GetManholeIds());
                 Assert.Equal(new[] { "H1" }, profile.GetPipeIds());
@@ -67,6 +83,40 @@ namespace FOG.Tests.GraphControls
                 IDomain2D shown = dialog.CurrentExtents[profile.MainProfileUnit];
                 Assert.True(shown.MinX <= 0 && shown.MaxX >= 50, "X " + shown.MinX + ".." + shown.MaxX);
             }
+        }
+    
+        [Fact]
+        public void Declining_the_warnings_on_edited_levels_rolls_the_profile_back_and_stores_nothing()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                ILongitudinalProfileDataset profile = TwoManholesAndAPipe(fixture);
+                // A manhole top below the pipe's top is warned of.
+                profile.Manholes[1].ChangedTopLevel = 95.0;
+
+                var output = new StringWriter();
+                using (HiddenWindow.TryCreate(fixture.Host.Application, output))
+                {
+                    Assert.Throws<FOG.Common.OperationAbortedException>(
+                        () => new ProfileDatasetWriter(profile) { CurrentProject = fixture.Project }.WriteToDatabaseWithValidation());
+                }
+
+                Assert.Contains("S2", output.ToString());
+                Assert.Equal(99, profile.Manholes[1].ChangedTopLevel.Value, 6);
+                Assert.Equal(99, StoredLevel(fixture, "S2", "TopLevel"), 6);
+            }
+        }
+
+        private static double StoredLevel(He7ProjectFixture fixture, string id, string field)
+        {
+            IFogElement manholes = fixture.Structure["Manhole"];
+            IFeatureCursor cursor = manholes.ESRIFeatureClass.Search(null, false);
+            for (IFeature manhole = cursor.NextFeature(); manhole != null; manhole = cursor.NextFeature())
+            {
+                if ((string)manholes.GetRowValue(manhole, manholes.Fields.IDFieldName) == id)
+                    return System.Convert.ToDouble(manholes.GetRowValue(manhole, field));
+            }
+            throw new Xunit.Sdk.XunitException("No manhole " + id);
         }
     }
 }
