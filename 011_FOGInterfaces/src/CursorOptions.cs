@@ -23,10 +23,10 @@ namespace FOG.Interfaces {
 		ApplyOnSelection = Selected,
 		AllowSelectedSetOnly = Selected,
 		UpdateSelection = Selected,
-		// The network path is collected from the layers' selection with it.
+		// The callers read the layers' selection with these two.
 		AllowUninterruptedSearch = Selected,
-		ReadOnly = 3,
-		Recycling,
+		ReadOnly = Selected,
+		Recycling = 4,
 		RecycleFeatureBuffer,
 		RecycleInstances,
 		StartEditing,

@@ -222,5 +222,52 @@ namespace FOG.Tests.Project
                 Assert.Equal(0, ((IPolyline)snapped.Shape).FromPoint.X, 6);
             }
         }
+        [Fact]
+        public void Creating_missing_manholes_for_the_selected_pipes_leaves_the_other_open_ends()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFeature left = fixture.AddManhole("S1", 0, 0, 10.5);
+                IFeature right = fixture.AddManhole("S3", 100, 0, 10.5);
+                IFeature lostLeft = fixture.AddManhole("S2", 30, 0, 10.2);
+                IFeature lostRight = fixture.AddManhole("S4", 130, 0, 10.2);
+                IFeature selectedPipe = fixture.AddPipe("H1", left, lostLeft);
+                fixture.AddPipe("H2", right, lostRight);
+                lostLeft.Delete();
+                lostRight.Delete();
+                fixture.Select("Pipe", selectedPipe);
+                var constructor = new FogMissingManholesConstructorForTest
+                {
+                    CurrentProject = fixture.Project,
+                    ManholeConstructor = ((FogNetwork)fixture.Structure.Network).ManholeConstructor,
+                    Parameters = new CreateMissingManholeParameters { UseSelectedPipes = true, PipeSelectionExists = true },
+                };
+
+                constructor.CreateMissingManholes();
+
+                Assert.Equal(3, fixture.Structure["Manhole"].RowCount);
+            }
+        }
+
+        [Fact]
+        public void Logical_snapping_keeps_a_pipe_end_that_lies_within_five_millimetres_of_its_manhole()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFeature pipe = fixture.AddPipe("H1", fixture.AddManhole("S1", 0, 0, 10.5), fixture.AddManhole("S2", 30, 0, 10.2));
+                var drawn = new PolylineClass();
+                drawn.AddPoint(GeometryUtils.CreatePointAsIs(0.003, 0));
+                drawn.AddPoint(GeometryUtils.CreatePointAsIs(30.01, 0));
+                pipe.Shape = drawn;
+                pipe.Store();
+
+                new PipeToManholesSnapper { Structure = fixture.Structure }
+                    .SnapForTesting(PipeSnappingMode.StraightLine, PipeSnappingType.Logical, 0);
+
+                var snapped = (IPolyline)fixture.Structure["Pipe"].ESRIFeatureClass.GetFeature(pipe.OID).Shape;
+                Assert.Equal(0.003, snapped.FromPoint.X, 6);
+                Assert.Equal(30, snapped.ToPoint.X, 6);
+            }
+        }
     }
 }
