@@ -1,10 +1,11 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using ArcMap;
 using ESRI.ArcGIS.Geodatabase;
+using ESRI.ArcGIS.Geometry;
 using FOG.Common;
 using FOG.Interfaces;
-using ESRI.ArcGIS.Geometry;
 using FOG.Project.HystemExtran7;
 using FOG.Project.Network;
 using FOG.Project.Network.MissingManholes;
@@ -36,6 +37,7 @@ namespace FOG.Tests.Project
                 Assert.Equal(2, group.Objects.Count());
             }
         }
+
         [Fact]
         public void Project_settings_stored_in_the_project_folder_are_loaded_back()
         {
@@ -51,6 +53,7 @@ namespace FOG.Tests.Project
                 Assert.Equal("Vergleich.gdb", settings.ModelComparisonSettings.ComparisonDatabasePath);
             }
         }
+
         [Theory]
         [InlineData(true, "S2")]
         [InlineData(false, null)]
@@ -73,13 +76,7 @@ namespace FOG.Tests.Project
 
                 IFogElement manholes = fixture.Structure["Manhole"];
                 IFogElement pipes = fixture.Structure["Pipe"];
-                var createdFeatures = new System.Collections.Generic.List<IFeature>();
-                IFeatureCursor cursor = manholes.ESRIFeatureClass.Search(null, false);
-                for (IFeature f = cursor.NextFeature(); f != null; f = cursor.NextFeature())
-                {
-                    if (f.OID != upper.OID) createdFeatures.Add(f);
-                }
-                IFeature newManhole = Assert.Single(createdFeatures);
+                IFeature newManhole = Assert.Single(Features(manholes), f => f.OID != upper.OID);
                 string newId = (string)manholes.GetRowValue(newManhole, "ManholeID");
                 Assert.Equal(newId, pipes.GetRowValue(pipes.ESRITable.GetRow(pipe.OID), "ToManholeID"));
                 Assert.Equal(30, ((IPoint)newManhole.Shape).X, 6);
@@ -94,6 +91,7 @@ namespace FOG.Tests.Project
                 }
             }
         }
+
         [Fact]
         public void Without_open_pipe_ends_creating_missing_manholes_reports_that_none_are_missing()
         {
@@ -134,6 +132,7 @@ namespace FOG.Tests.Project
                 Assert.Equal(0, snapped.ToPoint.Y, 6);
             }
         }
+
         [Fact]
         public void Copying_manholes_duplicates_the_inner_manhole_of_the_selected_path_and_rewires_its_pipes()
         {
@@ -222,6 +221,7 @@ namespace FOG.Tests.Project
                 Assert.Equal(0, ((IPolyline)snapped.Shape).FromPoint.X, 6);
             }
         }
+
         [Fact]
         public void Creating_missing_manholes_for_the_selected_pipes_leaves_the_other_open_ends()
         {
@@ -267,6 +267,15 @@ namespace FOG.Tests.Project
                 var snapped = (IPolyline)fixture.Structure["Pipe"].ESRIFeatureClass.GetFeature(pipe.OID).Shape;
                 Assert.Equal(0.003, snapped.FromPoint.X, 6);
                 Assert.Equal(30, snapped.ToPoint.X, 6);
+            }
+        }
+
+        private static IEnumerable<IFeature> Features(IFogElement element)
+        {
+            IFeatureCursor cursor = element.ESRIFeatureClass.Search(null, false);
+            for (IFeature feature = cursor.NextFeature(); feature != null; feature = cursor.NextFeature())
+            {
+                yield return feature;
             }
         }
     }
