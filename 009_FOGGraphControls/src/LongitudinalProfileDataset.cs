@@ -104,6 +104,12 @@ namespace FOG.GraphControls
         /// </summary>
         public bool UpdateAllProfileElements()
         {
+            // Pipe i runs from manhole i to manhole i + 1: each manhole stands where its pipe starts,
+            // the last one where the last pipe ends.
+            for (int i = 0; i < Manholes.Count && Pipes.Count > 0; i++)
+            {
+                Manholes[i].FixUpX = i < Pipes.Count ? Pipes[i].FixUpX : Pipes[Pipes.Count - 1].FixUpNextX;
+            }
             RecalculateMaxEnvelope();
             return !IsEmpty;
         }

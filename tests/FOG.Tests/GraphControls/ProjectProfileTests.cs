@@ -72,6 +72,8 @@ namespace FOG.Tests.GraphControls
                 Assert.Equal(new[] { "H1" }, profile.GetPipeIds());
                 Assert.Equal(0, profile.Pipes[0].FixUpX, 6);
                 Assert.Equal(50, profile.Pipes[0].FixUpNextX, 6);
+                profile.UpdateAllProfileElements();
+                Assert.Equal(50, profile.Manholes[1].FixUpX, 6);
                 Assert.Equal(95.5, profile.Manholes[1].BottomLevel.Value, 6);
                 Assert.Equal(97, profile.Pipes[0].FromLevel.Value, 6);
 
