@@ -12,6 +12,7 @@ using FOG.Project.HystemExtran7.ExportImport.HeNative;
 using FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters;
 using FOG.Project.HystemExtran7.ExportImport.HeNative.Importers;
 using FOG.Project.HystemExtran7.Properties;
+using FOG.Project.HystemExtran7.Results;
 using FOG.Project.Simulation;
 using FOG.Project.Structure;
 
@@ -105,6 +106,7 @@ namespace FOG.Project.HystemExtran7.Simulation
         public He7Simulation(IFogProject project)
             : base(project)
         {
+            ResultManager = new He7ResultManager(project);
         }
 
         /// <summary>

@@ -207,9 +207,7 @@ namespace FOG.Tests.Support
 
         public void Dispose()
         {
-            // Closing the project needs the simulation's result manager, which HE7 projects don't
-            // have yet; the structure is torn down as closing would do it.
-            ((FogStructure)Project.Structure).Destroy();
+            Project.CloseProjectIgnoreEditor();
             Project.ConfigurationManager.RemoveUser(UserName);
             Directory.Delete(ProjectFolder, true);
         }

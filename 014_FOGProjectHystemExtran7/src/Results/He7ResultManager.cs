@@ -1,0 +1,203 @@
+using System;
+using System.IO;
+using System.Linq;
+using FOG.Common;
+using FOG.Common.ProgressBars;
+using FOG.Interfaces;
+using FOG.Project.HystemExtran7.Results.TimeSerieViewer;
+using FOG.Project.Results;
+
+namespace FOG.Project.HystemExtran7.Results
+{
+    /// <summary>
+    /// The result manager of HE7 projects: keeps the imported native result databases in the
+    /// project's ResultsManager table and copies the static results of the current one into the
+    /// result tables.
+    /// </summary>
+    internal sealed class He7ResultManager : FogResultManagerWithRepository<IHe7ResultName>
+    {
+        /// <summary>
+        /// The static results of the current result database; null while none is loaded.
+        /// </summary>
+        private IHe7SimulationResults m_simulationResults;
+
+        public He7ResultManager(IFogProject project)
+            : base(project)
+        {
+            ResultLayerManager = new FogResultLayersManager(project);
+            ResultReportsManager = new He7ResultReportsManager();
+        }
+
+        protected override void InitializeResultNamesDataset()
+        {
+            ResultNamesDataset = new He7ResultNamesDataset(Structure);
+        }
+
+        /// <summary>
+        /// The engine writes its result databases into the computation folder.
+        /// </summary>
+        public override string ResultRepositoryPath => ComputationPath;
+
+        public override bool SimulationResultExists => m_simulationResults != null;
+
+        /// <summary>
+        /// The results manager shows the result viewer of the imported result databases.
+        /// </summary>
+        public override void ShowManagerDialog()
+        {
+            new He7ViewerManager
+            {
+                ResultNames = ResultNames,
+                ParentWindow = m_appContext.ApplicationWnd
+            }.ShowViewer();
+        }
+
+        /// <summary>
+        /// Only the current result counts as loaded, and only while its results are read.
+        /// </summary>
+        public override void UpdateLoadedResults()
+        {
+            foreach (IHe7ResultName resultName in ResultManagerObjects.Cast<IHe7ResultName>())
+            {
+                bool isLoaded = SimulationResultExists && resultName == Current;
+                if (resultName.IsLoaded != isLoaded)
+                {
+                    resultName.IsLoaded = isLoaded;
+                }
+            }
+            SaveData();
+        }
+
+        /// <summary>
+        /// Reads the static results of the current result database; a missing file leaves none
+        /// loaded.
+        /// </summary>
+        protected override void UpdateCurrentResultValueByCurrentResultItem()
+        {
+            ReleaseSimulationResults();
+            var current = (IHe7ResultName)Current;
+            if (current == null || !File.Exists(current.ResultFile))
+            {
+                return;
+            }
+
+            var simulationResults = new He7SimulationResults { FullName = current };
+            using (IFogProgressBar progressBar = new ArcMapStatusBarProgressBar(m_appContext.Application.StatusBar))
+            {
+                simulationResults.LoadOutputFile(current.ResultFile, progressBar);
+            }
+            m_simulationResults = simulationResults;
+        }
+
+        /// <summary>
+        /// A result whose database is gone is removed from the list.
+        /// </summary>
+        protected override bool MustRemoveInvalidResult()
+        {
+            return Current != null && !File.Exists(Current.ResultFile);
+        }
+
+        /// <summary>
+        /// The result tables are filled anew from the loaded results.
+        /// </summary>
+        protected override void UpdateTableValues()
+        {
+            ClearSimulationResultTables();
+            if (m_simulationResults != null)
+            {
+                using (IFogProgressBar progressBar = new ArcMapStatusBarProgressBar(m_appContext.Application.StatusBar))
+                {
+                    progressBar.Initialize(Properties.Resources.LOADING_CURRENT_RESULTS_TO_TABLES, 1);
+                    new He7ResultTablesConstructor(Structure) { SimulationResults = m_simulationResults }
+                        .CopyResultValuesToTables(progressBar);
+                }
+            }
+            UpdateLoadedResults();
+        }
+
+        protected override void UnloadResults()
+        {
+            ReleaseSimulationResults();
+            base.UnloadResults();
+        }
+
+        /// <summary>
+        /// HE7 projects also keep inlet and stormwater treatment results.
+        /// </summary>
+        protected override void ClearSimulationResultTables()
+        {
+            base.ClearSimulationResultTables();
+            foreach (string elementName in new[] { "ResultsInlet", "ResultsStormwaterTreatment" })
+            {
+                IFogElement element = Structure[elementName];
+                if (element != null && !element.IsEmpty)
+                {
+                    GdbUtils.ClearTable(element.ESRITable);
+                }
+            }
+        }
+
+        /// <summary>
+        /// An imported database already in the list is made current again; any other file must
+        /// be a result database, one holding the program entries of result types.
+        /// </summary>
+        protected override ResultsImportOperationSummary ImportResultFromFile(IFogExternalResultName externalResultName)
+        {
+            IFogResultName existing = FindExistingResult(externalResultName)
+                                      ?? FindExistingResultNameByFilePath(externalResultName.FilePath);
+            if (existing != null)
+            {
+                return AssignExistingResultAsImportOperation(existing);
+            }
+
+            var summary = new ResultsImportOperationSummary();
+            try
+            {
+                if (!new He7NativeResultManager(externalResultName.FilePath).GetResultTypes().Any())
+                {
+                    summary.RegisterFailure(string.Format(Properties.Resources.DATABASE_ISNOT_RESULTDATABASE, externalResultName.FilePath));
+                    return summary;
+                }
+            }
+            catch (Exception ex)
+            {
+                summary.RegisterFailure(ex);
+                return summary;
+            }
+
+            IHe7ResultName resultName = CreateImportingResultName(externalResultName);
+            resultName.Name = Path.GetFileNameWithoutExtension(externalResultName.FilePath);
+            summary.ResultName = resultName;
+            summary.RegisterSuccess();
+            return summary;
+        }
+
+        protected override bool IsRepositoryItem(IFogResultName resultName)
+        {
+            return IsRepositoryItem(new FogExternalResultName { FilePath = resultName.ResultFile ?? string.Empty });
+        }
+
+        /// <summary>
+        /// Only result databases of the computation folder are deleted with their entry.
+        /// </summary>
+        protected override void DeleteSimulationResult(IFogResultName resultName)
+        {
+            if (IsRepositoryItem(resultName) && File.Exists(resultName.ResultFile))
+            {
+                File.Delete(resultName.ResultFile);
+            }
+        }
+
+        public override void Terminate()
+        {
+            ReleaseSimulationResults();
+            (ResultNames as IDisposable)?.Dispose();
+        }
+
+        private void ReleaseSimulationResults()
+        {
+            m_simulationResults?.Dispose();
+            m_simulationResults = null;
+        }
+    }
+}

@@ -1,0 +1,224 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using ArcMap;
+using FOG.Common;
+using FOG.Interfaces;
+using FOG.Project.HystemExtran7;
+using FOG.Project.Results;
+using FOG.Tests.Support;
+using Xunit;
+
+namespace FOG.Tests.HystemExtran7
+{
+    public class He7ResultManagerTests
+    {
+        [Fact]
+        public void Importing_a_result_database_loads_its_manhole_results_into_the_result_table()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                fixture.AddManhole("S1", 0, 0, 10.5);
+                string database = WriteResultDatabase(fixture.ProjectFolder, "Regen.idbr", "EXTRAN", 11.25);
+                IFogResultManager manager = fixture.Structure.Simulation.ResultManager;
+
+                var output = new StringWriter();
+                IResultsImportOperationSummary summary;
+                using (HiddenWindow.TryCreate(fixture.Host.Application, output))
+                {
+                    summary = manager.ImportResult(database, new ResultImportOptions { LoadResultsImmediately = true });
+                }
+
+                Assert.Equal(string.Empty, output.ToString());
+                Assert.True(summary.IsSuccessful);
+                var current = (IHe7ResultName)manager.Current;
+                Assert.Equal(database, current.ResultFile);
+                Assert.Equal("Regen", current.Name);
+                Assert.True(current.IsLoaded);
+                IFogElement results = fixture.Structure["ResultsManhole"];
+                Assert.Equal(1, results.RowCount);
+                using (FOGCursor cursor = FOGCursor.MakeSearchCursor(results.ESRITable, null, true))
+                {
+                    Assert.True(cursor.GetNext());
+                    Assert.Equal("S1", results.GetRowValue(cursor.CurrentRow, "ManholeID"));
+                    Assert.Equal(11.25, Convert.ToDouble(results.GetRowValue(cursor.CurrentRow, "MaxWaterLevel")), 3);
+                }
+            }
+        }
+
+        [Fact]
+        public void Closing_the_project_releases_the_loaded_result()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFogResultManager manager = fixture.Structure.Simulation.ResultManager;
+                var output = new StringWriter();
+                using (HiddenWindow.TryCreate(fixture.Host.Application, output))
+                {
+                    manager.ImportResult(WriteResultDatabase(fixture.ProjectFolder, "Regen.idbr", "EXTRAN", 11.25),
+                                         new ResultImportOptions { LoadResultsImmediately = true });
+                }
+                Assert.True(manager.SimulationResultExists);
+
+                fixture.Project.CloseProjectIgnoreEditor();
+
+                Assert.False(manager.SimulationResultExists);
+                Assert.Null(fixture.Project.Structure);
+            }
+        }
+
+        [Fact]
+        public void Restoring_the_last_current_result_reads_the_entry_marked_current_in_the_project_table()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFogElement table = fixture.Structure["ResultsManager"];
+                AddResultRow(table, "{A}", false, new DateTime(2020, 1, 1));
+                AddResultRow(table, "{B}", true, new DateTime(2021, 1, 1));
+                IFogResultManager manager = fixture.Structure.Simulation.ResultManager;
+
+                manager.RestoreLastCurrentResult();
+
+                Assert.Equal(new[] { "{A}", "{B}" }, manager.ResultManagerObjects.Select(r => r.GUID).OrderBy(g => g));
+                Assert.Equal("{B}", manager.Current.GUID);
+            }
+        }
+
+        [Fact]
+        public void Deleting_the_current_result_removes_its_entry_and_empties_the_result_tables()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                fixture.AddManhole("S1", 0, 0, 10.5);
+                string database = WriteResultDatabase(fixture.ProjectFolder, "Regen.idbr", "EXTRAN", 11.25);
+                IFogResultManager manager = fixture.Structure.Simulation.ResultManager;
+                var output = new StringWriter();
+                using (HiddenWindow.TryCreate(fixture.Host.Application, output))
+                {
+                    manager.ImportResult(database, new ResultImportOptions { LoadResultsImmediately = true });
+                    manager.Delete(manager.Current);
+                }
+
+                Assert.Equal(string.Empty, output.ToString());
+                Assert.Empty(manager.ResultManagerObjects);
+                Assert.Null(manager.Current);
+                Assert.False(manager.SimulationResultExists);
+                Assert.Equal(0, fixture.Structure["ResultsManhole"].RowCount);
+                Assert.Equal(0, fixture.Structure["ResultsManager"].RowCount);
+                // Outside the computation folder the database itself stays.
+                Assert.True(File.Exists(database));
+            }
+        }
+
+        [Fact]
+        public void Excluding_a_result_that_is_not_current_keeps_the_loaded_one()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFogResultManager manager = fixture.Structure.Simulation.ResultManager;
+                var output = new StringWriter();
+                using (HiddenWindow.TryCreate(fixture.Host.Application, output))
+                {
+                    manager.ImportResult(WriteResultDatabase(fixture.ProjectFolder, "Alt.idbr", "EXTRAN", 1),
+                                         new ResultImportOptions());
+                    manager.ImportResult(WriteResultDatabase(fixture.ProjectFolder, "Neu.idbr", "EXTRAN", 2),
+                                         new ResultImportOptions { LoadResultsImmediately = true });
+                    manager.Exclude(manager.ResultManagerObjects.Single(r => r.Name == "Alt"));
+                }
+
+                Assert.Equal(string.Empty, output.ToString());
+                Assert.Equal("Neu", manager.ResultManagerObjects.Single().Name);
+                Assert.Equal("Neu", manager.Current.Name);
+                Assert.True(manager.SimulationResultExists);
+            }
+        }
+
+        [Fact]
+        public void Importing_an_imported_database_again_makes_it_current_without_a_new_entry()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFogResultManager manager = fixture.Structure.Simulation.ResultManager;
+                string database = WriteResultDatabase(fixture.ProjectFolder, "Regen.idbr", "EXTRAN", 1);
+                IResultsImportOperationSummary summary;
+                using (HiddenWindow.TryCreate(fixture.Host.Application, new StringWriter()))
+                {
+                    manager.ImportResult(database, new ResultImportOptions());
+                    summary = manager.ImportResult(database, new ResultImportOptions());
+                }
+
+                Assert.True(summary.IsSuccessful);
+                Assert.False(summary.IsNewItemCreated);
+                Assert.Single(manager.ResultManagerObjects);
+                Assert.Equal(database, manager.Current.ResultFile);
+            }
+        }
+
+        [Fact]
+        public void A_database_without_results_of_a_known_program_is_not_imported()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFogResultManager manager = fixture.Structure.Simulation.ResultManager;
+
+                IResultsImportOperationSummary summary = manager.ImportResult(
+                    WriteResultDatabase(fixture.ProjectFolder, "Modell.idbr", "UNBEKANNT", 1), new ResultImportOptions());
+
+                Assert.True(summary.IsFailure);
+                Assert.Empty(manager.ResultManagerObjects);
+            }
+        }
+
+        [Fact]
+        public void A_current_result_whose_database_is_gone_is_removed_when_the_list_is_updated()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFogElement table = fixture.Structure["ResultsManager"];
+                AddResultRow(table, "{A}", true, new DateTime(2020, 1, 1));
+                IFogResultManager manager = fixture.Structure.Simulation.ResultManager;
+
+                var output = new StringWriter();
+                using (HiddenWindow.TryCreate(fixture.Host.Application, output))
+                {
+                    manager.UpdateResultsList();
+                }
+
+                Assert.Equal(string.Empty, output.ToString());
+                Assert.Empty(manager.ResultManagerObjects);
+                Assert.Null(manager.Current);
+            }
+        }
+
+        /// <summary>
+        /// A native result database of one program entry with the peak water level of manhole S1.
+        /// </summary>
+        private static string WriteResultDatabase(string folder, string fileName, string program, double maxWaterLevel)
+        {
+            var data = new DataSet("Ergebnisse");
+            DataTable programs = data.Tables.Add("PROGINFO");
+            programs.Columns.Add("PROGRAMM", typeof(string));
+            programs.Columns.Add("VERSION", typeof(string));
+            programs.Columns.Add("FUNKTION", typeof(string));
+            programs.Rows.Add(program, "7.0", "Maximum");
+            DataTable manholes = data.Tables.Add("MAXDATENKNOTEN");
+            manholes.Columns.Add("bezeichnung", typeof(string));
+            manholes.Columns.Add("wasserstand", typeof(double));
+            manholes.Rows.Add("S1", maxWaterLevel);
+            string path = Path.Combine(folder, fileName);
+            data.WriteXml(path, XmlWriteMode.WriteSchema);
+            return path;
+        }
+
+        private static void AddResultRow(IFogElement table, string guid, bool current, DateTime importDate)
+        {
+            var row = table.ESRITable.CreateRow();
+            table.SetRowValue(row, "GUID", guid);
+            table.SetRowValue(row, "CurrentResult", current);
+            table.SetRowValue(row, "ImportDate", importDate);
+            table.SetRowValue(row, "Resultfile", Path.Combine(Path.GetTempPath(), guid + ".idbr"));
+            row.Store();
+        }
+    }
+}
