@@ -222,7 +222,8 @@ namespace ESRI.ArcGIS.Geodatabase
             return row;
         }
 
-        public IRowBuffer CreateRowBuffer() => NewRowObject(0, NewValues());
+        // A buffer is no stored row: it has no object id yet.
+        public IRowBuffer CreateRowBuffer() => NewRowObject(-1, NewValues());
 
         public IRow GetRow(int OID)
         {
