@@ -2,9 +2,12 @@ using System.Collections.Generic;
 using ArcMap;
 using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Display;
+using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using Fog.LegacySupport.Extension;
 using Fog.LegacySupport.Intefaces;
+using FOG.Common;
+using FOG.Common.ArcGisSystem;
 using Xunit;
 
 namespace FOG.Tests.LegacySupport
@@ -55,6 +58,43 @@ namespace FOG.Tests.LegacySupport
             emitter.Dispose();
 
             Assert.Equal(new[] { "refreshed " + esriViewDrawPhase.esriViewGeoSelection, "selection" }, consumer.Seen);
+        }
+
+        [Fact]
+        public void A_consumer_that_throws_on_a_created_feature_keeps_the_feature_and_hears_the_later_edits()
+        {
+            Host host;
+            IFogLegacyExtension extension = StartExtension(out host);
+            IWorkspace workspace = WorkspaceFactoryContext.Default.GetOrCreateScratchWorkspaceFactory().CreateNewScratchWorkspace();
+            IFeatureClass points = GdbUtils.CreateFeatureClass(workspace, "Points", esriGeometryType.esriGeometryPoint, null);
+            var consumer = new ClassConsumer();
+            IFogObjectClassEventsEmitter emitter = extension.EventFactory.CreateObjectClassEventsEmitter(points);
+            emitter.Subscribe(consumer);
+
+            IFeature feature = points.CreateFeature();
+            feature.Shape = GeometryUtils.CreatePointAsIs(1, 1);
+            feature.Store();
+            feature.Shape = GeometryUtils.CreatePointAsIs(2, 2);
+            feature.Store();
+            feature.Delete();
+            emitter.Dispose();
+            points.CreateFeature().Store();
+
+            Assert.Equal(new[] { "create " + feature.OID, "change " + feature.OID, "delete " + feature.OID }, consumer.Seen);
+            Assert.Equal(1, points.FeatureCount(null));
+        }
+
+        private sealed class ClassConsumer : IFogObjectClassEventsConsumer
+        {
+            public readonly List<string> Seen = new List<string>();
+
+            public void OnCreate(IObject objectInvolved)
+            {
+                Seen.Add("create " + objectInvolved.OID);
+                throw new System.InvalidOperationException("consumer failed");
+            }
+            public void OnChange(IObject objectInvolved) => Seen.Add("change " + objectInvolved.OID);
+            public void OnDelete(IObject objectInvolved) => Seen.Add("delete " + objectInvolved.OID);
         }
 
         private sealed class DocumentConsumer : IFogDocumentEventsConsumer
