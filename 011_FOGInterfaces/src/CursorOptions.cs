@@ -23,8 +23,10 @@ namespace FOG.Interfaces {
 		ApplyOnSelection = Selected,
 		AllowSelectedSetOnly = Selected,
 		UpdateSelection = Selected,
-		ReadOnly = 3,
-		Recycling,
+		// The callers read the layers' selection with these two.
+		AllowUninterruptedSearch = Selected,
+		ReadOnly = Selected,
+		Recycling = 4,
 		RecycleFeatureBuffer,
 		RecycleInstances,
 		StartEditing,
@@ -37,7 +39,6 @@ namespace FOG.Interfaces {
 		CombineRowsSupport,
 		NativeCursor,
 		DBCursor,
-		AllowUninterruptedSearch,
 		CommonUseCursor,
 		ApplyUserSelectiveEditMode
 	}
