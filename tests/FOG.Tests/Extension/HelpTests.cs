@@ -18,7 +18,7 @@ namespace FOG.Tests.Extension
         {
             using (var fixture = new He7ProjectFixture())
             {
-                IHelpFactory factory = DefaultHelpFactory.Instantiate(null, fixture.Extension.ConfigurationManager);
+                IHelpFactory factory = DefaultHelpFactory.Instantiate(fixture.Extension.ProjectRepository, fixture.Extension.ConfigurationManager);
 
                 var error = Assert.Throws<InvalidOperationException>(() => factory.Current.ShowTopic(null, FogHelpCodes.ProjectManagement));
 
