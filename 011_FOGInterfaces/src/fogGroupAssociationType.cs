@@ -33,13 +33,15 @@ namespace FOG.Interfaces
 		BelongsTo = 4,
 		HasMany = 5,
 		atChild = 6,
-		CHILD = 7,
-		agtByValue = 8,
-		fo2MainStructureObject = 9,
-		ParentChildren = 10,
 		Parent = 11,
 		Dependent = 12,
 		Composite = 13,
+		// The structures a pipe registers as its dependants (weirs, pumps, orifices, valves, ...),
+		// under the names the network selection, the structure collection and the row updater look for.
+		CHILD = Dependent,
+		agtByValue = Dependent,
+		fo2MainStructureObject = Dependent,
+		ParentChildren = Dependent,
 
 		// Other names the callers use for kinds above.
 		OneToOne = Parent,
