@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using ArcMap;
 using FOG.Common;
 using FOG.Interfaces;
@@ -188,6 +189,39 @@ namespace FOG.Tests.HystemExtran7
                 Assert.Equal(string.Empty, output.ToString());
                 Assert.Empty(manager.ResultManagerObjects);
                 Assert.Null(manager.Current);
+            }
+        }
+
+        [Fact]
+        public void The_results_manager_of_a_project_without_results_says_that_no_result_is_loaded()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                var output = new StringWriter();
+                using (HiddenWindow.TryCreate(fixture.Host.Application, output))
+                {
+                    fixture.Structure.Simulation.ResultManager.ShowManagerDialog();
+                }
+
+                Assert.Contains(FOG.Project.HystemExtran7.Properties.Resources.NO_RESULT_FILE_IS_LOADED, output.ToString());
+            }
+        }
+
+        [Fact]
+        public void The_result_layers_command_opens_one_layer_manager_for_the_project()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFogResultManager manager = fixture.Structure.Simulation.ResultManager;
+                using (HiddenWindow.TryCreate(fixture.Host.Application, new StringWriter()))
+                {
+                    manager.ShowLayerManagerDialog();
+                    manager.ShowLayerManagerDialog();
+
+                    Form[] forms = System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "FOGResultLayersManagerForm").ToArray();
+                    Assert.Single(forms);
+                    forms[0].Close();
+                }
             }
         }
 
