@@ -216,6 +216,7 @@ namespace FOG.Project.ProjectManagement
         {
             m_metadataTableStructure = new MetadataTableStructure(
                 m_projectFactories.AvailableProjectTypeConfigurations.Select(configuration => configuration.Name).ToArray());
+            m_metadataTableStructure.LoadXmlConfiguration();
         }
 
         public void UpdateXmlConfiguration()

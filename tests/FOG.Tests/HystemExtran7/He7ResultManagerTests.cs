@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using ArcMap;
 using FOG.Common;
 using FOG.Interfaces;
+using FOG.Project;
 using FOG.Project.HystemExtran7;
 using FOG.Project.Results;
 using FOG.Tests.Support;
@@ -86,13 +87,18 @@ namespace FOG.Tests.HystemExtran7
             }
         }
 
-        [Fact]
-        public void Deleting_the_current_result_removes_its_entry_and_empties_the_result_tables()
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void Deleting_the_current_result_removes_its_entry_and_results_and_a_database_of_the_computation_folder(bool inComputationFolder)
         {
             using (var fixture = new He7ProjectFixture())
             {
                 fixture.AddManhole("S1", 0, 0, 10.5);
-                string database = WriteResultDatabase(fixture.ProjectFolder, "Regen.idbr", "EXTRAN", 11.25);
+                string computationFolder = Directory.CreateDirectory(Path.Combine(fixture.ProjectFolder, "Berechnung")).FullName;
+                ((FogProjectMetadata)fixture.Project.Metadata).SetValue(ProjectMetadataNames.COMPUTATION_PATH, computationFolder);
+                Assert.Equal(computationFolder, fixture.Project.Metadata.ComputationPath);
+                string database = WriteResultDatabase(inComputationFolder ? computationFolder : fixture.ProjectFolder, "Regen.idbr", "EXTRAN", 11.25);
                 IFogResultManager manager = fixture.Structure.Simulation.ResultManager;
                 var output = new StringWriter();
                 using (HiddenWindow.TryCreate(fixture.Host.Application, output))
@@ -107,8 +113,7 @@ namespace FOG.Tests.HystemExtran7
                 Assert.False(manager.SimulationResultExists);
                 Assert.Equal(0, fixture.Structure["ResultsManhole"].RowCount);
                 Assert.Equal(0, fixture.Structure["ResultsManager"].RowCount);
-                // Outside the computation folder the database itself stays.
-                Assert.True(File.Exists(database));
+                Assert.Equal(!inComputationFolder, File.Exists(database));
             }
         }
 
