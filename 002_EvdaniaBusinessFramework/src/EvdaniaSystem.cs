@@ -175,10 +175,9 @@ namespace Evdania.Business.Framework
 			ImportRunning = false;
 		}
 
-		/// <summary>Starts an empty model database at the path and writes it.</summary>
+		/// <summary>Starts a new model database at the path and writes the entities the model holds into it.</summary>
 		public void NewModelDatabase(string path, string template)
 		{
-			entities.Clear();
 			modelDatabase = path;
 			SaveModelDatabase();
 		}
