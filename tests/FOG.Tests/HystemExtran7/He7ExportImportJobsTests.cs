@@ -1,4 +1,6 @@
 using System.IO;
+using ESRI.ArcGIS.Geodatabase;
+using ESRI.ArcGIS.Geometry;
 using Evdania.Extran.Data.DataObjects;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7;
@@ -29,6 +31,35 @@ namespace FOG.Tests.HystemExtran7
                 Assert.Equal(new[] { "S1", "S2" }, model.GetAllIdsOfExactType<SchachtDO>());
                 Assert.Equal(10.5, model.GetEntity<SchachtDO>("S1").Sohlhoehe);
                 Assert.Equal(new[] { "H1" }, model.GetAllIdsOfExactType<RohrDO>());
+            }
+        }
+
+        [Fact]
+        public void Import_from_file_reads_the_manholes_of_a_native_model_database_into_the_project()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                string path = Path.Combine(fixture.ProjectFolder, "Import.idbm");
+                var written = new He7NativeObjectModel();
+                written.New(path);
+                SchachtDO manhole = written.CreateEntity<SchachtDO>("S7");
+                manhole.XKoordinate = 12;
+                manhole.YKoordinate = 4;
+                manhole.Sohlhoehe = 98.25;
+                manhole.Deckelhoehe = 101.5;
+                written.Save();
+                written.Close();
+
+                // What the import command runs once its dialog is confirmed.
+                IFogSimpleMessages messages = ((He7Simulation)fixture.Structure.Simulation)
+                    .DoImport(path, He7NativeImportExportMode.NewOrReplace, false, null);
+
+                IFogElement manholes = fixture.Structure["Manhole"];
+                Assert.Equal(1, manholes.RowCount);
+                IFeature imported = manholes.ESRIFeatureClass.Search(null, false).NextFeature();
+                Assert.Equal("S7", manholes.GetRowValue(imported, "ManholeID"));
+                Assert.Equal(98.25, manholes.GetRowValue(imported, "BottomLevel"));
+                Assert.Equal(12, ((IPoint)imported.Shape).X, 6);
             }
         }
     }
