@@ -1,8 +1,11 @@
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using ArcMap;
 using ESRI.ArcGIS.Geodatabase;
+using ESRI.ArcGIS.Geometry;
 using FOG.Common;
 using FOG.Interfaces;
-using ESRI.ArcGIS.Geometry;
 using FOG.Project.HystemExtran7;
 using FOG.Project.Network;
 using FOG.Project.Network.MissingManholes;
@@ -34,6 +37,7 @@ namespace FOG.Tests.Project
                 Assert.Equal(2, group.Objects.Count());
             }
         }
+
         [Fact]
         public void Project_settings_stored_in_the_project_folder_are_loaded_back()
         {
@@ -49,6 +53,7 @@ namespace FOG.Tests.Project
                 Assert.Equal("Vergleich.gdb", settings.ModelComparisonSettings.ComparisonDatabasePath);
             }
         }
+
         [Theory]
         [InlineData(true, "S2")]
         [InlineData(false, null)]
@@ -71,13 +76,7 @@ namespace FOG.Tests.Project
 
                 IFogElement manholes = fixture.Structure["Manhole"];
                 IFogElement pipes = fixture.Structure["Pipe"];
-                var createdFeatures = new System.Collections.Generic.List<IFeature>();
-                IFeatureCursor cursor = manholes.ESRIFeatureClass.Search(null, false);
-                for (IFeature f = cursor.NextFeature(); f != null; f = cursor.NextFeature())
-                {
-                    if (f.OID != upper.OID) createdFeatures.Add(f);
-                }
-                IFeature newManhole = Assert.Single(createdFeatures);
+                IFeature newManhole = Assert.Single(Features(manholes), f => f.OID != upper.OID);
                 string newId = (string)manholes.GetRowValue(newManhole, "ManholeID");
                 Assert.Equal(newId, pipes.GetRowValue(pipes.ESRITable.GetRow(pipe.OID), "ToManholeID"));
                 Assert.Equal(30, ((IPoint)newManhole.Shape).X, 6);
@@ -92,6 +91,7 @@ namespace FOG.Tests.Project
                 }
             }
         }
+
         [Fact]
         public void Without_open_pipe_ends_creating_missing_manholes_reports_that_none_are_missing()
         {
@@ -130,6 +130,152 @@ namespace FOG.Tests.Project
                 Assert.Equal(0, snapped.FromPoint.Y, 6);
                 Assert.Equal(30, snapped.ToPoint.X, 6);
                 Assert.Equal(0, snapped.ToPoint.Y, 6);
+            }
+        }
+
+        [Fact]
+        public void Copying_manholes_duplicates_the_inner_manhole_of_the_selected_path_and_rewires_its_pipes()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFeature upperPipe, lowerPipe;
+                IFeature middle = AddSelectedPath(fixture, out upperPipe, out lowerPipe);
+
+                var output = new StringWriter();
+                using (HiddenWindow.TryCreate(fixture.Host.Application, output))
+                {
+                    IFogNetwork network = fixture.Structure.Network;
+                    network.DuplicateManholes(network.CollectSelectionToNetworkPath(null, false));
+                }
+
+                Assert.Equal(string.Empty, output.ToString());
+                IFogElement pipes = fixture.Structure["Pipe"];
+                Assert.Equal(4, fixture.Structure["Manhole"].RowCount);
+                Assert.Equal("Dup_S2", pipes.GetRowValue(pipes.ESRITable.GetRow(upperPipe.OID), "ToManholeID"));
+                Assert.Equal("Dup_S2", pipes.GetRowValue(pipes.ESRITable.GetRow(lowerPipe.OID), "FromManholeID"));
+                IPoint moved = ((IPolyline)fixture.Structure["Pipe"].ESRIFeatureClass.GetFeature(upperPipe.OID).Shape).ToPoint;
+                Assert.False(moved.X == ((IPoint)middle.Shape).X && moved.Y == ((IPoint)middle.Shape).Y);
+            }
+        }
+
+        [Fact]
+        public void A_copied_manhole_whose_copy_name_is_taken_gets_another_free_name()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                fixture.AddManhole("Dup_S2", 100, 100, 8);
+                IFeature upperPipe, lowerPipe;
+                AddSelectedPath(fixture, out upperPipe, out lowerPipe);
+
+                IFogNetwork network = fixture.Structure.Network;
+                network.DuplicateManholes(network.CollectSelectionToNetworkPath(null, false));
+
+                IFogElement pipes = fixture.Structure["Pipe"];
+                var copyName = (string)pipes.GetRowValue(pipes.ESRITable.GetRow(lowerPipe.OID), "FromManholeID");
+                Assert.StartsWith("Dup_S2", copyName);
+                Assert.NotEqual("Dup_S2", copyName);
+                Assert.Equal(5, fixture.Structure["Manhole"].RowCount);
+            }
+        }
+
+        /// <summary>
+        /// S1 - H1 - S2 - H2 - S3, all selected; returns S2.
+        /// </summary>
+        private static IFeature AddSelectedPath(He7ProjectFixture fixture, out IFeature upperPipe, out IFeature lowerPipe)
+        {
+            IFeature first = fixture.AddManhole("S1", 0, 0, 10.5);
+            IFeature middle = fixture.AddManhole("S2", 30, 0, 10.2);
+            IFeature last = fixture.AddManhole("S3", 60, 0, 9.9);
+            upperPipe = fixture.AddPipe("H1", first, middle);
+            lowerPipe = fixture.AddPipe("H2", middle, last);
+            foreach (IFeature manhole in new[] { first, middle, last })
+            {
+                fixture.Select("Manhole", manhole);
+            }
+            fixture.Select("Pipe", upperPipe);
+            fixture.Select("Pipe", lowerPipe);
+            return middle;
+        }
+
+        [Fact]
+        public void Spatial_snapping_gives_pipes_without_references_the_manholes_near_their_ends()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFeature pipe = fixture.AddPipe("H1", fixture.AddManhole("S1", 0, 0, 10.5), fixture.AddManhole("S2", 30, 0, 10.2));
+                IFogElement pipes = fixture.Structure["Pipe"];
+                pipes.SetRowValue(pipe, "FromManholeID", null);
+                pipes.SetRowValue(pipe, "ToManholeID", null);
+                var drawn = new PolylineClass();
+                drawn.AddPoint(GeometryUtils.CreatePointAsIs(0.3, 0));
+                drawn.AddPoint(GeometryUtils.CreatePointAsIs(30, 0.2));
+                pipe.Shape = drawn;
+                pipe.Store();
+
+                new PipeToManholesSnapper { Structure = fixture.Structure }
+                    .SnapForTesting(PipeSnappingMode.StraightLine, PipeSnappingType.Spatial, 1);
+
+                IFeature snapped = pipes.ESRIFeatureClass.GetFeature(pipe.OID);
+                Assert.Equal("S1", pipes.GetRowValue(snapped, "FromManholeID"));
+                Assert.Equal("S2", pipes.GetRowValue(snapped, "ToManholeID"));
+                Assert.Equal(0, ((IPolyline)snapped.Shape).FromPoint.X, 6);
+            }
+        }
+
+        [Fact]
+        public void Creating_missing_manholes_for_the_selected_pipes_leaves_the_other_open_ends()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFeature left = fixture.AddManhole("S1", 0, 0, 10.5);
+                IFeature right = fixture.AddManhole("S3", 100, 0, 10.5);
+                IFeature lostLeft = fixture.AddManhole("S2", 30, 0, 10.2);
+                IFeature lostRight = fixture.AddManhole("S4", 130, 0, 10.2);
+                IFeature selectedPipe = fixture.AddPipe("H1", left, lostLeft);
+                fixture.AddPipe("H2", right, lostRight);
+                lostLeft.Delete();
+                lostRight.Delete();
+                fixture.Select("Pipe", selectedPipe);
+                var constructor = new FogMissingManholesConstructorForTest
+                {
+                    CurrentProject = fixture.Project,
+                    ManholeConstructor = ((FogNetwork)fixture.Structure.Network).ManholeConstructor,
+                    Parameters = new CreateMissingManholeParameters { UseSelectedPipes = true, PipeSelectionExists = true },
+                };
+
+                constructor.CreateMissingManholes();
+
+                Assert.Equal(3, fixture.Structure["Manhole"].RowCount);
+            }
+        }
+
+        [Fact]
+        public void Logical_snapping_keeps_a_pipe_end_that_lies_within_five_millimetres_of_its_manhole()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFeature pipe = fixture.AddPipe("H1", fixture.AddManhole("S1", 0, 0, 10.5), fixture.AddManhole("S2", 30, 0, 10.2));
+                var drawn = new PolylineClass();
+                drawn.AddPoint(GeometryUtils.CreatePointAsIs(0.003, 0));
+                drawn.AddPoint(GeometryUtils.CreatePointAsIs(30.01, 0));
+                pipe.Shape = drawn;
+                pipe.Store();
+
+                new PipeToManholesSnapper { Structure = fixture.Structure }
+                    .SnapForTesting(PipeSnappingMode.StraightLine, PipeSnappingType.Logical, 0);
+
+                var snapped = (IPolyline)fixture.Structure["Pipe"].ESRIFeatureClass.GetFeature(pipe.OID).Shape;
+                Assert.Equal(0.003, snapped.FromPoint.X, 6);
+                Assert.Equal(30, snapped.ToPoint.X, 6);
+            }
+        }
+
+        private static IEnumerable<IFeature> Features(IFogElement element)
+        {
+            IFeatureCursor cursor = element.ESRIFeatureClass.Search(null, false);
+            for (IFeature feature = cursor.NextFeature(); feature != null; feature = cursor.NextFeature())
+            {
+                yield return feature;
             }
         }
     }
