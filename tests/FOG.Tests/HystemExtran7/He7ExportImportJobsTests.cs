@@ -62,5 +62,46 @@ namespace FOG.Tests.HystemExtran7
                 Assert.Equal(12, ((IPoint)imported.Shape).X, 6);
             }
         }
+
+        private static IFogMessages Export(He7ProjectFixture fixture, string path, He7NativeImportExportMode mode) =>
+            ((He7Simulation)fixture.Structure.Simulation)
+                .ExportDatabaseForExternalUse(path, mode, new ExportToHe7SpecialOptions(false, false, false, null));
+
+        [Fact]
+        public void Exporting_in_update_mode_changes_the_manholes_of_the_database_and_adds_none()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                string path = Path.Combine(fixture.ProjectFolder, "Existing.idbm");
+                var existing = new He7NativeObjectModel();
+                existing.New(path);
+                existing.CreateEntity<SchachtDO>("S1").Sohlhoehe = 1;
+                existing.Save();
+                existing.Close();
+                fixture.AddManhole("S1", 0, 0, 10.5);
+                fixture.AddManhole("S2", 30, 0, 10.2);
+
+                Export(fixture, path, He7NativeImportExportMode.Update);
+
+                var model = new He7NativeObjectModel();
+                model.Load(path, null);
+                Assert.Equal(new[] { "S1" }, model.GetAllIdsOfExactType<SchachtDO>());
+                Assert.Equal(10.5, model.GetEntity<SchachtDO>("S1").Sohlhoehe);
+            }
+        }
+
+        [Fact]
+        public void Two_manholes_of_one_name_stop_the_export_and_leave_no_database_behind()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                string path = Path.Combine(fixture.ProjectFolder, "Export.idbm");
+                fixture.AddManhole("S1", 0, 0, 10.5);
+                fixture.AddManhole("S1", 30, 0, 10.2);
+
+                Assert.Throws<FOG.Common.Controls.FogValidationException>(() => Export(fixture, path, He7NativeImportExportMode.NewOrReplace));
+                Assert.False(File.Exists(path));
+            }
+        }
     }
 }
