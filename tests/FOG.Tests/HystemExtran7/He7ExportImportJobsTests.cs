@@ -103,5 +103,32 @@ namespace FOG.Tests.HystemExtran7
                 Assert.False(File.Exists(path));
             }
         }
+
+        [Fact]
+        public void Importing_in_update_mode_changes_the_manholes_of_the_project_and_adds_none()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFeature own = fixture.AddManhole("S1", 0, 0, 10.5);
+                string path = Path.Combine(fixture.ProjectFolder, "Import.idbm");
+                var written = new He7NativeObjectModel();
+                written.New(path);
+                foreach (string id in new[] { "S1", "S2" })
+                {
+                    SchachtDO manhole = written.CreateEntity<SchachtDO>(id);
+                    manhole.XKoordinate = 0;
+                    manhole.YKoordinate = 0;
+                    manhole.Sohlhoehe = 9.5;
+                }
+                written.Save();
+                written.Close();
+
+                ((He7Simulation)fixture.Structure.Simulation).DoImport(path, He7NativeImportExportMode.Update, false, null);
+
+                IFogElement manholes = fixture.Structure["Manhole"];
+                Assert.Equal(1, manholes.RowCount);
+                Assert.Equal(9.5, manholes.GetRowValue(manholes.ESRITable.GetRow(own.OID), "BottomLevel"));
+            }
+        }
     }
 }
