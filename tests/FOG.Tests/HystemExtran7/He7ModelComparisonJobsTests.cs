@@ -117,5 +117,23 @@ namespace FOG.Tests.HystemExtran7
                 Assert.Equal(9.75, levels["S1"]);
             }
         }
+
+        [Fact]
+        public void Manholes_without_a_name_or_with_a_repeated_name_are_reported_before_comparing()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IWorkspace external = CreateExternalModel(fixture);
+                fixture.AddManhole("S1", 60, 0, 10.0);
+                fixture.AddManhole(null, 90, 0, 10.0);
+                IFogElement manholes = fixture.Structure["Manhole"];
+
+                var messages = new ElementToExternalTableComparer(fixture.Structure)
+                    .ValidateIds(manholes, GdbUtils.OpenDatasetFromWorkspaceAsTable(external, manholes.DBName), new DummyProgressBar());
+
+                Assert.Equal(2, messages.Count);
+                Assert.Contains(messages, m => m.Contains("S1"));
+            }
+        }
     }
 }
