@@ -39,9 +39,10 @@ namespace FOG.Tests.Project
             {
                 IFeature s1 = fixture.AddManhole("S1", 0, 0, 10.5);
                 IFeature s2 = fixture.AddManhole("S2", 30, 0, 10.2);
+                IFeature pipe = fixture.AddPipe("H1", s1, s2);
 
                 // What the command runs with the name pairs read from the chosen file: a swap goes
-                // through as well.
+                // through as well, and the pipe keeps referring to the same manholes.
                 new He7BatchRenamer(fixture.Structure).ApplyRenamingOnElement(fixture.Structure["Manhole"],
                     new[] { new KeyValuePair<string, string>("S1", "S2"), new KeyValuePair<string, string>("S2", "S1") },
                     new DummyProgressBar());
@@ -49,6 +50,7 @@ namespace FOG.Tests.Project
                 IFogElement manholes = fixture.Structure["Manhole"];
                 Assert.Equal("S2", manholes.GetRowValue(manholes.ESRITable.GetRow(s1.OID), "ManholeID"));
                 Assert.Equal("S1", manholes.GetRowValue(manholes.ESRITable.GetRow(s2.OID), "ManholeID"));
+                Assert.Equal(new[] { "S2", "S1" }, new[] { PipeId(fixture, pipe, "FromManholeID"), PipeId(fixture, pipe, "ToManholeID") });
             }
         }
     }
