@@ -119,6 +119,7 @@ namespace FOG.Project.HystemExtran7.Results
         {
             ReleaseSimulationResults();
             base.UnloadResults();
+            UpdateLoadedResults();
         }
 
         /// <summary>
