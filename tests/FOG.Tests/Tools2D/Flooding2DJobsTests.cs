@@ -1,0 +1,169 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using ESRI.ArcGIS.Carto;
+using ESRI.ArcGIS.Geodatabase;
+using ESRI.ArcGIS.Geometry;
+using Fog.HystemExtran.Extension._2DTools;
+using FOG.Common;
+using FOG.Common.ProgressBars;
+using FOG.Interfaces;
+using FOG.Project.HystemExtran7.Design.FOG.Project.HystemExtran7.Design;
+using FOG.Project.HystemExtran7.FOG2DTools.AutomaticAssignment;
+using FOG.Project.HystemExtran7.FOG2DTools.GalmevikStormEvents;
+using FOG.Project.HystemExtran7.FOG2DTools.TopologyTools;
+using FOG.Project.HystemExtran7.FOG2DTools.XMLSerialization;
+using FOG.Project.HystemExtran7.Project;
+using FOG.Project.Network;
+using FOG.Tests.Support;
+using Xunit;
+
+namespace FOG.Tests.Tools2D
+{
+    /// <summary>
+    /// The jobs of the 2D menus (model, tools, simulation) on an open HystemExtran 7 project with
+    /// its 2D elements, each run from the point behind its dialog where the command hands on.
+    /// </summary>
+    public class Flooding2DJobsTests
+    {
+        private static He7ProjectFixture Open2DProject()
+        {
+            var fixture = new He7ProjectFixture();
+            Flooding2DElements.AddTo(fixture);
+            return fixture;
+        }
+
+        private static IFeature CoupledManhole(He7ProjectFixture fixture, string id, double x, double y)
+        {
+            IFeature manhole = fixture.AddManhole(id, x, y, 10);
+            IFogElement manholes = fixture.Structure["Manhole"];
+            manholes.SetRowValue(manhole, "Coupling2D", 1.0);
+            manholes.SetRowValue(manhole, "NetworkType", (int)ENetworkType.SourceNetwork);
+            manholes.SetRowValue(manhole, "Outlet", 0.0);
+            manholes.SetRowValue(manhole, "Storage", 0.0);
+            manholes.SetRowValue(manhole, "Soakaway", 0.0);
+            manhole.Store();
+            return manhole;
+        }
+
+        private static int Count(IFeatureClass featureClass) => featureClass.FeatureCount(null);
+
+        [Fact]
+        public void Inlets_are_assigned_to_the_closest_manhole_coupled_to_the_2D_model()
+        {
+            using (var fixture = Open2DProject())
+            {
+                CoupledManhole(fixture, "S1", 0, 0);
+                // Closer to the inlet, but not coupled to the surface.
+                fixture.AddManhole("S2", 100, 0, 10);
+                IFeature inlet = Flooding2DElements.Add(fixture, "Inlets", GeometryUtils.CreatePointAsIs(90, 0), ("InletID", "E1"));
+
+                new InletAssigner(fixture.Structure).AssignInletsToClosestManhole(false, true, new DummyProgressBar());
+
+                IFogElement inlets = fixture.Structure["Inlets"];
+                Assert.Equal("S1", inlets.GetRowValue(inlets.ESRIFeatureClass.GetFeature(inlet.OID), "ManholeConnection"));
+            }
+        }
+
+        [Fact]
+        public void Manholes_inside_the_model_boundary_are_selected()
+        {
+            using (var fixture = Open2DProject())
+            {
+                Flooding2DElements.Add(fixture, "Boundaries", Flooding2DElements.Square(0, 0, 50), ("BoundaryID", "B1"));
+                IFeature inside = fixture.AddManhole("S1", 10, 10, 10);
+                fixture.AddManhole("S2", 80, 10, 10);
+
+                new MyTopologyToolbox(fixture.Structure).SelectFeaturesInsideModelBoundary("Manhole", false, 0, new DummyProgressBar());
+
+                var selection = ((IFeatureSelection)fixture.Structure["Manhole"].ESRIFeatureLayer).SelectionSet;
+                Assert.Equal(1, selection.Count);
+                IEnumIDs ids = selection.IDs;
+                Assert.Equal(inside.OID, ids.Next());
+            }
+        }
+
+        [Fact]
+        public void A_click_of_the_inlet_tool_stores_a_new_inlet_with_its_own_id()
+        {
+            using (var fixture = Open2DProject())
+            {
+                IFogElement inlets = fixture.Structure["Inlets"];
+
+                int oid = new SimplePointCreator(inlets, "New inlet").Create(GeometryUtils.CreatePointAsIs(5, 7));
+
+                IFeature created = inlets.ESRIFeatureClass.GetFeature(oid);
+                Assert.Equal(5, ((IPoint)created.Shape).X, 6);
+                Assert.False(string.IsNullOrEmpty((string)inlets.GetRowValue(created, "InletID")));
+            }
+        }
+
+        [Fact]
+        public void Deleting_selected_inlets_removes_only_the_inlets()
+        {
+            using (var fixture = Open2DProject())
+            {
+                IFeature manhole = fixture.AddManhole("S1", 0, 0, 10);
+                IFeature inlet = Flooding2DElements.Add(fixture, "Inlets", GeometryUtils.CreatePointAsIs(3, 0), ("InletID", "E1"), ("ManholeConnection", "S1"));
+                fixture.Select("Manhole", manhole);
+                fixture.Select("Inlets", inlet);
+                var remover = new FogNetworkEntitiesRemover
+                {
+                    Structure = fixture.Structure,
+                    Context = new ApplicationContext(fixture.Host.Application),
+                    ApplicableToDeletionDecider = new DeleteSelectedInletsCommand(),
+                };
+
+                remover.CollectItemsToDelete();
+                remover.DeleteSelectedItems();
+
+                Assert.Equal(0, Count(fixture.Structure["Inlets"].ESRIFeatureClass));
+                Assert.Equal(1, Count(fixture.Structure["Manhole"].ESRIFeatureClass));
+            }
+        }
+
+        [Fact]
+        public void A_rain_series_file_of_the_2D_model_becomes_a_table_of_twelve_intervals()
+        {
+            using (var fixture = Open2DProject())
+            {
+                var values = new Dictionary<int, double[]> { { 7, new double[] { 0, 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12 } } };
+                using (var stream = File.Create(Path.Combine(fixture.Project.GetWorkspace2D(), "Storm.2dr")))
+                {
+                    new RainSeries2DWriter().WriteToStream(values, new Dictionary<string, double[]>(), "guid", stream);
+                }
+                string gdb = Path.Combine(fixture.ProjectFolder, "Rain.gdb");
+                GdbUtils.CreateWorkspace(gdb);
+
+                // The dialog hands the file name, the geodatabase and the table name on to this step.
+                typeof(GalmevikRainSeriesTableCreator).GetMethod("CreateTable", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(new GalmevikRainSeriesTableCreator(fixture.Structure), new object[] { "Storm", gdb, "Rain" });
+
+                ITable table = ((IFeatureWorkspace)GdbUtils.OpenWorkspaceFromFile(gdb)).OpenTable("Rain");
+                Assert.Equal(1, table.RowCount(null));
+                ICursor cursor = table.Search(null, false);
+                IRow row = cursor.NextRow();
+                Assert.Equal(7, Convert.ToInt32(row.get_Value(table.FindField("ID"))));
+                Assert.Equal(11.0, Convert.ToDouble(row.get_Value(table.FindField("R11"))));
+            }
+        }
+
+        [Fact]
+        public void A_feature_class_is_exported_as_xml_with_its_features()
+        {
+            using (var fixture = Open2DProject())
+            {
+                Flooding2DElements.Add(fixture, "Breaklines",
+                    GeometryUtils.CreatePolyline(new[] { GeometryUtils.CreatePointAsIs(0, 0), GeometryUtils.CreatePointAsIs(10, 0) }), ("Name", "L1"));
+                string file = Path.Combine(fixture.ProjectFolder, "Breaklines.xml");
+
+                FeatureClassToXmlExporter.StoreToFile(fixture.Structure["Breaklines"].ESRIFeatureClass, file);
+
+                string xml = File.ReadAllText(file);
+                Assert.Contains("L1", xml);
+                Assert.StartsWith("<FeatureClass", System.Xml.Linq.XDocument.Load(file).Root.ToString());
+            }
+        }
+    }
+}
