@@ -44,9 +44,10 @@ namespace ESRI.ArcGIS.Geodatabase
                 case esriSpatialRelEnum.esriSpatialRelTouches: return relational.Touches(shape);
                 case esriSpatialRelEnum.esriSpatialRelOverlaps: return relational.Overlaps(shape);
                 case esriSpatialRelEnum.esriSpatialRelCrosses: return relational.Crosses(shape);
-                // The relation reads "feature within the query geometry".
-                case esriSpatialRelEnum.esriSpatialRelWithin: return relational.Contains(shape);
-                case esriSpatialRelEnum.esriSpatialRelContains: return relational.Within(shape);
+                // The relation reads from the query geometry: "query geometry within the feature",
+                // "query geometry contains the feature".
+                case esriSpatialRelEnum.esriSpatialRelWithin: return relational.Within(shape);
+                case esriSpatialRelEnum.esriSpatialRelContains: return relational.Contains(shape);
                 case esriSpatialRelEnum.esriSpatialRelRelation: return relational.Relation(shape, filter.SpatialRelDescription);
                 default: return !relational.Disjoint(shape);
             }
