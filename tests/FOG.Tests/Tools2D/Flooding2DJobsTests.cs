@@ -18,6 +18,7 @@ using FOG.Project.HystemExtran7.Project;
 using FOG.Project.Network;
 using FOG.Tests.Support;
 using Xunit;
+using InletGenerator = FOG.Project.HystemExtran7.FOG2DTools.InletGenerator.InletGenerator;
 
 namespace FOG.Tests.Tools2D
 {
@@ -48,6 +49,27 @@ namespace FOG.Tests.Tools2D
         }
 
         private static int Count(IFeatureClass featureClass) => featureClass.FeatureCount(null);
+
+        /// <summary>A step of a job behind its dialog, called with the values the dialog hands on.</summary>
+        private static object Step(object job, string name, params object[] args)
+        {
+            try
+            {
+                return job.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(job, args);
+            }
+            catch (TargetInvocationException e)
+            {
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                throw;
+            }
+        }
+
+        private static IPolyline Line(params double[] xy)
+        {
+            var points = new List<IPoint>();
+            for (int i = 0; i < xy.Length; i += 2) points.Add(GeometryUtils.CreatePointAsIs(xy[i], xy[i + 1]));
+            return GeometryUtils.CreatePolyline(points.ToArray());
+        }
 
         [Fact]
         public void Inlets_are_assigned_to_the_closest_manhole_coupled_to_the_2D_model()
@@ -163,6 +185,88 @@ namespace FOG.Tests.Tools2D
                 string xml = File.ReadAllText(file);
                 Assert.Contains("L1", xml);
                 Assert.StartsWith("<FeatureClass", System.Xml.Linq.XDocument.Load(file).Root.ToString());
+            }
+        }
+    
+
+        [Fact]
+        public void Inlets_are_generated_along_the_outline_inside_the_boundary_and_outside_buildings()
+        {
+            using (var fixture = Open2DProject())
+            {
+                Flooding2DElements.Add(fixture, "Boundaries", Flooding2DElements.Square(-5, -5, 30), ("BoundaryID", "B1"));
+                Flooding2DElements.Add(fixture, "Buildings", Flooding2DElements.Square(5, -5, 10), ("Name", "H1"));
+                // The outline the inlets follow (a road area), 160 m long: one inlet every 10 m.
+                Flooding2DElements.Add(fixture, "Measures", Flooding2DElements.Square(0, 0, 40), ("MeasureID", "M1"));
+                var generator = new InletGenerator(fixture.Structure);
+
+                var all = (List<IPoint>)Step(generator, "GetInletCoordinatesFromReferenceLayer", fixture.Structure["Measures"].ESRIFeatureLayer, 10.0, false, new DummyProgressBar());
+                var valid = (List<IPoint>)Step(generator, "GetValidCoordinates", all, new DummyProgressBar());
+                Step(generator, "CreateInlets", valid, new DummyProgressBar());
+
+                Assert.Equal(16, all.Count);
+                // (0,0), (20,0), (0,10), (0,20) lie in the boundary; (10,0) lies in the building.
+                Assert.Equal(4, Count(fixture.Structure["Inlets"].ESRIFeatureClass));
+            }
+        }
+
+        [Fact]
+        public void Simplifying_breaklines_drops_the_vertices_within_the_generalization_length()
+        {
+            using (var fixture = Open2DProject())
+            {
+                IFeature line = Flooding2DElements.Add(fixture, "Breaklines", Line(0, 0, 10, 0.05, 20, 0, 20, 10), ("Name", "L1"));
+
+                new SimplifyTool(fixture.Structure).SimplifyFeatureLayer(fixture.Structure["Breaklines"].ESRIFeatureLayer, 0.5, false, new DummyProgressBar());
+
+                var simplified = (IPointCollection)fixture.Structure["Breaklines"].ESRIFeatureClass.GetFeature(line.OID).Shape;
+                Assert.Equal(3, simplified.PointCount);
+            }
+        }
+
+        [Fact]
+        public void Clipping_to_the_model_boundary_keeps_only_the_parts_inside()
+        {
+            using (var fixture = Open2DProject())
+            {
+                IFeature boundary = Flooding2DElements.Add(fixture, "Boundaries", Flooding2DElements.Square(0, 0, 50), ("BoundaryID", "B1"));
+                Flooding2DElements.Add(fixture, "Breaklines", Line(-20, 10, 30, 10), ("Name", "L1"));
+                Flooding2DElements.Add(fixture, "Breaklines", Line(60, 0, 80, 0), ("Name", "L2"));
+
+                new MyTopologyToolbox(fixture.Structure).ClipElementToFeatureClass(fixture.Structure["Breaklines"],
+                    fixture.Structure["Boundaries"].ESRIFeatureClass, true, new DummyProgressBar());
+
+                IFeatureClass breaklines = fixture.Structure["Breaklines"].ESRIFeatureClass;
+                Assert.Equal(1, Count(breaklines));
+                IFeature clipped = breaklines.Search(null, false).NextFeature();
+                Assert.Equal(30, ((IPolyline)clipped.Shape).Length, 6);
+                Assert.Equal("L1", fixture.Structure["Breaklines"].GetRowValue(clipped, "Name"));
+            }
+        }
+
+        [Fact]
+        public void Breaklines_within_the_distance_of_buildings_are_cut_away()
+        {
+            using (var fixture = Open2DProject())
+            {
+                Flooding2DElements.Add(fixture, "Buildings", Flooding2DElements.Square(40, -10, 20), ("Name", "H1"));
+                Flooding2DElements.Add(fixture, "Breaklines", Line(0, 0, 100, 0), ("Name", "L1"));
+
+                Step(new RemoveBreaklinesCloseToBuildingsTool(fixture.Structure), "RemoveBreaklinesCloseTo", "Buildings", 5.0, new DummyProgressBar());
+
+                // The line through the building leaves two parts, 35 m each, with their own names.
+                IFogElement breaklines = fixture.Structure["Breaklines"];
+                var names = new List<string>();
+                double length = 0;
+                IFeatureCursor cursor = breaklines.ESRIFeatureClass.Search(null, false);
+                for (IFeature f = cursor.NextFeature(); f != null; f = cursor.NextFeature())
+                {
+                    names.Add((string)breaklines.GetRowValue(f, "Name"));
+                    length += ((IPolyline)f.Shape).Length;
+                }
+                Assert.Equal(2, names.Count);
+                Assert.NotEqual(names[0], names[1]);
+                Assert.Equal(70, length, 6);
             }
         }
     }
