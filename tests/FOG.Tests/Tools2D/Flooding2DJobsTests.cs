@@ -250,11 +250,11 @@ namespace FOG.Tests.Tools2D
             using (var fixture = Open2DProject())
             {
                 Flooding2DElements.Add(fixture, "Buildings", Flooding2DElements.Square(40, -10, 20), ("Name", "H1"));
-                Flooding2DElements.Add(fixture, "Breaklines", Line(0, 0, 100, 0), ("Name", "L1"));
+                Flooding2DElements.Add(fixture, "Breaklines", Line(0, 0, 100, 0, 100, 20), ("Name", "L1"));
 
                 Step(new RemoveBreaklinesCloseToBuildingsTool(fixture.Structure), "RemoveBreaklinesCloseTo", "Buildings", 5.0, new DummyProgressBar());
 
-                // The line through the building leaves two parts, 35 m each, with their own names.
+                // The line through the building leaves two parts (35 m and 35 + 20 m), with their own names.
                 IFogElement breaklines = fixture.Structure["Breaklines"];
                 var names = new List<string>();
                 double length = 0;
@@ -266,7 +266,7 @@ namespace FOG.Tests.Tools2D
                 }
                 Assert.Equal(2, names.Count);
                 Assert.NotEqual(names[0], names[1]);
-                Assert.Equal(70, length, 6);
+                Assert.Equal(90, length, 6);
             }
         }
     }
