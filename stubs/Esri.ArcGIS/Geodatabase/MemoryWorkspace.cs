@@ -13,7 +13,7 @@ namespace ESRI.ArcGIS.Geodatabase
     /// kept by path for the life of the process, so a workspace created or opened once is found
     /// again under its path.
     /// </summary>
-    public class MemoryWorkspace : IWorkspace2, IFeatureWorkspace, IWorkspaceEdit, IWorkspaceDomains2, IDataset, ISQLSyntax, IWorkspaceDataElements, IFeatureClassContainer
+    public partial class MemoryWorkspace : IWorkspace2, IFeatureWorkspace, IWorkspaceEdit, IWorkspaceDomains2, IDataset, ISQLSyntax, IWorkspaceDataElements, IFeatureClassContainer
     {
         private static readonly Dictionary<string, MemoryWorkspace> s_byPath = new Dictionary<string, MemoryWorkspace>(StringComparer.OrdinalIgnoreCase);
 

@@ -10,7 +10,10 @@ using FOG.Common;
 using FOG.Common.ProgressBars;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Design.FOG.Project.HystemExtran7.Design;
+using FOG.Project.HystemExtran7.FOG2DTools;
 using FOG.Project.HystemExtran7.FOG2DTools.AutomaticAssignment;
+using FOG.Project.HystemExtran7.FOG2DTools.ResultsAsRaster;
+using FOG.Project.HystemExtran7.FOG2DTools.ShapefileProcessing;
 using FOG.Project.HystemExtran7.FOG2DTools.GalmevikStormEvents;
 using FOG.Project.HystemExtran7.FOG2DTools.TopologyTools;
 using FOG.Project.HystemExtran7.FOG2DTools.XMLSerialization;
@@ -267,6 +270,39 @@ namespace FOG.Tests.Tools2D
                 Assert.Equal(2, names.Count);
                 Assert.NotEqual(names[0], names[1]);
                 Assert.Equal(90, length, 6);
+            }
+        }
+    
+
+        [Fact]
+        public void The_maximum_water_level_of_a_result_is_loaded_as_a_raster_in_the_cell_size_asked_for()
+        {
+            using (var fixture = Open2DProject())
+            {
+                // The simulation's result: the decimated triangles of the model with their maximum water level.
+                string resultGdb = Path.Combine(fixture.Project.GetWorkspace2D(), "Storm.result", "Result2D.gdb");
+                IFeatureClass topo = GdbUtils.CreateFeatureClass(GdbUtils.CreateWorkspace(resultGdb), "Topo_decimated",
+                    esriGeometryType.esriGeometryPolygon, null, new List<IField> { GdbUtils.CreateField("WLevelMax", "WLevelMax") });
+                foreach (var cell in new[] { (0.0, 1.5), (2.0, 2.5) })
+                {
+                    IFeature feature = topo.CreateFeature();
+                    feature.Shape = Flooding2DElements.Square(cell.Item1, 0, 2);
+                    feature.set_Value(topo.FindField("WLevelMax"), cell.Item2);
+                    feature.Store();
+                }
+                ResultLoadingParameters parameters;
+                using (var form = new LoadResultShapefileForm(fixture.Project, "Storm"))
+                {
+                    parameters = new ResultLoadingParameters { ResultName = "Storm", ColorMapping = form.LegendMapping, RasterCellSize = 1 };
+                }
+
+                IRasterLayer layer = new ResultAsRasterLoader(fixture.Structure).GetResultAsRasterLayer(parameters, "WLevelMax", new DummyProgressBar());
+
+                Assert.Equal("WLevelMax_1m", layer.Name);
+                Assert.Equal(4, layer.ColumnCount);
+                Assert.Equal(2, layer.RowCount);
+                Assert.Equal(1.5, Convert.ToDouble(((IRaster2)layer.Raster).GetPixelValue(0, 0, 0)), 6);
+                Assert.Equal(2.5, Convert.ToDouble(((IRaster2)layer.Raster).GetPixelValue(0, 3, 1)), 6);
             }
         }
     }

@@ -50,6 +50,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.ResultsAsRaster
                     return;
                 }
                 parameters.ResultName = form.ResultDirectory;
+                parameters.ColorMapping = form.LegendMapping;
                 parameters.InterpolateRasters = form.InterpolateRaster;
                 parameters.RasterCellSize = form.RasterCellSize;
             }
