@@ -305,5 +305,25 @@ namespace FOG.Tests.Tools2D
                 Assert.Equal(2.5, Convert.ToDouble(((IRaster2)layer.Raster).GetPixelValue(0, 3, 1)), 6);
             }
         }
+    
+
+        [Fact]
+        public void A_building_is_assigned_to_the_2D_building_it_overlaps_most()
+        {
+            using (var fixture = Open2DProject())
+            {
+                IFeature building = Flooding2DElements.Add(fixture, "Building", Flooding2DElements.Square(0, 0, 10), ("Name", "G1"), ("RunoffGeneration2D", 1.0));
+                var larger = new PolygonClass();
+                foreach (var xy in new[] { (0, 0), (6, 0), (6, 10), (0, 10) }) larger.AddPoint(GeometryUtils.CreatePointAsIs(xy.Item1, xy.Item2));
+                larger.Close();
+                Flooding2DElements.Add(fixture, "Buildings", larger, ("Name", "H1"));
+                Flooding2DElements.Add(fixture, "Buildings", Flooding2DElements.Square(6, 0, 14), ("Name", "H2"));
+
+                Step(new BuildingTo2DBuildingAssigner(fixture.Structure), "DoAssignUnsafe", false, true, new DummyProgressBar());
+
+                IFogElement buildings = fixture.Structure["Building"];
+                Assert.Equal("H1", buildings.GetRowValue(buildings.ESRIFeatureClass.GetFeature(building.OID), "Runoff2DToBuilding"));
+            }
+        }
     }
 }
