@@ -325,5 +325,35 @@ namespace FOG.Tests.Tools2D
                 Assert.Equal("H1", buildings.GetRowValue(buildings.ESRIFeatureClass.GetFeature(building.OID), "Runoff2DToBuilding"));
             }
         }
+    
+
+        [Fact]
+        public void Buildings_closer_than_the_aggregation_distance_become_one()
+        {
+            using (var fixture = Open2DProject())
+            {
+                Flooding2DElements.Add(fixture, "Buildings", Flooding2DElements.Square(0, 0, 10), ("Name", "H1"));
+                Flooding2DElements.Add(fixture, "Buildings", Flooding2DElements.Square(10.5, 0, 10), ("Name", "H2"));
+                Flooding2DElements.Add(fixture, "Buildings", Flooding2DElements.Square(40, 0, 10), ("Name", "H3"));
+
+                Step(new AggregateBuildingsTool(fixture.Structure), "AggregateBuildings", 2.0, false, new DummyProgressBar());
+
+                IFogElement buildings = fixture.Structure["Buildings"];
+                var areas = new List<double>();
+                var names = new HashSet<string>();
+                IFeatureCursor cursor = buildings.ESRIFeatureClass.Search(null, false);
+                for (IFeature f = cursor.NextFeature(); f != null; f = cursor.NextFeature())
+                {
+                    areas.Add(((IArea)f.Shape).Area);
+                    names.Add((string)buildings.GetRowValue(f, "Name"));
+                }
+                areas.Sort();
+                Assert.Equal(2, areas.Count);
+                Assert.Equal(2, names.Count);
+                Assert.Equal(100, areas[0], 1);
+                // The two near buildings and the gap between them.
+                Assert.Equal(205, areas[1], 0);
+            }
+        }
     }
 }

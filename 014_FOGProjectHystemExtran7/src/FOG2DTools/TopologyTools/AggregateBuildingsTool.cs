@@ -113,7 +113,6 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.TopologyTools
             }
 
             string explodedFeatureClassName = buildingElement.ESRIFeatureClass.GetFeatureClassName()+"_expl";
-            featureClassesToDelete.Add(explodedFeatureClassName);
             IFeatureClass explodedFeatureClass;
             using (IFogProgressBar subProgress = progressBar.CreateShareCoverer())
             {
@@ -173,6 +172,8 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.TopologyTools
             {
                 DeleteFeatureClassesInScratchWorkspace(featureClassesToDelete, subProgress);
             }
+            // The exploded class lies in a scratch workspace of its own.
+            GdbUtils.DeleteFeatureClass(explodedFeatureClass);
         }
 
         private IFeatureClass BufferFeatureClass(IFeatureClass inputFeatureClass, IQueryFilter filter, double[] bufferDistances, string baseName, HashSet<string> featureClassesToDelete, IFogProgressBar progressBar)
