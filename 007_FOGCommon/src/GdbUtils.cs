@@ -79,11 +79,12 @@ namespace FOG.Common
         #region Row values
 
         /// <summary>
-        /// The value of the field as stored (DBNull for no value).
+        /// The value of the field as stored (null for no value).
         /// </summary>
         public static object GetRowValue(this IRowBuffer row, int fieldIndex)
         {
-            return row.get_Value(fieldIndex);
+            object value = row.get_Value(fieldIndex);
+            return value is DBNull ? null : value;
         }
 
         /// <summary>
@@ -196,6 +197,9 @@ namespace FOG.Common
 
         public static IFeatureClass OpenFeatureClassFromWorkspace(IWorkspace workspace, string featureClassName)
         {
+            // A class the workspace doesn't hold gives null, as the callers test for.
+            if (workspace is IWorkspace2 names && !names.get_NameExists(esriDatasetType.esriDTFeatureClass, featureClassName))
+                return null;
             return ((IFeatureWorkspace)workspace).OpenFeatureClass(featureClassName);
         }
 

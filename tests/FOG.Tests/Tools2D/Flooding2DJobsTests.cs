@@ -12,6 +12,7 @@ using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Design.FOG.Project.HystemExtran7.Design;
 using FOG.Project.HystemExtran7.FOG2DTools;
 using FOG.Project.HystemExtran7.FOG2DTools.AutomaticAssignment;
+using FOG.Project.HystemExtran7.FOG2DTools.ResultAnalysis;
 using FOG.Project.HystemExtran7.FOG2DTools.ResultsAsRaster;
 using FOG.Project.HystemExtran7.FOG2DTools.ShapefileProcessing;
 using FOG.Project.HystemExtran7.FOG2DTools.GalmevikStormEvents;
@@ -353,6 +354,41 @@ namespace FOG.Tests.Tools2D
                 Assert.Equal(100, areas[0], 1);
                 // The two near buildings and the gap between them.
                 Assert.Equal(205, areas[1], 0);
+            }
+        }
+    
+
+        [Fact]
+        public void The_flood_hazard_map_classes_buildings_by_the_highest_water_level_around_them()
+        {
+            using (var fixture = Open2DProject())
+            using (ArcMap.HiddenWindow.TryCreate(fixture.Host.Application, new StringWriter()))
+            {
+                string resultGdb = Path.Combine(fixture.Project.GetWorkspace2D(), "Storm.result", "Result2D.gdb");
+                IFeatureClass topo = GdbUtils.CreateFeatureClass(GdbUtils.CreateWorkspace(resultGdb), "Topo_decimated",
+                    esriGeometryType.esriGeometryPolygon, null, new List<IField> { GdbUtils.CreateField("WLevelMax", "WLevelMax") });
+                foreach (var cell in new[] { (0.0, 0.4), (20.0, 0.05) })
+                {
+                    IFeature feature = topo.CreateFeature();
+                    feature.Shape = Flooding2DElements.Square(cell.Item1, 0, 10);
+                    feature.set_Value(topo.FindField("WLevelMax"), cell.Item2);
+                    feature.Store();
+                }
+                Flooding2DElements.Add(fixture, "Buildings", Flooding2DElements.Square(2, 2, 6), ("Name", "H1"));
+                Flooding2DElements.Add(fixture, "Buildings", Flooding2DElements.Square(22, 2, 6), ("Name", "H2"));
+                IWorkspace output = GdbUtils.CreateWorkspace(Path.Combine(fixture.ProjectFolder, "Hazard.gdb"));
+
+                Step(new FloodHazardAnalyser(fixture.Structure), "CreateFloodThreatMap", "Storm", fixture.Structure["Buildings"].ESRIFeatureLayer, output, "Hazard");
+
+                IFeatureClass hazard = GdbUtils.OpenFeatureClassFromWorkspace(output, "Hazard");
+                var classes = new Dictionary<string, int>();
+                IFeatureCursor cursor = hazard.Search(null, false);
+                for (IFeature f = cursor.NextFeature(); f != null; f = cursor.NextFeature())
+                {
+                    classes[(string)f.get_Value(hazard.FindField("Name"))] = Convert.ToInt32(f.get_Value(hazard.FindField("Gefahrenklasse")));
+                }
+                Assert.Equal(3, classes["H1"]);
+                Assert.Equal(1, classes["H2"]);
             }
         }
     }
