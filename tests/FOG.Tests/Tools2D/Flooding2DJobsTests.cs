@@ -9,6 +9,8 @@ using Fog.HystemExtran.Extension._2DTools;
 using FOG.Common;
 using FOG.Common.ProgressBars;
 using FOG.Interfaces;
+using FOG.Project.HystemExtran7.Catchment;
+using FOG.Project.HystemExtran7.Catchment.Division;
 using FOG.Project.HystemExtran7.Design.FOG.Project.HystemExtran7.Design;
 using FOG.Project.HystemExtran7.FOG2DTools;
 using FOG.Project.HystemExtran7.FOG2DTools.AutomaticAssignment;
@@ -389,6 +391,38 @@ namespace FOG.Tests.Tools2D
                 }
                 Assert.Equal(3, classes["H1"]);
                 Assert.Equal(1, classes["H2"]);
+            }
+        }
+    
+
+        [Fact]
+        public void Site_areas_are_divided_along_the_model_boundary()
+        {
+            using (var fixture = Open2DProject())
+            {
+                Flooding2DElements.Add(fixture, "Boundaries", Flooding2DElements.Square(-5, -5, 15), ("BoundaryID", "B1"));
+                var road = new PolygonClass();
+                foreach (var xy in new[] { (0, 0), (20, 0), (20, 10), (0, 10) }) road.AddPoint(GeometryUtils.CreatePointAsIs(xy.Item1, xy.Item2));
+                road.Close();
+                Flooding2DElements.Add(fixture, "Road", road, ("Name", "R1"));
+                // As the division dialog hands them on.
+                var parameters = new He7SiteAreaDividerByElementParameters { DivisionElement = fixture.Structure["Boundaries"] };
+                parameters.SiteAreaElements.Add(fixture.Structure["Road"]);
+
+                new He7SiteAreaDividerByElement
+                {
+                    Structure = fixture.Structure,
+                    ProgressBar = new DummyProgressBar(),
+                    Parameters = parameters,
+                    Caption = "Divide",
+                }.DivideAreas();
+
+                var areas = new List<double>();
+                IFeatureCursor cursor = fixture.Structure["Road"].ESRIFeatureClass.Search(null, false);
+                for (IFeature f = cursor.NextFeature(); f != null; f = cursor.NextFeature()) areas.Add(((IArea)f.Shape).Area);
+                Assert.Equal(2, areas.Count);
+                Assert.Equal(100, areas[0], 6);
+                Assert.Equal(100, areas[1], 6);
             }
         }
     }
