@@ -7,6 +7,7 @@ using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using Fog.HystemExtran.Extension._2DTools;
 using FOG.Common;
+using FOG.Common.Controls;
 using FOG.Common.ProgressBars;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Catchment;
@@ -423,6 +424,23 @@ namespace FOG.Tests.Tools2D
                 Assert.Equal(2, areas.Count);
                 Assert.Equal(100, areas[0], 6);
                 Assert.Equal(100, areas[1], 6);
+            }
+        }
+    
+
+        [Fact]
+        public void A_rain_series_table_is_never_written_over_an_existing_table()
+        {
+            using (var fixture = Open2DProject())
+            {
+                string gdb = Path.Combine(fixture.ProjectFolder, "Rain.gdb");
+                IWorkspace workspace = GdbUtils.CreateWorkspace(gdb);
+                GdbUtils.CreateTable(workspace, "Rain", new List<IField> { GdbUtils.CreateField("ID", "ID", esriFieldType.esriFieldTypeInteger) });
+
+                // Refused before the rain file (which doesn't exist) is read.
+                Assert.Throws<FogValidationException>(() =>
+                    Step(new GalmevikRainSeriesTableCreator(fixture.Structure), "CreateTable", "Storm", gdb, "Rain"));
+                Assert.Equal(-1, ((IFeatureWorkspace)workspace).OpenTable("Rain").FindField("R0"));
             }
         }
     }
