@@ -14,12 +14,12 @@ namespace FOG.Interfaces
         /// </summary>
         OnlyOid = 1,
 
-        // Other names the callers use for the same values; the rest are values of their own.
+        // Other names the callers use for the same values (the Intersect tool knows no other).
         JoinAttributes = All,
         JoinRow1AndRow2AttributesToRow2 = All,
         NoJoining = OnlyOid,
         JoinNone = OnlyOid,
-        JoinOnlyContainerAttributes = 2,
+        JoinOnlyContainerAttributes = All,
         Container1Only = JoinOnlyContainerAttributes
     }
 }

@@ -18,7 +18,9 @@ namespace ESRI.ArcGIS.Geodatabase
         public int Scale { get; set; }
         public bool IsNullable { get; set; } = true;
         public bool Required { get; set; }
-        public bool Editable { get; set; } = true;
+        // The database sets the object id itself: that field is never editable.
+        public bool Editable { get => m_editable && Type != esriFieldType.esriFieldTypeOID; set => m_editable = value; }
+        private bool m_editable = true;
         public object DefaultValue { get; set; } = DBNull.Value;
         public IDomain Domain { get; set; }
         public bool DomainFixed { get; set; }

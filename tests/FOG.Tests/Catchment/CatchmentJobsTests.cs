@@ -1,0 +1,116 @@
+using System.Linq;
+using ESRI.ArcGIS.Geodatabase;
+using ESRI.ArcGIS.Geometry;
+using FOG.Interfaces;
+using FOG.Project.Catchment;
+using FOG.Project.HystemExtran7;
+using FOG.Project.HystemExtran7.Catchment;
+using FOG.Project.HystemExtran7.Catchment.Assign.Automatic;
+using FOG.Project.HystemExtran7.Catchment.Assign.Automatic.Catchment;
+using FOG.Project.HystemExtran7.Catchment.Construction;
+using FOG.Project.HystemExtran7.Catchment.Division;
+using FOG.Tests.Support;
+using Xunit;
+
+namespace FOG.Tests.Catchment
+{
+    public class CatchmentJobsTests
+    {
+        [Fact]
+        public void Dividing_site_areas_on_the_catchment_border_splits_a_building_lying_across_two_catchments()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                fixture.AddArea("Catchment", "E1", 0, 0, 10, 10);
+                fixture.AddArea("Catchment", "E2", 10, 0, 20, 10);
+                fixture.AddArea("Building", "G1", 5, 2, 15, 8);
+                var parameters = new He7SiteAreaDividerByElementParameters { DivisionElement = fixture.Structure["Catchment"] };
+                parameters.SiteAreaElements.Add(fixture.Structure["Building"]);
+                parameters.Validate();
+
+                var divider = new He7SiteAreaDividerByElement { Structure = fixture.Structure, Parameters = parameters, Caption = "Divide" };
+                divider.DivideAreas();
+
+                var areas = fixture.Features("Building").Select(f => ((IArea)f.Shape).Area).OrderBy(a => a).ToList();
+                Assert.Equal(new[] { 30.0, 30.0 }, areas);
+                Assert.Contains(fixture.Structure["Building"], divider.UpdatedElements);
+            }
+        }
+
+        [Fact]
+        public void Filling_a_catchment_with_green_areas_covers_what_the_buildings_leave_free()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                fixture.AddArea("Catchment", "E1", 0, 0, 10, 10);
+                fixture.AddArea("Building", "G1", 0, 0, 4, 10);
+                var filler = new He7CatchmentFillerWithAreas(new CatchmentIntersectionConstructorFactory(),
+                                                             FOG.Common.ArcGisSystem.WorkspaceFactoryContext.Default.GetOrCreateScratchWorkspaceFactory())
+                {
+                    Structure = fixture.Structure,
+                    Parameters = new He7CatchmentsFillingParameters { FillingAreaType = He7CatchmentFillingAreaType.Green, RunoffParameter = "Gruen" },
+                };
+
+                He7CatchmentFillReport report = filler.Fill();
+
+                Assert.True(report.IsSuccess);
+                IFogElement green = fixture.Structure["Green"];
+                IFeature filled = Assert.Single(fixture.Features("Green"));
+                Assert.Equal(60, ((IArea)filled.Shape).Area, 6);
+                Assert.Equal("E1", green.GetRowValue(filled, "OriginCatchment"));
+                Assert.Equal("Gruen", green.GetRowValue(filled, "ParameterSetId"));
+            }
+        }
+
+        [Fact]
+        public void A_new_housing_estate_gives_each_catchment_a_sealed_and_an_unsealed_virtual_area()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                fixture.ShowLayer("Catchment");
+                fixture.AddArea("Catchment", "E1", 0, 0, 20, 10);
+                var constructor = new He7NewHousingEstateConstructor
+                {
+                    Structure = fixture.Structure,
+                    ConstructionParameters = new He7HousingEstateConstructionParameters
+                    {
+                        GlobalSealingDegree = 35, RunoffParameterSealed = "Dach", RunoffParameterUnsealed = "Gruen",
+                    },
+                };
+
+                constructor.ConstructForSelectedCatchments();
+
+                IFogElement virtualAreas = fixture.Structure["VirtualArea"];
+                var created = fixture.Features("VirtualArea")
+                    .ToDictionary(f => (string)virtualAreas.GetRowValue(f, "ParameterSetId"), f => (double)virtualAreas.GetRowValue(f, "ModelArea"));
+                Assert.Equal(70, created["Dach"], 6);
+                Assert.Equal(130, created["Gruen"], 6);
+            }
+        }
+
+        [Fact]
+        public void Automatic_assignment_links_a_catchment_to_the_storm_connection_point_inside_it()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFeature catchment = fixture.AddArea("Catchment", "E1", 0, 0, 10, 10);
+                fixture.AddConnectionPoint("R1", 4, 5, 6, 5, HeSewerType.Storm);
+                fixture.AddConnectionPoint("R2", 40, 5, 42, 5, HeSewerType.Storm);
+                var assigner = new He7BatchCatchmentAssigner(fixture.Structure)
+                {
+                    Options = new He7AutomaticAssigningOptions
+                    {
+                        AssignmentSourceType = AssignmentSourceType.Catchment,
+                        Method = CatchmentAssigningMethod.ClosestArea,
+                        AssignToStormConnectionPoints = true,
+                    },
+                };
+
+                assigner.Assign();
+
+                IFogElement catchments = fixture.Structure["Catchment"];
+                Assert.Equal("R1", catchments.GetRowValue(catchments.ESRITable.GetRow(catchment.OID), "StormInletID"));
+            }
+        }
+    }
+}
