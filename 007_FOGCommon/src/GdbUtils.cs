@@ -79,11 +79,12 @@ namespace FOG.Common
         #region Row values
 
         /// <summary>
-        /// The value of the field as stored (DBNull for no value).
+        /// The value of the field as stored (null for no value, as its callers read it).
         /// </summary>
         public static object GetRowValue(this IRowBuffer row, int fieldIndex)
         {
-            return row.get_Value(fieldIndex);
+            object value = row.get_Value(fieldIndex);
+            return value is DBNull ? null : value;
         }
 
         /// <summary>
