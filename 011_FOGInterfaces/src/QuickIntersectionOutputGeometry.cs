@@ -21,7 +21,7 @@ namespace FOG.Interfaces
         // Other names the callers use for the same values.
         InnerClassShape = SameAsInput,
         Intersection = SameAsInput,
-        IntersectionPoint = Points,
+        IntersectionPoint = SameAsInput,
         KeepBoth = SameAsInput,
         Polygon = SameAsInput,
         IntersectionUsingContainerType = SameAsInput

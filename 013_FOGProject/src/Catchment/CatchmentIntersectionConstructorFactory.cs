@@ -25,8 +25,8 @@ namespace FOG.Project.Catchment
             constructor.ContainerClass = catchmentElement.ESRIFeatureClass;
             constructor.InnerClass = runoffSourceElement.ESRIFeatureClass;
             constructor.AttributeJoiningPolicy = QuickIntersectionAttributes.JoinOnlyContainerAttributes;
-            // Point sources keep their own shape as output; lines and polygons are reduced to
-            // intersection points.
+            // Point sources keep their own shape as output; lines and polygons give the pieces
+            // they share with the catchments.
             constructor.OutputGeometryType = runoffSourceElement.GeometryType == GeometryType.Point
                                                  ? QuickIntersectionOutputGeometry.InnerClassShape
                                                  : QuickIntersectionOutputGeometry.IntersectionPoint;

@@ -45,7 +45,7 @@ namespace ESRI.ArcGIS.AnalysisTools
                 if (join != "ONLY_FID")
                     foreach (var field in GeoprocessingEngine.AttributeFields(layer.FeatureClass))
                         if (!fields.Any(f => string.Equals(f.Name, field.Name, StringComparison.OrdinalIgnoreCase))) fields.Add(GeoprocessingEngine.CopyField(field, field.Name));
-                        else fields.Add(GeoprocessingEngine.CopyField(field, field.Name + "_" + names.Count));
+                        else fields.Add(GeoprocessingEngine.CopyField(field, field.Name + "_" + (names.Count - 1)));
             }
             var sr = ((IGeoDataset)layers[0].FeatureClass).SpatialReference;
             var output = GeoprocessingEngine.CreateFeatureClass(Convert.ToString(out_feature_class), run.Overwrite, fields, shapeType, sr);
@@ -89,7 +89,7 @@ namespace ESRI.ArcGIS.AnalysisTools
             {
                 var field = source.Fields.get_Field(i);
                 if (field.Type == esriFieldType.esriFieldTypeOID || field.Type == esriFieldType.esriFieldTypeGeometry) continue;
-                int index = inputNumber == 1 ? target.Fields.FindField(field.Name) : target.Fields.FindField(field.Name + "_" + inputNumber);
+                int index = inputNumber == 1 ? target.Fields.FindField(field.Name) : target.Fields.FindField(field.Name + "_" + (inputNumber - 1));
                 if (index < 0) index = target.Fields.FindField(field.Name);
                 if (index >= 0) target.set_Value(index, source.get_Value(i));
             }

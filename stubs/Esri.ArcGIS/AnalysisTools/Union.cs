@@ -42,7 +42,7 @@ namespace ESRI.ArcGIS.AnalysisTools
                 if (join != "NO_FID") fields.Add(new FieldClass { Name = "FID_" + unique, Type = esriFieldType.esriFieldTypeInteger });
                 if (join != "ONLY_FID")
                     foreach (var field in GeoprocessingEngine.AttributeFields(layer.FeatureClass))
-                        fields.Add(GeoprocessingEngine.CopyField(field, fields.Any(f => string.Equals(f.Name, field.Name, StringComparison.OrdinalIgnoreCase)) ? field.Name + "_" + names.Count : field.Name));
+                        fields.Add(GeoprocessingEngine.CopyField(field, fields.Any(f => string.Equals(f.Name, field.Name, StringComparison.OrdinalIgnoreCase)) ? field.Name + "_" + (names.Count - 1) : field.Name));
             }
             var sr = ((IGeoDataset)layers[0].FeatureClass).SpatialReference;
             var output = GeoprocessingEngine.CreateFeatureClass(Convert.ToString(out_feature_class), run.Overwrite, fields, esriGeometryType.esriGeometryPolygon, sr);
@@ -75,7 +75,7 @@ namespace ESRI.ArcGIS.AnalysisTools
                         {
                             var field = source.Fields.get_Field(f);
                             if (field.Type == esriFieldType.esriFieldTypeOID || field.Type == esriFieldType.esriFieldTypeGeometry) continue;
-                            int index = i == 0 ? buffer.Fields.FindField(field.Name) : buffer.Fields.FindField(field.Name + "_" + (i + 1));
+                            int index = i == 0 ? buffer.Fields.FindField(field.Name) : buffer.Fields.FindField(field.Name + "_" + i);
                             if (index < 0) index = buffer.Fields.FindField(field.Name);
                             if (index >= 0) buffer.set_Value(index, source.get_Value(f));
                         }
