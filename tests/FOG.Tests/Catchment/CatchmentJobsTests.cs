@@ -1,12 +1,14 @@
 using System.Linq;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
+using FOG.Common;
 using FOG.Interfaces;
 using FOG.Project.Catchment;
 using FOG.Project.HystemExtran7;
 using FOG.Project.HystemExtran7.Catchment;
 using FOG.Project.HystemExtran7.Catchment.Assign.Automatic;
 using FOG.Project.HystemExtran7.Catchment.Assign.Automatic.Catchment;
+using FOG.Project.HystemExtran7.Catchment.Calculation;
 using FOG.Project.HystemExtran7.Catchment.Construction;
 using FOG.Project.HystemExtran7.Catchment.Division;
 using FOG.Tests.Support;
@@ -110,6 +112,28 @@ namespace FOG.Tests.Catchment
 
                 IFogElement catchments = fixture.Structure["Catchment"];
                 Assert.Equal("R1", catchments.GetRowValue(catchments.ESRITable.GetRow(catchment.OID), "StormInletID"));
+            }
+        }
+    
+        [Fact]
+        public void The_catchment_calculation_hands_the_catchment_link_on_to_its_buildings_and_measures_the_coverage()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFogElement catchments = fixture.Structure["Catchment"];
+                IFeature catchment = fixture.AddArea("Catchment", "E1", 0, 0, 10, 10);
+                catchments.SetRowValue(catchment, "StormInletID", "R1");
+                catchment.Store();
+                fixture.AddConnectionPoint("R1", 4, 5, 6, 5, HeSewerType.Storm);
+                IFeature building = fixture.AddArea("Building", "G1", 0, 0, 4, 10);
+
+                IFogSimpleMessages messages = new He7AreaCalculatorFactory(fixture.Structure).Create()
+                    .Calculate(new He7AreaCalculationParameters { CatchmentSet = ECatchmentSet.All });
+
+                Assert.Empty(messages);
+                IFogElement buildings = fixture.Structure["Building"];
+                Assert.Equal("R1", buildings.GetRowValue(buildings.ESRITable.GetRow(building.OID), "StormInletID"));
+                Assert.Equal(40.0, catchments.GetRowValue(catchments.ESRITable.GetRow(catchment.OID), "AreaCoverageDegree"));
             }
         }
     }
