@@ -11,9 +11,13 @@ namespace ESRI.ArcGIS.Geometry
     /// What every geometry shares: its spatial reference, Z/M awareness, and the topological,
     /// relational and proximity operators, which are computed by NetTopologySuite.
     /// </summary>
-    public abstract class GeometryBase : IGeometry, IClone, ITopologicalOperator2, IRelationalOperator, IProximityOperator, IZAware, IMAware, ITransform2D
+    public abstract class GeometryBase : IGeometry, IClone, ITopologicalOperator2, IRelationalOperator, IProximityOperator, IZAware, IMAware, ITransform2D, ESRI.ArcGIS.Geodatabase.ISpatialIndex
     {
         protected ISpatialReference m_spatialReference;
+
+        // The index of a geometry only speeds up the relational operators; these need none.
+        public bool AllowIndexing { get; set; }
+        public void Invalidate() { }
 
         public abstract esriGeometryType GeometryType { get; }
         public abstract esriGeometryDimension Dimension { get; }
@@ -229,6 +233,11 @@ namespace ESRI.ArcGIS.Geometry
 
         public IGeometry Intersect(IGeometry other, esriGeometryDimension resultDimension)
         {
+            // The result has no more dimensions than the lower of the inputs: a line clipped by a
+            // polygon stays a line, whatever dimension is asked for.
+            if (resultDimension == esriGeometryDimension.esriGeometry2Dimension && other != null &&
+                (other.Dimension == esriGeometryDimension.esriGeometry1Dimension || Dimension == esriGeometryDimension.esriGeometry1Dimension))
+                resultDimension = esriGeometryDimension.esriGeometry1Dimension;
             return NtsBridge.FromNts(ToNts().Intersection(NtsBridge.ToNts(other)), m_spatialReference, resultDimension);
         }
 

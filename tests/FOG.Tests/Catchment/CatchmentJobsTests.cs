@@ -136,5 +136,34 @@ namespace FOG.Tests.Catchment
                 Assert.Equal(40.0, catchments.GetRowValue(catchments.ESRITable.GetRow(catchment.OID), "AreaCoverageDegree"));
             }
         }
+    
+        [Fact]
+        public void Thiessen_assignment_splits_a_catchment_between_the_two_connection_points_inside_it()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                fixture.UseUnknownCoordinateSystem("Catchment", "ConnectionPoint");
+                fixture.AddArea("Catchment", "E1", 0, 0, 20, 10);
+                fixture.AddConnectionPoint("R1", 4, 5, 6, 5, HeSewerType.Storm);
+                fixture.AddConnectionPoint("R2", 14, 5, 16, 5, HeSewerType.Storm);
+                var assigner = new He7BatchCatchmentAssigner(fixture.Structure)
+                {
+                    Options = new He7AutomaticAssigningOptions
+                    {
+                        AssignmentSourceType = AssignmentSourceType.Catchment,
+                        Method = CatchmentAssigningMethod.Thiessen,
+                        AssignToStormConnectionPoints = true,
+                    },
+                };
+
+                assigner.Assign();
+
+                IFogElement catchments = fixture.Structure["Catchment"];
+                var areaByInlet = fixture.Features("Catchment")
+                    .ToDictionary(f => (string)catchments.GetRowValue(f, "StormInletID"), f => ((IArea)f.Shape).Area);
+                Assert.Equal(100, areaByInlet["R1"], 6);
+                Assert.Equal(100, areaByInlet["R2"], 6);
+            }
+        }
     }
 }

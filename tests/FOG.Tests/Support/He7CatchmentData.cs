@@ -64,6 +64,18 @@ namespace FOG.Tests.Support
         }
 
         /// <summary>
+        /// Gives the elements' feature classes the unknown coordinate system a geodatabase gives a
+        /// class created without one.
+        /// </summary>
+        public static void UseUnknownCoordinateSystem(this He7ProjectFixture fixture, params string[] elementNames)
+        {
+            foreach (string elementName in elementNames)
+            {
+                ((IGeoDatasetSchemaEdit)fixture.Structure[elementName].ESRIFeatureClass).AlterSpatialReference(new UnknownCoordinateSystemClass());
+            }
+        }
+
+        /// <summary>
         /// Shows the element's layer in the map, as the project's map document does.
         /// </summary>
         public static void ShowLayer(this He7ProjectFixture fixture, string elementName)
