@@ -48,7 +48,7 @@ namespace FOG.Project.HystemExtran7.Catchment
       catchmentEditor.Initialize();
       CatchmentEditor = catchmentEditor;
       ConnectionStrategy = new He7ConnectionStrategy(Structure);
-      ConnectionPointParent = "Catchment";
+      ConnectionPointParent = "Pipe";
       ConnectionPointAssignedItemDetector = new He7ConnectionPointAssignedItemDetector(m_extension);
       CustomManualAssignment = new Assign.Manual.He7ManualAssignmentGui(m_extension);
       SingleConnectionPointGeometryBuilder = new He7SingleConnectionGeometryBuilder();

@@ -165,5 +165,29 @@ namespace FOG.Tests.Catchment
                 Assert.Equal(100, areaByInlet["R2"], 6);
             }
         }
+    
+        [Fact]
+        public void Creating_connection_points_gives_each_pipe_one_on_its_line_with_its_id_and_sewer_type()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFogElement pipes = fixture.Structure["Pipe"];
+                IFeature pipe = fixture.AddPipe("H1", fixture.AddManhole("S1", 0, 0, 10.5), fixture.AddManhole("S2", 30, 0, 10.2));
+                pipes.SetRowValue(pipe, "StructureType", 1);
+                pipes.SetRowValue(pipe, "Type", (int)HeSewerType.Storm);
+                pipe.Store();
+
+                var edit = FogWorkspaceEditingOperation.Create(fixture.Structure.Workspace);
+                edit.StartEditing();
+                fixture.Structure.Catchment.CreateConnectionPointsBySelection();
+                edit.StopEditing("Create connection points");
+
+                IFogElement connectionPoints = fixture.Structure["ConnectionPoint"];
+                IFeature created = Assert.Single(fixture.Features("ConnectionPoint"));
+                Assert.Equal("H1", connectionPoints.GetRowValue(created, "ConnectionPointID"));
+                Assert.Equal((int)HeSewerType.Storm, System.Convert.ToInt32(connectionPoints.GetRowValue(created, "Type")));
+                Assert.Equal(30, ((IPolyline)created.Shape).Length, 6);
+            }
+        }
     }
 }
