@@ -8,6 +8,7 @@ using FOG.Project.HystemExtran7;
 using FOG.Project.HystemExtran7.Catchment;
 using FOG.Project.HystemExtran7.Catchment.Assign.Automatic;
 using FOG.Project.HystemExtran7.Catchment.Assign.Automatic.Catchment;
+using FOG.Project.HystemExtran7.Catchment.Assign.SimpleManual;
 using FOG.Project.HystemExtran7.Catchment.Calculation;
 using FOG.Project.HystemExtran7.Catchment.Construction;
 using FOG.Project.HystemExtran7.Catchment.Division;
@@ -187,6 +188,25 @@ namespace FOG.Tests.Catchment
                 Assert.Equal("H1", connectionPoints.GetRowValue(created, "ConnectionPointID"));
                 Assert.Equal((int)HeSewerType.Storm, System.Convert.ToInt32(connectionPoints.GetRowValue(created, "Type")));
                 Assert.Equal(30, ((IPolyline)created.Shape).Length, 6);
+            }
+        }
+    
+        [Fact]
+        public void Manual_assignment_links_the_chosen_buildings_to_the_clicked_connection_point()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                fixture.AddConnectionPoint("R1", 4, 5, 6, 5, HeSewerType.Storm);
+                IFeature building = fixture.AddArea("Building", "G1", 0, 0, 4, 10);
+                IFogElement buildings = fixture.Structure["Building"];
+                var sources = new System.Collections.Generic.Dictionary<IFogElement, System.Collections.Generic.IEnumerable<string>> { { buildings, new[] { "G1" } } };
+                var target = new He7SimpleManualAssigner.AssignmentTarget("ConnectionPoint", "R1");
+                var assigner = new He7SimpleManualAssigner(fixture.Structure);
+
+                Assert.True(assigner.ValidateAssigment(sources, target, out string warning));
+                assigner.AssignSourcesToTarget(sources, target);
+
+                Assert.Equal("R1", buildings.GetRowValue(buildings.ESRITable.GetRow(building.OID), "StormInletID"));
             }
         }
     }
