@@ -12,6 +12,7 @@ using FOG.Project.HystemExtran7.Catchment.Assign.SimpleManual;
 using FOG.Project.HystemExtran7.Catchment.Calculation;
 using FOG.Project.HystemExtran7.Catchment.Construction;
 using FOG.Project.HystemExtran7.Catchment.Division;
+using FOG.Project.HystemExtran7.Catchment.RunoffConcentration;
 using FOG.Tests.Support;
 using Xunit;
 
@@ -207,6 +208,30 @@ namespace FOG.Tests.Catchment
                 assigner.AssignSourcesToTarget(sources, target);
 
                 Assert.Equal("R1", buildings.GetRowValue(buildings.ESRITable.GetRow(building.OID), "StormInletID"));
+            }
+        }
+    
+        [Fact]
+        public void The_runoff_concentration_assistant_derives_the_travel_times_from_the_area_and_its_pipe()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                fixture.AddPipe("H1", fixture.AddManhole("S1", 20, 0, 10.5), fixture.AddManhole("S2", 30, 0, 10.2));
+                IFogElement buildings = fixture.Structure["Building"];
+                IFeature building = fixture.AddArea("Building", "G1", 0, 0, 4, 10);
+                buildings.SetRowValue(building, "StormInletID", "H1");
+                building.Store();
+
+                var assistant = new He7MinimumBoundRunoffConcentrationAssistant(fixture.Structure)
+                {
+                    Parameters = new He7MinimumBoundRunoffConcentrationAssistant.He7MinimumBoundRunoffConcentrationParameters(),
+                };
+                assistant.Perform(new FOG.Common.ProgressBars.DummyProgressBar());
+
+                IRow stored = buildings.ESRITable.GetRow(building.OID);
+                // 4 m + 10 m over the surface at 0.1 m/s; 16 m to the pipe at 0.7 m/s.
+                Assert.Equal(2.33, buildings.GetRowValue(stored, "TravelTimeSurface"));
+                Assert.Equal(0.38, buildings.GetRowValue(stored, "TravelTimeChannel"));
             }
         }
     }
