@@ -79,7 +79,7 @@ namespace FOG.Common
         #region Row values
 
         /// <summary>
-        /// The value of the field as stored (null for no value, as its callers read it).
+        /// The value of the field as stored (null for no value).
         /// </summary>
         public static object GetRowValue(this IRowBuffer row, int fieldIndex)
         {
