@@ -234,5 +234,27 @@ namespace FOG.Tests.Catchment
                 Assert.Equal(0.38, buildings.GetRowValue(stored, "TravelTimeChannel"));
             }
         }
+    
+        [Fact]
+        public void Building_connection_geometries_draws_a_line_from_an_assigned_building_to_its_pipe()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                fixture.AddPipe("H1", fixture.AddManhole("S1", 20, 5, 10.5), fixture.AddManhole("S2", 30, 5, 10.2));
+                IFogElement buildings = fixture.Structure["Building"];
+                IFeature building = fixture.AddArea("Building", "G1", 0, 0, 4, 10);
+                buildings.SetRowValue(building, "StormInletID", "H1");
+                building.Store();
+
+                var workflow = new FOG.Project.HystemExtran7.Catchment.Connection.He7ConnectionGeometryBuilderWorkflow(fixture.Structure, "Build connection geometries");
+                Assert.True(workflow.CanBuild());
+                workflow.BuildForAll(new FOG.Common.ProgressBars.DummyProgressBar());
+
+                IFeature line = Assert.Single(fixture.Features("ConnectionLine"));
+                var shape = (IPolyline)line.Shape;
+                Assert.True(((IRelationalOperator)building.Shape).Contains(shape.FromPoint));
+                Assert.Equal(5, shape.ToPoint.Y, 6);
+            }
+        }
     }
 }
