@@ -197,6 +197,9 @@ namespace FOG.Common
 
         public static IFeatureClass OpenFeatureClassFromWorkspace(IWorkspace workspace, string featureClassName)
         {
+            // A class the workspace doesn't hold gives null, as the callers test for.
+            if (workspace is IWorkspace2 names && !names.get_NameExists(esriDatasetType.esriDTFeatureClass, featureClassName))
+                return null;
             return ((IFeatureWorkspace)workspace).OpenFeatureClass(featureClassName);
         }
 
