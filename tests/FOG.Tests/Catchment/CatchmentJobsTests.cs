@@ -1,0 +1,260 @@
+using System.Linq;
+using ESRI.ArcGIS.Geodatabase;
+using ESRI.ArcGIS.Geometry;
+using FOG.Common;
+using FOG.Interfaces;
+using FOG.Project.Catchment;
+using FOG.Project.HystemExtran7;
+using FOG.Project.HystemExtran7.Catchment;
+using FOG.Project.HystemExtran7.Catchment.Assign.Automatic;
+using FOG.Project.HystemExtran7.Catchment.Assign.Automatic.Catchment;
+using FOG.Project.HystemExtran7.Catchment.Assign.SimpleManual;
+using FOG.Project.HystemExtran7.Catchment.Calculation;
+using FOG.Project.HystemExtran7.Catchment.Construction;
+using FOG.Project.HystemExtran7.Catchment.Division;
+using FOG.Project.HystemExtran7.Catchment.RunoffConcentration;
+using FOG.Tests.Support;
+using Xunit;
+
+namespace FOG.Tests.Catchment
+{
+    public class CatchmentJobsTests
+    {
+        [Fact]
+        public void Dividing_site_areas_on_the_catchment_border_splits_a_building_lying_across_two_catchments()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                fixture.AddArea("Catchment", "E1", 0, 0, 10, 10);
+                fixture.AddArea("Catchment", "E2", 10, 0, 20, 10);
+                fixture.AddArea("Building", "G1", 5, 2, 15, 8);
+                var parameters = new He7SiteAreaDividerByElementParameters { DivisionElement = fixture.Structure["Catchment"] };
+                parameters.SiteAreaElements.Add(fixture.Structure["Building"]);
+                parameters.Validate();
+
+                var divider = new He7SiteAreaDividerByElement { Structure = fixture.Structure, Parameters = parameters, Caption = "Divide" };
+                divider.DivideAreas();
+
+                var areas = fixture.Features("Building").Select(f => ((IArea)f.Shape).Area).OrderBy(a => a).ToList();
+                Assert.Equal(new[] { 30.0, 30.0 }, areas);
+                Assert.Contains(fixture.Structure["Building"], divider.UpdatedElements);
+            }
+        }
+
+        [Fact]
+        public void Filling_a_catchment_with_green_areas_covers_what_the_buildings_leave_free()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                fixture.AddArea("Catchment", "E1", 0, 0, 10, 10);
+                fixture.AddArea("Building", "G1", 0, 0, 4, 10);
+                var filler = new He7CatchmentFillerWithAreas(new CatchmentIntersectionConstructorFactory(),
+                                                             FOG.Common.ArcGisSystem.WorkspaceFactoryContext.Default.GetOrCreateScratchWorkspaceFactory())
+                {
+                    Structure = fixture.Structure,
+                    Parameters = new He7CatchmentsFillingParameters { FillingAreaType = He7CatchmentFillingAreaType.Green, RunoffParameter = "Gruen" },
+                };
+
+                He7CatchmentFillReport report = filler.Fill();
+
+                Assert.True(report.IsSuccess);
+                IFogElement green = fixture.Structure["Green"];
+                IFeature filled = Assert.Single(fixture.Features("Green"));
+                Assert.Equal(60, ((IArea)filled.Shape).Area, 6);
+                Assert.Equal("E1", green.GetRowValue(filled, "OriginCatchment"));
+                Assert.Equal("Gruen", green.GetRowValue(filled, "ParameterSetId"));
+            }
+        }
+
+        [Fact]
+        public void A_new_housing_estate_gives_each_catchment_a_sealed_and_an_unsealed_virtual_area()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                fixture.ShowLayer("Catchment");
+                fixture.AddArea("Catchment", "E1", 0, 0, 20, 10);
+                var constructor = new He7NewHousingEstateConstructor
+                {
+                    Structure = fixture.Structure,
+                    ConstructionParameters = new He7HousingEstateConstructionParameters
+                    {
+                        GlobalSealingDegree = 35, RunoffParameterSealed = "Dach", RunoffParameterUnsealed = "Gruen",
+                    },
+                };
+
+                constructor.ConstructForSelectedCatchments();
+
+                IFogElement virtualAreas = fixture.Structure["VirtualArea"];
+                var created = fixture.Features("VirtualArea")
+                    .ToDictionary(f => (string)virtualAreas.GetRowValue(f, "ParameterSetId"), f => (double)virtualAreas.GetRowValue(f, "ModelArea"));
+                Assert.Equal(70, created["Dach"], 6);
+                Assert.Equal(130, created["Gruen"], 6);
+            }
+        }
+
+        [Fact]
+        public void Automatic_assignment_links_a_catchment_to_the_storm_connection_point_inside_it()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFeature catchment = fixture.AddArea("Catchment", "E1", 0, 0, 10, 10);
+                fixture.AddConnectionPoint("R1", 4, 5, 6, 5, HeSewerType.Storm);
+                fixture.AddConnectionPoint("R2", 40, 5, 42, 5, HeSewerType.Storm);
+                var assigner = new He7BatchCatchmentAssigner(fixture.Structure)
+                {
+                    Options = new He7AutomaticAssigningOptions
+                    {
+                        AssignmentSourceType = AssignmentSourceType.Catchment,
+                        Method = CatchmentAssigningMethod.ClosestArea,
+                        AssignToStormConnectionPoints = true,
+                    },
+                };
+
+                assigner.Assign();
+
+                IFogElement catchments = fixture.Structure["Catchment"];
+                Assert.Equal("R1", catchments.GetRowValue(catchments.ESRITable.GetRow(catchment.OID), "StormInletID"));
+            }
+        }
+    
+        [Fact]
+        public void The_catchment_calculation_hands_the_catchment_link_on_to_its_buildings_and_measures_the_coverage()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFogElement catchments = fixture.Structure["Catchment"];
+                IFeature catchment = fixture.AddArea("Catchment", "E1", 0, 0, 10, 10);
+                catchments.SetRowValue(catchment, "StormInletID", "R1");
+                catchment.Store();
+                fixture.AddConnectionPoint("R1", 4, 5, 6, 5, HeSewerType.Storm);
+                IFeature building = fixture.AddArea("Building", "G1", 0, 0, 4, 10);
+
+                IFogSimpleMessages messages = new He7AreaCalculatorFactory(fixture.Structure).Create()
+                    .Calculate(new He7AreaCalculationParameters { CatchmentSet = ECatchmentSet.All });
+
+                Assert.Empty(messages);
+                IFogElement buildings = fixture.Structure["Building"];
+                Assert.Equal("R1", buildings.GetRowValue(buildings.ESRITable.GetRow(building.OID), "StormInletID"));
+                Assert.Equal(40.0, catchments.GetRowValue(catchments.ESRITable.GetRow(catchment.OID), "AreaCoverageDegree"));
+            }
+        }
+    
+        [Fact]
+        public void Thiessen_assignment_splits_a_catchment_between_the_two_connection_points_inside_it()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                fixture.UseUnknownCoordinateSystem("Catchment", "ConnectionPoint");
+                fixture.AddArea("Catchment", "E1", 0, 0, 20, 10);
+                fixture.AddConnectionPoint("R1", 4, 5, 6, 5, HeSewerType.Storm);
+                fixture.AddConnectionPoint("R2", 14, 5, 16, 5, HeSewerType.Storm);
+                var assigner = new He7BatchCatchmentAssigner(fixture.Structure)
+                {
+                    Options = new He7AutomaticAssigningOptions
+                    {
+                        AssignmentSourceType = AssignmentSourceType.Catchment,
+                        Method = CatchmentAssigningMethod.Thiessen,
+                        AssignToStormConnectionPoints = true,
+                    },
+                };
+
+                assigner.Assign();
+
+                IFogElement catchments = fixture.Structure["Catchment"];
+                var areaByInlet = fixture.Features("Catchment")
+                    .ToDictionary(f => (string)catchments.GetRowValue(f, "StormInletID"), f => ((IArea)f.Shape).Area);
+                Assert.Equal(100, areaByInlet["R1"], 6);
+                Assert.Equal(100, areaByInlet["R2"], 6);
+            }
+        }
+    
+        [Fact]
+        public void Creating_connection_points_gives_each_pipe_one_on_its_line_with_its_id_and_sewer_type()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFogElement pipes = fixture.Structure["Pipe"];
+                IFeature pipe = fixture.AddPipe("H1", fixture.AddManhole("S1", 0, 0, 10.5), fixture.AddManhole("S2", 30, 0, 10.2));
+                pipes.SetRowValue(pipe, "StructureType", 1);
+                pipes.SetRowValue(pipe, "Type", (int)HeSewerType.Storm);
+                pipe.Store();
+
+                var edit = FogWorkspaceEditingOperation.Create(fixture.Structure.Workspace);
+                edit.StartEditing();
+                fixture.Structure.Catchment.CreateConnectionPointsBySelection();
+                edit.StopEditing("Create connection points");
+
+                IFogElement connectionPoints = fixture.Structure["ConnectionPoint"];
+                IFeature created = Assert.Single(fixture.Features("ConnectionPoint"));
+                Assert.Equal("H1", connectionPoints.GetRowValue(created, "ConnectionPointID"));
+                Assert.Equal((int)HeSewerType.Storm, System.Convert.ToInt32(connectionPoints.GetRowValue(created, "Type")));
+                Assert.Equal(30, ((IPolyline)created.Shape).Length, 6);
+            }
+        }
+    
+        [Fact]
+        public void Manual_assignment_links_the_chosen_buildings_to_the_clicked_connection_point()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                fixture.AddConnectionPoint("R1", 4, 5, 6, 5, HeSewerType.Storm);
+                IFeature building = fixture.AddArea("Building", "G1", 0, 0, 4, 10);
+                IFogElement buildings = fixture.Structure["Building"];
+                var sources = new System.Collections.Generic.Dictionary<IFogElement, System.Collections.Generic.IEnumerable<string>> { { buildings, new[] { "G1" } } };
+                var target = new He7SimpleManualAssigner.AssignmentTarget("ConnectionPoint", "R1");
+                var assigner = new He7SimpleManualAssigner(fixture.Structure);
+
+                Assert.True(assigner.ValidateAssigment(sources, target, out string warning));
+                assigner.AssignSourcesToTarget(sources, target);
+
+                Assert.Equal("R1", buildings.GetRowValue(buildings.ESRITable.GetRow(building.OID), "StormInletID"));
+            }
+        }
+    
+        [Fact]
+        public void The_runoff_concentration_assistant_derives_the_travel_times_from_the_area_and_its_pipe()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                fixture.AddPipe("H1", fixture.AddManhole("S1", 20, 0, 10.5), fixture.AddManhole("S2", 30, 0, 10.2));
+                IFogElement buildings = fixture.Structure["Building"];
+                IFeature building = fixture.AddArea("Building", "G1", 0, 0, 4, 10);
+                buildings.SetRowValue(building, "StormInletID", "H1");
+                building.Store();
+
+                var assistant = new He7MinimumBoundRunoffConcentrationAssistant(fixture.Structure)
+                {
+                    Parameters = new He7MinimumBoundRunoffConcentrationAssistant.He7MinimumBoundRunoffConcentrationParameters(),
+                };
+                assistant.Perform(new FOG.Common.ProgressBars.DummyProgressBar());
+
+                IRow stored = buildings.ESRITable.GetRow(building.OID);
+                // 4 m + 10 m over the surface at 0.1 m/s; 16 m to the pipe at 0.7 m/s.
+                Assert.Equal(2.33, buildings.GetRowValue(stored, "TravelTimeSurface"));
+                Assert.Equal(0.38, buildings.GetRowValue(stored, "TravelTimeChannel"));
+            }
+        }
+    
+        [Fact]
+        public void Building_connection_geometries_draws_a_line_from_an_assigned_building_to_its_pipe()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                fixture.AddPipe("H1", fixture.AddManhole("S1", 20, 5, 10.5), fixture.AddManhole("S2", 30, 5, 10.2));
+                IFogElement buildings = fixture.Structure["Building"];
+                IFeature building = fixture.AddArea("Building", "G1", 0, 0, 4, 10);
+                buildings.SetRowValue(building, "StormInletID", "H1");
+                building.Store();
+
+                var workflow = new FOG.Project.HystemExtran7.Catchment.Connection.He7ConnectionGeometryBuilderWorkflow(fixture.Structure, "Build connection geometries");
+                Assert.True(workflow.CanBuild());
+                workflow.BuildForAll(new FOG.Common.ProgressBars.DummyProgressBar());
+
+                IFeature line = Assert.Single(fixture.Features("ConnectionLine"));
+                var shape = (IPolyline)line.Shape;
+                Assert.True(((IRelationalOperator)building.Shape).Contains(shape.FromPoint));
+                Assert.Equal(5, shape.ToPoint.Y, 6);
+            }
+        }
+    }
+}
