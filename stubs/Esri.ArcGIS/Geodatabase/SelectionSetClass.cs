@@ -27,9 +27,13 @@ namespace ESRI.ArcGIS.Geodatabase
             if (!m_oids.Contains(OID)) m_oids.Add(OID);
         }
 
-        public void AddList(int Count, ref int OIDList)
+        /// <summary>Adds Count ids from the array whose first element OIDList is.</summary>
+        public unsafe void AddList(int Count, ref int OIDList)
         {
-            Add(OIDList);
+            fixed (int* first = &OIDList)
+            {
+                for (int i = 0; i < Count; i++) Add(first[i]);
+            }
         }
 
         /// <summary>Adds several ids at once, as the host's AddList does for an array.</summary>
@@ -38,9 +42,12 @@ namespace ESRI.ArcGIS.Geodatabase
             foreach (int oid in oids) Add(oid);
         }
 
-        public void RemoveList(int Count, ref int OIDList)
+        public unsafe void RemoveList(int Count, ref int OIDList)
         {
-            m_oids.Remove(OIDList);
+            fixed (int* first = &OIDList)
+            {
+                for (int i = 0; i < Count; i++) m_oids.Remove(first[i]);
+            }
         }
 
         public ISelectionSet Select(IQueryFilter QueryFilter, esriSelectionType selType, esriSelectionOption selOption, IWorkspace selectionContainer)

@@ -11,7 +11,7 @@ namespace ESRI.ArcGIS.Geodatabase
     /// <summary>
     /// Evaluates the SQL where clauses the program writes: comparisons, LIKE, IN, BETWEEN, IS [NOT]
     /// NULL, AND, OR, NOT and parentheses, over field names (bare, [bracketed] or "quoted"),
-    /// 'strings', numbers, TRUE/FALSE, date literals and the UPPER/LOWER/UCASE/LCASE functions.
+    /// 'strings', numbers, TRUE/FALSE, date literals and the UPPER/LOWER/UCASE/LCASE/TRIM/LEN functions.
     /// </summary>
     internal sealed class WhereClause
     {
@@ -240,6 +240,7 @@ namespace ESRI.ArcGIS.Geodatabase
                 if (name == "UPPER" || name == "UCASE") return s.ToUpperInvariant();
                 if (name == "LOWER" || name == "LCASE") return s.ToLowerInvariant();
                 if (name == "TRIM") return s.Trim();
+                if (name == "LEN") return (double)s.Length;
                 throw new ArgumentException("The function " + token + " is not supported.");
             }
             return m_value(token);

@@ -1,0 +1,86 @@
+using System.IO;
+using ArcMap;
+using ESRI.ArcGIS.Geodatabase;
+using FOG.Interfaces;
+using FOG.Project.HystemExtran7.Network.AdjustLevel;
+using FOG.Project.HystemExtran7.Network.Statistics;
+using FOG.Tests.Support;
+using Xunit;
+
+namespace FOG.Tests.Network
+{
+    public class He7NetworkJobsTests
+    {
+        // A standard pipe (structure type 1), circular of 1 m, of the given length between two manholes.
+        private static IFeature AddPipe(He7ProjectFixture fixture, string id, IFeature from, IFeature to, double length,
+                                        double? fromLevel = null, double? toLevel = null, int? fromStatus = null)
+        {
+            IFogElement pipes = fixture.Structure["Pipe"];
+            IFeature pipe = fixture.AddPipe(id, from, to);
+            pipes.SetRowValue(pipe, "StructureType", 1);
+            pipes.SetRowValue(pipe, "Length", length);
+            pipes.SetRowValue(pipe, "CrossSectionType", 1);
+            pipes.SetRowValue(pipe, "Diameter", 1.0);
+            pipes.SetRowValue(pipe, "FromLevel", fromLevel);
+            pipes.SetRowValue(pipe, "ToLevel", toLevel);
+            pipes.SetRowValue(pipe, "FromStatus", fromStatus);
+            pipe.Store();
+            return pipe;
+        }
+
+        private static double? Value(He7ProjectFixture fixture, IFeature pipe, string field)
+        {
+            IFogElement pipes = fixture.Structure["Pipe"];
+            return pipes.GetNullableRowValue<double>(pipes.ESRITable.GetRow(pipe.OID), field);
+        }
+
+        [Fact]
+        public void Pipe_levels_take_the_manhole_invert_levels_except_measured_ones_and_get_their_slope()
+        {
+            using (var fixture = new He7ProjectFixture())
+            using (HiddenWindow.TryCreate(fixture.Host.Application, TextWriter.Null))
+            {
+                IFeature s1 = fixture.AddManhole("S1", 0, 0, 10.5);
+                IFeature s2 = fixture.AddManhole("S2", 30, 0, 10.2);
+                IFeature s3 = fixture.AddManhole("S3", 60, 0, 9.9);
+                IFeature h1 = AddPipe(fixture, "H1", s1, s2, 30);
+                IFeature h2 = AddPipe(fixture, "H2", s2, s3, 30, fromLevel: 11, fromStatus: (int)fogMeasurementTypes.Measured);
+                fixture.Select("Pipe", h1);
+                fixture.Select("Pipe", h2);
+
+                ICommandResult result = new He7LevelAdjuster(fixture.Extension)
+                    .AdjustPipeLevelsToManholeLevels("Sohlhöhen", AssignmentMode.UpdateNotMeasuredValues, false);
+
+                Assert.True(result.Success);
+                Assert.Equal(10.5, Value(fixture, h1, "FromLevel"));
+                Assert.Equal(10.2, Value(fixture, h1, "ToLevel"));
+                Assert.Equal(1.0, Value(fixture, h1, "Slope").Value, 6);
+                Assert.Equal(11, Value(fixture, h2, "FromLevel"));
+                Assert.Equal(9.9, Value(fixture, h2, "ToLevel"));
+            }
+        }
+
+        [Fact]
+        public void Network_statistics_count_the_pipes_and_weigh_the_mean_slope_by_length()
+        {
+            using (var fixture = new He7ProjectFixture())
+            using (HiddenWindow.TryCreate(fixture.Host.Application, TextWriter.Null))
+            {
+                IFeature s1 = fixture.AddManhole("S1", 0, 0, 10.5);
+                IFeature s2 = fixture.AddManhole("S2", 30, 0, 10.2);
+                IFeature s3 = fixture.AddManhole("S3", 90, 0, 9.0);
+                AddPipe(fixture, "H1", s1, s2, 30, 10.5, 10.2);
+                AddPipe(fixture, "H2", s2, s3, 60, 10.2, 9.0);
+
+                He7NetworkStatistic statistic = new He7NetworkStatisticProvider(fixture.Structure).GetNetzStatistik();
+
+                Assert.Equal(2, statistic.AnzahlHaltungen);
+                Assert.Equal(90, statistic.LaengeKanalnetz, 6);
+                Assert.Equal(2.0, statistic.RohrgefaelleMax, 6);
+                Assert.Equal(1.0, statistic.RohrgefaelleMin, 6);
+                Assert.Equal((1.0 * 30 + 2.0 * 60) / 90, statistic.RohrgefaelleMittel, 6);
+                Assert.Equal(0.785 * 90, statistic.RohrVolumen, 6);
+            }
+        }
+    }
+}
