@@ -72,11 +72,12 @@ namespace FOG.Common
         }
 
         /// <summary>
-        /// Searches the features of a layer (its definition query applies). With
-        /// <see cref="CursorOptions.Selected"/> only the layer's selected features are read.
+        /// Searches the features of a layer: without options (or with
+        /// <see cref="CursorOptions.Selected"/>) only the layer's selected features are read, with
+        /// <see cref="CursorOptions.All"/> every feature (its definition query applies).
         /// </summary>
         public static FOGCursor MakeSearchCursor(IFeatureLayer featureLayer, IQueryFilter queryFilter = null, bool recycling = false,
-                                                 CursorOptions options = CursorOptions.All)
+                                                 CursorOptions options = CursorOptions.Selected)
         {
             if (options == CursorOptions.Selected)
             {

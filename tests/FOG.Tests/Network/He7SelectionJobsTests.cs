@@ -115,5 +115,28 @@ namespace FOG.Tests.Network
                 Assert.Equal(0, selector.SelectedManholesCount);
             }
         }
+
+        [Fact]
+        public void Complete_selection_adds_the_manholes_of_selected_pipes_and_the_pipes_between_selected_manholes()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFeature[] f = AddBranch(fixture);
+                fixture.Select("Pipe", f[1]);
+                fixture.Select("Manhole", f[3]);
+                fixture.Select("Manhole", f[4]);
+                FogSelectionCompleter completer = ((FogNetworkSelection)fixture.Structure.Network.Selection).InstantiateSelectionCompleter();
+                completer.AddPipesBetweenManholes = true;
+                completer.AddManholesConnectedToSelectedPipes = true;
+                completer.MapContext = new ApplicationContext(fixture.Host.Application).DefaultMapContext;
+                completer.Structure = fixture.Structure;
+
+                completer.CompleteSelection();
+
+                // H1 lies between the selected S1 and S2; H3 reaches the unselected S4 and stays out.
+                Assert.Equal(new[] { f[0].OID, f[1].OID }.OrderBy(o => o), Selected(fixture, "Pipe"));
+                Assert.Equal(new[] { f[3].OID, f[4].OID, f[5].OID }.OrderBy(o => o), Selected(fixture, "Manhole"));
+            }
+        }
     }
 }
