@@ -82,5 +82,32 @@ namespace FOG.Tests.Network
                 Assert.Equal(0.785 * 90, statistic.RohrVolumen, 6);
             }
         }
+
+        [Fact]
+        public void Splitting_a_pipe_by_a_new_manhole_gives_two_pipes_through_it_with_the_level_between()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFeature s1 = fixture.AddManhole("S1", 0, 0, 10.5);
+                IFeature s2 = fixture.AddManhole("S2", 30, 0, 10.2);
+                IFeature h1 = AddPipe(fixture, "H1", s1, s2, 30, 10.5, 10.2);
+                IFeature s3 = fixture.AddManhole("S3", 10, 0, 10.4);
+                He7ProjectVisualizer.Attach(fixture);
+
+                fixture.Structure.Network.SplitPipeByManhole(h1.OID, s3.OID);
+
+                IFogElement pipes = fixture.Structure["Pipe"];
+                var ends = new System.Collections.Generic.List<string>();
+                IFeatureCursor cursor = pipes.ESRIFeatureClass.Search(null, false);
+                for (IFeature pipe = cursor.NextFeature(); pipe != null; pipe = cursor.NextFeature())
+                {
+                    ends.Add(pipes.GetRowValue(pipe, "FromManholeID") + "-" + pipes.GetRowValue(pipe, "ToManholeID") + " "
+                             + System.Math.Round(pipes.GetNullableRowValue<double>(pipe, "FromLevel").Value, 3) + "/"
+                             + System.Math.Round(pipes.GetNullableRowValue<double>(pipe, "ToLevel").Value, 3));
+                }
+                ends.Sort();
+                Assert.Equal(new[] { "S1-S3 10.5/10.4", "S3-S2 10.4/10.2" }, ends);
+            }
+        }
     }
 }
