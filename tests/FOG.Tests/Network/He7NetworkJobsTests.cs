@@ -2,6 +2,7 @@ using System.IO;
 using ArcMap;
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Interfaces;
+using FOG.Project.HystemExtran7.GroupFiltering;
 using FOG.Project.HystemExtran7.Network.AdjustLevel;
 using FOG.Project.HystemExtran7.Network.Statistics;
 using FOG.Tests.Support;
@@ -107,6 +108,32 @@ namespace FOG.Tests.Network
                 }
                 ends.Sort();
                 Assert.Equal(new[] { "S1-S3 10.5/10.4", "S3-S2 10.4/10.2" }, ends);
+            }
+        }
+
+        [Fact]
+        public void Network_statistics_of_a_group_count_only_the_pipes_of_the_group()
+        {
+            using (var fixture = new He7ProjectFixture())
+            using (HiddenWindow.TryCreate(fixture.Host.Application, TextWriter.Null))
+            {
+                IFeature s1 = fixture.AddManhole("S1", 0, 0, 10.5);
+                IFeature s2 = fixture.AddManhole("S2", 30, 0, 10.2);
+                IFeature s3 = fixture.AddManhole("S3", 90, 0, 9.0);
+                AddPipe(fixture, "H1", s1, s2, 30, 10.5, 10.2);
+                AddPipe(fixture, "H2", s2, s3, 60, 10.2, 9.0);
+                // The group's membership row, as the program writes it: the element's table name.
+                IFogElement members = fixture.Structure["GroupFeatures"];
+                IRow row = members.ESRITable.CreateRow();
+                members.SetRowValue(row, "GroupId", "Nord");
+                members.SetRowValue(row, "ElementType", fixture.Structure["Pipe"].DBName);
+                members.SetRowValue(row, "ElementId", "H2");
+                row.Store();
+
+                He7NetworkStatistic statistic = new He7NetworkStatisticProvider(fixture.Structure).GetNetzStatistik(new He7GroupFilter("Nord"));
+
+                Assert.Equal(1, statistic.AnzahlHaltungen);
+                Assert.Equal(60, statistic.LaengeKanalnetz, 6);
             }
         }
     }
