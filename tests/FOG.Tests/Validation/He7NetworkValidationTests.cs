@@ -1,0 +1,39 @@
+using ESRI.ArcGIS.Carto;
+using ESRI.ArcGIS.Geodatabase;
+using FOG.Interfaces;
+using FOG.Project.HystemExtran7.Validation.Manholes.Pipe;
+using FOG.Tests.Support;
+using Moq;
+using Xunit;
+
+namespace FOG.Tests.Validation
+{
+    public class He7NetworkValidationTests
+    {
+        [Fact]
+        public void Checking_the_manholes_shows_those_whose_bottom_lies_above_a_pipe_leaving_or_entering_them()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFeature s1 = fixture.AddManhole("S1", 0, 0, 10.8);
+                IFeature s2 = fixture.AddManhole("S2", 30, 0, 10.2);
+                IFeature s3 = fixture.AddManhole("S3", 60, 0, 9.9);
+                IFogElement pipes = fixture.Structure["Pipe"];
+                foreach (var (pipe, from, to) in new[] { (fixture.AddPipe("H1", s1, s2), 10.5, 10.2), (fixture.AddPipe("H2", s2, s3), 10.2, 9.9) })
+                {
+                    pipes.SetRowValue(pipe, "StructureType", 1);
+                    pipes.SetRowValue(pipe, "FromLevel", from);
+                    pipes.SetRowValue(pipe, "ToLevel", to);
+                    pipe.Store();
+                }
+                var validator = new HEValidatorManholeBottomAbovePipeBottom(fixture.Project);
+
+                ILayerValidationResult result = validator.ValidateLayer(
+                    (IGeoFeatureLayer)fixture.Structure["Manhole"].ESRIFeatureLayer, new Mock<IFogProgressBar>().Object);
+
+                Assert.True(result.AbleToValidate);
+                Assert.Equal(1, result.InvalidItemsCount);
+            }
+        }
+    }
+}
