@@ -6,6 +6,7 @@ using FOG.Common.Controls;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Network;
 using FOG.Project.Network;
+using FOG.Project.Network.Find;
 using FOG.Project.Network.Selection;
 using FOG.Tests.Support;
 using Xunit;
@@ -136,6 +137,25 @@ namespace FOG.Tests.Network
                 // H1 lies between the selected S1 and S2; H3 reaches the unselected S4 and stays out.
                 Assert.Equal(new[] { f[0].OID, f[1].OID }.OrderBy(o => o), Selected(fixture, "Pipe"));
                 Assert.Equal(new[] { f[3].OID, f[4].OID, f[5].OID }.OrderBy(o => o), Selected(fixture, "Manhole"));
+            }
+        }
+
+        [Fact]
+        public void Finding_a_manhole_by_part_of_its_id_ignores_case_and_takes_quotes_literally()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                fixture.AddManhole("S1", 0, 0, 12);
+                fixture.AddManhole("xs10", 30, 0, 11);
+                fixture.AddManhole("O'S1", 60, 0, 10);
+                fixture.AddManhole("S2", 90, 0, 10);
+                var strategy = new FindByIdSearchStrategy(fixture.Structure, "Schacht", "Manhole");
+
+                string[] found = strategy.FindIgnoringCase("s1").Select(r => r.ID).OrderBy(id => id).ToArray();
+                string[] quoted = strategy.FindMatchingCase("O'S").Select(r => r.ID).ToArray();
+
+                Assert.Equal(new[] { "O'S1", "S1", "xs10" }, found);
+                Assert.Equal(new[] { "O'S1" }, quoted);
             }
         }
     }
