@@ -62,6 +62,40 @@ namespace FOG.Tests.Network
         }
 
         [Fact]
+        public void Manhole_bottoms_take_the_lowest_connected_pipe_level_except_measured_ones()
+        {
+            using (var fixture = new He7ProjectFixture())
+            using (HiddenWindow.TryCreate(fixture.Host.Application, TextWriter.Null))
+            {
+                IFogElement manholes = fixture.Structure["Manhole"];
+                IFeature s1 = fixture.AddManhole("S1", 0, 0, 10.8);
+                IFeature s2 = fixture.AddManhole("S2", 30, 0, 10.6);
+                IFeature s3 = fixture.AddManhole("S3", 60, 0, 10.0);
+                foreach (IFeature calculated in new[] { s2, s3 })
+                {
+                    manholes.SetRowValue(calculated, "BottomStatus", 0);
+                    calculated.Store();
+                }
+                AddPipe(fixture, "H1", s1, s2, 30, 10.5, 10.2);
+                AddPipe(fixture, "H2", s2, s3, 30, 10.1, 9.9);
+
+                ICommandResult result = new He7LevelAdjuster(fixture.Extension)
+                    .AdjustManholeLevelsToPipeLevels("Schachtsohlen", AssignmentMode.UpdateNotMeasuredValues, false, false);
+
+                Assert.True(result.Success);
+                Assert.Equal(10.8, Level(fixture, s1));
+                Assert.Equal(10.1, Level(fixture, s2));
+                Assert.Equal(9.9, Level(fixture, s3));
+            }
+        }
+
+        private static double? Level(He7ProjectFixture fixture, IFeature manhole)
+        {
+            IFogElement manholes = fixture.Structure["Manhole"];
+            return manholes.GetNullableRowValue<double>(manholes.ESRITable.GetRow(manhole.OID), "BottomLevel");
+        }
+
+        [Fact]
         public void Network_statistics_count_the_pipes_and_weigh_the_mean_slope_by_length()
         {
             using (var fixture = new He7ProjectFixture())
