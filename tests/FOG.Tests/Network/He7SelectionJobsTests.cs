@@ -4,6 +4,7 @@ using ESRI.ArcGIS.Geodatabase;
 using FOG.Common;
 using FOG.Common.Controls;
 using FOG.Interfaces;
+using FOG.Project.HystemExtran7;
 using FOG.Project.HystemExtran7.Network;
 using FOG.Project.Network;
 using FOG.Project.Network.Find;
@@ -47,6 +48,29 @@ namespace FOG.Tests.Network
 
                 Assert.Equal(new[] { f[0].OID, f[1].OID, f[2].OID }.OrderBy(o => o), Selected(fixture, "Pipe"));
                 Assert.Equal(new[] { f[3].OID, f[4].OID, f[5].OID, f[6].OID }.OrderBy(o => o), Selected(fixture, "Manhole"));
+            }
+        }
+
+        [Fact]
+        public void Select_above_with_stop_on_inactive_elements_ends_the_trace_at_an_inactive_manhole()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFeature[] f = AddBranch(fixture);
+                IFogElement manholes = fixture.Structure["Manhole"];
+                manholes.SetRowValue(f[4], "PlanningState", (int)PlanningState.PlanInactive);
+                f[4].Store();
+                var selector = new HeAboveBelowSelector
+                {
+                    Parameters = new He7AboveBelowSelectionParameters { StartPipeOid = f[1].OID, StopOnInactiveElement = true },
+                    Structure = fixture.Structure,
+                };
+
+                selector.Select();
+
+                // S2 is inactive: neither it nor the pipes above it are selected.
+                Assert.Equal(new[] { f[1].OID }, Selected(fixture, "Pipe"));
+                Assert.Equal(new[] { f[5].OID }, Selected(fixture, "Manhole"));
             }
         }
 
