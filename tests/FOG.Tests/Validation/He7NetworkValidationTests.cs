@@ -2,6 +2,7 @@ using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Validation.Manholes.Pipe;
+using FOG.Project.HystemExtran7.Validation.Network;
 using FOG.Tests.Support;
 using Moq;
 using Xunit;
@@ -30,6 +31,27 @@ namespace FOG.Tests.Validation
 
                 ILayerValidationResult result = validator.ValidateLayer(
                     (IGeoFeatureLayer)fixture.Structure["Manhole"].ESRIFeatureLayer, new Mock<IFogProgressBar>().Object);
+
+                Assert.True(result.AbleToValidate);
+                Assert.Equal(1, result.InvalidItemsCount);
+            }
+        }
+
+        [Fact]
+        public void Checking_the_network_counts_the_subnetworks_that_have_no_outlet()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFeature s2 = fixture.AddManhole("S2", 30, 0, 10.2);
+                fixture.AddPipe("H1", fixture.AddManhole("S1", 0, 0, 10.5), s2);
+                fixture.AddPipe("H2", fixture.AddManhole("S3", 0, 50, 10.5), fixture.AddManhole("S4", 30, 50, 10.2));
+                IFogElement manholes = fixture.Structure["Manhole"];
+                manholes.SetRowValue(s2, "Outlet", 1);
+                s2.Store();
+                var validator = new He7NetworkSubnetworksWithoutOutletValidator(fixture.Structure);
+
+                ILayerValidationResult result = validator.ValidateLayer(
+                    (IGeoFeatureLayer)fixture.Structure["Pipe"].ESRIFeatureLayer, new Mock<IFogProgressBar>().Object);
 
                 Assert.True(result.AbleToValidate);
                 Assert.Equal(1, result.InvalidItemsCount);
