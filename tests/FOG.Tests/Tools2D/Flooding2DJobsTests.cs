@@ -1,0 +1,447 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using ESRI.ArcGIS.Carto;
+using ESRI.ArcGIS.Geodatabase;
+using ESRI.ArcGIS.Geometry;
+using Fog.HystemExtran.Extension._2DTools;
+using FOG.Common;
+using FOG.Common.Controls;
+using FOG.Common.ProgressBars;
+using FOG.Interfaces;
+using FOG.Project.HystemExtran7.Catchment;
+using FOG.Project.HystemExtran7.Catchment.Division;
+using FOG.Project.HystemExtran7.Design.FOG.Project.HystemExtran7.Design;
+using FOG.Project.HystemExtran7.FOG2DTools;
+using FOG.Project.HystemExtran7.FOG2DTools.AutomaticAssignment;
+using FOG.Project.HystemExtran7.FOG2DTools.ResultAnalysis;
+using FOG.Project.HystemExtran7.FOG2DTools.ResultsAsRaster;
+using FOG.Project.HystemExtran7.FOG2DTools.ShapefileProcessing;
+using FOG.Project.HystemExtran7.FOG2DTools.GalmevikStormEvents;
+using FOG.Project.HystemExtran7.FOG2DTools.TopologyTools;
+using FOG.Project.HystemExtran7.FOG2DTools.XMLSerialization;
+using FOG.Project.HystemExtran7.Project;
+using FOG.Project.Network;
+using FOG.Tests.Support;
+using Xunit;
+using InletGenerator = FOG.Project.HystemExtran7.FOG2DTools.InletGenerator.InletGenerator;
+
+namespace FOG.Tests.Tools2D
+{
+    /// <summary>
+    /// The jobs of the 2D menus (model, tools, simulation) on an open HystemExtran 7 project with
+    /// its 2D elements, each run from the point behind its dialog where the command hands on.
+    /// </summary>
+    public class Flooding2DJobsTests
+    {
+        private static He7ProjectFixture Open2DProject()
+        {
+            var fixture = new He7ProjectFixture();
+            Flooding2DElements.AddTo(fixture);
+            return fixture;
+        }
+
+        private static IFeature CoupledManhole(He7ProjectFixture fixture, string id, double x, double y)
+        {
+            IFeature manhole = fixture.AddManhole(id, x, y, 10);
+            IFogElement manholes = fixture.Structure["Manhole"];
+            manholes.SetRowValue(manhole, "Coupling2D", 1.0);
+            manholes.SetRowValue(manhole, "NetworkType", (int)ENetworkType.SourceNetwork);
+            manholes.SetRowValue(manhole, "Outlet", 0.0);
+            manholes.SetRowValue(manhole, "Storage", 0.0);
+            manholes.SetRowValue(manhole, "Soakaway", 0.0);
+            manhole.Store();
+            return manhole;
+        }
+
+        private static int Count(IFeatureClass featureClass) => featureClass.FeatureCount(null);
+
+        /// <summary>A step of a job behind its dialog, called with the values the dialog hands on.</summary>
+        private static object Step(object job, string name, params object[] args)
+        {
+            try
+            {
+                return job.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(job, args);
+            }
+            catch (TargetInvocationException e)
+            {
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                throw;
+            }
+        }
+
+        private static IPolyline Line(params double[] xy)
+        {
+            var points = new List<IPoint>();
+            for (int i = 0; i < xy.Length; i += 2) points.Add(GeometryUtils.CreatePointAsIs(xy[i], xy[i + 1]));
+            return GeometryUtils.CreatePolyline(points.ToArray());
+        }
+
+        [Fact]
+        public void Inlets_are_assigned_to_the_closest_manhole_coupled_to_the_2D_model()
+        {
+            using (var fixture = Open2DProject())
+            {
+                CoupledManhole(fixture, "S1", 0, 0);
+                // Closer to the inlet, but not coupled to the surface.
+                fixture.AddManhole("S2", 100, 0, 10);
+                IFeature inlet = Flooding2DElements.Add(fixture, "Inlets", GeometryUtils.CreatePointAsIs(90, 0), ("InletID", "E1"));
+
+                new InletAssigner(fixture.Structure).AssignInletsToClosestManhole(false, true, new DummyProgressBar());
+
+                IFogElement inlets = fixture.Structure["Inlets"];
+                Assert.Equal("S1", inlets.GetRowValue(inlets.ESRIFeatureClass.GetFeature(inlet.OID), "ManholeConnection"));
+            }
+        }
+
+        [Fact]
+        public void Manholes_inside_the_model_boundary_are_selected()
+        {
+            using (var fixture = Open2DProject())
+            {
+                Flooding2DElements.Add(fixture, "Boundaries", Flooding2DElements.Square(0, 0, 50), ("BoundaryID", "B1"));
+                IFeature inside = fixture.AddManhole("S1", 10, 10, 10);
+                fixture.AddManhole("S2", 80, 10, 10);
+
+                new MyTopologyToolbox(fixture.Structure).SelectFeaturesInsideModelBoundary("Manhole", false, 0, new DummyProgressBar());
+
+                var selection = ((IFeatureSelection)fixture.Structure["Manhole"].ESRIFeatureLayer).SelectionSet;
+                Assert.Equal(1, selection.Count);
+                IEnumIDs ids = selection.IDs;
+                Assert.Equal(inside.OID, ids.Next());
+            }
+        }
+
+        [Fact]
+        public void A_click_of_the_inlet_tool_stores_a_new_inlet_with_its_own_id()
+        {
+            using (var fixture = Open2DProject())
+            {
+                IFogElement inlets = fixture.Structure["Inlets"];
+
+                int oid = new SimplePointCreator(inlets, "New inlet").Create(GeometryUtils.CreatePointAsIs(5, 7));
+
+                IFeature created = inlets.ESRIFeatureClass.GetFeature(oid);
+                Assert.Equal(5, ((IPoint)created.Shape).X, 6);
+                Assert.False(string.IsNullOrEmpty((string)inlets.GetRowValue(created, "InletID")));
+            }
+        }
+
+        [Fact]
+        public void Deleting_selected_inlets_removes_only_the_inlets()
+        {
+            using (var fixture = Open2DProject())
+            {
+                IFeature manhole = fixture.AddManhole("S1", 0, 0, 10);
+                IFeature inlet = Flooding2DElements.Add(fixture, "Inlets", GeometryUtils.CreatePointAsIs(3, 0), ("InletID", "E1"), ("ManholeConnection", "S1"));
+                fixture.Select("Manhole", manhole);
+                fixture.Select("Inlets", inlet);
+                var remover = new FogNetworkEntitiesRemover
+                {
+                    Structure = fixture.Structure,
+                    Context = new ApplicationContext(fixture.Host.Application),
+                    ApplicableToDeletionDecider = new DeleteSelectedInletsCommand(),
+                };
+
+                remover.CollectItemsToDelete();
+                remover.DeleteSelectedItems();
+
+                Assert.Equal(0, Count(fixture.Structure["Inlets"].ESRIFeatureClass));
+                Assert.Equal(1, Count(fixture.Structure["Manhole"].ESRIFeatureClass));
+            }
+        }
+
+        [Fact]
+        public void A_rain_series_file_of_the_2D_model_becomes_a_table_of_twelve_intervals()
+        {
+            using (var fixture = Open2DProject())
+            {
+                var values = new Dictionary<int, double[]> { { 7, new double[] { 0, 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12 } } };
+                using (var stream = File.Create(Path.Combine(fixture.Project.GetWorkspace2D(), "Storm.2dr")))
+                {
+                    new RainSeries2DWriter().WriteToStream(values, new Dictionary<string, double[]>(), "guid", stream);
+                }
+                string gdb = Path.Combine(fixture.ProjectFolder, "Rain.gdb");
+                GdbUtils.CreateWorkspace(gdb);
+
+                // The dialog hands the file name, the geodatabase and the table name on to this step.
+                typeof(GalmevikRainSeriesTableCreator).GetMethod("CreateTable", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(new GalmevikRainSeriesTableCreator(fixture.Structure), new object[] { "Storm", gdb, "Rain" });
+
+                ITable table = ((IFeatureWorkspace)GdbUtils.OpenWorkspaceFromFile(gdb)).OpenTable("Rain");
+                Assert.Equal(1, table.RowCount(null));
+                ICursor cursor = table.Search(null, false);
+                IRow row = cursor.NextRow();
+                Assert.Equal(7, Convert.ToInt32(row.get_Value(table.FindField("ID"))));
+                Assert.Equal(11.0, Convert.ToDouble(row.get_Value(table.FindField("R11"))));
+            }
+        }
+
+        [Fact]
+        public void A_feature_class_is_exported_as_xml_with_its_features()
+        {
+            using (var fixture = Open2DProject())
+            {
+                Flooding2DElements.Add(fixture, "Breaklines",
+                    GeometryUtils.CreatePolyline(new[] { GeometryUtils.CreatePointAsIs(0, 0), GeometryUtils.CreatePointAsIs(10, 0) }), ("Name", "L1"));
+                string file = Path.Combine(fixture.ProjectFolder, "Breaklines.xml");
+
+                FeatureClassToXmlExporter.StoreToFile(fixture.Structure["Breaklines"].ESRIFeatureClass, file);
+
+                string xml = File.ReadAllText(file);
+                Assert.Contains("L1", xml);
+                Assert.StartsWith("<FeatureClass", System.Xml.Linq.XDocument.Load(file).Root.ToString());
+            }
+        }
+    
+
+        [Fact]
+        public void Inlets_are_generated_along_the_outline_inside_the_boundary_and_outside_buildings()
+        {
+            using (var fixture = Open2DProject())
+            {
+                Flooding2DElements.Add(fixture, "Boundaries", Flooding2DElements.Square(-5, -5, 30), ("BoundaryID", "B1"));
+                Flooding2DElements.Add(fixture, "Buildings", Flooding2DElements.Square(5, -5, 10), ("Name", "H1"));
+                // The outline the inlets follow (a road area), 160 m long: one inlet every 10 m.
+                Flooding2DElements.Add(fixture, "Measures", Flooding2DElements.Square(0, 0, 40), ("MeasureID", "M1"));
+                var generator = new InletGenerator(fixture.Structure);
+
+                var all = (List<IPoint>)Step(generator, "GetInletCoordinatesFromReferenceLayer", fixture.Structure["Measures"].ESRIFeatureLayer, 10.0, false, new DummyProgressBar());
+                var valid = (List<IPoint>)Step(generator, "GetValidCoordinates", all, new DummyProgressBar());
+                Step(generator, "CreateInlets", valid, new DummyProgressBar());
+
+                Assert.Equal(16, all.Count);
+                // (0,0), (20,0), (0,10), (0,20) lie in the boundary; (10,0) lies in the building.
+                Assert.Equal(4, Count(fixture.Structure["Inlets"].ESRIFeatureClass));
+            }
+        }
+
+        [Fact]
+        public void Simplifying_breaklines_drops_the_vertices_within_the_generalization_length()
+        {
+            using (var fixture = Open2DProject())
+            {
+                IFeature line = Flooding2DElements.Add(fixture, "Breaklines", Line(0, 0, 10, 0.05, 20, 0, 20, 10), ("Name", "L1"));
+
+                new SimplifyTool(fixture.Structure).SimplifyFeatureLayer(fixture.Structure["Breaklines"].ESRIFeatureLayer, 0.5, false, new DummyProgressBar());
+
+                var simplified = (IPointCollection)fixture.Structure["Breaklines"].ESRIFeatureClass.GetFeature(line.OID).Shape;
+                Assert.Equal(3, simplified.PointCount);
+            }
+        }
+
+        [Fact]
+        public void Clipping_to_the_model_boundary_keeps_only_the_parts_inside()
+        {
+            using (var fixture = Open2DProject())
+            {
+                IFeature boundary = Flooding2DElements.Add(fixture, "Boundaries", Flooding2DElements.Square(0, 0, 50), ("BoundaryID", "B1"));
+                Flooding2DElements.Add(fixture, "Breaklines", Line(-20, 10, 30, 10), ("Name", "L1"));
+                Flooding2DElements.Add(fixture, "Breaklines", Line(60, 0, 80, 0), ("Name", "L2"));
+
+                new MyTopologyToolbox(fixture.Structure).ClipElementToFeatureClass(fixture.Structure["Breaklines"],
+                    fixture.Structure["Boundaries"].ESRIFeatureClass, true, new DummyProgressBar());
+
+                IFeatureClass breaklines = fixture.Structure["Breaklines"].ESRIFeatureClass;
+                Assert.Equal(1, Count(breaklines));
+                IFeature clipped = breaklines.Search(null, false).NextFeature();
+                Assert.Equal(30, ((IPolyline)clipped.Shape).Length, 6);
+                Assert.Equal("L1", fixture.Structure["Breaklines"].GetRowValue(clipped, "Name"));
+            }
+        }
+
+        [Fact]
+        public void Breaklines_within_the_distance_of_buildings_are_cut_away()
+        {
+            using (var fixture = Open2DProject())
+            {
+                Flooding2DElements.Add(fixture, "Buildings", Flooding2DElements.Square(40, -10, 20), ("Name", "H1"));
+                Flooding2DElements.Add(fixture, "Breaklines", Line(0, 0, 100, 0, 100, 20), ("Name", "L1"));
+
+                Step(new RemoveBreaklinesCloseToBuildingsTool(fixture.Structure), "RemoveBreaklinesCloseTo", "Buildings", 5.0, new DummyProgressBar());
+
+                // The line through the building leaves two parts (35 m and 35 + 20 m), with their own names.
+                IFogElement breaklines = fixture.Structure["Breaklines"];
+                var names = new List<string>();
+                double length = 0;
+                IFeatureCursor cursor = breaklines.ESRIFeatureClass.Search(null, false);
+                for (IFeature f = cursor.NextFeature(); f != null; f = cursor.NextFeature())
+                {
+                    names.Add((string)breaklines.GetRowValue(f, "Name"));
+                    length += ((IPolyline)f.Shape).Length;
+                }
+                Assert.Equal(2, names.Count);
+                Assert.NotEqual(names[0], names[1]);
+                Assert.Equal(90, length, 6);
+            }
+        }
+    
+
+        [Fact]
+        public void The_maximum_water_level_of_a_result_is_loaded_as_a_raster_in_the_cell_size_asked_for()
+        {
+            using (var fixture = Open2DProject())
+            {
+                // The simulation's result: the decimated triangles of the model with their maximum water level.
+                string resultGdb = Path.Combine(fixture.Project.GetWorkspace2D(), "Storm.result", "Result2D.gdb");
+                IFeatureClass topo = GdbUtils.CreateFeatureClass(GdbUtils.CreateWorkspace(resultGdb), "Topo_decimated",
+                    esriGeometryType.esriGeometryPolygon, null, new List<IField> { GdbUtils.CreateField("WLevelMax", "WLevelMax") });
+                foreach (var cell in new[] { (0.0, 1.5), (2.0, 2.5) })
+                {
+                    IFeature feature = topo.CreateFeature();
+                    feature.Shape = Flooding2DElements.Square(cell.Item1, 0, 2);
+                    feature.set_Value(topo.FindField("WLevelMax"), cell.Item2);
+                    feature.Store();
+                }
+                ResultLoadingParameters parameters;
+                using (var form = new LoadResultShapefileForm(fixture.Project, "Storm"))
+                {
+                    parameters = new ResultLoadingParameters { ResultName = "Storm", ColorMapping = form.LegendMapping, RasterCellSize = 1 };
+                }
+
+                IRasterLayer layer = new ResultAsRasterLoader(fixture.Structure).GetResultAsRasterLayer(parameters, "WLevelMax", new DummyProgressBar());
+
+                Assert.Equal("WLevelMax_1m", layer.Name);
+                Assert.Equal(4, layer.ColumnCount);
+                Assert.Equal(2, layer.RowCount);
+                Assert.Equal(1.5, Convert.ToDouble(((IRaster2)layer.Raster).GetPixelValue(0, 0, 0)), 6);
+                Assert.Equal(2.5, Convert.ToDouble(((IRaster2)layer.Raster).GetPixelValue(0, 3, 1)), 6);
+            }
+        }
+    
+
+        [Fact]
+        public void A_building_is_assigned_to_the_2D_building_it_overlaps_most()
+        {
+            using (var fixture = Open2DProject())
+            {
+                IFeature building = Flooding2DElements.Add(fixture, "Building", Flooding2DElements.Square(0, 0, 10), ("Name", "G1"), ("RunoffGeneration2D", 1.0));
+                var larger = new PolygonClass();
+                foreach (var xy in new[] { (0, 0), (6, 0), (6, 10), (0, 10) }) larger.AddPoint(GeometryUtils.CreatePointAsIs(xy.Item1, xy.Item2));
+                larger.Close();
+                Flooding2DElements.Add(fixture, "Buildings", larger, ("Name", "H1"));
+                Flooding2DElements.Add(fixture, "Buildings", Flooding2DElements.Square(6, 0, 14), ("Name", "H2"));
+
+                Step(new BuildingTo2DBuildingAssigner(fixture.Structure), "DoAssignUnsafe", false, true, new DummyProgressBar());
+
+                IFogElement buildings = fixture.Structure["Building"];
+                Assert.Equal("H1", buildings.GetRowValue(buildings.ESRIFeatureClass.GetFeature(building.OID), "Runoff2DToBuilding"));
+            }
+        }
+    
+
+        [Fact]
+        public void Buildings_closer_than_the_aggregation_distance_become_one()
+        {
+            using (var fixture = Open2DProject())
+            {
+                Flooding2DElements.Add(fixture, "Buildings", Flooding2DElements.Square(0, 0, 10), ("Name", "H1"));
+                Flooding2DElements.Add(fixture, "Buildings", Flooding2DElements.Square(10.5, 0, 10), ("Name", "H2"));
+                Flooding2DElements.Add(fixture, "Buildings", Flooding2DElements.Square(40, 0, 10), ("Name", "H3"));
+
+                Step(new AggregateBuildingsTool(fixture.Structure), "AggregateBuildings", 2.0, false, new DummyProgressBar());
+
+                IFogElement buildings = fixture.Structure["Buildings"];
+                var areas = new List<double>();
+                var names = new HashSet<string>();
+                IFeatureCursor cursor = buildings.ESRIFeatureClass.Search(null, false);
+                for (IFeature f = cursor.NextFeature(); f != null; f = cursor.NextFeature())
+                {
+                    areas.Add(((IArea)f.Shape).Area);
+                    names.Add((string)buildings.GetRowValue(f, "Name"));
+                }
+                areas.Sort();
+                Assert.Equal(2, areas.Count);
+                Assert.Equal(2, names.Count);
+                Assert.Equal(100, areas[0], 1);
+                // The two near buildings and the gap between them.
+                Assert.Equal(205, areas[1], 0);
+            }
+        }
+    
+
+        [Fact]
+        public void The_flood_hazard_map_classes_buildings_by_the_highest_water_level_around_them()
+        {
+            using (var fixture = Open2DProject())
+            using (ArcMap.HiddenWindow.TryCreate(fixture.Host.Application, new StringWriter()))
+            {
+                string resultGdb = Path.Combine(fixture.Project.GetWorkspace2D(), "Storm.result", "Result2D.gdb");
+                IFeatureClass topo = GdbUtils.CreateFeatureClass(GdbUtils.CreateWorkspace(resultGdb), "Topo_decimated",
+                    esriGeometryType.esriGeometryPolygon, null, new List<IField> { GdbUtils.CreateField("WLevelMax", "WLevelMax") });
+                foreach (var cell in new[] { (0.0, 0.4), (20.0, 0.05) })
+                {
+                    IFeature feature = topo.CreateFeature();
+                    feature.Shape = Flooding2DElements.Square(cell.Item1, 0, 10);
+                    feature.set_Value(topo.FindField("WLevelMax"), cell.Item2);
+                    feature.Store();
+                }
+                Flooding2DElements.Add(fixture, "Buildings", Flooding2DElements.Square(2, 2, 6), ("Name", "H1"));
+                Flooding2DElements.Add(fixture, "Buildings", Flooding2DElements.Square(22, 2, 6), ("Name", "H2"));
+                IWorkspace output = GdbUtils.CreateWorkspace(Path.Combine(fixture.ProjectFolder, "Hazard.gdb"));
+
+                Step(new FloodHazardAnalyser(fixture.Structure), "CreateFloodThreatMap", "Storm", fixture.Structure["Buildings"].ESRIFeatureLayer, output, "Hazard");
+
+                IFeatureClass hazard = GdbUtils.OpenFeatureClassFromWorkspace(output, "Hazard");
+                var classes = new Dictionary<string, int>();
+                IFeatureCursor cursor = hazard.Search(null, false);
+                for (IFeature f = cursor.NextFeature(); f != null; f = cursor.NextFeature())
+                {
+                    classes[(string)f.get_Value(hazard.FindField("Name"))] = Convert.ToInt32(f.get_Value(hazard.FindField("Gefahrenklasse")));
+                }
+                Assert.Equal(3, classes["H1"]);
+                Assert.Equal(1, classes["H2"]);
+            }
+        }
+    
+
+        [Fact]
+        public void Site_areas_are_divided_along_the_model_boundary()
+        {
+            using (var fixture = Open2DProject())
+            {
+                Flooding2DElements.Add(fixture, "Boundaries", Flooding2DElements.Square(-5, -5, 15), ("BoundaryID", "B1"));
+                var road = new PolygonClass();
+                foreach (var xy in new[] { (0, 0), (20, 0), (20, 10), (0, 10) }) road.AddPoint(GeometryUtils.CreatePointAsIs(xy.Item1, xy.Item2));
+                road.Close();
+                Flooding2DElements.Add(fixture, "Road", road, ("Name", "R1"));
+                // As the division dialog hands them on.
+                var parameters = new He7SiteAreaDividerByElementParameters { DivisionElement = fixture.Structure["Boundaries"] };
+                parameters.SiteAreaElements.Add(fixture.Structure["Road"]);
+
+                new He7SiteAreaDividerByElement
+                {
+                    Structure = fixture.Structure,
+                    ProgressBar = new DummyProgressBar(),
+                    Parameters = parameters,
+                    Caption = "Divide",
+                }.DivideAreas();
+
+                var areas = new List<double>();
+                IFeatureCursor cursor = fixture.Structure["Road"].ESRIFeatureClass.Search(null, false);
+                for (IFeature f = cursor.NextFeature(); f != null; f = cursor.NextFeature()) areas.Add(((IArea)f.Shape).Area);
+                Assert.Equal(2, areas.Count);
+                Assert.Equal(100, areas[0], 6);
+                Assert.Equal(100, areas[1], 6);
+            }
+        }
+    
+
+        [Fact]
+        public void A_rain_series_table_is_never_written_over_an_existing_table()
+        {
+            using (var fixture = Open2DProject())
+            {
+                string gdb = Path.Combine(fixture.ProjectFolder, "Rain.gdb");
+                IWorkspace workspace = GdbUtils.CreateWorkspace(gdb);
+                GdbUtils.CreateTable(workspace, "Rain", new List<IField> { GdbUtils.CreateField("ID", "ID", esriFieldType.esriFieldTypeInteger) });
+
+                // Refused before the rain file (which doesn't exist) is read.
+                Assert.Throws<FogValidationException>(() =>
+                    Step(new GalmevikRainSeriesTableCreator(fixture.Structure), "CreateTable", "Storm", gdb, "Rain"));
+                Assert.Equal(-1, ((IFeatureWorkspace)workspace).OpenTable("Rain").FindField("R0"));
+            }
+        }
+    }
+}
