@@ -178,6 +178,7 @@ namespace FOG.Tests.Catchment
                 pipes.SetRowValue(pipe, "StructureType", 1);
                 pipes.SetRowValue(pipe, "Type", (int)HeSewerType.Storm);
                 pipe.Store();
+                fixture.Select("Pipe", pipe);
 
                 var edit = FogWorkspaceEditingOperation.Create(fixture.Structure.Workspace);
                 edit.StartEditing();
