@@ -14,11 +14,18 @@ namespace FOG.Tests.Extension
 {
     public class ExtensionRegistrationTests
     {
-        [Fact]
-        public void The_host_offers_every_command_tool_menu_toolbar_and_window_the_extension_part_registers()
+        [Theory]
+        [InlineData("008")]
+        [InlineData("010")]
+        public void The_host_offers_every_command_tool_menu_toolbar_and_window_the_extension_part_registers(string partNumber)
         {
-            Assembly part = typeof(FOG.Extension.Base.AboutCommand).Assembly;
-            Host host = Host.Create(null, new[] { part });
+            // 010 joins the host with the parts below it, as the host finds them beside it.
+            Assembly extensionBase = typeof(FOG.Extension.Base.AboutCommand).Assembly;
+            Assembly part = partNumber == "008" ? extensionBase : typeof(Fog.HystemExtran.Extension.FogHeExtension).Assembly;
+            Host host = Host.Create(null, partNumber == "008" ? new[] { part }
+                : new[] { part, extensionBase, typeof(FOG.Project.HystemExtran7.Results.TimeSerieViewer.He7ViewerManagerWindow).Assembly });
+            // Dialogs the start or a command's creation opens are closed by the hidden window.
+            HiddenWindow window = HiddenWindow.TryCreate(host.Application, new System.IO.StringWriter());
             host.StartExtensions(false);
 
             // Every class of the part that carries a registration function in its class chain.
@@ -50,6 +57,19 @@ namespace FOG.Tests.Extension
                     else if (host.Application.GetDockableWindow(new UIDClass { Value = comClass.ClsidText }) == null)
                         missing.Add(type.FullName + " (no window)");
                 }
+                else if (typeof(IExtension).IsAssignableFrom(type))
+                {
+                    if (!ComponentCategories.ClassesOf(nameof(MxExtension)).Contains(type.GUID))
+                        missing.Add(type.FullName + " (not in MxExtension)");
+                    else if (!host.Application.Extensions.Cast<IExtension>().Any(e => e.GetType() == type))
+                        missing.Add(type.FullName + " (not started)");
+                }
+                else if (!typeof(ICommand).IsAssignableFrom(type))
+                {
+                    // Property pages and the like: the host finds them in their category.
+                    if (!ComponentCategories.Entries.Any(e => e.Clsid == type.GUID))
+                        missing.Add(type.FullName + " (in no category)");
+                }
                 else
                 {
                     var item = host.Application.HostCommandBars.Find(comClass.ClsidText) as HostCommandItem;
@@ -59,6 +79,7 @@ namespace FOG.Tests.Extension
                         missing.Add(type.FullName + " (not created: " + item?.CreationError?.Message + ")");
                 }
             }
+            window?.Dispose();
             Assert.Empty(missing);
         }
 
