@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using FOG.Common;
 using FOG.Common.ProgressBars;
+using FOG.GraphControls;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Results.TimeSerieViewer;
 using FOG.Project.Results;
@@ -186,6 +187,51 @@ namespace FOG.Project.HystemExtran7.Results
             if (IsRepositoryItem(resultName) && File.Exists(resultName.ResultFile))
             {
                 File.Delete(resultName.ResultFile);
+            }
+        }
+
+        /// <summary>
+        /// The longitudinal profile draws the water levels of its manholes and the flows and
+        /// velocities of its pipes from the static results; an element without a value is left out.
+        /// </summary>
+        public override void LoadPermanentResultsToLPDataSet(ISimulationResultElementSet result, string[] manholeIds, string[] pipeIds)
+        {
+            if (m_simulationResults == null)
+            {
+                return;
+            }
+
+            string levelUnit = LongitudalProfileArea.MAIN_PROFILE_UNIT;
+            IFOGManholeCurveResultElement maxLevels = result.AddNewManholeCurveResultElement(LongitudinalProfileConstants.HE.MaxWaterLevel, LongitudinalProfileConstants.HE.MaxWaterLevel, levelUnit);
+            IFOGManholeCurveResultElement dryLevels = result.AddNewManholeCurveResultElement(LongitudinalProfileConstants.HE.DryWaterLevel, LongitudinalProfileConstants.HE.DryWaterLevel, levelUnit);
+            foreach (string id in manholeIds)
+            {
+                IHe7NativeManholeStaticResults manhole = m_simulationResults.ReadStaticManholeResults(id);
+                if (manhole?.MaxWaterLevel != null)
+                {
+                    maxLevels.AddResultValue(id, manhole.MaxWaterLevel.Value);
+                }
+                if (manhole?.DryWeaterWaterLevel != null)
+                {
+                    dryLevels.AddResultValue(id, manhole.DryWeaterWaterLevel.Value);
+                }
+            }
+
+            IFOGPipeCurveResultElement maxFlows = result.AddNewPipeCurveResultElement(LongitudinalProfileConstants.HE.MaxFlow, LongitudinalProfileConstants.HE.MaxFlow, "m³/s");
+            IFOGPipeCurveResultElement maxVelocities = result.AddNewPipeCurveResultElement(LongitudinalProfileConstants.HE.MaxVelocity, LongitudinalProfileConstants.HE.MaxVelocity, "m/s");
+            IFOGPipeCurveResultElement dryFlows = result.AddNewPipeCurveResultElement(LongitudinalProfileConstants.HE.DryWeatherFlow, LongitudinalProfileConstants.HE.DryWeatherFlow, "m³/s");
+            IFOGPipeCurveResultElement dryVelocities = result.AddNewPipeCurveResultElement(LongitudinalProfileConstants.HE.DryWeatherVelocity, LongitudinalProfileConstants.HE.DryWeatherVelocity, "m/s");
+            foreach (string id in pipeIds)
+            {
+                IHe7NativePipeStaticResults pipe = m_simulationResults.ReadStaticPipeResults(id);
+                if (pipe == null)
+                {
+                    continue;
+                }
+                if (pipe.MaxFlow != null) maxFlows.AddResultValue(id, pipe.MaxFlow.Value);
+                if (pipe.MaxVelocity != null) maxVelocities.AddResultValue(id, pipe.MaxVelocity.Value);
+                if (pipe.DryWeatherFlow != null) dryFlows.AddResultValue(id, pipe.DryWeatherFlow.Value);
+                if (pipe.DryWeatherVelocity != null) dryVelocities.AddResultValue(id, pipe.DryWeatherVelocity.Value);
             }
         }
 
