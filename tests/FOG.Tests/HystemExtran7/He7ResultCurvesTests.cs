@@ -43,11 +43,13 @@ namespace FOG.Tests.HystemExtran7
                 Assert.Equal(2, levels.Count);
                 Assert.Equal(98.25, ((IFOGDoubleResultContent)levels["S1"].Content).Value, 6);
                 Assert.Equal(96.5, ((IFOGDoubleResultContent)levels["S2"].Content).Value, 6);
+                var flows = (IFOGPipeCurveResultElement)profile.ResultElementSet[LongitudinalProfileConstants.HE.MaxFlow];
+                Assert.Equal(0.42, ((IFOGDoubleResultContent)flows["H1"].Content).Value, 6);
             }
         }
 
         /// <summary>
-        /// A native result database with the peak water levels of manholes S1 and S2.
+        /// A native result database with the peak water levels of manholes S1 and S2 and the peak flow of pipe H1.
         /// </summary>
         private static string WriteResultDatabase(string folder)
         {
@@ -62,6 +64,10 @@ namespace FOG.Tests.HystemExtran7
             manholes.Columns.Add("wasserstand", typeof(double));
             manholes.Rows.Add("S1", 98.25);
             manholes.Rows.Add("S2", 96.5);
+            DataTable pipes = data.Tables.Add("MAXDATENKANTE");
+            pipes.Columns.Add("bezeichnung", typeof(string));
+            pipes.Columns.Add("durchfluss", typeof(double));
+            pipes.Rows.Add("H1", 0.42);
             string path = Path.Combine(folder, "Regen.idbr");
             data.WriteXml(path, XmlWriteMode.WriteSchema);
             return path;
