@@ -7,6 +7,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using ESRI.ArcGIS.ADF.CATIDs;
+using ESRI.ArcGIS.Editor;
 using ESRI.ArcGIS.esriSystem;
 using ESRI.ArcGIS.SystemUI;
 
@@ -237,7 +238,7 @@ namespace ArcMap
         private void CreateExtensions()
         {
             // The host's own editor starts first; the registered extensions find it by name.
-            var editor = new HostEditor();
+            var editor = new EditorClass();
             Application.AddExtension(editor);
             object hook = Application;
             editor.Startup(ref hook);

@@ -28,6 +28,7 @@ namespace ESRI.ArcGIS.Editor
 
         public void Shutdown()
         {
+            if (EditState != esriEditState.esriStateNotEditing) StopEditing(false);
             m_application = null;
         }
 
@@ -52,10 +53,14 @@ namespace ESRI.ArcGIS.Editor
         public event IEditEvents2_OnStopOperationEventHandler OnStopOperation;
         public event IEditEvents2_OnAbortEventHandler OnAbort;
 
+        /// <summary>Starts an edit session (with undo and redo) on the workspace; one session at a time.</summary>
         public void StartEditing(IWorkspace Workspace)
         {
-            if (EditWorkspace != null) throw new InvalidOperationException("An edit session is open already.");
-            (Workspace as IWorkspaceEdit)?.StartEditing(true);
+            if (Workspace == null) throw new ArgumentNullException(nameof(Workspace));
+            if (EditWorkspace != null) throw new InvalidOperationException("An edit session is already running.");
+            var workspaceEdit = Workspace as IWorkspaceEdit;
+            if (workspaceEdit == null) throw new NotSupportedException("The workspace can't be edited.");
+            workspaceEdit.StartEditing(true);
             EditWorkspace = Workspace;
             Watch(true);
             OnStartEditing?.Invoke();
@@ -65,7 +70,7 @@ namespace ESRI.ArcGIS.Editor
         {
             if (EditWorkspace == null) return;
             BeforeStopEditing?.Invoke(saveChanges);
-            (EditWorkspace as IWorkspaceEdit)?.StopEditing(saveChanges);
+            ((IWorkspaceEdit)EditWorkspace).StopEditing(saveChanges);
             if (saveChanges) OnSaveEdits?.Invoke();
             Watch(false);
             EditWorkspace = null;
@@ -74,24 +79,24 @@ namespace ESRI.ArcGIS.Editor
 
         public void StartOperation()
         {
-            (EditWorkspace as IWorkspaceEdit)?.StartEditOperation();
+            WorkspaceEdit.StartEditOperation();
             OnStartOperation?.Invoke();
         }
 
         public void StopOperation(string menuText)
         {
             BeforeStopOperation?.Invoke();
-            (EditWorkspace as IWorkspaceEdit)?.StopEditOperation();
+            WorkspaceEdit.StopEditOperation();
             OnStopOperation?.Invoke();
         }
 
         public void AbortOperation()
         {
-            (EditWorkspace as IWorkspaceEdit)?.AbortEditOperation();
+            WorkspaceEdit.AbortEditOperation();
             OnAbort?.Invoke();
         }
 
-        /// <summary>Hands the edits of the session's workspace and the map's selection changes on as edit events.</summary>
+        /// <summary>Hands the edits of the session's workspace, the map's selection changes and the document's undo and redo on as edit events.</summary>
         private void Watch(bool on)
         {
             if (EditWorkspace is MemoryWorkspace workspace)
@@ -130,6 +135,15 @@ namespace ESRI.ArcGIS.Editor
         private void RaiseChangeFeature(IObject obj) => OnChangeFeature?.Invoke(obj);
         private void RaiseDeleteFeature(IObject obj) => OnDeleteFeature?.Invoke(obj);
         private void RaiseSelectionChanged() => OnSelectionChanged?.Invoke();
+
+        private IWorkspaceEdit WorkspaceEdit
+        {
+            get
+            {
+                if (EditWorkspace == null) throw new InvalidOperationException("No edit session is running.");
+                return (IWorkspaceEdit)EditWorkspace;
+            }
+        }
 
         public double SnapTolerance { get; set; } = 1;
         public esriSnapToleranceUnits SnapToleranceUnits { get; set; } = esriSnapToleranceUnits.esriSnapToleranceMapUnits;
