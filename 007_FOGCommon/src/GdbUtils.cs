@@ -406,23 +406,32 @@ namespace FOG.Common
             {
                 return ((IGeoDataset)featureClass).Extent;
             }
-            IEnvelope envelope = null;
             using (var cursor = FOGCursor.MakeSearchCursor(featureClass, queryFilter, true))
             {
-                foreach (var feature in cursor.Features)
+                return GetCommonEnvelope(cursor.Features);
+            }
+        }
+
+        /// <summary>
+        /// The union of the envelopes of the features' shapes (a copy); features without a shape are
+        /// skipped; null when none has one.
+        /// </summary>
+        private static IEnvelope GetCommonEnvelope(IEnumerable<IFeature> features)
+        {
+            IEnvelope envelope = null;
+            foreach (var feature in features)
+            {
+                if (feature.Shape == null || feature.Shape.IsEmpty)
                 {
-                    if (feature.Shape == null || feature.Shape.IsEmpty)
-                    {
-                        continue;
-                    }
-                    if (envelope == null)
-                    {
-                        envelope = GeometryUtils.CreateCopy(feature.Shape.Envelope);
-                    }
-                    else
-                    {
-                        envelope.Union(feature.Shape.Envelope);
-                    }
+                    continue;
+                }
+                if (envelope == null)
+                {
+                    envelope = GeometryUtils.CreateCopy(feature.Shape.Envelope);
+                }
+                else
+                {
+                    envelope.Union(feature.Shape.Envelope);
                 }
             }
             return envelope;
@@ -813,26 +822,10 @@ namespace FOG.Common
         /// </summary>
         public static IEnvelope GetCommonEnvelopeForSelectedFeatures(ESRI.ArcGIS.Carto.IFeatureLayer featureLayer, IQueryFilter queryFilter)
         {
-            IEnvelope envelope = null;
             using (var cursor = FOGCursor.MakeSearchCursor(featureLayer, queryFilter, true, FOG.Interfaces.CursorOptions.Selected))
             {
-                foreach (var feature in cursor.Features)
-                {
-                    if (feature.Shape == null || feature.Shape.IsEmpty)
-                    {
-                        continue;
-                    }
-                    if (envelope == null)
-                    {
-                        envelope = GeometryUtils.CreateCopy(feature.Shape.Envelope);
-                    }
-                    else
-                    {
-                        envelope.Union(feature.Shape.Envelope);
-                    }
-                }
+                return GetCommonEnvelope(cursor.Features);
             }
-            return envelope;
         }
 
         /// <summary>
