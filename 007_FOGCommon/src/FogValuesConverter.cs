@@ -71,7 +71,11 @@ namespace FOG.Common
             return converted;
         }
 
-        public static double ToDouble(this object value, double defaultValue = 0d)
+        /// <summary>
+        /// Converts a value to double; without a default, no value gives double.MinValue, which
+        /// the callers test as "no value" (callers that want 0 pass it).
+        /// </summary>
+        public static double ToDouble(this object value, double defaultValue = double.MinValue)
         {
             return ToType(value, defaultValue);
         }

@@ -254,15 +254,15 @@ namespace FOG.Project.Network
             {
                 newPipeObject = InsertSecondSplittedPipe(m_splittingManholeObject.ID, originalToMhId, (IPolyline)curveB, pipeId_partB);
                 SetPipeLevel(newPipeObject, levelOfPipeAtSplittingPoint, isPipeFrom2To);
-                // A missing level is written as 0 through GetValueOrDefault, not left null.
-                newPipeObject.SetValueNoValidation("ToLevel", currToLevel.GetValueOrDefault());
+                // A missing level stays missing.
+                newPipeObject.SetValueNoValidation("ToLevel", currToLevel);
                 newPipeObject.SetValueNoValidation("ToStatus", originalDefaultPropValueMerge);
             }
             else
             {
                 newPipeObject = InsertSecondSplittedPipe(originalFromMhId, m_splittingManholeObject.ID, (IPolyline)curveB, pipeId_partA);
                 SetPipeLevel(newPipeObject, levelOfPipeAtSplittingPoint, isPipeFrom2To);
-                newPipeObject.SetValueNoValidation("FromLevel", currToLevel.GetValueOrDefault());
+                newPipeObject.SetValueNoValidation("FromLevel", currToLevel);
                 newPipeObject.SetValueNoValidation("FromStatus", originalDefaultPropValueMerge);
             }
 
@@ -396,12 +396,12 @@ namespace FOG.Project.Network
         {
             if (treatAsFromLevel)
             {
-                // A null level is stored as 0.
-                pipeObject.SetValueNoValidation("FromLevel", level.GetValueOrDefault());
+                // A null level stays missing.
+                pipeObject.SetValueNoValidation("FromLevel", level);
             }
             else
             {
-                pipeObject.SetValueNoValidation("ToLevel", level.GetValueOrDefault());
+                pipeObject.SetValueNoValidation("ToLevel", level);
             }
         }
 

@@ -35,6 +35,8 @@ namespace FOG.Tests.GraphControls
             pipes.SetRowValue(pipe, "Length", 50.0);
             pipes.SetRowValue(pipe, "FromLevel", 97.0);
             pipes.SetRowValue(pipe, "ToLevel", 95.5);
+            // The pipe's top, which the manhole tops are checked against, is its level plus its diameter.
+            pipes.SetRowValue(pipe, "Diameter", 0.5);
             pipe.Store();
             // The map document holds the layers of the manholes and pipes.
             foreach (string name in new[] { "Manhole", "Pipe" })

@@ -89,6 +89,42 @@ namespace FOG.Tests.Network
             }
         }
 
+        [Fact]
+        public void A_pipe_end_without_manhole_level_stays_missing_and_gives_no_slope()
+        {
+            using (var fixture = new He7ProjectFixture())
+            using (HiddenWindow.TryCreate(fixture.Host.Application, TextWriter.Null))
+            {
+                IFogElement manholes = fixture.Structure["Manhole"];
+                IFeature s1 = fixture.AddManhole("S1", 0, 0, 10.5);
+                IFeature s2 = fixture.AddManhole("S2", 30, 0, 10.2);
+                manholes.SetRowValue(s2, "BottomLevel", null);
+                s2.Store();
+                IFeature h1 = AddPipe(fixture, "H1", s1, s2, 30);
+                fixture.Select("Pipe", h1);
+
+                new He7LevelAdjuster(fixture.Extension).AdjustPipeLevelsToManholeLevels("Sohlhöhen", AssignmentMode.UpdateNotMeasuredValues, false);
+
+                Assert.Equal(10.5, Value(fixture, h1, "FromLevel"));
+                Assert.Null(Value(fixture, h1, "ToLevel"));
+                Assert.Null(Value(fixture, h1, "Slope"));
+            }
+        }
+
+        [Fact]
+        public void A_pipe_object_with_one_level_missing_gets_no_slope()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFeature h1 = AddPipe(fixture, "H1", fixture.AddManhole("S1", 0, 0, 10.5), fixture.AddManhole("S2", 30, 0, 10.2), 30);
+                IFogObject pipe = fixture.Structure["Pipe"].FogObjectGroup.GetObject(h1.OID);
+
+                pipe.SetValueNoValidation("FromLevel", 10.5);
+
+                Assert.Null(pipe.GetValue("Slope"));
+            }
+        }
+
         private static double? Level(He7ProjectFixture fixture, IFeature manhole)
         {
             IFogElement manholes = fixture.Structure["Manhole"];
@@ -142,6 +178,35 @@ namespace FOG.Tests.Network
                 }
                 ends.Sort();
                 Assert.Equal(new[] { "S1-S3 10.5/10.4", "S3-S2 10.4/10.2" }, ends);
+            }
+        }
+
+        [Fact]
+        public void Splitting_a_pipe_with_a_missing_end_level_leaves_the_levels_between_missing()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFeature s1 = fixture.AddManhole("S1", 0, 0, 10.5);
+                IFeature s2 = fixture.AddManhole("S2", 30, 0, 10.2);
+                IFeature h1 = AddPipe(fixture, "H1", s1, s2, 30, fromLevel: 9.6);
+                IFeature s3 = fixture.AddManhole("S3", 10, 0, 10.4);
+                IFogElement manholes = fixture.Structure["Manhole"];
+                manholes.SetRowValue(s3, "BottomLevel", null);
+                s3.Store();
+                He7ProjectVisualizer.Attach(fixture);
+
+                fixture.Structure.Network.SplitPipeByManhole(h1.OID, s3.OID);
+
+                Assert.Null(manholes.GetNullableRowValue<double>(manholes.ESRITable.GetRow(s3.OID), "BottomLevel"));
+                IFogElement pipes = fixture.Structure["Pipe"];
+                var levels = new System.Collections.Generic.List<string>();
+                IFeatureCursor cursor = pipes.ESRIFeatureClass.Search(null, false);
+                for (IFeature pipe = cursor.NextFeature(); pipe != null; pipe = cursor.NextFeature())
+                {
+                    levels.Add(pipes.GetRowValue(pipe, "FromLevel") + "/" + pipes.GetRowValue(pipe, "ToLevel"));
+                }
+                levels.Sort();
+                Assert.Equal(new[] { "/", "9.6/" }, levels);
             }
         }
 

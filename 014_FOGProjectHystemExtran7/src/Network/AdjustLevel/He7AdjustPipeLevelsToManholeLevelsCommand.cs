@@ -173,13 +173,17 @@ namespace FOG.Project.HystemExtran7.Network.AdjustLevel
                     if (update == true)
                     {
                         // Because pipe flow can be in the opposite direction, the Slope value can be
-                        // negative, so we should calculate it again
-                        double fromInvertLevel = pipeElement.GetNullableRowValue<double>(pipeFeature, fromLevelField.InternalName).GetValueOrDefault();
-                        double toInvertLevel = pipeElement.GetNullableRowValue<double>(pipeFeature, toLevelField.InternalName).GetValueOrDefault();
-                        double length = pipeElement.GetNullableRowValue<double>(pipeFeature, lengthField.InternalName).GetValueOrDefault();
+                        // negative, so we should calculate it again. A missing level or length
+                        // gives no slope.
+                        double? fromInvertLevel = pipeElement.GetNullableRowValue<double>(pipeFeature, fromLevelField.InternalName);
+                        double? toInvertLevel = pipeElement.GetNullableRowValue<double>(pipeFeature, toLevelField.InternalName);
+                        double? length = pipeElement.GetNullableRowValue<double>(pipeFeature, lengthField.InternalName);
 
-                        double slope = pipeElement.Structure.Network.CalculateSlopeInFormattedUnits(fromInvertLevel, toInvertLevel, length);
-                        pipeElement.SetRowValue(pipeFeature, slopeField.InternalName, slope);
+                        if (fromInvertLevel.HasValue && toInvertLevel.HasValue && length.HasValue)
+                        {
+                            double slope = pipeElement.Structure.Network.CalculateSlopeInFormattedUnits(fromInvertLevel.Value, toInvertLevel.Value, length.Value);
+                            pipeElement.SetRowValue(pipeFeature, slopeField.InternalName, slope);
+                        }
 
                         updatedCount++;
                         pipeCursor.UpdateCurrent();

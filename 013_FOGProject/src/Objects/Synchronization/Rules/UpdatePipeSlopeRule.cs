@@ -43,12 +43,14 @@ namespace FOG.Project.Objects.Synchronization.Rules
         {
             try
             {
-                // Missing length or levels count as 0.
-                var pipeLength = element.GetNullableRowValue<double>(row, StructureConstants.Pipes.LENGTH) ?? 0;
-                var fromLevel = element.GetNullableRowValue<double>(row, StructureConstants.Pipes.FROM_LEVEL) ?? 0;
-                var toLevel = element.GetNullableRowValue<double>(row, StructureConstants.Pipes.TO_LEVEL) ?? 0;
+                // A missing length or level gives no slope.
+                var pipeLength = element.GetNullableRowValue<double>(row, StructureConstants.Pipes.LENGTH);
+                var fromLevel = element.GetNullableRowValue<double>(row, StructureConstants.Pipes.FROM_LEVEL);
+                var toLevel = element.GetNullableRowValue<double>(row, StructureConstants.Pipes.TO_LEVEL);
 
-                var slope = element.Structure.Network.CalculateSlopeInFormattedUnits(fromLevel, toLevel, pipeLength);
+                double? slope = pipeLength.HasValue && fromLevel.HasValue && toLevel.HasValue
+                    ? element.Structure.Network.CalculateSlopeInFormattedUnits(fromLevel.Value, toLevel.Value, pipeLength.Value)
+                    : (double?)null;
 
                 // A pipe object already loaded gets the same slope, so it matches the row.
                 var pipe = element.FogObjectGroup.FindObjectAmongAlreadyRequested(((IFeature)row).OID);
