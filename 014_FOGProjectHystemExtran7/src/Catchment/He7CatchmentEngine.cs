@@ -52,7 +52,9 @@ namespace FOG.Project.HystemExtran7.Catchment
       ConnectionPointAssignedItemDetector = new He7ConnectionPointAssignedItemDetector(m_extension);
       CustomManualAssignment = new Assign.Manual.He7ManualAssignmentGui(m_extension);
       SingleConnectionPointGeometryBuilder = new He7SingleConnectionGeometryBuilder();
-      IncompatibleInletIdResetter = new He7IncompatibleInletIdResetter { Structure = Structure };
+      var incompatibleInletIdResetter = new He7IncompatibleInletIdResetter { Structure = Structure, CatchmentModel = CatchmentModel };
+      incompatibleInletIdResetter.Initialize();
+      IncompatibleInletIdResetter = incompatibleInletIdResetter;
       m_pointRunoffSourceCreator = new He7PointRunoffSourceCreator { Project = project };
       m_virtualAreaCreator = new He7VirtualAreaCreator(project);
       m_connectionGeometryConstructorFactory = new ConnectionGeometryConstructorFactory(Structure);

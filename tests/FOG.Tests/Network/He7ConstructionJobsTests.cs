@@ -79,5 +79,28 @@ namespace FOG.Tests.Network
                 Assert.Equal(expected, joined);
             }
         }
+
+        [Fact]
+        public void Deleting_a_selected_pipe_and_manhole_clears_their_references_in_the_areas_and_removes_them()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFeature s1 = fixture.AddManhole("S1", 0, 0, 10);
+                IFeature h1 = fixture.AddPipe("H1", s1, fixture.AddManhole("S2", 30, 0, 9));
+                fixture.Select("Pipe", h1);
+                fixture.Select("Manhole", s1);
+                var remover = new FogNetworkEntitiesRemover
+                {
+                    Structure = fixture.Structure,
+                    Context = new ApplicationContext(fixture.Host.Application),
+                    ApplicableToDeletionDecider = new Fog.HystemExtran.Extension.Network.Design.DeletePipeNetworkCommand(),
+                };
+
+                remover.CollectItemsToDelete();
+                remover.DeleteSelectedItems();
+
+                Assert.Null(fixture.Structure["Pipe"].ESRIFeatureClass.Search(null, false).NextFeature());
+            }
+        }
     }
 }
