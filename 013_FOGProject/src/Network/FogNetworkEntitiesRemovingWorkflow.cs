@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Windows.Forms;
 using FOG.Common;
@@ -32,17 +33,25 @@ namespace FOG.Project.Network
                     return false;
                 }
 
-                return (from IFeatureLayer layer in Context.DefaultMapContext.GetLayers(ArcMapLayerType.FeatureLayer).OfType<IFeatureLayer>()
-                        where CartoUtils.HasNotEmptySelection(layer)
-                        where Context.DefaultMapContext.CanEditLayerViaEditor(layer)
-                        where IsApplicable(layer)
-                    select layer).Any();
+                return LayersToDeleteFrom().Any();
             }
             catch (Exception e)
             {
                 Trace.WriteLine(e);
             }
             return false;
+        }
+
+        /// <summary>
+        /// The editable layers with a selection that map to a deletable element.
+        /// </summary>
+        private IEnumerable<IFeatureLayer> LayersToDeleteFrom()
+        {
+            return from IFeatureLayer layer in Context.DefaultMapContext.GetLayers(ArcMapLayerType.FeatureLayer).OfType<IFeatureLayer>()
+                   where CartoUtils.HasNotEmptySelection(layer)
+                   where Context.DefaultMapContext.CanEditLayerViaEditor(layer)
+                   where IsApplicable(layer)
+                   select layer;
         }
 
         private bool IsApplicable(IFeatureLayer layer)
@@ -76,7 +85,7 @@ namespace FOG.Project.Network
             if (networkEntitiesRemover.HasItemsToDelete)
             {
                 if (DialogResult.Yes != Context.ShowMessage(
-                        Resources.ARE_YOU_SURE_DELETING_FEATURES,
+                        string.Format(Resources.ARE_YOU_SURE_DELETING_FEATURES, string.Join(", ", LayersToDeleteFrom().Select(layer => layer.Name))),
                         Resources.CONFIRM_FEATURE_DELETE,
                         MessageBoxButtons.YesNo,
                         MessageBoxIcon.Question,
