@@ -108,7 +108,13 @@ namespace ESRI.ArcGIS.Carto
             m_layers.Insert(Math.Min(toIndex, m_layers.Count), Layer);
         }
 
-        public ISpatialReference SpatialReference { get; set; }
+        /// <summary>The map's coordinate system, in which its display shows and gives map points.</summary>
+        public ISpatialReference SpatialReference
+        {
+            get => m_display.DisplayTransformation.SpatialReference;
+            set => m_display.DisplayTransformation.SpatialReference = value;
+        }
+
         public bool SpatialReferenceLocked { get; set; }
         public esriUnits MapUnits { get; set; } = esriUnits.esriMeters;
         public esriUnits DistanceUnits { get; set; } = esriUnits.esriMeters;
@@ -203,7 +209,6 @@ namespace ESRI.ArcGIS.Carto
         public void Refresh()
         {
             m_display.DisplayTransformation.VisibleBounds = m_extent;
-            m_display.DisplayTransformation.SpatialReference = SpatialReference;
             m_display.StartDrawing(0, 0);
             for (int i = m_layers.Count - 1; i >= 0; i--)
                 if (m_layers[i].Visible) m_layers[i].Draw(esriDrawPhase.esriDPGeography, m_display, null);
