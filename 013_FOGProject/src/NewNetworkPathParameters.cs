@@ -20,6 +20,8 @@ namespace FOG.Project
       SubType = "";
       Design = false;
       BelowTerrain = double.NaN;
+      Slope = double.NaN;
+      PreciseSlope = double.NaN;
       CreateConnectionPoints = true;
     }
 

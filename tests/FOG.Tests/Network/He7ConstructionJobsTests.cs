@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using FOG.Common;
@@ -13,6 +14,75 @@ namespace FOG.Tests.Network
 {
     public class He7ConstructionJobsTests
     {
+        private static FogNewNetworkPathSource StraightPath(params double[] xs)
+        {
+            var source = new FogNewNetworkPathSource { Manholes = new List<IManholeToCreate>(), PipeGeometries = new List<IPolyline>() };
+            for (int i = 0; i < xs.Length; i++)
+            {
+                source.Manholes.Add(new NewManholeToCreate(GeometryUtils.CreatePointAsIs(xs[i], 0)));
+                if (i == 0) continue;
+                var line = new PolylineClass();
+                line.AddPoint(GeometryUtils.CreatePointAsIs(xs[i - 1], 0));
+                line.AddPoint(GeometryUtils.CreatePointAsIs(xs[i], 0));
+                source.PipeGeometries.Add(line);
+            }
+            return source;
+        }
+
+        private static List<string> PipeLevels(He7ProjectFixture fixture)
+        {
+            IFogElement pipes = fixture.Structure["Pipe"];
+            var levels = new List<string>();
+            IFeatureCursor cursor = pipes.ESRIFeatureClass.Search(null, false);
+            for (IFeature p = cursor.NextFeature(); p != null; p = cursor.NextFeature())
+            {
+                levels.Add(pipes.GetRowValue(p, "FromLevel") + "/" + pipes.GetRowValue(p, "ToLevel") + " " + pipes.GetRowValue(p, "Slope"));
+            }
+            levels.Sort();
+            return levels;
+        }
+
+        [Fact]
+        public void A_drawn_pipe_path_with_end_levels_gets_the_levels_between_and_their_slopes()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                ((FogNetwork)fixture.Structure.Network).CreatePipeNetworkForTest(StraightPath(0, 30, 60), p =>
+                {
+                    p.CreateConnectionPoints = false;
+                    p.StartLevel = 10.6;
+                    p.EndLevel = 10.0;
+                });
+
+                Assert.Equal(new List<string> { "10.3/10 1", "10.6/10.3 1" }, PipeLevels(fixture));
+            }
+        }
+
+        [Fact]
+        public void A_drawn_pipe_path_without_levels_gets_no_slope()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                ((FogNetwork)fixture.Structure.Network).CreatePipeNetworkForTest(StraightPath(0, 30), p => p.CreateConnectionPoints = false);
+
+                Assert.Equal(new List<string> { "/ " }, PipeLevels(fixture));
+            }
+        }
+
+        [Fact]
+        public void A_click_in_the_map_gives_a_point_in_the_map_coordinate_system_before_the_map_was_drawn()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IMap map = fixture.Host.Application.MxDocument.FocusMap;
+                map.SpatialReference = new SpatialReferenceEnvironmentClass().CreateProjectedCoordinateSystem(25832);
+
+                IPoint point = new ApplicationContext(fixture.Host.Application).DefaultMapContext.GetMapPointFromMouseCoord(10, 10);
+
+                Assert.Equal(25832, point.SpatialReference.FactoryCode);
+            }
+        }
+
         [Fact]
         public void A_new_manhole_is_stored_at_the_clicked_point_with_an_id_of_its_own()
         {

@@ -7,6 +7,7 @@ using FOG.Common;
 using FOG.Common.ArcGisSystem;
 using FOG.Common.Properties;
 using FOG.Interfaces;
+using FOG.Project.Settings;
 using FOG.Project.Structure;
 
 namespace FOG.Project.Network.Construction
@@ -183,6 +184,8 @@ namespace FOG.Project.Network.Construction
         private void ConstructPipeNetwork(INewNetworkPathSource pathSource, INewNetworkPathParameters parameters)
         {
             NetworkLevelsCalculator levelsCalculator = CreateLevelsCalculator(parameters);
+            // Levels between the ends are rounded to the network's precision, the one the dialog shows.
+            levelsCalculator.Precision = FogPrecisionProvider.GetPrecision(Structure);
             levelsCalculator.Prepare(pathSource.Manholes);
 
             IFogElement pipeElement = Structure[StructureConstants.Pipes.ELEMENT_NAME];
