@@ -71,6 +71,10 @@ namespace FOG.Interfaces
 		void Calculate(IRowBuffer catchmentRowBuffer, IFogElement catchmentElement);
 		void Calculate();
 		/// <summary>
+		/// Calculates the areas without asking; "UseSelection" limits it to the selected areas.
+		/// </summary>
+		void Calculate(ISimpleParametersDictionary parameters);
+		/// <summary>
 		/// Rebuilds the connection geometries; the caption is the title shown while it runs.
 		/// </summary>
 		void BuildConnectionGeometries(string caption);

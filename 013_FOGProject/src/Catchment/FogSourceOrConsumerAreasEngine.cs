@@ -56,6 +56,7 @@ namespace FOG.Project.Catchment
         /// </summary>
         protected abstract void DeleteConnectionPointConnectionsIfAny(string[] names);
         public abstract void Calculate();
+        public abstract void Calculate(ISimpleParametersDictionary parameters);
         public abstract void AutomaticAssign();
         #endregion
 

@@ -247,9 +247,10 @@ namespace FOG.Project.Network
                     Context.StartEditing(workspace);
                 }
 
-                // The areas engine recalculates all areas; it has no selection-only option.
                 IFogSourceOrConsumerAreasEngine catchmentEngine = Structure.Catchment;
-                catchmentEngine.Calculate();
+                SimpleParametersDictionary calculationParameters = new SimpleParametersDictionary();
+                calculationParameters.Add("UseSelection", isSelectionStatistics);
+                catchmentEngine.Calculate(calculationParameters);
             }
             // The result is always empty. The catchment calculation runs only as a side effect
             // when recalculation is requested.

@@ -177,9 +177,24 @@ namespace FOG.Project.HystemExtran7.Catchment
       }
     }
 
+    /// <summary>
+    /// Calculates without the dialog: "UseSelection" limits the calculation to the selected
+    /// catchments; the other choices are the dialog's defaults.
+    /// </summary>
+    public override void Calculate(ISimpleParametersDictionary parameters)
+    {
+      object useSelection;
+      bool selectedOnly = parameters != null && parameters.TryGetValue("UseSelection", out useSelection) && (bool)useSelection;
+      InitDatabaseMembers();
+      Calculate(new He7AreaCalculationParameters
+      {
+        CatchmentSet = selectedOnly ? ECatchmentSet.Selected : ECatchmentSet.All,
+        ValidateGeometries = true
+      });
+    }
+
     private void CalculateGettingParametersFromDialog()
     {
-      IFogSimpleMessages result;
       IHe7AreaCalculationParameters parameters;
       using (var dlg = new He7AreaCalculationParametersDialog(Structure))
       {
@@ -191,6 +206,12 @@ namespace FOG.Project.HystemExtran7.Catchment
         parameters = dlg.Parameters;
       }
 
+      Calculate(parameters);
+    }
+
+    private void Calculate(IHe7AreaCalculationParameters parameters)
+    {
+      IFogSimpleMessages result;
       using (IFogProgressBar progressBar = new ArcMapProgressDialogProgressBar(OwnerHWnd.Handle.ToInt32()))
       {
         var factory = new He7AreaCalculatorFactory(Structure);

@@ -13,6 +13,7 @@ using FOG.Project.HystemExtran7.Catchment.Calculation;
 using FOG.Project.HystemExtran7.Catchment.Construction;
 using FOG.Project.HystemExtran7.Catchment.Division;
 using FOG.Project.HystemExtran7.Catchment.RunoffConcentration;
+using FOG.Project.HystemExtran7.Network.Statistics;
 using FOG.Tests.Support;
 using Xunit;
 
@@ -136,6 +137,32 @@ namespace FOG.Tests.Catchment
                 IFogElement buildings = fixture.Structure["Building"];
                 Assert.Equal("R1", buildings.GetRowValue(buildings.ESRITable.GetRow(building.OID), "StormInletID"));
                 Assert.Equal(40.0, catchments.GetRowValue(catchments.ESRITable.GetRow(catchment.OID), "AreaCoverageDegree"));
+            }
+        }
+    
+        [Fact]
+        public void The_area_statistics_of_a_selection_recalculate_only_the_selected_catchments()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                fixture.ShowLayer("Catchment");
+                IFogElement catchments = fixture.Structure["Catchment"];
+                IFeature selected = fixture.AddArea("Catchment", "E1", 0, 0, 10, 10);
+                IFeature other = fixture.AddArea("Catchment", "E2", 20, 0, 30, 10);
+                catchments.SetRowValue(selected, "StormInletID", "R1");
+                selected.Store();
+                catchments.SetRowValue(other, "StormInletID", "R2");
+                other.Store();
+                fixture.AddConnectionPoint("R1", 4, 5, 6, 5, HeSewerType.Storm);
+                fixture.AddConnectionPoint("R2", 24, 5, 26, 5, HeSewerType.Storm);
+                fixture.AddArea("Building", "G1", 0, 0, 4, 10);
+                fixture.AddArea("Building", "G2", 20, 0, 24, 10);
+                fixture.Select("Catchment", selected);
+
+                new He7AreaSizeStatistics { NeedRecalculate = true }.CollectStatisticsDataForSelection(fixture.Structure);
+
+                Assert.Equal(40.0, catchments.GetRowValue(catchments.ESRITable.GetRow(selected.OID), "AreaCoverageDegree"));
+                Assert.Null(catchments.GetRowValue(catchments.ESRITable.GetRow(other.OID), "AreaCoverageDegree"));
             }
         }
     

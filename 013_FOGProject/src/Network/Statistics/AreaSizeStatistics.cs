@@ -14,8 +14,7 @@ namespace FOG.Project.Network.Statistics
 
 		/// <summary>
 		/// Always returns an empty dictionary. Its only effect is to recalculate catchments when
-		/// NeedRecalculate is set; the areas engine recalculates all areas, whatever
-		/// CalculateForSelectionOnly says.
+		/// NeedRecalculate is set, limited to the selection when CalculateForSelectionOnly is set.
 		/// </summary>
 		public override IDictionary<string, object> CollectStatisticsData(IFogStructure structure)
 		{
@@ -25,7 +24,9 @@ namespace FOG.Project.Network.Statistics
 			{
 				ForceEditingToBeReversibleLaterIfPossible(structure);
 
-				structure.Catchment.Calculate();
+				var dictionary = new SimpleParametersDictionary();
+				dictionary.Add("UseSelection", CalculateForSelectionOnly); 
+				structure.Catchment.Calculate(dictionary);
 			}
 
 			return data;
