@@ -1,6 +1,9 @@
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using ArcMap;
 using ESRI.ArcGIS.Geodatabase;
+using FOG.GraphControls.Controls.CrossSection;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.GroupFiltering;
 using FOG.Project.HystemExtran7.Network.AdjustLevel;
@@ -168,6 +171,26 @@ namespace FOG.Tests.Network
 
                 Assert.Equal(1, statistic.AnzahlHaltungen);
                 Assert.Equal(60, statistic.LaengeKanalnetz, 6);
+            }
+        }
+
+        [Fact]
+        public void The_cross_section_viewer_shows_the_standard_profile_of_the_clicked_pipe()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFeature pipe = AddPipe(fixture, "H1", fixture.AddManhole("S1", 0, 0, 10), fixture.AddManhole("S2", 30, 0, 9.5), 30);
+
+                using (HiddenWindow.TryCreate(fixture.Host.Application, new StringWriter()))
+                {
+                    fixture.Structure.Editors.ShowCrossingSection(pipe.OID);
+
+                    Form viewer = System.Windows.Forms.Application.OpenForms.Cast<Form>().Single(f => f.Name == "He7CrossingSectionViewerDialog");
+                    var chart = viewer.Controls.OfType<AdvancedCrossSectionChart>().Single();
+                    Assert.Equal("Kreis (B:H=2:2)", viewer.Text);
+                    Assert.Equal(26, chart.ObjectToVisualize.VisualRepresentation.First().Count);
+                    viewer.Close();
+                }
             }
         }
     }

@@ -164,11 +164,18 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.CrossingSections
         }
 
         /// <summary>
-        /// Always returns null.
+        /// The table's points in their order, scaled by the visualizing factors that
+        /// ScaleToFitVisualSize sets.
         /// </summary>
         public IEnumerable<IVisualizablePoints> VisualRepresentation
         {
-            get { return null; }
+            get
+            {
+                var points = new FOG.Project.SpecificObjects.TabularData.FogVisualizablePoints();
+                foreach (IFogCrossSectionTablePoint point in TableValues)
+                    points.Add(CreateNewDrawingPoint(point.X * VisualizingFactorX, point.Y * VisualizingFactorY));
+                return new IVisualizablePoints[] { points };
+            }
         }
 
         #region Table
