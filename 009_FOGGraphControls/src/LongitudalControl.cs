@@ -278,21 +278,29 @@ namespace FOG.GraphControls
             // Uses the caller's page units when scaleSymbols is true and pixels otherwise.
             PrepareGraphics(graphics, scaleSymbols);
 
+            using (ISimpleDrawer drawer = new SimpleGraphicsDrawer(graphics) {ScaleSymbolsAccordingToUnits = scaleSymbols})
+            {
+                DrawToCustomRectangle(drawer, rectangleToDraw);
+                graphics.PixelOffsetMode = System.Drawing.Drawing2D.PixelOffsetMode.None;
+            }
+        }
+
+        /// <summary>
+        ///   Draws the longitudinal profile through the drawer into the rectangle
+        /// </summary>
+        public void DrawToCustomRectangle(ISimpleDrawer drawer, Rectangle rectangleToDraw)
+        {
             // Keeps the on-screen boundary so the work area can be sized back to the control once
             // the custom rectangle has been drawn.
             var areaBoundary = ProfileWorkArea.AreaBoundary;
-            using (ISimpleDrawer drawer = new SimpleGraphicsDrawer(graphics) {ScaleSymbolsAccordingToUnits = scaleSymbols})
-            {
-                ProfileWorkArea.Resize(rectangleToDraw, drawer);
-                ProfileWorkArea.Draw(drawer);
-                graphics.PixelOffsetMode = System.Drawing.Drawing2D.PixelOffsetMode.None;
-            }
+            ProfileWorkArea.Resize(rectangleToDraw, drawer);
+            ProfileWorkArea.Draw(drawer);
             // Resizing back with a drawer on the control's own surface restores the screen layout
             // that the custom resize changed.
             using (var g = DrawSurface.CreateGraphics())
             {
-                ISimpleDrawer drawer = new SimpleGraphicsDrawer(g);
-                ProfileWorkArea.Resize(areaBoundary, drawer);
+                ISimpleDrawer surfaceDrawer = new SimpleGraphicsDrawer(g);
+                ProfileWorkArea.Resize(areaBoundary, surfaceDrawer);
             }
         }
 

@@ -491,6 +491,11 @@ namespace FOG.GraphControls
 			longitudalControl.DrawToCustomRectangle(graphics, rectangleToDraw, scaleSymbols);
 		}
 
+		public void DrawToCustomRectangle(ISimpleDrawer drawer, Rectangle rectangleToDraw)
+		{
+			longitudalControl.DrawToCustomRectangle(drawer, rectangleToDraw);
+		}
+
 		public void Draw(Graphics graphics)
 		{
 			longitudalControl.Draw(graphics);

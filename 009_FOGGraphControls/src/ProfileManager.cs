@@ -134,6 +134,16 @@ namespace FOG.GraphControls
             m_profilePrintLayoutManager.MirrorProfileToLayoutElement();
         }
 
+        public void ConvertSelectedOrDefaultProfileElementToGraphics()
+        {
+            m_profilePrintLayoutManager.ConvertSelectedOrDefaultProfileElementToGraphics();
+        }
+
+        public void BatchPrintExportProfiles()
+        {
+            m_profilePrintLayoutManager.BatchPrintExportProfiles();
+        }
+
         /// <summary>
         /// Order matters: the converter needs the project before conversion, and terrain is added
         /// before the data is handed to the dialog.
@@ -260,6 +270,14 @@ namespace FOG.GraphControls
             if (LongitudinalProfileDialogImpl != null)
             {
                 LongitudinalProfileDialogImpl.DrawToCustomRectangle(graphics, rectangle, scaleSymbols);
+            }
+        }
+
+        public void DrawToCustomRectangle(ISimpleDrawer drawer, System.Drawing.Rectangle rectangle)
+        {
+            if (LongitudinalProfileDialogImpl != null)
+            {
+                LongitudinalProfileDialogImpl.DrawToCustomRectangle(drawer, rectangle);
             }
         }
 

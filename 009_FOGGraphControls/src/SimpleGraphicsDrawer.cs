@@ -307,7 +307,7 @@ namespace FOG.GraphControls
         /// <summary>
         /// Возвращает прежнее состояние рисования при освобождении.
         /// </summary>
-        private sealed class OperationToken : IOperationToken
+        internal sealed class OperationToken : IOperationToken
         {
             private Action m_restore;
 

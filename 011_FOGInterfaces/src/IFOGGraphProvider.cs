@@ -15,5 +15,10 @@ public interface IFOGGraphProvider
 	/// scaleSymbols tells whether symbols are resized to fit the rectangle.
 	/// </summary>
 	void DrawToCustomRectangle(Graphics graphics, Rectangle rectangle, bool scaleSymbols);
+
+	/// <summary>
+	/// Draws the graph into the rectangle through the given drawer.
+	/// </summary>
+	void DrawToCustomRectangle(ISimpleDrawer drawer, Rectangle rectangle);
 }
 }

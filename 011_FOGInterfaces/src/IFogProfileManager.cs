@@ -49,5 +49,17 @@ namespace FOG.Interfaces
         /// Copies the profile to an element of the layout.
         /// </summary>
         void MirrorProfileToLayoutElement();
+
+        /// <summary>
+        /// Turns the profile element selected in the layout, or else the layout's profile element,
+        /// into plain graphics.
+        /// </summary>
+        void ConvertSelectedOrDefaultProfileElementToGraphics();
+
+        /// <summary>
+        /// Exports the layout once for each longitudinal section the user chooses, with that
+        /// section in the layout's profile element.
+        /// </summary>
+        void BatchPrintExportProfiles();
     }
 }

@@ -1,5 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using DialogResult = System.Windows.Forms.DialogResult;
 
 using ESRI.ArcGIS.ArcMapUI;
 using ESRI.ArcGIS.Display;
@@ -7,9 +10,11 @@ using ESRI.ArcGIS.Geometry;
 using ESRI.ArcGIS.esriSystem;
 
 using ESRI.ArcGIS.Carto;
+using ESRI.ArcGIS.Output;
 
 using FOG.Common;
 using FOG.Common.Properties; 
+using FOG.GraphControls.Controls.Layout;
 using FOG.Interfaces;
 using FOG.Interfaces.Settings;
 
@@ -200,6 +205,132 @@ namespace FOG.GraphControls.Management
 			}
 		}
 		
+		/// <summary>
+		/// Turns the profile element selected in the layout, or else the one the profile is
+		/// mirrored to, into plain graphics beside it, grouped, as the element's property page does
+		/// by default.
+		/// </summary>
+		public void ConvertSelectedOrDefaultProfileElementToGraphics()
+		{
+			if (!IsCurrentActiveViewLayout())
+			{
+				return;
+			}
+
+			var element = (FindSelectedProfileElementInLayout() ?? FindProfileElementInLayout()) as IConvertableToGraphics;
+			if (element == null)
+			{
+				throw new InvalidOperationException(Resources.NO_ELEMENT_FOUND_SUITABLE_FOR_CONVERTING_TO_GRAPHICS);
+			}
+
+			var activeView = (IActiveView)Document.PageLayout;
+			element.ConvertToGraphics(activeView, new ConvertToGraphicsSettings { GroupGraphicsElements = true });
+			activeView.PartialRefresh(esriViewDrawPhase.esriViewGraphics, null, null);
+		}
+
+		private IElement FindSelectedProfileElementInLayout()
+		{
+			IEnumElement selected = ((IGraphicsContainerSelect)Document.PageLayout).SelectedElements;
+			selected.Reset();
+			IElement element;
+			while ((element = selected.Next()) != null)
+			{
+				if (element is IProfileGraphicElement)
+				{
+					return element;
+				}
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// Exports the page layout to a PDF file for each longitudinal section the user chooses:
+		/// the section is loaded into the profile, which the layout's profile element mirrors, and
+		/// the layout's text elements named after a smart text show that text for the section.
+		/// Without a profile element in the layout the user is asked whether to go on.
+		/// </summary>
+		public void BatchPrintExportProfiles()
+		{
+			IFogProject project = CurrentProject;
+			if (FindProfileElementInLayout() == null &&
+				m_appContext.ShowYesNoQuestion(Resources.WANT_TO_PROCEED_WITHOUT_PROFILE_ELEMENT_IN_LAYOUT) != DialogResult.Yes)
+			{
+				return;
+			}
+
+			ReinitializeSmartTexts();
+			IList<IFogLongitudinalSection> sections;
+			string outputFolder;
+			using (var dialog = new ProfileBatchPrintDialog(project.Structure.LongitudinalSections.ToList(), LayoutSmartTextsForBatchPrinting)
+				{
+					OutputFolder = Path.GetDirectoryName(project.MxdFilePath)
+				})
+			{
+				if (dialog.ShowDialog(m_appContext.ApplicationWnd) != DialogResult.OK)
+				{
+					return;
+				}
+				sections = dialog.SelectedSections;
+				outputFolder = dialog.OutputFolder;
+			}
+
+			foreach (IFogLongitudinalSection section in sections)
+			{
+				m_profileManager.LoadSectionToLongitudinalProfile(section);
+				RefreshProfileElementInLayout();
+
+				var originalTexts = SetSmartTexts(section);
+				try
+				{
+					ExportLayout(Path.Combine(outputFolder, section.Name + PDF_EXTENSION));
+				}
+				finally
+				{
+					foreach (var originalText in originalTexts)
+					{
+						originalText.Key.Text = originalText.Value;
+					}
+				}
+			}
+		}
+
+		/// <summary>
+		/// Gives each text element of the layout that is named after a smart text the smart text's
+		/// value for the section; returns the texts it replaced.
+		/// </summary>
+		private Dictionary<ITextElement, string> SetSmartTexts(IFogLongitudinalSection section)
+		{
+			var originalTexts = new Dictionary<ITextElement, string>();
+			var graphicsContainer = (IGraphicsContainer)Document.PageLayout;
+			graphicsContainer.Reset();
+			IElement element;
+			while ((element = graphicsContainer.Next()) != null)
+			{
+				ProfilePrintSmartText smartText;
+				var textElement = element as ITextElement;
+				if (textElement != null && m_smartTextsBySmartName.TryGetValue(((IElementProperties)element).Name ?? string.Empty, out smartText))
+				{
+					originalTexts[textElement] = textElement.Text;
+					textElement.Text = smartText.Action(section);
+				}
+			}
+			return originalTexts;
+		}
+
+		private void ExportLayout(string fileName)
+		{
+			var activeView = (IActiveView)Document.PageLayout;
+			IExport export = new ExportPDFClass();
+			// The pixel bounds grow from the screen's export frame with the resolution.
+			double scale = DEFAULT_EXPORT_DPI / export.Resolution;
+			IEnvelope pixelBounds = new EnvelopeClass();
+			pixelBounds.PutCoords(0, 0, activeView.ExportFrame.right * scale, activeView.ExportFrame.bottom * scale);
+			export.ExportFileName = fileName;
+			export.Resolution = DEFAULT_EXPORT_DPI;
+			export.PixelBounds = pixelBounds;
+			new PrintAndExportClass().Export(activeView, export, DEFAULT_EXPORT_DPI, false, null);
+		}
+
 		private void DeleteElement(IElement element)
 		{
 			((IGraphicsContainer)Document.PageLayout).DeleteElement(element);

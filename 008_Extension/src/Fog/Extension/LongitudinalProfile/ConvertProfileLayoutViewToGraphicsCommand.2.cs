@@ -39,8 +39,8 @@ namespace FOG.Extension.LongitudinalProfile
 		{
 			try
 			{
-				// The profile manager offers no conversion of the layout's profile element.
-				throw new NotSupportedException();
+				// Converts the selected profile element, or the default one when none is selected.
+				Extension.ProfileManager.ConvertSelectedOrDefaultProfileElementToGraphics();
 			}
             catch (Exception ex)
 			{
@@ -52,9 +52,9 @@ namespace FOG.Extension.LongitudinalProfile
 
 		protected override bool IsEnabled()
 		{
-			// The profile manager offers no conversion of the layout's profile element, so the
-			// command stays unavailable.
-			return false;
+			// Works only in the page layout view; in data view the active view is not an
+			// IPageLayout and the button is disabled.
+			return base.IsEnabled() && (((IMxDocument)Extension.Application.Document).ActiveView is IPageLayout);
 		}
 	}
 }

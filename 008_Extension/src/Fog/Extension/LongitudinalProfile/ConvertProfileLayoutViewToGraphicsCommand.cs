@@ -34,8 +34,7 @@ namespace Fog.Extension.LongitudinalProfile
         {
             try
             {
-                // The profile manager offers no conversion of the layout's profile element.
-                throw new NotSupportedException();
+                Extension.ProfileManager.ConvertSelectedOrDefaultProfileElementToGraphics();
             }
             catch (Exception exc)
             {
@@ -49,9 +48,8 @@ namespace Fog.Extension.LongitudinalProfile
         {
             // Enabled only while the page layout is the active view. In data view the active view
             // is not an IPageLayout.
-            // The profile manager offers no conversion of the layout's profile element, so the
-            // command stays unavailable.
-            return false;
+            return base.IsEnabled() &&
+                    ((IMxDocument)Extension.Application.Document).ActiveView is IPageLayout;
         }
     }
 }

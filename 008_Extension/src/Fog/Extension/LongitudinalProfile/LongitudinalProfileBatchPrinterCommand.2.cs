@@ -38,8 +38,7 @@ namespace FOG.Extension.LongitudinalProfile
 		{
 			try
 			{
-				// The profile manager offers no batch printing of profiles.
-				throw new NotSupportedException();
+				Extension.ProfileManager.BatchPrintExportProfiles();
 			}
 			catch (Exception e)
 			{
@@ -50,9 +49,8 @@ namespace FOG.Extension.LongitudinalProfile
 
 		protected override bool IsEnabled()
 		{
-			// The profile manager offers no batch printing of profiles, so the command stays
-			// unavailable.
-			return false;
+			// Enabled only when the project structure contains a longitudinal sections element.
+			return (base.IsEnabled() && CurrentProject.Structure[StructureConstants.LongitudinalSections.ELEMENT_NAME] != null);
 		}
 	}
 }

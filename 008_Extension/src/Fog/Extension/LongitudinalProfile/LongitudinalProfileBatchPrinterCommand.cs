@@ -33,8 +33,7 @@ namespace Fog.Extension.LongitudinalProfile
         {
             try
             {
-                // The profile manager offers no batch printing of profiles.
-                throw new NotSupportedException();
+                Extension.ProfileManager.BatchPrintExportProfiles();
             }
             catch (Exception ex)
             {
@@ -46,9 +45,9 @@ namespace Fog.Extension.LongitudinalProfile
 
         protected override bool IsEnabled()
         {
-            // The profile manager offers no batch printing of profiles, so the command stays
-            // unavailable.
-            return false;
+            // Enabled only when the project structure contains the longitudinal sections element.
+            // Without it there are no profiles to print.
+            return base.IsEnabled() && CurrentProject.Structure[StructureConstants.LongitudinalSections.ELEMENT_NAME] != null;
         }
     }
 }
