@@ -14,7 +14,7 @@ namespace FOG.Project.ProjectManagement
     /// folder, the users kept there, the available project types and their templates.
     /// Templates lie in Templates\type\language\coordinate system\Model|Site.
     /// </summary>
-    public class FogConfigurationManager : IFogConfigurationManager
+    public class FogConfigurationManager : IFogConfigurationManager, IFogPluginFactoriesProvider
     {
         private const string LAST_USER_PROPERTY = "Last User";
 
@@ -38,7 +38,28 @@ namespace FOG.Project.ProjectManagement
             // The project types are known from the start: the repository, created before the
             // configuration is loaded, asks for their template folders.
             m_projectFactories.CollectAvailableProjectFactories();
+            // The plug-ins found beside the program extend every project the structure creates.
+            PluginFactories = new FogPluginFactories();
+            PluginFactories.CollectAvailablePluginFactories();
         }
+
+        #region IFogPluginFactoriesProvider
+
+        public IFogPluginFactories PluginFactories { get; set; }
+
+        /// <summary>
+        /// The triggers of an application session: those of each project type whose factory
+        /// extends the application.
+        /// </summary>
+        public IFogApplicationTrigger[] CreateApplicationTriggers()
+        {
+            return m_projectFactories.AvailableProjectTypeConfigurations
+                                     .OfType<IFogProjectExtensionsFactory>()
+                                     .SelectMany(factory => factory.CreateProjectTriggers(Extension))
+                                     .ToArray();
+        }
+
+        #endregion
 
         #region IFogUserRepository
 
