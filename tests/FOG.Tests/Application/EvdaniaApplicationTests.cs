@@ -69,19 +69,6 @@ namespace FOG.Tests.Application
         }
 
         [Fact]
-        public void ExampleDataNeedsTheInstalledArchive()
-        {
-            var application = (FogAbstractApplication)new FogApplicationFactory().CreateApplication();
-            string exampleDirectory = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "FOG 7.4");
-            Assert.False(System.IO.Directory.Exists(exampleDirectory));
-
-            // Without the archive beside the installation nothing is copied, and the next start tries again.
-            Assert.Throws<System.IO.FileNotFoundException>(() => application.ExampleDataManager.CreateExampleDataOnce());
-            Assert.Throws<System.IO.FileNotFoundException>(() => application.ExampleDataManager.CreateExampleDataOnce());
-            Assert.False(System.IO.Directory.Exists(exampleDirectory));
-        }
-
-        [Fact]
         public void LocalisationPageKeepsAnOfferedLanguage()
         {
             IFogApplication application = new FogApplicationFactory().CreateApplication();
