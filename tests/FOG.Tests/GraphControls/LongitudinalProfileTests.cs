@@ -4,6 +4,10 @@ using System.Windows.Forms;
 using FOG.GraphControls;
 using FOG.GraphControls.ConstructPrimitive;
 using FOG.GraphControls.Settings;
+using ESRI.ArcGIS.Carto;
+using ESRI.ArcGIS.Display;
+using ESRI.ArcGIS.Geometry;
+using FOG.GraphControls.Controls.Layout;
 using FOG.Interfaces;
 using Xunit;
 
@@ -113,6 +117,43 @@ namespace FOG.Tests.GraphControls
             dataset.AcceptChanges();
             Assert.Equal(95.2, lower.BottomLevel);
             Assert.False(dataset.ContainsChangedElements);
+        }
+
+        [Fact]
+        public void A_profile_converted_to_graphics_becomes_one_group_of_elements_within_its_place_in_the_layout()
+        {
+            using (var dialog = new LongitudalProfileDialog { Size = new Size(800, 500) })
+            {
+                ((ILongitudalProfileDialog)dialog).CurrentProject = null;
+                var settings = new ProfileDialogSetting("fogLP");
+                settings.DiscardAllValuesToDefaults();
+                dialog.Settings = settings;
+                dialog.LoadData(TwoManholesAndAPipe());
+                dialog.ZoomAll();
+                var layout = new PageLayoutClass();
+                IEnvelope place = new EnvelopeClass();
+                place.PutCoords(1, 1, 7, 3);
+                IDisplay display = ((IActiveView)layout).ScreenDisplay;
+                int left, top, right, bottom;
+                display.DisplayTransformation.FromMapPoint(place.UpperLeft, out left, out top);
+                display.DisplayTransformation.FromMapPoint(place.LowerRight, out right, out bottom);
+
+                using (var drawer = new SimpleEsriDisplayConstructorDrawer(display, place)
+                       { GraphicsContainer = layout, GraphicConstructionSettings = new ConvertToGraphicsSettings { GroupGraphicsElements = true } })
+                {
+                    dialog.DrawToCustomRectangle(drawer, Rectangle.FromLTRB(left, top, right, bottom));
+                }
+
+                IGraphicsContainer container = layout;
+                container.Reset();
+                var group = Assert.IsAssignableFrom<IGroupElement>(container.Next());
+                Assert.Null(container.Next());
+                Assert.True(group.ElementCount > 10, group.ElementCount + " elements");
+                IEnvelope bounds = new EnvelopeClass();
+                ((IElement)group).QueryBounds(display, bounds);
+                Assert.True(bounds.XMin >= 1 - 1e-6 && bounds.XMax <= 7 + 1e-6 && bounds.YMin >= 1 - 1e-6 && bounds.YMax <= 3 + 1e-6,
+                            bounds.XMin + "," + bounds.YMin + " - " + bounds.XMax + "," + bounds.YMax);
+            }
         }
     }
 }
