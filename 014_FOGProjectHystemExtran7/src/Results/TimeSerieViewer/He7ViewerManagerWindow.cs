@@ -85,7 +85,7 @@ namespace FOG.Project.HystemExtran7.Results.TimeSerieViewer
                 case "Minimum":
                     return "-MIN";
 
-                case "Maximum:":
+                case "Maximum":
                     return "-MAX";
 
                 case "Summe":
