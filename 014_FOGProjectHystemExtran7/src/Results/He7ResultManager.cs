@@ -49,8 +49,17 @@ namespace FOG.Project.HystemExtran7.Results
             new He7ViewerManager
             {
                 ResultNames = ResultNames,
-                ParentWindow = m_appContext.ApplicationWnd
+                ParentWindow = m_appContext.ApplicationWnd,
+                Application = m_appContext.Application
             }.ShowViewer();
+        }
+
+        /// <summary>
+        /// The time series viewer of HE7 projects is the result viewer.
+        /// </summary>
+        public override void OpenTimeSeriesViewer()
+        {
+            ShowManagerDialog();
         }
 
         /// <summary>

@@ -1,0 +1,78 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ArcMap;
+using ESRI.ArcGIS.Carto;
+using ESRI.ArcGIS.esriSystem;
+using ESRI.ArcGIS.Framework;
+using FOG.Interfaces;
+using FOG.Project;
+using FOG.Project.Results;
+using FOG.Project.Results.ResultReports;
+using FOG.Project.HystemExtran7.Results.TimeSerieViewer;
+using FOG.Tests.Support;
+using Xunit;
+
+namespace FOG.Tests.HystemExtran7
+{
+    /// <summary>
+    /// The jobs the result commands start on a loaded HE7 result: the result reports, the result
+    /// viewer and the curves of an element.
+    /// </summary>
+    public class He7ResultJobsTests
+    {
+        [Fact]
+        public void The_result_viewer_shows_the_current_result_database_with_its_first_result_type_active()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                string database = LoadResult(fixture);
+                fixture.Host.Registrar.Register(new[] { typeof(He7ViewerManagerWindow).Assembly });
+
+                fixture.Structure.Simulation.ResultManager.ShowManagerDialog();
+
+                IDockableWindow window = fixture.Host.Application.GetDockableWindow(new UIDClass { Value = typeof(He7ViewerManagerWindow).GUID.ToString("B") });
+                Assert.True(window.IsVisible());
+                var viewer = (He7ViewerManagerWindow)window.UserData;
+                Assert.Equal(database, viewer.NativeResultManager.DatabasePath);
+                Assert.Equal("EXTRAN", viewer.NativeResultManager.ActiveResultType);
+                Assert.Equal("EXTRAN-MAX", viewer.Controls.OfType<ComboBox>().Single().Text);
+            }
+        }
+
+        private static readonly DateTime Start = new DateTime(2024, 5, 1, 12, 0, 0);
+
+        /// <summary>
+        /// Imports and loads a native result database of the maximum of an EXTRAN run: the curve of
+        /// manhole S1, three water levels five minutes apart.
+        /// </summary>
+        private static string LoadResult(He7ProjectFixture fixture)
+        {
+            var data = new DataSet("Ergebnisse");
+            DataTable programs = data.Tables.Add("PROGINFO");
+            programs.Columns.Add("PROGRAMM", typeof(string));
+            programs.Columns.Add("VERSION", typeof(string));
+            programs.Columns.Add("FUNKTION", typeof(string));
+            programs.Rows.Add("EXTRAN", "7.0", "Maximum");
+            DataTable curves = data.Tables.Add("GANGLINIEKNOTEN");
+            curves.Columns.Add("bezeichnung", typeof(string));
+            curves.Columns.Add("zeitpunkt", typeof(DateTime));
+            curves.Columns.Add("wasserstand", typeof(double));
+            curves.Rows.Add("S1", Start.AddMinutes(5), 11.25);
+            curves.Rows.Add("S1", Start, 10.5);
+            curves.Rows.Add("S2", Start, 1.0);
+            curves.Rows.Add("S1", Start.AddMinutes(10), 10.75);
+            string path = Path.Combine(fixture.ProjectFolder, "Regen.idbr");
+            data.WriteXml(path, XmlWriteMode.WriteSchema);
+            using (HiddenWindow.TryCreate(fixture.Host.Application, new StringWriter()))
+            {
+                fixture.Structure.Simulation.ResultManager.ImportResult(path, new ResultImportOptions { LoadResultsImmediately = true });
+            }
+            return path;
+        }
+    }
+}
