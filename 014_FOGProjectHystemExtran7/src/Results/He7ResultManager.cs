@@ -26,7 +26,7 @@ namespace FOG.Project.HystemExtran7.Results
             : base(project)
         {
             ResultLayerManager = new FogResultLayersManager(project);
-            ResultReportsManager = new He7ResultReportsManager();
+            ResultReportsManager = new He7ResultReportsManager(this, m_appContext);
         }
 
         protected override void InitializeResultNamesDataset()

@@ -26,6 +26,40 @@ namespace FOG.Tests.HystemExtran7
     public class He7ResultJobsTests
     {
         [Fact]
+        public void The_result_reports_of_the_chosen_result_types_show_what_the_result_database_holds()
+        {
+            using (var fixture = new He7ProjectFixture())
+            using (var owner = new Form())
+            {
+                LoadResult(fixture);
+                fixture.Host.Application.WindowHandle = owner.Handle.ToInt32();
+                var shown = new List<string>();
+                var timer = new Timer { Interval = 50 };
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form form in System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToList())
+                    {
+                        if (form is FOGCheckingForm)
+                        {
+                            shown.Add(string.Join(",", form.Controls.OfType<CheckedListBox>().Single().CheckedItems.Cast<object>()));
+                            ((Button)form.AcceptButton).PerformClick();
+                        }
+                        else
+                        {
+                            shown.Add(form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(form) as string);
+                            form.Close();
+                        }
+                    }
+                };
+                timer.Start();
+                new FogResultReportsWorkflow(fixture.Structure).Generate();
+                timer.Dispose();
+
+                Assert.Equal(new[] { "Regen - EXTRAN", "EXTRAN 7.0" }, shown.Select(text => text?.Trim()));
+            }
+        }
+
+        [Fact]
         public void The_result_viewer_shows_the_current_result_database_with_its_first_result_type_active()
         {
             using (var fixture = new He7ProjectFixture())
