@@ -1,4 +1,5 @@
 // Stands in for the maker's library Evdania.Extran.Data.Net (the row classes of a result database).
+using System;
 using System.Collections.Generic;
 
 namespace Evdania.Extran.Data.Net
@@ -87,6 +88,23 @@ namespace Evdania.Extran.Data.Net
         public int? anzahlUeberschreitungZulaessigesUeberstauvolumen;
         public double? maxUeberstauVolumen;
         public double? mittelUeberstauVolumen;
+    }
+
+    /// <summary>One time step of a node's curve (hydrograph).</summary>
+    public class GanglinieKnoten
+    {
+        public string bezeichnung;
+        public DateTime? zeitpunkt;
+        public double? wasserstand;
+    }
+
+    /// <summary>One time step of a link's curve (hydrograph).</summary>
+    public class GanglinieKante
+    {
+        public string bezeichnung;
+        public DateTime? zeitpunkt;
+        public double? durchfluss;
+        public double? geschwindigkeit;
     }
 
     /// <summary>The peak values of all objects, by name.</summary>

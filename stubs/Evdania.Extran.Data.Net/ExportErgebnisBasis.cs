@@ -3,13 +3,15 @@ using System;
 using System.Collections.Generic;
 using System.Data.Common;
 using System.Globalization;
+using System.Linq;
 using System.Reflection;
 using Evdania.Extran.Database;
 
 namespace Evdania.Extran.Data.Net
 {
     /// <summary>
-    /// Base of the exporters of a result database: reads its result tables into row objects. Each
+    /// Base of the exporters of a result database: reads its result tables into row objects (the
+    /// static results and the curves of nodes and links). Each
     /// kind of row has its table (named after the class in capitals, e.g. STAMMDATENKNOTEN), and
     /// each field its column (the field name in capitals); a missing table gives no rows, a missing
     /// column or an empty value leaves the field empty.
@@ -54,6 +56,18 @@ namespace Evdania.Extran.Data.Net
         public Langzeitdaten GetLangzeitDaten()
         {
             return new Langzeitdaten { listeKnoten = Lies<LangzeitDatenKnoten>() };
+        }
+
+        /// <summary>The curve of the named node, in time order; empty when the database holds none.</summary>
+        public List<GanglinieKnoten> GetGanglinieKnoten(string bezeichnung)
+        {
+            return Lies<GanglinieKnoten>().Where(k => k.bezeichnung == bezeichnung && k.zeitpunkt != null).OrderBy(k => k.zeitpunkt).ToList();
+        }
+
+        /// <summary>The curve of the named link, in time order; empty when the database holds none.</summary>
+        public List<GanglinieKante> GetGanglinieKante(string bezeichnung)
+        {
+            return Lies<GanglinieKante>().Where(k => k.bezeichnung == bezeichnung && k.zeitpunkt != null).OrderBy(k => k.zeitpunkt).ToList();
         }
 
         private static Dictionary<string, T> Filter<T>(List<T> rows, ICollection<string> names, Func<T, string> name)

@@ -55,6 +55,19 @@ namespace FOG.Project.HystemExtran7.Results
         }
 
         /// <summary>
+        /// Shows the curves of the element that the current result's database holds; nothing
+        /// without an element (the tool found none).
+        /// </summary>
+        public override void ShowTimeSeries(IFogTimeSeriesDescription timeSeriesDescription, string id)
+        {
+            if (string.IsNullOrEmpty(id))
+            {
+                return;
+            }
+            new He7ElementResultViewingWorkflow(Structure).ShowResultsForElement(Current, timeSeriesDescription.ObjectClassName, id);
+        }
+
+        /// <summary>
         /// The time series viewer of HE7 projects is the result viewer.
         /// </summary>
         public override void OpenTimeSeriesViewer()

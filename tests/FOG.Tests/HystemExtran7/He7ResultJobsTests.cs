@@ -78,6 +78,36 @@ namespace FOG.Tests.HystemExtran7
             }
         }
 
+        [Fact]
+        public void The_curve_of_a_manhole_shows_as_a_graph_of_its_water_levels_over_the_time()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                LoadResult(fixture);
+
+                fixture.Structure.Simulation.ResultManager.ShowTimeSeries(new FogTimeSeriesDescription(0, 0, "Manhole", "", ""), "S1");
+
+                var graphs = (IDataGraphCollection)fixture.Host.Application.Document;
+                var graph = (IDataGraphT)graphs.get_DataGraph(graphs.DataGraphCount - 1);
+                Assert.Equal("TS_S1_Regen_WL", graph.Name);
+                var series = (SeriesPropertiesClass)graph.get_Series(0);
+                Assert.Equal(new[] { 10.5, 11.25, 10.75 }, series.Values.Select(v => v.Value));
+                Assert.Equal(Start.AddMinutes(5), series.Values[1].Key);
+            }
+        }
+
+        [Fact]
+        public void An_element_whose_curves_the_result_database_does_not_hold_is_reported()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                LoadResult(fixture);
+
+                Assert.Throws<InvalidOperationException>(() =>
+                    fixture.Structure.Simulation.ResultManager.ShowTimeSeries(new FogTimeSeriesDescription(0, 0, "Pipe", "", ""), "H1"));
+            }
+        }
+
         private static readonly DateTime Start = new DateTime(2024, 5, 1, 12, 0, 0);
 
         /// <summary>
