@@ -26,7 +26,7 @@ namespace FOG.Project.HystemExtran7.Results
             : base(project)
         {
             ResultLayerManager = new FogResultLayersManager(project);
-            ResultReportsManager = new He7ResultReportsManager();
+            ResultReportsManager = new He7ResultReportsManager(this, m_appContext);
         }
 
         protected override void InitializeResultNamesDataset()
@@ -49,8 +49,30 @@ namespace FOG.Project.HystemExtran7.Results
             new He7ViewerManager
             {
                 ResultNames = ResultNames,
-                ParentWindow = m_appContext.ApplicationWnd
+                ParentWindow = m_appContext.ApplicationWnd,
+                Application = m_appContext.Application
             }.ShowViewer();
+        }
+
+        /// <summary>
+        /// Shows the curves of the element that the current result's database holds; nothing
+        /// without an element (the tool found none).
+        /// </summary>
+        public override void ShowTimeSeries(IFogTimeSeriesDescription timeSeriesDescription, string id)
+        {
+            if (string.IsNullOrEmpty(id))
+            {
+                return;
+            }
+            new He7ElementResultViewingWorkflow(Structure).ShowResultsForElement(Current, timeSeriesDescription.ObjectClassName, id);
+        }
+
+        /// <summary>
+        /// The time series viewer of HE7 projects is the result viewer.
+        /// </summary>
+        public override void OpenTimeSeriesViewer()
+        {
+            ShowManagerDialog();
         }
 
         /// <summary>
