@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Linq;
 using System.Windows.Forms;
 using ArcMap;
 using ESRI.ArcGIS.Geodatabase;
@@ -210,6 +211,26 @@ namespace FOG.Tests.Network
                 }
                 levels.Sort();
                 Assert.Equal(new[] { "/", "9.6/" }, levels);
+            }
+        }
+
+        [Fact]
+        public void The_network_overview_shows_no_terrain_range_where_no_surface_level_is_set()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                fixture.AddManhole("S1", 0, 0, 10.5);
+                using (var overview = new FrmUebersicht(fixture.Structure))
+                {
+                    overview.Show();
+                    var list = (System.Windows.Forms.ListView)overview.Controls[0];
+
+                    foreach (string figure in new[] { "GelaendeMax", "GelaendeMin" })
+                    {
+                        Assert.Equal(string.Empty, list.Items.Cast<System.Windows.Forms.ListViewItem>().Single(i => i.Text == figure).SubItems[1].Text);
+                    }
+                    overview.Close();
+                }
             }
         }
 

@@ -47,8 +47,10 @@ namespace FOG.Project.HystemExtran7.Network.Statistics
             foreach (var property in typeof(He7NetworkStatistic).GetProperties().OrderBy(p => p.MetadataToken))
             {
                 object value = property.GetValue(statistic, null);
+                // A range no value was seen for keeps the provider's seeds (double.MaxValue for a
+                // minimum, double.MinValue for a maximum) and shows no value.
                 string text = value is double
-                    ? ((double)value).ToString("N2", CultureInfo.CurrentCulture)
+                    ? ((double)value == double.MaxValue || (double)value == double.MinValue ? string.Empty : ((double)value).ToString("N2", CultureInfo.CurrentCulture))
                     : Convert.ToString(value, CultureInfo.CurrentCulture);
                 lvStatistic.Items.Add(new ListViewItem(new[] { property.Name, text }));
             }

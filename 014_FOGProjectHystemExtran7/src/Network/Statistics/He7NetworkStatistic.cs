@@ -25,8 +25,8 @@ namespace FOG.Project.HystemExtran7.Network.Statistics
     public int AnzahlTorAuslaesse { get; set; }
     public int AnzahlWehre { get; set; }
     /// <summary>
-    /// Min/max pairs are not kept in order by this class. An unfilled pair stays at 0 for both,
-    /// which cannot be told apart from a real value of 0.
+    /// Min/max pairs are not kept in order by this class. A pair the provider saw no value for
+    /// keeps its seeds, double.MaxValue for the minimum and double.MinValue for the maximum.
     /// </summary>
     public double DeckelhoeheMax { get; set; }
     public double DeckelhoeheMin { get; set; }
