@@ -205,6 +205,10 @@ namespace FOG.Common
 
         public static ITable OpenTableFromWorkspace(IWorkspace workspace, string tableName)
         {
+            // A table (or feature class, which opens as a table too) the workspace doesn't hold
+            // gives null, as the callers test for.
+            if (workspace is IWorkspace2 && !DatasetExists(workspace, tableName))
+                return null;
             return ((IFeatureWorkspace)workspace).OpenTable(tableName);
         }
 

@@ -14,6 +14,7 @@ using FOG.Project.HystemExtran7.Catchment;
 using FOG.Project.HystemExtran7.Catchment.Division;
 using FOG.Project.HystemExtran7.Design.FOG.Project.HystemExtran7.Design;
 using FOG.Project.HystemExtran7.FOG2DTools;
+using FOG.Project.HystemExtran7.FOG2DTools.ControlSections;
 using FOG.Project.HystemExtran7.FOG2DTools.AutomaticAssignment;
 using FOG.Project.HystemExtran7.FOG2DTools.ResultAnalysis;
 using FOG.Project.HystemExtran7.FOG2DTools.ResultsAsRaster;
@@ -441,6 +442,34 @@ namespace FOG.Tests.Tools2D
                 Assert.Throws<FogValidationException>(() =>
                     Step(new GalmevikRainSeriesTableCreator(fixture.Structure), "CreateTable", "Storm", gdb, "Rain"));
                 Assert.Equal(-1, ((IFeatureWorkspace)workspace).OpenTable("Rain").FindField("R0"));
+            }
+        }
+
+        [Fact]
+        public void Control_section_results_of_a_new_result_are_summed_up_in_a_table_joined_to_the_layer()
+        {
+            using (var fixture = Open2DProject())
+            using (ArcMap.HiddenWindow.TryCreate(fixture.Host.Application, new StringWriter()))
+            {
+                var line = GeometryUtils.CreatePolyline(new[] { GeometryUtils.CreatePointAsIs(0, 0), GeometryUtils.CreatePointAsIs(0, 10) });
+                Flooding2DElements.Add(fixture, "ControlSections", line, ("ControlSectionID", "KQ1"));
+                IWorkspace result = GdbUtils.CreateWorkspace(Path.Combine(fixture.Project.GetWorkspace2D(), "Storm.result", "Result2D.gdb"));
+                ITable runoff = GdbUtils.CreateTable(result, "CS_KQ1", new List<IField> { GdbUtils.CreateField("Runoff", "Runoff") });
+                foreach (double value in new[] { 0.5, 1.5 })
+                {
+                    IRow row = runoff.CreateRow();
+                    row.set_Value(runoff.FindField("Runoff"), value);
+                    row.Store();
+                }
+
+                // The dialog hands the result name and the kind of values on.
+                Step(new ControlSectionTableVisualizer(fixture.Structure), "VisualizeControlSectionForResult", "Storm", false);
+
+                ITable summary = GdbUtils.OpenTableFromWorkspace(result, "ControlSectionRunoff");
+                IRow kq1 = summary.Search(null, false).NextRow();
+                Assert.Equal("KQ1", kq1.get_Value(summary.FindField("Kontrollquerschnitt")));
+                Assert.Equal(1.5, Convert.ToDouble(kq1.get_Value(summary.FindField("Abfluss_1"))));
+                Assert.Same(summary, ((FeatureLayer)fixture.Structure["ControlSections"].ESRIFeatureLayer).RelationshipClass.DestinationClass);
             }
         }
     }
