@@ -17,6 +17,36 @@ namespace FOG.Tests.Project
     public class He7ProjectJobsTests
     {
         [Fact]
+        public void The_group_editing_dialog_writes_a_value_typed_in_its_field_on_OK()
+        {
+            using (var fixture = new He7ProjectFixture())
+            using (HiddenWindow.TryCreate(fixture.Host.Application, new StringWriter()))
+            {
+                IFeature s1 = fixture.AddManhole("S1", 0, 0, 10.5);
+                IFeature s2 = fixture.AddManhole("S2", 30, 0, 10.2);
+                fixture.Select("Manhole", s1);
+                fixture.Select("Manhole", s2);
+                ((IWorkspaceEdit)fixture.Workspace).StartEditing(false);
+                using (var dialog = new FOG.Project.HystemExtran7.Objects.GroupEditing.He7FogGroupEditingDialog(fixture.Project, true))
+                {
+                    dialog.Show();
+                    var bottomLevel = (System.Windows.Forms.TextBox)dialog.Controls.Find("nmBottomLevel", true).Single();
+                    bottomLevel.Focus();
+                    bottomLevel.Text = "8.8";
+
+                    // OK by the Enter key: the field keeps the focus.
+                    ((System.Windows.Forms.Button)dialog.Controls.Find("bttOK", true).Single()).PerformClick();
+                }
+
+                IFogElement manholes = fixture.Structure["Manhole"];
+                foreach (IFeature manhole in new[] { s1, s2 })
+                {
+                    Assert.Equal(8.8, manholes.GetRowValue(manholes.ESRITable.GetRow(manhole.OID), "BottomLevel"));
+                }
+            }
+        }
+
+        [Fact]
         public void Group_editing_saves_the_changed_values_of_the_loaded_manholes()
         {
             using (var fixture = new He7ProjectFixture())

@@ -648,6 +648,9 @@ namespace FOG.Project.Objects.GroupEditing
         {
             try
             {
+                // A click by key or by code moves the focus to the button first, as a mouse click
+                // does, so the field still being typed in hands on its value.
+                ApplyButton.Focus();
                 if (!ValidateItems(false))
                 {
                     return;
@@ -666,6 +669,7 @@ namespace FOG.Project.Objects.GroupEditing
         {
             try
             {
+                OkButton.Focus();
                 if (ValidateItems(true))
                 {
                     ApplyChanges();
