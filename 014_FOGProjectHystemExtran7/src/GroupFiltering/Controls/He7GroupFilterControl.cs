@@ -113,6 +113,20 @@ namespace FOG.Project.HystemExtran7.GroupFiltering.Controls
          }
       }
 
+      /// <summary>
+      /// The window takes the shown text as its caption; with "(All)" selected Text reads null,
+      /// which a window caption cannot be (Mono's X11 backend throws), so it gets an empty one.
+      /// </summary>
+      protected override CreateParams CreateParams
+      {
+         get
+         {
+            CreateParams cp = base.CreateParams;
+            cp.Caption = cp.Caption ?? string.Empty;
+            return cp;
+         }
+      }
+
       protected override void OnPaint(PaintEventArgs pe)
       {
          base.OnPaint(pe);
