@@ -1191,12 +1191,16 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.Wizard {
 
         private void ApplyControlResources(System.ComponentModel.ComponentResourceManager resources, Control control, string name) {
             resources.ApplyResources(control, name);
-            this.errorProvider.SetError(control, resources.GetString(name + ".Error"));
-            // GetObject returns null for a missing key, and unboxing null to ErrorIconAlignment or
-            // int throws. The resource file must therefore hold both the ".IconAlignment" and
-            // ".IconPadding" entries for every name passed here.
-            this.errorProvider.SetIconAlignment(control, (ErrorIconAlignment)resources.GetObject(name + ".IconAlignment"));
-            this.errorProvider.SetIconPadding(control, (int)resources.GetObject(name + ".IconPadding"));
+            // A tab page shows no error icon: the icon's window would go into the TabControl,
+            // which takes tab pages only (Mono adds it to the control's parent).
+            if(!(control is TabPage)) {
+                this.errorProvider.SetError(control, resources.GetString(name + ".Error"));
+                // GetObject returns null for a missing key, and unboxing null to ErrorIconAlignment or
+                // int throws. The resource file must therefore hold both the ".IconAlignment" and
+                // ".IconPadding" entries for every name passed here.
+                this.errorProvider.SetIconAlignment(control, (ErrorIconAlignment)resources.GetObject(name + ".IconAlignment"));
+                this.errorProvider.SetIconPadding(control, (int)resources.GetObject(name + ".IconPadding"));
+            }
             control.Name = name;
             this.tltImportWizard.SetToolTip(control, resources.GetString(name + ".ToolTip"));
         }
