@@ -4,9 +4,10 @@ namespace FOG.Common.ArcGisSystem.Containers
 {
     /// <summary>
     /// Binding list that tells of a removal before it happens (<see cref="ListChanging"/>, with the
-    /// item still at its index) and that stays silent while it is set up from outside.
+    /// item still at its index) and that stays silent while it is set up from outside; it sorts
+    /// as the sortable list does (ApplySort).
     /// </summary>
-    public class ExtendedBindingList<T> : BindingList<T>
+    public class ExtendedBindingList<T> : SortableBindingList<T>
     {
         /// <summary>
         /// Raised before an item is removed; NewIndex and OldIndex give its index.
