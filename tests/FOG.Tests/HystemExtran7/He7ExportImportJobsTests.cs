@@ -1,11 +1,17 @@
+using System;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using Evdania.Extran.Data.DataObjects;
 using FOG.Interfaces;
+using FOG.Project.DataTransfer;
 using FOG.Project.HystemExtran7;
+using FOG.Project.HystemExtran7.DataTransferWizard.Wizard;
 using FOG.Project.HystemExtran7.ExportImport;
 using FOG.Project.HystemExtran7.ExportImport.HeNative;
+using FOG.Project.HystemExtran7.GroupFiltering.Controls;
 using FOG.Project.HystemExtran7.Simulation;
 using FOG.Tests.Support;
 using Xunit;
@@ -128,6 +134,34 @@ namespace FOG.Tests.HystemExtran7
                 IFogElement manholes = fixture.Structure["Manhole"];
                 Assert.Equal(1, manholes.RowCount);
                 Assert.Equal(9.5, manholes.GetRowValue(manholes.ESRITable.GetRow(own.OID), "BottomLevel"));
+            }
+        }
+
+        [Fact]
+        public void The_group_box_of_the_export_dialog_gets_its_window_while_it_reads_no_group()
+        {
+            using (var fixture = new He7ProjectFixture())
+            using (var dialog = new He7ExportDialog(fixture.Structure))
+            {
+                He7GroupFilterControl groups = dialog.Controls.OfType<He7GroupFilterControl>().Single();
+
+                // No group (or "(All)") reads as no text; the window is made all the same.
+                Assert.Null(groups.Text);
+                Assert.NotEqual(IntPtr.Zero, groups.Handle);
+            }
+        }
+
+        [Fact]
+        public void The_import_wizard_of_the_data_transfer_is_made_with_its_four_pages()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                var importer = (FogProjectDataImporter)fixture.Project.DataTransferer;
+                using (var wizard = new HeImportWizardDialog(fixture.Project, importer.StructureNames, importer.SiteNames, importer.AuxiliaryTableImportNames))
+                {
+                    TabControl pages = wizard.Controls.OfType<TabControl>().Single();
+                    Assert.Equal(4, pages.TabPages.Count);
+                }
             }
         }
     }

@@ -1,4 +1,10 @@
+using System;
 using System.Drawing;
+using System.Globalization;
+using System.IO;
+using FOG.Common;
+using FOG.Interfaces;
+using FOG.Project.ProjectManagement.Update;
 using Fog.Project.HE7Flooding2D;
 using Xunit;
 
@@ -36,6 +42,17 @@ namespace FOG.Tests.Resources
 
             Assert.Equal(new Size(16, 16), icon.Size);
             Assert.Equal(new Size(16, 16), logo.Size);
+        }
+
+        [Fact]
+        public void DatabaseToUpdateWithoutFeatureClassesIsReportedByItsPath()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "NoFeatureClasses" + Guid.NewGuid().ToString("N") + ".gdb");
+            var name = new FogProjectWorkspaceName(GdbUtils.CreateWorkspace(path), ProjectTypes.HystemExtran7, CultureInfo.InvariantCulture, 1, null);
+
+            // The message takes the one value its caller gives.
+            var error = Assert.Throws<Exception>(() => name.GetTemplateName());
+            Assert.Contains(Path.GetFileName(path), error.Message);
         }
     }
 }

@@ -1,0 +1,47 @@
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using ArcMap;
+using ESRI.ArcGIS.Geodatabase;
+using FOG.Common;
+using FOG.Interfaces;
+using FOG.Project.SpecificObjects.Parameters;
+using FOG.Project.Structure;
+using FOG.Tests.Support;
+using Xunit;
+
+namespace FOG.Tests.Parameters
+{
+    public class He7ParameterSetsDialogTests
+    {
+        [Fact]
+        public void The_model_generation_dialog_lists_the_parameter_sets_sorted_by_name()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFogElement sets = fixture.Structure["ModelGeneratorParameters"];
+                foreach (string id in new[] { "C", "A", "B" })
+                {
+                    IRow row = sets.ESRITable.CreateRow();
+                    sets.SetRowValue(row, "ModelGeneratorParametersetID", id);
+                    row.Store();
+                }
+                var output = new StringWriter();
+
+                using (HiddenWindow.TryCreate(fixture.Host.Application, output))
+                {
+                    // What the 2D model generation command opens.
+                    fixture.Structure.ParameterSetManager.Show(null, new FogItemEditorFilter { ElementName = "ModelGeneratorParameters" });
+                    using (Form dialog = CommonUtils.FindOpenedForms<FogMultipleParameterSetsDialog>().Single())
+                    {
+                        var list = (ListBox)dialog.Controls.Find("lbItems", true).Single();
+                        Assert.Equal(new[] { "A", "B", "C" }, list.Items.Cast<object>().Select(list.GetItemText));
+                        dialog.Close();
+                    }
+                }
+
+                Assert.Equal("", output.ToString());
+            }
+        }
+    }
+}
