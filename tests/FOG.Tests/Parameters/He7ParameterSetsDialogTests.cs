@@ -43,5 +43,33 @@ namespace FOG.Tests.Parameters
                 Assert.Equal("", output.ToString());
             }
         }
+
+        [Fact]
+        public void The_parameter_set_asked_for_is_the_only_one_selected_in_the_open_dialog()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFogElement sets = fixture.Structure["ModelGeneratorParameters"];
+                foreach (string id in new[] { "A", "B", "C" })
+                {
+                    IRow row = sets.ESRITable.CreateRow();
+                    sets.SetRowValue(row, "ModelGeneratorParametersetID", id);
+                    row.Store();
+                }
+
+                using (HiddenWindow.TryCreate(fixture.Host.Application, new StringWriter()))
+                {
+                    // A second call with another set moves the open dialog to it.
+                    fixture.Structure.ParameterSetManager.Show(null, new FogItemEditorFilter { ElementName = "ModelGeneratorParameters", Id = "B" });
+                    fixture.Structure.ParameterSetManager.Show(null, new FogItemEditorFilter { ElementName = "ModelGeneratorParameters", Id = "C" });
+                    using (Form dialog = CommonUtils.FindOpenedForms<FogMultipleParameterSetsDialog>().Single())
+                    {
+                        var list = (ListBox)dialog.Controls.Find("lbItems", true).Single();
+                        Assert.Equal(new[] { "C" }, list.SelectedItems.Cast<object>().Select(list.GetItemText));
+                        dialog.Close();
+                    }
+                }
+            }
+        }
     }
 }

@@ -49,19 +49,32 @@ namespace FOG.Project.GUI.RowProviderStrategies
 				return;
 			}
 
-			ItemsList.SelectedItem = (!String.IsNullOrEmpty(DefaultItemId)
-										? Items.GetById(DefaultItemId)
-										: Items.FirstOrDefaultNotDeletedItem());
+			SelectOnly(!String.IsNullOrEmpty(DefaultItemId)
+							? Items.GetById(DefaultItemId)
+							: Items.FirstOrDefaultNotDeletedItem());
 		}
 
 		protected override void TrySelectItem(T item)
 		{
 			ItemsList.ClearSelected();
-			ItemsList.SelectedItem = item;
+			SelectOnly(item);
 
 			if (ItemsList.SelectedItem == null)
 			{
 				ItemsList.SelectedItem = Items.FirstOrDefaultNotDeletedItem();
+			}
+		}
+
+		/// <summary>
+		/// Selects the item alone. Clearing the selection of a bound list moves its current row to
+		/// the first one, which Mono's list box selects again; that row is unselected here.
+		/// </summary>
+		private void SelectOnly(T item)
+		{
+			ItemsList.SelectedItem = item;
+			foreach (int index in ItemsList.SelectedIndices.Cast<int>().Where(i => ItemsList.Items[i] != item).ToList())
+			{
+				ItemsList.SetSelected(index, false);
 			}
 		}
 
