@@ -40,7 +40,8 @@ namespace ESRI.ArcGIS.Geometry
         public override void Simplify()
         {
             if (IsEmpty) return;
-            var simplified = NtsBridge.FromNts(ToNts().Buffer(0), m_spatialReference, esriGeometryDimension.esriGeometry2Dimension) as PolygonClass;
+            // A self-crossing ring becomes one ring per lobe, as the host simplifies it (a zero buffer would drop lobes).
+            var simplified = NtsBridge.FromNts(NetTopologySuite.Geometries.Utilities.GeometryFixer.Fix(ToNts()), m_spatialReference, esriGeometryDimension.esriGeometry2Dimension) as PolygonClass;
             m_parts.Clear();
             if (simplified != null) m_parts.AddRange(simplified.m_parts);
         }
