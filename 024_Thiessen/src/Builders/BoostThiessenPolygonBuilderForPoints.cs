@@ -48,7 +48,8 @@ namespace Thiessen
             }
 
             var result = new ThiessenResultPolygonsCollection();
-            if (sites.Count == 0 || m_workingArea.IsEmpty)
+            // A working area without extent (gauges in one row, nothing else) comes as no shape.
+            if (sites.Count == 0 || m_workingArea == null || m_workingArea.IsEmpty)
             {
                 return result;
             }

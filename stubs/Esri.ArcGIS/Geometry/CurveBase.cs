@@ -462,6 +462,8 @@ namespace ESRI.ArcGIS.Geometry
         public void SetRectangle(IEnvelope inEnvelope)
         {
             PartLists.Clear();
+            // An empty envelope leaves the geometry empty (no ring of undefined corners).
+            if (inEnvelope.IsEmpty) return;
             var part = AddEmptyPart();
             part.Add(PointClass.At(inEnvelope.XMin, inEnvelope.YMin, m_spatialReference));
             part.Add(PointClass.At(inEnvelope.XMin, inEnvelope.YMax, m_spatialReference));
