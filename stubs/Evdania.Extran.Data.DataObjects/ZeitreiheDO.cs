@@ -49,7 +49,7 @@ namespace Evdania.Extran.Data.DataObjects
             }
         }
 
-        public List<EvdaniaKeyValuePair<DateTime, double?>> Datenreihe { get; set; }
+        public List<EvdaniaKeyValuePair<DateTime, double?>> Datenreihe { get; set; } = new List<EvdaniaKeyValuePair<DateTime, double?>>();
 
         /// <summary>Start of the rain or measurement period.</summary>
         public DateTime Regenbeginn { get; set; }
@@ -133,7 +133,12 @@ namespace Evdania.Extran.Data.DataObjects
 
         public string Regenschreiber { get; set; }
 
-        public List<EvdaniaKeyValuePair<DateTime, double?>> Niederschlag { get; set; }
+        /// <summary>The rain values: the series of the rain series.</summary>
+        public List<EvdaniaKeyValuePair<DateTime, double?>> Niederschlag
+        {
+            get { return Datenreihe; }
+            set { Datenreihe = value; }
+        }
 
         public bool? Modellregen { get; set; }
 
