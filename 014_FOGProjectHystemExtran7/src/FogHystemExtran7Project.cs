@@ -40,6 +40,10 @@ namespace FOG.Project.HystemExtran7
             // The base constructor runs first, so ProjectType is only set once base initialisation
             // has finished; nothing in the base constructor can see HystemExtran7 as the type.
             ProjectType = ProjectTypes.HystemExtran7;
+
+            // The content of the dockable windows this project fills.
+            ((IDockableWindowImplementationsEdit)DockableWindowImplementations).RegisterImplementation<ILongitudinalProfileDataset>(
+                typeof(SpecificObjects.Profile.He7LongitudinalProfileDockableImpl));
         }
 
         #region implementation

@@ -13,6 +13,9 @@ namespace FOG.GraphControls.ArcMapCommons
 	{
 		private readonly string m_caption;
 		private IFogDockableWindowImpl m_implementation;
+		private IApplication m_application;
+		private IFogApplication m_fogApplication;
+		private IBelnoTra m_extension;
 
 		protected FogDockableWindowForm(string name, string caption)
 		{
@@ -44,33 +47,50 @@ namespace FOG.GraphControls.ArcMapCommons
 		}
 
 		/// <summary>
-		/// hook - приложение ArcMap. Без открытого проекта окно остается пустым.
+		/// hook - приложение ArcMap. Без открытого проекта окно остается пустым; при смене текущего проекта
+		/// окно получает содержимое нового проекта.
 		/// </summary>
 		public virtual void OnCreate(object hook)
 		{
-			IApplication application = hook as IApplication;
-			if (application == null)
+			m_application = hook as IApplication;
+			if (m_application == null)
 				return;
-			IFogApplication fogApplication = new FogApplicationFactory().CreateApplication();
-			IBelnoTra extension = fogApplication.ExtensionEnvironment.GetExtension(application);
-			IFogProject project = extension == null ? null : ((IFogRepository)extension.ProjectRepository).CurrentProject;
+			m_fogApplication = new FogApplicationFactory().CreateApplication();
+			m_extension = m_fogApplication.ExtensionEnvironment.GetExtension(m_application);
+			if (m_extension == null)
+				return;
+			m_extension.ProjectRepository.OnCurrentProjectChanged += ShowImplementationOfCurrentProject;
+			ShowImplementationOfCurrentProject();
+		}
+
+		private void ShowImplementationOfCurrentProject()
+		{
+			RemoveImplementation();
+			IFogProject project = ((IFogRepository)m_extension.ProjectRepository).CurrentProject;
 			if (project == null)
 				return;
 
 			m_implementation = GetImplementation(project.DockableWindowImplementations);
 			if (m_implementation == null)
 				return;
-			m_implementation.Initialize(fogApplication, application);
+			m_implementation.Initialize(m_fogApplication, m_application);
 			Control control = m_implementation.ImplementingControl;
 			if (control != null)
 			{
 				control.Dock = DockStyle.Fill;
 				Controls.Add(control);
 			}
-			OnImplementationCreated(extension, m_implementation);
+			OnImplementationCreated(m_extension, m_implementation);
 		}
 
 		public virtual void OnDestroy()
+		{
+			if (m_extension != null)
+				m_extension.ProjectRepository.OnCurrentProjectChanged -= ShowImplementationOfCurrentProject;
+			RemoveImplementation();
+		}
+
+		private void RemoveImplementation()
 		{
 			if (m_implementation != null && m_implementation.ImplementingControl != null)
 			{
