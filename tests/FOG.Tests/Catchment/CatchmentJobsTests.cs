@@ -257,5 +257,87 @@ namespace FOG.Tests.Catchment
                 Assert.Equal(5, shape.ToPoint.Y, 6);
             }
         }
+
+        [Fact]
+        public void Creating_a_disjoint_catchment_leaves_out_what_an_existing_catchment_covers()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                fixture.ShowLayer("Catchment");
+                fixture.AddArea("Catchment", "E1", 0, 0, 20, 20);
+                IFogConnectableAreaTypesCollection types = fixture.Structure.RunoffAreaTypes;
+                types.SelectedItem = types.TotalContent.First(type => type.IsCatchment);
+                var sketch = new PolygonClass();
+                sketch.AddPoint(GeometryUtils.CreatePointAsIs(10, 0));
+                sketch.AddPoint(GeometryUtils.CreatePointAsIs(10, 20));
+                sketch.AddPoint(GeometryUtils.CreatePointAsIs(30, 20));
+                sketch.AddPoint(GeometryUtils.CreatePointAsIs(30, 0));
+                sketch.Close();
+
+                var edit = FogWorkspaceEditingOperation.Create(fixture.Structure.Workspace);
+                edit.StartEditing();
+                fixture.Structure.Catchment.CatchmentEditor.DisjointCreator.CreateDisjointCatchment(sketch);
+                edit.StopEditing("Create disjoint catchment");
+
+                Assert.Equal(new[] { 200.0, 400.0 }, fixture.Features("Catchment").Select(f => ((IArea)f.Shape).Area).OrderBy(a => a));
+            }
+        }
+
+        [Fact]
+        public void Repairing_geometries_splits_a_self_crossing_catchment_into_its_two_lobes()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFeature bowTie = fixture.Structure["Catchment"].ESRIFeatureClass.CreateFeature();
+                var ring = new PolygonClass();
+                ring.AddPoint(GeometryUtils.CreatePointAsIs(0, 0));
+                ring.AddPoint(GeometryUtils.CreatePointAsIs(10, 10));
+                ring.AddPoint(GeometryUtils.CreatePointAsIs(10, 0));
+                ring.AddPoint(GeometryUtils.CreatePointAsIs(0, 10));
+                ring.Close();
+                bowTie.Shape = ring;
+                bowTie.Store();
+
+                new FOG.Project.Catchment.Repair.FogCatchmentGeometryRepairer(fixture.Structure).RepairGeometries();
+
+                IFeature repaired = Assert.Single(fixture.Features("Catchment"));
+                Assert.True(((ITopologicalOperator2)repaired.Shape).IsSimple);
+                Assert.Equal(50, ((IArea)repaired.Shape).Area, 6);
+            }
+        }
+
+        [Fact]
+        public void Assigning_raingauges_gives_each_site_area_the_gauge_of_the_thiessen_polygon_its_centre_lies_in()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                fixture.AddPoint("Raingauge", "RG1", 10, 10);
+                fixture.AddPoint("Raingauge", "RG2", 30, 10);
+                IFeature west = fixture.AddArea("Building", "G1", 2, 2, 8, 8);
+                IFeature east = fixture.AddArea("Building", "G2", 30, 2, 36, 8);
+
+                new FOG.Project.HystemExtran7.SpecificObjects.Raingauge.RaingaugeAssigner(
+                    new FOG.Project.HystemExtran7.SpecificObjects.Raingauge.RaingaugeAssignmentParameters()) { Structure = fixture.Structure }.Assign();
+
+                IFogElement buildings = fixture.Structure["Building"];
+                Assert.Equal("RG1", buildings.GetRowValue(buildings.ESRITable.GetRow(west.OID), "RaingaugeId"));
+                Assert.Equal("RG2", buildings.GetRowValue(buildings.ESRITable.GetRow(east.OID), "RaingaugeId"));
+            }
+        }
+
+        [Fact]
+        public void Assigning_raingauges_in_one_row_with_no_area_to_assign_ends_without_assigning()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                fixture.AddPoint("Raingauge", "RG1", 10, 10);
+                fixture.AddPoint("Raingauge", "RG2", 30, 10);
+
+                var result = new FOG.Project.HystemExtran7.SpecificObjects.Raingauge.RaingaugeAssigner(
+                    new FOG.Project.HystemExtran7.SpecificObjects.Raingauge.RaingaugeAssignmentParameters()) { Structure = fixture.Structure }.Assign();
+
+                Assert.Empty(result.NotIncludedAsDuplicated);
+            }
+        }
     }
 }

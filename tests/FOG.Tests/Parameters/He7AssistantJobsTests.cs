@@ -1,4 +1,13 @@
+using System;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Evdania.Basestructures;
+using Evdania.Extran.Data.DataObjects;
+using ESRI.ArcGIS.Geometry;
+using FOG.Project.HystemExtran7.ExportImport;
+using FOG.Project.HystemExtran7.ExportImport.HeNative;
+using FOG.Project.HystemExtran7.ExportImport.HeNative.Importers;
 using ArcMap;
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Interfaces;
@@ -31,6 +40,58 @@ namespace FOG.Tests.Parameters
                 Assert.StartsWith("Dialog \"Individualkonzept\"", output.ToString());
                 Assert.DoesNotContain("MessageBox", output.ToString());
                 Assert.Equal(1, pipes.RowCount);
+            }
+        }
+
+        [Fact]
+        public void The_storm_event_library_adds_the_chosen_event_as_rain_raster_and_hystem_and_extran_parameter_sets()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                fixture.AddManhole("S1", 100, 200, 10.5);
+                var output = new StringWriter();
+
+                using (HiddenWindow.TryCreate(fixture.Host.Application, output))
+                {
+                    var provider = (IHe7NativeAssistantsFactoryProvider)fixture.Structure.ParameterSetManager;
+                    provider.NativeAssistantsFactory.CreateStormEventLibraryAssistant().Run();
+                    // The library stays open beside the map until an event is chosen.
+                    Form library = System.Windows.Forms.Application.OpenForms.OfType<Evdania.HE_Editor.Core.Ereignisbibliothek>().Single();
+                    library.Controls.OfType<ComboBox>().Single().Text = "Event1";
+                    library.Controls.OfType<Button>().Single().PerformClick();
+                }
+
+                Assert.DoesNotContain("MessageBox", output.ToString());
+                foreach (string element in new[] { "RainRaster", "HystemParameterSets", "ExtranParameterSets" })
+                {
+                    Assert.Equal(1, fixture.Structure[element].RowCount);
+                }
+            }
+        }
+
+        [Fact]
+        public void A_new_rain_series_of_the_design_rain_assistant_is_imported_with_its_rain_values_as_points()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                var model = new He7NativeObjectModel();
+                model.New(Path.Combine(fixture.ProjectFolder, "DesignRain.idbf"));
+                var series = model.CreateEntity<RegenreiheDO>("DR1");
+                series.Intervallbreite = 5;
+                series.Niederschlag.Add(new EvdaniaKeyValuePair<DateTime, double?>(new DateTime(2020, 1, 1, 0, 0, 0), 1.5));
+                series.Niederschlag.Add(new EvdaniaKeyValuePair<DateTime, double?>(new DateTime(2020, 1, 1, 0, 5, 0), 6.5));
+                var options = new ImportFromHe7NativeOptions { ImportMode = He7NativeImportExportMode.NewElements };
+                options.AddRainSerieSection();
+
+                var edit = FOG.Common.FogWorkspaceEditingOperation.Create(fixture.Structure.Workspace);
+                edit.StartEditing();
+                new ImportFromHe7NativeManager(fixture.Project).ImportFromHeNativeModel(model, options);
+                edit.StopEditing("Design rain");
+
+                IFogElement rainSeries = fixture.Structure["Rainseries"];
+                IFeature stored = Assert.Single(fixture.Features("Rainseries"));
+                Assert.Equal("DR1", rainSeries.GetRowValue(stored, "Name"));
+                Assert.Equal(new[] { 1.5, 6.5 }, Enumerable.Range(0, 2).Select(i => ((IPointCollection)stored.Shape).get_Point(i).Y));
             }
         }
     }

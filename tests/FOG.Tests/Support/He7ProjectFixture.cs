@@ -148,7 +148,7 @@ namespace FOG.Tests.Support
                 IFieldsEdit fields = new FieldsClass();
                 foreach (FieldDescription field in element.Fields.Fields)
                 {
-                    if (field.StructureFieldType == StructureFieldType.Geometry || field.DatabaseName == null)
+                    if (field.DatabaseName == null)
                     {
                         continue;
                     }
