@@ -9,7 +9,8 @@ namespace Evdania.HE_Editor.Core
 {
     /// <summary>
     /// A table dialog of the editor: one row per object of one class of the model, edited in place,
-    /// with OK and Cancel. OK checks the name of the current object first.
+    /// with OK and Cancel. OK checks the name of the current object first; a dialog shown beside the
+    /// map (not modal) closes itself on OK and on Cancel.
     /// </summary>
     public abstract class FrmEditorBasis : Form
     {
@@ -20,8 +21,9 @@ namespace Evdania.HE_Editor.Core
             Grid = new DataGridView { Dock = DockStyle.Fill, AutoGenerateColumns = true, AllowUserToAddRows = false };
             Buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 36 };
             var cancel = new Button { Text = "Abbrechen", DialogResult = DialogResult.Cancel };
+            cancel.Click += (s, e) => { if (!Modal) { Close(); } };
             var ok = new Button { Text = "OK" };
-            ok.Click += (s, e) => { DialogResult = DialogResult.OK; if (!CheckEntityName()) { DialogResult = DialogResult.None; } };
+            ok.Click += (s, e) => { DialogResult = DialogResult.OK; if (!CheckEntityName()) { DialogResult = DialogResult.None; } else if (!Modal) { Close(); } };
             Buttons.Controls.Add(cancel);
             Buttons.Controls.Add(ok);
             CancelButton = cancel;
