@@ -164,5 +164,24 @@ namespace FOG.Tests.HystemExtran7
                 }
             }
         }
+
+        [Fact]
+        public void The_2D_import_opens_the_wizard_on_the_page_of_the_2D_elements()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                var importer = (FogProjectDataImporter)fixture.Project.DataTransferer;
+                using (var wizard = new HeImportWizardDialog(fixture.Project, importer.StructureNames, importer.SiteNames, importer.AuxiliaryTableImportNames))
+                {
+                    // As the 2D model's import command asks for it.
+                    wizard.SetPreSelectedTabpageOnLoad(global::FOG.Project.HystemExtran7.Properties.Resources.IMPORTNAME_2D);
+                    wizard.Show();
+
+                    TabControl pages = wizard.Controls.OfType<TabControl>().Single();
+                    Assert.Equal("m_tbpAuxiliaries", pages.SelectedTab.Name);
+                    wizard.Close();
+                }
+            }
+        }
     }
 }
