@@ -11,7 +11,7 @@ namespace FOG.Interfaces {
 		Button = Simple,
 		Push = Simple,
 		Normal = Simple,
-		MxCommand = Simple,
+		MxCommand = SimpleAlwaysEnabled,
 		RadioButton = Radio,
 		BTN_RADIO = Radio,
 		DockedToolbar = Toolbar,
