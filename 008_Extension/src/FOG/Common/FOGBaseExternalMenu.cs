@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using ESRI.ArcGIS.Framework;
 using FOG.Interfaces;
+using Fog.Extension.Impl;
 
 namespace FOG.Common
 {

@@ -5,6 +5,7 @@ using FOG.Interfaces;
 using FOG.Common;
 using FOG.Project.ApplicationManagement;
 using FOG.Extension.Properties;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Base
 {
@@ -15,7 +16,7 @@ namespace FOG.Extension.Base
     [System.Runtime.InteropServices.ProgId("FOG.Extension.Base.AboutCommand")]
     [System.Runtime.InteropServices.Guid("9472AA81-A42D-48ab-A425-535BD0ED5C7B")]
     [System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.None)]
-    public sealed class AboutCommand : FOGMxCommand
+    public sealed class AboutCommand : FogMxCommand
     {
         /// <summary>
         /// About command, shown for all project types and enabled at all times.

@@ -8,6 +8,7 @@ using ESRI.ArcGIS.Geometry;
 using FOG.Common;
 using FOG.Interfaces;
 using FOG.Common.ArcGisSystem.MapSelection;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Base
 {
@@ -15,7 +16,7 @@ namespace FOG.Extension.Base
     /// Common behaviour for the rectangle and polygon selection tools: Esc clears selections and a
     /// finished shape selects in every selectable project layer.
     /// </summary>
-    public abstract class BaseSelectionTool : FOGMxTool
+    public abstract class BaseSelectionTool : FogMxTool
     {
         /// <summary>
         /// Set when a selection gesture starts and reset on click, so selections being processed by

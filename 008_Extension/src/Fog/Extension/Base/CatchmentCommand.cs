@@ -3,6 +3,7 @@ using System.Runtime.InteropServices;
 using FOG.Common;
 using FOG.Interfaces;
 using FOG.Extension.Properties;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Base
 {
@@ -13,7 +14,7 @@ namespace FOG.Extension.Base
     Guid("a511085b-7789-49ca-ba8b-0ece59c2fede"),
     ProgId("FOG.Extension.Base.CatchmentCommand"), 
     ComVisible(true)]
-    public sealed class CatchmentCommand : FOGMxCommand
+    public sealed class CatchmentCommand : FogMxCommand
     {
         public CatchmentCommand()
         {

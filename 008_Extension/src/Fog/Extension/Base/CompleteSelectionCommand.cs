@@ -5,6 +5,7 @@ using FOG.Interfaces;
 using FOG.Common;
 using FOG.Project;
 using FOG.Extension.Properties;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Base
 {
@@ -12,7 +13,7 @@ namespace FOG.Extension.Base
     [System.Runtime.InteropServices.ProgId("FOG.Extension.Base.CompleteSelectionCommand")]
     [System.Runtime.InteropServices.Guid("3E139ECC-B2AD-4416-894A-FDC6D8DFD481")]
     [System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.None)]
-    public sealed class CompleteSelectionCommand : FOGMxCommand
+    public sealed class CompleteSelectionCommand : FogMxCommand
     {
         /// <summary>
         /// Completes the network selection of the current project.

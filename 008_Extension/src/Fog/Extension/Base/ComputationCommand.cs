@@ -3,6 +3,7 @@ using System.Runtime.InteropServices;
 using FOG.Common;
 using FOG.Interfaces;
 using FOG.Extension.Properties;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Base
 {
@@ -12,7 +13,7 @@ namespace FOG.Extension.Base
     [ClassInterface(ClassInterfaceType.None),
     ComVisible(true), Guid("97cc9393-266b-400f-9f94-f5ba0c28894f"),
     ProgId("FOG.Extension.Base.ComputationCommand")]
-    public sealed class ComputationCommand : FOGMxCommand
+    public sealed class ComputationCommand : FogMxCommand
     {
         public ComputationCommand()
         {

@@ -6,6 +6,7 @@ using FOG.Common;
 using FOG.Interfaces;
 using Fog.Extension.Base;
 using FOG.Extension.Properties;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Base
 {
@@ -13,7 +14,7 @@ namespace FOG.Extension.Base
 	[ProgId("FOG.Extension.Base.EditOutOfProjectCommand")]
 	[ClassInterface(ClassInterfaceType.None)]
 	[ComVisible(true)]
-	public sealed class EditOutOfProjectCommand : FOGMxCommand
+	public sealed class EditOutOfProjectCommand : FogMxCommand
 	{
 		/// <summary>
 		/// This field is created lazily and stays null until Extension is available.

@@ -6,6 +6,7 @@ using FOG.Interfaces;
 using FOG.Common;
 using FOG.Project;
 using FOG.Extension.Properties;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Base
 {
@@ -16,7 +17,7 @@ namespace FOG.Extension.Base
     [System.Runtime.InteropServices.ProgId("FOG.Extension.Base.EditSessionCommand")]
     [System.Runtime.InteropServices.Guid("5725DC23-741E-46a6-9D3E-787489CCE73B")]
     [System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.None)]
-    public sealed class EditSessionCommand : FOGMxCommand
+    public sealed class EditSessionCommand : FogMxCommand
     {
         private FogEditorContext m_editorContext;
 

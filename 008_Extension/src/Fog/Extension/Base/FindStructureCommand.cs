@@ -7,6 +7,7 @@ using ESRI.ArcGIS.Geodatabase;
 using FOG.Interfaces;
 using FOG.Project;
 using FOG.Common;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Base
 {
@@ -14,7 +15,7 @@ namespace FOG.Extension.Base
     [System.Runtime.InteropServices.ProgId("FOG.Extension.Base.FindStructureCommand")]
     [System.Runtime.InteropServices.Guid("E91A7B3C-7801-404e-B495-0B576D240092")]
     [System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.None)]
-    public sealed class FindStructureCommand : FOGMxCommand
+    public sealed class FindStructureCommand : FogMxCommand
     {
         public FindStructureCommand()
         {

@@ -4,6 +4,7 @@ using FOG.Interfaces;
 using FOG.Common;
 using FOG.Project.ApplicationManagement;
 using FOG.Extension.Properties;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Base
 {
@@ -14,7 +15,7 @@ namespace FOG.Extension.Base
     [System.Runtime.InteropServices.ProgId("FOG.Extension.Base.HelpCommand")]
     [System.Runtime.InteropServices.Guid("A0343DBC-8C36-4a02-B654-C46C704267FE")]
     [System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.None)]
-    public sealed class HelpCommand : FOGMxCommand
+    public sealed class HelpCommand : FogMxCommand
     {
         /// <summary>
         /// Help command, enabled at all times.

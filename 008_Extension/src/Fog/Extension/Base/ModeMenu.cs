@@ -2,6 +2,7 @@ using System;
 
 using FOG.Common;
 using FOG.Extension.Properties;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Base
 {
@@ -9,7 +10,7 @@ namespace FOG.Extension.Base
     [System.Runtime.InteropServices.ProgId("FOG.Extension.Base.ModeMenu")]
     [System.Runtime.InteropServices.Guid(GUID)]
     [System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.None)]
-    public sealed class ModeMenu : FOGMenu
+    public sealed class ModeMenu : FogMenu
     {
         public const String GUID = "0aba3f10-21bb-4bba-b5c1-b08601768125";
         public const String PROG_ID = "FOG.Extension.Base.ModeMenu";

@@ -3,6 +3,7 @@ using System.Runtime.InteropServices;
 using FOG.Common;
 using FOG.Interfaces;
 using FOG.Extension.Properties;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Base
 {
@@ -12,7 +13,7 @@ namespace FOG.Extension.Base
     [ComVisible(true), ProgId("FOG.Extension.Base.NetworkCommand"),
     Guid("6f72d9a6-3615-48fe-980c-8f72db7528ee"), 
     ClassInterface(ClassInterfaceType.None)]
-    public sealed class NetworkCommand : FOGMxCommand
+    public sealed class NetworkCommand : FogMxCommand
     {
         public NetworkCommand()
         {

@@ -3,6 +3,7 @@ using System.Linq;
 using FOG.Interfaces;
 using FOG.Common;
 using FOG.Extension.Properties;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Base
 {
@@ -13,7 +14,7 @@ namespace FOG.Extension.Base
     [System.Runtime.InteropServices.ProgId("FOG.Extension.Base.SelectionCommand")]
     [System.Runtime.InteropServices.Guid("711CC56E-C504-43d0-BC4E-CC2EDF8433F8")]
     [System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.None)]
-    public sealed class SelectionCommand : FOGMxCommand
+    public sealed class SelectionCommand : FogMxCommand
     {
         /// <summary>
         /// Menu-type button whose job is to dock the selection toolbar, which it refers to by that

@@ -3,6 +3,7 @@ using System;
 using FOG.Interfaces;
 using FOG.Common;
 using FOG.Extension.Properties;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Base
 {
@@ -10,7 +11,7 @@ namespace FOG.Extension.Base
     [System.Runtime.InteropServices.ProgId("FOG.Extension.Base.SelectionManagerCommand")]
     [System.Runtime.InteropServices.Guid("A28BA2C4-17B0-42d7-A15C-324E6CF48E1F")]
     [System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.None)]
-    public sealed class SelectionManagerCommand : FOGMxCommand
+    public sealed class SelectionManagerCommand : FogMxCommand
     {
         /// <summary>
         /// Opens the selection manager for the current project's network.

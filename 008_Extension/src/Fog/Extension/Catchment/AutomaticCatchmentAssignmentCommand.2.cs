@@ -5,6 +5,7 @@ using System.Runtime.InteropServices;
 using FOG.Common;
 using FOG.Interfaces;
 using FOG.Extension.Properties;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Catchment
 {
@@ -15,7 +16,7 @@ namespace FOG.Extension.Catchment
     [ClassInterface(ClassInterfaceType.None)]
     [ProgId("FOG.Extension.Catchment.AutomaticCatchmentAssignmentCommand")]
     [Guid("11EAD831-3CFF-4e0a-B9F6-5A1C48EF237A")]
-    public sealed class AutomaticCatchmentAssignmentCommand : FOGMxCommand
+    public sealed class AutomaticCatchmentAssignmentCommand : FogMxCommand
     {  
         /// <summary>
         /// Constructor

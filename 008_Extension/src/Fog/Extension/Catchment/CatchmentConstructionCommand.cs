@@ -5,6 +5,7 @@ using System.Runtime.InteropServices;
 using FOG.Common;
 using FOG.Interfaces;
 using FOG.Extension.Properties;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Catchment
 {
@@ -15,7 +16,7 @@ namespace FOG.Extension.Catchment
     [ClassInterface(ClassInterfaceType.None)]
     [ProgId("FOG.Extension.Catchment.CatchmentConstructionCommand")]
     [Guid("C8B13D42-10A3-4cfc-8FAF-BF55F18F271A")]
-    public sealed class CatchmentConstructionCommand : FOGMxCommand
+    public sealed class CatchmentConstructionCommand : FogMxCommand
     {
         /// <summary>
         /// Constructor

@@ -5,6 +5,7 @@ using System.Runtime.InteropServices;
 using FOG.Common;
 using FOG.Interfaces;
 using FOG.Extension.Properties;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Catchment
 {
@@ -15,7 +16,7 @@ namespace FOG.Extension.Catchment
     [ProgId(PROG_ID)]
     [Guid("7E209570-77F8-4ccf-B5CA-194D706C5788")]
     [ClassInterface(ClassInterfaceType.None)]
-    public sealed class CatchmentErrorCheckingCommand : FOGMxCommand
+    public sealed class CatchmentErrorCheckingCommand : FogMxCommand
     {
         /// <summary>
         /// COM ProgID.

@@ -3,6 +3,7 @@ using System.Runtime.InteropServices;
 using FOG.Common;
 using FOG.Interfaces;
 using FOG.Extension.Properties;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Catchment
 {
@@ -13,7 +14,7 @@ namespace FOG.Extension.Catchment
     [ClassInterface(ClassInterfaceType.None)]
     [ProgId("FOG.Extension.Catchment.CatchmentToolbarOnOffCommand")]
     [Guid("F125F769-048F-4550-9375-32B93155BE88")]
-    public sealed class CatchmentToolbarOnOffCommand : FOGMxCommand
+    public sealed class CatchmentToolbarOnOffCommand : FogMxCommand
     {  
         /// <summary>
         /// Constructor

@@ -6,6 +6,7 @@ using FOG.Common;
 using Fog.Extension.Catchment;
 using FOG.Interfaces;
 using FOG.Extension.Properties;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Catchment
 {
@@ -16,7 +17,7 @@ namespace FOG.Extension.Catchment
     [ProgId("FOG.Extension.Catchment.CatchmentTypeCombobox")]
     [Guid("27CE5FAD-3D87-4b6c-9B24-2785626E5C95")]
     [ClassInterface(ClassInterfaceType.None)]
-    public sealed class CatchmentTypeCombobox : FOGBaseToolControl
+    public sealed class CatchmentTypeCombobox : FogToolControl
     {
         /// <summary>
         /// A tool control

@@ -2,6 +2,7 @@ using FOG.Common;
 using FOG.Extension.Properties;
 using FOG.Interfaces;
 using System.Runtime.InteropServices;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Catchment
 {
@@ -11,7 +12,7 @@ namespace FOG.Extension.Catchment
     [Guid("1A3486C4-EBDA-427d-8213-310F3D839770")]
     [ProgId("FOG.Extension.Catchment.ConnectionPointToolbarCommand")]
     [ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.None), ComVisible(true)]
-    public sealed class ConnectionPointToolbarCommand : FOG.Common.FOGMxCommand
+    public sealed class ConnectionPointToolbarCommand : FogMxCommand
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="ConnectionPointToolbarCommand"/> class.

@@ -3,6 +3,7 @@ using FOG.Extension.Properties;
 using FOG.Interfaces;
 using System;
 using System.Runtime.InteropServices;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Catchment
 {
@@ -12,7 +13,7 @@ namespace FOG.Extension.Catchment
     [ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.None), ComVisible(true)]
     [ProgId("FOG.Extension.Catchment.CreateConnectionPointsCommand")]
     [Guid("61C4F350-4954-4643-984D-C860EB649A0C")]
-    public sealed class CreateConnectionPointsCommand : FOG.Common.FOGMxCommand
+    public sealed class CreateConnectionPointsCommand : FogMxCommand
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="CreateConnectionPointsCommand"/> class.

@@ -6,6 +6,7 @@ using FOG.Common;
 using FOG.Common.ArcGisSystem;
 using FOG.Extension.Properties;
 using FOG.Interfaces;
+using Fog.Extension.Impl;
 
 
 namespace FOG.Extension.Catchment
@@ -18,7 +19,7 @@ namespace FOG.Extension.Catchment
     [ProgId("FOG.Extension.Catchment.DeleteSelectedConnectionPointsCommand")]
     [ComVisible(true)]
     [ClassInterface(ClassInterfaceType.None)]
-    public sealed class DeleteSelectedConnectionPointsCommand : FOGMxCommand
+    public sealed class DeleteSelectedConnectionPointsCommand : FogMxCommand
     {
         #region Constructors (1)
 

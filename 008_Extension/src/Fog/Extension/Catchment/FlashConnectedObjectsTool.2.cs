@@ -6,6 +6,7 @@ using FOG.Common;
 using FOG.Common.ArcGisSystem.MapSelection;
 using FOG.Extension.Properties;
 using FOG.Interfaces;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Catchment
 {
@@ -15,7 +16,7 @@ namespace FOG.Extension.Catchment
     [ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.None), ComVisible(true)]
     [ProgId("FOG.Extension.Catchment.FlashConnectedObjectsTool")]
     [Guid("9C31C984-6ED5-47b5-9A71-437A771DD5C5")]
-    public sealed class FlashConnectedObjectsTool : FOG.Common.FOGMxTool
+    public sealed class FlashConnectedObjectsTool : FogMxTool
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="FlashConnectedObjectsTool"/> class.

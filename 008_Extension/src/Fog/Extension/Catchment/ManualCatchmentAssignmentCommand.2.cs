@@ -6,6 +6,7 @@ using ESRI.ArcGIS.Geometry;
 using FOG.Common;
 using FOG.Interfaces;
 using FOG.Extension.Properties;
+using Fog.Extension.Impl;
 
 // ReSharper disable once CheckNamespace
 namespace FOG.Extension.Catchment
@@ -18,7 +19,7 @@ namespace FOG.Extension.Catchment
     [Guid("30E8377E-1816-468a-A0C2-808BDC377983")]
     [ClassInterface(ClassInterfaceType.None)]
     [ComVisible(true)]
-    public sealed class ManualCatchmentAssignmentCommand : FOGMxTool
+    public sealed class ManualCatchmentAssignmentCommand : FogMxTool
     {
         #region Class Members
 

@@ -7,6 +7,7 @@ using FOG.Interfaces;
 using FOG.Extension.Properties;
 using FOG.Project.Topology;
 using FOG.Project.Topology.Controls;
+using Fog.Extension.Impl;
 using CommonResources = FOG.Common.Properties.Resources;
 
 // ReSharper disable once CheckNamespace
@@ -20,7 +21,7 @@ namespace FOG.Extension.Catchment
     [Guid("3613AC2F-FD78-4bcf-BFE3-647037B791A8")]
     [ClassInterface(ClassInterfaceType.None)]
     [ComVisible(true)]
-    public sealed class StartTopologyCheckingCommand : FOGMxCommand
+    public sealed class StartTopologyCheckingCommand : FogMxCommand
     {
         #region Class Constructor
 

@@ -2,6 +2,7 @@ using System.Runtime.InteropServices;
 using FOG.Extension.Properties;
 using FOG.Interfaces;
 using FOG.Common;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Curves
 {
@@ -13,7 +14,7 @@ namespace FOG.Extension.Curves
     [ClassInterface(ClassInterfaceType.None)]
     [ProgId("FOG.Extension.Curves.CurvesToolbarCommand")]
     [ComVisible(true)]
-    public sealed class CurvesToolbarCommand: FOGMxCommand
+    public sealed class CurvesToolbarCommand: FogMxCommand
     {
         #region Constructors (1)
 

@@ -1,6 +1,7 @@
 using FOG.Common;
 using FOG.Extension.Properties;
 using FOG.Interfaces;
+using Fog.Extension.Impl;
 using Project = FOG.Extension.Properties.Resources;
 
 namespace FOG.Extension.Curves
@@ -16,7 +17,7 @@ namespace FOG.Extension.Curves
 	[ProgId("FOG.Extension.Curves.MouseDryWeatherFlowCommand")]
 	[Guid("3A9AE18A-28EF-4084-AEC2-73FFEA46DCC1")]
 	[ComVisible(true)]
-	public sealed class MouseDryWeatherFlowCommand : FOGMxCommand
+	public sealed class MouseDryWeatherFlowCommand : FogMxCommand
 	{
 		#region Class Members
 		/// <summary>

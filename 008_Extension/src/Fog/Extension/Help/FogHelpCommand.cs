@@ -4,6 +4,7 @@ using FOG.Common;
 using FOG.Extension.Properties;
 using FOG.Interfaces;
 using FOG.Project;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Help
 {
@@ -11,7 +12,7 @@ namespace FOG.Extension.Help
 	/// This is the base for help commands. Each subclass supplies HelpCode and its own caption, and
 	/// needs its own Guid and ProgId to register as a separate COM command.
 	/// </summary>
-	public abstract class HelpCommand : FOGMxCommand
+	public abstract class HelpCommand : FogMxCommand
 	{
 		public HelpCommand()
 		{

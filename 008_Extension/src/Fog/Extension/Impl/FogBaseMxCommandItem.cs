@@ -69,6 +69,22 @@ namespace Fog.Extension.Impl
         }
 
         /// <summary>
+        /// Sets the caption, message and tooltip texts for Hystem-Extran projects.
+        /// </summary>
+        protected void SetHystemExtranCaptionMessageTooltip(params string[] texts)
+        {
+            SetCaptionMessageTooltip(ProjectTypes.HYSTEM_EXTRAN, texts);
+        }
+
+        /// <summary>
+        /// Resets the category of the command item: <see cref="FogMxGuiEntity.Category"/> is always read from the
+        /// extension environment, so there is no other category to reset.
+        /// </summary>
+        protected void ResetCategory()
+        {
+        }
+
+        /// <summary>
         /// Fills caption, message and tooltip texts of the command item; items that set their texts once keep them.
         /// </summary>
         public virtual void ResetCaptionMessageTooltip()

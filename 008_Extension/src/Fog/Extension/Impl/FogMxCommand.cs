@@ -64,6 +64,27 @@ namespace Fog.Extension.Impl
         }
 
         /// <summary>
+        /// Sets the ProgIDs of the dockable toolbars for a type of project, as <see cref="SetDockedToolBarTypes"/> does for toolbar types.
+        /// </summary>
+        protected void SetDockedToolBarProgIDs(ProjectTypes projectType, params string[] dockedToolBarProgIDs)
+        {
+            if (m_dockedToolBarProgIDsDictionary == null)
+            {
+                m_dockedToolBarProgIDsDictionary = new Dictionary<ProjectTypes, string[]>();
+            }
+
+            m_dockedToolBarProgIDsDictionary[projectType] = dockedToolBarProgIDs;
+        }
+
+        /// <summary>
+        /// Sets the ProgIDs of the dockable toolbars for Hystem-Extran projects.
+        /// </summary>
+        protected void SetHystemExtranDockedToolBarProgIDs(params string[] dockedToolBarProgIDs)
+        {
+            SetDockedToolBarProgIDs(ProjectTypes.HYSTEM_EXTRAN, dockedToolBarProgIDs);
+        }
+
+        /// <summary>
         /// Gets dockable toolbar ProgIDs corresponding to current type of project ('MLSEcss', 'Hystem-Extran' or '') 
         /// for which the command is applied. <see cref="SetDockedToolBarTypes"/> to specify dockable toolbars for particular project types.
         /// </summary>

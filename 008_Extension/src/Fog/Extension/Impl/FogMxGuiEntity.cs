@@ -46,6 +46,8 @@ namespace Fog.Extension.Impl
         private IBelnoTra m_extension;
 
         // command name to be displayed in the workspace to recognize command purpose
+        protected string m_commandName;
+
         private readonly Dictionary<ProjectTypes, EntityInfo> m_entityInfos = new Dictionary<ProjectTypes, EntityInfo>();
 
         /// <summary>
@@ -285,7 +287,7 @@ namespace Fog.Extension.Impl
         /// </summary>
         /// <value>Display mode name.</value>
         [XmlIgnore]
-        public string CommandName { get; protected set; }
+        public string CommandName { get { return m_commandName; } protected set { m_commandName = value; } }
 
         /// <summary>
         /// Gets a value indicating whether this instance is dialog opening command.

@@ -68,9 +68,17 @@ namespace Fog.Extension.Impl
             }
         }
 
+        /// <summary>
+        /// Fills the control again, e.g. after the language changed.
+        /// </summary>
+        public virtual void ReloadControl()
+        {
+        }
+
         /// <summary><see cref="IFogToolControl" /> implementation.</summary>
         public virtual void ReloadControlView()
         {
+            ReloadControl();
         }
 
         #region IToolControl Members

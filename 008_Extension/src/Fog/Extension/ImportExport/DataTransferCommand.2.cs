@@ -3,6 +3,7 @@ using FOG.Common;
 using FOG.Interfaces;
 using System.Runtime.InteropServices;
 using FOG.Extension.Properties;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.ImportExport
 {
@@ -13,7 +14,7 @@ namespace FOG.Extension.ImportExport
     [Guid("d04a8e89-4665-4073-85f5-7b1b767707e8")]
     [ComVisible(true)]
     [ProgId("FOG.Extension.ImportExport.DataTransferCommand")]
-    public sealed class DataTransferCommand : FOGMxCommand
+    public sealed class DataTransferCommand : FogMxCommand
 	{
         #region Constructors (1) 
 

@@ -4,6 +4,7 @@ using FOG.Interfaces;
 using FOG.Common;
 using FOG.Common.Controls;
 using FOG.Extension.Properties;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.ImportExport
 {
@@ -14,7 +15,7 @@ namespace FOG.Extension.ImportExport
     [Guid("22a2b360-f37c-4fb6-93f2-de94840411df")]
     [ClassInterface(ClassInterfaceType.None)]
     [ProgId("FOG.Extension.ImportExport.FOGExportToFileCommand")]
-    public sealed class FOGExportToFileCommand : FOGMxCommand
+    public sealed class FOGExportToFileCommand : FogMxCommand
 	{
 		#region Constructors (1) 
 

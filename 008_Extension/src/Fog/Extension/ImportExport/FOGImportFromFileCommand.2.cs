@@ -3,6 +3,7 @@ using System.Runtime.InteropServices;
 using FOG.Interfaces;
 using FOG.Common;
 using FOG.Extension.Properties;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.ImportExport
 {
@@ -13,7 +14,7 @@ namespace FOG.Extension.ImportExport
     [Guid("9f5fe55b-ce55-40b5-af83-773c0dd102d7")]
     [ComVisible(true)]
     [ProgId("FOG.Extension.ImportExport.FOGImporFromFileCommand")]
-    public sealed class FOGImportFromFileCommand : FOGMxCommand
+    public sealed class FOGImportFromFileCommand : FogMxCommand
 	{
 		#region Constructors (1) 
 

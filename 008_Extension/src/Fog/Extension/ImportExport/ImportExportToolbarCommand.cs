@@ -1,6 +1,7 @@
 using FOG.Common;
 using FOG.Extension.Properties;
 using FOG.Interfaces;
+using Fog.Extension.Impl;
 using Project = FOG.Extension.Properties.Resources;
 
 namespace FOG.Extension.ImportExport
@@ -14,7 +15,7 @@ namespace FOG.Extension.ImportExport
 	[Guid("3A725752-F14D-43f4-AB45-DC61D0CB9A7B")]
 	[ClassInterface(ClassInterfaceType.None)]
 	[ComVisible(true)]
-	public sealed class ImportExportToolbarCommand : FOGMxCommand
+	public sealed class ImportExportToolbarCommand : FogMxCommand
 	{
 		public ImportExportToolbarCommand()
 		{

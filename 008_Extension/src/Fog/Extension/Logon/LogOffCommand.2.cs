@@ -2,6 +2,7 @@ using System.Runtime.InteropServices;
 using FOG.Common;
 using FOG.Interfaces;
 using FOG.Extension.Properties;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Logon
 {
@@ -12,7 +13,7 @@ namespace FOG.Extension.Logon
     [ComVisible(true)]
     [ClassInterface(ClassInterfaceType.None)]
     [ProgId("FOG.Extension.Logon.LogoffCommand")]
-    public sealed class LogoffCommand : FOGMxCommand
+    public sealed class LogoffCommand : FogMxCommand
     {
         #region Constructors (1) 
 

@@ -2,6 +2,7 @@ using FOG.Common;
 using FOG.Interfaces;
 using System.Runtime.InteropServices;
 using FOG.Extension.Properties;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Logon
 {
@@ -12,7 +13,7 @@ namespace FOG.Extension.Logon
     [ComVisible(true)]
     [ClassInterface(ClassInterfaceType.None)]
     [ProgId("FOG.Extension.Logon.LogonCommand")]
-    public sealed class LogonCommand : FOGMxCommand
+    public sealed class LogonCommand : FogMxCommand
     {
         #region Constructors (1) 
 

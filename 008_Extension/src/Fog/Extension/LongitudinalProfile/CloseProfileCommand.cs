@@ -7,6 +7,7 @@ using ESRI.ArcGIS.ArcMapUI;
 using System;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.LongitudinalProfile
 {
@@ -17,7 +18,7 @@ namespace FOG.Extension.LongitudinalProfile
 	[ProgId("FOG.Extension.LongitudinalProfile.CloseProfileCommand")]
 	[Guid("3E92F5D9-BABF-4601-951C-34D701C93484")]
 	[ComVisible(true)]
-	public sealed class CloseProfileCommand : FOGMxCommand
+	public sealed class CloseProfileCommand : FogMxCommand
 	{
 		public CloseProfileCommand()
 		{

@@ -9,6 +9,7 @@ using System;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using FOG.GraphControls.ArcMapCommons;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.LongitudinalProfile
 {
@@ -19,7 +20,7 @@ namespace FOG.Extension.LongitudinalProfile
 	[Guid("2CFF186E-6883-426c-9E1D-D7E14881D088")]
 	[ComVisible(true)]
 	[ClassInterface(ClassInterfaceType.None)]
-	public class ConvertProfileLayoutViewToGraphicsCommand : FOGMxCommand
+	public class ConvertProfileLayoutViewToGraphicsCommand : FogMxCommand
 	{
 		public ConvertProfileLayoutViewToGraphicsCommand()
 		{

@@ -10,6 +10,7 @@ using System;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using FOG.GraphControls.ArcMapCommons;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.LongitudinalProfile
 {
@@ -20,7 +21,7 @@ namespace FOG.Extension.LongitudinalProfile
 	[ProgId("FOG.Extension.LongitudinalProfile.InsertProfileToLayoutViewCommand")]
 	[Guid("67CBAA8F-50D5-4a39-B601-2DB531514FEC")]
 	[ComVisible(true)]
-	public sealed class InsertProfileToLayoutViewCommand : FOGMxCommand
+	public sealed class InsertProfileToLayoutViewCommand : FogMxCommand
 	{
 		public InsertProfileToLayoutViewCommand()
 		{

@@ -7,6 +7,7 @@ using FOG.Common;
 using FOG.Common.Properties;
 using System.Runtime.InteropServices;
 using FOG.Interfaces;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.LongitudinalProfile 
 {
@@ -17,7 +18,7 @@ namespace FOG.Extension.LongitudinalProfile
     [Guid("0CFC5A19-5FDD-480c-9939-063F9DCEB949")]
     [ClassInterface(ClassInterfaceType.None)]
     [ProgId("FOG.Extension.LongitudinalProfile.LoadProfileManagerCommand")]
-    public sealed class LoadProfileManagerCommand : FOGMxCommand
+    public sealed class LoadProfileManagerCommand : FogMxCommand
     {
         public LoadProfileManagerCommand() : base()
         {

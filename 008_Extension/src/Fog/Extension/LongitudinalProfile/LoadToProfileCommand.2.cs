@@ -5,6 +5,7 @@ using System.Runtime.InteropServices;
 using FOG.Interfaces;
 using FOG.Common;
 using FOG.Common.Properties;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.LongitudinalProfile
 {
@@ -15,7 +16,7 @@ namespace FOG.Extension.LongitudinalProfile
     [Guid("2A033B1D-B002-4fab-A16E-6FA2DDF0D227")]
     [ClassInterface(ClassInterfaceType.None)]
     [ProgId("FOG.Extension.LongitudinalProfile.LoadToProfileCommand")]
-    public sealed class LoadToProfileCommand : FOGMxCommand
+    public sealed class LoadToProfileCommand : FogMxCommand
     {
         public LoadToProfileCommand() : base()
         {

@@ -5,6 +5,7 @@ using System.Runtime.InteropServices;
 using FOG.Interfaces;
 using FOG.Common;
 using FOG.Common.Properties;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.LongitudinalProfile 
 {
@@ -15,7 +16,7 @@ namespace FOG.Extension.LongitudinalProfile
     [Guid("0D7F584E-61F2-406c-A150-A814184F3F12")]
     [ClassInterface(ClassInterfaceType.None)]
     [ProgId("FOG.Extension.LongitudinalProfile.LoadToProfileManagerCommand")]
-    public sealed class LoadToProfileManagerCommand : FOGMxCommand
+    public sealed class LoadToProfileManagerCommand : FogMxCommand
     {
         public LoadToProfileManagerCommand() : base()
         {

@@ -4,6 +4,7 @@ using FOG.Interfaces;
 using System;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using Fog.Extension.Impl;
 using Project = FOG.Extension.Properties.Resources;
 using AppRes = FOG.Common.Properties.Resources;
 
@@ -16,7 +17,7 @@ namespace FOG.Extension.LongitudinalProfile
 	[Guid("419114DC-93D4-49E5-B400-F48367DB949B")]
 	[ComVisible(true)]
 	[ClassInterface(ClassInterfaceType.None)]
-	public sealed class LongitudinalProfileBatchPrinterCommand : FOGMxCommand
+	public sealed class LongitudinalProfileBatchPrinterCommand : FogMxCommand
 	{
 		public LongitudinalProfileBatchPrinterCommand()
 		{

@@ -4,6 +4,7 @@ using FOG.GraphControls;
 using FOG.Interfaces;
 using Project = FOG.Extension.Properties.Resources;
 using System.Runtime.InteropServices;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.LongitudinalProfile
 {
@@ -14,7 +15,7 @@ namespace FOG.Extension.LongitudinalProfile
 	[ProgId("FOG.Extension.LongitudinalProfile.LongitudinalProfileToolbarCommand")]
 	[Guid("B706C22B-2AAD-4250-AF09-CEECBE8AAE36")]
 	[ComVisible(true)]
-	public class LongitudinalProfileToolbarCommand : FOGMxCommand
+	public class LongitudinalProfileToolbarCommand : FogMxCommand
 	{
 		public LongitudinalProfileToolbarCommand()
 		{

@@ -7,6 +7,7 @@ using FOG.Common;
 using FOG.Common.Properties;
 using System.Runtime.InteropServices;
 using FOG.Interfaces;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.LongitudinalProfile 
 {
@@ -18,7 +19,7 @@ namespace FOG.Extension.LongitudinalProfile
     [Guid("B5D5F451-7509-4c94-9281-EB02A20312F5")]
     [ClassInterface(ClassInterfaceType.None)]
     [ProgId("FOG.Extension.LongitudinalProfile.OptionProfileCommand")]
-    public sealed class OptionProfileCommand : FOGMxCommand
+    public sealed class OptionProfileCommand : FogMxCommand
     {
         public OptionProfileCommand()
             : base()

@@ -14,6 +14,7 @@ using FOG.GraphControls;
 using FOG.Common;
 using ESRI.ArcGIS.Framework;
 using FOG.Extension.Base;
+using Fog.Extension.Impl;
 
 
 namespace FOG.Extension.LongitudinalProfile
@@ -26,7 +27,7 @@ namespace FOG.Extension.LongitudinalProfile
     ClassInterface(ClassInterfaceType.None),
     ComVisible(true),
     ProgId("FOG.Extension.LongitudinalProfile.ZoomToProfileCommand")]
-	public sealed class ZoomToProfileCommand : FOGMxCommand
+	public sealed class ZoomToProfileCommand : FogMxCommand
 	{
         public ZoomToProfileCommand()
         {

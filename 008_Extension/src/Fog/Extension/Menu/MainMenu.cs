@@ -7,6 +7,7 @@ using ESRI.ArcGIS.Framework;
 using ESRI.ArcGIS.SystemUI;
 using FOG.Common;
 using FOG.Interfaces;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Menu
 {

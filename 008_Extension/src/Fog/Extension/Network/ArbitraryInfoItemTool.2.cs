@@ -9,6 +9,7 @@ using System;
 using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Network
 {
@@ -19,7 +20,7 @@ namespace FOG.Extension.Network
 	[Guid("9FF17FDA-2AF0-4242-B5B9-EE8591001694")]
 	[ClassInterface(ClassInterfaceType.None)]
 	[ComVisible(true)]
-	public sealed class ArbitraryInfoItemTool : FOGMxTool
+	public sealed class ArbitraryInfoItemTool : FogMxTool
 	{
 		/// <summary>
 		/// Drag size in screen pixels below which the gesture counts as a click rather than a

@@ -3,6 +3,7 @@ using System.Runtime.InteropServices;
 using FOG.Common;
 using FOG.Interfaces;
 using FOG.Extension.Properties;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Network
 {
@@ -13,7 +14,7 @@ namespace FOG.Extension.Network
     [Guid("705122ff-ee7c-4be0-94ec-87dad1c5773d")]
     [ComVisible(true)]
     [ProgId("FOG.Extension.Network.AssignValuesCommand")]
-    public sealed class AssignValuesCommand : FOGMxCommand
+    public sealed class AssignValuesCommand : FogMxCommand
 	{
 		#region Constructors (1) 
 

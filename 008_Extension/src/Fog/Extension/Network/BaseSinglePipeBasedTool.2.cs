@@ -10,6 +10,7 @@ using FOG.Common;
 using FOG.Common.ArcGisSystem.MapSelection;
 using FOG.Project;
 using FOG.Extension.Properties;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Network
 {
@@ -17,7 +18,7 @@ namespace FOG.Extension.Network
     /// Base class for map tools that pick exactly one pipe by rectangle or click and then act on
     /// it.
     /// </summary>
-    public abstract class BaseSinglePipeBasedTool : FOGMxTool
+    public abstract class BaseSinglePipeBasedTool : FogMxTool
     {
         protected BaseSinglePipeBasedTool()
         {}

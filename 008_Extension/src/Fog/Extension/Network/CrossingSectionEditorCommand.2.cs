@@ -3,6 +3,7 @@ using System.Runtime.InteropServices;
 using FOG.Common;
 using FOG.Interfaces;
 using FOG.Extension.Properties;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Network
 {
@@ -13,7 +14,7 @@ namespace FOG.Extension.Network
     [Guid("2C254077-092F-4ca7-AA26-249FDBE7B3DD")]
     [ComVisible(true)]
     [ProgId("FOG.Extension.Network.CrossingSectionEditorCommand")]
-    public sealed class CrossingSectionEditorCommand : FOGMxCommand
+    public sealed class CrossingSectionEditorCommand : FogMxCommand
 	{
 		#region Constructors (1) 
 

@@ -3,6 +3,7 @@ using System.Runtime.InteropServices;
 using FOG.Common;
 using FOG.Interfaces;
 using FOG.Extension.Properties;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Network
 {
@@ -13,7 +14,7 @@ namespace FOG.Extension.Network
     [ClassInterface(ClassInterfaceType.None)]
     [ComVisible(true)]
     [ProgId("FOG.Extension.Network.DesignCommand")]
-    public sealed class DesignCommand : FOGMxCommand
+    public sealed class DesignCommand : FogMxCommand
 	{
 		#region Constructors (1) 
 

@@ -3,6 +3,7 @@ using System.Runtime.InteropServices;
 using FOG.Common;
 using FOG.Interfaces;
 using FOG.Extension.Properties;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Network
 {
@@ -13,7 +14,7 @@ namespace FOG.Extension.Network
     [ClassInterface(ClassInterfaceType.None)]
     [ComVisible(true)]
     [ProgId("FOG.Extension.Network.InterpolateCommand")]
-    public sealed class InterpolateCommand : FOGMxCommand
+    public sealed class InterpolateCommand : FogMxCommand
 	{
 		#region Constructors (1) 
 

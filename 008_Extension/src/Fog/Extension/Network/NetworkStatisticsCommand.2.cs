@@ -3,6 +3,7 @@ using FOG.Extension.Properties;
 using FOG.Interfaces;
 using Project = FOG.Extension.Properties.Resources;
 using System.Runtime.InteropServices;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Network
 {
@@ -13,7 +14,7 @@ namespace FOG.Extension.Network
 	[ProgId("FOG.Extension.Network.NetworkStatisticsCommand")]
 	[Guid("A1D9467A-B1FC-4ff7-AB43-A43F79240EE1")]
 	[ComVisible(true)]
-	public sealed class NetworkStatisticsCommand : FOGMxCommand
+	public sealed class NetworkStatisticsCommand : FogMxCommand
 	{
 		public NetworkStatisticsCommand()
 		{

@@ -3,6 +3,7 @@ using FOG.Extension.Properties;
 using FOG.Interfaces;
 using Project = FOG.Extension.Properties.Resources;
 using System.Runtime.InteropServices;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Network
 {
@@ -13,7 +14,7 @@ namespace FOG.Extension.Network
 	[ComVisible(true)]
 	[ProgId("FOG.Extension.Network.NetworkToolbarOnOffCommand")]
 	[ClassInterface(ClassInterfaceType.None)]
-	public sealed class NetworkToolbarOnOffCommand : FOGMxCommand
+	public sealed class NetworkToolbarOnOffCommand : FogMxCommand
 	{
 		public NetworkToolbarOnOffCommand()
 		{

@@ -8,6 +8,7 @@ namespace FOG.Extension.Network
     using FOG.Interfaces;
     using ESRI.ArcGIS.Framework;
     using ESRI.ArcGIS.esriSystem;
+    using Fog.Extension.Impl;
 
     /// <summary>
     /// COM-visible command with a fixed GUID and ProgId; toolbars and menus refer to it by that
@@ -17,7 +18,7 @@ namespace FOG.Extension.Network
     [Guid("E3A30035-2743-4edf-B98D-3B4CD14300CC")]
     [ProgId("FOG.Extension.Network.TabularDataEditorCommand")]
     [ComVisible(true)]
-    public sealed class TabularDataEditorCommand : FOGMxCommand
+    public sealed class TabularDataEditorCommand : FogMxCommand
     {
         public TabularDataEditorCommand()
         {

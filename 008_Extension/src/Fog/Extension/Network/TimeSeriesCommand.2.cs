@@ -7,6 +7,7 @@ using FOG.Interfaces;
 using ESRI.ArcGIS.Framework;
 using ESRI.ArcGIS.esriSystem;
 using FOG.Extension.Properties;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Network
 {
@@ -18,7 +19,7 @@ namespace FOG.Extension.Network
     [Guid("688841DF-D869-451a-A0F6-84F35219A7ED")]
     [ProgId("FOG.Extension.Network.TimeSeriesEditorCommand")]
     [ComVisible(true)]
-    public sealed class TimeSeriesCommand : FOGMxCommand
+    public sealed class TimeSeriesCommand : FogMxCommand
     {
         public TimeSeriesCommand()
         {

@@ -4,6 +4,7 @@ using ESRI.ArcGIS.esriSystem;
 using FOG.Common;
 using FOG.Extension.Properties;
 using FOG.Interfaces;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.ProjectManagement
 {
@@ -11,7 +12,7 @@ namespace FOG.Extension.ProjectManagement
 	[ProgId("FOG.Extension.ProjectManagement.CloseAllWindowsCommand")]
 	[ClassInterface(ClassInterfaceType.None)]
 	[ComVisible(true)]
-	public sealed class CloseAllWindowsCommand : FOGMxCommand
+	public sealed class CloseAllWindowsCommand : FogMxCommand
 	{
 		public CloseAllWindowsCommand()
 		{

@@ -12,6 +12,7 @@ using FOG.Project;
 using FOG.Common;
 using ESRI.ArcGIS.Framework;
 using FOG.Extension.Base;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.ProjectManagement
 {
@@ -22,7 +23,7 @@ namespace FOG.Extension.ProjectManagement
 	[Guid("7CC46C8A-83EC-4642-84C1-F124F9DF7DEA"),	ClassInterface(ClassInterfaceType.None),
                                                     ComVisible(true),
                                                     ProgId("FOG.Extension.ProjectManagement.CloseProjectCommand")]
-	public sealed class CloseProjectCommand : FOGMxCommand
+	public sealed class CloseProjectCommand : FogMxCommand
 	{
         public CloseProjectCommand()
         {

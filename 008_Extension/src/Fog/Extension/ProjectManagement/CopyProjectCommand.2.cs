@@ -13,6 +13,7 @@ using FOG.Project.ProjectManagement;
 using FOG.Common;
 using ESRI.ArcGIS.Framework;
 using FOG.Extension.Base;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.ProjectManagement
 {
@@ -24,7 +25,7 @@ namespace FOG.Extension.ProjectManagement
     ClassInterface(ClassInterfaceType.None),
     ComVisible(true),
     ProgId("FOG.Extension.ProjectManagement.CopyProjectCommand")]
-	public sealed class CopyProjectCommand : FOGMxCommand
+	public sealed class CopyProjectCommand : FogMxCommand
 	{
         public CopyProjectCommand()
         {

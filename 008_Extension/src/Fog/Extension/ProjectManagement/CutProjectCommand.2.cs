@@ -7,6 +7,7 @@ using FOG.Extension.Properties;
 using FOG.Interfaces;
 using FOG.Project;
 using FOG.Project.ProjectManagement;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.ProjectManagement
 {
@@ -14,7 +15,7 @@ namespace FOG.Extension.ProjectManagement
 	[Guid("4964A8D1-ACF0-4274-BB73-D57AF60F0693")]
 	[ComVisible(true)]
 	[ProgId("FOG.Extension.ProjectManagement.CutProjectCommand")]
-	public sealed class CutProjectCommand : FOGMxCommand
+	public sealed class CutProjectCommand : FogMxCommand
 	{
 		// Constructors
 	    public CutProjectCommand()

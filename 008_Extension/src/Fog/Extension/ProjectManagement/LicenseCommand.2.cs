@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 
 using FOG.Interfaces;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.ProjectManagement
 {
@@ -12,7 +13,7 @@ namespace FOG.Extension.ProjectManagement
   [System.Runtime.InteropServices.Guid("D62E0516-7ADF-473b-8233-55866994EC3F")]
   [System.Runtime.InteropServices.ComVisible(true)]
   [System.Runtime.InteropServices.ProgId("FOG.Extension.ProjectManagement.LicenseCommand")]
-  public class LicenseCommand : FOG.Common.FOGBaseMxCommandItem
+  public class LicenseCommand : FogBaseMxCommandItem
   {
     public LicenseCommand()
     {

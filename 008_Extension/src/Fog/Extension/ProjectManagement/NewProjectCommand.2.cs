@@ -10,6 +10,7 @@ using FOG.Project.ProjectManagement;
 using FOG.Common;
 using ESRI.ArcGIS.Framework;
 using FOG.Extension.Base;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.ProjectManagement
 {
@@ -20,7 +21,7 @@ namespace FOG.Extension.ProjectManagement
 	[Guid("F55005B8-D8D2-490a-8333-858289BEEC44"),	ClassInterface(ClassInterfaceType.None),
                                                     ComVisible(true),
                                                     ProgId("FOG.Extension.ProjectManagement.NewProjectCommand")]
-	public sealed class NewProjectCommand : FOGMxCommand
+	public sealed class NewProjectCommand : FogMxCommand
 	{
 
         public NewProjectCommand()

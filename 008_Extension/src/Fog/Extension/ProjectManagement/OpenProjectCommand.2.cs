@@ -12,6 +12,7 @@ using FOG.Project.ProjectManagement;
 using FOG.Common;
 using ESRI.ArcGIS.Framework;
 using FOG.Extension.Base;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.ProjectManagement
 {
@@ -22,7 +23,7 @@ namespace FOG.Extension.ProjectManagement
 	[Guid("F18D028C-62BA-4a70-8CE0-64DE5A1B2212"),	ClassInterface(ClassInterfaceType.None),
                                                     ComVisible(true),
                                                     ProgId("FOG.Extension.ProjectManagement.OpenProjectCommand")]
-	public sealed class OpenProjectCommand : FOGMxCommand
+	public sealed class OpenProjectCommand : FogMxCommand
 	{
 
         public OpenProjectCommand()

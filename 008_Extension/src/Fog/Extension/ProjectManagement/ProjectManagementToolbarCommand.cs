@@ -1,4 +1,5 @@
 using System;
+using Fog.Extension.Impl;
 namespace FOG.Extension.ProjectManagement
 {
 	/// <summary>
@@ -8,7 +9,7 @@ namespace FOG.Extension.ProjectManagement
   [System.Runtime.InteropServices.ProgId("FOG.Extension.ProjectManagement.ProjectManagementToolbarCommand")]
   [System.Runtime.InteropServices.Guid("283CDA35-C85E-4ef0-9062-8001013978EC")]
   [System.Runtime.InteropServices.ComVisible(true)]
-  public sealed class ProjectManagementToolbarCommand : FOG.Common.FOGMxCommand
+  public sealed class ProjectManagementToolbarCommand : FogMxCommand
 	{
 		#region constructor
 		/// <summary>

@@ -1,4 +1,5 @@
 using System;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.ProjectManagement
 {
@@ -6,7 +7,7 @@ namespace FOG.Extension.ProjectManagement
   [System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.None)]
   [System.Runtime.InteropServices.Guid("60733FC8-F684-44a9-9729-1D8087C5FFB7")]
   [System.Runtime.InteropServices.ProgId("FOG.Extension.ProjectManagement.SettingsCommand")]
-  public sealed class SettingsCommand : FOG.Common.FOGMxCommand
+  public sealed class SettingsCommand : FogMxCommand
   {
     #region constructor
     public SettingsCommand()

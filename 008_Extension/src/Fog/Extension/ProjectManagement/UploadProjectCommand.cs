@@ -12,6 +12,7 @@ using FOG.Extension;
 using FOG.Common;
 using ESRI.ArcGIS.Framework;
 using FOG.Extension.Base;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.ProjectManagement
 {
@@ -23,7 +24,7 @@ namespace FOG.Extension.ProjectManagement
     ClassInterface(ClassInterfaceType.None),
     ComVisible(true),
     ProgId("FOG.Extension.ProjectManagement.UploadProjectCommand")]
-    public sealed class UploadProjectCommand : FOGMxCommand
+    public sealed class UploadProjectCommand : FogMxCommand
     {
         public UploadProjectCommand()
         {

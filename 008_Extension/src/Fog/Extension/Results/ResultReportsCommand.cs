@@ -4,6 +4,7 @@ using FOG.Extension.Properties;
 using FOG.Interfaces;
 using System.Collections.Generic;
 using FOG.Common;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Results
 {
@@ -14,7 +15,7 @@ namespace FOG.Extension.Results
 	[ClassInterface(ClassInterfaceType.None)]
 	[ComVisible(true)]
 	[ProgId("FOG.Extension.Results.ResultReportsCommand")]
-	public sealed class ResultReportsCommand : FOGMxCommand
+	public sealed class ResultReportsCommand : FogMxCommand
 	{
 		#region Constructors (1) 
 

@@ -3,6 +3,7 @@ using System.Runtime.InteropServices;
 using FOG.Interfaces;
 using FOG.Common;
 using FOG.Extension.Properties;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Results
 {
@@ -13,7 +14,7 @@ namespace FOG.Extension.Results
     [ClassInterface(ClassInterfaceType.None)]
     [ComVisible(true)]
     [ProgId("FOG.Extension.Results.ResultsToolbarCommand")]
-    public sealed class ResultsToolbarCommand : FOGMxCommand
+    public sealed class ResultsToolbarCommand : FogMxCommand
 	{
 		#region Constants (1) 
 

@@ -5,6 +5,7 @@ using FOG.Interfaces;
 using FOG.Common;
 using FOG.Project;
 using FOG.Extension.Properties;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Selection
 {
@@ -15,7 +16,7 @@ namespace FOG.Extension.Selection
     [System.Runtime.InteropServices.ProgId(PROG_ID)]
     [System.Runtime.InteropServices.Guid("5892D8E2-9D26-4d75-BCFC-6459B38387BF")]
     [System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.None)]
-    public class SelectEndPipesAndManholesCommand : FOGMxCommand
+    public class SelectEndPipesAndManholesCommand : FogMxCommand
     {
         public const String PROG_ID = "FOG.Extension.Selection.SelectEndPipesAndManholesCommand";
 

@@ -3,6 +3,7 @@ using System.Runtime.InteropServices;
 using FOG.Interfaces;
 using FOG.Common;
 using FOG.Extension.Properties;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Simulation
 {
@@ -13,7 +14,7 @@ namespace FOG.Extension.Simulation
     [Guid("0B5AA2B0-D708-48be-8F00-47FAF0A6DB35")]
     [ComVisible(true)]
     [ProgId("FOG.Extension.Simulation.ComputationToolbarOnOffCommand")]
-    public sealed class ComputationToolbarOnOffCommand : FOGMxCommand
+    public sealed class ComputationToolbarOnOffCommand : FogMxCommand
 	{
 		#region Constants (1) 
 

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using ESRI.ArcGIS.Framework;
 using FOG.Common;
 using FOG.Interfaces;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Simulation
 {
@@ -16,7 +17,7 @@ namespace FOG.Extension.Simulation
   [ClassInterface(ClassInterfaceType.None)]
   [ProgId("FOG.Extension.Simulation.ResultTimeSeriesCombobox")]
   [ComVisible(true)]
-  public class ResultTimeSeriesCombobox : FOGMxCombobox
+  public class ResultTimeSeriesCombobox : FogMxCombobox
   {
     private IFogTimeSeriesDescriptions m_simulationTimeSeriesTypes;
 

@@ -3,6 +3,7 @@ using System.Runtime.InteropServices;
 using FOG.Interfaces;
 using FOG.Common;
 using FOG.Extension.Properties;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Simulation
 {
@@ -13,7 +14,7 @@ namespace FOG.Extension.Simulation
     [Guid("F1FB3FA5-75B5-4dff-99C8-414B9EC036D3")]
     [ComVisible(true)]
     [ProgId("FOG.Extension.Simulation.ResultsLayersCommand")]
-    public sealed class ResultsLayersCommand : FOGMxCommand
+    public sealed class ResultsLayersCommand : FogMxCommand
 	{
 		#region Constructors (1)
 

@@ -3,6 +3,7 @@ using System.Runtime.InteropServices;
 using FOG.Interfaces;
 using FOG.Common;
 using FOG.Extension.Properties;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Simulation
 {
@@ -13,7 +14,7 @@ namespace FOG.Extension.Simulation
     [Guid("0431CB7A-EAF6-4812-B5C2-25258407E9EF")]
     [ComVisible(true)]
     [ProgId("FOG.Extension.Simulation.ResultsManagerCommand")]
-    public sealed class ResultsManagerCommand : FOGMxCommand
+    public sealed class ResultsManagerCommand : FogMxCommand
 	{
 		#region Constructors (1) 
 

@@ -6,13 +6,14 @@ using ESRI.ArcGIS.Display;
 using FOG.Common;
 using FOG.Interfaces;
 using FOG.Extension.Base;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.TimeManagement {
     [System.Runtime.InteropServices.ProgId("FOG.Extension.TimeManagement.FirstTimeStepCommand")]
     [System.Runtime.InteropServices.Guid("C1B54DF5-FC44-4a5b-A968-0317DF16BCB1")]
     [System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.None)]
     [System.Runtime.InteropServices.ComVisible(true)]
-    public sealed class FirstTimeStepCommand : FOGMxCommand {
+    public sealed class FirstTimeStepCommand : FogMxCommand {
 
         /// <summary>
         /// Must match the ProgId attribute above, because the toolbar adds this button by this

@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using FOG.Common;
 using FOG.Interfaces;
 using FOG.Extension.Base;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.TimeManagement {
     [System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.None)]
@@ -10,7 +11,7 @@ namespace FOG.Extension.TimeManagement {
     [System.Runtime.InteropServices.Guid("0CA48F2F-DA63-4356-9E3F-E0AD6AE4F801")]
     [System.Runtime.InteropServices.ComVisible(true)]
 
-    public sealed class LastTimeStepCommand : FOGMxCommand {
+    public sealed class LastTimeStepCommand : FogMxCommand {
 
         /// <summary>
         /// Must match the ProgId attribute above, because the toolbar adds this button by this

@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using FOG.Common;
 using FOG.Interfaces;
 using FOG.Extension.Base;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.TimeManagement {
     [System.Runtime.InteropServices.ProgId("FOG.Extension.TimeManagement.NextTimeStepCommand")]
@@ -10,7 +11,7 @@ namespace FOG.Extension.TimeManagement {
     [System.Runtime.InteropServices.Guid("54F90B26-AA91-4148-8A4E-23785F3F65BF")]
     [System.Runtime.InteropServices.ComVisible(true)]
 
-    public sealed class NextTimeStepCommand : FOGMxCommand {
+    public sealed class NextTimeStepCommand : FogMxCommand {
 
         /// <summary>
         /// Must match the ProgId attribute above, because the toolbar adds this button by this

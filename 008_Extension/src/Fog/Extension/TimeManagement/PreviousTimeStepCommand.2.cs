@@ -3,13 +3,14 @@ using System.Windows.Forms;
 using FOG.Common;
 using FOG.Extension.Base;
 using FOG.Interfaces;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.TimeManagement {
     [System.Runtime.InteropServices.Guid("6927C093-C50B-4c19-91ED-74E20C7EA6B7")]
     [System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.None)]
     [System.Runtime.InteropServices.ProgId("FOG.Extension.TimeManagement.PreviousTimeStepCommand")]
     [System.Runtime.InteropServices.ComVisible(true)]
-    public sealed class PreviousTimeStepCommand : FOGMxCommand
+    public sealed class PreviousTimeStepCommand : FogMxCommand
     {
 
         /// <summary>

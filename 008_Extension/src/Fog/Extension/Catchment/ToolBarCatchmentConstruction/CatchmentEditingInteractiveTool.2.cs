@@ -7,6 +7,7 @@ using FOG.Common;
 using FOG.Common.ArcGisSystem;
 using FOG.Common.ArcGisSystem.MapSelection;
 using FOG.Interfaces;
+using Fog.Extension.Impl;
 
 // ReSharper disable once CheckNamespace
 namespace FOG.Extension.Catchment.ToolBarCatchmentConstruction
@@ -15,7 +16,7 @@ namespace FOG.Extension.Catchment.ToolBarCatchmentConstruction
     /// Base for catchment editing tools: polygon selection plus, for known non-HystemExtran
     /// projects, boundary snapping to the layers of the selected area-type group.
     /// </summary>
-    public abstract class CatchmentEditingInteractiveTool : FOG.Common.FOGMxTool
+    public abstract class CatchmentEditingInteractiveTool : FogMxTool
     {
         /// <summary>
         /// Maps each snap agent this tool changed to whether it turned boundary snapping on, so

@@ -8,6 +8,7 @@ using FOG.Common;
 using FOG.Common.ArcGisSystem;
 using FOG.Interfaces;
 using FOG.Project;
+using Fog.Extension.Impl;
 using Resources = FOG.Extension.Properties.Resources;
 
 namespace FOG.Extension.Catchment.ToolBarCatchmentConstruction
@@ -20,7 +21,7 @@ namespace FOG.Extension.Catchment.ToolBarCatchmentConstruction
     [ClassInterface(ClassInterfaceType.None)]
     [ProgId("FOG.Extension.Catchment.DeleteSelectedCatchmentsCommand")]
     [ComVisible(true)]
-    public sealed class DeleteSelectedCatchmentsCommand : FOGMxCommand
+    public sealed class DeleteSelectedCatchmentsCommand : FogMxCommand
     {
         #region Constructors (1)
 

@@ -4,6 +4,7 @@ using FOG.Common;
 using FOG.Interfaces;
 using FOG.Common.ArcGisSystem;
 using FOG.Extension.Properties;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Catchment.ToolBarCatchmentConstruction
 {
@@ -14,7 +15,7 @@ namespace FOG.Extension.Catchment.ToolBarCatchmentConstruction
     [Guid("25B084EF-FDE8-423b-966D-E4A0A8D76B5C")]
     [ComVisible(true)]
     [ClassInterface(ClassInterfaceType.None)]
-    public sealed class JoinSelectedCatchmentsCommand : FOGMxCommand
+    public sealed class JoinSelectedCatchmentsCommand : FogMxCommand
     {
         #region Constructors (1)
 

@@ -5,6 +5,7 @@ using FOG.Extension.Properties;
 using System.Runtime.InteropServices;
 using FOG.Interfaces;
 using FOG.Project;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Network.AssignValues
 {
@@ -16,7 +17,7 @@ namespace FOG.Extension.Network.AssignValues
     [ProgId("FOG.Extension.Network.LowestLevelFromTerrainCommand")]
     [ComVisible(true)]
     [ClassInterface(ClassInterfaceType.None)]
-    public sealed class LowestLevelFromTerrainCommand : FOGMxCommand
+    public sealed class LowestLevelFromTerrainCommand : FogMxCommand
     {
         public LowestLevelFromTerrainCommand()
         {

@@ -5,6 +5,7 @@ using FOG.Extension.Properties;
 using System.Runtime.InteropServices;
 using FOG.Interfaces;
 using FOG.Project;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Network.AssignValues
 {
@@ -15,7 +16,7 @@ namespace FOG.Extension.Network.AssignValues
     [ProgId("FOG.Extension.Network.ManholeLevelEqualToPipeLevelCommand")]
     [ComVisible(true)]
     [ClassInterface(ClassInterfaceType.None)]
-    public sealed class ManholeLevelEqualToPipeLevelCommand : FOGMxCommand
+    public sealed class ManholeLevelEqualToPipeLevelCommand : FogMxCommand
     {
         public ManholeLevelEqualToPipeLevelCommand()
         {

@@ -5,6 +5,7 @@ using FOG.Extension.Properties;
 using System.Runtime.InteropServices;
 using FOG.Interfaces;
 using FOG.Project;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Network.AssignValues
 {
@@ -15,7 +16,7 @@ namespace FOG.Extension.Network.AssignValues
     [ProgId("FOG.Extension.Network.TopLevelEqualToTerrainLevelCommand")]
     [ComVisible(true)]
     [ClassInterface(ClassInterfaceType.None)]
-    public sealed class TopLevelEqualToTerrainLevelCommand : FOGMxCommand
+    public sealed class TopLevelEqualToTerrainLevelCommand : FogMxCommand
     {
         public TopLevelEqualToTerrainLevelCommand()
         {

@@ -5,6 +5,7 @@ using FOG.Extension.Properties;
 using System.Runtime.InteropServices;
 using FOG.Interfaces;
 using FOG.Project;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Network.AssignValues
 {
@@ -15,7 +16,7 @@ namespace FOG.Extension.Network.AssignValues
     [ProgId("FOG.Extension.Network.TopLevelFromLowestLevelCommand")]
     [ComVisible(true)]
     [ClassInterface(ClassInterfaceType.None)]
-    public sealed class TopLevelFromLowestLevelCommand : FOGMxCommand
+    public sealed class TopLevelFromLowestLevelCommand : FogMxCommand
     {
         public TopLevelFromLowestLevelCommand()
         {

@@ -2,6 +2,7 @@ using System;
 using FOG.Common;
 using FOG.Extension.Properties;
 using FOG.Interfaces;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Network.Design
 {
@@ -13,7 +14,7 @@ namespace FOG.Extension.Network.Design
     [System.Runtime.InteropServices.Guid("AAE2C32A-B47E-401e-A71A-DEADB22BD2FC")]
     [System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.None)]
     [System.Runtime.InteropServices.ProgId("FOG.Extension.Network.CopyManholesCommand")]
-    public sealed class CopyManholesCommand : FOGMxCommand
+    public sealed class CopyManholesCommand : FogMxCommand
     {
         /// <summary>
         /// Default parameterless constructor.

@@ -7,6 +7,7 @@ using ESRI.ArcGIS.Framework;
 using FOG.Interfaces;
 using FOG.Common;
 using FOG.Project;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Network.Design
 {
@@ -18,7 +19,7 @@ namespace FOG.Extension.Network.Design
     [Guid("E3BD3F20-AFF3-402b-BCEA-D02A554A2D4C")]
     [ClassInterface(ClassInterfaceType.None)]
     [ProgId("FOG.Extension.Network.CreateMissingManholesCommand")]
-    public sealed class CreateMissingManholesCommand : FOGMxCommand
+    public sealed class CreateMissingManholesCommand : FogMxCommand
     {
         public CreateMissingManholesCommand()
         {

@@ -9,6 +9,7 @@ using FOG.Project.Network;
 using System.Windows.Forms;
 using FOG.Interfaces;
 using ESRI.ArcGIS.Geometry;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Network.Design
 {
@@ -24,7 +25,7 @@ namespace FOG.Extension.Network.Design
 	[Guid("E380BA45-E316-4a5a-B5CB-5D82B377806A")]
 	[ProgId("FOG.Extension.Network.DeletePipeNetworkTool")]
 	[ComVisible(true)]
-	public sealed class DeletePipeNetworkCommand : FOGMxCommand
+	public sealed class DeletePipeNetworkCommand : FogMxCommand
 	{
 #pragma warning disable S3260
 
@@ -190,7 +191,7 @@ namespace FOG.Extension.Network.Design
 	[Guid("9FA80CDB-F98B-42b5-835F-531D5FB69315")]
 	[ProgId("FOG.Extension.Network.MoveFeaturesTool")]
 	[ComVisible(true)]
-	public sealed class MoveFeaturesTool : FOGMxTool
+	public sealed class MoveFeaturesTool : FogMxTool
 	{
 		public MoveFeaturesTool()
 		{
@@ -302,7 +303,7 @@ namespace FOG.Extension.Network.Design
 	[Guid("1C38AB5F-F18D-4bde-B8F6-6DE487FC13F5")]
 	[ProgId("FOG.Extension.Network.NetworkErrorCheckingCommand")]
 	[ComVisible(true)]
-	public sealed class NetworkErrorCheckingCommand : FOGMxCommand
+	public sealed class NetworkErrorCheckingCommand : FogMxCommand
 	{
 		public NetworkErrorCheckingCommand()
 		{

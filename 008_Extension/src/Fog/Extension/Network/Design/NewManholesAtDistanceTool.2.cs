@@ -13,6 +13,7 @@ using FOG.Common;
 using FOG.Interfaces;
 using FOG.Project.Network.Construction;
 using FOG.Common.ArcGisSystem.MapSelection;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Network.Design
 {
@@ -25,7 +26,7 @@ namespace FOG.Extension.Network.Design
     [ClassInterface(ClassInterfaceType.None)]
     [ProgId("FOG.Extension.Network.NewManholesAtDistanceTool")]
     [System.Runtime.InteropServices.ComVisible(true)]
-    public sealed class NewManholesAtDistanceTool : FOG.Common.FOGMxTool
+    public sealed class NewManholesAtDistanceTool : FogMxTool
     {
         /// <summary>
         /// Snapping tolerance in screen pixels, turned into map units by ProjectSnappingTolerance.

@@ -13,6 +13,7 @@ using ESRI.ArcGIS.Geometry;
 using FOG.Interfaces;
 using ESRI.ArcGIS.Display;
 using ESRI.ArcGIS.Geodatabase;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Network.Design
 {
@@ -23,7 +24,7 @@ namespace FOG.Extension.Network.Design
     [Guid("93211C07-81E8-4147-9490-96F2B7E516E7")]
     [ClassInterface(ClassInterfaceType.None), ComVisible(true)]
     [ProgId("FOG.Extension.Network.NewManholesTool")]
-    public sealed class NewManholesTool : FOGMxTool
+    public sealed class NewManholesTool : FogMxTool
     {
         private IFeatureLayer m_manholesLayer = null;
         private IFeatureClass m_manholesClass = null;

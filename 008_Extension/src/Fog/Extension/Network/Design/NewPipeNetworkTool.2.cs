@@ -13,6 +13,7 @@ using FOG.Project.Network.Construction;
 using FOG.Common;
 using FOG.Interfaces;
 using System.Runtime.CompilerServices;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Network.Design
 {
@@ -24,7 +25,7 @@ namespace FOG.Extension.Network.Design
     [ComVisible(true)]
     [ClassInterface(ClassInterfaceType.None)]
     [ProgId("FOG.Extension.Network.NewPipeNetworkTool")]
-    public sealed class NewPipeNetworkTool : FOG.Common.FOGMxTool
+    public sealed class NewPipeNetworkTool : FogMxTool
     {
         private IFeatureLayer m_manholesLayer = null;
         private IFeatureClass m_manholesClass = null;

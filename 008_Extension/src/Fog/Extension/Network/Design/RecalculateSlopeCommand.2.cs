@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Network.Design
 {
@@ -12,7 +13,7 @@ namespace FOG.Extension.Network.Design
   [ClassInterface(ClassInterfaceType.None)]
   [ProgId("FOG.Extension.Network.ToolBarDesign.RecalculateSlopeCommand")]
   [ComVisible(true)]
-  public sealed class RecalculateSlopeCommand : FOG.Common.FOGMxCommand
+  public sealed class RecalculateSlopeCommand : FogMxCommand
   {
     public RecalculateSlopeCommand(): base()
     {

@@ -14,6 +14,7 @@ using ESRI.ArcGIS.Geometry;
 using ESRI.ArcGIS.Display;
 using ESRI.ArcGIS.Editor;
 using ESRI.ArcGIS.SystemUI;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Network.Design
 {
@@ -24,7 +25,7 @@ namespace FOG.Extension.Network.Design
 	[ClassInterface(ClassInterfaceType.None)]
 	[ProgId("FOG.Extension.Network.ToolBarDesign.SnappingPipeToManholeCommand")]
     [ComVisible(true)]
-	public sealed class SnappingPipeToManholeCommand : FOGMxCommand
+	public sealed class SnappingPipeToManholeCommand : FogMxCommand
 	{
         public const string COMMAND_NAME = "FOGDesign_SnappingPipeToManholeCommand";
 		public SnappingPipeToManholeCommand()

@@ -6,6 +6,7 @@ using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Framework;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Network.Design
 {
@@ -17,7 +18,7 @@ namespace FOG.Extension.Network.Design
   [ClassInterface(ClassInterfaceType.None)]
   [ProgId("FOG.Extension.Network.SplitPipeByNewManholeTool")]
   [ComVisible(true)]
-  public sealed class SplitPipeByNewManholeTool : FOG.Common.FOGMxTool
+  public sealed class SplitPipeByNewManholeTool : FogMxTool
   {
     /// <summary>
     /// Clicks closer than this to any pipe end are refused, because a pipe end already sits at a

@@ -5,6 +5,7 @@ using ESRI.ArcGIS.Carto;
 using FOG.Common;
 using FOG.Extension.Properties;
 using FOG.Interfaces;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Network.Identify
 {
@@ -15,7 +16,7 @@ namespace FOG.Extension.Network.Identify
     [System.Runtime.InteropServices.Guid(GroupEditingCommand.GUID)]
     [System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.None)]
     [System.Runtime.InteropServices.ProgId(GroupEditingCommand.PROG_ID)]
-    public sealed class GroupEditingCommand : FOGMxCommand
+    public sealed class GroupEditingCommand : FogMxCommand
     {
         /// <summary>
         /// GroupEditingCommand ProgID.

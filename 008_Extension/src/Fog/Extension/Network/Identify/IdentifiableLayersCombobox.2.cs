@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using ESRI.ArcGIS.Framework;
 using FOG.Common;
 using FOG.Interfaces;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Network.Identify
 {
@@ -15,7 +16,7 @@ namespace FOG.Extension.Network.Identify
   [ClassInterface(ClassInterfaceType.None)]
   [ProgId("FOG.Extension.Network.IdentifiableLayersCombobox")]
   [ComVisible(true)]
-  public sealed class IdentifiableLayersCombobox : FOGMxCombobox
+  public sealed class IdentifiableLayersCombobox : FogMxCombobox
   {
     private IFogNamedListsContainer<string> m_identifiableLayerCases;
 

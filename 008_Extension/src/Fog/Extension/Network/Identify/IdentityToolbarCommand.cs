@@ -3,6 +3,7 @@ using System.Runtime.InteropServices;
 using FOG.Common;
 using FOG.Extension.Properties;
 using FOG.Interfaces;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Network.Identify
 {
@@ -14,7 +15,7 @@ namespace FOG.Extension.Network.Identify
   [ClassInterface(ClassInterfaceType.None)]
   [ProgId("FOG.Extension.Network.IdentityToolbarCommand")]
   [ComVisible(true)]
-  public sealed class IdentityToolbarCommand : FOGMxCommand
+  public sealed class IdentityToolbarCommand : FogMxCommand
   {
     public IdentityToolbarCommand(): base()
     {

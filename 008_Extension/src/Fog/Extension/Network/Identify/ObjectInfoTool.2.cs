@@ -14,6 +14,7 @@ using FOG.Extension.Properties;
 using FOG.Interfaces;
 using FOG.Project;
 using ESRI.ArcGIS.Geometry;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Network.Identify
 {
@@ -24,7 +25,7 @@ namespace FOG.Extension.Network.Identify
     [Guid("56A1E79B-7262-41fb-9F54-1ABFDA1D761B")]
     [ClassInterface(ClassInterfaceType.None), ComVisible(true)]
     [ProgId("FOG.Extension.Network.ObjectInfoTool")]
-    public sealed class ObjectInfoTool : FOGMxTool
+    public sealed class ObjectInfoTool : FogMxTool
     {
         public const string PROG_ID = "FOG.Extension.Network.ObjectInfoTool";
         public const string GUID = "56A1E79B-7262-41fb-9F54-1ABFDA1D761B";

@@ -15,6 +15,7 @@ using FOG.Project.Network;
 using FOG.Project.Network.Construction;
 using ESRI.ArcGIS.ArcMapUI;
 using System.Linq;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Network.Interpolate
 {
@@ -25,7 +26,7 @@ namespace FOG.Extension.Network.Interpolate
     [Guid("2475b27d-7846-4c19-a9cd-191cd7e36dd0")]
     [ClassInterface(ClassInterfaceType.None), ComVisible(true)]
     [ProgId("FOG.Extension.Network.LowestLevelOfManholesCommand")]
-    public sealed class LowestLevelOfManholesCommand : FOGMxCommand
+    public sealed class LowestLevelOfManholesCommand : FogMxCommand
     {
         public LowestLevelOfManholesCommand()
         {

@@ -11,6 +11,7 @@ using FOG.Extension.Base;
 using FOG.Common;
 using FOG.Interfaces;
 using ESRI.ArcGIS.Framework;
+using Fog.Extension.Impl;
 
 
 namespace FOG.Extension.Network.Interpolate
@@ -23,7 +24,7 @@ namespace FOG.Extension.Network.Interpolate
     ClassInterface(ClassInterfaceType.None),
     ComVisible(true),
     ProgId("FOG.Extension.Network.PipeInvertLevelCommand")]
-    public sealed class PipeInvertLevelCommand : FOGMxCommand
+    public sealed class PipeInvertLevelCommand : FogMxCommand
     {
         public PipeInvertLevelCommand()
         {

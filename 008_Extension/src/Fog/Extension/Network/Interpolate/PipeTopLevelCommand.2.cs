@@ -11,6 +11,7 @@ using FOG.Common;
 using FOG.Interfaces;
 using ESRI.ArcGIS.Framework;
 using FOG.Extension.Base;
+using Fog.Extension.Impl;
 
 
 namespace FOG.Extension.Network.Interpolate
@@ -23,7 +24,7 @@ namespace FOG.Extension.Network.Interpolate
     ClassInterface(ClassInterfaceType.None),
     ComVisible(true),
     ProgId("FOG.Extension.Network.PipeTopLevelCommand")]
-    public sealed class PipeTopLevelCommand : FOGMxCommand
+    public sealed class PipeTopLevelCommand : FogMxCommand
     {
         public PipeTopLevelCommand()
         {

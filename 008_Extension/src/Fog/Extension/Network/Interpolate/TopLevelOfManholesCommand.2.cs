@@ -11,6 +11,7 @@ using FOG.Common;
 using FOG.Interfaces;
 using ESRI.ArcGIS.Framework;
 using FOG.Extension.Base;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Network.Interpolate
 {
@@ -22,7 +23,7 @@ namespace FOG.Extension.Network.Interpolate
     ClassInterface(ClassInterfaceType.None),
     ComVisible(true),
     ProgId("FOG.Extension.Network.TopLevelOfManholesCommand")]
-    public sealed class TopLevelOfManholesCommand : FOGMxCommand
+    public sealed class TopLevelOfManholesCommand : FogMxCommand
     {
         public TopLevelOfManholesCommand()
         {

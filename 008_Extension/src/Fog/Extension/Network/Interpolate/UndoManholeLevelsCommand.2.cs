@@ -11,6 +11,7 @@ using FOG.Common;
 using FOG.Interfaces;
 using ESRI.ArcGIS.Framework;
 using FOG.Extension.Base;
+using Fog.Extension.Impl;
 
 namespace FOG.Extension.Network.Interpolate
 {
@@ -23,7 +24,7 @@ namespace FOG.Extension.Network.Interpolate
     ClassInterface(ClassInterfaceType.None),
     ComVisible(true),
     ProgId("FOG.Extension.Network.UndoManholeLevelsCommand")]
-    public sealed class UndoManholeLevelsCommand : FOGMxCommand
+    public sealed class UndoManholeLevelsCommand : FogMxCommand
     {
         public UndoManholeLevelsCommand()
         {
