@@ -77,14 +77,6 @@ namespace Fog.Extension.Impl
         }
 
         /// <summary>
-        /// Resets the category of the command item: <see cref="FogMxGuiEntity.Category"/> is always read from the
-        /// extension environment, so there is no other category to reset.
-        /// </summary>
-        protected void ResetCategory()
-        {
-        }
-
-        /// <summary>
         /// Fills caption, message and tooltip texts of the command item; items that set their texts once keep them.
         /// </summary>
         public virtual void ResetCaptionMessageTooltip()

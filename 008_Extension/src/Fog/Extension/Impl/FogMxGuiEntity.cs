@@ -48,6 +48,8 @@ namespace Fog.Extension.Impl
         // command name to be displayed in the workspace to recognize command purpose
         protected string m_commandName;
 
+        private string m_category;
+
         private readonly Dictionary<ProjectTypes, EntityInfo> m_entityInfos = new Dictionary<ProjectTypes, EntityInfo>();
 
         /// <summary>
@@ -275,11 +277,19 @@ namespace Fog.Extension.Impl
 
         /// <summary>
         /// Gets the category (arbitrary grouping) under which the command appears in the ArcGIS Customize dialog box.
-        /// Read from extension.config file.
+        /// Read from extension.config file, unless <see cref="ResetCategory"/> set it.
         /// </summary>
         public string Category
         {
-            get { return FogApplication.ExtensionEnvironment.ExtensionCategory; }
+            get { return m_category ?? FogApplication.ExtensionEnvironment.ExtensionCategory; }
+        }
+
+        /// <summary>
+        /// Sets the category to the name of the application, the category of the older FOG commands.
+        /// </summary>
+        protected void ResetCategory()
+        {
+            m_category = global::Fog.Application.AbstractApplicationDescription.ApplicationName;
         }
 
         /// <summary>
