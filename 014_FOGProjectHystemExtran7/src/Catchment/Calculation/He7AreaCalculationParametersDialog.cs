@@ -1,6 +1,7 @@
 using System.Linq;
 using System.Windows.Forms;
 using FOG.Common;
+using FOG.Project.HystemExtran7.FOG2DTools;
 using FOG.Interfaces;
 
 namespace FOG.Project.HystemExtran7.Catchment.Calculation
@@ -10,7 +11,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Calculation
     /// map extent) and which follow-up steps it performs. The selected-only choice is offered only
     /// when some catchment is selected.
     /// </summary>
-    internal class He7AreaCalculationParametersDialog : StandardApplicationDialog
+    internal class He7AreaCalculationParametersDialog : Fog2DToolDialog
     {
         private readonly RadioButton m_allButton;
         private readonly RadioButton m_selectedButton;
@@ -22,12 +23,6 @@ namespace FOG.Project.HystemExtran7.Catchment.Calculation
         public He7AreaCalculationParametersDialog(IFogStructure structure)
         {
             Text = "Calculate areas";
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            StartPosition = FormStartPosition.CenterParent;
-            AutoSize = true;
-            AutoSizeMode = AutoSizeMode.GrowAndShrink;
 
             bool catchmentsSelected = structure.Catchment.FOGCatchmentElementNames
                 .Select(name => structure[name])
@@ -45,21 +40,10 @@ namespace FOG.Project.HystemExtran7.Catchment.Calculation
             m_updateStatisticsBox = new CheckBox { Text = "Update statistics", AutoSize = true };
             m_updateSealingDegreeBox = new CheckBox { Text = "Update sealing degree", AutoSize = true };
 
-            var okButton = new Button { Text = "OK", DialogResult = DialogResult.OK };
-            var cancelButton = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
-            AcceptButton = okButton;
-            CancelButton = cancelButton;
-            var buttons = new FlowLayoutPanel { FlowDirection = FlowDirection.RightToLeft, AutoSize = true, Dock = DockStyle.Fill };
-            buttons.Controls.Add(cancelButton);
-            buttons.Controls.Add(okButton);
-
-            var layout = new FlowLayoutPanel { FlowDirection = FlowDirection.TopDown, AutoSize = true, Padding = new Padding(10), WrapContents = false };
-            layout.Controls.Add(setGroup);
-            layout.Controls.Add(m_validateGeometriesBox);
-            layout.Controls.Add(m_updateStatisticsBox);
-            layout.Controls.Add(m_updateSealingDegreeBox);
-            layout.Controls.Add(buttons);
-            Controls.Add(layout);
+            AddRow(setGroup);
+            AddRow(m_validateGeometriesBox);
+            AddRow(m_updateStatisticsBox);
+            AddRow(m_updateSealingDegreeBox);
         }
 
         public IHe7AreaCalculationParameters Parameters
