@@ -12,7 +12,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative
         /// Indexed by the integer value of He7ResultType, so the order must follow the enum
         /// declaration. A value beyond the array throws IndexOutOfRangeException.
         /// </summary>
-        private static readonly string[] ResultTypeNames =
+        internal static readonly string[] ResultTypeNames =
         {
             "",
             "HYSTEM",

@@ -5,6 +5,7 @@ using System.Text;
 using System.Windows.Forms;
 using Evdania.Extran.Database;
 using FOG.Common;
+using FOG.Project.HystemExtran7.ExportImport.HeNative;
 
 namespace FOG.Project.HystemExtran7.Results.TimeSerieViewer
 {
@@ -14,23 +15,6 @@ namespace FOG.Project.HystemExtran7.Results.TimeSerieViewer
     /// </summary>
     public class He7NativeResultManager
     {
-        /// <summary>
-        /// Program names of the result types as the database's program table writes them, indexed
-        /// by the value of He7ResultType.
-        /// </summary>
-        private static readonly string[] ResultTypeNames =
-        {
-            "",
-            "HYSTEM",
-            "EXTRAN",
-            "ZEBEV",
-            "EXTRAN_2D",
-            "LZ-HE-SERIE",
-            "LZ-HE-EINZEL",
-            "LZ-HE-ZEBEV",
-            "HE-Modell"
-        };
-
         public He7NativeResultManager(string databasePath)
         {
             DatabasePath = databasePath;
@@ -65,7 +49,7 @@ namespace FOG.Project.HystemExtran7.Results.TimeSerieViewer
             var result = new List<string>();
             foreach (He7ResultType resultType in (He7ResultType[])Enum.GetValues(typeof(He7ResultType)))
             {
-                string programName = ResultTypeNames[(int)resultType];
+                string programName = He7NativeResultsDatabase.ResultTypeNames[(int)resultType];
                 if (programInfos.Any(info => string.Equals(info.Programm, programName)))
                 {
                     result.Add(resultType.ToString());
@@ -97,7 +81,7 @@ namespace FOG.Project.HystemExtran7.Results.TimeSerieViewer
         public void ShowReports()
         {
             He7ResultType resultType = GetActiveType();
-            string programName = ResultTypeNames[(int)resultType];
+            string programName = He7NativeResultsDatabase.ResultTypeNames[(int)resultType];
             var report = new StringBuilder();
             foreach (EvdaniaProgInfo info in ReadDatabase(db => db.GetProgInfos()).Where(info => string.Equals(info.Programm, programName)))
             {
