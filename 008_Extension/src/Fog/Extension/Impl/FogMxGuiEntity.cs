@@ -46,6 +46,10 @@ namespace Fog.Extension.Impl
         private IBelnoTra m_extension;
 
         // command name to be displayed in the workspace to recognize command purpose
+        protected string m_commandName;
+
+        private string m_category;
+
         private readonly Dictionary<ProjectTypes, EntityInfo> m_entityInfos = new Dictionary<ProjectTypes, EntityInfo>();
 
         /// <summary>
@@ -273,11 +277,19 @@ namespace Fog.Extension.Impl
 
         /// <summary>
         /// Gets the category (arbitrary grouping) under which the command appears in the ArcGIS Customize dialog box.
-        /// Read from extension.config file.
+        /// Read from extension.config file, unless <see cref="ResetCategory"/> set it.
         /// </summary>
         public string Category
         {
-            get { return FogApplication.ExtensionEnvironment.ExtensionCategory; }
+            get { return m_category ?? FogApplication.ExtensionEnvironment.ExtensionCategory; }
+        }
+
+        /// <summary>
+        /// Sets the category to the name of the application, the category of the older FOG commands.
+        /// </summary>
+        protected void ResetCategory()
+        {
+            m_category = global::Fog.Application.AbstractApplicationDescription.ApplicationName;
         }
 
         /// <summary>
@@ -285,7 +297,7 @@ namespace Fog.Extension.Impl
         /// </summary>
         /// <value>Display mode name.</value>
         [XmlIgnore]
-        public string CommandName { get; protected set; }
+        public string CommandName { get { return m_commandName; } protected set { m_commandName = value; } }
 
         /// <summary>
         /// Gets a value indicating whether this instance is dialog opening command.
