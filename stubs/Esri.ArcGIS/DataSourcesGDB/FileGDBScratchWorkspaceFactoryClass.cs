@@ -10,6 +10,7 @@ namespace ESRI.ArcGIS.DataSourcesGDB
     public class FileGDBScratchWorkspaceFactoryClass : MemoryWorkspaceFactory
     {
         protected override string Extension => ".gdb";
+        internal override bool KeepsOnDisk => true;
         protected override bool IsFolder => true;
         public override esriWorkspaceType WorkspaceType => esriWorkspaceType.esriLocalDatabaseWorkspace;
         public override string get_WorkspaceDescription(bool plural) => plural ? "Scratch File Geodatabases" : "Scratch File Geodatabase";

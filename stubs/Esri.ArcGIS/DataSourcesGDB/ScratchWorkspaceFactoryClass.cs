@@ -10,6 +10,7 @@ namespace ESRI.ArcGIS.DataSourcesGDB
     public class ScratchWorkspaceFactoryClass : MemoryWorkspaceFactory
     {
         protected override string Extension => ".mdb";
+        internal override bool KeepsOnDisk => true;
         protected override bool IsFolder => false;
         public override esriWorkspaceType WorkspaceType => esriWorkspaceType.esriLocalDatabaseWorkspace;
         public override string get_WorkspaceDescription(bool plural) => plural ? "Scratch Workspaces" : "Scratch Workspace";

@@ -1,5 +1,6 @@
 // Stands in for the ArcObjects library ESRI.ArcGIS.GeoDatabaseDistributed (GdbExporter).
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using ESRI.ArcGIS.Geodatabase;
@@ -21,7 +22,13 @@ namespace ESRI.ArcGIS.GeoDatabaseDistributed
 
         private static void ExportWorkspace(IWorkspace workspace, string outputXmlFile, bool binaryGeometry, bool compressed, bool retrieveMetadata, bool schemaOnly)
         {
-            var tables = ((MemoryWorkspace)workspace).Tables.ToList();
+            var memoryWorkspace = (MemoryWorkspace)workspace;
+            Document(workspace, memoryWorkspace.Tables, memoryWorkspace.DomainList, schemaOnly).Save(outputXmlFile);
+        }
+
+        /// <summary>The XML workspace document of the tables and domains given, of the workspace.</summary>
+        internal static XDocument Document(IWorkspace workspace, IEnumerable<MemoryTable> tables, IEnumerable<IDomain> domainList, bool schemaOnly)
+        {
             var definitions = new XElement("DatasetDefinitions", GdbXmlDocument.Type("ArrayOfDataElement"));
             var data = new XElement("WorkspaceData", GdbXmlDocument.Type("WorkspaceData"));
             foreach (var table in tables)
@@ -57,7 +64,7 @@ namespace ESRI.ArcGIS.GeoDatabaseDistributed
                         records)));
             }
             var domains = new XElement("Domains", GdbXmlDocument.Type("ArrayOfDomain"));
-            foreach (var domain in ((MemoryWorkspace)workspace).DomainList.OfType<ICodedValueDomain>())
+            foreach (var domain in domainList.OfType<ICodedValueDomain>())
             {
                 var d = (IDomain)domain;
                 domains.Add(new XElement("Domain", GdbXmlDocument.Type("CodedValueDomain"),
@@ -65,12 +72,11 @@ namespace ESRI.ArcGIS.GeoDatabaseDistributed
                     new XElement("CodedValues", Enumerable.Range(0, domain.CodeCount).Select(i => new XElement("CodedValue",
                         new XElement("Name", domain.get_Name(i)), new XElement("Code", GdbXmlDocument.ValueText(domain.get_Value(i))))))));
             }
-            var document = new XDocument(new XElement(GdbXmlDocument.Esri + "Workspace",
+            return new XDocument(new XElement(GdbXmlDocument.Esri + "Workspace",
                 new XAttribute(XNamespace.Xmlns + "esri", GdbXmlDocument.Esri.NamespaceName),
                 new XAttribute(XNamespace.Xmlns + "xsi", GdbXmlDocument.Xsi.NamespaceName),
                 new XElement("WorkspaceDefinition", GdbXmlDocument.Type("WorkspaceDefinition"), new XElement("WorkspaceType", workspace.Type.ToString()), domains, definitions),
                 data));
-            document.Save(outputXmlFile);
         }
     }
 }

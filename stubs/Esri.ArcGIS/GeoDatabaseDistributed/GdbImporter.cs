@@ -32,6 +32,16 @@ namespace ESRI.ArcGIS.GeoDatabaseDistributed
         {
             var target = (MemoryWorkspace)targetWorkspace;
             var document = XDocument.Load(inputXmlFile);
+            target.Batch(() => Import(document, nameMapping, target, schemaOnly, false));
+        }
+
+        /// <summary>
+        /// Creates the document's domains, tables and feature classes in the workspace, with their
+        /// rows: new ones, or (keepObjectIds, a workspace read back from its documents) the rows
+        /// under their object ids.
+        /// </summary>
+        internal static void Import(XDocument document, IEnumNameMapping nameMapping, MemoryWorkspace target, bool schemaOnly, bool keepObjectIds)
+        {
             var targetNames = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
             nameMapping?.Reset();
             var names = document.Descendants("DataElement").Select(e => (string)e.Element("Name")).ToList();
@@ -79,6 +89,7 @@ namespace ESRI.ArcGIS.GeoDatabaseDistributed
                 var data = document.Descendants("DatasetData").FirstOrDefault(d => (string)d.Element("DatasetName") == sourceName);
                 if (data == null) continue;
                 var dataFields = data.Element("Data").Element("Fields").Descendants("Field").Select(f => (string)f.Element("Name")).ToList();
+                int oidField = dataFields.FindIndex(f => string.Equals(f, table.OIDFieldName, StringComparison.OrdinalIgnoreCase));
                 var insert = table.Insert(true);
                 foreach (var record in data.Descendants("Record"))
                 {
@@ -90,7 +101,8 @@ namespace ESRI.ArcGIS.GeoDatabaseDistributed
                         if (index < 0 || table.Fields.get_Field(index).Type == esriFieldType.esriFieldTypeOID) continue;
                         buffer.set_Value(index, GdbXmlDocument.ReadValue(table.Fields.get_Field(index), values[i]));
                     }
-                    insert.InsertRow(buffer);
+                    if (keepObjectIds && oidField >= 0 && oidField < values.Count) table.Restore(int.Parse(values[oidField].Value), ((MemoryRow)buffer).Values);
+                    else insert.InsertRow(buffer);
                 }
             }
         }

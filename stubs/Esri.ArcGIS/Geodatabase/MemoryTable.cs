@@ -7,7 +7,7 @@ using ESRI.ArcGIS.Geometry;
 
 namespace ESRI.ArcGIS.Geodatabase
 {
-    /// <summary>A table of an in-memory workspace: fields, indexes and rows by object id.</summary>
+    /// <summary>A table of an in-memory workspace: fields, indexes and rows by object id; each change is saved with its workspace.</summary>
     public class MemoryTable : ITable, IObjectClass, IDataset, ISchemaLock, IClassSchemaEdit, IDatasetEdit, IObjectClassEvents_Event
     {
         internal readonly SortedDictionary<int, object[]> Rows = new SortedDictionary<int, object[]>();
@@ -81,6 +81,7 @@ namespace ESRI.ArcGIS.Geodatabase
                 values[values.Length - 1] = initial;
                 Rows[key] = values;
             }
+            MemoryWorkspace?.Save(this);
         }
 
         public void DeleteField(IField Field)
@@ -96,6 +97,7 @@ namespace ESRI.ArcGIS.Geodatabase
                 Rows[key] = values.ToArray();
             }
             m_indexes.Items.RemoveAll(i => i.Fields.FindField(Field.Name) >= 0);
+            MemoryWorkspace?.Save(this);
         }
 
         public void AddIndex(IIndex Index)
@@ -103,11 +105,13 @@ namespace ESRI.ArcGIS.Geodatabase
             if (m_indexes.Items.Any(i => string.Equals(i.Name, Index.Name, StringComparison.OrdinalIgnoreCase)))
                 throw new ArgumentException("An index named " + Index.Name + " exists already.");
             m_indexes.Items.Add(Index);
+            MemoryWorkspace?.Save(this);
         }
 
         public void DeleteIndex(IIndex Index)
         {
             m_indexes.Items.RemoveAll(i => string.Equals(i.Name, Index.Name, StringComparison.OrdinalIgnoreCase));
+            MemoryWorkspace?.Save(this);
         }
 
         #endregion
@@ -152,6 +156,7 @@ namespace ESRI.ArcGIS.Geodatabase
             }
             Rows[oid] = values;
             Changed = true;
+            MemoryWorkspace?.Save(this);
             if (created && row.PendingCreate)
             {
             }
@@ -174,6 +179,7 @@ namespace ESRI.ArcGIS.Geodatabase
             MemoryRow row = Load(oid);
             Rows.Remove(oid);
             Changed = true;
+            MemoryWorkspace?.Save(this);
             if (row == null) return;
             OnDelete?.Invoke(row);
             MemoryWorkspace?.RaiseObjectDeleted(row);
@@ -186,6 +192,14 @@ namespace ESRI.ArcGIS.Geodatabase
             for (int i = 0; i < copy.Length; i++)
                 if (copy[i] is IClone clone && copy[i] is IGeometry) copy[i] = clone.Clone();
             return NewRowObject(oid, copy);
+        }
+
+        /// <summary>A row read back from the workspace's document, under its object id.</summary>
+        internal void Restore(int oid, object[] values)
+        {
+            values[OidIndex] = oid;
+            Rows[oid] = values;
+            m_nextOid = Math.Max(m_nextOid, oid + 1);
         }
 
         internal object ValueOf(int oid, string fieldName)
@@ -262,11 +276,12 @@ namespace ESRI.ArcGIS.Geodatabase
                 foreach (int i in indexes)
                     Rows[oid][i] = source.Values[i];
             Changed = true;
+            MemoryWorkspace?.Save(this);
         }
 
         public void DeleteSearchedRows(IQueryFilter QueryFilter)
         {
-            foreach (int oid in Select(QueryFilter)) DeleteRow(oid);
+            MemoryWorkspace.Batch(() => { foreach (int oid in Select(QueryFilter)) DeleteRow(oid); });
         }
 
         #endregion
@@ -292,6 +307,7 @@ namespace ESRI.ArcGIS.Geodatabase
                 : (MemoryTable)target.CreateTable(copyName, m_fields, null, null, null);
             foreach (var pair in Rows) copy.Rows[pair.Key] = (object[])pair.Value.Clone();
             copy.m_nextOid = m_nextOid;
+            target.Save(copy);
             return copy;
         }
 
@@ -304,7 +320,9 @@ namespace ESRI.ArcGIS.Geodatabase
         public void Rename(string Name)
         {
             if (MemoryWorkspace.FindTable(Name) != null) throw new ArgumentException("A table named " + Name + " exists already.");
+            MemoryWorkspace.Drop(this.Name);
             this.Name = Name;
+            MemoryWorkspace.Save(this);
         }
 
         internal DatasetNameClass MakeName()
@@ -329,21 +347,25 @@ namespace ESRI.ArcGIS.Geodatabase
         public void AlterAliasName(string Name)
         {
             AliasName = Name;
+            MemoryWorkspace?.Save(this);
         }
 
         public void AlterFieldAliasName(string FieldName, string AliasName)
         {
             ((IFieldEdit)m_fields.get_Field(RequireField(FieldName))).AliasName = AliasName;
+            MemoryWorkspace?.Save(this);
         }
 
         public void AlterDomain(string FieldName, IDomain Domain)
         {
             ((IFieldEdit)m_fields.get_Field(RequireField(FieldName))).Domain = Domain;
+            MemoryWorkspace?.Save(this);
         }
 
         public void AlterDefaultValue(string FieldName, object Value)
         {
             ((IFieldEdit)m_fields.get_Field(RequireField(FieldName))).DefaultValue = Value;
+            MemoryWorkspace?.Save(this);
         }
 
         private int RequireField(string fieldName)

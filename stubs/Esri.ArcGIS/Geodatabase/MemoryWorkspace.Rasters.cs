@@ -18,6 +18,14 @@ namespace ESRI.ArcGIS.Geodatabase
         public IRasterDataset OpenRasterDataset(string Name)
         {
             if (m_rasters.TryGetValue(Name, out MemoryRaster raster)) return raster;
+            // A raster written into the geodatabase's folder before (this process or an earlier one).
+            string file = Path.Combine(DiskPath, Name);
+            if (m_storage != Storage.Memory && File.Exists(file))
+            {
+                raster = MemoryRaster.ReadAsciiGrid(file, this);
+                m_rasters.Add(Name, raster);
+                return raster;
+            }
             throw new System.Runtime.InteropServices.COMException("The raster " + Name + " was not found.", unchecked((int)0x80040351));
         }
 

@@ -11,7 +11,8 @@ namespace ESRI.ArcGIS.Geodatabase
     /// <summary>
     /// A geodatabase held in memory: tables, feature classes and domains by name. Workspaces are
     /// kept by path for the life of the process, so a workspace created or opened once is found
-    /// again under its path.
+    /// again under its path; a geodatabase on disk also keeps its content in its folder or file
+    /// (MemoryWorkspace.Storage.cs).
     /// </summary>
     public partial class MemoryWorkspace : IWorkspace2, IFeatureWorkspace, IWorkspaceEdit, IWorkspaceDomains2, IDataset, ISQLSyntax, IWorkspaceDataElements, IFeatureClassContainer
     {
@@ -45,24 +46,29 @@ namespace ESRI.ArcGIS.Geodatabase
             WorkspaceFactory = factory;
         }
 
-        /// <summary>The workspace kept under the path, made (empty) when there is none yet.</summary>
+        /// <summary>
+        /// The workspace kept under the path, made when there is none yet or its documents on disk
+        /// changed: read from them when the path is a geodatabase on disk, else empty.
+        /// </summary>
         public static MemoryWorkspace ForPath(string path, esriWorkspaceType type, IWorkspaceFactory factory)
         {
             string key = Normalize(path);
             lock (s_byPath)
             {
-                if (!s_byPath.TryGetValue(key, out var workspace))
+                if (!s_byPath.TryGetValue(key, out var workspace) || !workspace.IsUpToDate())
                 {
-                    workspace = new MemoryWorkspace(path, type, factory);
+                    workspace = new MemoryWorkspace(path, type, factory) { m_storage = StorageOf(path, factory) };
+                    if (workspace.m_storage != Storage.Memory) workspace.Read();
                     s_byPath[key] = workspace;
                 }
                 return workspace;
             }
         }
 
+        /// <summary>Whether a workspace is kept under the path (one on disk while its documents are there).</summary>
         internal static bool IsKnown(string path)
         {
-            lock (s_byPath) return s_byPath.ContainsKey(Normalize(path));
+            lock (s_byPath) return s_byPath.TryGetValue(Normalize(path), out var workspace) && (workspace.m_storage == Storage.Memory || workspace.Stamp() != null);
         }
 
         internal static void Forget(string path)
@@ -168,6 +174,7 @@ namespace ESRI.ArcGIS.Geodatabase
             CheckNewName(Name);
             var table = new MemoryTable(this, Name, Fields);
             Tables.Add(table);
+            Save(table);
             return table;
         }
 
@@ -176,6 +183,7 @@ namespace ESRI.ArcGIS.Geodatabase
             CheckNewName(Name);
             var featureClass = new MemoryFeatureClass(this, Name, Fields, ShapeFieldName, FeatureType);
             Tables.Add(featureClass);
+            Save(featureClass);
             return featureClass;
         }
 
@@ -205,6 +213,7 @@ namespace ESRI.ArcGIS.Geodatabase
         internal void Remove(MemoryTable table)
         {
             Tables.Remove(table);
+            Drop(table.Name);
         }
 
         #endregion
@@ -221,6 +230,9 @@ namespace ESRI.ArcGIS.Geodatabase
         {
             m_editing = false;
             m_editLevel = 0;
+            // Edits not saved stay out of the documents on disk.
+            if (saveEdits) SaveUnsaved();
+            else m_unsaved.Clear();
         }
 
         public void StartEditOperation()
@@ -281,12 +293,14 @@ namespace ESRI.ArcGIS.Geodatabase
             if (get_DomainByName(Domain.Name) != null) throw new ArgumentException("A domain named " + Domain.Name + " exists already.");
             DomainList.Add(Domain);
             if (Domain is CodedValueDomainClass coded) coded.DomainID = DomainList.Count;
+            SaveDomains();
             return DomainList.Count;
         }
 
         public void DeleteDomain(string domainName)
         {
             DomainList.RemoveAll(d => string.Equals(d.Name, domainName, StringComparison.OrdinalIgnoreCase));
+            SaveDomains();
         }
 
         public void AlterDomain(IDomain Domain)
@@ -294,6 +308,7 @@ namespace ESRI.ArcGIS.Geodatabase
             int index = DomainList.FindIndex(d => string.Equals(d.Name, Domain.Name, StringComparison.OrdinalIgnoreCase));
             if (index < 0) throw new ArgumentException("No domain named " + Domain.Name);
             DomainList[index] = Domain;
+            SaveDomains();
         }
 
         #endregion
@@ -319,6 +334,7 @@ namespace ESRI.ArcGIS.Geodatabase
         public void Delete()
         {
             Tables.Clear();
+            DeleteDocuments();
             Forget(PathName);
         }
 

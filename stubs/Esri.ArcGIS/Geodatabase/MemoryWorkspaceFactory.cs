@@ -7,7 +7,8 @@ namespace ESRI.ArcGIS.Geodatabase
 {
     /// <summary>
     /// Opens and creates in-memory workspaces by path. Creating one also makes its file or folder on
-    /// disk, so the program finds the path it created.
+    /// disk, so the program finds the path it created; a geodatabase factory also keeps the
+    /// workspace's content there.
     /// </summary>
     public abstract class MemoryWorkspaceFactory : IWorkspaceFactory, IScratchWorkspaceFactory
     {
@@ -15,6 +16,9 @@ namespace ESRI.ArcGIS.Geodatabase
 
         protected abstract string Extension { get; }
         protected abstract bool IsFolder { get; }
+
+        /// <summary>Whether the workspaces it creates and opens on disk keep their content there.</summary>
+        internal virtual bool KeepsOnDisk => false;
         public abstract esriWorkspaceType WorkspaceType { get; }
         public abstract string get_WorkspaceDescription(bool plural);
 
