@@ -24,7 +24,6 @@ namespace FOG.Interfaces
         FOG_ANY_PROJECT = Unknown,
         Everything = Unknown,
         ptAll = Unknown,
-        Tutti = Unknown,
         UniversalProject = Unknown,
 
         // Other names the callers use for the Hystem-Extran project, the one whose projects hold the 2D model too.
@@ -44,6 +43,8 @@ namespace FOG.Interfaces
         HeModel2D = HystemExtran7,
         Local2dFlooding = HystemExtran7,
         Model = HystemExtran7,
+        // The one project type the new-project dialog creates.
+        Tutti = HystemExtran7,
 
         // Project types of other engines, which no project of this program has.
         EpanetDemand = 2,
