@@ -1362,6 +1362,10 @@ namespace FOG.Project
 
                 try
                 {
+                    // The path of the document opened is the last of the host's templates.
+                    ESRI.ArcGIS.Framework.ITemplates templates = ConfigurationManager.Application.Templates;
+                    ConfigurationManager.CurrentMxdFile = templates.get_Item(templates.Count - 1);
+
                     InternalStructure.LastDocumentComparer.RegisterAnyOpenedDocument(ConfigurationManager.Application.Document);
 
                     if (InternalStructure.LastDocumentComparer.IsLastOpenedDocumentNotAFogOne()

@@ -25,7 +25,7 @@ namespace ArcMap
         {
             m_registrar = registrar;
             StatusBar = new HostStatusBar();
-            Templates = new HostTemplates();
+            Templates = new HostTemplates(() => m_document?.Path);
             Display = new HostAppDisplay(() => m_document?.ActiveView);
             SelectionEnvironment = new HostSelectionEnvironment();
             HostCommandBars = new HostCommandBars(this);
