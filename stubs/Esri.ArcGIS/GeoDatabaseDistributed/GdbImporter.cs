@@ -38,7 +38,7 @@ namespace ESRI.ArcGIS.GeoDatabaseDistributed
         /// <summary>
         /// Creates the document's domains, tables and feature classes in the workspace, with their
         /// rows: new ones, or (keepObjectIds, a workspace read back from its documents) the rows
-        /// under their object ids.
+        /// under their object ids, into the tables the workspace holds already.
         /// </summary>
         internal static void Import(XDocument document, IEnumNameMapping nameMapping, MemoryWorkspace target, bool schemaOnly, bool keepObjectIds)
         {
@@ -65,6 +65,12 @@ namespace ESRI.ArcGIS.GeoDatabaseDistributed
             {
                 string sourceName = (string)element.Element("Name");
                 string name = targetNames.TryGetValue(sourceName, out var mapped) ? mapped : sourceName;
+                var held = keepObjectIds ? target.FindTable(name) : null;
+                if (held != null)
+                {
+                    ImportRows(document, sourceName, held, schemaOnly, keepObjectIds);
+                    continue;
+                }
                 var fields = new FieldsClass();
                 foreach (var field in element.Element("Fields").Descendants("Field").Where(f => f.Parent.Name == "FieldArray" && f.Parent.Parent.Parent == element))
                     fields.AddField(GdbXmlDocument.ReadField(field, target));
@@ -85,25 +91,31 @@ namespace ESRI.ArcGIS.GeoDatabaseDistributed
                     foreach (var field in index.Descendants("Field")) indexFields.AddField(GdbXmlDocument.ReadField(field, target));
                     table.AddIndex(new IndexClass { Name = (string)index.Element("Name"), IsUnique = (bool?)index.Element("IsUnique") ?? false, IsAscending = (bool?)index.Element("IsAscending") ?? true, Fields = indexFields });
                 }
-                if (schemaOnly) continue;
-                var data = document.Descendants("DatasetData").FirstOrDefault(d => (string)d.Element("DatasetName") == sourceName);
-                if (data == null) continue;
-                var dataFields = data.Element("Data").Element("Fields").Descendants("Field").Select(f => (string)f.Element("Name")).ToList();
-                int oidField = dataFields.FindIndex(f => string.Equals(f, table.OIDFieldName, StringComparison.OrdinalIgnoreCase));
-                var insert = table.Insert(true);
-                foreach (var record in data.Descendants("Record"))
+                ImportRows(document, sourceName, table, schemaOnly, keepObjectIds);
+            }
+        }
+
+        /// <summary>The rows the document holds for the table (none when only its schema is read).</summary>
+        private static void ImportRows(XDocument document, string sourceName, MemoryTable table, bool schemaOnly, bool keepObjectIds)
+        {
+            if (schemaOnly) return;
+            var data = document.Descendants("DatasetData").FirstOrDefault(d => (string)d.Element("DatasetName") == sourceName);
+            if (data == null) return;
+            var dataFields = data.Element("Data").Element("Fields").Descendants("Field").Select(f => (string)f.Element("Name")).ToList();
+            int oidField = dataFields.FindIndex(f => string.Equals(f, table.OIDFieldName, StringComparison.OrdinalIgnoreCase));
+            var insert = table.Insert(true);
+            foreach (var record in data.Descendants("Record"))
+            {
+                var values = record.Element("Values").Elements("Value").ToList();
+                var buffer = table.CreateRowBuffer();
+                for (int i = 0; i < dataFields.Count && i < values.Count; i++)
                 {
-                    var values = record.Element("Values").Elements("Value").ToList();
-                    var buffer = table.CreateRowBuffer();
-                    for (int i = 0; i < dataFields.Count && i < values.Count; i++)
-                    {
-                        int index = table.FindField(dataFields[i]);
-                        if (index < 0 || table.Fields.get_Field(index).Type == esriFieldType.esriFieldTypeOID) continue;
-                        buffer.set_Value(index, GdbXmlDocument.ReadValue(table.Fields.get_Field(index), values[i]));
-                    }
-                    if (keepObjectIds && oidField >= 0 && oidField < values.Count) table.Restore(int.Parse(values[oidField].Value), ((MemoryRow)buffer).Values);
-                    else insert.InsertRow(buffer);
+                    int index = table.FindField(dataFields[i]);
+                    if (index < 0 || table.Fields.get_Field(index).Type == esriFieldType.esriFieldTypeOID) continue;
+                    buffer.set_Value(index, GdbXmlDocument.ReadValue(table.Fields.get_Field(index), values[i]));
                 }
+                if (keepObjectIds && oidField >= 0 && oidField < values.Count) table.Restore(int.Parse(values[oidField].Value), ((MemoryRow)buffer).Values);
+                else insert.InsertRow(buffer);
             }
         }
     }

@@ -100,7 +100,7 @@ namespace ESRI.ArcGIS.Geodatabase
         {
             var def = Fields.get_Field(ShapeIndex).GeometryDef as IGeometryDefEdit;
             if (def != null) def.SpatialReference = spatialReference;
-            MemoryWorkspace?.Save(this);
+            MemoryWorkspace.SaveSchema();
         }
 
         #endregion

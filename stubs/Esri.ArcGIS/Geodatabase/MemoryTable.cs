@@ -81,7 +81,8 @@ namespace ESRI.ArcGIS.Geodatabase
                 values[values.Length - 1] = initial;
                 Rows[key] = values;
             }
-            MemoryWorkspace?.Save(this);
+            MemoryWorkspace.SaveSchema();
+            MemoryWorkspace.SaveRows(this);
         }
 
         public void DeleteField(IField Field)
@@ -97,7 +98,8 @@ namespace ESRI.ArcGIS.Geodatabase
                 Rows[key] = values.ToArray();
             }
             m_indexes.Items.RemoveAll(i => i.Fields.FindField(Field.Name) >= 0);
-            MemoryWorkspace?.Save(this);
+            MemoryWorkspace.SaveSchema();
+            MemoryWorkspace.SaveRows(this);
         }
 
         public void AddIndex(IIndex Index)
@@ -105,13 +107,13 @@ namespace ESRI.ArcGIS.Geodatabase
             if (m_indexes.Items.Any(i => string.Equals(i.Name, Index.Name, StringComparison.OrdinalIgnoreCase)))
                 throw new ArgumentException("An index named " + Index.Name + " exists already.");
             m_indexes.Items.Add(Index);
-            MemoryWorkspace?.Save(this);
+            MemoryWorkspace.SaveSchema();
         }
 
         public void DeleteIndex(IIndex Index)
         {
             m_indexes.Items.RemoveAll(i => string.Equals(i.Name, Index.Name, StringComparison.OrdinalIgnoreCase));
-            MemoryWorkspace?.Save(this);
+            MemoryWorkspace.SaveSchema();
         }
 
         #endregion
@@ -156,7 +158,7 @@ namespace ESRI.ArcGIS.Geodatabase
             }
             Rows[oid] = values;
             Changed = true;
-            MemoryWorkspace?.Save(this);
+            MemoryWorkspace.SaveRows(this);
             if (created && row.PendingCreate)
             {
             }
@@ -179,7 +181,7 @@ namespace ESRI.ArcGIS.Geodatabase
             MemoryRow row = Load(oid);
             Rows.Remove(oid);
             Changed = true;
-            MemoryWorkspace?.Save(this);
+            MemoryWorkspace.SaveRows(this);
             if (row == null) return;
             OnDelete?.Invoke(row);
             MemoryWorkspace?.RaiseObjectDeleted(row);
@@ -276,7 +278,7 @@ namespace ESRI.ArcGIS.Geodatabase
                 foreach (int i in indexes)
                     Rows[oid][i] = source.Values[i];
             Changed = true;
-            MemoryWorkspace?.Save(this);
+            MemoryWorkspace.SaveRows(this);
         }
 
         public void DeleteSearchedRows(IQueryFilter QueryFilter)
@@ -307,7 +309,7 @@ namespace ESRI.ArcGIS.Geodatabase
                 : (MemoryTable)target.CreateTable(copyName, m_fields, null, null, null);
             foreach (var pair in Rows) copy.Rows[pair.Key] = (object[])pair.Value.Clone();
             copy.m_nextOid = m_nextOid;
-            target.Save(copy);
+            target.SaveRows(copy);
             return copy;
         }
 
@@ -320,9 +322,10 @@ namespace ESRI.ArcGIS.Geodatabase
         public void Rename(string Name)
         {
             if (MemoryWorkspace.FindTable(Name) != null) throw new ArgumentException("A table named " + Name + " exists already.");
-            MemoryWorkspace.Drop(this.Name);
+            string oldName = this.Name;
             this.Name = Name;
-            MemoryWorkspace.Save(this);
+            MemoryWorkspace.Drop(oldName);
+            MemoryWorkspace.SaveRows(this);
         }
 
         internal DatasetNameClass MakeName()
@@ -347,25 +350,25 @@ namespace ESRI.ArcGIS.Geodatabase
         public void AlterAliasName(string Name)
         {
             AliasName = Name;
-            MemoryWorkspace?.Save(this);
+            MemoryWorkspace.SaveSchema();
         }
 
         public void AlterFieldAliasName(string FieldName, string AliasName)
         {
             ((IFieldEdit)m_fields.get_Field(RequireField(FieldName))).AliasName = AliasName;
-            MemoryWorkspace?.Save(this);
+            MemoryWorkspace.SaveSchema();
         }
 
         public void AlterDomain(string FieldName, IDomain Domain)
         {
             ((IFieldEdit)m_fields.get_Field(RequireField(FieldName))).Domain = Domain;
-            MemoryWorkspace?.Save(this);
+            MemoryWorkspace.SaveSchema();
         }
 
         public void AlterDefaultValue(string FieldName, object Value)
         {
             ((IFieldEdit)m_fields.get_Field(RequireField(FieldName))).DefaultValue = Value;
-            MemoryWorkspace?.Save(this);
+            MemoryWorkspace.SaveSchema();
         }
 
         private int RequireField(string fieldName)

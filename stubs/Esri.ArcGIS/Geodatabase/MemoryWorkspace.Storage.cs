@@ -10,17 +10,19 @@ using ESRI.ArcGIS.GeoDatabaseDistributed;
 namespace ESRI.ArcGIS.Geodatabase
 {
     /// <summary>
-    /// A geodatabase on disk keeps its content as XML workspace documents: a folder (.gdb) one
-    /// document a table or feature class with its rows, and one with the domains; a file (.mdb) one
-    /// document with all of them. A change is written at once; the changes of an edit session when
-    /// it stops and saves them. A workspace whose documents changed on disk since it wrote or read
-    /// them (copied over, deleted) is read again when its path is opened.
+    /// A geodatabase on disk keeps its content as XML workspace documents: a folder (.gdb) its schema
+    /// (domains, tables and feature classes) in workspace.xml and the rows of each table that has
+    /// some in a document of the table's name; a file (.mdb) one document with all of it. A change
+    /// is written at once; the rows changed in an edit session when it stops and saves them. A
+    /// workspace whose documents changed on disk since it wrote or read them (copied over, deleted)
+    /// is read again when its path is opened.
     /// </summary>
     public partial class MemoryWorkspace
     {
-        private const string DomainsDocumentName = "workspace.xml";
+        private const string SchemaDocumentName = "workspace.xml";
 
-        private readonly HashSet<MemoryTable> m_unsaved = new HashSet<MemoryTable>();
+        private readonly HashSet<MemoryTable> m_unsavedRows = new HashSet<MemoryTable>();
+        private bool m_unsavedSchema;
         private bool m_reading;
         private int m_batches;
         private string m_stamp;
@@ -42,7 +44,7 @@ namespace ESRI.ArcGIS.Geodatabase
         }
 
         /// <summary>True while what the workspace holds is what its documents on disk hold.</summary>
-        private bool IsUpToDate() => m_storage == Storage.Memory || m_stamp == Stamp();
+        private bool IsUpToDate() => m_storage == Storage.Memory || m_stamp != null && m_stamp == Stamp();
 
         /// <summary>The documents on disk as they are now (names, sizes, times of writing); null when the path is gone.</summary>
         private string Stamp()
@@ -58,7 +60,7 @@ namespace ESRI.ArcGIS.Geodatabase
                 .Select(f => f.Name + ":" + f.Length + "@" + f.LastWriteTimeUtc.Ticks));
         }
 
-        /// <summary>Reads the workspace's documents: domains first, then the tables with their rows and object ids.</summary>
+        /// <summary>Reads the workspace's documents: the schema first, then the rows with their object ids.</summary>
         private void Read()
         {
             m_reading = true;
@@ -71,9 +73,9 @@ namespace ESRI.ArcGIS.Geodatabase
                 }
                 else
                 {
-                    string domains = Path.Combine(DiskPath, DomainsDocumentName);
-                    if (File.Exists(domains)) ReadDocument(domains);
-                    foreach (var file in Directory.GetFiles(DiskPath, "*.xml").Where(f => Path.GetFileName(f) != DomainsDocumentName).OrderBy(f => f, StringComparer.Ordinal))
+                    string schema = Path.Combine(DiskPath, SchemaDocumentName);
+                    if (File.Exists(schema)) ReadDocument(schema);
+                    foreach (var file in Directory.GetFiles(DiskPath, "*.xml").Where(f => Path.GetFileName(f) != SchemaDocumentName))
                         ReadDocument(file);
                 }
             }
@@ -100,57 +102,65 @@ namespace ESRI.ArcGIS.Geodatabase
             return true;
         }
 
-        /// <summary>Writes the table's document, or keeps it for the end of the edit session or batch.</summary>
-        internal void Save(MemoryTable table)
+        /// <summary>Writes the table's rows, or keeps them for the end of the edit session or batch.</summary>
+        internal void SaveRows(MemoryTable table)
         {
             if (m_storage == Storage.Memory || m_reading || !Tables.Contains(table)) return;
             if (m_editing || m_batches > 0)
             {
-                m_unsaved.Add(table);
+                m_unsavedRows.Add(table);
                 return;
             }
             if (m_storage == Storage.File)
             {
-                SaveAll();
+                Write(DiskPath, Tables, DomainList, false);
                 return;
             }
-            Write(Path.Combine(DiskPath, table.Name + ".xml"), new[] { table }, Enumerable.Empty<IDomain>());
+            string rows = RowsDocumentPath(table.Name);
+            if (table.Rows.Count > 0) Write(rows, new[] { table }, Enumerable.Empty<IDomain>(), false);
+            else if (File.Exists(rows)) Delete(rows);
         }
 
-        /// <summary>Writes the domains' document (a file geodatabase: the whole document).</summary>
-        private void SaveDomains()
+        /// <summary>Writes the schema (the whole document of a file), or keeps it for the end of the batch.</summary>
+        internal void SaveSchema()
         {
             if (m_storage == Storage.Memory || m_reading) return;
-            if (m_storage == Storage.File) SaveAll();
-            else Write(Path.Combine(DiskPath, DomainsDocumentName), Enumerable.Empty<MemoryTable>(), DomainList);
+            if (m_batches > 0)
+            {
+                m_unsavedSchema = true;
+                return;
+            }
+            if (m_storage == Storage.File) Write(DiskPath, Tables, DomainList, false);
+            else Write(Path.Combine(DiskPath, SchemaDocumentName), Tables, DomainList, true);
         }
 
-        /// <summary>Removes the document of a table that was deleted or renamed.</summary>
+        /// <summary>Drops the rows document of a table that was deleted or renamed, and writes the schema.</summary>
         internal void Drop(string tableName)
         {
             if (m_storage == Storage.Memory || m_reading) return;
-            m_unsaved.RemoveWhere(t => !Tables.Contains(t));
-            if (m_storage == Storage.File)
-            {
-                SaveAll();
-                return;
-            }
-            File.Delete(Path.Combine(DiskPath, tableName + ".xml"));
+            m_unsavedRows.RemoveWhere(t => !Tables.Contains(t));
+            if (m_storage == Storage.Folder && File.Exists(RowsDocumentPath(tableName))) Delete(RowsDocumentPath(tableName));
+            SaveSchema();
+        }
+
+        private string RowsDocumentPath(string tableName) => Path.Combine(DiskPath, tableName + ".xml");
+
+        // Until a write has gone through the disk holds less than the workspace: its path is read again when opened.
+        private void Write(string path, IEnumerable<MemoryTable> tables, IEnumerable<IDomain> domains, bool schemaOnly)
+        {
+            m_stamp = null;
+            GdbExporter.Document(this, tables, domains, schemaOnly).Save(path);
             m_stamp = Stamp();
         }
 
-        private void SaveAll()
+        private void Delete(string path)
         {
-            Write(DiskPath, Tables, DomainList);
-        }
-
-        private void Write(string path, IEnumerable<MemoryTable> tables, IEnumerable<IDomain> domains)
-        {
-            GdbExporter.Document(this, tables, domains, false).Save(path);
+            m_stamp = null;
+            File.Delete(path);
             m_stamp = Stamp();
         }
 
-        /// <summary>Runs the action and writes the tables it changed once, at its end.</summary>
+        /// <summary>Runs the action and writes what it changed once, at its end.</summary>
         internal void Batch(Action action)
         {
             m_batches++;
@@ -161,16 +171,21 @@ namespace ESRI.ArcGIS.Geodatabase
             finally
             {
                 m_batches--;
-                if (m_batches == 0 && !m_editing) SaveUnsaved();
+                if (m_batches == 0)
+                {
+                    if (m_unsavedSchema) SaveSchema();
+                    m_unsavedSchema = false;
+                    if (!m_editing) SaveUnsavedRows();
+                }
             }
         }
 
-        private void SaveUnsaved()
+        private void SaveUnsavedRows()
         {
-            var tables = m_unsaved.ToList();
-            m_unsaved.Clear();
-            if (m_storage == Storage.File && tables.Count > 0) SaveAll();
-            else foreach (var table in tables) Save(table);
+            var tables = m_unsavedRows.ToList();
+            m_unsavedRows.Clear();
+            if (m_storage == Storage.File && tables.Count > 0) Write(DiskPath, Tables, DomainList, false);
+            else foreach (var table in tables) SaveRows(table);
         }
 
         /// <summary>The documents of a deleted workspace go with it.</summary>

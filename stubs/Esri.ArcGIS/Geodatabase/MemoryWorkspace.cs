@@ -174,7 +174,7 @@ namespace ESRI.ArcGIS.Geodatabase
             CheckNewName(Name);
             var table = new MemoryTable(this, Name, Fields);
             Tables.Add(table);
-            Save(table);
+            SaveSchema();
             return table;
         }
 
@@ -183,7 +183,7 @@ namespace ESRI.ArcGIS.Geodatabase
             CheckNewName(Name);
             var featureClass = new MemoryFeatureClass(this, Name, Fields, ShapeFieldName, FeatureType);
             Tables.Add(featureClass);
-            Save(featureClass);
+            SaveSchema();
             return featureClass;
         }
 
@@ -231,8 +231,8 @@ namespace ESRI.ArcGIS.Geodatabase
             m_editing = false;
             m_editLevel = 0;
             // Edits not saved stay out of the documents on disk.
-            if (saveEdits) SaveUnsaved();
-            else m_unsaved.Clear();
+            if (saveEdits) SaveUnsavedRows();
+            else m_unsavedRows.Clear();
         }
 
         public void StartEditOperation()
@@ -293,14 +293,14 @@ namespace ESRI.ArcGIS.Geodatabase
             if (get_DomainByName(Domain.Name) != null) throw new ArgumentException("A domain named " + Domain.Name + " exists already.");
             DomainList.Add(Domain);
             if (Domain is CodedValueDomainClass coded) coded.DomainID = DomainList.Count;
-            SaveDomains();
+            SaveSchema();
             return DomainList.Count;
         }
 
         public void DeleteDomain(string domainName)
         {
             DomainList.RemoveAll(d => string.Equals(d.Name, domainName, StringComparison.OrdinalIgnoreCase));
-            SaveDomains();
+            SaveSchema();
         }
 
         public void AlterDomain(IDomain Domain)
@@ -308,7 +308,7 @@ namespace ESRI.ArcGIS.Geodatabase
             int index = DomainList.FindIndex(d => string.Equals(d.Name, Domain.Name, StringComparison.OrdinalIgnoreCase));
             if (index < 0) throw new ArgumentException("No domain named " + Domain.Name);
             DomainList[index] = Domain;
-            SaveDomains();
+            SaveSchema();
         }
 
         #endregion
