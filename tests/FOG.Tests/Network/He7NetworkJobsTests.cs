@@ -127,7 +127,6 @@ namespace FOG.Tests.Network
                 IFeature s2 = fixture.AddManhole("S2", 30, 0, 10.2);
                 IFeature h1 = AddPipe(fixture, "H1", s1, s2, 30, 10.5, 10.2);
                 IFeature s3 = fixture.AddManhole("S3", 10, 0, 10.4);
-                He7ProjectVisualizer.Attach(fixture);
 
                 fixture.Structure.Network.SplitPipeByManhole(h1.OID, s3.OID);
 

@@ -1,4 +1,7 @@
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Common.ProgressBars;
 using FOG.Interfaces;
@@ -10,6 +13,88 @@ namespace FOG.Tests.Project
 {
     public class He7ProjectManagementJobsTests
     {
+        private static void ClickOk(Form dialog) =>
+            He7ProjectFixture.Controls(dialog).OfType<Button>().First(b => b.Text == "OK").PerformClick();
+
+        [Fact]
+        public void A_new_project_is_made_from_the_template_and_becomes_current_with_its_layers_and_without_an_update()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                Assert.Same(fixture.Project, fixture.Extension.ProjectRepository.CurrentProject);
+                Assert.Equal(fixture.Project.MxdFilePath, fixture.Extension.ConfigurationManager.CurrentMxdFile);
+                // No question (no update of the project) and no error came up.
+                Assert.Equal(string.Empty, fixture.Output.ToString());
+                Assert.Equal(EProjectDatabaseAge.Fitting, fixture.Project.RelativeAge);
+                // Every element of the structure has its table, and the map its layers, in the project's coordinate system.
+                Assert.All(fixture.Structure.Elements, element => Assert.NotNull(element.ESRITable));
+                Assert.NotNull(fixture.Structure["Manhole"].ESRIFeatureLayer);
+                Assert.Equal(25832, ((IGeoDataset)fixture.Structure["Pipe"].ESRIFeatureClass).SpatialReference.FactoryCode);
+            }
+        }
+
+        [Fact]
+        public void A_closed_project_opens_again_with_its_data()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                fixture.AddManhole("S1", 0, 0, 10.5);
+                IFogProjectRepository repository = fixture.Extension.ProjectRepository;
+
+                repository.CloseProject();
+                Assert.Null(repository.CurrentProject);
+                repository.OpenProject(fixture.Project);
+
+                Assert.Same(fixture.Project, repository.CurrentProject);
+                Assert.Equal(1, fixture.Structure["Manhole"].ESRIFeatureClass.FeatureCount(null));
+                Assert.NotNull(fixture.Structure["Manhole"].ESRIFeatureLayer);
+            }
+        }
+
+        [Fact]
+        public void A_copy_of_a_project_opens_with_its_tables_and_their_rows()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                fixture.AddManhole("S1", 0, 0, 10.5);
+                int elements = fixture.Structure.Elements.Count();
+                IFogProjectRepository repository = fixture.Extension.ProjectRepository;
+                string copyMxdFile = null;
+
+                // The dialog offers a folder beside the project's.
+                fixture.Answer("CopyProjectDialog", ClickOk, () => repository.CopyProject(fixture.Project, out copyMxdFile));
+                repository.OpenProject(repository.GetProject(copyMxdFile));
+
+                IFogProject copy = repository.CurrentProject;
+                Assert.Equal(copyMxdFile, copy.MxdFilePath);
+                Assert.Equal(elements, copy.Structure.Elements.Count(element => element.ESRITable != null));
+                Assert.Equal(1, copy.Structure["Manhole"].ESRIFeatureClass.FeatureCount(null));
+            }
+        }
+
+        [Fact]
+        public void Cutting_a_project_makes_one_from_the_template_with_the_selected_pipes_and_their_manholes()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFeature s1 = fixture.AddManhole("S1", 0, 0, 10.5);
+                IFeature s2 = fixture.AddManhole("S2", 30, 0, 10.2);
+                fixture.AddManhole("S3", 60, 0, 10.0);
+                fixture.Select("Pipe", fixture.AddPipe("H1", s1, s2));
+                IFogProjectRepository repository = fixture.Extension.ProjectRepository;
+
+                // The question whether to open the cut project is declined.
+                fixture.Answer("CopyProjectDialog", ClickOk, () => repository.CutProject(fixture.Project));
+                string cutMxdFile = Path.Combine(Path.GetDirectoryName(fixture.ProjectFolder), "Model_1", "Model_1.mxd");
+                repository.OpenProject(repository.GetProject(cutMxdFile));
+
+                IFogProject cut = repository.CurrentProject;
+                Assert.Equal(cutMxdFile, cut.MxdFilePath);
+                Assert.Equal(1, cut.Structure["Pipe"].ESRIFeatureClass.FeatureCount(null));
+                Assert.Equal(2, cut.Structure["Manhole"].ESRIFeatureClass.FeatureCount(null));
+            }
+        }
+
         private static string PipeId(He7ProjectFixture fixture, IFeature pipe, string field = "PipeID")
         {
             IFogElement pipes = fixture.Structure["Pipe"];

@@ -1,79 +1,97 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using ArcMap;
 using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Editor;
-using ESRI.ArcGIS.Framework;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
-using Fog.Application;
+using Fog.Extension;
+using Fog.HystemExtran.Extension;
 using FOG.Common;
-using FOG.Common.ArcGisSystem.Events;
 using FOG.Interfaces;
-using FOG.Project;
 using FOG.Project.HystemExtran7;
-using FOG.Project.HystemExtran7.Structure;
-using FOG.Project.ProjectCore;
-using FOG.Project.ProjectManagement;
-using FOG.Project.Structure;
-using FOG.Project.Structure.Descriptions;
-using Moq;
 
 namespace FOG.Tests.Support
 {
     /// <summary>
-    /// An open HystemExtran 7 project over an empty model database: the database gets one empty
-    /// table or feature class for every element of the shipped structure description, and the
-    /// project is created by its type's factory through the configuration manager and loaded as
-    /// the program loads it. Manholes and pipes can then be created through <see cref="Structure"/>.
+    /// An open HystemExtran 7 project, made as the program makes one: the host stand-in with
+    /// FogHeExtension started (one for the test process: the program keeps its application context
+    /// in statics), a user of the fixture's own logged on through the logon dialog, and a new project
+    /// created by the extension's project repository from the shipped template (the new-project
+    /// dialog answered with the project's name in the user's folder); it becomes current as the host
+    /// opens its map document. Manholes and pipes can then be created through <see cref="Structure"/>.
     /// </summary>
     public sealed class He7ProjectFixture : IDisposable
     {
+        private static Host s_host;
+
+        private readonly Form m_window = new Form { Text = "ArcMap", ShowInTaskbar = false };
+        private readonly Timer m_timer = new Timer { Interval = 50 };
+        private readonly List<Func<Form, bool>> m_answers = new List<Func<Form, bool>>();
+        private readonly HashSet<Form> m_answered = new HashSet<Form>();
+        private readonly string m_userFolder;
+
         public He7ProjectFixture()
         {
-            Host = Host.Create(null);
-            Host.StartExtensions(false);
-            Extension = new ProjectExtension(Host.Application);
-            var configurationManager = new FogConfigurationManager(Extension);
-            configurationManager.LoadXmlConfiguration();
-            // A project reads the settings of the user logged on.
-            UserName = "He7Project" + Guid.NewGuid().ToString("N");
-            configurationManager.AddUser(UserName);
-            configurationManager.Logon(UserName);
-            Extension.ConfigurationManager = configurationManager;
-            // The repository only hands out the project loaded here (the real one needs the
-            // installed templates).
-            var repository = new Mock<IFogProjectRepository>();
-            repository.SetupGet(r => r.CurrentProject).Returns(() => Project);
-            repository.SetupGet(r => r.ConfigurationManager).Returns(configurationManager);
-            Extension.ProjectRepository = repository.Object;
-
-            ProjectFolder = Path.Combine(Path.GetTempPath(), "He7Project" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(ProjectFolder);
-            WriteDefaultMetadata(configurationManager);
-            Workspace = CreateEmptyModelDatabase(Path.Combine(ProjectFolder, configurationManager.RepositoryDescription.GdbModelFolderName));
-
-            // The project folder is the folder of its map document.
-            string mxdPath = Path.Combine(ProjectFolder, "Model.mxd");
-            File.WriteAllBytes(mxdPath, new byte[0]);
-
-            var metadata = new FogProjectMetadata(ProjectFolder, configurationManager);
-            Project = (FogHystemExtran7Project)configurationManager.CreateProjectObject(ProjectTypes.HystemExtran7, mxdPath, metadata);
-            Project.LoadProject();
-
-            // The network layers in the map, as the project's map document shows them.
-            foreach (string elementName in new[] { "Manhole", "Pipe" })
+            // The dialogs open on this thread: its window is the application's, its timer answers them.
+            m_timer.Tick += (sender, e) => AnswerDialogs();
+            if (s_host == null)
             {
-                IFogElement element = Structure[elementName];
-                Host.Application.MxDocument.FocusMap.AddLayer(CartoUtils.CreateFeatureLayer(element.LayerName, element.ESRIFeatureClass));
+                s_host = Host.Create(null, new[] { typeof(FogHeExtension).Assembly, typeof(BelnoTra).Assembly });
+                s_host.Application.WindowHandle = m_window.Handle.ToInt32();
+                // The start's one message is the licence's.
+                Answer("MessageBoxForm", dialog => dialog.Close(), () => s_host.StartExtensions(true));
             }
+            Host = s_host;
+            Host.Application.WindowHandle = m_window.Handle.ToInt32();
+            Extension = (IBelnoTra)Host.Application.FindExtensionByName("FOG Hystem Extran Extension");
+
+            UserName = "He7Project" + Guid.NewGuid().ToString("N");
+            m_userFolder = Path.Combine(Path.GetTempPath(), UserName);
+            Directory.CreateDirectory(m_userFolder);
+            Extension.ConfigurationManager.AddUser(UserName);
+            try
+            {
+                Project = CreateProject();
+            }
+            catch (Exception e)
+            {
+                Dispose();
+                throw new InvalidOperationException("No project was made: " + Output, e);
+            }
+            ProjectFolder = Project.ProjectPath;
+            Workspace = Project.Structure.Workspace;
+        }
+
+        /// <summary>Logs the user on and creates the project, as the user does.</summary>
+        private FogHystemExtran7Project CreateProject()
+        {
+            Answer("EvdaniaLogonDialog", dialog =>
+            {
+                Controls(dialog).OfType<ComboBox>().First().SelectedItem = UserName;
+                Controls(dialog).OfType<TextBox>().First().Text = m_userFolder;
+                Controls(dialog).OfType<Button>().First(b => b.Text == "OK").PerformClick();
+            }, () => Host.Run(typeof(Fog.HystemExtran.Extension.Logon.LogonCommand).FullName, TextWriter.Null));
+
+            // The dialog offers the folder of the user's last new project.
+            Extension.ConfigurationManager.CurrentUser.SetValue("NewProjectDialog", "Model FullPath", m_userFolder);
+            Answer("NewProjectDialog", dialog =>
+            {
+                Controls(dialog).OfType<CheckBox>().Single(c => c.Name == "chbAddTimeStamp").Checked = false;
+                Controls(dialog).OfType<TextBox>().Single(c => c.Name == "txtProjectName").Text = "Model";
+                Controls(dialog).OfType<Button>().Single(c => c.Name == "btnOK").PerformClick();
+            }, Extension.ProjectRepository.CreateNewProject);
+            return (FogHystemExtran7Project)Extension.ProjectRepository.CurrentProject ?? throw new InvalidOperationException("The project did not become current.");
         }
 
         public Host Host { get; }
 
         public string UserName { get; }
 
-        public ProjectExtension Extension { get; }
+        public IBelnoTra Extension { get; }
 
         public string ProjectFolder { get; }
 
@@ -82,6 +100,9 @@ namespace FOG.Tests.Support
         public FogHystemExtran7Project Project { get; }
 
         public IFogStructure Structure => Project.Structure;
+
+        /// <summary>The dialogs that no answer took, with their titles; they were closed.</summary>
+        public StringWriter Output { get; } = new StringWriter();
 
         /// <summary>
         /// A manhole at the point, stored with its id and its measured invert (bottom) level.
@@ -125,123 +146,64 @@ namespace FOG.Tests.Support
             return pipe;
         }
 
-        private void WriteDefaultMetadata(IFogConfigurationManager configurationManager)
-        {
-            var fields = new FogMetadataFields();
-            fields.InitializeByDefault();
-            using (var serializer = new UsualXmlSerializer(typeof(FogMetadataFields)))
-            {
-                serializer.Open(FogProjectFileStructureHelper.GetMetadataFileLocation(ProjectFolder, configurationManager));
-                serializer.Serialize(fields);
-            }
-        }
-
         /// <summary>
-        /// One empty dataset per element of the structure description, with the element's fields.
+        /// Runs the job; the dialog of the type it opens is left to the answer (run on the dialog's
+        /// message loop), every other dialog is written to <see cref="Output"/> and closed.
         /// </summary>
-        private static IWorkspace CreateEmptyModelDatabase(string path)
+        public void Answer(string dialogType, Action<Form> answer, Action job)
         {
-            IWorkspace workspace = GdbUtils.CreateWorkspace(path);
-            StructureDescription description = new FogHystemExtran7StructureFactory().CreateStuctureDescription();
-            foreach (ElementDescription element in description.Elements)
+            m_answers.Add(dialog =>
             {
-                IFieldsEdit fields = new FieldsClass();
-                foreach (FieldDescription field in element.Fields.Fields)
-                {
-                    if (field.StructureFieldType == StructureFieldType.Geometry || field.DatabaseName == null)
-                    {
-                        continue;
-                    }
-                    fields.AddField(GdbUtils.CreateField(field.DatabaseName, field.AliasTag, ToEsriType(field.StructureFieldType),
-                                                         field.Length > 0 ? field.Length : 255));
-                }
-                if (element.GeometryType == GeometryType.None)
-                {
-                    fields.AddField(GdbUtils.CreateField("OBJECTID", "OBJECTID", esriFieldType.esriFieldTypeOID, 4, null, false));
-                    GdbUtils.CreateTable(workspace, element.DatabaseName, fields);
-                }
-                else
-                {
-                    GdbUtils.CreateFeatureClass(workspace, element.DatabaseName, ToEsriType(element.GeometryType), null, fields);
-                }
+                if (dialog.GetType().Name != dialogType) return false;
+                dialog.BeginInvoke((MethodInvoker)(() => answer(dialog)));
+                return true;
+            });
+            m_timer.Start();
+            try
+            {
+                job();
             }
-            return workspace;
-        }
-
-        private static esriFieldType ToEsriType(StructureFieldType type)
-        {
-            switch (type)
+            finally
             {
-                case StructureFieldType.Boolean:
-                case StructureFieldType.Short:
-                    return esriFieldType.esriFieldTypeSmallInteger;
-                case StructureFieldType.Integer:
-                case StructureFieldType.Long:
-                case StructureFieldType.Int:
-                    return esriFieldType.esriFieldTypeInteger;
-                case StructureFieldType.Date:
-                    return esriFieldType.esriFieldTypeDate;
-                case StructureFieldType.String:
-                    return esriFieldType.esriFieldTypeString;
-                case StructureFieldType.Blob:
-                    return esriFieldType.esriFieldTypeBlob;
-                default:
-                    return esriFieldType.esriFieldTypeDouble;
+                m_timer.Stop();
+                m_answers.Clear();
             }
         }
 
-        private static esriGeometryType ToEsriType(GeometryType type)
+        public static IEnumerable<Control> Controls(Control control) =>
+            control.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(Controls(child)));
+
+        private void AnswerDialogs()
         {
-            switch (type)
+            foreach (Form dialog in System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => f != m_window && f.Visible && !m_answered.Contains(f)).ToList())
             {
-                case GeometryType.Point:
-                    return esriGeometryType.esriGeometryPoint;
-                case GeometryType.Multipoint:
-                    return esriGeometryType.esriGeometryMultipoint;
-                case GeometryType.Polyline:
-                    return esriGeometryType.esriGeometryPolyline;
-                default:
-                    return esriGeometryType.esriGeometryPolygon;
+                m_answered.Add(dialog);
+                // The progress windows of the copying close themselves when done.
+                if (dialog is FOG.Common.ProgressBar) continue;
+                Func<Form, bool> answer = m_answers.FirstOrDefault(a => a(dialog));
+                if (answer != null)
+                {
+                    m_answers.Remove(answer);
+                    continue;
+                }
+                Output.WriteLine("Dialog \"" + dialog.Text + "\" (" + dialog.GetType().FullName + ")");
+                dialog.DialogResult = DialogResult.Cancel;
+                dialog.Close();
             }
         }
 
         public void Dispose()
         {
-            Project.CloseProjectIgnoreEditor();
-            Project.ConfigurationManager.RemoveUser(UserName);
-            Directory.Delete(ProjectFolder, true);
-        }
-
-        /// <summary>
-        /// The extension's services a loaded project reaches: the host's application and editor,
-        /// the program's application and the configuration manager.
-        /// </summary>
-        public sealed class ProjectExtension : IBelnoTra
-        {
-            public ProjectExtension(IApplication application)
+            var editor = (IEditor)Host.Application.FindExtensionByName("ESRI Object Editor");
+            if (editor.EditState != esriEditState.esriStateNotEditing)
             {
-                Application = application;
-                // As the extension does when it starts up.
-                FogContextEventFactoryProvider.Default.InitializeEmitterFactory(new FogOwnContextEventFactory());
-                FogApplication = new FogApplicationFactory().CreateApplication();
-                Editor = new FogProjectEditingContext((IEditor)application.FindExtensionByName("ESRI Object Editor"), this);
+                editor.StopEditing(false);
             }
-
-            public IApplication Application { get; }
-            public IFogApplicationDescription ApplicationDescription => FogApplication.Description;
-            public IFogApplication FogApplication { get; }
-            public IFogProjectEditingContext Editor { get; }
-            public IFogDocumentEvents DocumentEvents => null;
-            public IFogActiveViewEvents ActiveViewEvents => null;
-            public bool Enabled => true;
-            public IFogButtonManager ButtonManager => null;
-            public IFogConfigurationManager ConfigurationManager { get; set; }
-            public IFogProjectRepository ProjectRepository { get; set; }
-            public IFogProfileManager ProfileManager => null;
-            public IFogVisualizer Visualizer => null;
-            public IFogSettingsManager Options => null;
-            public ILicenseProxy License => null;
-            public IHelpFactory HelpFactory => null;
+            m_timer.Dispose();
+            Extension.ProjectRepository.Logoff();
+            Extension.ConfigurationManager.RemoveUser(UserName);
+            Directory.Delete(m_userFolder, true);
+            m_window.Dispose();
         }
     }
 }
