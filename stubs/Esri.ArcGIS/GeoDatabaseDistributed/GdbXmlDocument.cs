@@ -3,6 +3,7 @@ using System;
 using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
+using ESRI.ArcGIS.esriSystem;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 
@@ -117,6 +118,13 @@ namespace ESRI.ArcGIS.GeoDatabaseDistributed
         {
             if (value is IGeometry geometry) return geometry.IsEmpty ? string.Empty : NtsBridge.ToNts(geometry).AsText();
             if (value is DateTime date) return date.ToString("o", CultureInfo.InvariantCulture);
+            // A blob's bytes, as base64.
+            if (value is IMemoryBlobStreamVariant blob)
+            {
+                blob.ExportToVariant(out object bytes);
+                return Convert.ToBase64String((byte[])bytes);
+            }
+            if (value is byte[] data) return Convert.ToBase64String(data);
             return Text(value);
         }
 
@@ -131,6 +139,12 @@ namespace ESRI.ArcGIS.GeoDatabaseDistributed
                     : field.GeometryDef.GeometryType == esriGeometryType.esriGeometryPolyline ? esriGeometryDimension.esriGeometry1Dimension
                     : esriGeometryDimension.esriGeometry0Dimension;
                 return NtsBridge.FromNts(nts, field.GeometryDef.SpatialReference, dimension);
+            }
+            if (field.Type == esriFieldType.esriFieldTypeBlob)
+            {
+                var blob = new MemoryBlobStreamClass();
+                blob.ImportFromVariant(Convert.FromBase64String(value.Value));
+                return blob;
             }
             return FieldValues.Coerce(field, value.Value);
         }
