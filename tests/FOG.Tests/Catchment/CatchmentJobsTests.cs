@@ -306,7 +306,8 @@ namespace FOG.Tests.Catchment
                 fixture.Structure.Catchment.CatchmentEditor.DisjointCreator.CreateDisjointCatchment(sketch);
                 edit.StopEditing("Create disjoint catchment");
 
-                Assert.Equal(new[] { 200.0, 400.0 }, fixture.Features("Catchment").Select(f => ((IArea)f.Shape).Area).OrderBy(a => a));
+                // The project's coordinate system keeps the coordinates on its grid: the areas to a millionth.
+                Assert.Equal(new[] { 200.0, 400.0 }, fixture.Features("Catchment").Select(f => System.Math.Round(((IArea)f.Shape).Area, 6)).OrderBy(a => a));
             }
         }
 
