@@ -78,13 +78,33 @@ namespace FOG.Tests.Support
 
             // The dialog offers the folder of the user's last new project.
             Extension.ConfigurationManager.CurrentUser.SetValue("NewProjectDialog", "Model FullPath", m_userFolder);
-            Answer("NewProjectDialog", dialog =>
+            // The program data is shared by the programs started on this machine, and each one's start
+            // clears the templates derived for new projects' coordinate systems: a project whose
+            // template went while it was made is made once more, under a name of its own.
+            for (int attempt = 1; ; attempt++)
             {
-                Controls(dialog).OfType<CheckBox>().Single(c => c.Name == "chbAddTimeStamp").Checked = false;
-                Controls(dialog).OfType<TextBox>().Single(c => c.Name == "txtProjectName").Text = "Model";
-                Controls(dialog).OfType<Button>().Single(c => c.Name == "btnOK").PerformClick();
-            }, Extension.ProjectRepository.CreateNewProject);
-            return (FogHystemExtran7Project)Extension.ProjectRepository.CurrentProject ?? throw new InvalidOperationException("The project did not become current.");
+                string name = attempt == 1 ? "Model" : "Model" + attempt;
+                try
+                {
+                    Answer("NewProjectDialog", dialog =>
+                    {
+                        Controls(dialog).OfType<CheckBox>().Single(c => c.Name == "chbAddTimeStamp").Checked = false;
+                        Controls(dialog).OfType<TextBox>().Single(c => c.Name == "txtProjectName").Text = name;
+                        Controls(dialog).OfType<Button>().Single(c => c.Name == "btnOK").PerformClick();
+                    }, Extension.ProjectRepository.CreateNewProject);
+                    if (Extension.ProjectRepository.CurrentProject != null)
+                    {
+                        return (FogHystemExtran7Project)Extension.ProjectRepository.CurrentProject;
+                    }
+                    if (attempt == 3)
+                    {
+                        throw new InvalidOperationException("The project did not become current.");
+                    }
+                }
+                catch (Exception) when (attempt < 3)
+                {
+                }
+            }
         }
 
         public Host Host { get; }
