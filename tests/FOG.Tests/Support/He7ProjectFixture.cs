@@ -38,32 +38,60 @@ namespace FOG.Tests.Support
         {
             // The dialogs open on this thread: its window is the application's, its timer answers them.
             m_timer.Tick += (sender, e) => AnswerDialogs();
-            if (s_host == null)
-            {
-                s_host = Host.Create(null, new[] { typeof(FogHeExtension).Assembly, typeof(BelnoTra).Assembly });
-                s_host.Application.WindowHandle = m_window.Handle.ToInt32();
-                // The start's one message is the licence's.
-                Answer("MessageBoxForm", dialog => dialog.Close(), () => s_host.StartExtensions(true));
-            }
-            Host = s_host;
-            Host.Application.WindowHandle = m_window.Handle.ToInt32();
-            Extension = (IBelnoTra)Host.Application.FindExtensionByName("FOG Hystem Extran Extension");
-
             UserName = "He7Project" + Guid.NewGuid().ToString("N");
             m_userFolder = Path.Combine(Path.GetTempPath(), UserName);
             Directory.CreateDirectory(m_userFolder);
-            Extension.ConfigurationManager.AddUser(UserName);
-            try
+            using (MachineTurn())
             {
-                Project = CreateProject();
-            }
-            catch (Exception e)
-            {
-                Dispose();
-                throw new InvalidOperationException("No project was made: " + Output, e);
+                if (s_host == null)
+                {
+                    s_host = Host.Create(null, new[] { typeof(FogHeExtension).Assembly, typeof(BelnoTra).Assembly });
+                    s_host.Application.WindowHandle = m_window.Handle.ToInt32();
+                    // The start's one message is the licence's.
+                    Answer("MessageBoxForm", dialog => dialog.Close(), () => s_host.StartExtensions(true));
+                }
+                Host = s_host;
+                Host.Application.WindowHandle = m_window.Handle.ToInt32();
+                Extension = (IBelnoTra)Host.Application.FindExtensionByName("FOG Hystem Extran Extension");
+                Extension.ConfigurationManager.AddUser(UserName);
+                try
+                {
+                    Project = CreateProject();
+                }
+                catch (Exception e)
+                {
+                    Dispose();
+                    throw new InvalidOperationException("No project was made: " + Output, e);
+                }
             }
             ProjectFolder = Project.ProjectPath;
             Workspace = Project.Structure.Workspace;
+        }
+
+        /// <summary>
+        /// The programs started on this machine share the program data, where a new project's template
+        /// for its coordinate system is made, used and cleared, and which a start clears of such
+        /// templates: the fixtures of test runs going on at once start and make their projects one
+        /// after the other (a turn left by a run that ended is taken after a minute).
+        /// </summary>
+        private static IDisposable MachineTurn()
+        {
+            string turn = Path.Combine(Path.GetTempPath(), "He7ProjectFixture.turn");
+            while (true)
+            {
+                try
+                {
+                    return new FileStream(turn, FileMode.CreateNew, FileAccess.Write, FileShare.None, 1, FileOptions.DeleteOnClose);
+                }
+                catch (IOException) when (File.Exists(turn) && DateTime.UtcNow - File.GetLastWriteTimeUtc(turn) < TimeSpan.FromMinutes(1))
+                {
+                    System.Threading.Thread.Sleep(50);
+                }
+                catch (IOException)
+                {
+                    File.Delete(turn);
+                }
+            }
         }
 
         /// <summary>Logs the user on and creates the project, as the user does.</summary>
@@ -78,9 +106,8 @@ namespace FOG.Tests.Support
 
             // The dialog offers the folder of the user's last new project.
             Extension.ConfigurationManager.CurrentUser.SetValue("NewProjectDialog", "Model FullPath", m_userFolder);
-            // The program data is shared by the programs started on this machine, and each one's start
-            // clears the templates derived for new projects' coordinate systems: a project whose
-            // template went while it was made is made once more, under a name of its own.
+            // A start of the program elsewhere on this machine (not a fixture's) may clear the template
+            // while the project is made: it is made once more, under a name of its own.
             for (int attempt = 1; ; attempt++)
             {
                 string name = attempt == 1 ? "Model" : "Model" + attempt;
