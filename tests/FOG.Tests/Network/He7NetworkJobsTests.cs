@@ -196,7 +196,6 @@ namespace FOG.Tests.Network
                 IFogElement manholes = fixture.Structure["Manhole"];
                 manholes.SetRowValue(s3, "BottomLevel", null);
                 s3.Store();
-                He7ProjectVisualizer.Attach(fixture);
 
                 fixture.Structure.Network.SplitPipeByManhole(h1.OID, s3.OID);
 
