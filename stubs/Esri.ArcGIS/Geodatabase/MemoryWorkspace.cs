@@ -23,6 +23,8 @@ namespace ESRI.ArcGIS.Geodatabase
         private readonly List<string> m_featureDatasets = new List<string>();
         private int m_editLevel;
         private bool m_editing;
+        // The rows as they stood when the edit session and its edit operation started, put back when they are given up.
+        private Dictionary<MemoryTable, SortedDictionary<int, object[]>> m_sessionRows, m_operationRows;
 
         /// <summary>Raised when a row of one of the workspace's tables is stored for the first time.</summary>
         public event Action<IObject> ObjectCreated;
@@ -224,6 +226,7 @@ namespace ESRI.ArcGIS.Geodatabase
         {
             if (m_editing) throw new InvalidOperationException("The workspace is being edited already.");
             m_editing = true;
+            m_sessionRows = RowsNow();
         }
 
         public void StopEditing(bool saveEdits)
@@ -232,12 +235,16 @@ namespace ESRI.ArcGIS.Geodatabase
             m_editLevel = 0;
             // Edits not saved stay out of the documents on disk.
             if (saveEdits) SaveUnsavedRows();
-            else m_unsavedRows.Clear();
+            else
+            {
+                PutBack(m_sessionRows);
+                m_unsavedRows.Clear();
+            }
         }
 
         public void StartEditOperation()
         {
-            m_editLevel++;
+            if (m_editLevel++ == 0) m_operationRows = RowsNow();
         }
 
         public void StopEditOperation()
@@ -247,7 +254,23 @@ namespace ESRI.ArcGIS.Geodatabase
 
         public void AbortEditOperation()
         {
-            if (m_editLevel > 0) m_editLevel--;
+            if (m_editLevel > 0 && --m_editLevel == 0) PutBack(m_operationRows);
+        }
+
+        private Dictionary<MemoryTable, SortedDictionary<int, object[]>> RowsNow()
+        {
+            return Tables.ToDictionary(t => t, t => new SortedDictionary<int, object[]>(t.Rows.ToDictionary(r => r.Key, r => (object[])r.Value.Clone())));
+        }
+
+        private void PutBack(Dictionary<MemoryTable, SortedDictionary<int, object[]>> rows)
+        {
+            if (rows == null) return;
+            foreach (var table in rows.Keys.Where(Tables.Contains))
+            {
+                table.Rows.Clear();
+                foreach (var row in rows[table]) table.Rows[row.Key] = row.Value;
+                SaveRows(table);
+            }
         }
 
         public bool IsBeingEdited() => m_editing;
