@@ -11,7 +11,8 @@ namespace ESRI.ArcGIS.Geodatabase
     /// <summary>
     /// A geodatabase held in memory: tables, feature classes and domains by name. Workspaces are
     /// kept by path for the life of the process, so a workspace created or opened once is found
-    /// again under its path.
+    /// again under its path; a geodatabase on disk also keeps its content in its folder or file
+    /// (MemoryWorkspace.Storage.cs).
     /// </summary>
     public partial class MemoryWorkspace : IWorkspace2, IFeatureWorkspace, IWorkspaceEdit, IWorkspaceDomains2, IDataset, ISQLSyntax, IWorkspaceDataElements, IFeatureClassContainer
     {
@@ -22,6 +23,8 @@ namespace ESRI.ArcGIS.Geodatabase
         private readonly List<string> m_featureDatasets = new List<string>();
         private int m_editLevel;
         private bool m_editing;
+        // The rows as they stood when the edit session and its edit operation started, put back when they are given up.
+        private Dictionary<MemoryTable, SortedDictionary<int, object[]>> m_sessionRows, m_operationRows;
 
         /// <summary>Raised when a row of one of the workspace's tables is stored for the first time.</summary>
         public event Action<IObject> ObjectCreated;
@@ -45,24 +48,29 @@ namespace ESRI.ArcGIS.Geodatabase
             WorkspaceFactory = factory;
         }
 
-        /// <summary>The workspace kept under the path, made (empty) when there is none yet.</summary>
+        /// <summary>
+        /// The workspace kept under the path, made when there is none yet or its documents on disk
+        /// changed: read from them when the path is a geodatabase on disk, else empty.
+        /// </summary>
         public static MemoryWorkspace ForPath(string path, esriWorkspaceType type, IWorkspaceFactory factory)
         {
             string key = Normalize(path);
             lock (s_byPath)
             {
-                if (!s_byPath.TryGetValue(key, out var workspace))
+                if (!s_byPath.TryGetValue(key, out var workspace) || !workspace.IsUpToDate())
                 {
-                    workspace = new MemoryWorkspace(path, type, factory);
+                    workspace = new MemoryWorkspace(path, type, factory) { m_storage = StorageOf(path, factory) };
+                    if (workspace.m_storage != Storage.Memory) workspace.Read();
                     s_byPath[key] = workspace;
                 }
                 return workspace;
             }
         }
 
+        /// <summary>Whether a workspace is kept under the path (one on disk while its documents are there).</summary>
         internal static bool IsKnown(string path)
         {
-            lock (s_byPath) return s_byPath.ContainsKey(Normalize(path));
+            lock (s_byPath) return s_byPath.TryGetValue(Normalize(path), out var workspace) && (workspace.m_storage == Storage.Memory || workspace.Stamp() != null);
         }
 
         internal static void Forget(string path)
@@ -168,6 +176,7 @@ namespace ESRI.ArcGIS.Geodatabase
             CheckNewName(Name);
             var table = new MemoryTable(this, Name, Fields);
             Tables.Add(table);
+            SaveSchema();
             return table;
         }
 
@@ -176,6 +185,7 @@ namespace ESRI.ArcGIS.Geodatabase
             CheckNewName(Name);
             var featureClass = new MemoryFeatureClass(this, Name, Fields, ShapeFieldName, FeatureType);
             Tables.Add(featureClass);
+            SaveSchema();
             return featureClass;
         }
 
@@ -205,6 +215,7 @@ namespace ESRI.ArcGIS.Geodatabase
         internal void Remove(MemoryTable table)
         {
             Tables.Remove(table);
+            Drop(table.Name);
         }
 
         #endregion
@@ -215,17 +226,25 @@ namespace ESRI.ArcGIS.Geodatabase
         {
             if (m_editing) throw new InvalidOperationException("The workspace is being edited already.");
             m_editing = true;
+            m_sessionRows = RowsNow();
         }
 
         public void StopEditing(bool saveEdits)
         {
             m_editing = false;
             m_editLevel = 0;
+            // Edits not saved stay out of the documents on disk.
+            if (saveEdits) SaveUnsavedRows();
+            else
+            {
+                PutBack(m_sessionRows);
+                m_unsavedRows.Clear();
+            }
         }
 
         public void StartEditOperation()
         {
-            m_editLevel++;
+            if (m_editLevel++ == 0) m_operationRows = RowsNow();
         }
 
         public void StopEditOperation()
@@ -235,7 +254,23 @@ namespace ESRI.ArcGIS.Geodatabase
 
         public void AbortEditOperation()
         {
-            if (m_editLevel > 0) m_editLevel--;
+            if (m_editLevel > 0 && --m_editLevel == 0) PutBack(m_operationRows);
+        }
+
+        private Dictionary<MemoryTable, SortedDictionary<int, object[]>> RowsNow()
+        {
+            return Tables.ToDictionary(t => t, t => new SortedDictionary<int, object[]>(t.Rows.ToDictionary(r => r.Key, r => (object[])r.Value.Clone())));
+        }
+
+        private void PutBack(Dictionary<MemoryTable, SortedDictionary<int, object[]>> rows)
+        {
+            if (rows == null) return;
+            foreach (var table in rows.Keys.Where(Tables.Contains))
+            {
+                table.Rows.Clear();
+                foreach (var row in rows[table]) table.Rows[row.Key] = row.Value;
+                SaveRows(table);
+            }
         }
 
         public bool IsBeingEdited() => m_editing;
@@ -281,12 +316,14 @@ namespace ESRI.ArcGIS.Geodatabase
             if (get_DomainByName(Domain.Name) != null) throw new ArgumentException("A domain named " + Domain.Name + " exists already.");
             DomainList.Add(Domain);
             if (Domain is CodedValueDomainClass coded) coded.DomainID = DomainList.Count;
+            SaveSchema();
             return DomainList.Count;
         }
 
         public void DeleteDomain(string domainName)
         {
             DomainList.RemoveAll(d => string.Equals(d.Name, domainName, StringComparison.OrdinalIgnoreCase));
+            SaveSchema();
         }
 
         public void AlterDomain(IDomain Domain)
@@ -294,6 +331,7 @@ namespace ESRI.ArcGIS.Geodatabase
             int index = DomainList.FindIndex(d => string.Equals(d.Name, Domain.Name, StringComparison.OrdinalIgnoreCase));
             if (index < 0) throw new ArgumentException("No domain named " + Domain.Name);
             DomainList[index] = Domain;
+            SaveSchema();
         }
 
         #endregion
@@ -319,6 +357,7 @@ namespace ESRI.ArcGIS.Geodatabase
         public void Delete()
         {
             Tables.Clear();
+            DeleteDocuments();
             Forget(PathName);
         }
 

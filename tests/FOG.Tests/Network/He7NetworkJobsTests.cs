@@ -167,7 +167,6 @@ namespace FOG.Tests.Network
                 IFeature s2 = fixture.AddManhole("S2", 30, 0, 10.2);
                 IFeature h1 = AddPipe(fixture, "H1", s1, s2, 30, 10.5, 10.2);
                 IFeature s3 = fixture.AddManhole("S3", 10, 0, 10.4);
-                He7ProjectVisualizer.Attach(fixture);
 
                 fixture.Structure.Network.SplitPipeByManhole(h1.OID, s3.OID);
 
@@ -197,7 +196,6 @@ namespace FOG.Tests.Network
                 IFogElement manholes = fixture.Structure["Manhole"];
                 manholes.SetRowValue(s3, "BottomLevel", null);
                 s3.Store();
-                He7ProjectVisualizer.Attach(fixture);
 
                 fixture.Structure.Network.SplitPipeByManhole(h1.OID, s3.OID);
 
