@@ -52,6 +52,22 @@ namespace FOG.Tests.Project
         }
 
         [Fact]
+        public void A_new_project_can_be_edited()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                var editor = (ESRI.ArcGIS.Editor.IEditor)fixture.Host.Application.FindExtensionByName("ESRI Object Editor");
+
+                fixture.Answer("None", dialog => { }, () => editor.StartEditing(fixture.Workspace));
+
+                // No warning came up and the session stays open.
+                Assert.Equal(string.Empty, fixture.Output.ToString());
+                Assert.Equal(ESRI.ArcGIS.Editor.esriEditState.esriStateEditing, editor.EditState);
+                editor.StopEditing(false);
+            }
+        }
+
+        [Fact]
         public void A_copy_of_a_project_opens_with_its_tables_and_their_rows()
         {
             using (var fixture = new He7ProjectFixture())
