@@ -347,7 +347,9 @@ namespace FOG.Project.GUI.DataGrid
 
             for (int i = 0; i < DataGrid.ColumnCount; i++)
             {
-                DataGrid.Columns[i].Width = (int) System.Math.Floor(m_columnWeigths[i] * gridWidth * baseEqualWidthFill * 0.01);
+                // A grid narrower than its columns' least widths keeps them at their least width.
+                DataGrid.Columns[i].Width = System.Math.Max(DataGrid.Columns[i].MinimumWidth,
+                    (int) System.Math.Floor(m_columnWeigths[i] * gridWidth * baseEqualWidthFill * 0.01));
             }
         }
         
