@@ -71,6 +71,8 @@ namespace Fog.HystemExtran.Extension
          this.Dockables.RegisterImplementation<FOG.Interfaces.IFogTabularDataDataset>(typeof(TabularDataEditorWindow));
 
          this.Dockables.RegisterImplementation<FOG.Interfaces.IFogTimeSeries>(typeof(FogTimeSeriesEditorWindow));
+         // The cross section collection finds its editor window under the editor's settings.
+         this.Dockables.RegisterImplementation<FOG.Interfaces.Settings.ICrossSectionEditorFormSetting>(typeof(FOG.Extension.Dockables.FOGCrossingSectionsEditor));
          this.Dockables.RegisterImplementation<FOG.Interfaces.IFogTimeSeriesViewer>(typeof(FogTimeSeriesViewer));
          this.Dockables.RegisterImplementation<IHe7NativeResultViewer>(typeof(He7ResultViewerDockableWindow));
       }

@@ -42,8 +42,11 @@ namespace FOG.Project.HystemExtran7
             ProjectType = ProjectTypes.HystemExtran7;
 
             // The content of the dockable windows this project fills.
-            ((IDockableWindowImplementationsEdit)DockableWindowImplementations).RegisterImplementation<ILongitudinalProfileDataset>(
-                typeof(SpecificObjects.Profile.He7LongitudinalProfileDockableImpl));
+            var dockableWindows = (IDockableWindowImplementationsEdit)DockableWindowImplementations;
+            dockableWindows.RegisterImplementation<ILongitudinalProfileDataset>(typeof(SpecificObjects.Profile.He7LongitudinalProfileDockableImpl));
+            dockableWindows.RegisterImplementation<IFogTimeSeries>(typeof(SpecificObjects.TimeSeries.He7TimeSeriesEditorDockableImpl));
+            dockableWindows.RegisterImplementation<IFogTabularDataDataset>(typeof(SpecificObjects.TabularData.He7TabularDataEditorDockableImpl));
+            dockableWindows.RegisterImplementation<IFogCrossSection>(typeof(SpecificObjects.CrossingSections.He7CrossingSectionEditorDockableImpl));
         }
 
         #region implementation

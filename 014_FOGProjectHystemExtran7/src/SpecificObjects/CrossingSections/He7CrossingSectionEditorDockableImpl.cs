@@ -6,27 +6,16 @@ using ESRI.ArcGIS.Framework;
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Common;
 using FOG.Common.Controls;
-using FOG.Design;
-using FOG.Design.Configuration;
-using FOG.Design.Extensions;
-using FOG.Extensions.ArcGIS.Utilities;
 using FOG.GraphControls;
 using FOG.GraphControls.Controls;
 using FOG.GraphControls.Controls.CrossSection;
 using FOG.GraphControls.Controls.Utilities;
 using FOG.GraphControls.Controls.Utilities.Tools;
 using FOG.GraphControls.CoordinatePrimitive;
-using FOG.GraphControls.RenderingStyle;
 using FOG.Interfaces;
-using FOG.Project.Commands;
-using FOG.Project.Configuration;
 using FOG.Project.Dockables;
-using FOG.Project.HystemExtran7.Commands;
 using FOG.Project.HystemExtran7.Properties;
-using FOG.Project.SpecificObjects.ArcGis;
 using FOG.Project.SpecificObjects.CrossingSection;
-using FOG.Project.SpecificObjects.SpecificObjects.TabularCommon.Commands;
-using FOG.Project.Utilities;
 using ESRI.ArcGIS.Framework;
 
 namespace FOG.Project.HystemExtran7.SpecificObjects.CrossingSections

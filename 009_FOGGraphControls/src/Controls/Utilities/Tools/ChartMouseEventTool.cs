@@ -17,7 +17,13 @@ namespace FOG.GraphControls.Controls.Utilities.Tools
         /// <summary>
         /// Mouse is pushed or relased
         /// </summary>
-        MouseUpDown
+        MouseUpDown,
+        /// <summary>
+        /// Other names the tools use: a click, and a press or a release of a button.
+        /// </summary>
+        MouseClick = Click,
+        MouseDown = MouseUpDown,
+        MouseUp = MouseUpDown
     }
 
 
@@ -28,6 +34,10 @@ namespace FOG.GraphControls.Controls.Utilities.Tools
     {
         All,
         OnlyX,
-        OnlyY
+        OnlyY,
+        /// <summary>
+        /// The rectangle picks objects of the chart: it is drawn as dragged, in both directions.
+        /// </summary>
+        Object
     }
 }

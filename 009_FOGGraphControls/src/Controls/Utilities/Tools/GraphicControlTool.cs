@@ -82,6 +82,14 @@ namespace FOG.GraphControls.Controls.Utilities.Tools
             return true;
         }
 
+        /// <summary>
+        /// A click of a button the tool takes for a click; true when the tool takes it.
+        /// </summary>
+        public virtual bool OnMouseClick(Control sender, MouseEventArgs e)
+        {
+            return true;
+        }
+
         public virtual bool OnMouseDoubleClick(Control sender, MouseEventArgs e)
         {
             DoubleClick?.Invoke(this, sender.PointToScreen(e.Location));

@@ -29,6 +29,7 @@ namespace FOG.GraphControls.Controls.Utilities.Tools
             surface.MouseDown += DrawSurface_MouseDown;
             surface.MouseMove += DrawSurface_MouseMove;
             surface.MouseUp += DrawSurface_MouseUp;
+            surface.MouseClick += DrawSurface_MouseClick;
             surface.MouseDoubleClick += DrawSurface_MouseDoubleClick;
         }
 
@@ -117,6 +118,13 @@ namespace FOG.GraphControls.Controls.Utilities.Tools
             tool.OnMouseUp((Control)sender, ToToolEventArgs(e));
         }
 
+        private void DrawSurface_MouseClick(object sender, MouseEventArgs e)
+        {
+            GraphicControlTool tool = GetTool(e, MouseEventType.Click);
+            if (tool != null)
+                tool.OnMouseClick((Control)sender, ToToolEventArgs(e));
+        }
+
         private void DrawSurface_MouseDoubleClick(object sender, MouseEventArgs e)
         {
             GraphicControlTool tool = GetTool(e, MouseEventType.DoubleClick);
@@ -133,6 +141,7 @@ namespace FOG.GraphControls.Controls.Utilities.Tools
             surface.MouseDown -= DrawSurface_MouseDown;
             surface.MouseMove -= DrawSurface_MouseMove;
             surface.MouseUp -= DrawSurface_MouseUp;
+            surface.MouseClick -= DrawSurface_MouseClick;
             surface.MouseDoubleClick -= DrawSurface_MouseDoubleClick;
         }
     }
