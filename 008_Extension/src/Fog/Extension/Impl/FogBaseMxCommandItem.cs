@@ -69,6 +69,14 @@ namespace Fog.Extension.Impl
         }
 
         /// <summary>
+        /// Sets the caption, message and tooltip texts for Hystem-Extran projects.
+        /// </summary>
+        protected void SetHystemExtranCaptionMessageTooltip(params string[] texts)
+        {
+            SetCaptionMessageTooltip(ProjectTypes.HYSTEM_EXTRAN, texts);
+        }
+
+        /// <summary>
         /// Fills caption, message and tooltip texts of the command item; items that set their texts once keep them.
         /// </summary>
         public virtual void ResetCaptionMessageTooltip()
