@@ -164,6 +164,8 @@ namespace FOG.Project.HystemExtran7.SpecificObjects
         {
             m_extension = fogApplication.ExtensionEnvironment.GetExtension(application);
             CurrentProject = ((IFogRepository)m_extension.ProjectRepository).CurrentProject;
+            // An editor without a chart (the tabular data's) gives the values the whole width.
+            splitValues.Panel2Collapsed = ChartPanel.Controls.Count == 0;
             LoadData();
         }
 
@@ -339,7 +341,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects
         /// <summary>
         /// Stores the changed datasets and tells of each stored.
         /// </summary>
-        public void Save()
+        private void Save()
         {
             if (dgvValues.IsCurrentCellInEditMode)
                 dgvValues.EndEdit();
