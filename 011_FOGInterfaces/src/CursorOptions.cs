@@ -2,44 +2,6 @@ namespace FOG.Interfaces {
 	public enum CursorOptions {
 		All,
 		Selected,
-		Unselected,
-
-		// Other names the callers use for the same options; the rest read every row as All does.
-		None = All,
-		NoOptions = All,
-		Default = All,
-		QueryAll = All,
-		AllFeatures = All,
-		OnlySelectedFeatures = Selected,
-		OnlySelectedRows = Selected,
-		OnlySelected = Selected,
-		SelectedOnly = Selected,
-		SelectedFeatures = Selected,
-		SelectionOnly = Selected,
-		Selection = Selected,
-		UseSelection = Selected,
-		UseSelectionOnly = Selected,
-		UseSelected = Selected,
-		ApplyOnSelection = Selected,
-		AllowSelectedSetOnly = Selected,
-		UpdateSelection = Selected,
-		// The callers read the layers' selection with these two.
-		AllowUninterruptedSearch = Selected,
-		ReadOnly = Selected,
-		Recycling = 4,
-		RecycleFeatureBuffer,
-		RecycleInstances,
-		StartEditing,
-		ModifyRow,
-		UpdateForInstance,
-		UseDeleteCursor,
-		UseFilter,
-		HonorQueryFilters,
-		ReturnNullRows,
-		CombineRowsSupport,
-		NativeCursor,
-		DBCursor,
-		CommonUseCursor,
-		ApplyUserSelectiveEditMode
+		Unselected
 	}
 }

@@ -275,7 +275,7 @@ namespace FOG.Project
                 IFogElement sourceElement = SourceStructure[group.GroupName];
                 if (sourceElement.ESRIFeatureLayer != null && CartoUtils.HasNotEmptySelection(sourceElement.ESRIFeatureLayer))
                 {
-                    using (var cursor = FOGCursor.MakeSearchCursor(sourceElement.ESRIFeatureLayer, null, true, CursorOptions.Recycling))
+                    using (var cursor = FOGCursor.MakeSearchCursor(sourceElement.ESRIFeatureLayer, null, true, CursorOptions.Selected))
                     {
                         int idIndex = sourceElement.Fields.IDField.ESRIIndex;
                         foreach (IFeature feature in cursor.Features)

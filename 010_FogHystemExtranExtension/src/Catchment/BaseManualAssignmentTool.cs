@@ -206,7 +206,7 @@ namespace Fog.HystemExtran.Extension.Catchment
             if (lyr == null)
                 return selIds;
 
-            using (FOGCursor ftrs = FOGCursor.MakeSearchCursor(lyr, null, true, CursorOptions.SelectionOnly))
+            using (FOGCursor ftrs = FOGCursor.MakeSearchCursor(lyr, null, true, CursorOptions.Selected))
             {
                 // IDs are read from each element's own ID field of the selected rows only.
                 selIds.AddRange(ftrs.Rows.Select(row => element.GetRowValue<string>(row, element.Fields.IDFieldName)));

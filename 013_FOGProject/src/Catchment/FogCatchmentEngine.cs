@@ -1069,7 +1069,7 @@ namespace FOG.Project.Catchment
 
                 // The update cursor lets the subclass write results into the feature; a row is
                 // written back only when the subclass calculation returns true.
-                using (FOGCursor catchmentCursor = FOGCursor.MakeUpdateCursor(m_catchmentFeatureLayer, null, (useSelection ? CursorOptions.UseSelection : CursorOptions.None)))
+                using (FOGCursor catchmentCursor = FOGCursor.MakeUpdateCursor(m_catchmentFeatureLayer, null, (useSelection ? CursorOptions.Selected : CursorOptions.All)))
                 {
                     foreach (IFeature catchmentFeature in catchmentCursor.Features)
                     {

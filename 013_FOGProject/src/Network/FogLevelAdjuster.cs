@@ -77,7 +77,7 @@ namespace FOG.Project.Network
                     var excludedManholes = CollectExcludedManholeIds();
 
                     int changed = 0;
-                    using (FOGCursor cursor = FOGCursor.MakeUpdateCursor(manholesLayer, manholesQueryFilter, CursorOptions.UseSelection))
+                    using (FOGCursor cursor = FOGCursor.MakeUpdateCursor(manholesLayer, manholesQueryFilter, CursorOptions.Selected))
                     {
                         foreach (IFeature feature in cursor.Features)
                         {
@@ -169,7 +169,7 @@ namespace FOG.Project.Network
                     Dictionary<int, double> terrainLevels = CalculateManholeTerrainLevels(manholesQueryFilter, true, terrainCalculator, progressor);
 
                     int changed = 0;
-                    using (FOGCursor cursor = FOGCursor.MakeUpdateCursor(manholesLayer, manholesQueryFilter, CursorOptions.UseSelection))
+                    using (FOGCursor cursor = FOGCursor.MakeUpdateCursor(manholesLayer, manholesQueryFilter, CursorOptions.Selected))
                     {
                         foreach (IFeature feature in cursor.Features)
                         {
@@ -251,7 +251,7 @@ namespace FOG.Project.Network
 
                 HashSet<string> excludedManholes = CollectExcludedManholeIds();
 
-                using (FOGCursor cursor = FOGCursor.MakeUpdateCursor(manholesLayer, manholesQueryFilter, CursorOptions.UseSelection))
+                using (FOGCursor cursor = FOGCursor.MakeUpdateCursor(manholesLayer, manholesQueryFilter, CursorOptions.Selected))
                 {
                     int changed = 0;
                     int nullCount = 0;
@@ -341,7 +341,7 @@ namespace FOG.Project.Network
 
                 var excludedManholes = CollectExcludedManholeIds();
 
-                using (FOGCursor cursor = FOGCursor.MakeUpdateCursor(manholesLayer, manholesQueryFilter, CursorOptions.UseSelection))
+                using (FOGCursor cursor = FOGCursor.MakeUpdateCursor(manholesLayer, manholesQueryFilter, CursorOptions.Selected))
                 {
                     int precision = manholes.Extension.Options.ProjectSettings.NetworkLevelPrecision;
                     int changed = 0;
@@ -437,7 +437,7 @@ namespace FOG.Project.Network
 
                 progressDialogManager.Message = Common.Properties.Resources.MESSAGE_MANHOLE_PROCESSING;
 
-                using (FOGCursor cursor = FOGCursor.MakeUpdateCursor(manholesLayer, manholesQueryFilter, CursorOptions.UseSelection))
+                using (FOGCursor cursor = FOGCursor.MakeUpdateCursor(manholesLayer, manholesQueryFilter, CursorOptions.Selected))
                 {
                     int changed = 0;
                     foreach (IFeature feature in cursor.Features)
@@ -526,7 +526,7 @@ namespace FOG.Project.Network
                 // means the level is not known yet, or was rejected.
                 var excludedManholesBottomLevels = new Dictionary<string, double>();
 
-                using (FOGCursor cursor = FOGCursor.MakeSearchCursor(pipesLayer, pipesQueryFilter, true, CursorOptions.UseSelection))
+                using (FOGCursor cursor = FOGCursor.MakeSearchCursor(pipesLayer, pipesQueryFilter, true, CursorOptions.Selected))
                 {
                     foreach (IFeature pipesFeature in cursor.Features)
                     {
@@ -588,7 +588,7 @@ namespace FOG.Project.Network
                 // The filter is built again with the level and status fields, because the first
                 // pipe pass fetched only the two id fields.
                 pipesQueryFilter = GdbUtils.CreateQueryFilter(pipesFieldsValue, String.Empty);
-                using (FOGCursor cursor = FOGCursor.MakeUpdateCursor(pipesLayer, pipesQueryFilter, CursorOptions.UseSelection))
+                using (FOGCursor cursor = FOGCursor.MakeUpdateCursor(pipesLayer, pipesQueryFilter, CursorOptions.Selected))
                 {
                     foreach (IFeature pipesFeature in cursor.Features)
                     {
@@ -687,7 +687,7 @@ namespace FOG.Project.Network
 
             List<int> manholesIds = new List<int>();
             List<IPoint> points = new List<IPoint>();
-            using (FOGCursor cursor = FOGCursor.MakeSearchCursor(manholes.ESRIFeatureLayer, queryFilter, true, useSelection ? CursorOptions.UseSelection : CursorOptions.Default))
+            using (FOGCursor cursor = FOGCursor.MakeSearchCursor(manholes.ESRIFeatureLayer, queryFilter, true, useSelection ? CursorOptions.Selected : CursorOptions.All))
             {
                 foreach (IFeature feature in cursor.Features)
                 {
@@ -739,7 +739,7 @@ namespace FOG.Project.Network
                 manholesBottomLevelStatusField.ESRIName, fogMeasurementTypes.NotMeasured);
             IQueryFilter manholesQueryFilter = GdbUtils.CreateQueryFilter(manholesFieldsValue, statusWhereClause);
 
-            using(var cursor = FOGCursor.MakeSearchCursor(manholes.ESRIFeatureLayer, manholesQueryFilter, true, CursorOptions.UseSelection))
+            using(var cursor = FOGCursor.MakeSearchCursor(manholes.ESRIFeatureLayer, manholesQueryFilter, true, CursorOptions.Selected))
             {
                 foreach(IRow row in cursor.Rows)
                 {
@@ -857,7 +857,7 @@ namespace FOG.Project.Network
                 }
                 else
                 {
-                    using (var cursor = FOGCursor.MakeSearchCursor(featureLayer, queryFilter, true, justSelected ? CursorOptions.UseSelection : CursorOptions.Default))
+                    using (var cursor = FOGCursor.MakeSearchCursor(featureLayer, queryFilter, true, justSelected ? CursorOptions.Selected : CursorOptions.All))
                     {
                         while (cursor.GetNext())
                         {

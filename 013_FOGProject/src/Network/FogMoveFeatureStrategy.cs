@@ -255,8 +255,8 @@ namespace FOG.Project.Network
 				}
 
 				using (FOGCursor selectCursor = !addSelectedByObjectNameFeature
-					? FOGCursor.MakeSearchCursor(featureLayer, null, true, CursorOptions.NativeCursor)
-					: FOGCursor.MakeSearchCursor(featureLayer, queryFilter, true, CursorOptions.DBCursor))
+					? FOGCursor.MakeSearchCursor(featureLayer, null, true, CursorOptions.Selected)
+					: FOGCursor.MakeSearchCursor(featureLayer, queryFilter, true, CursorOptions.All))
 				{
 					foreach (var feature in selectCursor.Features)
 					{

@@ -331,7 +331,7 @@ namespace FOG.Project.Network
             // selection; recycling means each feature is only valid until the next one is fetched,
             // so it is converted at once.
             using (var cursor = FOGCursor.MakeSearchCursor(pathConstructionContext.PipeElement.ESRIFeatureLayer,
-                       null, recycling: true, options: CursorOptions.AllowUninterruptedSearch))
+                       null, recycling: true, options: CursorOptions.Selected))
             {
                 foreach (IFeature pipeFeature in cursor.Features)
                 {
@@ -449,7 +449,7 @@ namespace FOG.Project.Network
             ConvertSelectedPathManholes(SelectionBasedNetworkPathConstructionContext pathConstructionContext)
         {
             using (var cursor = FOGCursor.MakeSearchCursor(pathConstructionContext.ManholeElement.ESRIFeatureLayer,
-                       null, true, options: CursorOptions.AllowUninterruptedSearch))
+                       null, true, options: CursorOptions.Selected))
             {
                 foreach (IFeature nodeFeature in cursor.Features)
                 {

@@ -50,7 +50,7 @@ namespace FOG.Project.Network
                         // and OID for the object name.
                         gdbFilter.SubFields = FOGCursor.MakeFieldsList(elementFromGroup, true, false,
                             elementFromGroup.Fields.IDFieldName);
-                        using (FOGCursor cursor = FOGCursor.MakeSearchCursor(esriLayer, gdbFilter, true, CursorOptions.UpdateForInstance))
+                        using (FOGCursor cursor = FOGCursor.MakeSearchCursor(esriLayer, gdbFilter, true, CursorOptions.Selected))
                         {
                             foreach (IRow row in cursor.Rows)
                             {

@@ -73,7 +73,7 @@ namespace FOG.Project.Network
                     var queryFilter = CreateIdQueryFilter(fogElement);
                     using (var cursor = FOGCursor.MakeSearchCursor(fogElement.ESRIFeatureLayer, queryFilter,
                         recycling: true,
-                        options: UseSelection ? CursorOptions.UseSelection : CursorOptions.None))
+                        options: UseSelection ? CursorOptions.Selected : CursorOptions.All))
                     {
                         foreach (IRow row in cursor.Rows)
                         {

@@ -335,7 +335,7 @@ namespace FOG.Project.Network
                 // limited to the current selection.
                 IQueryFilter emptyFilter = null;
                 using (var pipeCursor = SelectedPipe ?
-                    FOGCursor.MakeUpdateCursor(PipeElement.ESRIFeatureLayer, emptyFilter, CursorOptions.UseFilter) :
+                    FOGCursor.MakeUpdateCursor(PipeElement.ESRIFeatureLayer, emptyFilter, CursorOptions.Selected) :
                     FOGCursor.MakeUpdateCursor(PipeElement.ESRIFeatureClass, emptyFilter))
                 {
                     Progressor.Message = Resources.MESSAGE_PIPE_PROCESSING;
@@ -438,7 +438,7 @@ namespace FOG.Project.Network
                     if (queryFilter == null || string.IsNullOrEmpty(queryFilter.WhereClause))
                         return CartoUtils.GetSelectedFeatureCount(featureLayer);
                     int count = 0;
-                    using (var cursor = FOGCursor.MakeSearchCursor(featureLayer, queryFilter, true, CursorOptions.UseFilter))
+                    using (var cursor = FOGCursor.MakeSearchCursor(featureLayer, queryFilter, true, CursorOptions.Selected))
                     {
                         while(cursor.GetNext())
                             count++;
@@ -518,7 +518,7 @@ namespace FOG.Project.Network
                 totalProgressorMax += GetFeatureCount(pipeLayer, null, SelectedPipe);
                 Progressor.Initialize(Resources.MESSAGE_PREPARING, totalProgressorMax);
                 using (var pipeCursor = SelectedPipe ?
-                    FOGCursor.MakeSearchCursor(pipeLayer, queryFilter, true, CursorOptions.UseFilter) :
+                    FOGCursor.MakeSearchCursor(pipeLayer, queryFilter, true, CursorOptions.Selected) :
                     FOGCursor.MakeSearchCursor(PipeElement.ESRIFeatureClass, queryFilter, true))
                 {
                     foreach (var pipe in pipeCursor.Rows)

@@ -35,7 +35,7 @@ namespace FOG.Project.Objects
             }
             else
             {
-                return FOGCursor.MakeSearchCursor(Element.ESRIFeatureLayer, filter, true, CursorOptions.CommonUseCursor);
+                return FOGCursor.MakeSearchCursor(Element.ESRIFeatureLayer, filter, true, CursorOptions.Selected);
             }
         }
     }

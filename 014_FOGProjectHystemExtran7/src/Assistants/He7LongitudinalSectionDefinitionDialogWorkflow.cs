@@ -507,7 +507,7 @@ namespace FOG.Project.HystemExtran7.Assistants
             var selectedEdges = new HashSet<string>();
             var pipes = m_structure["Pipe"];
             using (var cursor =
-                FOGCursor.MakeSearchCursor(pipes.ESRIFeatureLayer, null, true, CursorOptions.Selection))
+                FOGCursor.MakeSearchCursor(pipes.ESRIFeatureLayer, null, true, CursorOptions.Selected))
             {
                 foreach (var row in cursor.Rows)
                 {

@@ -666,7 +666,7 @@ namespace FOG.Project.HystemExtran7.Catchment
 				GdbUtils.CreateSpatialFilter(DomainExtent.CreateCopy(), catchmentElement.ESRIFeatureClass);
 			filter.SubFields = FOGCursor.MakeFieldsList(catchmentElement, true, true, "CatchmentID");
 
-			return Parameters.UseSelectedCatchmentsOnly ? FOGCursor.MakeSearchCursor(catchmentElement.ESRIFeatureLayer, filter, true, CursorOptions.UseSelection) : FOGCursor.MakeSearchCursor(catchmentElement.ESRIFeatureClass, filter, true);
+			return Parameters.UseSelectedCatchmentsOnly ? FOGCursor.MakeSearchCursor(catchmentElement.ESRIFeatureLayer, filter, true, CursorOptions.Selected) : FOGCursor.MakeSearchCursor(catchmentElement.ESRIFeatureClass, filter, true);
 		}
 
 		private IFogRunoffSourceAreaType CreateAreaTypeToFillCatchmentWith()

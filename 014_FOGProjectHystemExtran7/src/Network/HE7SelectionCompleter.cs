@@ -137,7 +137,7 @@ namespace FOG.Project.HystemExtran7.Network
                     (FOGCursor.MakeFieldsList (new [] {qElement.Fields.OIDFieldName, qFaceIdField.ESRIName}), where);
 
                 using (var cursor = FOGCursor.MakeSearchCursor (
-                                                                qElement.ESRIFeatureLayer, filter, true, CursorOptions.UseDeleteCursor))
+                                                                qElement.ESRIFeatureLayer, filter, true, CursorOptions.Selected))
                 {
                     foreach (var feature in cursor.Features)
                     {
@@ -491,8 +491,7 @@ namespace FOG.Project.HystemExtran7.Network
 
                 var assignableLayers = this.Structure.GetAssignableElements();
 
-                // Reads every feature of each site layer through the search cursor, not only its
-                // selected ones.
+                // Reads the selected features of each site layer.
                 foreach (var element in assignableLayers.Where(element => element.IsSiteLayer && element.InternalName != FogElementName.PointSource))
                 {
                     if (element.ESRIFeatureLayer != null)
@@ -501,7 +500,7 @@ namespace FOG.Project.HystemExtran7.Network
                         var fields = element.MakeFieldsList(true, false, new[] { FogFieldName.RaingaugeId });
                         var filter = GdbUtils.CreateQueryFilter(fields, rainGaugeNotNull);
 
-                        using (var cursor = FOGCursor.MakeSearchCursor(element.ESRIFeatureLayer, filter, true, CursorOptions.UseDeleteCursor))
+                        using (var cursor = FOGCursor.MakeSearchCursor(element.ESRIFeatureLayer, filter, true, CursorOptions.Selected))
                         {
                             foreach (var feature in cursor.Features)
                             {

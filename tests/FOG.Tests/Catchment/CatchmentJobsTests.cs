@@ -67,12 +67,13 @@ namespace FOG.Tests.Catchment
         }
 
         [Fact]
-        public void A_new_housing_estate_gives_each_catchment_a_sealed_and_an_unsealed_virtual_area()
+        public void A_new_housing_estate_gives_each_selected_catchment_a_sealed_and_an_unsealed_virtual_area()
         {
             using (var fixture = new He7ProjectFixture())
             {
                 fixture.ShowLayer("Catchment");
-                fixture.AddArea("Catchment", "E1", 0, 0, 20, 10);
+                fixture.Select("Catchment", fixture.AddArea("Catchment", "E1", 0, 0, 20, 10));
+                fixture.AddArea("Catchment", "E2", 30, 0, 40, 10);
                 var constructor = new He7NewHousingEstateConstructor
                 {
                     Structure = fixture.Structure,

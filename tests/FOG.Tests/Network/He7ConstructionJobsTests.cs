@@ -34,6 +34,32 @@ namespace FOG.Tests.Network
         }
 
         [Fact]
+        public void Moving_the_selected_manhole_moves_it_alone()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFeature s1 = fixture.AddManhole("S1", 0, 0, 10);
+                IFeature s2 = fixture.AddManhole("S2", 30, 0, 10);
+                fixture.Select("Manhole", s1);
+                var strategy = new FogMoveFeatureStrategy
+                {
+                    Structure = fixture.Structure,
+                    Context = new ApplicationContext(fixture.Host.Application),
+                    OperationName = "Move",
+                };
+
+                strategy.Initialize();
+                strategy.StartMoving(GeometryUtils.CreatePointAsIs(0, 0));
+                strategy.CompleteMoving(GeometryUtils.CreatePointAsIs(5, 5));
+
+                IFeatureClass manholes = fixture.Structure["Manhole"].ESRIFeatureClass;
+                Assert.Equal(5, ((IPoint)manholes.GetFeature(s1.OID).Shape).X, 6);
+                Assert.Equal(30, ((IPoint)manholes.GetFeature(s2.OID).Shape).X, 6);
+                Assert.Equal(0, ((IPoint)manholes.GetFeature(s2.OID).Shape).Y, 6);
+            }
+        }
+
+        [Fact]
         public void A_drawn_pipe_path_creates_its_manholes_and_pipes_joined_by_their_ids()
         {
             using (var fixture = new He7ProjectFixture())

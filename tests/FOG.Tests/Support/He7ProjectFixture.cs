@@ -238,7 +238,8 @@ namespace FOG.Tests.Support
             public IFogConfigurationManager ConfigurationManager { get; set; }
             public IFogProjectRepository ProjectRepository { get; set; }
             public IFogProfileManager ProfileManager => null;
-            public IFogVisualizer Visualizer => null;
+            // Shows no validation message (a message box would wait for a click).
+            public IFogVisualizer Visualizer { get; } = new Mock<IFogVisualizer>().Object;
             public IFogSettingsManager Options => null;
             public ILicenseProxy License => null;
             public IHelpFactory HelpFactory => null;

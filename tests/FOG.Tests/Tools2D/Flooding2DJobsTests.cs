@@ -129,12 +129,13 @@ namespace FOG.Tests.Tools2D
         }
 
         [Fact]
-        public void Deleting_selected_inlets_removes_only_the_inlets()
+        public void Deleting_selected_inlets_removes_only_the_selected_inlets()
         {
             using (var fixture = Open2DProject())
             {
                 IFeature manhole = fixture.AddManhole("S1", 0, 0, 10);
                 IFeature inlet = Flooding2DElements.Add(fixture, "Inlets", GeometryUtils.CreatePointAsIs(3, 0), ("InletID", "E1"), ("ManholeConnection", "S1"));
+                IFeature kept = Flooding2DElements.Add(fixture, "Inlets", GeometryUtils.CreatePointAsIs(6, 0), ("InletID", "E2"), ("ManholeConnection", "S1"));
                 fixture.Select("Manhole", manhole);
                 fixture.Select("Inlets", inlet);
                 var remover = new FogNetworkEntitiesRemover
@@ -147,7 +148,7 @@ namespace FOG.Tests.Tools2D
                 remover.CollectItemsToDelete();
                 remover.DeleteSelectedItems();
 
-                Assert.Equal(0, Count(fixture.Structure["Inlets"].ESRIFeatureClass));
+                Assert.Equal(kept.OID, Assert.Single(fixture.Features("Inlets")).OID);
                 Assert.Equal(1, Count(fixture.Structure["Manhole"].ESRIFeatureClass));
             }
         }

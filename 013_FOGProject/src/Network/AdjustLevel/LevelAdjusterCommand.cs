@@ -55,7 +55,7 @@ namespace FOG.Project.Network.AdjustLevel
                 return CartoUtils.GetSelectedFeatureCount(featureLayer);
             }
 
-            using (FOGCursor featureCursor = FOGCursor.MakeSearchCursor(featureLayer, queryFilter, true,justSelected ? CursorOptions.Selected : CursorOptions.Default))
+            using (FOGCursor featureCursor = FOGCursor.MakeSearchCursor(featureLayer, queryFilter, true,justSelected ? CursorOptions.Selected : CursorOptions.All))
             {
                 return featureCursor.Features.Count();
             }

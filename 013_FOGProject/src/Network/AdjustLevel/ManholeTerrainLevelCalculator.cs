@@ -44,7 +44,7 @@ namespace FOG.Project.Network.AdjustLevel
             var manholeOIDs = new List<int>();
             var projectedPoints=new List<IPoint>();
             
-            using (var cursor = FOGCursor.MakeSearchCursor(manhole.ESRIFeatureLayer, queryFilter, true,useSelection ? CursorOptions.Selected : CursorOptions.Default))
+            using (var cursor = FOGCursor.MakeSearchCursor(manhole.ESRIFeatureLayer, queryFilter, true,useSelection ? CursorOptions.Selected : CursorOptions.All))
             {
                 foreach (var feature in cursor.Features)
                 {

@@ -143,7 +143,7 @@ namespace FOG.Project.Network.MissingManholes
 				String.Empty
 			);
 			return (UseSelectedPipesOnly ?
-				FOGCursor.MakeSearchCursor(((IFogDataLayerSet)PipeElement).ESRIFeatureLayer, filter, recycling: true, options: CursorOptions.ReadOnly) :
+				FOGCursor.MakeSearchCursor(((IFogDataLayerSet)PipeElement).ESRIFeatureLayer, filter, recycling: true, options: CursorOptions.Selected) :
 				FOGCursor.MakeSearchCursor(((IFogDataLayerSet)PipeElement).ESRIFeatureClass, filter, recycling: true)
 			);
 		}

@@ -70,7 +70,7 @@ namespace FOG.Project.Network.Selection
                     // further IDs.
                     IQueryFilter queryFilter = CreateIdQueryFilter(element);
                     using (var cursor = FOGCursor.MakeSearchCursor(element.ESRIFeatureLayer, queryFilter, true,
-                        UseSelection ? CursorOptions.UseSelection : CursorOptions.None))
+                        UseSelection ? CursorOptions.Selected : CursorOptions.All))
                     {
                         foreach (IRow row in cursor.Rows)
                         {

@@ -109,7 +109,7 @@ namespace FOG.Project.Objects.BatchRenaming
             // cannot collide with an unselected pipe.
             var existingNames = GetExistingPipeNames();
             using (var cursor = applyOnlyOnSelection
-                ? FOGCursor.MakeSearchCursor(pipeElement.ESRIFeatureLayer, qf, true, CursorOptions.SelectionOnly)
+                ? FOGCursor.MakeSearchCursor(pipeElement.ESRIFeatureLayer, qf, true, CursorOptions.Selected)
                 : FOGCursor.MakeSearchCursor(pipeElement, qf, true))
             {
                 foreach (var row in cursor.Rows)

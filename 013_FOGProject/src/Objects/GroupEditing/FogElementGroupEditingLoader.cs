@@ -71,7 +71,7 @@ namespace FOG.Project.Objects.GroupEditing
             var selection = Element.ESRIFeatureLayer;
             if (selection != null)
             {
-                using (var cursor = FOGCursor.MakeSearchCursor( selection, null, true, CursorOptions.UseSelection ))
+                using (var cursor = FOGCursor.MakeSearchCursor( selection, null, true, CursorOptions.Selected ))
                 {
                     foreach (IRow row in cursor.Rows)
                     {

@@ -46,7 +46,7 @@ namespace FOG.Project.Objects.GroupEditing
             IFeatureLayer layer = Element.ESRIFeatureLayer;
             using (var session = Element.Structure.ObjectGroupFactory.DatasetRowsUpdater.CreateRowUpdateSession())
             {
-                using (var cursor = areChangedItemsAmongSelectedFeatures ? FOGCursor.MakeUpdateCursor( layer, null, CursorOptions.UseSelection ) : FOGCursor.MakeUpdateCursor( Element.ESRIFeatureClass, null ))
+                using (var cursor = areChangedItemsAmongSelectedFeatures ? FOGCursor.MakeUpdateCursor( layer, null, CursorOptions.Selected ) : FOGCursor.MakeUpdateCursor( Element.ESRIFeatureClass, null ))
                 {
                     foreach (IRow row in cursor.Rows)
                     {

@@ -18,12 +18,12 @@ namespace FOG.Project.Structure.Core
         {
             // Needs ESRIFeatureLayer, which the base data layer reports as null unless a subclass
             // overrides it.
-            return FOGCursor.MakeSearchCursor(Element.ESRIFeatureLayer, filter, true, CursorOptions.AllowSelectedSetOnly);
+            return FOGCursor.MakeSearchCursor(Element.ESRIFeatureLayer, filter, true, CursorOptions.Selected);
         }
 
         public override FOGCursor Update(IQueryFilter filter)
         {
-            return FOGCursor.MakeUpdateCursor(Element.ESRIFeatureLayer, filter, CursorOptions.AllowSelectedSetOnly);
+            return FOGCursor.MakeUpdateCursor(Element.ESRIFeatureLayer, filter, CursorOptions.Selected);
         }
 
         public override int FeatureCount

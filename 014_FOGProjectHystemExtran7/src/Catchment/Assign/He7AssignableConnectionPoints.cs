@@ -87,7 +87,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign
             // otherwise the whole feature class is searched.
             return Options.SelectedConnectionPoints
                 ? FOGCursor.MakeSearchCursor(m_connectionPointFeatureLayer, m_connectionPointSpatialFilter, true,
-                    CursorOptions.OnlySelected)
+                    CursorOptions.Selected)
                 : FOGCursor.MakeSearchCursor(m_connectionPointFeatureClass, m_connectionPointSpatialFilter, true);
         }
 
@@ -139,7 +139,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign
                 SpatialReference = ConnectionPointElement.ESRISpatialReference
             };
             using (FOGCursor assignableConnectionPointCursor = Options.SelectedConnectionPoints
-                ? FOGCursor.MakeSearchCursor(m_connectionPointFeatureLayer, connectionPointQueryFilter, true, CursorOptions.OnlySelected)
+                ? FOGCursor.MakeSearchCursor(m_connectionPointFeatureLayer, connectionPointQueryFilter, true, CursorOptions.Selected)
                 : FOGCursor.MakeSearchCursor(m_connectionPointFeatureClass, connectionPointQueryFilter, true))
             {
                 foreach (IFeature assignableConnectionPoint in assignableConnectionPointCursor.Features)

@@ -231,7 +231,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign
             return Element.ESRIFeatureLayer is null || !useSelection
                        ? FOGCursor.MakeUpdateCursor(Element.ESRIFeatureClass, queryFilter)
                        : FOGCursor.MakeUpdateCursor(
-                           Element.ESRIFeatureLayer, queryFilter, CursorOptions.SelectedOnly);
+                           Element.ESRIFeatureLayer, queryFilter, CursorOptions.Selected);
         }
 
         #endregion

@@ -77,8 +77,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Construction
 
 
         /// <summary>
-        /// Duplicate ids are dropped by the set. The search cursor honors the layer's query filter
-        /// and selection, so without a selection every catchment is read.
+        /// Duplicate ids are dropped by the set. Only the layer's selected catchments are read.
         /// </summary>
         private IEnumerable<string> CollectCatchmentIdsInvolved()
         {
@@ -86,7 +85,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Construction
             IQueryFilter queryFilter = GdbUtils.CreateQueryFilter(
                 FOGCursor.MakeFieldsList(m_catchmentElement, true, false, "CatchmentID"),
                 string.Empty);
-            using (var cursor = FOGCursor.MakeSearchCursor(m_catchmentElement.ESRIFeatureLayer, queryFilter, true, CursorOptions.HonorQueryFilters))
+            using (var cursor = FOGCursor.MakeSearchCursor(m_catchmentElement.ESRIFeatureLayer, queryFilter, true, CursorOptions.Selected))
             {
                 foreach (IRow row in cursor.Rows)
                 {

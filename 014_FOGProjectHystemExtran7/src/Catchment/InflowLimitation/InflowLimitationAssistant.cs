@@ -118,7 +118,7 @@ namespace FOG.Project.HystemExtran7.Catchment.InflowLimitation
                        catchmentElement.ESRIFeatureLayer,
                        null,
                        true,
-                       CursorOptions.ReadOnly))
+                       CursorOptions.Selected))
             {
                 foreach (IRow feature in cursor.Rows)
                 {
@@ -165,7 +165,7 @@ namespace FOG.Project.HystemExtran7.Catchment.InflowLimitation
                        catchmentElement.ESRIFeatureLayer,
                        null,
                        true,
-                       CursorOptions.ReadOnly))
+                       CursorOptions.Selected))
             {
                 foreach (IFeature feature in cursor.Rows)
                 {

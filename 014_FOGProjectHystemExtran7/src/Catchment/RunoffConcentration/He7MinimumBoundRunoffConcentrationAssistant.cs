@@ -198,7 +198,7 @@ namespace FOG.Project.HystemExtran7.Catchment.RunoffConcentration
 			using (IFogProgressBar shareCoverer2 = progressBar.CreateShareCoverer())
 			{
 				shareCoverer2.Initialize(Common.Properties.Resources.PROCESSING, GdbUtils.GetFeatureCount(element.ESRIFeatureClass, queryFilter));
-				using (FOGCursor cursor = Parameters.ApplyOnSelection ? FOGCursor.MakeSearchCursor(element.ESRIFeatureLayer, queryFilter, true, CursorOptions.ApplyUserSelectiveEditMode) : FOGCursor.MakeSearchCursor(element, queryFilter, true))
+				using (FOGCursor cursor = Parameters.ApplyOnSelection ? FOGCursor.MakeSearchCursor(element.ESRIFeatureLayer, queryFilter, true, CursorOptions.Selected) : FOGCursor.MakeSearchCursor(element, queryFilter, true))
 				{
 					foreach (IFeature feature in cursor.Features)
 					{
@@ -284,7 +284,7 @@ namespace FOG.Project.HystemExtran7.Catchment.RunoffConcentration
 			using (IFogProgressBar shareCoverer3 = progressBar.CreateShareCoverer())
 			{
 				shareCoverer3.Initialize(Common.Properties.Resources.PROCESSING, GdbUtils.GetFeatureCount(element.ESRIFeatureClass, queryFilter));
-				using (FOGCursor cursor = Parameters.ApplyOnSelection ? FOGCursor.MakeUpdateCursor(element.ESRIFeatureLayer, queryFilter, CursorOptions.ApplyUserSelectiveEditMode) : FOGCursor.MakeUpdateCursor(element.ESRIFeatureClass, queryFilter))
+				using (FOGCursor cursor = Parameters.ApplyOnSelection ? FOGCursor.MakeUpdateCursor(element.ESRIFeatureLayer, queryFilter, CursorOptions.Selected) : FOGCursor.MakeUpdateCursor(element.ESRIFeatureClass, queryFilter))
 				{
 					foreach (IRow row in cursor.Rows)
 					{
@@ -501,7 +501,7 @@ namespace FOG.Project.HystemExtran7.Catchment.RunoffConcentration
 				String idFieldName = areaElement.Fields.IDFieldName;
 				IQueryFilter queryFilter = GetQueryFilterForAreaElement(areaElement);
 
-				using (FOGCursor cursor = Parameters.ApplyOnSelection ? FOGCursor.MakeSearchCursor(areaElement.ESRIFeatureLayer, queryFilter, true, CursorOptions.ApplyUserSelectiveEditMode) : FOGCursor.MakeSearchCursor(areaElement, queryFilter, true))
+				using (FOGCursor cursor = Parameters.ApplyOnSelection ? FOGCursor.MakeSearchCursor(areaElement.ESRIFeatureLayer, queryFilter, true, CursorOptions.Selected) : FOGCursor.MakeSearchCursor(areaElement, queryFilter, true))
 				{
 					foreach (IRow row in cursor.Rows)
 					{

@@ -1129,7 +1129,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.Wizard {
 
         private IQueryFilter CreateQueryFilterFromSelection(IFeatureLayer featureLayer) {
             var selectedOids = new System.Collections.Generic.HashSet<int>();
-            using (FOGCursor cursor = FOGCursor.MakeSearchCursor(featureLayer, null, true, CursorOptions.Selection))
+            using (FOGCursor cursor = FOGCursor.MakeSearchCursor(featureLayer, null, true, CursorOptions.Selected))
             {
                 foreach (IRow row in cursor.Rows)
                 {

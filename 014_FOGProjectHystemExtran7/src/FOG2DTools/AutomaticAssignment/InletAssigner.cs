@@ -113,7 +113,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.AutomaticAssignment
       // reached by the update pass should already have an entry here.
       var nearestNodesUid = new Dictionary<int, int>(); // required because AssignInletsToClosestManhole need to update the same cursor we use for Nearest
 
-      using (FOGCursor inletCursor = (applyOnSelection ? FOGCursor.MakeSearchCursor(m_inletGroup.ESRIFeatureLayer, filter, false, CursorOptions.ApplyOnSelection) 
+      using (FOGCursor inletCursor = (applyOnSelection ? FOGCursor.MakeSearchCursor(m_inletGroup.ESRIFeatureLayer, filter, false, CursorOptions.Selected) 
                                                        : FOGCursor.MakeSearchCursor(m_inletGroup.ESRIFeatureClass, filter, false)))
       {
         foreach (IFeature inletFeature in inletCursor.Features)
@@ -129,7 +129,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.AutomaticAssignment
       }
 
       // modify selection or full set
-      using (FOGCursor inletCursor = (applyOnSelection ? FOGCursor.MakeUpdateCursor(m_inletGroup.ESRIFeatureLayer, filter, CursorOptions.ApplyOnSelection) 
+      using (FOGCursor inletCursor = (applyOnSelection ? FOGCursor.MakeUpdateCursor(m_inletGroup.ESRIFeatureLayer, filter, CursorOptions.Selected) 
                                                        : FOGCursor.MakeUpdateCursor(m_inletGroup.ESRIFeatureClass, filter)))
       {
         foreach (IFeature inletFeature in inletCursor.Features)

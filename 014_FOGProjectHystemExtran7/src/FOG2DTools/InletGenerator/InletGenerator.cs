@@ -125,7 +125,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.InletGenerator
             progressBar.Initialize(Resources.CREATING_INLETS,
                 selectionOnly ? referenceLayer.GetSelectedFeatureCount() : referenceLayer.FeatureClass.FeatureCount(null));
             using (var cursor = selectionOnly
-                ? FOGCursor.MakeSearchCursor(referenceLayer, null, true, CursorOptions.UseSelectionOnly)
+                ? FOGCursor.MakeSearchCursor(referenceLayer, null, true, CursorOptions.Selected)
                 : FOGCursor.MakeSearchCursor(referenceLayer.FeatureClass, null, true))
             {
                 foreach (ESRI.ArcGIS.Geodatabase.IFeature feature in cursor.Features)

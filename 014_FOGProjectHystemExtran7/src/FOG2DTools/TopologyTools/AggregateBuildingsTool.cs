@@ -246,7 +246,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.TopologyTools
         private IQueryFilter GetSelectedFeaturesQueryFilter(IFogElement element)
         {
             var selectedFeatureOids = new HashSet<int>();
-            using (FOGCursor selectCursor = FOGCursor.MakeSearchCursor(element.ESRIFeatureLayer, null, true, CursorOptions.SelectionOnly))
+            using (FOGCursor selectCursor = FOGCursor.MakeSearchCursor(element.ESRIFeatureLayer, null, true, CursorOptions.Selected))
             {
                 foreach (IRow row in selectCursor.Rows)
                 {

@@ -95,7 +95,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.TopologyTools
             if (!supportedGeometryTypes.Contains(shapeType))
                 throw new FogValidationException(Resources.TOOL_ONLY_APPLICABLE_FOR_POLYGONS_AND_POLYLINES);
 
-            using (FOGCursor updateCursor = applyOnSelectionOnly ? FOGCursor.MakeUpdateCursor(featureLayer, null, CursorOptions.UpdateSelection) :
+            using (FOGCursor updateCursor = applyOnSelectionOnly ? FOGCursor.MakeUpdateCursor(featureLayer, null, CursorOptions.Selected) :
                                                                     FOGCursor.MakeUpdateCursor(featureLayer.FeatureClass, null))
             {
                 SimplifyFeatures(updateCursor, generalizationLength, progressBar);

@@ -61,7 +61,7 @@ namespace FOG.Project.HystemExtran7.Network.AdjustLevel
             Dictionary<string, double> invertLevels = new Dictionary<string, double>();
             // First pass collects only the manhole ids the selected standard pipes refer to, so
             // the manhole pass stores levels for those alone.
-            using (FOGCursor pipeCursor = FOGCursor.MakeSearchCursor(pipeLayer, pipeQF, true, CursorOptions.UseSelection))
+            using (FOGCursor pipeCursor = FOGCursor.MakeSearchCursor(pipeLayer, pipeQF, true, CursorOptions.Selected))
             {
                 foreach (IFeature pipeFeature in pipeCursor.Features)
                 {
@@ -121,7 +121,7 @@ namespace FOG.Project.HystemExtran7.Network.AdjustLevel
             // replaces the released one; the where clause is the same, so the same pipes are
             // processed.
             pipeQF = GdbUtils.CreateQueryFilter(nodePipeFields, whereExp);
-            using (FOGCursor pipeCursor = FOGCursor.MakeUpdateCursor(pipeLayer, pipeQF, CursorOptions.UseSelection))
+            using (FOGCursor pipeCursor = FOGCursor.MakeUpdateCursor(pipeLayer, pipeQF, CursorOptions.Selected))
             {
                 foreach (IFeature pipeFeature in pipeCursor.Features)
                 {

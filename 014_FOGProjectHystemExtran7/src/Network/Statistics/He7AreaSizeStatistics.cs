@@ -33,7 +33,7 @@ namespace FOG.Project.HystemExtran7.Network.Statistics
                                                              string.Format("{0} IS NOT NULL", manholeIdField.ESRIName));
                 // Only selected manholes with a non-null ID are read; duplicate names collapse in
                 // the set.
-                using (var selectionCursor = FOGCursor.MakeSearchCursor(element.ESRIFeatureLayer, queryFilter, true, CursorOptions.OnlySelectedFeatures)) {
+                using (var selectionCursor = FOGCursor.MakeSearchCursor(element.ESRIFeatureLayer, queryFilter, true, CursorOptions.Selected)) {
                     foreach (var selectedRow in selectionCursor.Features) {
                         var manholeName = (string)GdbUtils.GetRowValue(selectedRow, manholeIdField.ESRIIndex);
                         uniqueManholeNames.Add(manholeName);

@@ -49,8 +49,8 @@ namespace FOG.Project.HystemExtran7.Network.Statistics
 
                 using (var pipes = FOGCursor.MakeSearchCursor(pipesElement.ESRIFeatureLayer, pipesQueryFilter, true,
                                                               isSelectionStatistics
-                                                                  ? CursorOptions.OnlySelectedFeatures
-                                                                  : CursorOptions.AllFeatures)) {
+                                                                  ? CursorOptions.Selected
+                                                                  : CursorOptions.All)) {
                     addItems += pipes.Rows.Count();
                 }
                 CommonUtils.ReleaseComObject(pipesQueryFilter);
@@ -93,7 +93,7 @@ namespace FOG.Project.HystemExtran7.Network.Statistics
             var pipeStructureTypeField = pipes.Fields[He7StructureConstants.Pipes.STRUCTURE_TYPE];
             var selectedPipesFilter = GdbUtils.CreateQueryFilter(FOGCursor.MakeFieldsList(pipes, true, false, pipeIDField.InternalName),
                                                                  string.Format("({0} IS NOT NULL) AND ({1}={2:d})", pipeIDField.ESRIName, pipeStructureTypeField.ESRIName, structureType));
-            using (var cursor = FOGCursor.MakeSearchCursor(pipes.ESRIFeatureLayer, selectedPipesFilter, true, CursorOptions.OnlySelectedFeatures)) {
+            using (var cursor = FOGCursor.MakeSearchCursor(pipes.ESRIFeatureLayer, selectedPipesFilter, true, CursorOptions.Selected)) {
                 foreach (var selectedRow in cursor.Rows) {
                     var featureID = (string)GdbUtils.GetRowValue(selectedRow, pipeIDField.ESRIIndex);
                     selectedIDs.Add(featureID);
@@ -108,7 +108,7 @@ namespace FOG.Project.HystemExtran7.Network.Statistics
                     FOGCursor.MakeFieldsList(element, true, false, element.Fields.IDFieldName),
                     string.Format("{0} IS NOT NULL", element.Fields.IDField.ESRIName));
 
-            using (var cursor = FOGCursor.MakeSearchCursor(element.ESRIFeatureLayer, featureQueryFilter, true, CursorOptions.OnlySelectedFeatures)) {
+            using (var cursor = FOGCursor.MakeSearchCursor(element.ESRIFeatureLayer, featureQueryFilter, true, CursorOptions.Selected)) {
                 foreach (IRow feature in cursor.Rows) {
                     var structureName = (string)GdbUtils.GetRowValue(feature, element.Fields.IDField.ESRIIndex);
                     if (!selectedIDs.Contains(structureName)) {
@@ -129,7 +129,7 @@ namespace FOG.Project.HystemExtran7.Network.Statistics
             int addItems;
             var manhole = Structure[StructureConstants.Manholes.ELEMENT_NAME];
             IFogGroupObjectNamesList selectedNames = new FogGroupObjectNamesList();
-            using (FOGCursor manholesRows = FOGCursor.MakeSearchCursor(manhole.ESRIFeatureLayer, null, true, CursorOptions.OnlySelectedFeatures)) {
+            using (FOGCursor manholesRows = FOGCursor.MakeSearchCursor(manhole.ESRIFeatureLayer, null, true, CursorOptions.Selected)) {
                 int idColumnIndex = manhole.Fields.IDField.ESRIIndex;
                 foreach (var manholeRow in manholesRows.Rows) {
                     string manholeName = (string)GdbUtils.GetRowValue(manholeRow, idColumnIndex);
@@ -141,7 +141,7 @@ namespace FOG.Project.HystemExtran7.Network.Statistics
 
             IFogGroupObjectNamesList neededStructureNames = manhole.FogObjectGroup.GetAssociatedNames(selectedNames, element.InternalName);
             addItems = neededStructureNames.Count;
-            using (FOGCursor structRows = FOGCursor.MakeSearchCursor(element.ESRIFeatureLayer, null, true, CursorOptions.OnlySelectedFeatures)) {
+            using (FOGCursor structRows = FOGCursor.MakeSearchCursor(element.ESRIFeatureLayer, null, true, CursorOptions.Selected)) {
                 int idColumnIndex = element.Fields.IDField.ESRIIndex;
                 foreach (var structRow in structRows.Rows) {
                     // The as cast gives null for a non-string value, which is then looked up like

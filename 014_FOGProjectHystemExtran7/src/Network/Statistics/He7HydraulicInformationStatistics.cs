@@ -60,7 +60,7 @@ namespace FOG.Project.HystemExtran7.Network.Statistics
             // and the enum's numeric value, formatted with {1:d}.
             IQueryFilter filter = GdbUtils.CreateQueryFilter(string.Empty,
                 string.Format("{0}={1:d}", pipesLayerDescription.Fields.FindESRIName(He7StructureConstants.Pipes.STRUCTURE_TYPE), HePipeStructureType.Channel));
-            using (var pipesCursor = FOGCursor.MakeSearchCursor(pipesLayerDescription.ESRIFeatureLayer, filter, true, CalculateForSelectionOnly ? CursorOptions.SelectedFeatures : CursorOptions.Default))
+            using (var pipesCursor = FOGCursor.MakeSearchCursor(pipesLayerDescription.ESRIFeatureLayer, filter, true, CalculateForSelectionOnly ? CursorOptions.Selected : CursorOptions.All))
             {
                 He7CrossSectionCalculator crossSectionCalculator = new He7CrossSectionCalculator(structure);
 
@@ -194,7 +194,7 @@ namespace FOG.Project.HystemExtran7.Network.Statistics
 
             // A null filter reads all manholes, or all selected manholes when
             // CalculateForSelectionOnly is set.
-            using (var manholesCursor = FOGCursor.MakeSearchCursor(manholesLayerDescription.ESRIFeatureLayer, null, true, CalculateForSelectionOnly ? CursorOptions.SelectedFeatures : CursorOptions.Default))
+            using (var manholesCursor = FOGCursor.MakeSearchCursor(manholesLayerDescription.ESRIFeatureLayer, null, true, CalculateForSelectionOnly ? CursorOptions.Selected : CursorOptions.All))
             {
                 // The field index is looked up once, outside the loop, and reused for every
                 // feature.

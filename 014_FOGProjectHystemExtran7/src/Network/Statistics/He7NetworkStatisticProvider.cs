@@ -264,7 +264,7 @@ namespace FOG.Project.HystemExtran7.Network.Statistics
             progressBar.Initialize(targetElement.DisplayName, targetElement.ESRITable.RowCount(query));
             using (var cursor = isSelectedModelElements
                 ? FOGCursor.MakeSearchCursor(targetElement.ESRIFeatureLayer, query, true,
-                    Interfaces.CursorOptions.OnlySelected)
+                    Interfaces.CursorOptions.Selected)
                 : FOGCursor.MakeSearchCursor(targetElement, query, true))
                 foreach (var row in cursor.Rows)
                 {
@@ -470,7 +470,7 @@ namespace FOG.Project.HystemExtran7.Network.Statistics
             progressBar.Initialize(targetElement.DisplayName, targetElement.ESRITable.RowCount(query));
             using (var cursor = isSelectedModelElements
                 ? FOGCursor.MakeSearchCursor(targetElement.ESRIFeatureLayer, query, true,
-                    Interfaces.CursorOptions.OnlySelected)
+                    Interfaces.CursorOptions.Selected)
                 : FOGCursor.MakeSearchCursor(targetElement, query, true))
                 foreach (var row in cursor.Rows)
                 {
@@ -562,7 +562,7 @@ namespace FOG.Project.HystemExtran7.Network.Statistics
 
             using (var externalAreasCursor = isSelectedModelElements
                 ? FOGCursor.MakeSearchCursor(targetElement.ESRIFeatureLayer, query, true,
-                    Interfaces.CursorOptions.OnlySelected)
+                    Interfaces.CursorOptions.Selected)
                 : FOGCursor.MakeSearchCursor(targetElement, query, true))
                 foreach (var feature in externalAreasCursor.Features)
                 {
@@ -607,7 +607,7 @@ namespace FOG.Project.HystemExtran7.Network.Statistics
 
                     using (var cursor = isSelectedModelElements
                         ? FOGCursor.MakeSearchCursor(layer.ESRIFeatureLayer, query, true,
-                            Interfaces.CursorOptions.OnlySelected)
+                            Interfaces.CursorOptions.Selected)
                         : FOGCursor.MakeSearchCursor(layer, query, true))
                         foreach (var feature in cursor.Features)
                         {

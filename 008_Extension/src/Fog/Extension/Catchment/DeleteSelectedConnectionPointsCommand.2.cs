@@ -69,7 +69,7 @@ namespace FOG.Extension.Catchment
 
                 // The cursor honours the layer's current selection. The catchment IDs collected
                 // come only from the selected parent features.
-                using (var cursors = FOGCursor.MakeSearchCursor(elem.ESRIFeatureLayer, catchmentQuery, true, CursorOptions.StartEditing))
+                using (var cursors = FOGCursor.MakeSearchCursor(elem.ESRIFeatureLayer, catchmentQuery, true, CursorOptions.Selected))
                 {
                     foreach (IRow oRow in cursors.Rows)
                     {

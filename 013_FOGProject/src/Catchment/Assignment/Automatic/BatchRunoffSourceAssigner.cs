@@ -67,7 +67,7 @@ namespace FOG.Project.Catchment.Assignment.Automatic
 
             var queryFilter = GdbUtils.CreateQueryFilter(fieldsList, whereExpression);
             using (var cursor = selectedFeaturesOnly
-                ? FOGCursor.MakeSearchCursor(element.ESRIFeatureLayer, queryFilter, true, CursorOptions.OnlySelectedFeatures)
+                ? FOGCursor.MakeSearchCursor(element.ESRIFeatureLayer, queryFilter, true, CursorOptions.Selected)
                 : FOGCursor.MakeSearchCursor(element, queryFilter, true)
             )
             {

@@ -31,9 +31,9 @@ namespace FOG.Project.Catchment.Assignment.Manual
                 return new FogManualAssignmentNames();
             }
             IFeatureLayer featureLayer = TargetElement.ESRIFeatureLayer;
-            // With CursorOptions.None the layer check is skipped, so a missing layer then fails at
+            // With CursorOptions.All the layer check is skipped, so a missing layer then fails at
             // the FeatureClass access.
-            if (options != CursorOptions.None && !CanBeUsedInAssignment(featureLayer))
+            if (options != CursorOptions.All && !CanBeUsedInAssignment(featureLayer))
             {
                 return new FogManualAssignmentNames();
             }

@@ -27,7 +27,7 @@ namespace FOG.Project.Catchment.Construction.Merge {
                 return;
 
             using (var areaCursor = FOGCursor.MakeSearchCursor(areaLayer, selectionFilter, true,
-                       CursorOptions.CombineRowsSupport)) {
+                       CursorOptions.Selected)) {
                 foreach (var row in areaCursor.Rows)
                     mergeDefinitionConstructor.AddNameFromRow(areaType, row);
             }

@@ -117,7 +117,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic
       this.ProgressDialog.Message = string.Format(Properties.MESSAGE_ELEMENT_WITH_NAME_PROCESSING_TEMPLATE, (object) this.CatchmentElement.DisplayName);
       HashSet<string> stringSet = new HashSet<string>();
       IHe7SingleCatchmentAssigner singleCatchmentAssigner = this.CreateAssigner();
-      using (FOGCursor fogCursor = this.Options.SelectedData ? FOGCursor.MakeUpdateCursor(layer, queryFilter, CursorOptions.RecycleFeatureBuffer) : FOGCursor.MakeUpdateCursor(this.CatchmentElement.ESRIFeatureClass, queryFilter))
+      using (FOGCursor fogCursor = this.Options.SelectedData ? FOGCursor.MakeUpdateCursor(layer, queryFilter, CursorOptions.Selected) : FOGCursor.MakeUpdateCursor(this.CatchmentElement.ESRIFeatureClass, queryFilter))
       {
         foreach (IFeature feature in fogCursor.Features)
         {

@@ -138,7 +138,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic
 			var assigner = CreateAssigner();
 			using (var provider = GdbUtils.GetQueryFilterProvider())
 			using (FOGCursor sourceFeatureCursor = Options.SelectedSiteData
-			                                       	? FOGCursor.MakeUpdateCursor(sourceLayer, provider.Filter, CursorOptions.UseSelection)
+			                                       	? FOGCursor.MakeUpdateCursor(sourceLayer, provider.Filter, CursorOptions.Selected)
 													: FOGCursor.MakeUpdateCursor(SiteLayer.Element.ESRIFeatureClass, provider.Filter))
 			{
 				var connectionTable = ConnectionTableRows.FindItemsByDatasetName(SiteLayer.Element.DBName);

@@ -127,7 +127,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic
             var unassignableCatchmentNames = new HashSet<string>();
             IQueryFilter queryFilter = CatchmentDataset.CreateQueryForAll();
             using (FOGCursor searchCursor = Options.SelectedCatchments
-                                    ? FOGCursor.MakeSearchCursor(CatchmentElement.ESRIFeatureLayer, queryFilter, true, CursorOptions.UseSelection)
+                                    ? FOGCursor.MakeSearchCursor(CatchmentElement.ESRIFeatureLayer, queryFilter, true, CursorOptions.Selected)
                                     : FOGCursor.MakeSearchCursor(CatchmentElement.ESRIFeatureClass, queryFilter, true))
             {
                 var connectionTable = ((HeConnectionTableRowCollection)connectionTableRowCollection).FindItemsByDatasetName(CatchmentElement.DBName);

@@ -72,7 +72,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Manual
                 IManualAssignmentSource source = AssignmentSources.Last();
                 foreach (IFogAssignTargetClass targetClass in assignmentStrategy.Targets)
                 {
-                    IFogManualAssignmentNames selectedTargetNames = targetClass.GetFeatureData(selection, CursorOptions.Recycling);
+                    IFogManualAssignmentNames selectedTargetNames = targetClass.GetFeatureData(selection, CursorOptions.All);
                     TryAddSelectedTargetNamesToAssignment(source, targetClass, selectedTargetNames);
                 }
             }

@@ -51,7 +51,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Thiessen
     {
       HashSet<int> intSet = new HashSet<int>();
       using (FOGCursor feCursor = this.UseSelection ? 
-        FOGCursor.MakeSearchCursor(this.AreaElement.ESRIFeatureLayer, originalFilter, true, CursorOptions.SelectionOnly) : 
+        FOGCursor.MakeSearchCursor(this.AreaElement.ESRIFeatureLayer, originalFilter, true, CursorOptions.Selected) : 
         FOGCursor.MakeSearchCursor(this.AreaElement.ESRIFeatureClass, originalFilter, true))
       {
         foreach (IFeature feature in feCursor.Features)

@@ -75,7 +75,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Thiessen
       // may stop short of full.
       int count = this.Options.SelectedData ? runoffDataset.Element.SelectedFeatureCount : runoffDataset.Element.FeatureCount;
       this.ProgressDialog.Initialize(string.Format(displayRowTemplate, (object) this.m_areaElement.DisplayName), (double) count);
-      using (FOGCursor foCursor = this.Options.SelectedData ? FOGCursor.MakeUpdateCursor(featureLayer, queryFilter, CursorOptions.SelectionOnly) : FOGCursor.MakeUpdateCursor(this.m_areaElement.ESRIFeatureClass, queryFilter))
+      using (FOGCursor foCursor = this.Options.SelectedData ? FOGCursor.MakeUpdateCursor(featureLayer, queryFilter, CursorOptions.Selected) : FOGCursor.MakeUpdateCursor(this.m_areaElement.ESRIFeatureClass, queryFilter))
       {
         foreach (IFeature feature in foCursor.Features)
         {
@@ -208,7 +208,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Thiessen
     {
       HashSet<string> stringSet = new HashSet<string>();
       IQueryFilter queryFilter = GdbUtils.CreateQueryFilter();
-      using (FOGCursor foCursor = this.Options.SelectedData ? FOGCursor.MakeSearchCursor(this.m_areaElement.ESRIFeatureLayer, queryFilter, true, CursorOptions.SelectionOnly) : FOGCursor.MakeSearchCursor(this.m_areaElement.ESRIFeatureClass, queryFilter, true))
+      using (FOGCursor foCursor = this.Options.SelectedData ? FOGCursor.MakeSearchCursor(this.m_areaElement.ESRIFeatureLayer, queryFilter, true, CursorOptions.Selected) : FOGCursor.MakeSearchCursor(this.m_areaElement.ESRIFeatureClass, queryFilter, true))
       {
         foreach (IFeature feature in foCursor.Features)
         {

@@ -207,7 +207,7 @@ namespace FOG.Extension.Catchment.ToolBarCatchmentConstruction
                 IQueryFilter query = GdbUtils.CreateQueryFilter(
                     FOGCursor.MakeFieldsList(areaElement, true, false, new[] { nameField.InternalName }),
                     string.Empty);
-                using (var cursor = FOGCursor.MakeSearchCursor(afl, query, true, CursorOptions.StartEditing))
+                using (var cursor = FOGCursor.MakeSearchCursor(afl, query, true, CursorOptions.Selected))
                 {
                     foreach (IRow row in cursor.Rows)
                     {

@@ -137,7 +137,7 @@ namespace Fog.Extension.Catchment.ToolBarCatchmentConstruction
             // selected rows only.
             var queryFilter = GdbUtils.CreateQueryFilter(
                FOGCursor.MakeFieldsList(areaElement, true, false, keyField.InternalName), string.Empty);
-            using (var selectedCursor = FOGCursor.MakeSearchCursor(featureLayer, queryFilter, true, CursorOptions.ReadOnly))
+            using (var selectedCursor = FOGCursor.MakeSearchCursor(featureLayer, queryFilter, true, CursorOptions.Selected))
             {
                foreach (var row in selectedCursor.Rows)
                {

@@ -97,7 +97,7 @@ namespace FOG.Extension.Network.Design
 					// The cursor is disposed at the end of each group, before the next group's
 					// layer is read.
 					using (var cursor = FOGCursor.MakeSearchCursor(esriLayer, queryFilter, true,
-						CursorOptions.ModifyRow))
+						CursorOptions.Selected))
 					{
 						foreach (var row in cursor.Rows)
 						{

@@ -58,7 +58,7 @@ namespace FOG.Extension.Network.Design
           // Collects the pipe ids touched so that the in-memory object group can be refreshed
           // after the edit is saved.
           System.Collections.Generic.HashSet<string> objectIds = new System.Collections.Generic.HashSet<string>();
-          Interfaces.CursorOptions cursorOptions = (selectedCount > 0) ? Interfaces.CursorOptions.OnlySelectedFeatures : Interfaces.CursorOptions.None;
+          Interfaces.CursorOptions cursorOptions = (selectedCount > 0) ? Interfaces.CursorOptions.Selected : Interfaces.CursorOptions.All;
           using (Common.FOGCursor cursor = Common.FOGCursor.MakeUpdateCursor(layer, queryFilter, cursorOptions))
           {
             foreach (ESRI.ArcGIS.Geodatabase.IRow currentRow in cursor.Rows)

@@ -55,7 +55,7 @@ namespace Fog.Extension.Network.Design
 						pipeElement, true, false, "FromLevel", "ToLevel", "Length", "Slope"), string.Empty);
 					var updatedPipeIDs = new HashSet<string>();
 					// Zero selected features means all rows are processed, not none.
-					CursorOptions options = numSelectedFeatures > 0 ? CursorOptions.OnlySelectedRows : CursorOptions.NoOptions;
+					CursorOptions options = numSelectedFeatures > 0 ? CursorOptions.Selected : CursorOptions.All;
 					using (FOGCursor updateCursor = FOGCursor.MakeUpdateCursor(pipesLayer, pipeQueryFilter, options))
 					{
 						foreach (var row in updateCursor.Rows)

@@ -113,7 +113,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic.Catchment
 
             using (var cursor = 
                 Options.SelectedData
-                    ? FOGCursor.MakeSearchCursor(CatchmentElement.ESRIFeatureLayer, allFilter, true, CursorOptions.UseSelection)
+                    ? FOGCursor.MakeSearchCursor(CatchmentElement.ESRIFeatureLayer, allFilter, true, CursorOptions.Selected)
                     : FOGCursor.MakeSearchCursor(CatchmentElement.ESRIFeatureClass, allFilter, true))
             { 
                 foreach (var iFeature in cursor.Features)

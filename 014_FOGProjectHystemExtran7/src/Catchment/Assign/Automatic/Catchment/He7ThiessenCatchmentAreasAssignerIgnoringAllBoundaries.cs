@@ -128,7 +128,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic.Catchment
             // With SelectedData the layer is searched so that only the selection is visited;
             // otherwise every row of the feature class is scanned.
             using (var sourceCursor = Options.SelectedData
-                                          ? FOGCursor.MakeSearchCursor(((IFogDataLayerSet)CatchmentElement).ESRIFeatureLayer, catchmentScanningFilter, true, CursorOptions.QueryAll)
+                                          ? FOGCursor.MakeSearchCursor(((IFogDataLayerSet)CatchmentElement).ESRIFeatureLayer, catchmentScanningFilter, true, CursorOptions.Selected)
                                           : FOGCursor.MakeSearchCursor(((IFogDataLayerSet)CatchmentElement).ESRIFeatureClass, catchmentScanningFilter, true))
                 foreach (var sourceFeature in sourceCursor.Features)
                 {

@@ -119,7 +119,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic.Catchment
             var query = CatchmentDataset.CreateQueryForAll();
 
             using (var catchmentCursor = Options.SelectedCatchments
-                ? FOGCursor.MakeSearchCursor(CatchmentElement.ESRIFeatureLayer, query, true, CursorOptions.OnlySelected)
+                ? FOGCursor.MakeSearchCursor(CatchmentElement.ESRIFeatureLayer, query, true, CursorOptions.Selected)
                 : FOGCursor.MakeSearchCursor(CatchmentElement.ESRIFeatureClass, query, true))
             {
                 foreach (IFeature catchmentFeature in catchmentCursor.Features)

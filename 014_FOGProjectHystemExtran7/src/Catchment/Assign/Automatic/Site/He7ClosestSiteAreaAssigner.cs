@@ -78,7 +78,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic.Site
 
 			// One assigner is reused for every feature; only SourceFeature changes per iteration.
 			var assigner = CreateClosestAssigner();
-			using (FOGCursor areaCursor = this.Options.SelectedData ? FOGCursor.MakeUpdateCursor(esriFeatureLayer, queryFilter, CursorOptions.SelectionOnly) : FOGCursor.MakeUpdateCursor(this.SiteLayer.Element.ESRIFeatureClass, queryFilter))
+			using (FOGCursor areaCursor = this.Options.SelectedData ? FOGCursor.MakeUpdateCursor(esriFeatureLayer, queryFilter, CursorOptions.Selected) : FOGCursor.MakeUpdateCursor(this.SiteLayer.Element.ESRIFeatureClass, queryFilter))
 			{
 				foreach (IFeature feature in areaCursor.Features)
 				{

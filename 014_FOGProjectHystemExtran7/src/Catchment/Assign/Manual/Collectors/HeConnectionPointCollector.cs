@@ -26,9 +26,9 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Manual.Collectors {
             var rowNames = new FogManualAssignmentNames();
             if (!GeometryUtils.IsNullOrEmpty(queryGeometry)) {
                 IFeatureLayer featureLayer = TargetElement.ESRIFeatureLayer;
-                // With CursorOptions.None the layer is not checked, and the query runs on the
+                // With CursorOptions.All the layer is not checked, and the query runs on the
                 // feature class instead of the layer.
-                if (options == CursorOptions.None || CanBeUsedInAssignment(featureLayer)) {
+                if (options == CursorOptions.All || CanBeUsedInAssignment(featureLayer)) {
                     IFeatureClass featureClass = TargetElement.ESRIFeatureClass;
                     queryGeometry = GeometryUtils.Project(GeometryUtils.CreateCopy(queryGeometry), featureClass);
                     string fields = FOGCursor.MakeFieldsList(TargetElement, true, true, IdField.InternalName, TypeField.InternalName);
@@ -40,7 +40,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Manual.Collectors {
                     filter.WhereClause = where;
                     // With options set, the layer cursor applies them, such as a limit to the
                     // current layer selection.
-                    using (var cursor = options == CursorOptions.None ? FOGCursor.MakeSearchCursor(featureClass, filter, true) : FOGCursor.MakeSearchCursor(featureLayer, filter, true, options)) {
+                    using (var cursor = options == CursorOptions.All ? FOGCursor.MakeSearchCursor(featureClass, filter, true) : FOGCursor.MakeSearchCursor(featureLayer, filter, true, options)) {
                         foreach (IFeature feature in cursor.Features) {
                             string id = (string) GdbUtils.GetRowValue(feature, IdField.ESRIIndex);
                             if (!string.IsNullOrEmpty(id)) {

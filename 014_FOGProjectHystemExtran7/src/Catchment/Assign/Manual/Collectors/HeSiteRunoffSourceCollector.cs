@@ -60,7 +60,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Manual.Collectors {
                 return new FogManualAssignmentNames();
             }
             IFeatureLayer featureLayer = TargetElement.ESRIFeatureLayer;
-            if (options != CursorOptions.None && !CanBeUsedInAssignment(featureLayer)) {
+            if (options != CursorOptions.All && !CanBeUsedInAssignment(featureLayer)) {
                 return new FogManualAssignmentNames();
             }
             FogManualAssignmentNames selectedNames = CollectIntersectingSiteArea(queryGeometry, options);
@@ -162,7 +162,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Manual.Collectors {
             IFeatureClass featureClass = TargetElement.ESRIFeatureClass;
             queryGeometry = GeometryUtils.Project(GeometryUtils.CreateCopy(queryGeometry), featureClass);
             IQueryFilter filter = CreateCompatibleSpatialFilter(queryGeometry);
-            using (var cursor = options == CursorOptions.None
+            using (var cursor = options == CursorOptions.All
                 ? FOGCursor.MakeSearchCursor(featureClass, filter, true)
                 : FOGCursor.MakeSearchCursor(featureLayer, filter, true, options)) {
                 foreach (IFeature feature in cursor.Features) {

@@ -118,7 +118,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Manual.Strategies
             if (CanBeUsedInAssignment(layer)) {
 
                 IQueryFilter queryFilter = CreateCompatibleQueryFilter();
-                using (FOGCursor cursor = FOGCursor.MakeSearchCursor(layer, queryFilter, true, CursorOptions.ReturnNullRows)) {
+                using (FOGCursor cursor = FOGCursor.MakeSearchCursor(layer, queryFilter, true, CursorOptions.Selected)) {
                     hasTarget = cursor.GetNext();
                 }
                 CommonUtils.ReleaseComObject(queryFilter);

@@ -135,7 +135,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Manual.Strategies
             string whereClause = FogQueryConstructor.FieldIsNotNull(IdField.ESRIName);
             IQueryFilter queryFilter = GdbUtils.CreateQueryFilter(fields, whereClause);
             // The cursor is disposed as soon as the first feature has been read.
-            using (FOGCursor cursor = FOGCursor.MakeSearchCursor(layer, queryFilter, true, CursorOptions.ReturnNullRows)) {
+            using (FOGCursor cursor = FOGCursor.MakeSearchCursor(layer, queryFilter, true, CursorOptions.Selected)) {
                 bool hasTarget = cursor.Features.Any();
                 return hasTarget;
             }

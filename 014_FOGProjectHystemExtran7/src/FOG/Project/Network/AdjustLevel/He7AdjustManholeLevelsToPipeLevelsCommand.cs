@@ -91,7 +91,7 @@ namespace FOG.Project.Network.AdjustLevel
 
             progressBar.Message = Resources.MESSAGE_MANHOLE_PROCESSING;
 
-            using (var cursor = FOGCursor.MakeUpdateCursor(fl, queryFilter, CursorOptions.RecycleInstances))
+            using (var cursor = FOGCursor.MakeUpdateCursor(fl, queryFilter, CursorOptions.Selected))
             {
                 int count2 = 0;
                 foreach (IFeature pNodeFeature in cursor.Features)
@@ -153,7 +153,7 @@ namespace FOG.Project.Network.AdjustLevel
             try
             {
                 using (var cursor = FOGCursor.MakeSearchCursor(
-                    me.ESRIFeatureLayer, queryFilter, true, CursorOptions.RecycleInstances))
+                    me.ESRIFeatureLayer, queryFilter, true, CursorOptions.Selected))
                 {
                     foreach (IRow row in cursor.Rows)
                     {

@@ -77,7 +77,7 @@ namespace FOG.Project.HystemExtran7.Network
 
 			// With selection statistics only the selected pipes are read; otherwise every conduit
 			// in the layer.
-			using (var cursor = FOGCursor.MakeSearchCursor(pipes.ESRIFeatureLayer, filter, true, (IsSelectionStatistics ? CursorOptions.UseSelected : CursorOptions.Default)))
+			using (var cursor = FOGCursor.MakeSearchCursor(pipes.ESRIFeatureLayer, filter, true, (IsSelectionStatistics ? CursorOptions.Selected : CursorOptions.All)))
 			{
 				He7CrossSectionCalculator crossSectionCalculator = new He7CrossSectionCalculator(Structure);
 
@@ -222,7 +222,7 @@ namespace FOG.Project.HystemExtran7.Network
 				IQueryFilter filter =
 					GdbUtils.CreateQueryFilter(FOGCursor.MakeFieldsList(catchesItemParent, true, false, new[] {catchesIDField.InternalName}),
 					                           string.Format("{0} IS NOT NULL", catchesIDField.ESRIName));
-				using (var cursor = FOGCursor.MakeSearchCursor(catchesItemParent.ESRIFeatureLayer, filter, true, CursorOptions.UseSelected))
+				using (var cursor = FOGCursor.MakeSearchCursor(catchesItemParent.ESRIFeatureLayer, filter, true, CursorOptions.Selected))
 				{
 					foreach (IFeature cFeature in cursor.Features)
 					{
