@@ -7,11 +7,6 @@ namespace FOG.Interfaces {
 
 		TooOld,
 
-		NewerThanThisFogVersion,
-
-		// Other names the callers use for the same values.
-		Current = Fitting,
-		Old = TooOld,
-		New = NewerThanThisFogVersion
+		NewerThanThisFogVersion
 	}
 }

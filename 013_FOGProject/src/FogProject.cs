@@ -708,7 +708,7 @@ namespace FOG.Project
             // version.
             if (!ConfigurationManager.Extension.FogApplication.Version.IsStrictProjectVersionValidation)
             {
-                return EProjectDatabaseAge.Current;
+                return EProjectDatabaseAge.Fitting;
             }
 
             int? projectVersion = Metadata.ProjectDatabaseVersion;
@@ -716,22 +716,22 @@ namespace FOG.Project
             // A project that stores no database version is treated as old.
             if (!projectVersion.HasValue)
             {
-                return EProjectDatabaseAge.Old;
+                return EProjectDatabaseAge.TooOld;
             }
 
-            // Example: with DatabaseVersion 5, a project version of 6 gives New, 5 gives Current,
-            // 4 gives Old.
+            // Example: with DatabaseVersion 5, a project version of 6 gives NewerThanThisFogVersion,
+            // 5 gives Fitting, 4 gives TooOld.
             if (projectVersion > DatabaseVersion)
             {
-                return EProjectDatabaseAge.New;
+                return EProjectDatabaseAge.NewerThanThisFogVersion;
             }
 
             if (projectVersion == DatabaseVersion)
             {
-                return EProjectDatabaseAge.Current;
+                return EProjectDatabaseAge.Fitting;
             }
 
-            return EProjectDatabaseAge.Old;
+            return EProjectDatabaseAge.TooOld;
         }
 
         public void CutTo(IFogProject other, CutProjectOptions options)

@@ -258,7 +258,7 @@ namespace FOG.Project
             ((FOG.Interfaces.IFogProjectInitialize)project).CheckIfProjectRelativeAge();
             try
             {
-                if (project.RelativeAge == FOG.Interfaces.EProjectDatabaseAge.Old)
+                if (project.RelativeAge == FOG.Interfaces.EProjectDatabaseAge.TooOld)
                 {
                     UpdateProjectWithBackup(project);
                     // The version stamp and last-modified time are written only after a successful

@@ -57,11 +57,11 @@ namespace FOG.Project.ProjectManagement
 
         private void OnStartEditing()
         {
-            // Only a database of age New may be edited; Old and any other age get a warning, and
-            // the edit session is then stopped.
-            if (CurrentProject.RelativeAge == EProjectDatabaseAge.New) return; // In neuen Datenbanken wird der Fog geschrieben
+            // Only a database fitting this version may be edited; an older or a newer one gets its
+            // warning, and the edit session is then stopped.
+            if (CurrentProject.RelativeAge == EProjectDatabaseAge.Fitting) return; // In neuen Datenbanken wird der Fog geschrieben
 
-            if (CurrentProject.RelativeAge == EProjectDatabaseAge.Old)
+            if (CurrentProject.RelativeAge == EProjectDatabaseAge.TooOld)
             {
                 CommonUtils.ShowWarningMessage(CurrentProject.OwnerHWnd, Resources.IT_IS_NOT_ALLOWED_EDITING_OLD_PROJECT);
             }

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using ArcMap;
+using ESRI.ArcGIS.Editor;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using FOG.Common;
@@ -16,6 +17,29 @@ namespace FOG.Tests.Project
 {
     public class He7ProjectJobsTests
     {
+        [Fact]
+        public void An_edit_session_starts_on_a_project_of_this_version()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                var output = new StringWriter();
+                var editor = (IEditor)fixture.Host.Application.FindExtensionByName("ESRI Object Editor");
+                // As the repository does for a project it creates, and when a project becomes current.
+                fixture.Project.Metadata.ProjectDatabaseVersion = fixture.Project.DatabaseVersion;
+                ((IFogProjectInitialize)fixture.Project).CheckIfProjectRelativeAge();
+
+                using (HiddenWindow.TryCreate(fixture.Host.Application, output))
+                {
+                    editor.StartEditing(fixture.Workspace);
+                }
+
+                Assert.Equal(EProjectDatabaseAge.Fitting, fixture.Project.RelativeAge);
+                Assert.Equal(esriEditState.esriStateEditing, editor.EditState);
+                Assert.DoesNotContain("Dialog", output.ToString());
+                editor.StopEditing(false);
+            }
+        }
+
         [Fact]
         public void Group_editing_saves_the_changed_values_of_the_loaded_manholes()
         {
