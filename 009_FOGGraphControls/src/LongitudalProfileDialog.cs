@@ -55,7 +55,7 @@ namespace FOG.GraphControls
 		private ToolStripButton btnShowHelp;
 
 		// Engine Type
-		ProjectTypes m_engineType = ProjectTypes.NEW;
+		ProjectTypes m_engineType = ProjectTypes.Unknown;
 
 		private static string ProfileCaption
 		{

@@ -94,9 +94,9 @@ namespace FOG.GraphControls
             // the profile.
             crossingObject.Height = (diameter == 0 ? 0.5 : diameter);
 
-            // Only IV projects mark crossing levels as measured; other project types keep the
+            // Only Hystem-Extran projects set the crossing level's location; other project types keep the
             // default assignment type.
-            if (CurrentProject.ProjectType == ProjectTypes.IV)
+            if (CurrentProject.ProjectType == ProjectTypes.HystemExtran7)
             {
                 crossingObject.AssignmentType = PipeLevelLocationType.Measured;
             }

@@ -115,7 +115,7 @@ namespace FOG.GraphControls
         {
             m_currentProject = m_belnoTra.ProjectRepository.CurrentProject;
             BaseSetting.CurrentEngine =
-                m_currentProject != null ? m_currentProject.ProjectType : ProjectTypes.NoType_5;
+                m_currentProject != null ? m_currentProject.ProjectType : ProjectTypes.Unknown;
 
             if (m_currentProject != null)
             {

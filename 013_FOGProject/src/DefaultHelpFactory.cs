@@ -27,7 +27,7 @@ namespace FOG.Project
         HelpSystems.Add(projConfig.ProjectType, projConfig.CreateHelpSystem(m_configurationManager));
 
       // default help system (when no projects are loaded)
-      AssignDefaultHelpSystem(ProjectTypes.DE);
+      AssignDefaultHelpSystem(ProjectTypes.HystemExtran7);
     }
 
     /// <summary>
@@ -101,9 +101,9 @@ namespace FOG.Project
 
       System.Globalization.CultureInfo ci = System.Globalization.CultureInfo.CurrentCulture;
 
-      // Without a project, a German UI culture selects the DE help.
+      // Without a project, a German UI culture selects the Hystem-Extran help.
       if (ci.TwoLetterISOLanguageName.ToLower() == "de")
-        return ProjectTypes.DE;
+        return ProjectTypes.HystemExtran7;
 
       return ProjectTypes.Unknown;
     }

@@ -378,7 +378,7 @@ namespace FOG.Project
 
             // Metadata without a known engine type is rejected rather than added as an empty
             // project.
-            if (engineType != ProjectTypes.NoProject)
+            if (engineType != ProjectTypes.Unknown)
             {
                 m_serverWorkspace.Add(m_configManager.CreateProjectObject(engineType, mxdFilePath, fogMeta));
             }

@@ -82,7 +82,7 @@ namespace FOG.Project
 
         protected FogProject()
         {
-            ProjectType = ProjectTypes.Default;
+            ProjectType = ProjectTypes.Unknown;
             MxdFilePath = string.Empty;
             ProjectPath = string.Empty;
 

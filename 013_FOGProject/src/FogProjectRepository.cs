@@ -103,7 +103,7 @@ namespace FOG.Project
         {
             DirectoryInfo templateDirectory = new DirectoryInfo(Path.Combine(ConfigurationManager.ApplicationDataPath,
                 ConfigurationManager.RepositoryDescription.TemplatesFolderName,
-                ConfigurationManager.GetTemplateDirectoryName(FOG.Interfaces.ProjectTypes.Model)));
+                ConfigurationManager.GetTemplateDirectoryName(FOG.Interfaces.ProjectTypes.HystemExtran7)));
 
             // The template root is expected to hold one folder per language, each with coordinate
             // system folders inside it. If the template root does not exist, EnumerateDirectories

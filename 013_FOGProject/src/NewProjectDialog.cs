@@ -373,7 +373,7 @@ namespace FOG.Project
 
             // A name that does not match an engine name counts as typed by the user. It is then
             // kept, not cleared, when the project type changes.
-            if (m_configManager.GetProjectTypeByEngineName(txtProjectName.Text) == ProjectTypes.Undefined)
+            if (m_configManager.GetProjectTypeByEngineName(txtProjectName.Text) == ProjectTypes.Unknown)
             {
                 // the use do not choice any project type
                 // and project name is being changed by the user

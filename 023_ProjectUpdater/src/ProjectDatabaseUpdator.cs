@@ -150,7 +150,7 @@ namespace ProjectUpdater
             {
                 case ProjectTypes.MugeaProject:
                     return new CultureInfo("en");
-                case ProjectTypes.Szenarienprorgamm:
+                case ProjectTypes.HystemExtran7:
                     return new CultureInfo("de");
                 default:
                     throw new ArgumentOutOfRangeException("projectType");

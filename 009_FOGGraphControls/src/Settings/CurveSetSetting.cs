@@ -36,7 +36,7 @@ namespace FOG.GraphControls.Settings
     /// </summary>
     private ProjectTypes AddCurvesForAllEngines()
     {
-      ProjectTypes engineForItems = ProjectTypes.None;
+      ProjectTypes engineForItems = ProjectTypes.Unknown;
 
       this.AddCurve(
         LongitudinalProfileConstants.ManholeTop,
@@ -61,7 +61,7 @@ namespace FOG.GraphControls.Settings
 
     private void AddCurvesForHystemExtran()
     {
-      ProjectTypes engineForItems = ProjectTypes.HystemExtran;
+      ProjectTypes engineForItems = ProjectTypes.HystemExtran7;
 
       // Every curve caption for this engine starts with this prefix, so these curves stand apart
       // from the shared ones in the list.
@@ -288,7 +288,7 @@ namespace FOG.GraphControls.Settings
 
           // Keeps shared curves (engine None) and curves for the current engine. External curves
           // are left out.
-          if (setting.Engine.Value != (int)ProjectTypes.None &&
+          if (setting.Engine.Value != (int)ProjectTypes.Unknown &&
             setting.Engine.Value != (int)BaseSetting.CurrentEngine)
           { continue; }
 
@@ -313,7 +313,7 @@ namespace FOG.GraphControls.Settings
           if (setting == null)
           { continue; }
 
-          if (setting.Engine.Value != (int)ProjectTypes.None &&
+          if (setting.Engine.Value != (int)ProjectTypes.Unknown &&
             setting.Engine.Value != (int)BaseSetting.CurrentEngine)
           { continue; }
 

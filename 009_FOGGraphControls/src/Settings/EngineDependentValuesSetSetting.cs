@@ -28,16 +28,16 @@ namespace FOG.GraphControls.Settings
     {
       base.LoadContent();
 
-      m_settingsByEngineType[ProjectTypes.HystemExtran] =
+      m_settingsByEngineType[ProjectTypes.HystemExtran7] =
         new OrderedSettingsContainer(HYSTEM_EXTRAN7);
 
-      AddSetting(m_settingsByEngineType[ProjectTypes.HystemExtran]);
+      AddSetting(m_settingsByEngineType[ProjectTypes.HystemExtran7]);
     }
 
     protected IOrderedSettingsContainer GetContainerForEngineType(ProjectTypes engineType)
     {
-      // Engine None maps to the HystemExtran container, which is the only one registered.
-      ProjectTypes toUseIndex = engineType == ProjectTypes.None ? ProjectTypes.HystemExtran : engineType;
+      // Engine Unknown (no project) maps to the HystemExtran container, which is the only one registered.
+      ProjectTypes toUseIndex = engineType == ProjectTypes.Unknown ? ProjectTypes.HystemExtran7 : engineType;
 
       IOrderedSettingsContainer outputObject;
       if (!m_settingsByEngineType.TryGetValue(toUseIndex, out outputObject))
@@ -62,7 +62,7 @@ namespace FOG.GraphControls.Settings
 
     protected void AddAccordingToEngineType(ISettingContainer setting, ProjectTypes engineType)
     {
-      if (engineType != ProjectTypes.None)
+      if (engineType != ProjectTypes.Unknown)
       {
         GetContainerForEngineType(engineType).AddSetting((IBaseSetting)setting);
         return;

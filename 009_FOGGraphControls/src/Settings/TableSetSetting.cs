@@ -50,17 +50,17 @@ namespace FOG.GraphControls.Settings
         private void AddRowsForAllEngines()
         {
             AddRowSetting(LongitudinalProfileConstants.ManholeID, Resources.MANHOLE_ID,
-                Resources.UNIT_NONE, true, ProjectTypes.Everything);
+                Resources.UNIT_NONE, true, ProjectTypes.Unknown);
             AddRowSetting(LongitudinalProfileConstants.PipeID, Resources.PIPE_ID,
-                Resources.UNIT_NONE, true, ProjectTypes.Everything);
+                Resources.UNIT_NONE, true, ProjectTypes.Unknown);
             AddRowSetting(LongitudinalProfileConstants.PipeDimension, Resources.PIPE_DIAMETER,
-                Resources.UNIT_NONE, true, ProjectTypes.Everything);
+                Resources.UNIT_NONE, true, ProjectTypes.Unknown);
             AddRowSetting(LongitudinalProfileConstants.PipeLength, Resources.PIPE_LENGTH,
-                Resources.UNIT_M, true, ProjectTypes.Everything);
+                Resources.UNIT_M, true, ProjectTypes.Unknown);
             AddRowSetting(LongitudinalProfileConstants.PipeRoughness, Resources.PIPE_ROUGHNESS,
-                Resources.UNIT_NONE, true, ProjectTypes.Everything);
+                Resources.UNIT_NONE, true, ProjectTypes.Unknown);
             AddRowSetting(LongitudinalProfileConstants.PipeLevels, Resources.PIPE_LEVELS,
-                Resources.UNIT_M, true, ProjectTypes.Everything);
+                Resources.UNIT_M, true, ProjectTypes.Unknown);
         }
 
         private void AddRowsForHystemExtranEngine()
@@ -68,7 +68,7 @@ namespace FOG.GraphControls.Settings
             // Slope, average depth and manhole top are visible by default and keep plain captions.
             // The result rows below are hidden by default and get the prefix, e.g. "<EXTRAN_P>: "
             // followed by the caption.
-            ProjectTypes engine = ProjectTypes.Hextran;
+            ProjectTypes engine = ProjectTypes.HystemExtran7;
             string prefix = Resources.EXTRAN_P + @": ";
             AddRowSetting(LongitudinalProfileConstants.PipeSlope, Resources.SLOPE,
                 Resources.UNIT_PERCENT, true, engine);
@@ -219,13 +219,13 @@ namespace FOG.GraphControls.Settings
             get
             {
                 IDictionary<string, string> nameCaptionSet = new Dictionary<string, string>();
-                // Null entries are skipped. Rows for Everything and for the current engine are
+                // Null entries are skipped. Rows for every engine (Unknown) and for the current engine are
                 // kept, and a repeated name overwrites the earlier caption. Dictionary order does
                 // not follow the display order.
                 foreach (IFOGCellInfoSetting cis in CurrentContainer.OrderedSettingsContainers)
                 {
                     if (cis != null)
-                        if (cis.Engine.Value == (int) ProjectTypes.Everything ||
+                        if (cis.Engine.Value == (int) ProjectTypes.Unknown ||
                             cis.Engine.Value == (int) BaseSetting.CurrentEngine)
                             nameCaptionSet[cis.Name.Value] = cis.Caption.Value;
                 }
@@ -246,7 +246,7 @@ namespace FOG.GraphControls.Settings
                 foreach (IFOGCellInfoSetting cis in CurrentContainer.OrderedSettingsContainers)
                 {
                     if (cis != null)
-                        if (cis.Engine.Value == (int) ProjectTypes.Everything ||
+                        if (cis.Engine.Value == (int) ProjectTypes.Unknown ||
                             cis.Engine.Value == (int) BaseSetting.CurrentEngine)
                             if (cis.IsVisible.Value)
                                 nameCaptionSet.Add(cis.Name.Value);

@@ -35,7 +35,7 @@ namespace Fog.HystemExtran.Extension.Base
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.None,
+            SetCaptionMessageTooltip(ProjectTypes.Unknown,
                                      Resources.SAVE_CHANGES_COMMAND,
                                      Resources.SAVE_CHANGES_TOOLTIP,
                                      Resources.SAVE_CHANGES_COMMAND);

@@ -43,7 +43,7 @@ namespace Fog.HystemExtran.Extension.Catchment
 
         public override void ResetCaptionMessageTooltip()
         {
-            base.SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.All, Resources.ASSIGN_RAINGAUGES_COMMAND);
+            base.SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.Unknown, Resources.ASSIGN_RAINGAUGES_COMMAND);
         }
 
         protected override void OnClicked()
@@ -68,7 +68,7 @@ namespace Fog.HystemExtran.Extension.Catchment
             // Enabled only for Hystem projects whose workspace is being edited, since assignment
             // writes to the data.
             return base.IsEnabled() &&
-                   base.CurrentProjectType == ProjectTypes.Hystem &&
+                   base.CurrentProjectType == ProjectTypes.HystemExtran7 &&
                    base.Context.IsWorkspaceInEditState(base.CurrentProject.Structure.Workspace);
         }
         #endregion

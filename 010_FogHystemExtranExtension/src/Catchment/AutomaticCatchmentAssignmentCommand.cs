@@ -37,7 +37,7 @@ namespace Fog.HystemExtran.Extension.Catchment
 
         public override void ResetCaptionMessageTooltip()
         {
-            base.SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.All, Resources.AUTOMATIC_AREA_ASSIGNMENT_COMMAND);
+            base.SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.Unknown, Resources.AUTOMATIC_AREA_ASSIGNMENT_COMMAND);
         }
 
         #endregion

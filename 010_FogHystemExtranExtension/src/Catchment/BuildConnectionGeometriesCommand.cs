@@ -36,7 +36,7 @@ namespace Fog.HystemExtran.Extension.Catchment
 
         public override void ResetCaptionMessageTooltip()
         {
-            base.SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.All, Resources.BUILD_CONNECTION_GEOMETRIES);
+            base.SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.Unknown, Resources.BUILD_CONNECTION_GEOMETRIES);
         }
 
         protected override void OnClicked()

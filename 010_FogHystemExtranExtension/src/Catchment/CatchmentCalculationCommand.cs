@@ -31,7 +31,7 @@ namespace Fog.HystemExtran.Extension.Catchment
 
         public override void ResetCaptionMessageTooltip()
         {
-            base.SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.All, Resources.CATCHMENT_CALCULATION_COMMAND);
+            base.SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.Unknown, Resources.CATCHMENT_CALCULATION_COMMAND);
         }
 
         #endregion

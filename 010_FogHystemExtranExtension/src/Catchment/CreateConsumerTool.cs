@@ -34,7 +34,7 @@ namespace Fog.HystemExtran.Extension.Catchment
 
         public override void ResetCaptionMessageTooltip()
         {
-            base.SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.All, Resources.CREATE_POINT_SOURCE_TOOL_CAPTION);
+            base.SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.Unknown, Resources.CREATE_POINT_SOURCE_TOOL_CAPTION);
         }
         #endregion
 

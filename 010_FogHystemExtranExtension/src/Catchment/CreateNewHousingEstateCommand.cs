@@ -40,7 +40,7 @@ namespace Fog.HystemExtran.Extension.Catchment
 
         public override void ResetCaptionMessageTooltip()
         {
-            base.SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.All, Resources.CREATE_NEW_HOUSING_ESTATE_COMMAND_CAPTION);
+            base.SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.Unknown, Resources.CREATE_NEW_HOUSING_ESTATE_COMMAND_CAPTION);
         }
 
         protected override void OnClicked()
@@ -63,7 +63,7 @@ namespace Fog.HystemExtran.Extension.Catchment
         {
             // Enabled only for Hystem projects whose workspace is in edit state.
             return base.IsEnabled() &&
-                   base.CurrentProjectType == ProjectTypes.Hystem &&
+                   base.CurrentProjectType == ProjectTypes.HystemExtran7 &&
                    base.Context.IsWorkspaceInEditState(base.CurrentProject.Structure.Workspace);
         }
         #endregion

@@ -36,7 +36,7 @@ namespace Fog.HystemExtran.Extension.Catchment
 
         public override void ResetCaptionMessageTooltip()
         {
-            base.SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.All, Resources.NEW_STORMWATER_TREATMENT_TOOL);
+            base.SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.Unknown, Resources.NEW_STORMWATER_TREATMENT_TOOL);
         }
         #endregion
 

@@ -32,7 +32,7 @@ namespace Fog.HystemExtran.Extension.Catchment
 		#endregion Constructors
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.All, new string[] {
+			SetCaptionMessageTooltip(ProjectTypes.Unknown, new string[] {
 				Fog.HystemExtran.Extension.Properties.Resources.CREATE_VIRTUAL_AREAS_CAPTION });
 
 		}

@@ -26,7 +26,7 @@ namespace Fog.HystemExtran.Extension.Catchment
 
 	    public override void ResetCaptionMessageTooltip()
 	    {
-	        SetCaptionMessageTooltip(ProjectTypes.All, new string[]
+	        SetCaptionMessageTooltip(ProjectTypes.Unknown, new string[]
 	        {
 	            Fog.HystemExtran.Extension.Properties.Resources.DELETE_SELECTED_POINT_FLOW_SOURCES
 	        });

@@ -42,7 +42,7 @@ namespace Fog.HystemExtran.Extension.Catchment
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.None, FOG.Project.HystemExtran7.Properties.Resources.UPDATE_VIRTUAL_AREA_GEOMETRIES);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, FOG.Project.HystemExtran7.Properties.Resources.UPDATE_VIRTUAL_AREA_GEOMETRIES);
         }
 
         protected override void OnClicked()
@@ -110,7 +110,7 @@ namespace Fog.HystemExtran.Extension.Catchment
         public override void ResetCaptionMessageTooltip()
         {
             SetCaptionMessageTooltip(
-                ProjectTypes.None,
+                ProjectTypes.Unknown,
                 Resources.START_CATCHMENT_TOPOLOGY_CHECKING_COMMAND);
         }
 
@@ -222,7 +222,7 @@ namespace Fog.HystemExtran.Extension.Catchment
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.None, Resources.VISUALIZE_CATCHMENTS_BY_GROUPS);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.VISUALIZE_CATCHMENTS_BY_GROUPS);
         }
 
         protected override void OnClicked()
@@ -268,7 +268,7 @@ namespace Fog.HystemExtran.Extension.Catchment
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.None, FOG.Project.HystemExtran7.Properties.Resources.REMOVE_INNER_RINGS_COMMAND);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, FOG.Project.HystemExtran7.Properties.Resources.REMOVE_INNER_RINGS_COMMAND);
         }
 
         protected override void OnClicked()
@@ -329,7 +329,7 @@ namespace Fog.HystemExtran.Extension.Catchment
         public override void ResetCaptionMessageTooltip()
         {
             SetCaptionMessageTooltip(
-                ProjectTypes.None,
+                ProjectTypes.Unknown,
                 FOG.Project.HystemExtran7.Properties.Resources.MANUAL_UNASSIGN_TOOL,
                 Resources.MANUAL_UNASSIGN_TOOL_MESSAGE,
                 FOG.Project.HystemExtran7.Properties.Resources.MANUAL_UNASSIGN_TOOL);

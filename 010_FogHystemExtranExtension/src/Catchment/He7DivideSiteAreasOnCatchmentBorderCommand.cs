@@ -37,7 +37,7 @@ namespace Fog.HystemExtran.Extension.Catchment
 		}
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.All, new string[] { 
+			SetCaptionMessageTooltip(ProjectTypes.Unknown, new string[] { 
 				Fog.HystemExtran.Extension.Properties.Resources.DIVIDE_SITE_AREAS_ON_CATCHMENT_BORDER_COMMAND_CAPTION });
 
 		}

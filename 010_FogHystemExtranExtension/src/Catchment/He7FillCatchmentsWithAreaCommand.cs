@@ -35,7 +35,7 @@ namespace Fog.HystemExtran.Extension.Catchment
 		}
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.All, new string[] { 
+			SetCaptionMessageTooltip(ProjectTypes.Unknown, new string[] { 
 				Fog.HystemExtran.Extension.Properties.Resources.FILL_CATCHMENT_WITH_AREAS_COMMAND_CAPTION });
 
 		}

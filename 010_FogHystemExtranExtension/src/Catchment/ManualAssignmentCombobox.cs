@@ -25,7 +25,7 @@ namespace Fog.HystemExtran.Extension.Catchment
 		#endregion Constructors
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.All, new string[] {
+			SetCaptionMessageTooltip(ProjectTypes.Unknown, new string[] {
 				Fog.HystemExtran.Extension.Properties.Resources.MANUAL_ASSIGNMENT_COMBOBOX });
 
 		}

@@ -74,7 +74,7 @@ namespace Fog.HystemExtran.Extension.Catchment
 		#endregion Constructors
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.All, new string[] {
+			SetCaptionMessageTooltip(ProjectTypes.Unknown, new string[] {
 				FOG.Project.HystemExtran7.Properties.Resources.MANUAL_ASSIGNMENT_TOOL,
 				Fog.HystemExtran.Extension.Properties.Resources.MANUAL_ASSIGN_TOOL_MESSAGE,
 				FOG.Project.HystemExtran7.Properties.Resources.MANUAL_ASSIGNMENT_TOOL});

@@ -31,7 +31,7 @@ namespace Fog.HystemExtran.Extension.Help
 
     public override void ResetCaptionMessageTooltip()
     {
-      this.SetCaptionMessageTooltip(ProjectTypes.NONE | ProjectTypes.HE, "Documentation");
+      this.SetCaptionMessageTooltip(ProjectTypes.Unknown, "Documentation");
     }
 
     /// <summary>

@@ -44,9 +44,9 @@ namespace Fog.HystemExtran.Extension.ImportExport
         /// </summary>
         public override void ResetCaptionMessageTooltip()
         {
-            // ProjectTypes.Invalid is passed with the single EXPORT_GROUP resource, so the same
+            // ProjectTypes.Unknown is passed with the single EXPORT_GROUP resource, so the same
             // text is shown whatever the project type.
-            base.SetCaptionMessageTooltip(ProjectTypes.Invalid,
+            base.SetCaptionMessageTooltip(ProjectTypes.Unknown,
                                           Fog.HystemExtran.Extension.Properties.Resources.EXPORT_GROUP);
         }
 

@@ -36,7 +36,7 @@ namespace Fog.HystemExtran.Extension.ImportExport
 
         public override void ResetCaptionMessageTooltip()
         {
-            this.SetCaptionMessageTooltip(ProjectTypes.NONE | ProjectTypes.HE, Resources.IMPORT_FROM_MAPINFO_ALLAZO_COMMAND);
+            this.SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.IMPORT_FROM_MAPINFO_ALLAZO_COMMAND);
         }
 
         /// <summary>

@@ -28,7 +28,7 @@ namespace Fog.HystemExtran.Extension.LongitudinalProfile
 
     protected override bool IsDialogOpeningCommand => true;
 
-    public override void ResetCaptionMessageTooltip() => SetCaptionMessageTooltip(~FOG.Interfaces.ProjectTypes.None, Fog.HystemExtran.Extension.Properties.Resources.LOAD_PROFILE_MANAGER_COMMAND);
+    public override void ResetCaptionMessageTooltip() => SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.Unknown, Fog.HystemExtran.Extension.Properties.Resources.LOAD_PROFILE_MANAGER_COMMAND);
 
     protected override void OnClicked()
     {
@@ -49,7 +49,7 @@ namespace Fog.HystemExtran.Extension.LongitudinalProfile
     protected override bool IsEnabled()
     {
       // Only enabled for Extran projects, on top of the base conditions.
-      return base.IsEnabled() && this.CurrentProjectType == FOG.Interfaces.ProjectTypes.Extran;
+      return base.IsEnabled() && this.CurrentProjectType == FOG.Interfaces.ProjectTypes.HystemExtran7;
     }
   }
 }

@@ -26,7 +26,7 @@ namespace Fog.HystemExtran.Extension.LongitudinalProfile
     protected override bool IsDialogOpeningCommand => true;
 
     public override void ResetCaptionMessageTooltip() => 
-      SetCaptionMessageTooltip(~FOG.Interfaces.ProjectTypes.None, FOG.Project.HystemExtran7.Properties.Resources.LONGITUDINAL_SECTION_CONFIG);
+      SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.Unknown, FOG.Project.HystemExtran7.Properties.Resources.LONGITUDINAL_SECTION_CONFIG);
 
     protected override void OnClicked()
     {
@@ -52,7 +52,7 @@ namespace Fog.HystemExtran.Extension.LongitudinalProfile
     protected override bool IsEnabled()
     {
       // Only enabled for Extran projects, on top of the base conditions.
-      return base.IsEnabled() && this.CurrentProjectType == FOG.Interfaces.ProjectTypes.Extran;
+      return base.IsEnabled() && this.CurrentProjectType == FOG.Interfaces.ProjectTypes.HystemExtran7;
     }
   }
 }

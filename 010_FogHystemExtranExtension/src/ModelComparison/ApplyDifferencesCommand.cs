@@ -26,7 +26,7 @@ namespace Fog.HystemExtran.Extension.ModelComparison
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.All, Resources.APPLY_DIFFERENCES);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.APPLY_DIFFERENCES);
         }
 
         protected override bool IsDialogOpeningCommand => true;

@@ -27,10 +27,10 @@ namespace Fog.HystemExtran.Extension.ModelComparison
     }
 
     /// <summary>
-    /// The complement of ProjectTypes.None sets the caption for every project type.
+    /// ProjectTypes.Unknown sets the caption for every project type.
     /// </summary>
     public override void ResetCaptionMessageTooltip() => 
-      SetCaptionMessageTooltip(~ProjectTypes.None, Properties.Resources.MODEL_COMPARISON);
+      SetCaptionMessageTooltip(ProjectTypes.Unknown, Properties.Resources.MODEL_COMPARISON);
 
     protected override bool IsDialogOpeningCommand => true;
 

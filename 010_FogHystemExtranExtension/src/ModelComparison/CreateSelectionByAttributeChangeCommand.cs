@@ -27,7 +27,7 @@ namespace Fog.HystemExtran.Extension.ModelComparison
     }
 
     public override void ResetCaptionMessageTooltip() => 
-      SetCaptionMessageTooltip(~ProjectTypes.None, Properties.Resources.SELECTE_BY_CHANGED_ATTRIBUTE);
+      SetCaptionMessageTooltip(ProjectTypes.Unknown, Properties.Resources.SELECTE_BY_CHANGED_ATTRIBUTE);
 
     protected override bool IsDialogOpeningCommand => true;
 

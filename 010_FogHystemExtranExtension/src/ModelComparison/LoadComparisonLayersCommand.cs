@@ -27,7 +27,7 @@ namespace Fog.HystemExtran.Extension.ModelComparison
     }
 
     public override void ResetCaptionMessageTooltip() => 
-      SetCaptionMessageTooltip(~ProjectTypes.None, Properties.Resources.LOAD_COMPARISON_LAYERS);
+      SetCaptionMessageTooltip(ProjectTypes.Unknown, Properties.Resources.LOAD_COMPARISON_LAYERS);
 
     protected override bool IsDialogOpeningCommand => true;
 

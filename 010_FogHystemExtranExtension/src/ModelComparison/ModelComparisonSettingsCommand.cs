@@ -23,7 +23,7 @@ namespace Fog.HystemExtran.Extension.ModelComparison
     }
 
     public override void ResetCaptionMessageTooltip() => 
-      SetCaptionMessageTooltip(~ProjectTypes.None, Properties.Resources.SETTINGS);
+      SetCaptionMessageTooltip(ProjectTypes.Unknown, Properties.Resources.SETTINGS);
 
     protected override bool IsDialogOpeningCommand => true;
 

@@ -41,7 +41,7 @@ namespace Fog.HystemExtran.Extension.ModelComparison
       CurrentCursor = Cursors.Cross;
     }
 
-    public override void ResetCaptionMessageTooltip() => SetCaptionMessageTooltip(~ProjectTypes.None, Properties.Resources.SHOW_DIFFERENCES);
+    public override void ResetCaptionMessageTooltip() => SetCaptionMessageTooltip(ProjectTypes.Unknown, Properties.Resources.SHOW_DIFFERENCES);
 
     /// <summary>
     /// Each click starts a fresh rectangle selection; OnDeactivate cancels it.

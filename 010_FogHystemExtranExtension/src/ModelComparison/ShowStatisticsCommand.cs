@@ -26,7 +26,7 @@ namespace Fog.HystemExtran.Extension.ModelComparison
     }
 
     public override void ResetCaptionMessageTooltip() => 
-      SetCaptionMessageTooltip(~ProjectTypes.None, Properties.Resources.SHOW_STATISTICS);
+      SetCaptionMessageTooltip(ProjectTypes.Unknown, Properties.Resources.SHOW_STATISTICS);
 
     protected override bool IsDialogOpeningCommand => true;
 

@@ -36,7 +36,7 @@ namespace Fog.HystemExtran.Extension.Network
 
 		public override void ResetCaptionMessageTooltip()
 		{
-		    SetCaptionMessageTooltip(ProjectTypes.All,
+		    SetCaptionMessageTooltip(ProjectTypes.Unknown,
 		                             Resources.SPECIAL_SECTION_EDITOR_COMMAND);
 		}
 		#endregion

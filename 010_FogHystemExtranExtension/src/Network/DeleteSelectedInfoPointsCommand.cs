@@ -28,7 +28,7 @@ namespace Fog.HystemExtran.Extension.Network
 
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.All, Resources.DELETE_SELECTED_INFO_POINTS);
+			SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.DELETE_SELECTED_INFO_POINTS);
 		}
 		#endregion
 

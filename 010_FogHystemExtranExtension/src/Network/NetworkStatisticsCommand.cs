@@ -31,7 +31,7 @@ namespace Fog.HystemExtran.Extension.Network
 
 		public override void ResetCaptionMessageTooltip()
 		{
-		    SetCaptionMessageTooltip(ProjectTypes.All,
+		    SetCaptionMessageTooltip(ProjectTypes.Unknown,
 		                             Resources.MODEL_OVERVIEW_COMMAND);
 		}
 		#endregion

@@ -26,7 +26,7 @@ namespace Fog.HystemExtran.Extension.Network
 
 		public override void ResetCaptionMessageTooltip()
 		{
-		    SetCaptionMessageTooltip(ProjectTypes.All,
+		    SetCaptionMessageTooltip(ProjectTypes.Unknown,
 		                             Resources.HE_VIEWER);
 		}
 

@@ -36,7 +36,7 @@ namespace Fog.HystemExtran.Extension.Parameters
         {
             // The caption text is registered for all project types, although IsEnabled allows only
             // HE7 projects.
-            SetCaptionMessageTooltip(ProjectTypes.All,
+            SetCaptionMessageTooltip(ProjectTypes.Unknown,
                 Resources.CATCHMENT_ASSISTANT_COMMAND);
         }
 
@@ -63,7 +63,7 @@ namespace Fog.HystemExtran.Extension.Parameters
             // Enabled only for HE7 projects whose workspace is in an edit session, because the
             // assistant edits the data.
             return base.IsEnabled() && 
-                CurrentProjectType == FOG.Interfaces.ProjectTypes.HE7 &&
+                CurrentProjectType == FOG.Interfaces.ProjectTypes.HystemExtran7 &&
                    Context.IsWorkspaceInEditState(((IFogDbContext)CurrentProject.Structure).Workspace);
         }
     }

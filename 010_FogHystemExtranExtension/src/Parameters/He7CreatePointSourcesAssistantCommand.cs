@@ -35,7 +35,7 @@ namespace Fog.HystemExtran.Extension.Parameters
         public override void ResetCaptionMessageTooltip()
         {
             // The caption text applies to all project types, while IsEnabled restricts use to HE7.
-            SetCaptionMessageTooltip(ProjectTypes.All,
+            SetCaptionMessageTooltip(ProjectTypes.Unknown,
                 Resources.CREATE_POINT_SOURCES_ASSISTANT);
         }
 
@@ -62,7 +62,7 @@ namespace Fog.HystemExtran.Extension.Parameters
             // Point sources are written to the project, so an HE7 project in an active edit
             // session is required.
             return base.IsEnabled() &&
-                CurrentProjectType == FOG.Interfaces.ProjectTypes.HE7 &&
+                CurrentProjectType == FOG.Interfaces.ProjectTypes.HystemExtran7 &&
                    Context.IsWorkspaceInEditState(((IFogDbContext)CurrentProject.Structure).Workspace);
         }
     }

@@ -35,7 +35,7 @@ namespace Fog.HystemExtran.Extension.Parameters
         {
             // The text is set for all project types; availability is limited separately in
             // IsEnabled.
-            SetCaptionMessageTooltip(ProjectTypes.All,
+            SetCaptionMessageTooltip(ProjectTypes.Unknown,
                 Resources.DESIGN_RAIN_ASSISTANT);
         }
 
@@ -60,7 +60,7 @@ namespace Fog.HystemExtran.Extension.Parameters
         {
             // The design rain assistant needs an HE7 project with its workspace being edited.
             return base.IsEnabled() && 
-                CurrentProjectType == FOG.Interfaces.ProjectTypes.HE7 &&
+                CurrentProjectType == FOG.Interfaces.ProjectTypes.HystemExtran7 &&
                    Context.IsWorkspaceInEditState(((IFogDbContext)CurrentProject.Structure).Workspace);
         }
     }

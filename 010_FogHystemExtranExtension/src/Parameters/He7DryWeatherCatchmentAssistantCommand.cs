@@ -36,7 +36,7 @@ namespace Fog.HystemExtran.Extension.Parameters
         {
             // The caption is registered for all project types, but only HE7 projects enable the
             // command.
-            SetCaptionMessageTooltip(ProjectTypes.All,
+            SetCaptionMessageTooltip(ProjectTypes.Unknown,
                 Resources.DRY_WEATHER_CATCHMENT_ASSISTANT);
         }
 
@@ -61,7 +61,7 @@ namespace Fog.HystemExtran.Extension.Parameters
         {
             // Dry weather catchment data is changed, so an HE7 project in edit mode is required.
             return base.IsEnabled() &&
-                CurrentProjectType == FOG.Interfaces.ProjectTypes.HE7 &&
+                CurrentProjectType == FOG.Interfaces.ProjectTypes.HystemExtran7 &&
                    Context.IsWorkspaceInEditState(((IFogDbContext)CurrentProject.Structure).Workspace);
         }
     }

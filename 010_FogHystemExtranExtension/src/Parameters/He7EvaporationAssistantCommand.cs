@@ -35,7 +35,7 @@ namespace Fog.HystemExtran.Extension.Parameters
         public override void ResetCaptionMessageTooltip()
         {
             // The text is set for every project type, although IsEnabled allows HE7 only.
-            SetCaptionMessageTooltip(ProjectTypes.All,
+            SetCaptionMessageTooltip(ProjectTypes.Unknown,
                 Resources.EVAPORATION_ASSISTANT);
         }
 
@@ -64,7 +64,7 @@ namespace Fog.HystemExtran.Extension.Parameters
             // Requires an HE7 project whose workspace is in an edit session, as the assistant
             // writes parameters.
             return base.IsEnabled() && 
-                CurrentProjectType == FOG.Interfaces.ProjectTypes.HE7 &&
+                CurrentProjectType == FOG.Interfaces.ProjectTypes.HystemExtran7 &&
                    Context.IsWorkspaceInEditState(((IFogDbContext)CurrentProject.Structure).Workspace);
         }
     }

@@ -35,7 +35,7 @@ namespace Fog.HystemExtran.Extension.Parameters
         public override void ResetCaptionMessageTooltip()
         {
             // The caption is set for all project types; IsEnabled limits actual use to HE7.
-            SetCaptionMessageTooltip(ProjectTypes.All,
+            SetCaptionMessageTooltip(ProjectTypes.Unknown,
                 Resources.FLOW_PATTERN_ASSISTANT);
         }
 
@@ -62,7 +62,7 @@ namespace Fog.HystemExtran.Extension.Parameters
             // Flow patterns are edited in the project, so HE7 and an active edit session are
             // required.
             return base.IsEnabled() && 
-                CurrentProjectType == FOG.Interfaces.ProjectTypes.HE7 &&
+                CurrentProjectType == FOG.Interfaces.ProjectTypes.HystemExtran7 &&
                    Context.IsWorkspaceInEditState(((IFogDbContext)CurrentProject.Structure).Workspace);
         }
     }

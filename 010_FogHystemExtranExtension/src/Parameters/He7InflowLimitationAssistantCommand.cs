@@ -37,7 +37,7 @@ namespace Fog.HystemExtran.Extension.Parameters
         {
             // The caption is registered for all project types, while the command is enabled only
             // for HE7.
-            SetCaptionMessageTooltip(ProjectTypes.All,
+            SetCaptionMessageTooltip(ProjectTypes.Unknown,
               Resources.INFLOW_LIMITATION);
         }
 
@@ -73,7 +73,7 @@ namespace Fog.HystemExtran.Extension.Parameters
             // New inflow limitations are written, so an HE7 project in an edit session is
             // required.
             return base.IsEnabled() && 
-                CurrentProjectType == FOG.Interfaces.ProjectTypes.HE7 &&
+                CurrentProjectType == FOG.Interfaces.ProjectTypes.HystemExtran7 &&
                    Context.IsWorkspaceInEditState(((IFogDbContext)CurrentProject.Structure).Workspace);
         }
     }

@@ -35,7 +35,7 @@ namespace Fog.HystemExtran.Extension.Parameters
         public override void ResetCaptionMessageTooltip()
         {
             // The caption is set for all project types; IsEnabled admits only HE7.
-            SetCaptionMessageTooltip(ProjectTypes.All,
+            SetCaptionMessageTooltip(ProjectTypes.Unknown,
                 Resources.MEASUREMENT_DATA);
         }
 
@@ -63,7 +63,7 @@ namespace Fog.HystemExtran.Extension.Parameters
             // Measurement data is edited, so the workspace of an HE7 project must be in edit
             // state.
             return base.IsEnabled() && 
-                CurrentProjectType == FOG.Interfaces.ProjectTypes.HE7 &&
+                CurrentProjectType == FOG.Interfaces.ProjectTypes.HystemExtran7 &&
                    Context.IsWorkspaceInEditState(((IFogDbContext)CurrentProject.Structure).Workspace);
         }
     }

@@ -38,7 +38,7 @@ namespace Fog.HystemExtran.Extension.Parameters
 
 		public override void ResetCaptionMessageTooltip()
 		{
-		    SetCaptionMessageTooltip(ProjectTypes.All,
+		    SetCaptionMessageTooltip(ProjectTypes.Unknown,
 		                             Resources.GEOMETRIC_RUNOFF_CONCENTRATION_ASSISTANT);
 		}
 

@@ -36,7 +36,7 @@ namespace Fog.HystemExtran.Extension.Parameters
 
 		public override void ResetCaptionMessageTooltip()
 		{
-		    SetCaptionMessageTooltip(ProjectTypes.All,
+		    SetCaptionMessageTooltip(ProjectTypes.Unknown,
 		                             Resources.RUNOFF_PARAMETER_ASSISTANT);
 		}
 

@@ -21,7 +21,7 @@ namespace Fog.HystemExtran.Extension.Results
             {
                 ButtonType = FogButtonTypes.Toolbar;
                 // Docks ResultsToolbar for every project type.
-                SetDockedToolBarTypes(ProjectTypes.All, typeof(ResultsToolbar));
+                SetDockedToolBarTypes(ProjectTypes.Unknown, typeof(ResultsToolbar));
                 BitmapName = "Fog.HystemExtran.Extension.Results.res.ResultsToolbarCommand.bmp";
                 // Sets the caption, message and tooltip from resources for every project type. It
                 // must run before the command name is set.
@@ -35,7 +35,7 @@ namespace Fog.HystemExtran.Extension.Results
             catch { }
         }
         public override void ResetCaptionMessageTooltip()
-            => SetCaptionMessageTooltip(ProjectTypes.All, Resources.RESULTS_TOOLBAR_COMMAND_CAPTION);
+            => SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.RESULTS_TOOLBAR_COMMAND_CAPTION);
     }
 
 #pragma warning restore CA1416 // Validate platform compatibility

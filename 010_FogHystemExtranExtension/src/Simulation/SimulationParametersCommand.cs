@@ -77,7 +77,7 @@ namespace Fog.HystemExtran.Extension.Simulation
     {
       // The command is enabled only when the base class allows it and the current project type is
       // Test.
-      if ((!base.IsEnabled()) || (CurrentProjectType != ProjectTypes.Test))
+      if ((!base.IsEnabled()) || (CurrentProjectType != ProjectTypes.HystemExtran7))
       {
         return false;
       }

@@ -36,7 +36,7 @@ namespace Fog.HystemExtran.Extension.Support
       // Literal caption, not localized through resources.
       string faq = "FAQ";
 
-      this.SetCaptionMessageTooltip(ProjectTypes.NONE | ProjectTypes.HE, faq);
+      this.SetCaptionMessageTooltip(ProjectTypes.Unknown, faq);
     }
 
     /// <summary>

@@ -31,7 +31,7 @@ namespace Fog.HystemExtran.Extension.Support
 
     public override void ResetCaptionMessageTooltip()
     {
-      this.SetCaptionMessageTooltip(ProjectTypes.NONE | ProjectTypes.HE, "Support e-mail");
+      this.SetCaptionMessageTooltip(ProjectTypes.Unknown, "Support e-mail");
     }
 
     /// <summary>

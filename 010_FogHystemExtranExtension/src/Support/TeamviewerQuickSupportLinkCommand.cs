@@ -31,7 +31,7 @@ namespace Fog.HystemExtran.Extension.Support
       // contains unmatched braces.
       string quicksupport = string.Format(Resources.TEAMVIEWER_QUICK_SUPPORT);
 
-      this.SetCaptionMessageTooltip(ProjectTypes.NONE | ProjectTypes.HE, quicksupport);
+      this.SetCaptionMessageTooltip(ProjectTypes.Unknown, quicksupport);
     }
 
     protected override bool IsDialogOpeningCommand

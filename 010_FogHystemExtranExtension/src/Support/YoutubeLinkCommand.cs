@@ -31,7 +31,7 @@ namespace Fog.HystemExtran.Extension.Support
 
     public override void ResetCaptionMessageTooltip()
     {
-      this.SetCaptionMessageTooltip(ProjectTypes.NONE | ProjectTypes.HE, "YouTube");
+      this.SetCaptionMessageTooltip(ProjectTypes.Unknown, "YouTube");
     }
 
     /// <summary>

@@ -26,7 +26,7 @@ namespace Fog.HystemExtran.Extension.Utilities
     public override void ResetCaptionMessageTooltip()
     {
       // Enabled for no project or database projects, unlike the HE-only 2D commands.
-      this.SetCaptionMessageTooltip(ProjectTypes.NONE | ProjectTypes.DATABASE, Resources.DELETE_SPATIAL_INDEX);
+      this.SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.DELETE_SPATIAL_INDEX);
     }
 
     protected override void OnClicked()

@@ -26,7 +26,7 @@ namespace Fog.HystemExtran.Extension.Utilities
 
     public override void ResetCaptionMessageTooltip()
     {
-      this.SetCaptionMessageTooltip(ProjectTypes.NONE | ProjectTypes.DATABASE, Resources.RECALCULATE_SPATIAL_INDEX);
+      this.SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.RECALCULATE_SPATIAL_INDEX);
     }
 
     protected override void OnClicked()

@@ -28,7 +28,7 @@ namespace Fog.HystemExtran.Extension._2DModel
         /// </summary>
         public sealed override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.All, new[]
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, new[]
             {
                 FOG.Project.HystemExtran7.Properties.Resources
                     .AGGREGATE_BUILDINGS_COMMAND
@@ -77,7 +77,7 @@ namespace Fog.HystemExtran.Extension._2DModel
         protected override bool IsEnabled()
         {
             return base.IsEnabled()
-                   && CurrentProjectType == ProjectTypes.HE_Flooding2D
+                   && CurrentProjectType == ProjectTypes.HystemExtran7
                    && Extension.Editor.IsEditingCurrentProject;
         }
     }

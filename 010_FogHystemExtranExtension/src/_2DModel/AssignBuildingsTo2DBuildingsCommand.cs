@@ -32,7 +32,7 @@ namespace Fog.HystemExtran.Extension._2DModel
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.All,
+            SetCaptionMessageTooltip(ProjectTypes.Unknown,
                 new[] {FOG.Project.HystemExtran7.Properties.Resources.ASSIGN_BUILDINGS_TO_2D_BUILDINGS_OPERATION});
         }
 
@@ -59,7 +59,7 @@ namespace Fog.HystemExtran.Extension._2DModel
         protected override bool IsEnabled()
         {
             return base.IsEnabled()
-                   && CurrentProjectType == ProjectTypes.HE_Flooding2D
+                   && CurrentProjectType == ProjectTypes.HystemExtran7
                    && Extension.Editor.IsEditingCurrentProject;
         }
 

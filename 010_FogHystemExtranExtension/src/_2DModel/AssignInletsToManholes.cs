@@ -34,7 +34,7 @@ namespace Fog.HystemExtran.Extension._2DModel
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.All,
+            SetCaptionMessageTooltip(ProjectTypes.Unknown,
                 new[] {Properties.Resources.ASSIGN_INLETS_TO_MANHOLES_COMMAND});
         }
 
@@ -58,7 +58,7 @@ namespace Fog.HystemExtran.Extension._2DModel
             // This is called often by the host to refresh button state, so the cheap project and
             // editing checks run before the structure lookups.
             if (base.IsEnabled() && 
-                CurrentProjectType == ProjectTypes.HE_Flooding2D && 
+                CurrentProjectType == ProjectTypes.HystemExtran7 && 
                 Extension.Editor.IsEditingCurrentProject)
             {
                 // Looking up an element name that does not exist can return null. That case is

@@ -35,7 +35,7 @@ namespace Fog.HystemExtran.Extension._2DModel
         public sealed override void ResetCaptionMessageTooltip()
         {
             SetCaptionMessageTooltip(
-                ProjectTypes.All,
+                ProjectTypes.Unknown,
                 new[]
                 {
                     FOG.Project.HystemExtran7.Properties.Resources.CLEAN_BREAKLINE_TOPOLOGY_COMMAND
@@ -77,7 +77,7 @@ namespace Fog.HystemExtran.Extension._2DModel
         protected override bool IsEnabled()
         {
             return base.IsEnabled()
-                   && CurrentProjectType == ProjectTypes.HE_Flooding2D
+                   && CurrentProjectType == ProjectTypes.HystemExtran7
                    && Extension.Editor.IsEditingCurrentProject;
         }
 

@@ -33,7 +33,7 @@ namespace Fog.HystemExtran.Extension._2DModel
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.All,
+            SetCaptionMessageTooltip(ProjectTypes.Unknown,
                 new[] {Properties.Resources.CLIP_COMMAND});
         }
 
@@ -65,7 +65,7 @@ namespace Fog.HystemExtran.Extension._2DModel
         protected override bool IsEnabled()
         {
             if (base.IsEnabled() &&
-                CurrentProjectType == ProjectTypes.HE_Flooding2D &&
+                CurrentProjectType == ProjectTypes.HystemExtran7 &&
                 Extension.Editor.IsEditingCurrentProject)
             {
                 IFogElement boundaries = CurrentProject.Structure["Boundaries"];

@@ -28,7 +28,7 @@ namespace Fog.HystemExtran.Extension._2DModel
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.All,
+            SetCaptionMessageTooltip(ProjectTypes.Unknown,
                 new[] { Properties.Resources.NEW_INLETS_TOOL });
         }
 

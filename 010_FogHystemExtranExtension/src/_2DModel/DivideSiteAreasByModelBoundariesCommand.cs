@@ -33,7 +33,7 @@ namespace Fog.HystemExtran.Extension._2DModel
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.All,
+            SetCaptionMessageTooltip(ProjectTypes.Unknown,
                 new[] { Properties.Resources.
                     DIVIDE_SITE_AREAS_ALONG_2D_MODEL_BOUNDARIES_CAPTION });
         }
@@ -70,7 +70,7 @@ namespace Fog.HystemExtran.Extension._2DModel
         protected override bool IsEnabled()
         {
             if (base.IsEnabled() &&
-                CurrentProjectType == ProjectTypes.HE_Flooding2D &&
+                CurrentProjectType == ProjectTypes.HystemExtran7 &&
                 Extension.Editor.IsEditingCurrentProject)
             {
                 IFogElement boundaries = CurrentProject.Structure["Boundaries"];

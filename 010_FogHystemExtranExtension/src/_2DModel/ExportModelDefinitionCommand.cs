@@ -37,7 +37,7 @@ namespace Fog.HystemExtran.Extension._2DModel
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.All,
+            SetCaptionMessageTooltip(ProjectTypes.Unknown,
                 new[] { Properties.Resources.EXPORT_MODEL_DEFINITION_COMMAND });
         }
 

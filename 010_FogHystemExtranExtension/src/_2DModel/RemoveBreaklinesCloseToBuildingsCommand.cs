@@ -34,7 +34,7 @@ namespace Fog.HystemExtran.Extension._2DModel
         /// </summary>
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.All,
+            SetCaptionMessageTooltip(ProjectTypes.Unknown,
                 new[]
                 {
                     FOG.Project.HystemExtran7
@@ -76,7 +76,7 @@ namespace Fog.HystemExtran.Extension._2DModel
         protected override bool IsEnabled()
         {
             return base.IsEnabled()
-                   && CurrentProjectType == ProjectTypes.HE_Flooding2D
+                   && CurrentProjectType == ProjectTypes.HystemExtran7
                    && Extension.Editor.IsEditingCurrentProject;
         }
 

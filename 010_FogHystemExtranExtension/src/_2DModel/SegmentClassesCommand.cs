@@ -35,7 +35,7 @@ namespace Fog.HystemExtran.Extension._2DModel
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.All,
+            SetCaptionMessageTooltip(ProjectTypes.Unknown,
                 new[] { Properties.Resources.SEGMENT_CLASSES_COMMAND });
         }
 

@@ -33,7 +33,7 @@ namespace Fog.HystemExtran.Extension._2DModel
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.All,
+            SetCaptionMessageTooltip(ProjectTypes.Unknown,
                 new[] { Properties.Resources.SELECT_SITE_AREAS_WITHIN_BOUNDARY_COMMAND });
         }
 

@@ -25,7 +25,7 @@ namespace Fog.HystemExtran.Extension._2DModel
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.All, Resources.SIMPLIFY_POLGONS);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.SIMPLIFY_POLGONS);
             CommandName = "Fog_HystemExtran_Flooding2D_Extension_Tools_SimplifyGeometriesCommand";
         }
 
@@ -53,7 +53,7 @@ namespace Fog.HystemExtran.Extension._2DModel
         {
             // Enabled only for a 2D model project that is currently being edited, so the tool
             // never runs outside an edit session.
-            return base.IsEnabled() && CurrentProjectType == ProjectTypes.HeModel2D && Extension.Editor.IsEditingCurrentProject;
+            return base.IsEnabled() && CurrentProjectType == ProjectTypes.HystemExtran7 && Extension.Editor.IsEditingCurrentProject;
         }
     }
 

@@ -29,7 +29,7 @@ namespace Fog.HystemExtran.Extension._2DModel
         /// </summary>
         public override sealed void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.All, Resources.SNAP);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.SNAP);
             CommandName = "Fog_HystemExtran_Flooding2D_Extension_Tools_SnapGeometriesCommand";
         }
 
@@ -55,7 +55,7 @@ namespace Fog.HystemExtran.Extension._2DModel
         protected override bool IsEnabled()
         {
             // Same gate as simplify: a 2D model project in an active edit session.
-            return base.IsEnabled() && CurrentProjectType == ProjectTypes.HeModel2D && Extension.Editor.IsEditingCurrentProject;
+            return base.IsEnabled() && CurrentProjectType == ProjectTypes.HystemExtran7 && Extension.Editor.IsEditingCurrentProject;
         }
     }
 

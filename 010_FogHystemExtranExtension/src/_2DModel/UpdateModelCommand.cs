@@ -24,7 +24,7 @@ namespace Fog.HystemExtran.Extension._2DModel
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.All, Resources.UPDATE_2D_MODEL_COMMAND);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.UPDATE_2D_MODEL_COMMAND);
         }
 
         protected override void OnClicked()

@@ -39,7 +39,7 @@ namespace Fog.HystemExtran.Extension._2DResults
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.Any, Resources.EXPORT_IMAGES_FOR_MOVIE_COMMAND);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.EXPORT_IMAGES_FOR_MOVIE_COMMAND);
         }
 
         /// <summary>

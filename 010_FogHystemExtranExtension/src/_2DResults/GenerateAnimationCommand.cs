@@ -37,7 +37,7 @@ namespace Fog.HystemExtran.Extension._2DResults
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.Any, Resources.GENERATE_MOVIE_COMMAND);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.GENERATE_MOVIE_COMMAND);
         }
 
         /// <summary>

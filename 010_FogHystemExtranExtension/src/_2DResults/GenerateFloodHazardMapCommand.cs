@@ -29,7 +29,7 @@ namespace Fog.HystemExtran.Extension._2DResults
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.Any, Resources.GENERATE_FLOOD_HAZARD_MAP);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.GENERATE_FLOOD_HAZARD_MAP);
         }
 
         /// <summary>

@@ -26,7 +26,7 @@ namespace Fog.HystemExtran.Extension._2DResults
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.Any, Resources.LOAD_CONTROL_SECTION_RESULTS_COMMAND);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.LOAD_CONTROL_SECTION_RESULTS_COMMAND);
         }
 
         /// <summary>

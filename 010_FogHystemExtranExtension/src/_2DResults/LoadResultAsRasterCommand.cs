@@ -34,7 +34,7 @@ namespace Fog.HystemExtran.Extension._2DResults
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip( ProjectTypes.NONE, new string[] { Resources.LOAD_RESULT_AS_RASTER } );
+            SetCaptionMessageTooltip( ProjectTypes.Unknown, new string[] { Resources.LOAD_RESULT_AS_RASTER } );
         }
 
         protected override void OnClicked()

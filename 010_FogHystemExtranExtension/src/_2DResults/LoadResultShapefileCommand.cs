@@ -37,7 +37,7 @@ namespace Fog.HystemExtran.Extension._2DResults
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.Any, Resources.LOAD_RESULT_SHAPEFILE_COMMAND);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.LOAD_RESULT_SHAPEFILE_COMMAND);
         }
 
         /// <summary>

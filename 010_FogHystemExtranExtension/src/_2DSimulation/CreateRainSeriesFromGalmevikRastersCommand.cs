@@ -38,7 +38,7 @@ namespace Fog.HystemExtran.Extension._2DSimulation
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.Any, Resources.CREATE_RAIN_SERIES_FROM_GALMEVIK_RASTERS_COMMAND);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.CREATE_RAIN_SERIES_FROM_GALMEVIK_RASTERS_COMMAND);
         }
 
         /// <summary>

@@ -37,7 +37,7 @@ namespace Fog.HystemExtran.Extension._2DSimulation
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.Any, Resources.CREATE_TABLE_FROM_RAIN_SERIES_FILE_COMMAND);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.CREATE_TABLE_FROM_RAIN_SERIES_FILE_COMMAND);
         }
 
         /// <summary>

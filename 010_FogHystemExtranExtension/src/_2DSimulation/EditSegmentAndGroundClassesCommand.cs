@@ -38,7 +38,7 @@ namespace Fog.HystemExtran.Extension._2DSimulation
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.Any, Resources.EDIT_SEGMENT_AND_GROUND_CLASSES_COMMAND);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.EDIT_SEGMENT_AND_GROUND_CLASSES_COMMAND);
         }
 
         /// <summary>

@@ -29,7 +29,7 @@ namespace Fog.HystemExtran.Extension._2DTools
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.None, Resources.CLIP_GALMEVIK_RASTER);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.CLIP_GALMEVIK_RASTER);
         }
 
         protected override void OnClicked()

@@ -21,7 +21,7 @@ namespace Fog.HystemExtran.Extension._2DTools
 
         public override void ResetCaptionMessageTooltip()
         {
-            base.SetCaptionMessageTooltip(ProjectTypes.Any, Resources.BREAKLINES);
+            base.SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.BREAKLINES);
         }
 
         /// <summary>

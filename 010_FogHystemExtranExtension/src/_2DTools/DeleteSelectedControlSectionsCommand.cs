@@ -19,7 +19,7 @@ namespace Fog.HystemExtran.Extension._2DTools
 
         public override void ResetCaptionMessageTooltip()
         {
-            base.SetCaptionMessageTooltip(ProjectTypes.Any, Resources.CONTROL_SECTIONS);
+            base.SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.CONTROL_SECTIONS);
         }
 
         /// <summary>

@@ -19,7 +19,7 @@ namespace Fog.HystemExtran.Extension._2DTools
 
         public override void ResetCaptionMessageTooltip()
         {
-            base.SetCaptionMessageTooltip(ProjectTypes.Any, Resources.INLETS);
+            base.SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.INLETS);
         }
 
         /// <summary>

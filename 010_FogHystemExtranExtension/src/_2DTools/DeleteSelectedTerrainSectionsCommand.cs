@@ -19,7 +19,7 @@ namespace Fog.HystemExtran.Extension._2DTools
 
         public override void ResetCaptionMessageTooltip()
         {
-            base.SetCaptionMessageTooltip(ProjectTypes.Any, Resources.TERRAIN_SECTIONS);
+            base.SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.TERRAIN_SECTIONS);
         }
 
         /// <summary>

@@ -27,7 +27,7 @@ namespace Fog.HystemExtran.Extension._2DTools
         public override void ResetCaptionMessageTooltip()
         {
             // This caption is a fixed string rather than a resource, so it is not localized.
-            SetCaptionMessageTooltip(ProjectTypes.Any, "Feature Class Xml Export");
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, "Feature Class Xml Export");
         }
 
         /// <summary>

@@ -22,7 +22,7 @@ namespace Fog.HystemExtran.Extension._2DTools
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.Any, Resources.INFILTRATION_SWALE_TOOL_COMMAND);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.INFILTRATION_SWALE_TOOL_COMMAND);
         }
 
         protected override bool IsDialogOpeningCommand
@@ -56,7 +56,7 @@ namespace Fog.HystemExtran.Extension._2DTools
         /// </summary>
         protected override bool IsEnabled()
         {
-            return base.IsEnabled() && CurrentProjectType == ProjectTypes.Project &&
+            return base.IsEnabled() && CurrentProjectType == ProjectTypes.HystemExtran7 &&
                    Extension.Editor.IsEditingCurrentProject;
         }
     }

@@ -27,7 +27,7 @@ namespace Fog.HystemExtran.Extension._2DTools
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.Any, Resources.CLIP_LASERSCAN_COMMAND);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.CLIP_LASERSCAN_COMMAND);
         }
 
         /// <summary>

@@ -27,7 +27,7 @@ namespace Fog.HystemExtran.Extension._2DTools
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.Any, Resources.MODIFY_GALMEVIK_OAK_RASTER_COMMAND);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.MODIFY_GALMEVIK_OAK_RASTER_COMMAND);
         }
 
         /// <summary>

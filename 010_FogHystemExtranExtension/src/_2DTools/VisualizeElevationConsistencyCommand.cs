@@ -28,7 +28,7 @@ namespace Fog.HystemExtran.Extension._2DTools
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.Any, Resources.CHECK_2D_MODEL_ELEVATION_CONSISTENTY);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.CHECK_2D_MODEL_ELEVATION_CONSISTENTY);
         }
 
         /// <summary>

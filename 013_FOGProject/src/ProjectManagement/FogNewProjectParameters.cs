@@ -14,7 +14,7 @@ namespace FOG.Project.ProjectManagement
     {
         public FogNewProjectParameters()
         {
-            this.ProjectType = ProjectTypes.Undefined;
+            this.ProjectType = ProjectTypes.Unknown;
         }
 
         /// <summary>

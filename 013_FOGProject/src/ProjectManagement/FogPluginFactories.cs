@@ -97,7 +97,7 @@ namespace FOG.Project.ProjectManagement
                 {
                     // Only the "He7Flooding2D" factory is gated: it yields a plugin only when the
                     // project type is Local2dFlooding; every other factory is always instantiated.
-                    isLicenseOk = structure.Project.ProjectType == ProjectTypes.Local2dFlooding;
+                    isLicenseOk = structure.Project.ProjectType == ProjectTypes.HystemExtran7;
                 }
 
                 // A null result (gated out, or returned null by the factory) is skipped, so an

@@ -11,7 +11,7 @@ namespace FOG.Project.ProjectManagement
         /// </summary>
         public FogProjectDefaultTemplateName(ProjectTypes projectType, CultureInfo language)
         {
-            if (projectType == ProjectTypes.Undefined)
+            if (projectType == ProjectTypes.Unknown)
             {
                 throw new ArgumentOutOfRangeException("projectType");
             }

@@ -55,7 +55,7 @@ namespace FOG.Project.ProjectManagement
             ISpatialReference spatialReference = newTemplateName.MainSpatialReference;
 
             // Projected spatial references may lack usable tolerance settings, so explicit values are applied.
-            if(!(spatialReference is IGeographicCoordinateSystem) && newTemplateName.ProjectType == ProjectTypes.Hydraulics)
+            if(!(spatialReference is IGeographicCoordinateSystem) && newTemplateName.ProjectType == ProjectTypes.HystemExtran7)
             {
                 ((ISpatialReferenceTolerance)spatialReference).XYTolerance = 0.001;
                 ((ISpatialReferenceResolution)spatialReference).set_XYResolution(false, 0.0001);

@@ -20,7 +20,7 @@ namespace FOG.Project.ProjectManagement
             {
                 throw new ArgumentNullException("spatialReference");
             }
-            if (projectType == ProjectTypes.Undefined)
+            if (projectType == ProjectTypes.Unknown)
             {
                 throw new ArgumentOutOfRangeException("projectType");
             }

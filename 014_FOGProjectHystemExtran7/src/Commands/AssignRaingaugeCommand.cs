@@ -22,7 +22,7 @@ namespace FOG.Project.HystemExtran7.Commands
         } 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.All, Properties.Resources.ASSIGN_RAINGAUGES_COMMAND);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Properties.Resources.ASSIGN_RAINGAUGES_COMMAND);
         }  
         /// <summary>
         /// The cast assumes the catchment engine of a native project is a He7CatchmentEngine; any
@@ -41,7 +41,7 @@ namespace FOG.Project.HystemExtran7.Commands
         /// </summary>
         protected override bool IsEnabled()
         {
-            return base.IsEnabled() && CurrentProjectType == ProjectTypes.Native
+            return base.IsEnabled() && CurrentProjectType == ProjectTypes.HystemExtran7
                    && Context.IsWorkspaceInEditState(CurrentProject.Structure.Workspace);
         }
     }

@@ -32,7 +32,7 @@ namespace FOG.Project.HystemExtran7.Commands
         
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.All, Properties.Resources.CREATE_POINT_SOURCE_TOOL_CAPTION);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Properties.Resources.CREATE_POINT_SOURCE_TOOL_CAPTION);
         }
 
         /// <summary>
@@ -60,7 +60,7 @@ namespace FOG.Project.HystemExtran7.Commands
 
         protected override bool IsEnabled()
         {
-            if (base.IsEnabled() && CurrentProjectType == ProjectTypes.Native && Extension.Editor.IsEditingCurrentProject)
+            if (base.IsEnabled() && CurrentProjectType == ProjectTypes.HystemExtran7 && Extension.Editor.IsEditingCurrentProject)
             {
                 IFogElement consumerElement = CurrentProject.Structure[He7StructureConstants.PointFlowSource.ELEMENT_NAME];
                 if (consumerElement != null)

@@ -20,7 +20,7 @@ namespace FOG.Project.HystemExtran7.Commands
         }
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.All,Properties.Resources.SIMULATION_PARAMETERS_COMMAND_CAPTION);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown,Properties.Resources.SIMULATION_PARAMETERS_COMMAND_CAPTION);
         }
 
         /// <summary>
@@ -43,7 +43,7 @@ namespace FOG.Project.HystemExtran7.Commands
 
         protected override bool IsEnabled()
         {
-            if (!base.IsEnabled() || CurrentProjectType != ProjectTypes.Native)
+            if (!base.IsEnabled() || CurrentProjectType != ProjectTypes.HystemExtran7)
                 return false;
             return true;
         }

@@ -5,6 +5,7 @@ using ESRI.ArcGIS.ADF.CATIDs;
 using ESRI.ArcGIS.esriSystem;
 using Fog.Extension;
 using Fog.HystemExtran.Extension;
+using Fog.HystemExtran.Extension.LongitudinalProfile;
 using Fog.HystemExtran.Extension.Network.Design;
 using Fog.HystemExtran.Extension.Parameters;
 using FOG.Project.HystemExtran7.Results.TimeSerieViewer;
@@ -44,6 +45,23 @@ namespace FOG.Tests.Start
             Assert.Equal(RunResult.NotEnabled, result);
             Assert.Null(window.CreationError);
             Assert.Empty(host.Problems);
+        }
+
+        [Fact]
+        public void The_commands_keyed_for_every_project_type_show_their_captions()
+        {
+            Host host = Host.Create(null, new[] { typeof(FogHeExtension).Assembly, typeof(BelnoTra).Assembly, typeof(He7ViewerManagerWindow).Assembly });
+            using (HiddenWindow.TryCreate(host.Application, new StringWriter()))
+            {
+                host.StartExtensions(true);
+            }
+
+            foreach (var type in new[] { typeof(NewManholesTool), typeof(NewManholesAtDistanceTool), typeof(MoveFeaturesTool), typeof(LoadProfileManagerCommand) })
+            {
+                HostCommandItem item = host.Application.HostCommandBars.RegisteredItems().Single(i => i.ComClass.Type == type);
+                Assert.False(string.IsNullOrEmpty(item.Caption), type.Name);
+                Assert.NotEqual(item.Name, item.Caption);
+            }
         }
     }
 }

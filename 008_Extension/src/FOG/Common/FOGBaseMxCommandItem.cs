@@ -117,14 +117,14 @@ namespace FOG.Common
         }
 
         /// <summary>
-        /// Gets the type of the current project, <see cref="ProjectTypes.UNDEFINED"/> without project.
+        /// Gets the type of the current project, <see cref="ProjectTypes.Unknown"/> without project.
         /// </summary>
         protected ProjectTypes CurrentProjectType
         {
             get
             {
                 var currentProject = CurrentProject;
-                return currentProject == null ? ProjectTypes.UNDEFINED : currentProject.ProjectType;
+                return currentProject == null ? ProjectTypes.Unknown : currentProject.ProjectType;
             }
         }
 
@@ -133,7 +133,7 @@ namespace FOG.Common
         /// </summary>
         protected bool IsCurrentProjectHystemExtran
         {
-            get { return CurrentProjectType == ProjectTypes.HYSTEM_EXTRAN; }
+            get { return CurrentProjectType == ProjectTypes.HystemExtran7; }
         }
 
         /// <summary>
@@ -212,7 +212,7 @@ namespace FOG.Common
         /// </summary>
         protected void SetHystemExtranCaptionMessageTooltip(params string[] texts)
         {
-            SetCaptionMessageTooltip(ProjectTypes.HYSTEM_EXTRAN, texts);
+            SetCaptionMessageTooltip(ProjectTypes.HystemExtran7, texts);
         }
 
         /// <summary>
@@ -221,7 +221,7 @@ namespace FOG.Common
         private EntityInfo GetEntityInfo()
         {
             EntityInfo info;
-            if (m_entityInfos.TryGetValue(CurrentProjectType, out info) || m_entityInfos.TryGetValue(ProjectTypes.UNDEFINED, out info))
+            if (m_entityInfos.TryGetValue(CurrentProjectType, out info) || m_entityInfos.TryGetValue(ProjectTypes.Unknown, out info))
             {
                 return info;
             }

@@ -30,7 +30,7 @@ namespace FOG.Common
 
         /// <summary>
         /// Sets the ProgIDs of the toolbars docked by this command for a type of project; the toolbars for
-        /// <see cref="ProjectTypes.UNDEFINED"/> are taken for project types without own toolbars.
+        /// <see cref="ProjectTypes.Unknown"/> are taken for project types without own toolbars.
         /// </summary>
         protected void SetDockedToolBarProgIDs(ProjectTypes projectType, params string[] dockedToolBarProgIDs)
         {
@@ -47,7 +47,7 @@ namespace FOG.Common
         /// </summary>
         protected void SetHystemExtranDockedToolBarProgIDs(params string[] dockedToolBarProgIDs)
         {
-            SetDockedToolBarProgIDs(ProjectTypes.HYSTEM_EXTRAN, dockedToolBarProgIDs);
+            SetDockedToolBarProgIDs(ProjectTypes.HystemExtran7, dockedToolBarProgIDs);
         }
 
         /// <summary>
@@ -65,7 +65,7 @@ namespace FOG.Common
 
                 string[] value;
                 if (m_dockedToolBarProgIDsDictionary.TryGetValue(CurrentProjectType, out value)
-                    || m_dockedToolBarProgIDsDictionary.TryGetValue(ProjectTypes.UNDEFINED, out value))
+                    || m_dockedToolBarProgIDsDictionary.TryGetValue(ProjectTypes.Unknown, out value))
                 {
                     return value;
                 }

@@ -186,13 +186,13 @@ namespace FOG.Extension
 
       private void ExecuteLicenseChangingAction(Action action)
       {
-        ProjectTypes beforeActionProjType = ProjectTypes.All;
+        ProjectTypes beforeActionProjType = ProjectTypes.Unknown;
         IFogProject currentProject = null;
 
         if (((IBelnoTra)m_extension).ProjectRepository != null)
         {
           currentProject = ((IFOGRepository)((IBelnoTra)m_extension).ProjectRepository).CurrentProject;
-          beforeActionProjType = currentProject != null ? currentProject.ProjectType : ProjectTypes.All;
+          beforeActionProjType = currentProject != null ? currentProject.ProjectType : ProjectTypes.Unknown;
         }
 
         ILicenseStatus status = GetLicenseStatus(beforeActionProjType);
@@ -620,7 +620,7 @@ namespace FOG.Extension
       bool isLicensed = false;
       try
       {
-        isLicensed = License.IsProjectTypeLicensed(ProjectTypes.All);
+        isLicensed = License.IsProjectTypeLicensed(ProjectTypes.Unknown);
       }
       catch (Exception)
       {
@@ -644,7 +644,7 @@ namespace FOG.Extension
       bool isLicensed = false;
       try
       {
-        isLicensed = License.IsProjectTypeLicensed(ProjectTypes.All);
+        isLicensed = License.IsProjectTypeLicensed(ProjectTypes.Unknown);
       }
       catch (Exception)
       {
@@ -703,7 +703,7 @@ namespace FOG.Extension
 
           try
           {
-            isLicensed = License.IsProjectTypeLicensed(ProjectTypes.All);
+            isLicensed = License.IsProjectTypeLicensed(ProjectTypes.Unknown);
           }
           catch (Exception)
           {

@@ -55,7 +55,7 @@ namespace Fog.HystemExtran.Extension.Catchment.ToolBarCatchmentConstruction
             InstantiateSelectionTool();
 
             // Setup auto-snapping
-            IsAutoSnappingActive = CurrentProjectType != ProjectTypes.None &&
+            IsAutoSnappingActive = CurrentProjectType != ProjectTypes.Unknown &&
                 !IsCurrentProjectHystemExtran;
             if (IsAutoSnappingActive)
             {

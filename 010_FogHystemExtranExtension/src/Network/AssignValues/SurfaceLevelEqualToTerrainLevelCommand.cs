@@ -27,7 +27,7 @@ namespace Fog.HystemExtran.Extension.Network.AssignValues
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.All, Resources.SURFACE_LEVEL_EQUAL_TO_TERRAIN_LEVEL_COMMAND);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.SURFACE_LEVEL_EQUAL_TO_TERRAIN_LEVEL_COMMAND);
         }
 
         protected override void OnClicked()

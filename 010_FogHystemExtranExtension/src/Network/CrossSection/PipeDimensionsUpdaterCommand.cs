@@ -21,7 +21,7 @@ namespace Fog.HystemExtran.Extension.Network.CrossSection
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.All, FOG.Project.HystemExtran7.Properties.Resources.UPDATE_PIPE_DIMENSIONS_COMMAND);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, FOG.Project.HystemExtran7.Properties.Resources.UPDATE_PIPE_DIMENSIONS_COMMAND);
         }
 
         protected override void OnClicked()

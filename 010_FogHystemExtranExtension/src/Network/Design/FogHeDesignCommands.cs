@@ -55,7 +55,7 @@ namespace Fog.HystemExtran.Extension.Network.Design
         /// </summary>
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.All, Resources.ERROR_CHECKING_COMMAND);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.ERROR_CHECKING_COMMAND);
         }
     }
 

@@ -63,7 +63,7 @@ namespace Fog.HystemExtran.Extension.Network.Interpolate
         public override void ResetCaptionMessageTooltip()
         {
             // The same resource text is used for every project type.
-            SetCaptionMessageTooltip(ProjectTypes.All, Resources.SET_SLOPE_COMMAND);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.SET_SLOPE_COMMAND);
         }
 
         /// <summary>

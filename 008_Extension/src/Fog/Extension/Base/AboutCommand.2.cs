@@ -31,7 +31,7 @@ namespace FOG.Extension.Base
         public override void ResetCaptionMessageTooltip()
         {
             this.SetCaptionMessageTooltip(
-                FOG.Interfaces.ProjectTypes.All,
+                FOG.Interfaces.ProjectTypes.Unknown,
                 new String[]
                     {
                         String.Format(Resources.ABOUT_FOG_COMMAND_TEMPLATE, AbstractApplicationDescription.ApplicationName),

@@ -13,7 +13,7 @@ namespace Fog.Extension.Base
       public override void ResetCaptionMessageTooltip()
       {
          // The caption is built from the application name at the time of each reset.
-         SetCaptionMessageTooltip(ProjectTypes.Any, string.Format(FOG.Extension.Properties.Resources.ABOUT_FOG_COMMAND_TEMPLATE,
+         SetCaptionMessageTooltip(ProjectTypes.Unknown, string.Format(FOG.Extension.Properties.Resources.ABOUT_FOG_COMMAND_TEMPLATE,
             AbstractApplicationDescription.ApplicationName));
       }
 

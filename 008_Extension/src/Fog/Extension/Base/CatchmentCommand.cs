@@ -21,10 +21,10 @@ namespace FOG.Extension.Base
             // and computation mode buttons.
             ButtonType = FogButtonTypes.BTN_RADIO;
             GroupName = Resources.BASE_TOOLBAR_COMMANDS_GROUP;
-            SetDockedToolBarProgIDs(ProjectTypes.FOG_ANY_PROJECT, "FOG.Extension.Catchment.CatchmentToolbar");
+            SetDockedToolBarProgIDs(ProjectTypes.Unknown, "FOG.Extension.Catchment.CatchmentToolbar");
             // Sewer projects dock a different toolbar than every other project type; the sewer
             // mapping registered here applies to that project type.
-            SetDockedToolBarProgIDs(ProjectTypes.FOG_SEWER_PROJECT, "FOG.Extension.Catchment.FOGEpanetDemandToolbar");
+            SetDockedToolBarProgIDs(ProjectTypes.EpanetDemand, "FOG.Extension.Catchment.FOGEpanetDemandToolbar");
             BitmapName = "FOG.Extension.Base.res.CatchmentCommand.bmp";
             ResetCategory();
             ResetCaptionMessageTooltip();
@@ -33,10 +33,10 @@ namespace FOG.Extension.Base
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.FOG_ANY_PROJECT, Resources.CATCHMENT_MODE_CAPTION);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.CATCHMENT_MODE_CAPTION);
             // Sewer projects show the demand caption instead of the catchment caption, matching
             // the toolbar docked for them.
-            SetCaptionMessageTooltip(ProjectTypes.FOG_SEWER_PROJECT, Resources.DEMAND_MODE_CAPTION);
+            SetCaptionMessageTooltip(ProjectTypes.EpanetDemand, Resources.DEMAND_MODE_CAPTION);
         }
     }
 }

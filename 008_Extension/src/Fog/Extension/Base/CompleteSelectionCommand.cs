@@ -30,7 +30,7 @@ namespace FOG.Extension.Base
         public override void ResetCaptionMessageTooltip()
         {
             this.SetCaptionMessageTooltip(
-                FOG.Interfaces.ProjectTypes.All,
+                FOG.Interfaces.ProjectTypes.Unknown,
                 new String[]
                     {
                         Resources.COMPLETE_SELECTION_COMMAND

@@ -21,7 +21,7 @@ namespace FOG.Extension.Base
             ButtonType = FogButtonTypes.BTN_RADIO;
             GroupName = Resources.BASE_TOOLBAR_COMMANDS_GROUP;
             // Two toolbars are docked together in computation mode for any project.
-            SetDockedToolBarProgIDs(ProjectTypes.FOG_ANY_PROJECT,
+            SetDockedToolBarProgIDs(ProjectTypes.Unknown,
                 "FOG.Extension.Simulation.ComputationToolbar",
                 "FOG.Extension.TimeManagement.TimeManagementToolbar");
             // HystemExtran projects dock only the computation toolbar, without the time management
@@ -35,7 +35,7 @@ namespace FOG.Extension.Base
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.FOG_ANY_PROJECT, Resources.COMPUTATION_COMMAND);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.COMPUTATION_COMMAND);
         }
     }
 }

@@ -31,7 +31,7 @@ namespace FOG.Extension.Base
 
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.None, Resources.EDIT_OUT_OF_PROJECT_COMMAND_CAPTION);
+			SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.EDIT_OUT_OF_PROJECT_COMMAND_CAPTION);
 		}
 
 		protected override void OnCreated()

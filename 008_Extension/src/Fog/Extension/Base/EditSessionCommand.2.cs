@@ -37,7 +37,7 @@ namespace FOG.Extension.Base
         public override void ResetCaptionMessageTooltip()
         {
             this.SetCaptionMessageTooltip(
-                FOG.Interfaces.ProjectTypes.All,
+                FOG.Interfaces.ProjectTypes.Unknown,
                 new String[]
                     {
                         Resources.EDIT_SESSION_COMMAND

@@ -31,7 +31,7 @@ namespace Fog.Extension.Base
 
       public override void ResetCaptionMessageTooltip()
       {
-         SetCaptionMessageTooltip(ProjectTypes.Any,
+         SetCaptionMessageTooltip(ProjectTypes.Unknown,
             FOG.Extension.Properties.Resources.EDIT_SESSION_COMMAND,
             FOG.Extension.Properties.Resources.EDIT_SESSION_COMMAND_TOOLTIP,
             FOG.Extension.Properties.Resources.EDIT_SESSION_COMMAND);

@@ -30,7 +30,7 @@ namespace FOG.Extension.Base
 
         public override void ResetCaptionMessageTooltip()
         {
-            this.SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.All,
+            this.SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.Unknown,
                                           new String[]
                                               {
                                                   String.Format(Resources.HELP_COMMAND_TEMPLATE, AbstractApplicationDescription.ApplicationName),

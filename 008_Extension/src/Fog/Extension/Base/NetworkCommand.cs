@@ -20,7 +20,7 @@ namespace FOG.Extension.Base
             // is active at a time.
             ButtonType = FogButtonTypes.BTN_RADIO;
             GroupName = Resources.BASE_TOOLBAR_COMMANDS_GROUP;
-            SetDockedToolBarProgIDs(ProjectTypes.FOG_ANY_PROJECT, "FOG.Extension.Network.NetworkToolbar");
+            SetDockedToolBarProgIDs(ProjectTypes.Unknown, "FOG.Extension.Network.NetworkToolbar");
             BitmapName = "FOG.Extension.Base.res.NetworkCommand.bmp";
             ResetCategory();
             ResetCaptionMessageTooltip();
@@ -29,7 +29,7 @@ namespace FOG.Extension.Base
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.FOG_ANY_PROJECT, Resources.NETWORK_COMMAND);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.NETWORK_COMMAND);
         }
     }
 }

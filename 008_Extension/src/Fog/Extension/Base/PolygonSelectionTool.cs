@@ -26,7 +26,7 @@ namespace FOG.Extension.Base
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.FOG_ANY_PROJECT, Resources.POLYGON_SELECTION_TOOL);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.POLYGON_SELECTION_TOOL);
         }
 
         /// <summary>

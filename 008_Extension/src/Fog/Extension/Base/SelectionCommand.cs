@@ -24,7 +24,7 @@ namespace FOG.Extension.Base
             this.ButtonType = FogButtonTypes.Menu;
 
             this.SetDockedToolBarProgIDs(
-                FOG.Interfaces.ProjectTypes.All, 
+                FOG.Interfaces.ProjectTypes.Unknown, 
                 new[] { SelectionToolbar.PROG_ID });
 
             this.BitmapName = "FOG.Extension.Base.res.SelectionCommand.bmp";
@@ -37,7 +37,7 @@ namespace FOG.Extension.Base
         public override void ResetCaptionMessageTooltip()
         {
             this.SetCaptionMessageTooltip(
-                FOG.Interfaces.ProjectTypes.All,
+                FOG.Interfaces.ProjectTypes.Unknown,
                 new String[]
                     {
                         Resources.SELECTION_COMMAND

@@ -28,7 +28,7 @@ namespace FOG.Extension.Base
         public override void ResetCaptionMessageTooltip()
         {
             this.SetCaptionMessageTooltip(
-                FOG.Interfaces.ProjectTypes.All,
+                FOG.Interfaces.ProjectTypes.Unknown,
                 new String[]
                     {
                         Resources.SELECTION_MANAGER_COMMAND

@@ -38,7 +38,7 @@ namespace FOG.Extension.Catchment
         /// </summary>
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.Undefined, Resources.AUTOMATIC_CATCHMENT_ASSIGNMENT_COMMAND);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.AUTOMATIC_CATCHMENT_ASSIGNMENT_COMMAND);
             SetCaptionMessageTooltip(ProjectTypes.EpanetDemand, Resources.EPANET_CONSUMER_OPERATIONS);
             // Hystem-Extran projects get their own wording, and EPANET demand projects show the
             // consumer wording instead of the catchment one.

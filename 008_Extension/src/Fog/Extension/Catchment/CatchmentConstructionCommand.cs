@@ -25,7 +25,7 @@ namespace FOG.Extension.Catchment
             // This is a tool, not a button, and it belongs to the construction toolbar for every
             // project type.
             ButtonType = FogButtonTypes.Tool;
-            SetDockedToolBarProgIDs(ProjectTypes.Undefined,
+            SetDockedToolBarProgIDs(ProjectTypes.Unknown,
                 new []{"FOG.Extension.Catchment.CatchmentConstructionToolbar"});
             // The bitmap resource name is built from the namespace and class name and must match
             // the embedded file.
@@ -42,7 +42,7 @@ namespace FOG.Extension.Catchment
         /// </summary>
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.Undefined, Resources.CATCHMENT_CONSTRUCTION_COMMAND);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.CATCHMENT_CONSTRUCTION_COMMAND);
             // EPANET demand projects call the drawn areas demand zones, and Hystem-Extran projects
             // call them areas.
             SetCaptionMessageTooltip(ProjectTypes.EpanetDemand, Resources.DEMAND_ZONE_CONSTRUCTION_COMMAND);

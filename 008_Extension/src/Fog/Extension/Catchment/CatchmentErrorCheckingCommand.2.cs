@@ -39,7 +39,7 @@ namespace FOG.Extension.Catchment
         /// </summary>
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.Undefined, Resources.CATCHMENT_ERROR_CHECKING_COMMAND);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.CATCHMENT_ERROR_CHECKING_COMMAND);
         }
     
   

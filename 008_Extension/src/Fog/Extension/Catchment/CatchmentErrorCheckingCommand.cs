@@ -20,7 +20,7 @@ namespace Fog.Extension.Catchment
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.Undefined, FOG.Extension.Properties.Resources.CATCHMENT_ERROR_CHECKING_COMMAND);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, FOG.Extension.Properties.Resources.CATCHMENT_ERROR_CHECKING_COMMAND);
         }
 
         protected override void OnClicked()

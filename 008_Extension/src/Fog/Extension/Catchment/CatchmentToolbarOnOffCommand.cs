@@ -23,7 +23,7 @@ namespace FOG.Extension.Catchment
             ButtonType = FogButtonTypes.Tool;
             // Project types show different toolbars: EPANET demand projects get the demand toolbar
             // and all others get the catchment toolbar.
-            SetDockedToolBarProgIDs(ProjectTypes.Undefined, 
+            SetDockedToolBarProgIDs(ProjectTypes.Unknown, 
                 "FOG.Extension.Catchment.CatchmentToolbar");
             SetDockedToolBarProgIDs(ProjectTypes.EpanetDemand, 
                 "FOG.Extension.Catchment.FOGEpanetDemandToolbar");
@@ -40,7 +40,7 @@ namespace FOG.Extension.Catchment
         /// </summary>
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.Undefined, Resources.CATCHMENT_TOOLBAR_COMMAND_CAPTION);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.CATCHMENT_TOOLBAR_COMMAND_CAPTION);
             SetCaptionMessageTooltip(ProjectTypes.EpanetDemand, Resources.DEMAND_ZONE_TOOLBAR_COMMAND_CAPTION);
             // Hystem-Extran projects use the area wording and EPANET demand projects use the
             // demand zone wording.

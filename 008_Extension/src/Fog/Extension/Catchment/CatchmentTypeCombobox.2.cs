@@ -35,7 +35,7 @@ namespace FOG.Extension.Catchment
         {
             ResetCategory();
             BitmapName = "FOG.Extension.Base.res.Control_ComboBox.bmp";
-            SetCaptionMessageTooltip(ProjectTypes.Undefined, Resources.CATCHMENT_TYPE_COMBO_CAPTION);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.CATCHMENT_TYPE_COMBO_CAPTION);
             SetHystemExtranCaptionMessageTooltip(Resources.AREA_TYPE_COMBO_CAPTION);
             // This name is fixed and does not follow the "Catchment_" prefix pattern used by the
             // other commands.

@@ -20,7 +20,7 @@ namespace Fog.Extension.Catchment
         protected CatchmentTypeCombobox()
         {
             BitmapName = "Fog.Extension.Catchment.res.Control_ComboBox.bmp";
-            SetCaptionMessageTooltip(ProjectTypes.Undefined, Resources.AREA_TYPE_COMBO_CAPTION, Resources.AREA_TYPE_COMBO_CAPTION_TOOLTIP, Resources.AREA_TYPE_COMBO_CAPTION);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.AREA_TYPE_COMBO_CAPTION, Resources.AREA_TYPE_COMBO_CAPTION_TOOLTIP, Resources.AREA_TYPE_COMBO_CAPTION);
             CommandName = "FOG_Extension_Catchment_CatchmentTypeCombobox";
         }
 

@@ -20,7 +20,7 @@ namespace FOG.Extension.Catchment
         {
             // KEEP_DOWN keeps the button pressed while its docked toolbar is shown.
             this.ButtonType = FogButtonTypes.KEEP_DOWN;
-            this.SetDockedToolBarProgIDs(ProjectTypes.ALL, new string[] { ConnectionPointConstructionToolbar.PROG_ID });
+            this.SetDockedToolBarProgIDs(ProjectTypes.Unknown, new string[] { ConnectionPointConstructionToolbar.PROG_ID });
             this.BitmapName = "FOG.Extension.Catchment.res.ConnectionPointToolbarCommand.bmp";
             ResetCategory();
             ResetCaptionMessageTooltip();
@@ -32,10 +32,10 @@ namespace FOG.Extension.Catchment
         /// </summary>
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.ALL, Resources.CONNECTION_POINT_TOOLBAR_COMMAND_CAPTION);
-            // Demand-node projects get their own caption; the ProjectTypes.ALL call sets the
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.CONNECTION_POINT_TOOLBAR_COMMAND_CAPTION);
+            // Demand-node projects get their own caption; the ProjectTypes.Unknown call sets the
             // default for all others.
-            SetCaptionMessageTooltip(ProjectTypes.EPANET_DEMAND_NODES, Resources.DEMAND_NODES_TOOLBAR_COMMAND_CAPTION);
+            SetCaptionMessageTooltip(ProjectTypes.EpanetDemand, Resources.DEMAND_NODES_TOOLBAR_COMMAND_CAPTION);
         }
     }
 }

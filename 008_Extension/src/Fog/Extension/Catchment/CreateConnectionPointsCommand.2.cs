@@ -30,9 +30,9 @@ namespace FOG.Extension.Catchment
         /// </summary>
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.ALL, Resources.CREATE_CONNECTION_POINTS_COMMAND);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.CREATE_CONNECTION_POINTS_COMMAND);
             // In demand-node projects the same command creates demand nodes.
-            SetCaptionMessageTooltip(ProjectTypes.EPANET_DEMAND_NODES, Resources.CREATE_DEMAND_NODES_COMMAND_CAPTION);
+            SetCaptionMessageTooltip(ProjectTypes.EpanetDemand, Resources.CREATE_DEMAND_NODES_COMMAND_CAPTION);
         }
 
         /// <summary>
@@ -87,7 +87,7 @@ namespace FOG.Extension.Catchment
                         {
                             // In demand-node projects a pipe selection is enough as a source as
                             // well as a parent-element selection.
-                            if (CurrentProject.ProjectType == ProjectTypes.EPANET_DEMAND_NODES)
+                            if (CurrentProject.ProjectType == ProjectTypes.EpanetDemand)
                             {
                                 IFogElement pipeElement = CurrentProject.Structure[StructureConstants.Pipes.ELEMENT_NAME];
                                 enabled &= parentElement.IsExistSelection || (pipeElement != null && pipeElement.IsExistSelection);

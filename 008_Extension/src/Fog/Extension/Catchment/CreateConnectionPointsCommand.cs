@@ -19,7 +19,7 @@ namespace Fog.Extension.Catchment
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.Undefined, FOG.Extension.Properties.Resources.CREATE_CONNECTION_POINTS_COMMAND);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, FOG.Extension.Properties.Resources.CREATE_CONNECTION_POINTS_COMMAND);
         }
 
         /// <summary>

@@ -41,8 +41,8 @@ namespace FOG.Extension.Catchment
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.UniversalProject, new[] { FOG.Extension.Properties.Resources.DELETE_SELECTED_CONNECTION_POINTS });
-            SetCaptionMessageTooltip(ProjectTypes.RoofProject, new[] { Resources.DELETE_SELECTED_DEMAND_NODES_COMMAND_CAPTION });
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, new[] { FOG.Extension.Properties.Resources.DELETE_SELECTED_CONNECTION_POINTS });
+            SetCaptionMessageTooltip(ProjectTypes.EpanetDemand, new[] { Resources.DELETE_SELECTED_DEMAND_NODES_COMMAND_CAPTION });
         }
 
         /// <summary>
@@ -165,9 +165,9 @@ namespace FOG.Extension.Catchment
                     IFogElement elem2 = CurrentProject.Structure[CurrentProject.Structure.Catchment.ConnectionPointParent];
                     if (elem2 != null && elem2.IsFeatureClass)
                     {
-                        // Roof projects also enable the command when pipes are selected. Other
+                        // Demand projects also enable the command when pipes are selected. Other
                         // project types look only at the parent layer and the connection points.
-                        if (CurrentProject.ProjectType == ProjectTypes.RoofProject)
+                        if (CurrentProject.ProjectType == ProjectTypes.EpanetDemand)
                         {
                             IFogElement elem1 =
                                 CurrentProject.Structure[

@@ -25,7 +25,7 @@ namespace Fog.Extension.Catchment
 
     public override void ResetCaptionMessageTooltip()
     {
-      SetCaptionMessageTooltip(ProjectTypes.None, FOG.Extension.Properties.Resources.DELETE_SELECTED_CONNECTION_POINTS);
+      SetCaptionMessageTooltip(ProjectTypes.Unknown, FOG.Extension.Properties.Resources.DELETE_SELECTED_CONNECTION_POINTS);
     }
 
     protected override void OnClicked()

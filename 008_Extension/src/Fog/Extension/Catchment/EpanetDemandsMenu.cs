@@ -31,7 +31,7 @@ namespace FOG.Extension.Catchment
         /// </summary>
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.ALL, Resources.EPANET_DEMAND_MENU);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.EPANET_DEMAND_MENU);
         }
 
         /// <summary>
@@ -47,7 +47,7 @@ namespace FOG.Extension.Catchment
             else
             {
                 // The menu is shown only for demand-node projects.
-                return CurrentProjectType == ProjectTypes.EPANET_DEMAND_NODES;
+                return CurrentProjectType == ProjectTypes.EpanetDemand;
             }
         }
     }

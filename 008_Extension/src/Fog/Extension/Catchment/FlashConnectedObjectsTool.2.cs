@@ -34,9 +34,9 @@ namespace FOG.Extension.Catchment
         /// </summary>
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.ALL, Resources.FLASH_CONNECTED_OBJECTS_TOOL_MESSAGE);
-            // In lined-chamber projects the tool is labelled as selecting the assigned area.
-            SetCaptionMessageTooltip(ProjectTypes.LINED_CHAMBER, Resources.SELECT_ASSIGNED_AREA);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.FLASH_CONNECTED_OBJECTS_TOOL_MESSAGE);
+            // In Hystem-Extran projects the tool selects the area assigned to a connection point.
+            SetCaptionMessageTooltip(ProjectTypes.HystemExtran7, Resources.SELECT_ASSIGNED_AREA);
         }
 
         /// <summary>

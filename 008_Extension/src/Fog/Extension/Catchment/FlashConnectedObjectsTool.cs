@@ -30,9 +30,9 @@ namespace Fog.Extension.Catchment
 
     public override void ResetCaptionMessageTooltip()
     {
-      SetCaptionMessageTooltip(ProjectTypes.None, FOG.Extension.Properties.Resources.FLASH_CONNECTED_OBJECTS_TOOL_MESSAGE);
+      SetCaptionMessageTooltip(ProjectTypes.Unknown, FOG.Extension.Properties.Resources.FLASH_CONNECTED_OBJECTS_TOOL_MESSAGE);
       
-      SetCaptionMessageTooltip(ProjectTypes.Areas, FOG.Extension.Properties.Resources.SELECT_ASSIGNED_AREA);
+      SetCaptionMessageTooltip(ProjectTypes.HystemExtran7, FOG.Extension.Properties.Resources.SELECT_ASSIGNED_AREA);
     }
 
     protected override void OnClicked()

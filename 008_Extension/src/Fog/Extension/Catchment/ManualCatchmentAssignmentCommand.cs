@@ -26,9 +26,9 @@ namespace Fog.Extension.Catchment
 
     public override void ResetCaptionMessageTooltip()
     {
-      SetCaptionMessageTooltip(ProjectTypes.None, FOG.Extension.Properties.Resources.MANUAL_CATCHMENT_ASSIGNMENT_COMMAND);
-      // Both calls use ProjectTypes.None, so the second text replaces the first.
-      SetCaptionMessageTooltip(ProjectTypes.None, FOG.Extension.Properties.Resources.MANUAL_AREA_ASSIGNMENT_COMMAND);
+      SetCaptionMessageTooltip(ProjectTypes.Unknown, FOG.Extension.Properties.Resources.MANUAL_CATCHMENT_ASSIGNMENT_COMMAND);
+      // Both calls use ProjectTypes.Unknown, so the second text replaces the first.
+      SetCaptionMessageTooltip(ProjectTypes.Unknown, FOG.Extension.Properties.Resources.MANUAL_AREA_ASSIGNMENT_COMMAND);
     }
 
     protected override void OnClicked()

@@ -19,7 +19,7 @@ namespace Fog.Extension.Catchment
 
     public override void ResetCaptionMessageTooltip()
     {
-      SetCaptionMessageTooltip(ProjectTypes.None, FOG.Common.Properties.Resources.REPAIR_GEOMETRIES_COMMAND);
+      SetCaptionMessageTooltip(ProjectTypes.Unknown, FOG.Common.Properties.Resources.REPAIR_GEOMETRIES_COMMAND);
     }
 
     protected override void OnClicked()

@@ -40,7 +40,7 @@ namespace FOG.Extension.Curves
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.UniversalProject, new[] { Resources.CURVES_TOOLBAR_COMMAND_CAPTION });
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, new[] { Resources.CURVES_TOOLBAR_COMMAND_CAPTION });
         }
 
         // Protected Methods (1) 

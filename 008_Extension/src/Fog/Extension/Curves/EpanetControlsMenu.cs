@@ -39,7 +39,7 @@ namespace FOG.Extension.Curves
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.UniversalProject, new[] {Resources.EPANET_CONTROL_MENU});
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, new[] {Resources.EPANET_CONTROL_MENU});
         }
 
         // Protected Methods (1) 

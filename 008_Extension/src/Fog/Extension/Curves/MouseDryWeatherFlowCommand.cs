@@ -40,14 +40,14 @@ namespace FOG.Extension.Curves
 
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.ALL_PROJECTS, new[] { Resources.DRY_WEATHER_FLOW_COMMAND_CAPTION });
+			SetCaptionMessageTooltip(ProjectTypes.Unknown, new[] { Resources.DRY_WEATHER_FLOW_COMMAND_CAPTION });
 		}
 
 		protected override void OnClicked()
 		{
-		    // Only sewer projects have dry weather flow; for any other project type a click does
+		    // Only EPANET projects (whose curves toolbar holds this command) have dry weather flow; for any other project type a click does
 		    // nothing, matching IsEnabled.
-		    if (CurrentProjectType == ProjectTypes.SEWER)
+		    if (CurrentProjectType == ProjectTypes.EpanetProject)
 		    {
 		        IList<IParameterDialog> list = CurrentProject.Structure.Simulation.GetParameterDialogItems(DRY_WEATHER_FLOW_PARAMETERS_GROUP);
 		        // An empty or null list means the simulation offers no dialog for this group, so
@@ -64,7 +64,7 @@ namespace FOG.Extension.Curves
 
 	    protected override bool IsEnabled()
 		{
-		    return base.IsEnabled() && CurrentProjectType == ProjectTypes.SEWER;
+		    return base.IsEnabled() && CurrentProjectType == ProjectTypes.EpanetProject;
 		}
 
 		#endregion

@@ -86,7 +86,7 @@ namespace FOG.Extension.Help
 
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.None,
+			SetCaptionMessageTooltip(ProjectTypes.Unknown,
 				Resources.PROJECT_MANAGEMENT_HELP_COMMAND);
 		}
 
@@ -116,7 +116,7 @@ namespace FOG.Extension.Help
 
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.None,
+			SetCaptionMessageTooltip(ProjectTypes.Unknown,
 				Resources.TOOLS_HELP_COMMAND);
 		}
 
@@ -142,7 +142,7 @@ namespace FOG.Extension.Help
 
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.None,
+			SetCaptionMessageTooltip(ProjectTypes.Unknown,
 				Resources.SELECTION_HELP_COMMAND);
 		}
 
@@ -168,7 +168,7 @@ namespace FOG.Extension.Help
 
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.None,
+			SetCaptionMessageTooltip(ProjectTypes.Unknown,
 				Resources.INFO_GROUP_EDIT_HELP_COMMAND);
 		}
 
@@ -194,7 +194,7 @@ namespace FOG.Extension.Help
 
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.None,
+			SetCaptionMessageTooltip(ProjectTypes.Unknown,
 				Resources.CATCHMENT_HELP_COMMAND);
 		}
 
@@ -220,7 +220,7 @@ namespace FOG.Extension.Help
 
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.None,
+			SetCaptionMessageTooltip(ProjectTypes.Unknown,
 				Resources.DESIGN_CATCHMENT_HELP_COMMAND);
 		}
 
@@ -246,7 +246,7 @@ namespace FOG.Extension.Help
 
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.None,
+			SetCaptionMessageTooltip(ProjectTypes.Unknown,
 				Resources.DESIGN_CONNECTION_POINTS_HELP_COMMAND);
 		}
 
@@ -272,7 +272,7 @@ namespace FOG.Extension.Help
 
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.None,
+			SetCaptionMessageTooltip(ProjectTypes.Unknown,
 				Resources.SIMULATION_HELP_COMMAND);
 		}
 
@@ -298,7 +298,7 @@ namespace FOG.Extension.Help
 
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.None,
+			SetCaptionMessageTooltip(ProjectTypes.Unknown,
 				Resources.NETWORK_HELP_COMMAND);
 		}
 
@@ -324,7 +324,7 @@ namespace FOG.Extension.Help
 
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.None,
+			SetCaptionMessageTooltip(ProjectTypes.Unknown,
 				Resources.DESIGN_NETWORK_HELP_COMMAND);
 		}
 
@@ -350,7 +350,7 @@ namespace FOG.Extension.Help
 
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.None,
+			SetCaptionMessageTooltip(ProjectTypes.Unknown,
 				Resources.ASSIGN_HELP_COMMAND);
 		}
 

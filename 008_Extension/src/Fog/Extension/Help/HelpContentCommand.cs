@@ -19,7 +19,7 @@ namespace Fog.Extension.Help
 		{
 			// An embedded resource name in this assembly.
 			BitmapName = "Fog.Extension.Help.res.HelpCommand.bmp";
-			// Texts are registered under UNDEFINED, so the same caption applies to every project
+			// Texts are registered under Unknown, so the same caption applies to every project
 			// type.
 			ResetCaptionMessageTooltip();
 			CommandName = "Base_HelpCommand";
@@ -28,7 +28,7 @@ namespace Fog.Extension.Help
 		/// <summary>Sets the caption, message and tooltip of the help command.</summary>
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.UNDEFINED, String.Format(Resources.HELP_COMMAND_TEMPLATE,
+			SetCaptionMessageTooltip(ProjectTypes.Unknown, String.Format(Resources.HELP_COMMAND_TEMPLATE,
 			                                                               AbstractApplicationDescription.ApplicationName));
 		}
 

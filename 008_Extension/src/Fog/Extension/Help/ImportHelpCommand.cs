@@ -24,7 +24,7 @@ namespace FOG.Extension.Help
     {
       // Registered for all project types with a single resource string; changing the text means
       // editing the resource, not this call.
-      this.SetCaptionMessageTooltip(Interfaces.ProjectTypes.All, new string[] { FOG.Extension.Properties.Resources.IMPORT_HELP_COMMAND});
+      this.SetCaptionMessageTooltip(Interfaces.ProjectTypes.Unknown, new string[] { FOG.Extension.Properties.Resources.IMPORT_HELP_COMMAND});
     }
 
     /// <summary>

@@ -23,7 +23,7 @@ namespace FOG.Extension.Help
     {
       // The same resource string is used for every project type, so the help button reads alike
       // whatever project is open.
-      this.SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.All, new string[] { FOG.Extension.Properties.Resources.INTERPOLATE_HELP_COMMAND });
+      this.SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.Unknown, new string[] { FOG.Extension.Properties.Resources.INTERPOLATE_HELP_COMMAND });
   }
 
     /// <summary>

@@ -17,7 +17,7 @@ namespace FOG.Extension.Help
     public override void ResetCaptionMessageTooltip()
     {
       // All project types share this one caption string.
-      this.SetCaptionMessageTooltip(Interfaces.ProjectTypes.All, new string[] {Properties.Resources.LONGITUDINAL_PROFILE_HELP_COMMAND});
+      this.SetCaptionMessageTooltip(Interfaces.ProjectTypes.Unknown, new string[] {Properties.Resources.LONGITUDINAL_PROFILE_HELP_COMMAND});
     }
     protected override Interfaces.FogHelpCodes HelpCode
     {

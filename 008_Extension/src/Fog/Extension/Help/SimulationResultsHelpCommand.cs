@@ -23,7 +23,7 @@ namespace FOG.Extension.Help
     {
       // One string array covers all project types, so the simulation results help looks the same
       // in every project.
-      SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.All,new string[] { FOG.Extension.Properties.Resources.SIMULATION_RESULTS_HELP_COMMAND });
+      SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.Unknown,new string[] { FOG.Extension.Properties.Resources.SIMULATION_RESULTS_HELP_COMMAND });
     }
 
     /// <summary>

@@ -78,8 +78,8 @@ namespace Fog.Extension.Impl
                     return null;
                 }
 
-                // Lookup order is the exact project type, then the UNDEFINED default, then null.
-                // With no current project the type is UNDEFINED, so only the default list applies.
+                // Lookup order is the exact project type, then the Unknown default, then null.
+                // With no current project the type is Unknown, so only the default list applies.
                 var currentProjectType = CurrentProjectType;
                 String[] value;
 
@@ -90,7 +90,7 @@ namespace Fog.Extension.Impl
                 }
                 
                 // default docked tool bar defined
-                if (m_dockedToolBarProgIDsDictionary.TryGetValue(ProjectTypes.UNDEFINED, out value))
+                if (m_dockedToolBarProgIDsDictionary.TryGetValue(ProjectTypes.Unknown, out value))
                 {
                     return value;
                 }

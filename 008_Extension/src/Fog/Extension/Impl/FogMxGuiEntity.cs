@@ -253,9 +253,9 @@ namespace Fog.Extension.Impl
             get
             {
                 var currentProject = CurrentProject;
-                // With no current project the type is UNDEFINED, the same key used as the default
+                // With no current project the type is Unknown, the same key used as the default
                 // for texts and docked toolbars.
-                return currentProject == null ? ProjectTypes.UNDEFINED : currentProject.ProjectType;
+                return currentProject == null ? ProjectTypes.Unknown : currentProject.ProjectType;
             }
         }
 
@@ -267,7 +267,7 @@ namespace Fog.Extension.Impl
         {
             get
             {
-                return CurrentProjectType == ProjectTypes.HYSTEM_EXTRAN;
+                return CurrentProjectType == ProjectTypes.HystemExtran7;
             }
         }
 
@@ -372,14 +372,14 @@ namespace Fog.Extension.Impl
         {
             EntityInfo info;
 
-            // Lookup order is the exact project type, then UNDEFINED, then null; the caption,
+            // Lookup order is the exact project type, then Unknown, then null; the caption,
             // message and tooltip getters then return null.
             if (m_entityInfos.TryGetValue(CurrentProjectType, out info))
             {
                 return info;
             }
 
-            if (m_entityInfos.TryGetValue(ProjectTypes.UNDEFINED, out info))
+            if (m_entityInfos.TryGetValue(ProjectTypes.Unknown, out info))
             {
                 return info;
             }

@@ -39,7 +39,7 @@ namespace FOG.Extension.ImportExport
 		/// </summary>
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.ALL, Resources.DATA_TRANSFER_COMMAND_CAPTION);
+			SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.DATA_TRANSFER_COMMAND_CAPTION);
 		}
 
 		/// <summary>

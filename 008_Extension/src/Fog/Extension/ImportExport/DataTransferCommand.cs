@@ -23,7 +23,7 @@ namespace Fog.Extension.ImportExport
         }
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.None,
+            SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.Unknown,
                                    Resources.DATA_TRANSFER_COMMAND_CAPTION);
         }
         protected override void OnClicked()

@@ -40,7 +40,7 @@ namespace FOG.Extension.ImportExport
 		{
             // The ALL caption is set first and the Hydrology and Traffic ones after it, so those
             // two project types get their own text.
-            SetCaptionMessageTooltip(ProjectTypes.ALL, Resources.EXPORT_TO_FILE_COMMAND);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.EXPORT_TO_FILE_COMMAND);
             SetCaptionMessageTooltip(ProjectTypes.Hydrology, Resources.EXPORT_TO_INP_FILE_COMMAND_CAPTION);
             SetCaptionMessageTooltip(ProjectTypes.Traffic, Resources.EXPORT_TO_MEX_FILE_COMMAND_CAPTION);
 		}

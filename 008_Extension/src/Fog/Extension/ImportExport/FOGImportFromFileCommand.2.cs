@@ -41,7 +41,7 @@ namespace FOG.Extension.ImportExport
 		public override void ResetCaptionMessageTooltip()
 		{
 			// The ALL caption is set first and then replaced for Hydrology and Traffic projects.
-			SetCaptionMessageTooltip(ProjectTypes.ALL, Resources.IMPORT_FROM_FILE_COMMAND_CAPTION);
+			SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.IMPORT_FROM_FILE_COMMAND_CAPTION);
 			SetCaptionMessageTooltip(ProjectTypes.Hydrology, Resources.IMPORT_FROM_INP_FILE_COMMAND_CAPTION);
 			SetCaptionMessageTooltip(ProjectTypes.Traffic, Resources.IMPORT_FROM_MEX_FILE_COMMAND_CAPTION);
 		}

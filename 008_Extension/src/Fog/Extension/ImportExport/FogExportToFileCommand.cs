@@ -23,7 +23,7 @@ namespace Fog.Extension.ImportExport
         }
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.None,
+            SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.Unknown,
                                    Resources.EXPORT_TO_FILE_COMMAND);
         }
         protected override void OnClicked()

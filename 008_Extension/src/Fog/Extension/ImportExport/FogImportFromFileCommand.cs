@@ -24,7 +24,7 @@ namespace Fog.Extension.ImportExport
         }
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.None,
+            SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.Unknown,
                                    Resources.IMPORT_FROM_FILE_COMMAND_CAPTION);
         }
         protected override void OnClicked()

@@ -21,7 +21,7 @@ namespace FOG.Extension.ImportExport
 			ButtonType = FogButtonTypes.Toggle;
 			// Toggle button that shows or hides the import/export toolbar, referenced through its
 			// PROG_ID constant so the two stay in step.
-			SetDockedToolBarProgIDs(ProjectTypes.ALL_PROJECTS, new[] { ImportExportToolbar.PROG_ID });
+			SetDockedToolBarProgIDs(ProjectTypes.Unknown, new[] { ImportExportToolbar.PROG_ID });
 			BitmapName = "FOG.Extension.ImportExport.res.ImportExportToolbarCommand.bmp";
 			ResetCategory();
 			ResetCaptionMessageTooltip();
@@ -31,7 +31,7 @@ namespace FOG.Extension.ImportExport
 
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.ALL_PROJECTS, new[] { Resources.IMPORT_EXPORT_TOOLBAR_COMMAND_CAPTION });
+			SetCaptionMessageTooltip(ProjectTypes.Unknown, new[] { Resources.IMPORT_EXPORT_TOOLBAR_COMMAND_CAPTION });
 		}
 	}
 }

@@ -38,7 +38,7 @@ namespace FOG.Extension.Logon
         /// </summary>
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.ALL, Resources.LOGOFF_COMMAND);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.LOGOFF_COMMAND);
         }
 
         /// <summary>

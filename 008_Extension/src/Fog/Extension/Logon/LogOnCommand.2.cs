@@ -37,7 +37,7 @@ namespace FOG.Extension.Logon
         /// </summary>
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.ALL, Resources.LOGON_COMMAND);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.LOGON_COMMAND);
         }
 
         /// <summary>

@@ -24,7 +24,7 @@ namespace Fog.Extension.Logon
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.None,
+            SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.Unknown,
                                    Resources.LOGOFF_COMMAND);
         }
         protected override void ValidateDemoMode(FOG.Interfaces.DemoModeUsage demoMode)

@@ -19,7 +19,7 @@ namespace Fog.Extension.Logon
         }
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.None,
+            SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.Unknown,
                                    Resources.LOGON_COMMAND);
         }
         /// <summary>

@@ -30,7 +30,7 @@ namespace FOG.Extension.LongitudinalProfile
 
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.ALL_PROJECTS, new[] { Resources.CLOSE_PROFILE_COMMAND });
+			SetCaptionMessageTooltip(ProjectTypes.Unknown, new[] { Resources.CLOSE_PROFILE_COMMAND });
 		}
 
 		protected override void OnClicked()

@@ -32,7 +32,7 @@ namespace FOG.Extension.LongitudinalProfile
 
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.ALL_PROJECTS, new[] { Resources.PROFILE_LAYOUT_VIEW_TO_GRAPHICS_COMMAND });
+			SetCaptionMessageTooltip(ProjectTypes.Unknown, new[] { Resources.PROFILE_LAYOUT_VIEW_TO_GRAPHICS_COMMAND });
 		}
 
 		protected override void OnClicked()

@@ -26,7 +26,7 @@ namespace Fog.Extension.LongitudinalProfile
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.All,
+            SetCaptionMessageTooltip(ProjectTypes.Unknown,
                                         FOG.Extension.Properties.Resources.PROFILE_LAYOUT_VIEW_TO_GRAPHICS_COMMAND);
         }
 

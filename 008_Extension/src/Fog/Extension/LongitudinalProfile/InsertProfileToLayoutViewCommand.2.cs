@@ -33,7 +33,7 @@ namespace FOG.Extension.LongitudinalProfile
 
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.ALL_PROJECTS, new[] { Resources.INSERT_PROFILE_TO_LAYOUT_VIEW_COMMAND });
+			SetCaptionMessageTooltip(ProjectTypes.Unknown, new[] { Resources.INSERT_PROFILE_TO_LAYOUT_VIEW_COMMAND });
 		}
 
 		protected override void OnClicked()

@@ -31,7 +31,7 @@ namespace Fog.Extension.LongitudinalProfile
         }
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.None,
+            SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.Unknown,
                                    Resources.INSERT_PROFILE_TO_LAYOUT_VIEW_COMMAND);
         }
         protected override void OnClicked()

@@ -24,7 +24,7 @@ namespace Fog.Extension.LongitudinalProfile
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.All,
+            SetCaptionMessageTooltip(ProjectTypes.Unknown,
                                         Resources.LOAD_PROFILE_MANAGER_COMMAND);
         }
 

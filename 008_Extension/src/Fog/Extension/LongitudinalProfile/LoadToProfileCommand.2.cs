@@ -28,7 +28,7 @@ namespace FOG.Extension.LongitudinalProfile
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.All, Properties.Resources.LOAD_TO_PROFILE_COMMAND);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Properties.Resources.LOAD_TO_PROFILE_COMMAND);
         }
 
         protected override void OnClicked()

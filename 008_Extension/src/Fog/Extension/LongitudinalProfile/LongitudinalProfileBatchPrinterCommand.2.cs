@@ -31,7 +31,7 @@ namespace FOG.Extension.LongitudinalProfile
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.ALL_PROJECTS, new[] { Resources.LONGITUDINAL_PROFILE_BATCH_PRINTING_CAPTION });
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, new[] { Resources.LONGITUDINAL_PROFILE_BATCH_PRINTING_CAPTION });
         }
 
         protected override void OnClicked()

@@ -25,7 +25,7 @@ namespace Fog.Extension.LongitudinalProfile
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.All,
+            SetCaptionMessageTooltip(ProjectTypes.Unknown,
                                         Resources.LONGITUDINAL_PROFILE_BATCH_PRINTING_CAPTION);
         }
 

@@ -20,7 +20,7 @@ namespace FOG.Extension.LongitudinalProfile
 		{
 			ButtonType = FogButtonTypes.Toggle;
 			// Toggles the toolbar given by its ProgId string; it must match that toolbar's ProgId.
-			SetDockedToolBarProgIDs(ProjectTypes.ALL_PROJECTS, new[] { "FOG.Extension.LongitudinalProfile.LongitudinalToolbar" });
+			SetDockedToolBarProgIDs(ProjectTypes.Unknown, new[] { "FOG.Extension.LongitudinalProfile.LongitudinalToolbar" });
             BitmapName = $"FOG.Extension.LongitudinalProfile.res.{GetType().Name}.bmp";
             ResetCategory();
             ResetCaptionMessageTooltip();
@@ -29,7 +29,7 @@ namespace FOG.Extension.LongitudinalProfile
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.ALL_PROJECTS, new[] { Resources.LP_TOOLBAR_COMMAND_CAPTION });
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, new[] { Resources.LP_TOOLBAR_COMMAND_CAPTION });
         }
 
         protected override bool IsEnabled()

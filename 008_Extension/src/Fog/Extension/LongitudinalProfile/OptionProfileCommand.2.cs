@@ -32,7 +32,7 @@ namespace FOG.Extension.LongitudinalProfile
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.All, Properties.Resources.OPTION_PROFILE_COMMAND);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Properties.Resources.OPTION_PROFILE_COMMAND);
         }
 
         protected override void OnClicked()

@@ -25,7 +25,7 @@ namespace Fog.Extension.LongitudinalProfile
         }
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.None,
+            SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.Unknown,
                                    Resources.OPTION_PROFILE_COMMAND);
         }
         protected override void OnClicked()

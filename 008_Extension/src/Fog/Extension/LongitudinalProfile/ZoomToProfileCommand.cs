@@ -22,7 +22,7 @@ namespace Fog.Extension.LongitudinalProfile
         }
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.None,
+            SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.Unknown,
                                    Resources.ZOOM_TO_PROFILE_COMMAND);
         }
 

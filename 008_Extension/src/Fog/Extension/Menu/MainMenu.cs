@@ -87,7 +87,7 @@ namespace FOG.Extension.Menu
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.All, Properties.Resources.MAIN_MENU);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Properties.Resources.MAIN_MENU);
         } 
         #endregion
 

@@ -37,7 +37,7 @@ namespace FOG.Extension.Network
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.ALL_PROJECTS, new[] { Resources.ARBITRARY_INFO_TOOL_CAPTION });
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, new[] { Resources.ARBITRARY_INFO_TOOL_CAPTION });
         }
 
         protected override void OnClicked()

@@ -35,7 +35,7 @@ namespace Fog.Extension.Network
 		}
 
 		public override void ResetCaptionMessageTooltip()
-			=> SetCaptionMessageTooltip(ProjectTypes.All,
+			=> SetCaptionMessageTooltip(ProjectTypes.Unknown,
 				FOG.Extension.Properties.Resources.ARBITRARY_INFO_TOOL_CAPTION);
 
 		protected override void OnClicked() {

@@ -25,7 +25,7 @@ namespace FOG.Extension.Network
             // The check button shows whether the assign toolbar, found by its ProgID string, is
             // docked.
             ButtonType = FogButtonTypes.CheckButton;
-            SetDockedToolBarProgIDs(ProjectTypes.ALL, "FOG.Extension.Network.AssignToolbar");
+            SetDockedToolBarProgIDs(ProjectTypes.Unknown, "FOG.Extension.Network.AssignToolbar");
             BitmapName = "FOG.Extension.Network.res.AssignValuesCommand.bmp";
 			base.ResetCategory();
             ResetCaptionMessageTooltip();
@@ -42,7 +42,7 @@ namespace FOG.Extension.Network
 		/// </summary>
 		public override void ResetCaptionMessageTooltip()
 		{
-            SetCaptionMessageTooltip(ProjectTypes.ALL, Resources.ASSIGN_VALUES_COMMAND);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.ASSIGN_VALUES_COMMAND);
 		}
 
 		/// <summary>

@@ -38,7 +38,7 @@ namespace FOG.Extension.Network
 		public override void ResetCaptionMessageTooltip()
 		{
             // One caption is used for every project type.
-            SetCaptionMessageTooltip( ProjectTypes.ALL, Resources.CROSSING_SECTION_EDITOR_COMMAND );
+            SetCaptionMessageTooltip( ProjectTypes.Unknown, Resources.CROSSING_SECTION_EDITOR_COMMAND );
 		}
 
 		/// <summary>

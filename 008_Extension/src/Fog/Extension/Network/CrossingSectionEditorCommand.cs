@@ -14,7 +14,7 @@ namespace Fog.Extension.Network
 		}
 
 		public override void ResetCaptionMessageTooltip()
-			=> SetCaptionMessageTooltip(ProjectTypes.All,
+			=> SetCaptionMessageTooltip(ProjectTypes.Unknown,
 				FOG.Extension.Properties.Resources.CROSSING_SECTION_EDITOR_COMMAND);
 
 		protected override void OnClicked()

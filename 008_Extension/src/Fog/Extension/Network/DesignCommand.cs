@@ -25,7 +25,7 @@ namespace FOG.Extension.Network
 			// Toggles the network design toolbar, found by its ProgID string.
 			ButtonType = FogButtonTypes.CheckButton;
             // The same toolbar is used for every project type.
-            SetDockedToolBarProgIDs(ProjectTypes.ALL, "FOG.Extension.Network.NetworkDesignToolbar");
+            SetDockedToolBarProgIDs(ProjectTypes.Unknown, "FOG.Extension.Network.NetworkDesignToolbar");
 			BitmapName = "FOG.Extension.Network.res.DesignCommand.bmp";
 			base.ResetCategory();
 			ResetCaptionMessageTooltip();
@@ -41,7 +41,7 @@ namespace FOG.Extension.Network
 		/// </summary>
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.ALL, Resources.DESIGN_COMMAND);
+			SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.DESIGN_COMMAND);
 		}
 
 		#endregion Methods 

@@ -24,7 +24,7 @@ namespace FOG.Extension.Network
 		{
             // Shows or hides the interpolate toolbar, found by its ProgID string.
             ButtonType = FogButtonTypes.CheckButton;
-            SetDockedToolBarProgIDs(ProjectTypes.ALL, "FOG.Extension.Network.InterpolateToolbar");
+            SetDockedToolBarProgIDs(ProjectTypes.Unknown, "FOG.Extension.Network.InterpolateToolbar");
 			BitmapName = "FOG.Extension.Network.res.InterpolateCommand.bmp";
 			base.ResetCategory();
             ResetCaptionMessageTooltip();
@@ -40,7 +40,7 @@ namespace FOG.Extension.Network
 		/// </summary>
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.ALL, Resources.INTERPOLATE_COMMAND);
+			SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.INTERPOLATE_COMMAND);
 		}
 
 		/// <summary>

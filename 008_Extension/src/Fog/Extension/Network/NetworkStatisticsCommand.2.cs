@@ -26,7 +26,7 @@ namespace FOG.Extension.Network
         public override void ResetCaptionMessageTooltip()
         {
             // Caption shared by all project types.
-            SetCaptionMessageTooltip(ProjectTypes.ALL_PROJECTS, new[] { Resources.GET_NETWORK_STATISTICS_COMMAND });
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, new[] { Resources.GET_NETWORK_STATISTICS_COMMAND });
         }
 
         protected override void OnClicked()

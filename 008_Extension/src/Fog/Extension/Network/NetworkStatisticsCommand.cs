@@ -17,7 +17,7 @@ namespace Fog.Extension.Network
 		}
 
 		public override void ResetCaptionMessageTooltip()
-			=> SetCaptionMessageTooltip(ProjectTypes.All,
+			=> SetCaptionMessageTooltip(ProjectTypes.Unknown,
 				FOG.Extension.Properties.Resources.GET_NETWORK_STATISTICS_COMMAND);
 
 		protected override void OnClicked()

@@ -19,7 +19,7 @@ namespace FOG.Extension.Network
 		{
 			ButtonType = FogButtonTypes.Toggle;
 			// Toggle button that shows or hides the network toolbar named by this ProgId string.
-			SetDockedToolBarProgIDs(ProjectTypes.ALL_PROJECTS, new[] { "FOG.Extension.Network.NetworkToolbar" });
+			SetDockedToolBarProgIDs(ProjectTypes.Unknown, new[] { "FOG.Extension.Network.NetworkToolbar" });
             // The bitmap name is derived from the class name.
             BitmapName = $"FOG.Extension.Network.res.{GetType().Name}.bmp";
             ResetCategory();
@@ -29,7 +29,7 @@ namespace FOG.Extension.Network
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.ALL_PROJECTS, new[] { Resources.NETWORK_TOOLBAR_COMMAND_CAPTION });
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, new[] { Resources.NETWORK_TOOLBAR_COMMAND_CAPTION });
         }
 	}
 }

@@ -29,7 +29,7 @@ namespace FOG.Extension.Network
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.All, Properties.Resources.TABULAR_DATA_EDITOR_COMMAND);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Properties.Resources.TABULAR_DATA_EDITOR_COMMAND);
         }
 
         protected override void OnClicked()

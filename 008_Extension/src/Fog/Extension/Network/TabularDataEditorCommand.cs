@@ -13,7 +13,7 @@ namespace Fog.Extension.Network
 			CommandName = "Network_TabularDataEditorCommand";
 		}
 		public override void ResetCaptionMessageTooltip()
-			=> SetCaptionMessageTooltip(ProjectTypes.All,
+			=> SetCaptionMessageTooltip(ProjectTypes.Unknown,
 				FOG.Extension.Properties.Resources.TABULAR_DATA_EDITOR_COMMAND);
 
 		protected override void OnClicked()

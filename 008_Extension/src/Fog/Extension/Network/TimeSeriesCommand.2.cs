@@ -29,10 +29,10 @@ namespace FOG.Extension.Network
         }
         public override void ResetCaptionMessageTooltip()
         {
-            // Simulation projects get the editor caption; the All entry covers every other project
+            // Simulation projects get the editor caption; the Unknown entry covers every other project
             // type with the viewer caption.
             SetCaptionMessageTooltip(ProjectTypes.Simulation, Resources.TIME_SERIES_COMMAND);
-            SetCaptionMessageTooltip(ProjectTypes.All, Resources.TIME_SERIES_VIEWER_COMMAND_CAPTION);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.TIME_SERIES_VIEWER_COMMAND_CAPTION);
         }
         protected override void OnClicked()
         {

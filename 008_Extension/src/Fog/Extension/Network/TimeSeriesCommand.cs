@@ -18,7 +18,7 @@ namespace Fog.Extension.Network
 		}
 
 		public override void ResetCaptionMessageTooltip()
-			=> SetCaptionMessageTooltip(ProjectTypes.All,
+			=> SetCaptionMessageTooltip(ProjectTypes.Unknown,
 				FOG.Extension.Properties.Resources.TIME_SERIES_VIEWER_COMMAND_CAPTION);
 	}
 }

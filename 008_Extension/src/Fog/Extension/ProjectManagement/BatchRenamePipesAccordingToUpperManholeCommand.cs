@@ -18,7 +18,7 @@ namespace Fog.Extension.ProjectManagement
 		}
 
 		public override void ResetCaptionMessageTooltip()
-			=> SetCaptionMessageTooltip(ProjectTypes.All,
+			=> SetCaptionMessageTooltip(ProjectTypes.Unknown,
 				FOG.Common.Properties.Resources.RENAME_PIPES_AFTER_UPPER_MANHOLE);
 
 		protected override bool IsEnabled()

@@ -18,7 +18,7 @@ namespace Fog.Extension.ProjectManagement
 		}
 
 		public override void ResetCaptionMessageTooltip()
-			=> SetCaptionMessageTooltip(ProjectTypes.All,
+			=> SetCaptionMessageTooltip(ProjectTypes.Unknown,
 				FOG.Common.Properties.Resources.BATCH_RENAMING);
 
 		protected override bool IsEnabled()

@@ -24,7 +24,7 @@ namespace FOG.Extension.ProjectManagement
 
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.None,
+			SetCaptionMessageTooltip(ProjectTypes.Unknown,
 				Resources.CLOSE_ALL_WINDOWS_COMMAND);
 		}
 

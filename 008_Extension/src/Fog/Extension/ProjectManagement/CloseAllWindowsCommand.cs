@@ -25,7 +25,7 @@ namespace Fog.Extension.ProjectManagement
 		/// </summary>
 		public override void ResetCaptionMessageTooltip()
 			=> SetCaptionMessageTooltip(
-				ProjectTypes.All,
+				ProjectTypes.Unknown,
 				FOG.Extension.Properties.Resources.CLOSE_ALL_WINDOWS_COMMAND,
 				FOG.Extension.Properties.Resources.CLOSE_ALL_WINDOWS_COMMAND_TOOLTIP,
 				FOG.Extension.Properties.Resources.CLOSE_ALL_WINDOWS_COMMAND);

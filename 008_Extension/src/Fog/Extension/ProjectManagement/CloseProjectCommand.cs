@@ -17,7 +17,7 @@ namespace Fog.Extension.ProjectManagement
             CommandName = "ProjectManagement_CloseProjectCommand";
         }
         public override void ResetCaptionMessageTooltip()
-            => SetCaptionMessageTooltip(ProjectTypes.All,
+            => SetCaptionMessageTooltip(ProjectTypes.Unknown,
                 FOG.Extension.Properties.Resources.CLOSE_PROJECT_COMMAND);
         /// <summary>
         /// Closing a project remains allowed when the demo mode usage is Available; every other

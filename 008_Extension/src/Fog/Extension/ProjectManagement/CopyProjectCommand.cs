@@ -17,7 +17,7 @@ namespace Fog.Extension.ProjectManagement
             CommandName = "ProjectManagement_CopyProjectCommand";
         }
         public override void ResetCaptionMessageTooltip()
-            => SetCaptionMessageTooltip(ProjectTypes.All,
+            => SetCaptionMessageTooltip(ProjectTypes.Unknown,
                 FOG.Extension.Properties.Resources.COPY_PROJECT_COMMAND);
         protected override void OnClicked()
         {

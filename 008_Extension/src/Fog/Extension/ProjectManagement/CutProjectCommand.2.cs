@@ -28,7 +28,7 @@ namespace FOG.Extension.ProjectManagement
 
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.None,
+			SetCaptionMessageTooltip(ProjectTypes.Unknown,
 				Resources.CUT_PROJECT_COMMAND);
 		}
 

@@ -18,7 +18,7 @@ namespace Fog.Extension.ProjectManagement
 		}
 
 		public override void ResetCaptionMessageTooltip()
-			=> SetCaptionMessageTooltip(ProjectTypes.All,
+			=> SetCaptionMessageTooltip(ProjectTypes.Unknown,
 				FOG.Extension.Properties.Resources.CUT_PROJECT_COMMAND);
 
 		protected override void OnClicked()

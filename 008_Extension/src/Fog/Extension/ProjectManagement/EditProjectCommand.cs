@@ -15,7 +15,7 @@ namespace Fog.Extension.ProjectManagement
             CommandName = "ProjectManagement_EditProjectCommand";
         }
         public override void ResetCaptionMessageTooltip()
-            => SetCaptionMessageTooltip(ProjectTypes.All,
+            => SetCaptionMessageTooltip(ProjectTypes.Unknown,
                 FOG.Extension.Properties.Resources.EDIT_PROJECT_COMMAND);
         protected override void OnClicked()
         {

@@ -29,7 +29,7 @@ namespace FOG.Extension.ProjectManagement
     /// <override />
     public override void ResetCaptionMessageTooltip()
     {
-      SetCaptionMessageTooltip(Interfaces.ProjectTypes.All, new string[] { FOG.Extension.Properties.Resources.LICENSE_COMMAND });
+      SetCaptionMessageTooltip(Interfaces.ProjectTypes.Unknown, new string[] { FOG.Extension.Properties.Resources.LICENSE_COMMAND });
     }
     protected override void ValidateDemoMode(FOG.Interfaces.DemoModeUsage demoMode)
     {

@@ -18,7 +18,7 @@ namespace Fog.Extension.ProjectManagement
             AlwaysActive = true;
         }
 		public override void ResetCaptionMessageTooltip()
-			=> SetCaptionMessageTooltip(ProjectTypes.All,
+			=> SetCaptionMessageTooltip(ProjectTypes.Unknown,
 				FOG.Extension.Properties.Resources.LICENSE_COMMAND);
         /// <summary>
         /// The licence dialog stays reachable in demo mode when usage is Available; other values go

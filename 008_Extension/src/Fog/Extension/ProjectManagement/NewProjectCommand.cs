@@ -16,7 +16,7 @@ namespace Fog.Extension.ProjectManagement
             CommandName = "ProjectManagement_NewProjectCommand";
         }
         public override void ResetCaptionMessageTooltip()
-            => SetCaptionMessageTooltip(ProjectTypes.All,
+            => SetCaptionMessageTooltip(ProjectTypes.Unknown,
                 FOG.Extension.Properties.Resources.NEW_PROJECT_COMMAND);
         /// <summary>
         /// Creating a project is allowed in demo mode when usage is Available; other values are

@@ -15,7 +15,7 @@ namespace Fog.Extension.ProjectManagement
             CommandName = "ProjectManagement_OpenProjectCommand";
         }
         public override void ResetCaptionMessageTooltip()
-            => SetCaptionMessageTooltip(ProjectTypes.All,
+            => SetCaptionMessageTooltip(ProjectTypes.Unknown,
                 FOG.Extension.Properties.Resources.OPEN_PROJECT_COMMAND);
         /// <summary>
         /// Opening a project is allowed in demo mode when usage is Available; other values are

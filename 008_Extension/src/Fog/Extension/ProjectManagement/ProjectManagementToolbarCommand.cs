@@ -21,7 +21,7 @@ namespace FOG.Extension.ProjectManagement
 			this.ButtonType = FOG.Interfaces.FogButtonTypes.Popup;
 			// The toolbar opened is named by ProgId and must stay in step with that toolbar's
 			// registration.
-			this.SetDockedToolBarProgIDs(FOG.Interfaces.ProjectTypes.All, new string[] { "FOG.Extension.ProjectManagement.ProjectManagementToolbar" });
+			this.SetDockedToolBarProgIDs(FOG.Interfaces.ProjectTypes.Unknown, new string[] { "FOG.Extension.ProjectManagement.ProjectManagementToolbar" });
 
 			this.BitmapName = "FOG.Extension.ProjectManagement.res.ProjectManagementToolbarCommand.bmp";
 			ResetCategory();
@@ -33,7 +33,7 @@ namespace FOG.Extension.ProjectManagement
 
     public override void ResetCaptionMessageTooltip()
     {
-      SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.All,Properties.Resources.PROJECT_MANAGEMENT_TOOLBAR_COMMAND_CAPTION);
+      SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.Unknown,Properties.Resources.PROJECT_MANAGEMENT_TOOLBAR_COMMAND_CAPTION);
     }
     /// <override />
     protected override bool IsEnabled()

@@ -15,7 +15,7 @@ namespace Fog.Extension.ProjectManagement
 			CommandName = "ProjectManagement_ResetExampleDataCommand";
         }
 		public override void ResetCaptionMessageTooltip()
-			=> SetCaptionMessageTooltip(ProjectTypes.All,
+			=> SetCaptionMessageTooltip(ProjectTypes.Unknown,
 				FOG.Extension.Properties.Resources.RESET_EXAMPLE_DATA);
         /// <summary>
         /// Requires a session and an example data manager; the base enablement is not consulted.

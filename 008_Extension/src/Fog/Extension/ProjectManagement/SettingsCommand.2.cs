@@ -21,7 +21,7 @@ namespace FOG.Extension.ProjectManagement
 
     public override void ResetCaptionMessageTooltip()
     {
-      SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.All, Properties.Resources.SETTINGS_COMMAND_CAPTION);
+      SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.Unknown, Properties.Resources.SETTINGS_COMMAND_CAPTION);
     }
     protected override void OnClicked()
     {

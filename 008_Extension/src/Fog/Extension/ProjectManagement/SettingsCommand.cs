@@ -13,7 +13,7 @@ namespace Fog.Extension.ProjectManagement
 			CommandName = "ProjectManagement_SettingsCommand";
         }
         public override void ResetCaptionMessageTooltip()
-            => SetCaptionMessageTooltip(ProjectTypes.All,
+            => SetCaptionMessageTooltip(ProjectTypes.Unknown,
                 FOG.Extension.Properties.Resources.SETTINGS_COMMAND_CAPTION);
         protected override void OnClicked()
             => Extension.Options.ShowGeneralDialogAsModal();

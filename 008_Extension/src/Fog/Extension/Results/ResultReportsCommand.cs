@@ -42,7 +42,7 @@ namespace FOG.Extension.Results
 		/// </summary>
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.ALL, Resources.RESULT_REPORT_COMMAND);
+			SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.RESULT_REPORT_COMMAND);
         }
 
 		/// <summary>

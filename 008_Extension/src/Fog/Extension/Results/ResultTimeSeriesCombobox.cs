@@ -27,7 +27,7 @@ namespace Fog.Extension.Results
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.All,
+            SetCaptionMessageTooltip(ProjectTypes.Unknown,
                                         Resources.RESULT_TS_TYPE_COMBOBOX_CAPTION);
         }
 

@@ -40,7 +40,7 @@ namespace FOG.Extension.Results
                 ButtonType = FogButtonTypes.CheckButton;
                 // Links the button to the results toolbar for every project type, by the toolbar's
                 // PROG_ID constant.
-                SetDockedToolBarProgIDs(ProjectTypes.ALL, ResultsToolbar.PROG_ID);
+                SetDockedToolBarProgIDs(ProjectTypes.Unknown, ResultsToolbar.PROG_ID);
                 BitmapName = "FOG.Extension.Results.res.ResultsToolbarCommand.bmp";
                 base.ResetCategory();
                 ResetCaptionMessageTooltip();
@@ -60,7 +60,7 @@ namespace FOG.Extension.Results
 		/// </summary>
 		public override void ResetCaptionMessageTooltip()
 		{
-            SetCaptionMessageTooltip(ProjectTypes.ALL, Resources.RESULTS_TOOLBAR_COMMAND_CAPTION);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.RESULTS_TOOLBAR_COMMAND_CAPTION);
 		}
 	
 		#endregion Methods 

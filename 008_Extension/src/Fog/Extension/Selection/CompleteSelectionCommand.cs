@@ -23,7 +23,7 @@ namespace Fog.Extension.Selection
 
     public override void ResetCaptionMessageTooltip()
     {
-      SetCaptionMessageTooltip(ProjectTypes.All, Resources.COMPLETE_SELECTION_COMMAND);
+      SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.COMPLETE_SELECTION_COMMAND);
     }
 
     /// <summary>

@@ -27,7 +27,7 @@ namespace Fog.Extension.Selection
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.All,
+            SetCaptionMessageTooltip(ProjectTypes.Unknown,
                                      FOG.Extension.Properties.Resources.FIND_STRUCTURE_COMMAND);
         }
 

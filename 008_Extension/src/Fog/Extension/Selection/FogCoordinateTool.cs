@@ -29,7 +29,7 @@ namespace Fog.Extension.Selection
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.All,
+            SetCaptionMessageTooltip(ProjectTypes.Unknown,
                                      FOG.Common.Properties.Resources.COORDINATE_TOOL_CAPTION);
         }
 

@@ -29,7 +29,7 @@ namespace Fog.Extension.Selection
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.All, FOG.Extension.Properties.Resources.POLYGON_SELECTION_TOOL);            
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, FOG.Extension.Properties.Resources.POLYGON_SELECTION_TOOL);            
         }
 
         #endregion

@@ -26,7 +26,7 @@ namespace Fog.Extension.Selection
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.All,
+            SetCaptionMessageTooltip(ProjectTypes.Unknown,
                                      FOG.Extension.Properties.Resources.RECT_SELECTION_TOOL);            
         }
 

@@ -40,7 +40,7 @@ namespace Fog.Extension.Selection
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.All,
+            SetCaptionMessageTooltip(ProjectTypes.Unknown,
                                      FOG.Extension.Properties.Resources.ROUTE_SELECTION_TOOL);
         }
 

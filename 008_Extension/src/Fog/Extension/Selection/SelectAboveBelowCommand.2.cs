@@ -36,7 +36,7 @@ namespace FOG.Extension.Selection
         public override void ResetCaptionMessageTooltip()
         {
             this.SetCaptionMessageTooltip(
-                FOG.Interfaces.ProjectTypes.All,
+                FOG.Interfaces.ProjectTypes.Unknown,
                 new String[]
                     {
                         Resources.SELECT_ABOVE_BELOW_COMMAND

@@ -37,7 +37,7 @@ namespace FOG.Extension.Selection
         public override void ResetCaptionMessageTooltip()
         {
             this.SetCaptionMessageTooltip(
-                FOG.Interfaces.ProjectTypes.All,
+                FOG.Interfaces.ProjectTypes.Unknown,
                 new String[]
                     {
                         Resources.SELECT_END_PIPES_AND_MANHOLES_COMMAND

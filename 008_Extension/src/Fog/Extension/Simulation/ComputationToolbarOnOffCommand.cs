@@ -34,7 +34,7 @@ namespace FOG.Extension.Simulation
             // The check state follows whether the computation toolbar is shown.
             ButtonType = FogButtonTypes.CheckButton;
             // Uses the toolbar's PROG_ID constant, so renaming the ProgId there keeps this link.
-            SetDockedToolBarProgIDs(ProjectTypes.ALL, ComputationToolbar.PROG_ID);
+            SetDockedToolBarProgIDs(ProjectTypes.Unknown, ComputationToolbar.PROG_ID);
             BitmapName = "FOG.Extension.Simulation.res.ComputationToolbarOnOffCommand.bmp";
             // Setting the category comes before caption, message and tooltip, matching the other
             // commands.
@@ -53,7 +53,7 @@ namespace FOG.Extension.Simulation
         /// </summary>
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.ALL, Resources.COMPUTATION_TOOLBAR_COMMAND_CAPTION);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.COMPUTATION_TOOLBAR_COMMAND_CAPTION);
         }
 	
 		#endregion Methods 

@@ -93,7 +93,7 @@ namespace FOG.Extension.Simulation
 		/// </summary>
 		public override void ResetCaptionMessageTooltip()
 		{
-            SetCaptionMessageTooltip(ProjectTypes.ALL, Resources.PARAMETER_DIALOGS_MENU);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.PARAMETER_DIALOGS_MENU);
 		}
 
         /// <summary>

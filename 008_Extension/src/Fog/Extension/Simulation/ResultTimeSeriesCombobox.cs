@@ -31,7 +31,7 @@ namespace FOG.Extension.Simulation
     public override void ResetCaptionMessageTooltip()
     {
       // Values for caption, tooltip, and message are retrieved from the resource file.
-      SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.AllTypes, new String[] { FOG.Extension.Properties.Resources.RESULT_TS_TYPE_COMBOBOX_CAPTION });
+      SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.Unknown, new String[] { FOG.Extension.Properties.Resources.RESULT_TS_TYPE_COMBOBOX_CAPTION });
     }
 
     protected override bool IsEnabled()

@@ -37,7 +37,7 @@ namespace FOG.Extension.Simulation
 		/// </summary>
 		public override void ResetCaptionMessageTooltip()
 		{
-            SetCaptionMessageTooltip(ProjectTypes.ALL, Resources.RESULTS_LAYERS_COMMAND);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.RESULTS_LAYERS_COMMAND);
     	}
 
 		/// <summary>

@@ -37,7 +37,7 @@ namespace FOG.Extension.Simulation
 		/// </summary>
 		public override void ResetCaptionMessageTooltip()
 		{
-            SetCaptionMessageTooltip(ProjectTypes.ALL, Resources.RESULTS_MANAGER_COMMAND);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.RESULTS_MANAGER_COMMAND);
 		}
 
 		/// <summary>

@@ -25,7 +25,7 @@ namespace Fog.Extension.TimeManagement
 		#region Function members
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.Any, Resources.TIME_TEXT_BOX_CAPTION, Resources.TIME_TEXT_BOX_MESSAGE, Resources.TIME_TEXT_BOX_TOOLTIP);
+			SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.TIME_TEXT_BOX_CAPTION, Resources.TIME_TEXT_BOX_MESSAGE, Resources.TIME_TEXT_BOX_TOOLTIP);
 		}
 
 		public void OnFocus(ICompletionNotify complete)

@@ -29,7 +29,7 @@ namespace FOG.Extension.TimeManagement {
         }
 
         public override void ResetCaptionMessageTooltip() {
-            SetCaptionMessageTooltip(ProjectTypes.ptAll,
+            SetCaptionMessageTooltip(ProjectTypes.Unknown,
                 FOG.Extension.Properties.Resources.FIRST_TIME_STEP_COMMAND);
         }
 

@@ -19,7 +19,7 @@ namespace Fog.Extension.TimeManagement
 		#region Function members
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.Any, Resources.NEXT_TIME_STEP_COMMAND);
+			SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.NEXT_TIME_STEP_COMMAND);
 		}
 
 		protected override void OnClicked()

@@ -19,7 +19,7 @@ namespace Fog.Extension.TimeManagement
 		#region Function members
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.Any, Resources.PAUSE_TIME_DEMONSTRATION_COMMAND);
+			SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.PAUSE_TIME_DEMONSTRATION_COMMAND);
 		}
 
 		protected override void OnClicked()

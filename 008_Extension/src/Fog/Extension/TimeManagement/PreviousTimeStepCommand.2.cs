@@ -27,7 +27,7 @@ namespace FOG.Extension.TimeManagement {
         }
 
         public override void ResetCaptionMessageTooltip() {
-            SetCaptionMessageTooltip(ProjectTypes.ptAll,
+            SetCaptionMessageTooltip(ProjectTypes.Unknown,
                 FOG.Extension.Properties.Resources.PREVIOUS_TIME_STEP_COMMAND);
         }
 

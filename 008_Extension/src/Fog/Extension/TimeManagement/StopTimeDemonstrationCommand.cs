@@ -22,7 +22,7 @@ namespace Fog.Extension.TimeManagement
 
     public override void ResetCaptionMessageTooltip()
     {
-      SetCaptionMessageTooltip(ProjectTypes.All, Resources.STOP_TIME_DEMONSTRATION_COMMAND);
+      SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.STOP_TIME_DEMONSTRATION_COMMAND);
     }
 
     protected override void OnClicked()

@@ -28,7 +28,7 @@ namespace Fog.Extension.TimeManagement
 
     public override void ResetCaptionMessageTooltip()
     {
-      SetCaptionMessageTooltip(ProjectTypes.All,
+      SetCaptionMessageTooltip(ProjectTypes.Unknown,
         Resources.TIME_MANAGEMENT_SETTING_CAPTION,
         Resources.TIME_MANAGEMENT_SETTING_MESSAGE,
         Resources.TIME_MANAGEMENT_SETTING_TOOLTIP);

@@ -24,7 +24,7 @@ namespace Fog.Extension.TimeManagement
 
     public override void ResetCaptionMessageTooltip()
     {
-      SetCaptionMessageTooltip(ProjectTypes.All, Resources.TIME_STEP_MANAGEMENT_COMMAND);
+      SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.TIME_STEP_MANAGEMENT_COMMAND);
     }
 
     /// <summary>

@@ -29,7 +29,7 @@ namespace Fog.Extension.Utilities
 		#region Function members
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.Any, Resources.OPTIMIZE_MAP_COMMAND_CAPTION);
+			SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.OPTIMIZE_MAP_COMMAND_CAPTION);
 		}
 
 		protected override void OnClicked()

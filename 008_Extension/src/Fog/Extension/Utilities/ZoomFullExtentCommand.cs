@@ -22,7 +22,7 @@ namespace Fog.Extension.Utilities
 		#region Function members
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.Any, Resources.ZOOM_FULL_EXTENT_COMMAND_CAPTION, Resources.ZOOM_FULL_EXTENT_COMMAND_MESSAGE, Resources.ZOOM_FULL_EXTENT_COMMAND_TOOLTIP);
+			SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.ZOOM_FULL_EXTENT_COMMAND_CAPTION, Resources.ZOOM_FULL_EXTENT_COMMAND_MESSAGE, Resources.ZOOM_FULL_EXTENT_COMMAND_TOOLTIP);
 		}
 
 		protected override void OnClicked()

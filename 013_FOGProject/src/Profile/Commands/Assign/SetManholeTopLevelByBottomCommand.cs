@@ -12,7 +12,7 @@ namespace FOG.Project.Profile.Commands.Assign
     public class SetManholeTopLevelByBottomCommand : AssignInProfileCommand
     {
         public SetManholeTopLevelByBottomCommand(int precision, AssignmentMode mode)
-            : base(ProjectTypes.Undefined, precision, mode)
+            : base(ProjectTypes.Unknown, precision, mode)
         {
             Name = "SetManholeTopLevelByBottom";
         }

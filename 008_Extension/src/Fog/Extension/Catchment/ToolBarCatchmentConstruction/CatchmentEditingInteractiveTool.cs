@@ -44,7 +44,7 @@ namespace Fog.Extension.Catchment.ToolBarCatchmentConstruction
     {
       InstantiateSelectionTool();
       // Auto snapping is off when no project type is set or for Hystem Extran projects.
-      IsAutoSnappingActive = (CurrentProjectType != ProjectTypes.None) && !IsCurrentProjectHystemExtran;
+      IsAutoSnappingActive = (CurrentProjectType != ProjectTypes.Unknown) && !IsCurrentProjectHystemExtran;
 
 
       if (IsAutoSnappingActive)

@@ -37,7 +37,7 @@ namespace FOG.Extension.Catchment.ToolBarCatchmentConstruction
         public override void ResetCaptionMessageTooltip()
         {
             SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.CREATE_CATCHMENT);
-            SetCaptionMessageTooltip(ProjectTypes.EpanetDemands, Resources.CREATE_NEW_DEMAND_ZONE_CAPTION);
+            SetCaptionMessageTooltip(ProjectTypes.EpanetDemand, Resources.CREATE_NEW_DEMAND_ZONE_CAPTION);
             SetHystemExtranCaptionMessageTooltip(Resources.CREATE_AREA);
         }
 

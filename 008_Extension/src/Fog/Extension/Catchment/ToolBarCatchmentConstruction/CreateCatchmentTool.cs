@@ -20,7 +20,7 @@ namespace Fog.Extension.Catchment.ToolBarCatchmentConstruction
 
     public override void ResetCaptionMessageTooltip()
     {
-      SetCaptionMessageTooltip(ProjectTypes.None, FOG.Extension.Properties.Resources.CREATE_AREA,
+      SetCaptionMessageTooltip(ProjectTypes.Unknown, FOG.Extension.Properties.Resources.CREATE_AREA,
         FOG.Extension.Properties.Resources.CREATE_AREA_TOOLTIP, FOG.Extension.Properties.Resources.CREATE_AREA);
     }
 

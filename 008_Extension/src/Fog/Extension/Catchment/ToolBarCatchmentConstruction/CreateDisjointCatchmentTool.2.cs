@@ -35,7 +35,7 @@ namespace FOG.Extension.Catchment.ToolBarCatchmentConstruction
         public override void ResetCaptionMessageTooltip()
         {
             SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.CREATE_DIFFERENCE_CATCHMENT_TOOL);
-            SetCaptionMessageTooltip(ProjectTypes.EpanetDemands, Resources.CREATE_DIFFERENCE_DEMAND_ZONE_CATCHMENT_CAPTION);
+            SetCaptionMessageTooltip(ProjectTypes.EpanetDemand, Resources.CREATE_DIFFERENCE_DEMAND_ZONE_CATCHMENT_CAPTION);
             SetHystemExtranCaptionMessageTooltip(Resources.CREATE_DIFFERENCE_AREA);
         }
 

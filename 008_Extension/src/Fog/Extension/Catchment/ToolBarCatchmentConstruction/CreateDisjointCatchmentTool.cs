@@ -21,7 +21,7 @@ namespace Fog.Extension.Catchment.ToolBarCatchmentConstruction
 
     public override void ResetCaptionMessageTooltip()
     {
-      SetCaptionMessageTooltip(ProjectTypes.None, FOG.Extension.Properties.Resources.CREATE_DIFFERENCE_AREA,
+      SetCaptionMessageTooltip(ProjectTypes.Unknown, FOG.Extension.Properties.Resources.CREATE_DIFFERENCE_AREA,
         FOG.Extension.Properties.Resources.CREATE_DIFFERENCE_AREA_TOOLTIP, FOG.Extension.Properties.Resources.CREATE_DIFFERENCE_AREA);
     }
 

@@ -40,8 +40,8 @@ namespace FOG.Extension.Catchment.ToolBarCatchmentConstruction
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.UniversalProject, new[] { Resources.CUT_AREA_OUT_FROM_CATCHMENTS_TOOL });
-            SetCaptionMessageTooltip(ProjectTypes.RoofProject,
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, new[] { Resources.CUT_AREA_OUT_FROM_CATCHMENTS_TOOL });
+            SetCaptionMessageTooltip(ProjectTypes.EpanetDemand,
                                                          new[] { Resources.CUT_AREA_OUT_FROM_DEMAND_ZONES_TOOL });
             SetHystemExtranCaptionMessageTooltip(new[] { Resources.CUT_POLYGON_OUT_FROM_AREAS_TOOL });
         }

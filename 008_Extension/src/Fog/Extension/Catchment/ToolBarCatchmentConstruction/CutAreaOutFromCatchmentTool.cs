@@ -19,7 +19,7 @@ namespace Fog.Extension.Catchment.ToolBarCatchmentConstruction
 
     public override void ResetCaptionMessageTooltip()
     {
-      SetCaptionMessageTooltip(ProjectTypes.None, FOG.Extension.Properties.Resources.CUT_POLYGON_OUT_FROM_AREAS_TOOL,
+      SetCaptionMessageTooltip(ProjectTypes.Unknown, FOG.Extension.Properties.Resources.CUT_POLYGON_OUT_FROM_AREAS_TOOL,
         FOG.Extension.Properties.Resources.CUT_POLYGON_OUT_FROM_AREAS_TOOL_TOOLTIP,
         FOG.Extension.Properties.Resources.CUT_POLYGON_OUT_FROM_AREAS_TOOL);
     }

@@ -45,8 +45,8 @@ namespace FOG.Extension.Catchment.ToolBarCatchmentConstruction
         {
             // Each project type gets its own caption, so a roof project names the areas demand
             // zones while the same delete runs underneath.
-            SetCaptionMessageTooltip(ProjectTypes.UniversalProject, new[] { Resources.DELETE_SELECTED_CATCHMENTS });
-            SetCaptionMessageTooltip(ProjectTypes.RoofProject, new[] { Resources.DELETE_SELECTED_DEMAND_ZONE_CAPTION });
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, new[] { Resources.DELETE_SELECTED_CATCHMENTS });
+            SetCaptionMessageTooltip(ProjectTypes.EpanetDemand, new[] { Resources.DELETE_SELECTED_DEMAND_ZONE_CAPTION });
             SetHystemExtranCaptionMessageTooltip(new[] { Resources.DELETE_SELECTED_AREAS });
         }
 

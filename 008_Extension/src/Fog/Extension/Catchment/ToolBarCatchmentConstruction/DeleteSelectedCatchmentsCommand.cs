@@ -24,7 +24,7 @@ namespace Fog.Extension.Catchment.ToolBarCatchmentConstruction
 
       public override void ResetCaptionMessageTooltip()
       {
-         SetCaptionMessageTooltip(ProjectTypes.Any,
+         SetCaptionMessageTooltip(ProjectTypes.Unknown,
             FOG.Extension.Properties.Resources.DELETE_SELECTED_AREAS,
             FOG.Extension.Properties.Resources.DELETE_SELECTED_AREAS_TOOLTIP,
             FOG.Extension.Properties.Resources.DELETE_SELECTED_AREAS);

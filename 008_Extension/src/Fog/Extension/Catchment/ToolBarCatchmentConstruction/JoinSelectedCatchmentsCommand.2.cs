@@ -37,8 +37,8 @@ namespace FOG.Extension.Catchment.ToolBarCatchmentConstruction
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.UniversalProject, new[] {Resources.JOIN_SELECTED_CATCHMENTS_COMMAND});
-            SetCaptionMessageTooltip(ProjectTypes.RoofProject, new [] { Resources.JOIN_SELECTED_ZONES_CAPTION });
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, new[] {Resources.JOIN_SELECTED_CATCHMENTS_COMMAND});
+            SetCaptionMessageTooltip(ProjectTypes.EpanetDemand, new [] { Resources.JOIN_SELECTED_ZONES_CAPTION });
             SetHystemExtranCaptionMessageTooltip(new[] { Resources.JOIN_SELECTED_AREAS_COMMAND });
         }
 

@@ -21,7 +21,7 @@ namespace Fog.Extension.Catchment.ToolBarCatchmentConstruction
 
       public override void ResetCaptionMessageTooltip()
       {
-         SetCaptionMessageTooltip(ProjectTypes.Any,
+         SetCaptionMessageTooltip(ProjectTypes.Unknown,
             FOG.Extension.Properties.Resources.JOIN_SELECTED_AREAS_COMMAND,
             FOG.Extension.Properties.Resources.JOIN_SELECTED_AREAS_COMMAND_TOOLTIP,
             FOG.Extension.Properties.Resources.JOIN_SELECTED_AREAS_COMMAND);

@@ -43,9 +43,9 @@ namespace FOG.Extension.Catchment.ToolBarCatchmentConstruction
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.UniversalProject,
+            SetCaptionMessageTooltip(ProjectTypes.Unknown,
                                      new[] { Properties.Resources.SPLIT_CATCHMENTS_BY_LINE_TOOL});
-            SetCaptionMessageTooltip(ProjectTypes.RoofProject,
+            SetCaptionMessageTooltip(ProjectTypes.EpanetDemand,
                                      new[] { Properties.Resources.SPLIT_DEMAND_ZONES_BY_LINE_TOOL});
             SetHystemExtranCaptionMessageTooltip(new[] { Properties.Resources.SPLIT_AREA_BY_LINE_TOOL });
         }

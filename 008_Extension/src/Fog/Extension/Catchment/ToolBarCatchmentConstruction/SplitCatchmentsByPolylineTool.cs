@@ -25,7 +25,7 @@ namespace Fog.Extension.Catchment.ToolBarCatchmentConstruction
 
       public override void ResetCaptionMessageTooltip()
       {
-         SetCaptionMessageTooltip(ProjectTypes.Any,
+         SetCaptionMessageTooltip(ProjectTypes.Unknown,
             FOG.Extension.Properties.Resources.SPLIT_AREA_BY_LINE_TOOL,
             FOG.Extension.Properties.Resources.SPLIT_AREA_BY_LINE_TOOL_TOOLTIP,
             FOG.Extension.Properties.Resources.SPLIT_AREA_BY_LINE_TOOL);

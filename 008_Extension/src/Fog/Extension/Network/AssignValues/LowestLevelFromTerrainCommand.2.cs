@@ -32,7 +32,7 @@ namespace FOG.Extension.Network.AssignValues
             // below gives water-supply projects their own wording.
             base.SetCaptionMessageTooltip((ProjectTypes)(-1), new string[]{
                 Properties.Resources.LOWEST_LEVEL_FROM_TERRAIN_COMMAND});
-            base.SetCaptionMessageTooltip(ProjectTypes.EPANET, new string[]{
+            base.SetCaptionMessageTooltip(ProjectTypes.EpanetProject, new string[]{
                 Properties.Resources.ELEVATION_FROM_TERRAIN_COMMAND});
         }
 

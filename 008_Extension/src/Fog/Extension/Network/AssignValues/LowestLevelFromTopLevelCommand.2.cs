@@ -31,7 +31,7 @@ namespace FOG.Extension.Network.AssignValues
             // caption.
             base.SetCaptionMessageTooltip((ProjectTypes)(-1), new string[]{
                 Properties.Resources.LOWEST_LEVEL_FROM_TOP_LEVEL_COMMAND});
-            base.SetCaptionMessageTooltip(ProjectTypes.EPANET, new string[]{
+            base.SetCaptionMessageTooltip(ProjectTypes.EpanetProject, new string[]{
                 Properties.Resources.ELEVATION_FROM_TOP_LEVEL_COMMAND});
         }
 

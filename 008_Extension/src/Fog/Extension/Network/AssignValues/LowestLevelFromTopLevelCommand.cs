@@ -26,7 +26,7 @@ namespace Fog.Extension.Network.AssignValues
         }
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.None,
+            SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.Unknown,
                                    Resources.LOWEST_LEVEL_FROM_TOP_LEVEL_COMMAND);
         }
         protected override void OnClicked()

@@ -56,7 +56,7 @@ namespace FOG.Extension.Network.AssignValues
         {
             // Water-supply (EPANET) projects cannot use this command. It also needs an active edit
             // session on the current project.
-            return base.IsEnabled() && base.CurrentProject.ProjectType != ProjectTypes.EPANET && base.Extension.Editor.IsEditingCurrentProject;
+            return base.IsEnabled() && base.CurrentProject.ProjectType != ProjectTypes.EpanetProject && base.Extension.Editor.IsEditingCurrentProject;
         }
     }
 }

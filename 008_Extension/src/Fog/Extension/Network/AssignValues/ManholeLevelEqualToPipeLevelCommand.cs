@@ -26,7 +26,7 @@ namespace Fog.Extension.Network.AssignValues
         }
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.None,
+            SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.Unknown,
                                    Resources.MANHOLE_LEVEL_EQUAL_TO_PIPE_LEVEL_COMMAND);
         }
         protected override void OnClicked()

@@ -57,7 +57,7 @@ namespace FOG.Extension.Network.AssignValues
         protected override bool IsEnabled()
         {
             // Disabled for EPANET projects and outside an edit session on the current project.
-            return base.IsEnabled() && base.CurrentProject.ProjectType != ProjectTypes.EPANET && base.Extension.Editor.IsEditingCurrentProject;
+            return base.IsEnabled() && base.CurrentProject.ProjectType != ProjectTypes.EpanetProject && base.Extension.Editor.IsEditingCurrentProject;
         }
     }
 }

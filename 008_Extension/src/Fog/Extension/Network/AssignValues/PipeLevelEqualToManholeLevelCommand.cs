@@ -26,7 +26,7 @@ namespace Fog.Extension.Network.AssignValues
         }
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.None,
+            SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.Unknown,
                                    Resources.PIPE_LEVEL_EQUAL_TO_MANHOLE_LEVEL_COMMAND);
         }
         protected override void OnClicked()

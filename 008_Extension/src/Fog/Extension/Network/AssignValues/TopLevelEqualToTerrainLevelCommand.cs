@@ -27,7 +27,7 @@ namespace Fog.Extension.Network.AssignValues
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.None,
+            SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.Unknown,
                                    Resources.TOP_LEVEL_EQUAL_TO_TERRAIN_LEVEL_COMMAND);
         }
         protected override void OnClicked()

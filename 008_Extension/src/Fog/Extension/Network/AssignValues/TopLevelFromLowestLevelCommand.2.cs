@@ -31,7 +31,7 @@ namespace FOG.Extension.Network.AssignValues
             // wording below.
             base.SetCaptionMessageTooltip((ProjectTypes)(-1), new string[]{
                 Properties.Resources.TOP_LEVEL_FROM_BOTTOM_LEVEL_COMMAND});
-            base.SetCaptionMessageTooltip(ProjectTypes.EPANET, new string[]{
+            base.SetCaptionMessageTooltip(ProjectTypes.EpanetProject, new string[]{
                 Properties.Resources.TOP_LEVEL_FROM_ELEVATION_LEVEL_EPANET_COMMAND});
         }
 

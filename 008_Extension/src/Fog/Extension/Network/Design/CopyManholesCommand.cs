@@ -30,7 +30,7 @@ namespace FOG.Extension.Network.Design
         /// </summary>
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.Undefined,
+            SetCaptionMessageTooltip(ProjectTypes.Unknown,
                 Resources.DUPLICATE_MANHOLES_COMMAND_CAPTION);
         }
         /// <summary>

@@ -30,7 +30,7 @@ namespace FOG.Extension.Network.Design
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.All, Properties.Resources.CREATE_MISSING_MANHOLES_COMMAND);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Properties.Resources.CREATE_MISSING_MANHOLES_COMMAND);
         }
 
         protected override void OnClicked()

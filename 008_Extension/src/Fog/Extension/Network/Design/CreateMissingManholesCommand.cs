@@ -30,7 +30,7 @@ namespace Fog.Extension.Network.Design
         /// </summary>
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.BradatroInstanceName,
+            SetCaptionMessageTooltip(ProjectTypes.Unknown,
                                      Resources.CREATE_MISSING_MANHOLES_COMMAND);
         }
 

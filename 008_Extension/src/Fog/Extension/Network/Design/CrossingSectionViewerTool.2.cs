@@ -39,7 +39,7 @@ namespace FOG.Extension.Network.Design
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.All, Properties.Resources.CROSSING_SECTION_VIEWER_TOOL);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Properties.Resources.CROSSING_SECTION_VIEWER_TOOL);
         }
 
         /// <summary>

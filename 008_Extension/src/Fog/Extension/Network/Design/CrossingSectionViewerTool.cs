@@ -36,7 +36,7 @@ namespace Fog.Extension.Network.Design
         /// </summary>
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.BradatroInstanceName, Resources.CROSSING_SECTION_VIEWER_TOOL);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.CROSSING_SECTION_VIEWER_TOOL);
         }
 
         /// <summary>

@@ -24,7 +24,7 @@ namespace Fog.Extension.Network.Design
         /// </summary>
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.BradatroInstanceName,
+            SetCaptionMessageTooltip(ProjectTypes.Unknown,
                 Resources.DELETE_PIPE_NETWORK_COMMAND, 
                 Resources.DELETE_PIPE_NETWORK_COMMAND_TOOLTIP, 
                 Resources.DELETE_PIPE_NETWORK_COMMAND);

@@ -38,7 +38,7 @@ namespace FOG.Extension.Network.Design
 
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.All, FOG.Extension.Properties.Resources.DELETE_PIPE_NETWORK_COMMAND);
+			SetCaptionMessageTooltip(ProjectTypes.Unknown, FOG.Extension.Properties.Resources.DELETE_PIPE_NETWORK_COMMAND);
 		}
 
 		protected override void ValidateDemoMode(DemoModeUsage demoMode)
@@ -209,7 +209,7 @@ namespace FOG.Extension.Network.Design
 
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.All, FOG.Extension.Properties.Resources.MOVE_NETWORK_FEATURES_TOOL);
+			SetCaptionMessageTooltip(ProjectTypes.Unknown, FOG.Extension.Properties.Resources.MOVE_NETWORK_FEATURES_TOOL);
 		}
 
 		protected override void OnClicked()
@@ -314,7 +314,7 @@ namespace FOG.Extension.Network.Design
 
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.All, FOG.Extension.Properties.Resources.NETWORK_ERROR_CHECKING_COMMAND);
+			SetCaptionMessageTooltip(ProjectTypes.Unknown, FOG.Extension.Properties.Resources.NETWORK_ERROR_CHECKING_COMMAND);
 		}
 
 		protected override void OnClicked()

@@ -37,7 +37,7 @@ namespace Fog.Extension.Network.Design
         /// </summary>
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.BradatroInstanceName,
+            SetCaptionMessageTooltip(ProjectTypes.Unknown,
                 Resources.MOVE_NETWORK_FEATURES_TOOL, 
                 Resources.MOVE_NETWORK_FEATURES_TOOL_TOOLTIP, 
                 Resources.MOVE_NETWORK_FEATURES_TOOL

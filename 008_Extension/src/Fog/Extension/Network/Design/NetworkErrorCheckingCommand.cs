@@ -28,7 +28,7 @@ namespace Fog.Extension.Network.Design
         /// </summary>
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.BradatroInstanceName,
+            SetCaptionMessageTooltip(ProjectTypes.Unknown,
                 Resources.NETWORK_ERROR_CHECKING_COMMAND);
         }
         

@@ -65,7 +65,7 @@ namespace FOG.Extension.Network.Design
 
         public override void ResetCaptionMessageTooltip()
         {
-            this.SetCaptionMessageTooltip(ProjectTypes.NoProject, FOG.Extension.Properties.Resources.NEW_MANHOLES_AT_DISTANCE_TOOL);
+            this.SetCaptionMessageTooltip(ProjectTypes.Unknown, FOG.Extension.Properties.Resources.NEW_MANHOLES_AT_DISTANCE_TOOL);
 
         }
         protected override void OnClicked()

@@ -76,7 +76,7 @@ namespace Fog.Extension.Network.Design
         /// </summary>
         public override void ResetCaptionMessageTooltip()
         {
-            this.SetCaptionMessageTooltip(ProjectTypes.Structure, 
+            this.SetCaptionMessageTooltip(ProjectTypes.Unknown, 
                 Resources.NEW_MANHOLES_AT_DISTANCE_TOOL,
                 Resources.NEW_MANHOLES_AT_DISTANCE_TOOL_TOOLTIP,
                 Resources.NEW_MANHOLES_AT_DISTANCE_TOOL);

@@ -48,7 +48,7 @@ namespace FOG.Extension.Network.Design
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.All, Resources.NEW_MANHOLES_TOOL);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.NEW_MANHOLES_TOOL);
         }
 
         /// <summary>

@@ -43,7 +43,7 @@ namespace Fog.Extension.Network.Design
 
         public override void ResetCaptionMessageTooltip()
         {
-            this.SetCaptionMessageTooltip(ProjectTypes.Structure, 
+            this.SetCaptionMessageTooltip(ProjectTypes.Unknown, 
                 Resources.NEW_MANHOLES_TOOL, 
                 Resources.NEW_MANHOLES_TOOL_TOOLTIP, 
                 Resources.NEW_MANHOLES_TOOL);

@@ -51,7 +51,7 @@ namespace FOG.Extension.Network.Design
 
         public override void ResetCaptionMessageTooltip()
         {
-            this.SetCaptionMessageTooltip(ProjectTypes.NoProject, FOG.Extension.Properties.Resources.NEW_PIPE_NETWORK_TOOL);
+            this.SetCaptionMessageTooltip(ProjectTypes.Unknown, FOG.Extension.Properties.Resources.NEW_PIPE_NETWORK_TOOL);
             
         }
         protected override void OnClicked()

@@ -57,7 +57,7 @@ namespace Fog.Extension.Network.Design
 		public override void ResetCaptionMessageTooltip()
 		{
 			SetCaptionMessageTooltip(
-                ProjectTypes.All,
+                ProjectTypes.Unknown,
                 Resources.NEW_PIPE_NETWORK_TOOL,
 				Resources.NEW_PIPE_NETWORK_TOOL_TOOLTIP,
 				Resources.NEW_PIPE_NETWORK_TOOL);

@@ -26,7 +26,7 @@ namespace FOG.Extension.Network.Design
     public override void ResetCaptionMessageTooltip()
     {
       // Values for caption, tooltip, and message are retrieved from the resource file.
-      SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.AllTypes, new String[] { FOG.Extension.Properties.Resources.RECALCULATE_SLOPE_COMMAND });
+      SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.Unknown, new String[] { FOG.Extension.Properties.Resources.RECALCULATE_SLOPE_COMMAND });
     }
 
     protected override void OnClicked()

@@ -24,7 +24,7 @@ namespace Fog.Extension.Network.Design
 
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.Undefined, FOG.Extension.Properties.Resources.RECALCULATE_SLOPE_COMMAND);
+			SetCaptionMessageTooltip(ProjectTypes.Unknown, FOG.Extension.Properties.Resources.RECALCULATE_SLOPE_COMMAND);
 		}
 
 		protected override void OnClicked()

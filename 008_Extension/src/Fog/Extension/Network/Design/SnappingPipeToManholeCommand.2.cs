@@ -37,7 +37,7 @@ namespace FOG.Extension.Network.Design
 
        public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.All, Resources.SNAPPING_PIPE_TO_MANHOLE_COMMAND);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.SNAPPING_PIPE_TO_MANHOLE_COMMAND);
         }
 
        protected override void OnClicked()

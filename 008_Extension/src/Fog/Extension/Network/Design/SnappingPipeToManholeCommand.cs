@@ -23,7 +23,7 @@ namespace Fog.Extension.Network.Design
 
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.Undefined, FOG.Extension.Properties.Resources.SNAPPING_PIPE_TO_MANHOLE_COMMAND);
+			SetCaptionMessageTooltip(ProjectTypes.Unknown, FOG.Extension.Properties.Resources.SNAPPING_PIPE_TO_MANHOLE_COMMAND);
 		}
 
 		protected override void OnClicked()

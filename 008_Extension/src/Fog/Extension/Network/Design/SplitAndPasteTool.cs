@@ -131,11 +131,11 @@ namespace Fog.Extension.Network.Design
         public override void ResetCaptionMessageTooltip()
         {
             this.SetCaptionMessageTooltip(
-                ProjectTypes.Undefined,
+                ProjectTypes.Unknown,
                 FOG.Extension.Properties.Resources.SPLIT_AND_PASTE_TOOL);
 
             this.SetCaptionMessageTooltip(
-                ProjectTypes.Undefined,
+                ProjectTypes.Unknown,
                 FOG.Extension.Properties.Resources.SPLIT_AND_PASTE_TOOL,
                 FOG.Extension.Properties.Resources.SPLIT_AND_PASTE_TOOL_TOOLTIP,
                 FOG.Extension.Properties.Resources.SPLIT_AND_PASTE_TOOL

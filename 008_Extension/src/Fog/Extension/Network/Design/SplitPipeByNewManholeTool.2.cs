@@ -42,7 +42,7 @@ namespace FOG.Extension.Network.Design
     public override void ResetCaptionMessageTooltip()
     {
       // Values for caption, tooltip, and message are retrieved from the resource file.
-      SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.AllTypes, new String[] { FOG.Extension.Properties.Resources.INSERT_NEW_MANHOLE_AND_SPLIT_PIPE_TOOLTIP });
+      SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.Unknown, new String[] { FOG.Extension.Properties.Resources.INSERT_NEW_MANHOLE_AND_SPLIT_PIPE_TOOLTIP });
     }
 
     #region Virtual Methods

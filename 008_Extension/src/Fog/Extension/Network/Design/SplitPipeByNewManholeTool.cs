@@ -40,7 +40,7 @@ namespace Fog.Extension.Network.Design
         }
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.None,
+            SetCaptionMessageTooltip(ProjectTypes.Unknown,
                                      Resources.INSERT_NEW_MANHOLE_AND_SPLIT_PIPE_COMMAND,
                                      Resources.INSERT_NEW_MANHOLE_AND_SPLIT_PIPE_TOOLTIP,
                                      Resources.INSERT_NEW_MANHOLE_AND_SPLIT_PIPE_COMMAND);

@@ -41,7 +41,7 @@ namespace FOG.Extension.Network.Identify
         /// </summary>
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.Undefined,
+            SetCaptionMessageTooltip(ProjectTypes.Unknown,
                 Resources.GROUP_EDITING_BY_SELECTION_CAPTION);
         }
         /// <summary>

@@ -30,7 +30,7 @@ namespace Fog.Extension.Network.Identify
         /// </summary>
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.BradatroInstanceName, Resources.GROUP_EDITING_BY_SELECTION_CAPTION);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.GROUP_EDITING_BY_SELECTION_CAPTION);
         }
         
         /// <summary>

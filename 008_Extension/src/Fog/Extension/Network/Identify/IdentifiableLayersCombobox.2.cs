@@ -30,7 +30,7 @@ namespace FOG.Extension.Network.Identify
     public override void ResetCaptionMessageTooltip()
     {
       // Values for caption, tooltip, and message are retrieved from the resource file.
-      SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.AllTypes, new String[] { FOG.Extension.Properties.Resources.IDENTIFIABLE_LAYERS_COMBOBOX_CAPTION });
+      SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.Unknown, new String[] { FOG.Extension.Properties.Resources.IDENTIFIABLE_LAYERS_COMBOBOX_CAPTION });
     }
 
     protected override bool IsEnabled()

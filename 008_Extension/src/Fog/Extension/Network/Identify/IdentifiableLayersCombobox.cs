@@ -35,7 +35,7 @@ namespace Fog.Extension.Network.Identify
         /// </summary>
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.BradatroInstanceName, Resources.IDENTIFIABLE_LAYERS_COMBOBOX_CAPTION);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.IDENTIFIABLE_LAYERS_COMBOBOX_CAPTION);
         }
         
         /// <summary>

@@ -20,7 +20,7 @@ namespace FOG.Extension.Network.Identify
     {
       this.ButtonType = FogButtonTypes.DockableCommand;
       // Ties the button to IdentifyToolbar.PROG_ID in every project type.
-      this.SetDockedToolBarProgIDs(FOG.Interfaces.ProjectTypes.AllTypes, new String[] { IdentifyToolbar.PROG_ID });
+      this.SetDockedToolBarProgIDs(FOG.Interfaces.ProjectTypes.Unknown, new String[] { IdentifyToolbar.PROG_ID });
       this.BitmapName = "FOG.Extension.Base.res.InfoToolbarCommand.bmp";
       ResetCategory();
       // Values for caption, tooltip, and message are retrieved from the resource file.
@@ -31,7 +31,7 @@ namespace FOG.Extension.Network.Identify
     public override void ResetCaptionMessageTooltip()
     {
       // Values for caption, tooltip, and message are retrieved from the resource file.
-      SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.AllTypes, new String[] { FOG.Extension.Properties.Resources.INFO_TOOLBAR_BUTTON_CAPTION });
+      SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.Unknown, new String[] { FOG.Extension.Properties.Resources.INFO_TOOLBAR_BUTTON_CAPTION });
     }
   }
 }

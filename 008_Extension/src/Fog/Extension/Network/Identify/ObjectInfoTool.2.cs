@@ -40,7 +40,7 @@ namespace FOG.Extension.Network.Identify
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.All, Resources.OBJECT_INFO_TOOL);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.OBJECT_INFO_TOOL);
         }
 
         protected override void OnClicked()

@@ -31,7 +31,7 @@ namespace Fog.Extension.Network.Identify
         /// </summary>
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.BradatroInstanceName, Resources.OBJECT_INFO_TOOL);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.OBJECT_INFO_TOOL);
         }
         
         /// <summary>

@@ -37,7 +37,7 @@ namespace FOG.Extension.Network.Interpolate
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.All, Resources.LOWEST_LEVEL_OF_MANHOLES_COMMAND);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.LOWEST_LEVEL_OF_MANHOLES_COMMAND);
         }
 
         protected override void OnClicked()

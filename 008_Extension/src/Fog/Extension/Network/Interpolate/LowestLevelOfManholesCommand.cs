@@ -19,7 +19,7 @@ namespace Fog.Extension.Network.Interpolate
 		}
 
 		public override void ResetCaptionMessageTooltip()
-			=> SetCaptionMessageTooltip(ProjectTypes.All,
+			=> SetCaptionMessageTooltip(ProjectTypes.Unknown,
 				FOG.Extension.Properties.Resources.LOWEST_LEVEL_OF_MANHOLES_COMMAND);
 
 		protected override void OnClicked()

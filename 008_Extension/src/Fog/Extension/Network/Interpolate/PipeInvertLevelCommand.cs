@@ -30,7 +30,7 @@ namespace Fog.Extension.Network.Interpolate
         /// </summary>
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.BradatroInstanceName,
+            SetCaptionMessageTooltip(ProjectTypes.Unknown,
                 Resources.PIPE_INVERT_LEVEL_COMMAND);
         }
 

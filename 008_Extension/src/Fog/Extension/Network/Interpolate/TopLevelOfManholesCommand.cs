@@ -30,7 +30,7 @@ namespace Fog.Extension.Network.Interpolate
         /// </summary>
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.BradatroInstanceName,
+            SetCaptionMessageTooltip(ProjectTypes.Unknown,
                 Resources.TOP_LEVEL_OF_MANHOLES_COMMAND);
         }
 

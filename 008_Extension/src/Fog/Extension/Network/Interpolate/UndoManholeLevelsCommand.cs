@@ -21,7 +21,7 @@ namespace Fog.Extension.Network.Interpolate
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.All,
+            SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.Unknown,
                                         Resources.UNDO_MANHOLE_LEVELS_COMMAND);
         }
 

@@ -22,7 +22,7 @@ namespace Fog.Extension.Network.Interpolate
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.All,
+            SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.Unknown,
                                         Resources.UNDO_PIPE_LEVELS_COMMAND);
         }
 

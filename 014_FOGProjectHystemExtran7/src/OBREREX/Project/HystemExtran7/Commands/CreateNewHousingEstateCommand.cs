@@ -23,7 +23,7 @@ namespace FOG.Project.HystemExtran7.Commands
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.Any,
+            SetCaptionMessageTooltip(ProjectTypes.Unknown,
                 Resources.CREATE_NEW_HOUSING_ESTATE_COMMAND_CAPTION);
         }
 

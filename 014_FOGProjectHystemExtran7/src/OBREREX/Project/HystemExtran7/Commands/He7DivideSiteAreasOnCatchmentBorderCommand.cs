@@ -23,7 +23,7 @@ namespace FOG.Project.HystemExtran7.Commands
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.Any,
+            SetCaptionMessageTooltip(ProjectTypes.Unknown,
                 Resources.DIVIDE_SITE_AREAS_ON_CATCHMENT_BORDER_COMMAND_CAPTION);
         }
 

@@ -24,7 +24,7 @@ namespace FOG.Project.HystemExtran7.Commands
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.Any,
+            SetCaptionMessageTooltip(ProjectTypes.Unknown,
                 Resources.FILL_CATCHMENT_WITH_AREAS_COMMAND_CAPTION);
         }
 

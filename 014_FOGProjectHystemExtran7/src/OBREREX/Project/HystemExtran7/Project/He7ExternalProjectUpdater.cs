@@ -16,7 +16,7 @@ namespace FOG.Project.HystemExtran7.Project
 			Caption = @"Hystem Extran 7";
 			TypeName = @"HystemExtran7";
 			// Because we use Hystem Data Manager
-			ProjectType = ProjectTypes.Hystem7;
+			ProjectType = ProjectTypes.HystemExtran7;
 		}
 
 		protected override void InitializeTemplateDataset(IFogProjectTemplateDatasetInitialize templateDatasetInitialize)

@@ -31,7 +31,7 @@ namespace Fog.HystemExtran.Flooding2D.Extension.Model
 
     public override void ResetCaptionMessageTooltip()
     {
-      this.SetCaptionMessageTooltip(ProjectTypes.NONE | ProjectTypes.HE, Resources.GENERATE_MODEL_COMMAND);
+      this.SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.GENERATE_MODEL_COMMAND);
     }
 
     protected override void OnClicked()

@@ -29,7 +29,7 @@ namespace Fog.HystemExtran.Flooding2D.Extension.Model
 
       public override void ResetCaptionMessageTooltip()
       {
-         this.SetCaptionMessageTooltip(ProjectTypes.NONE | ProjectTypes.HE, Resources.IMPORT_COMMAND);
+         this.SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.IMPORT_COMMAND);
       }
 
       protected override void OnClicked()

@@ -32,7 +32,7 @@ namespace Fog.HystemExtran.Flooding2D.Extension.Simulation
 
     public override void ResetCaptionMessageTooltip()
     {
-      this.SetCaptionMessageTooltip(ProjectTypes.NONE | ProjectTypes.HE, Resources.START_SIMULATION_COMMAND);
+      this.SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.START_SIMULATION_COMMAND);
     }
 
     protected override void OnClicked()

@@ -33,7 +33,7 @@ namespace Fog.HystemExtran.Flooding2D.Extension.Tools
 
     public override void ResetCaptionMessageTooltip()
     {
-      this.SetCaptionMessageTooltip(ProjectTypes.NONE | ProjectTypes.HE, Resources.PROCESS_MANAGER_COMMAND);
+      this.SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.PROCESS_MANAGER_COMMAND);
     }
 
     protected override void OnClicked()

@@ -31,7 +31,7 @@ namespace FOG.Project.HystemExtran7.Project.Updater
         {
             Caption = "Hystem Extran 7";
             TypeName = "HystemExtran7";
-            ProjectType = ProjectTypes.HystemExtran;
+            ProjectType = ProjectTypes.HystemExtran7;
 
             // Registering the tasks here does not set their run order. CompleteDatasets performs
             // them in its own order.
