@@ -94,11 +94,11 @@ namespace FOG.GraphControls
             // the profile.
             crossingObject.Height = (diameter == 0 ? 0.5 : diameter);
 
-            // Only Hystem-Extran projects set the crossing level's location; other project types keep the
-            // default assignment type.
+            // The crossing level comes from the pipe's invert levels: in Hystem-Extran projects it
+            // is the crossing pipe's bottom; other project types keep the default assignment type.
             if (CurrentProject.ProjectType == ProjectTypes.HystemExtran7)
             {
-                crossingObject.AssignmentType = PipeLevelLocationType.Measured;
+                crossingObject.AssignmentType = PipeLevelLocationType.Bottom;
             }
 
             object pipeTypeDomainValue = inputPipeObject.GetValue("Type");

@@ -17,21 +17,6 @@ namespace FOG.Interfaces
         /// <summary>
         /// Расстояние отсчитывается от центра.
         /// </summary>
-        Center = 2,
-
-        // Other names the callers use for the same values.
-        LocationAtTop = Top,
-        CrownElevation = Top,
-        BottomLevel = Bottom,
-        LocationAtBottom = Bottom,
-        InvertElevation = Bottom,
-        Middle = Center,
-        LocationAtCenter = Center,
-        ConstraintReference = Center,
-        Outer = Top,
-        Inner = Bottom,
-
-        // Levels taken from a measurement.
-        Measured = 3
+        Center = 2
     }
 }

@@ -11,7 +11,7 @@ namespace FOG.GraphControls.ConstructPrimitive
 	internal class CrossingPipeObject : ConstructObject, ICrossingPipeObject
 	{
 		public CrossingPipeObject()
-			: this(FOG.Common.Properties.Resources.NO_VALUE, 0, 0, 0, FOG.Interfaces.PipeLevelLocationType.LocationAtTop)
+			: this(FOG.Common.Properties.Resources.NO_VALUE, 0, 0, 0, FOG.Interfaces.PipeLevelLocationType.Top)
 		{
 		}
 
@@ -102,15 +102,15 @@ namespace FOG.GraphControls.ConstructPrimitive
 				// center gives 0.3; at bottom gives 0.6.
 				switch (AssignmentType)
 				{
-					case PipeLevelLocationType.LocationAtTop:
+					case PipeLevelLocationType.Top:
 						result = 0.0;
 						break;
 
-					case PipeLevelLocationType.LocationAtCenter:
+					case PipeLevelLocationType.Center:
 						result = Height / 2.0;
 						break;
 
-					case PipeLevelLocationType.LocationAtBottom:
+					case PipeLevelLocationType.Bottom:
 						result = Height;
 						break;
 
@@ -134,15 +134,15 @@ namespace FOG.GraphControls.ConstructPrimitive
 				// DeltaBottom always equals Height.
 				switch (AssignmentType)
 				{
-					case PipeLevelLocationType.LocationAtTop:
+					case PipeLevelLocationType.Top:
 						result = -Height;
 						break;
 
-					case PipeLevelLocationType.LocationAtCenter:
+					case PipeLevelLocationType.Center:
 						result = -Height / 2.0;
 						break;
 
-					case PipeLevelLocationType.LocationAtBottom:
+					case PipeLevelLocationType.Bottom:
 						result = 0.0;
 						break;
 

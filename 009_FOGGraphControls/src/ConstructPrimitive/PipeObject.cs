@@ -80,7 +80,7 @@ namespace FOG.GraphControls.ConstructPrimitive
     }
 
     public PipeObject(int oid, string id)
-      : this(oid, id, string.Empty, string.Empty, 0d, 0d, 0d, PipeLevelLocationType.ConstraintReference)
+      : this(oid, id, string.Empty, string.Empty, 0d, 0d, 0d, PipeLevelLocationType.Center)
     {
     }
     #endregion
@@ -390,8 +390,8 @@ namespace FOG.GraphControls.ConstructPrimitive
     #region Levels assignment
 
     /// <summary>
-    /// Offset from the stored level to the crown. Example: Height 0.6 gives 0 for invert, 0.3 for
-    /// the pipe axis, 0.6 for crown.
+    /// Offset from the stored level to the crown. Example: Height 0.6 gives 0.6 for a level at the
+    /// invert (Bottom), 0.3 at the pipe axis, 0 at the crown (Top).
     /// </summary>
     public double DeltaTop
     {
@@ -400,13 +400,13 @@ namespace FOG.GraphControls.ConstructPrimitive
         double ret = 0;
         switch (AssignmentType)
         {
-          case PipeLevelLocationType.InvertElevation:
+          case PipeLevelLocationType.Top:
             ret = 0.0;
             break;
-          case PipeLevelLocationType.ConstraintReference:
+          case PipeLevelLocationType.Center:
             ret = Height / 2.0;
             break;
-          case PipeLevelLocationType.CrownElevation:
+          case PipeLevelLocationType.Bottom:
             ret = Height;
             break;
           default:
@@ -418,8 +418,8 @@ namespace FOG.GraphControls.ConstructPrimitive
     }
 
     /// <summary>
-    /// Offset from the stored level to the invert. Example: Height 0.6 gives -0.6 for invert, -0.3
-    /// for the pipe axis, 0 for crown.
+    /// Offset from the stored level to the invert. Example: Height 0.6 gives 0 for a level at the
+    /// invert (Bottom), -0.3 at the pipe axis, -0.6 at the crown (Top).
     /// </summary>
     public double DeltaBottom
     {
@@ -428,13 +428,13 @@ namespace FOG.GraphControls.ConstructPrimitive
         double ret = 0;
         switch (AssignmentType)
         {
-          case PipeLevelLocationType.InvertElevation:
+          case PipeLevelLocationType.Top:
             ret = -Height;
             break;
-          case PipeLevelLocationType.ConstraintReference:
+          case PipeLevelLocationType.Center:
             ret = -Height / 2.0;
             break;
-          case PipeLevelLocationType.CrownElevation:
+          case PipeLevelLocationType.Bottom:
             ret = 0.0;
             break;
           default:
@@ -509,13 +509,13 @@ namespace FOG.GraphControls.ConstructPrimitive
         double ret = 0;
         switch (AssignmentType)
         {
-          case PipeLevelLocationType.InvertElevation:
+          case PipeLevelLocationType.Top:
             ret = 0.0;
             break;
-          case PipeLevelLocationType.ConstraintReference:
+          case PipeLevelLocationType.Center:
             ret = HeightChanged / 2.0;
             break;
-          case PipeLevelLocationType.CrownElevation:
+          case PipeLevelLocationType.Bottom:
             ret = HeightChanged;
             break;
           default:
@@ -533,13 +533,13 @@ namespace FOG.GraphControls.ConstructPrimitive
         double ret = 0;
         switch (AssignmentType)
         {
-          case PipeLevelLocationType.InvertElevation:
+          case PipeLevelLocationType.Top:
             ret = -HeightChanged;
             break;
-          case PipeLevelLocationType.ConstraintReference:
+          case PipeLevelLocationType.Center:
             ret = -HeightChanged / 2.0;
             break;
-          case PipeLevelLocationType.CrownElevation:
+          case PipeLevelLocationType.Bottom:
             ret = 0.0;
             break;
           default:

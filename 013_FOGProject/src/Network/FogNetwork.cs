@@ -56,7 +56,7 @@ namespace FOG.Project.Network
             m_extension = extension;
             m_appContext = new Common.ApplicationContext(m_extension.Application);
             TemporaryGroupLayer = DEFAULT_TEMPORARY_GROUP_LAYER_NAME;
-            PipeLevelType = PipeLevelLocationType.BottomLevel;
+            PipeLevelType = PipeLevelLocationType.Bottom;
             LevelAssignerGui = new FogLevelAssignerWithGui(extension);
             LevelInterpolatorGui = new FogLevelInterpolatorWithGui(extension);
             SlopeCalculator = new FogNetworkSlopeCalculator();

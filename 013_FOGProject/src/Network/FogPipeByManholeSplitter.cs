@@ -446,7 +446,7 @@ namespace FOG.Project.Network
 
                             break;
 
-                        case PipeLevelLocationType.Middle:
+                        case PipeLevelLocationType.Center:
                             // Middle level: example level 10, diameter 0.4 gives bottom 9.8 and
                             // top 10.2.
                             bottom = pipeLevel - (pipeDiameter / 2d);

@@ -35,6 +35,7 @@ namespace FOG.Tests.GraphControls
             pipes.SetRowValue(pipe, "Length", 50.0);
             pipes.SetRowValue(pipe, "FromLevel", 97.0);
             pipes.SetRowValue(pipe, "ToLevel", 95.5);
+            pipes.SetRowValue(pipe, "Diameter", 0.5);
             pipe.Store();
             // The map document holds the layers of the manholes and pipes.
             foreach (string name in new[] { "Manhole", "Pipe" })
@@ -87,6 +88,18 @@ namespace FOG.Tests.GraphControls
             }
         }
     
+        [Fact]
+        public void The_profile_draws_a_pipe_of_the_project_upwards_from_its_invert_levels()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IPipeObject pipe = TwoManholesAndAPipe(fixture).Pipes[0];
+
+                Assert.Equal(97, pipe.FromLevelBottom, 6);
+                Assert.Equal(97.5, pipe.FromLevelTop, 6);
+            }
+        }
+
         [Fact]
         public void Declining_the_warnings_on_edited_levels_rolls_the_profile_back_and_stores_nothing()
         {

@@ -514,11 +514,11 @@ namespace Fog.Extension.Network.Design
             top = bottom = null;
             if (pipeLevel.HasValue)
             {
-                if (pipeAssignmentType == PipeLevelLocationType.Inner)
+                if (pipeAssignmentType == PipeLevelLocationType.Bottom)
                 {
                     bottom = pipeLevel;
                 }
-                else if (pipeAssignmentType == PipeLevelLocationType.Outer)
+                else if (pipeAssignmentType == PipeLevelLocationType.Top)
                 {
                     top = pipeLevel;
                 }
@@ -527,7 +527,7 @@ namespace Fog.Extension.Network.Design
                 {
                     switch (pipeAssignmentType)
                     {
-                        case PipeLevelLocationType.Outer:
+                        case PipeLevelLocationType.Top:
                             // Example for Outer: level 10.0 and diameter 0.5 give top 10.0 and
                             // bottom 9.5.
                             bottom = top - pipeDiameter;
@@ -538,7 +538,7 @@ namespace Fog.Extension.Network.Design
                             bottom = pipeLevel - pipeDiameter / 2;
                             top = pipeLevel + pipeDiameter / 2;
                             break;
-                        case PipeLevelLocationType.Inner:
+                        case PipeLevelLocationType.Bottom:
                             // Example for Inner: level 10.0 and diameter 0.5 give bottom 10.0 and
                             // top 10.5.
                             top = bottom + pipeDiameter;
