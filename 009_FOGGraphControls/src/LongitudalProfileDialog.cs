@@ -72,7 +72,7 @@ namespace FOG.GraphControls
 
 			InitializeComponent();
 
-			HelpCode = FogHelpCodes.PROFILE_PLAN;
+			HelpCode = FogHelpCodes.LongitudinalProfile;
 
 			longitudalControl.OnEditPipe+=FireOnEditPipeEvent;
 			longitudalControl.OnEditManhole+=FireOnEditManholeEvent;

@@ -32,7 +32,7 @@ namespace FOG.GraphControls
         public TSBaseViewerControl()
         {
             InitializeComponent();
-            HelpCode = FogHelpCodes.TimeSeriesViewer_WPF;
+            HelpCode = FogHelpCodes.ResultTimeSeriesViewer;
         }
 
         public event EventHandler OnWindowCloseRequested;

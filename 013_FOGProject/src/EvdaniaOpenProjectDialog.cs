@@ -61,7 +61,7 @@ namespace FOG.Project
             m_appliedFilters = new Dictionary<string, Filter>();
             //set up main grid
             ProjectGrid = dgvProjectTable;
-            DialogHelpCode = FogHelpCodes.fohcFogOpenMRUDialog;
+            DialogHelpCode = FogHelpCodes.OpenProjectDialog;
         }
 
         public EvdaniaOpenProjectDialog(IFogRepository repository, string caption, bool serverMode)
@@ -74,7 +74,7 @@ namespace FOG.Project
                 // Download mode swaps the task id and help code set by the parameterless
                 // constructor.
                 m_taskID = DOWNLOAD_TASK_ID;
-                DialogHelpCode = FogHelpCodes.fohcFogServerMRUDialog;
+                DialogHelpCode = FogHelpCodes.DownloadProjectDialog;
             }
 
             Text = caption;

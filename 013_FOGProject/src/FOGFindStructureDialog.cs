@@ -38,7 +38,7 @@ namespace FOG.Project
 
 			m_appContext = new ApplicationContext(m_extension.Application);
 
-			DialogHelpCode = FogHelpCodes.Find_structure_dialog;
+			DialogHelpCode = FogHelpCodes.FindPipeManholeDialog;
 		}
 
 		protected IFogElement SelectedElement

@@ -31,7 +31,7 @@ namespace FOG.Project {
             this.Text = string.Format(Common.Properties.Resources.OPTIONS_DIALOG_NAME_TEMPLATE, AbstractApplicationDescription.ApplicationName);
             m_settings = new List<IFogSettings>(settings);
             trvSettings.BeforeSelect += new TreeViewCancelEventHandler(trvSettings_BeforeSelect);
-            this.DialogHelpCode = FogHelpCodes.Options;
+            this.DialogHelpCode = FogHelpCodes.OptionsDialog;
         }
 
         private void btnOK_Click(object sender, EventArgs e) {

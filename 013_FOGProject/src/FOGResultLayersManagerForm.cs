@@ -20,7 +20,7 @@ namespace FOG.Project
             : base()
         {
             InitializeComponent();
-            this.DialogHelpCode = FogHelpCodes.ResultLayersSetOfSymbologies;
+            this.DialogHelpCode = FogHelpCodes.ResultLayersDialog;
         }
         public FOGResultLayersManagerForm(IFogProject project) 
             : this()

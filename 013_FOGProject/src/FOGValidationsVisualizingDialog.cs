@@ -11,7 +11,7 @@ namespace FOG.Project
         public FOGValidationsVisualizingDialog()
         {
             InitializeComponent();
-            DialogHelpCode = FogHelpCodes.UIProject_ValidationResults;
+            DialogHelpCode = FogHelpCodes.Unknown;
         }
 
         #region public

@@ -40,7 +40,7 @@ namespace FOG.Project
             // The control starts muted; AfterInit turns events on once the controls have been
             // filled, so the initial values are not taken as user edits.
             StartControlUpdateByObject();
-            ControlHelpCode = FogHelpCodes.None;
+            ControlHelpCode = FogHelpCodes.Unknown;
         }
 
         #endregion //Constructor and Dispose

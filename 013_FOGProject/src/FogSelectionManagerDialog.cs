@@ -102,7 +102,7 @@ namespace FOG.Project {
       // list all belong to the project current at construction. OnFormClosed unsubscribes.
       m_extension.ProjectRepository.OnCurrentProjectChanged += ProjectRepository_OnCurrentProjectChanged;
       GetSelections();
-      DialogHelpCode = FogHelpCodes.SELECTION_MANAGER;
+      DialogHelpCode = FogHelpCodes.SelectionManagerDialog;
     }
 
     private void ProjectRepository_OnCurrentProjectChanged() {

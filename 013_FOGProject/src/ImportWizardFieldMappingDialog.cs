@@ -93,7 +93,7 @@ namespace FOG.Project
             dgvFieldMapping.CellParsing += dgvFieldMapping_CellParsing;
             dgvFieldMapping.CellMouseClick += dgvFieldMapping_CellMouseClick;
 
-            base.DialogHelpCode = FogHelpCodes.DATA_MANAGEMENT_IMPORT_WIZARD_EXTERNAL_DATASET_FIELDMAPPING;
+            base.DialogHelpCode = FogHelpCodes.ImportWizardFieldsDialog;
         }
 
         public IDictionary<string, string> AssociatedFields

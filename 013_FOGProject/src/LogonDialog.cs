@@ -51,7 +51,7 @@ namespace FOG.Project {
             InitializeComponent();
             m_projectRepository = repository;
             m_mxdFilePath = m_projectRepository.ConfigurationManager.CurrentMxdFile;
-            DialogHelpCode = FogHelpCodes.LOGON;
+            DialogHelpCode = FogHelpCodes.LogonDialog;
             myPCPathTextBox.Text = m_noValueText;
             serverPathTextBox.Text = m_noValueText;
             externalPathTextBox.Text = m_noValueText;

@@ -39,7 +39,7 @@ namespace FOG.Project
 
             NewProjectParameters = new FOG.Project.ProjectManagement.FogNewProjectParameters { };
 
-            DialogHelpCode = FogHelpCodes.NewProject;
+            DialogHelpCode = FogHelpCodes.NewProjectDialog;
         }
         #endregion
         #region Public Properties

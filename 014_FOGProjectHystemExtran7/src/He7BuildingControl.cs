@@ -13,7 +13,7 @@ namespace FOG.Project.HystemExtran7
         public He7BuildingControl(IFogObject fogObject, string groupName, IFogObjectGroupFactory objectGroupFactory)
             : base(fogObject, groupName, objectGroupFactory)
         {
-            ControlHelpCode = FogHelpCodes.Etrn7EditBuildingClassDlg;
+            ControlHelpCode = FogHelpCodes.Unknown;
             AddControlStrategy(new FOG.Project.Objects.FogDataControlStrategy(
                                    He7StructureConstants.Buildings.ID, 
                                    FogObjectPropertyType.FogBuildingId, 

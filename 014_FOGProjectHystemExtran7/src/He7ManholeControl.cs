@@ -103,7 +103,7 @@ namespace FOG.Project.HystemExtran7
             m_gridStrategy.BindToColumn(colExpression, listItem => listItem.Expression, new FogSpecialObjectTableStringColumn());
             m_gridStrategy.BindToColumn(colType, listItem => listItem.Type, new He7SewageTreatmentTypeColumn());
 
-            const FogHelpCodes helpCode = FogHelpCodes.HE_ManHole;
+            const FogHelpCodes helpCode = FogHelpCodes.InfoManhole;
 
             ControlHelpCode = helpCode;
 

@@ -97,7 +97,7 @@ namespace FOG.Project.HystemExtran7
             // Runs after Init so the enabled panels match the loaded source value rather than the
             // empty designer state.
             UpdateControlsBySourceType();
-            ControlHelpCode = FogHelpCodes.He7PointFlowSource;
+            ControlHelpCode = FogHelpCodes.InfoPointFlowSource;
 		}
 
         private void AddLocationTabBindings()

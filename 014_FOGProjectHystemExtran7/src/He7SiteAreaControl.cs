@@ -33,7 +33,7 @@ namespace FOG.Project.HystemExtran7
         public He7SiteAreaControl()
         {
             InitializeComponent();
-            ControlHelpCode = FogHelpCodes.EditSiteAreaObject;
+            ControlHelpCode = FogHelpCodes.InfoSiteArea;
             // Captured after InitializeComponent so the values are the designer-resource size used
             // by SetBoundsCore.
             this.m_defaultHeight = Height;

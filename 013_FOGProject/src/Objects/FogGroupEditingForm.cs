@@ -56,7 +56,7 @@ namespace FOG.Project.Objects
         public FogGroupEditingForm()
         {
             InitializeComponent();
-            DialogHelpCode = FogHelpCodes.GroupEditingFormHelp;
+            DialogHelpCode = FogHelpCodes.GroupEditingDialog;
 			m_editModeMediator = new EditModeOnlyControlsMediator();
 			m_editModeMediator.AddButton(bttApply);
 			m_editModeMediator.AddButton(bttOK);

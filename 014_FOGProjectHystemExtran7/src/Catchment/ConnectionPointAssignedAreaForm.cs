@@ -23,7 +23,7 @@ namespace FOG.Project.HystemExtran7.Catchment
 		public ConnectionPointAssignedAreaForm()
 		{
 			InitializeComponent();
-			DialogHelpCode = FogHelpCodes.IDH_DETAILGITTERPARAMETERISIERUNG;
+			DialogHelpCode = FogHelpCodes.AssignedAreaSummaryForConnectionPointDialog;
 		}
 
 		#endregion Constructors

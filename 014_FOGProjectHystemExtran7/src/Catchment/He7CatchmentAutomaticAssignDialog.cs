@@ -76,7 +76,7 @@ namespace FOG.Project.HystemExtran7.Catchment
             InitializeOptionsIndependentControlBehavior();
             InitializeMediatorForSiteTab();
 
-            base.DialogHelpCode = FogHelpCodes.HelpAutoAssignSiteDataSimple;
+            base.DialogHelpCode = FogHelpCodes.AutomaticAssignmentDialog;
         }
 
         public He7CatchmentAutomaticAssignDialog(IFogStructure structure,

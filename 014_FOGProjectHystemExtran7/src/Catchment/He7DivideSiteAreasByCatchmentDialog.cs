@@ -23,7 +23,7 @@ namespace FOG.Project.HystemExtran7.Catchment
             InitializeComponent();
             Parameters = new He7SiteAreaDividerByElementParameters();
             Parameters.DivisionElement = m_structure["Catchment"];
-            DialogHelpCode = FogHelpCodes.RunDivideSiteAreaByCatchment;
+            DialogHelpCode = FogHelpCodes.HeDevideSiteAreasAtCatchmentBoundaries;
         }
 
         #endregion

@@ -41,7 +41,7 @@ namespace FOG.Project.HystemExtran7.ExportImport
 			// radio buttons, and unknown values fall back to All.
 			SelectedMode = He7NativeImportExportMode.All;
 			InitializeComponent();
-			DialogHelpCode = FogHelpCodes.He7ExportNativeXML;
+			DialogHelpCode = FogHelpCodes.NetExportDialog;
 			m_groupFilterStrategy = new He7GroupFilterStrategy(structure)
 			                        	{Combobox = cmbGroup};
 			// Must come after InitializeComponent, which sets both properties to empty strings.

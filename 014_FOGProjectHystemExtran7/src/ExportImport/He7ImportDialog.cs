@@ -31,7 +31,7 @@ namespace FOG.Project.HystemExtran7.ExportImport
 		{
 			SelectedMode = He7NativeImportExportMode.All;
 			InitializeComponent();
-			DialogHelpCode = FogHelpCodes.He7ImportNative;
+			DialogHelpCode = FogHelpCodes.NetImportDialog;
 			// Must come after InitializeComponent, which resets DefaultExtension to an empty
 			// string. The OK check compares against this value.
 			fpcDatabaseFileName.DefaultExtension = ".idbm";

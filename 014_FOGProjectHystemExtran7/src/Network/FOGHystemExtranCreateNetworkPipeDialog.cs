@@ -110,7 +110,7 @@ namespace FOG.Project.HystemExtran7.Network
                 }
             }
 
-            DialogHelpCode = FogHelpCodes.ImportHystemExtranPipe;
+            DialogHelpCode = FogHelpCodes.CreatePipeDialog;
         }
 
         protected override void OnFormClosed(FormClosedEventArgs e)

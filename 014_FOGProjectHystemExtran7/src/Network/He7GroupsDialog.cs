@@ -229,7 +229,7 @@ namespace FOG.Project.HystemExtran7.Network
             m_editModeOnlyButtonMediator.AddButton(btnOk);
             m_editModeOnlyButtonMediator.AddButton(btnApply);
 
-            DialogHelpCode = FogHelpCodes.He7Groups;
+            DialogHelpCode = FogHelpCodes.Unknown;
 
             m_metaGroupsControlMinimized = false;
 

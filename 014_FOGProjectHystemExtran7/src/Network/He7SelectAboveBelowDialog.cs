@@ -9,7 +9,7 @@ internal partial class He7SelectAboveBelowDialog : StandardApplicationDialog {
 
 	public He7SelectAboveBelowDialog() {
 		this.InitializeComponent();
-		this.DialogHelpCode = FOG.Interfaces.FogHelpCodes.HE7_AboveBelowSelection;
+		this.DialogHelpCode = FOG.Interfaces.FogHelpCodes.SelectBelowAboveDialog;
 		m_mediator = new FOG.Project.GUI.RowProviderStrategies.FogDataItemControlMediator<He7AboveBelowSelectionParameters>();
 		m_mediator.BindCheckBoxToProperty(m_chkEndOnStructure, (CheckBox box, He7AboveBelowSelectionParameters parameters) => { box.Checked = parameters.StopOnStructure; }, (CheckBox box, He7AboveBelowSelectionParameters parameters) => parameters.StopOnStructure = box.Checked );
 		m_mediator.BindCheckBoxToProperty(m_chkEndOnWeir, (CheckBox box, He7AboveBelowSelectionParameters parameters) => { box.Checked = parameters.StopOnWeir; }, (CheckBox box, He7AboveBelowSelectionParameters parameters) => parameters.StopOnWeir = box.Checked );

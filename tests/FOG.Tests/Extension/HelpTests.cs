@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using FOG.Interfaces;
 using FOG.Project;
@@ -20,9 +21,29 @@ namespace FOG.Tests.Extension
             {
                 IHelpFactory factory = DefaultHelpFactory.Instantiate(fixture.Extension.ProjectRepository, fixture.Extension.ConfigurationManager);
 
-                var error = Assert.Throws<InvalidOperationException>(() => factory.Current.ShowTopic(null, FogHelpCodes.ProjectManagement));
+                var error = Assert.Throws<InvalidOperationException>(() => factory.Current.ShowTopic(null, FogHelpCodes.Unknown));
 
                 Assert.Contains(Path.Combine("help", "foghilfe.en.chm"), error.Message);
+            }
+        }
+
+        [Fact]
+        public void Without_a_project_a_german_user_gets_the_help_of_the_project_type()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                CultureInfo culture = CultureInfo.CurrentCulture;
+                CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+                try
+                {
+                    IHelpFactory factory = DefaultHelpFactory.Instantiate(null, fixture.Extension.ConfigurationManager);
+
+                    Assert.Throws<InvalidOperationException>(() => factory.Current.ShowTopic(null, FogHelpCodes.Welcome));
+                }
+                finally
+                {
+                    CultureInfo.CurrentCulture = culture;
+                }
             }
         }
     }

@@ -53,7 +53,7 @@ namespace FOG.Project.Network.Find
             Text = FOG.Common.Properties.Resources.CAPTION_FIND_STRUCTURE_DIALOG;
             m_appContext = new FOG.Common.ApplicationContext(m_extension.Application);
 
-            DialogHelpCode = FogHelpCodes.FindStructureItemTool;
+            DialogHelpCode = FogHelpCodes.FindPipeManholeDialog;
         }
 
         #region Properties

@@ -28,7 +28,7 @@ namespace FOG.Project.Network.Interpolate
         {
             this.InitializeComponent();
             this.InitComboBox(fromArray, toArray);
-            this.DialogHelpCode = FogHelpCodes.FORM_SCALE_NETWORK;
+            this.DialogHelpCode = FogHelpCodes.ChangeStatusDialog;
         }
 
         public fogMeasurementTypes FromStatus

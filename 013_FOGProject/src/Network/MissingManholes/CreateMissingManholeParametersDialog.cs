@@ -39,7 +39,7 @@ namespace FOG.Project.Network.MissingManholes
             {
                 parameters.TryDeriveNewManholeNameFromReferenceInPipe = box.Checked;
             });
-            base.DialogHelpCode = FogHelpCodes.MissingManholeParameters;
+            base.DialogHelpCode = FogHelpCodes.CreateMissingManholes;
         }
 
         /// <summary>

@@ -55,7 +55,7 @@ namespace FOG.Project.Network.Selection
             selectionCompletionTypesDialog =
                 new FOGCheckingForm(m_completionOptions) { Text = Resources.CAPTION_COMPLETE_SELECTION_DIALOG };
 
-            selectionCompletionTypesDialog.SetDialogHelpCode(FogHelpCodes.SelectionComplete);
+            selectionCompletionTypesDialog.SetDialogHelpCode(FogHelpCodes.CompleteSelectionDialog);
             
             // The dialog is modeless, so the work runs when it closes rather than after Show
             // returns; only OK triggers it.

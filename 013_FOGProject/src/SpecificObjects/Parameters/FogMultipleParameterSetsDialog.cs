@@ -30,7 +30,7 @@ namespace FOG.Project.SpecificObjects.Parameters
 			// The control is swapped before the tree commits the selection, so the panel and the
 			// help code match the node the user chose.
 			trvSettings.BeforeSelect += OnTreeItemBeforeSelect;
-			DialogHelpCode = FogHelpCodes.None;
+			DialogHelpCode = FogHelpCodes.Unknown;
 
 			m_cancelOnProjectChangeMediator.CancelButton = btnCancel;
 			m_editModeOnlyButtonMediator.AddButton(btnOK);
@@ -274,7 +274,7 @@ namespace FOG.Project.SpecificObjects.Parameters
 				throw new InvalidOperationException("Representation control for parameters must exist");
 
 			var helpControl = visualizableParameterSet.Control as IFogParameterControlHelpCode;
-			DialogHelpCode = helpControl != null ? helpControl.HelpCode : FogHelpCodes.None;
+			DialogHelpCode = helpControl != null ? helpControl.HelpCode : FogHelpCodes.Unknown;
 
 			// Reselecting the node that is already shown leaves the control as it is, so it is not
 			// rebuilt or resized.

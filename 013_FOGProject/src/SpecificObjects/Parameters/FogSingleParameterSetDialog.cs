@@ -65,7 +65,7 @@ namespace FOG.Project.SpecificObjects.Parameters
                     throw new InvalidOperationException("Representation control for parameters must exist");
 
                 var helpControl = m_visualizableParameterSet.Control as IFogParameterControlHelpCode;
-                DialogHelpCode = helpControl != null ? helpControl.HelpCode : FogHelpCodes.None;
+                DialogHelpCode = helpControl != null ? helpControl.HelpCode : FogHelpCodes.Unknown;
 
                 control.Dock = DockStyle.Fill;
                 m_placeHolder.Controls.Add(control);

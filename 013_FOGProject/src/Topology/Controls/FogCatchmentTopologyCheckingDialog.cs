@@ -32,7 +32,7 @@ namespace FOG.Project.Topology.Controls
             ltvRules.ListViewItemSorter = new ListViewColumnSorter();
 
             // set help code
-            DialogHelpCode = HelpCodes.TopologyCheckDialog;
+            DialogHelpCode = HelpCodes.TopologyErrorCheckingDialog;
         }
 
         public FogCatchmentTopologyCheckingDialog(IFogProject project)

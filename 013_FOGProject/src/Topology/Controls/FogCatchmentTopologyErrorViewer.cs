@@ -168,7 +168,7 @@ namespace FOG.Project.Topology.Controls
         {
             InitializeComponent();
 
-            DialogHelpCode = FogHelpCodes.topology_errors_viewer_dialog;
+            DialogHelpCode = FogHelpCodes.TopologyErrorDialog;
 
             colRuleName.HeaderText = Common.Properties.Resources.COLUMN_RULE_NAME;
             colRuleType.HeaderText = Common.Properties.Resources.COLUMN_RULE_TYPE;

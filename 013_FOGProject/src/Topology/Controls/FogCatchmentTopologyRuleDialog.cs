@@ -18,7 +18,7 @@ namespace FOG.Project.Topology.Controls
             InitializeComponent();
             numArea.Min = 0d;
             numArea.Value = 5d;
-            DialogHelpCode = FogHelpCodes.FOG_RulesetDefinition;
+            DialogHelpCode = FogHelpCodes.TopologyRuleDialog;
         }
 
         public FogCatchmentTopologyRuleDialog(IFogTopology topology) : this()

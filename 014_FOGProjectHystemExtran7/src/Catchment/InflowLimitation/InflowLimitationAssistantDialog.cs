@@ -20,7 +20,7 @@ namespace FOG.Project.HystemExtran7.Catchment.InflowLimitation
         public InflowLimitationAssistantDialog()
         {
             InitializeComponent();
-            DialogHelpCode = FogHelpCodes.CATCHMENT_GEN_INFLOWLIMITATION_DLG;
+            DialogHelpCode = FogHelpCodes.AssistantInflowLimitation;
 
             // The designer checks the area-specific option, and CheckedChanged fires only on a
             // change, so the panels must be set once here or both would start enabled.

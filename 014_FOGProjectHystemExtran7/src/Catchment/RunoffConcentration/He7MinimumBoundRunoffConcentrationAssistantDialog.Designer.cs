@@ -42,7 +42,7 @@ namespace FOG.Project.HystemExtran7.Catchment.RunoffConcentration
         {
             Parameters = new He7MinimumBoundRunoffConcentrationAssistant.He7MinimumBoundRunoffConcentrationParameters();
             m_structure = structure;
-            DialogHelpCode = Interfaces.FogHelpCodes.ManualHe7MinimumBoundRunoffConcentrationAssistant;
+            DialogHelpCode = Interfaces.FogHelpCodes.GeometricRunoffConcentrationAssistant;
             InitializeComponent();
             numFactor.Min = 0.0;
             numFactor.Max = 100;

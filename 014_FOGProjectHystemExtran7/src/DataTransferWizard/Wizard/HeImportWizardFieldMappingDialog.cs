@@ -165,7 +165,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.Wizard
             DefaultValues = defaultValues;
             dgvFieldMapping.CellParsing += new DataGridViewCellParsingEventHandler(dgvFieldMapping_CellParsing);
             dgvFieldMapping.CellMouseClick += new DataGridViewCellMouseEventHandler(dgvFieldMapping_CellMouseClick);
-            DialogHelpCode = FogHelpCodes.ImporthystemExtran;
+            DialogHelpCode = FogHelpCodes.ImportWizardFieldsDialog;
         }
         #endregion // Constructors
 

@@ -64,7 +64,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.AutomaticAssignment
             bool overwriteExisting;
 
             // The assignment dialog of the inlet tool is reused; only its title is changed.
-            using (AutomaticInletToManholeAssignerForm automaticInletToManholeGisAssignerForm = new AutomaticInletToManholeAssignerForm(BuildingSelectionExists, FogHelpCodes.Fog2DGenerationModuleHelpId))
+            using (AutomaticInletToManholeAssignerForm automaticInletToManholeGisAssignerForm = new AutomaticInletToManholeAssignerForm(BuildingSelectionExists, FogHelpCodes.AssignBuildingsTo2DBuildings))
             {
                 automaticInletToManholeGisAssignerForm.Text = Resources.ASSIGN_BUILDINGS_TO_2D_BUILDINGS_OPERATION;
                 if (automaticInletToManholeGisAssignerForm.ShowDialog(m_appContext.ApplicationWnd) != DialogResult.OK)

@@ -53,7 +53,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.AutomaticAssignment
       var parameters = new AssignmentParameters();
       // The dialog is told whether any inlets are selected, so it can offer the selection-only
       // option.
-      using (var assignmentForm = new Fog.Project.HE7Flooding2D.AutomaticAssignment.AutomaticInletToManholeAssignerForm(InletsSelectionExists, FOG.Interfaces.FogHelpCodes.Dlg_Inlets))
+      using (var assignmentForm = new Fog.Project.HE7Flooding2D.AutomaticAssignment.AutomaticInletToManholeAssignerForm(InletsSelectionExists, FOG.Interfaces.FogHelpCodes.AutomaticManholeToInletAssigner))
       {
         if (assignmentForm.ShowDialog(m_appContext.ApplicationWnd) != System.Windows.Forms.DialogResult.OK) return null;
         parameters.OverwriteExisting = assignmentForm.OverwriteExisting;

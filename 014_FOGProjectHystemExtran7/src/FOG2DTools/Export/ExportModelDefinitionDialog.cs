@@ -19,7 +19,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.Export
 		{
 			InitializeComponent();
 
-			DialogHelpCode = FogHelpCodes.FOG2DTOOLS_EXPORTMODELDEFINITIONDIALOG;
+			DialogHelpCode = FogHelpCodes.ExportModelDefinition;
             // Must follow InitializeComponent, which creates the text box; set earlier, the
             // reference would still be null.
             textBoxModelDefinitionName.Text = Properties.Resources.DEFAULT_MODEL_DEFINITION_NAME;

@@ -62,7 +62,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.GalmevikStormEvents
 		{
 			InitializeComponent();
 
-			DialogHelpCode = FogHelpCodes.HELP_FLT_RASTERAUSDEICHUNG_FUER_STORMEVENTS;
+			DialogHelpCode = FogHelpCodes.ClipGalmevikRaster;
         }
 
 		#endregion

@@ -24,7 +24,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.GalmevikStormEvents
         public ModifyRainRasterDialog(IFogStructure structure)
         {
             InitializeComponent();
-            DialogHelpCode = FogHelpCodes.FOG2DTOOLS_2DENV_RASTER_ENVIRONMENTS_GALMEVIK_STORM;
+            DialogHelpCode = FogHelpCodes.ModifyGalmevikRainRaster;
 
             m_structure = structure;
             m_errorProvider = new ErrorProvider();

@@ -36,7 +36,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.InletGenerator
             // The designer sets rbFromPipes.Checked before attaching its handler, so nothing has
             // fired yet. This call syncs the group boxes and the button state once.
             OnMethodChanged();
-            DialogHelpCode = FogHelpCodes.Inlet_Generator;
+            DialogHelpCode = FogHelpCodes.GenerateInlets;
         }
 
         /// <summary>

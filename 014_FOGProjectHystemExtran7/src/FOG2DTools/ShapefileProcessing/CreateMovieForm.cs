@@ -51,7 +51,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.ShapefileProcessing
             m_structure = structure;
             InitializeComponent();
             gbVelocityLayer.Enabled = chkVisualizeVelocity.Checked;
-			DialogHelpCode = FogHelpCodes.FOG2D_GenerateMoviePicturesTool;
+			DialogHelpCode = FogHelpCodes.AnimationExportImages;
 
             IMap map = ((ESRI.ArcGIS.ArcMapUI.IMxDocument) structure.Application.Document).FocusMap;
 			m_dataSource = new List<LayerInfo>();

@@ -26,7 +26,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.ShapefileProcessing
             numCellSize.Min = 0.01;
             numCellSize.Max = 100;
 
-            DialogHelpCode = FogHelpCodes.DID_LoadResultRasterIntoArcGISForm;
+            DialogHelpCode = FogHelpCodes.LoadResultsAsRaster;
             cmbResult.Initialize(project, simulationName);
             m_controlList = new List<ValueColorPairControl>();
             InitializeControlListWithDefaults();

@@ -36,7 +36,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.TopologyTools
             bool selectedFeaturesOnly = m_structure["Buildings"].SelectedFeatureCount > 0;
 
             using (RemoveBreaklinesCloseToBuildingsForm form =
-                new RemoveBreaklinesCloseToBuildingsForm(FogHelpCodes.conAggregateBuildings, true))
+                new RemoveBreaklinesCloseToBuildingsForm(FogHelpCodes.AggregateBuildings, true))
             {
                 form.Text = Resources.AGGREGATE_BUILDINGS_COMMAND;
                 form.DistanceLabel = Resources.AGGREGATION_DISTANCE;

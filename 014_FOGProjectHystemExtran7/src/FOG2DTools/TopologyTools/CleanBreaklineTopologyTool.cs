@@ -29,7 +29,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.TopologyTools
         public void CleanBreaklineTopology()
         {
             double distance;
-            using (RemoveBreaklinesCloseToBuildingsForm form = new RemoveBreaklinesCloseToBuildingsForm(FogHelpCodes.FOG_2DStructure_BreaklinesCloseToBuildingsTool, false))
+            using (RemoveBreaklinesCloseToBuildingsForm form = new RemoveBreaklinesCloseToBuildingsForm(FogHelpCodes.RemoveBoundariesClosToBuildingsTool, false))
             {
                 form.Text = Resources.CLEAN_BREAKLINE_TOPOLOGY_COMMAND;
                 form.DistanceLabel = Resources.TOLERANCE;

@@ -9,7 +9,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.TopologyTools
         public ClipToModelBoundaryForm()
         {
             InitializeComponent();
-            this.DialogHelpCode = Interfaces.FogHelpCodes.ClipData_Quickstart;
+            this.DialogHelpCode = Interfaces.FogHelpCodes.ClipToModelBoundary;
             // The designer leaves the value null, so the default of 10 must be set after
             // InitializeComponent.
             numDistance.Value = 10D;

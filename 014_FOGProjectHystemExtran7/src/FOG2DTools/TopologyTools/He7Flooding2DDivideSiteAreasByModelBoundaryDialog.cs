@@ -20,7 +20,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.TopologyTools
 
             Parameters = new He7SiteAreaDividerByElementParameters() { DivisionElement = m_structure["Boundaries"] };
 
-            DialogHelpCode = FogHelpCodes.FOG2DDivideSiteAreasByModelBoundary;
+            DialogHelpCode = FogHelpCodes.DevideSiteAreasAt2DModelBoundary;
 
             // Runs after InitializeComponent so it overrides the designer's minimum of -1000000;
             // placed before that call, the designer value would win.

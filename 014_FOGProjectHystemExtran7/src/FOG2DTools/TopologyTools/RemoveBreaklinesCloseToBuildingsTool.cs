@@ -30,7 +30,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.TopologyTools
         public void RemoveBreaklinesCloseToBuildingsAndMeasures()
         {
             double distance;
-            using (RemoveBreaklinesCloseToBuildingsForm findAndFixFormForBuildings = new RemoveBreaklinesCloseToBuildingsForm(FogHelpCodes.RemoveBreaklinesCloseToBuildings, false))
+            using (RemoveBreaklinesCloseToBuildingsForm findAndFixFormForBuildings = new RemoveBreaklinesCloseToBuildingsForm(FogHelpCodes.RemoveBoundariesClosToBuildingsTool, false))
             {
                 findAndFixFormForBuildings.ShowDialog();
                 if (findAndFixFormForBuildings.DialogResult != System.Windows.Forms.DialogResult.OK)

@@ -29,7 +29,7 @@ namespace FOG.Project.HystemExtran7.Objects.Boundary
         public He7BoundaryControl()
         {
             InitializeComponent();
-            ControlHelpCode = FogHelpCodes.Boundary;
+            ControlHelpCode = FogHelpCodes.InfoModelBoundary;
         }
 
         /// <summary>

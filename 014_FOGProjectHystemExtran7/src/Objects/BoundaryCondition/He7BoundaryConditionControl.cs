@@ -22,7 +22,7 @@ namespace FOG.Project.HystemExtran7.Objects.BoundaryCondition
 		public He7BoundaryConditionControl()
 		{
 			InitializeComponent();
-			ControlHelpCode = FogHelpCodes.DRY_Grenzknoten;
+			ControlHelpCode = FogHelpCodes.Unknown;
 		}
 
 		/// <summary>

@@ -23,7 +23,7 @@ namespace FOG.Project.HystemExtran7.Objects.Breakline
             // The parameterless constructor only builds the UI, so that designers can create the
             // control.
             InitializeComponent();
-            ControlHelpCode = FogHelpCodes.Breaklines;
+            ControlHelpCode = FogHelpCodes.InfoBreakline;
         }
 
         /// <summary>

@@ -417,7 +417,7 @@ namespace FOG.Project.HystemExtran7.Objects.Catchment
             string groupName, IFogObjectGroupFactory objectGroupFactory) : this()
         {
             //Für HelpSystem, auch protected anwendbar!
-            ControlHelpCode = FogHelpCodes.Hy7SachdatenFl;
+            ControlHelpCode = FogHelpCodes.InfoCatchment;
             InitializeControlBindingToElement(objectGroupFactory, groupName);
             AddControlStrategy(new FogDataControlStrategy("CatchmentID", FogObjectPropertyType.String, txtCatchmentId));
             AddControlStrategy(new FogDataControlStrategy("Remark", FogObjectPropertyType.String, txtRemark));

@@ -20,7 +20,7 @@ namespace FOG.Project.HystemExtran7.Objects.ControlSection
         public He7ControlSectionControl()
         {
             InitializeComponent();
-            this.ControlHelpCode = FogHelpCodes.TallennehaeyttamininenHystem;
+            this.ControlHelpCode = FogHelpCodes.InfoControlSection;
         }
 
         /// <summary>

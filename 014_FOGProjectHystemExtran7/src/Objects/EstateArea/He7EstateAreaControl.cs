@@ -82,7 +82,7 @@ namespace FOG.Project.HystemExtran7.Objects.EstateArea
             // copied into them. Their Initialize call is left to OnLoad.
             InitializeParameterComboboxStrategies(objectGroupFactory);
 
-            ControlHelpCode = FogHelpCodes.He7_Estate_Catchment;
+            ControlHelpCode = FogHelpCodes.Unknown;
         }
 
         private void InitializeParameterComboboxStrategies(IFogObjectGroupFactory objectGroupFactory)

@@ -108,7 +108,7 @@ namespace FOG.Project.HystemExtran7.Objects.ExternalArea
                 var editable = txtAreaID.Enabled = btnFindExternalArea.Enabled =
                 btnAdd.Enabled = btnDelete.Enabled = dgvCnAreas.Enabled = false;
             }
-            ControlHelpCode = FogHelpCodes.SELECT_EXTERNAL_AREA_OBJECT;
+            ControlHelpCode = FogHelpCodes.HeExternalAreas;
         }
 
         /// <summary>

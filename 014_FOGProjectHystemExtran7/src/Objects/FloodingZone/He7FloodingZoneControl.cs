@@ -28,7 +28,7 @@ namespace FOG.Project.HystemExtran7.Objects.FloodingZone
             : base()
         {
             InitializeComponent();
-            this.ControlHelpCode = FogHelpCodes.HE_7_FS_FLOODING_ZONE_BESCHRIEB;
+            this.ControlHelpCode = FogHelpCodes.InfoFloodingZone;
         }
 
         public He7FloodingZoneControl( IFogObject fogObject, String groupName, IFogObjectGroupFactory objectGroupFactory )

@@ -22,7 +22,7 @@ namespace FOG.Project.HystemExtran7.Objects.Groundclass2DArea
     {
       InitializeComponent();
 
-      ControlHelpCode = FogHelpCodes.Hystem_Extran7_Groundclass2DArea;
+      ControlHelpCode = FogHelpCodes.InfoGroundClassArea;
     }
 
     /// <summary>

@@ -15,7 +15,7 @@ namespace FOG.Project.HystemExtran7.Objects.GroupEditing
         public He7FogGroupEditingDialog()
         {
             InitializeComponent();
-            DialogHelpCode = FogHelpCodes.EditAttributes;
+            DialogHelpCode = FogHelpCodes.GroupEditingDialog;
         }
 
         public He7FogGroupEditingDialog(IFogProject project, bool showSelectionOnly)

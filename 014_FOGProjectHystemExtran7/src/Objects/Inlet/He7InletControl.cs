@@ -14,7 +14,7 @@ namespace FOG.Project.HystemExtran7.Objects.Inlet
         public He7InletControl()
         {
             InitializeComponent();
-            ControlHelpCode = FogHelpCodes.DlgInlets;
+            ControlHelpCode = FogHelpCodes.InfoStreetInlet;
         }
 
         /// <summary>

@@ -45,7 +45,7 @@ namespace FOG.Project.HystemExtran7.Objects.SanitaryCatchment
         public He7SanitaryCatchmentControl(IFogObject fogObject, string groupName, IFogObjectGroupFactory objectGroupFactory)
             : this()
         {
-            ControlHelpCode = FogHelpCodes.RunOffSource;
+            ControlHelpCode = FogHelpCodes.InfoSanitaryCatchment;
             InitializeControlBindingToElement(objectGroupFactory, groupName);
             AddControlStrategy(new FogDataControlStrategy("SanitaryCatchmentID", FogObjectPropertyType.Text, txtCatchmentId));
             AddControlStrategy(new FogDataControlStrategy("Remark", FogObjectPropertyType.Text, txtRemark));

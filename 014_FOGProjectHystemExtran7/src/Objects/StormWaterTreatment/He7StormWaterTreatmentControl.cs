@@ -40,7 +40,7 @@ namespace FOG.Project.HystemExtran7.Objects.StormWaterTreatment
             gbInfiltration1Text = gbInfiltration1.Text;
             lblArea1Text = lblArea1.Text;
             chkOverflowToSewerText = chkOverflowToSewer.Text;
-            ControlHelpCode = FogHelpCodes.FOGProjectHystemExtFMWCStormwaterTreatment;
+            ControlHelpCode = FogHelpCodes.StormwaterTreatmentElement;
         }
 
         public He7StormWaterTreatmentControl(IFogObject fogObject, string groupName, IFogObjectGroupFactory objectGroupFactory)

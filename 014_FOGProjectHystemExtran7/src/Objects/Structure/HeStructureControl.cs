@@ -183,7 +183,7 @@ namespace FOG.Project.HystemExtran7.Objects.Structure
 
         public HeStructureControl(IFogObject fogObject, string groupName, IFogObjectGroupFactory objectGroupFactory) : this()
         {
-            ControlHelpCode = FogHelpCodes.EditObjectStructureHysteM;
+            ControlHelpCode = FogHelpCodes.HeStructure;
             // These replace the designer minimum of -1e9, so volumes, travel time and
             // concentration cannot go negative. They must run after InitializeComponent, or the
             // designer values would win.

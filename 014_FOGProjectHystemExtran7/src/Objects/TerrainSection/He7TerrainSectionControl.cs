@@ -33,7 +33,7 @@ namespace FOG.Project.HystemExtran7.Objects.TerrainSection
         {
             InitializeComponent();
 
-            this.ControlHelpCode = FogHelpCodes.InputAnno;
+            this.ControlHelpCode = FogHelpCodes.InfoTerrainSection;
         }
 
         public He7TerrainSectionControl(IFogObject fogObject, string groupName, IFogObjectGroupFactory objectGroupFactory)

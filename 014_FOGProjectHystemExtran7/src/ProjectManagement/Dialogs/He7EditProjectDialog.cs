@@ -398,7 +398,7 @@ namespace FOG.Project.HystemExtran7.ProjectManagement.Dialogs
             // OK is always enabled. No field is required.
             UpdateOkButtonStatus();
 
-            DialogHelpCode = FogHelpCodes.He7StdHlpProjekteBearbeiten;
+            DialogHelpCode = FogHelpCodes.EditProjectDialog;
         }
 
 

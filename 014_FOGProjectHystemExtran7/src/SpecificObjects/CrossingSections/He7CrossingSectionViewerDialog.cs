@@ -30,7 +30,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.CrossingSections
       InitializeComponent();
       m_chartStrategy.Chart = chart;
       m_chartStrategy.InitializeSettings();
-      DialogHelpCode = FogHelpCodes.CrossSections;
+      DialogHelpCode = FogHelpCodes.CrosssectionDialog;
 
       // The mediator is only attached to the project repository in OnLoad, because Extension may
       // still be unset at construction time.

@@ -33,7 +33,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters
 		{
 			InitializeComponent();
 			trvSettings.BeforeSelect += OnTreeItemBeforeSelect;
-			DialogHelpCode = FogHelpCodes.Undefined;
+			DialogHelpCode = FogHelpCodes.Unknown;
 			m_cancelOnProjectChangeMediator.CancelButton = btnCancel;
 
 			m_editModeOnlyButtonMediator.AddButton( btnOK );

@@ -15,7 +15,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Raingauge
       // choices.
       chbSelectedOnly.Checked = AssignmentParameters.SelectedOnly;
       chbOverwriteExistingAssignments.Checked = AssignmentParameters.OverwriteExistingAssignments;
-      DialogHelpCode = FogHelpCodes.SammelformRnZuordnung;
+      DialogHelpCode = FogHelpCodes.AssignRaingauges;
     }
 
     public RaingaugeAssignmentParameters AssignmentParameters { get; private set; }

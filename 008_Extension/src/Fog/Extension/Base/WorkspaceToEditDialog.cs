@@ -137,7 +137,7 @@ namespace Fog.Extension.Base
       {
          InitializeComponent();
 
-         DialogHelpCode = FogHelpCodes.DIALOG_EDIT_WORKSPACE_SELECTION_GUID;
+         DialogHelpCode = FogHelpCodes.ExternalEditingDialog;
       }
 
       public IWorkspace SelectedWorkspace { get; private set; }

@@ -33,7 +33,7 @@ namespace FOG.Extension.Help
 		{
 			get
 			{
-				return FogHelpCodes.None;
+				return FogHelpCodes.Unknown;
 			}
 		}
 
@@ -94,7 +94,7 @@ namespace FOG.Extension.Help
 		{
 			get
 			{
-				return FogHelpCodes.ProjectManagement;
+				return FogHelpCodes.Unknown;
 			}
 		}
 	}
@@ -124,7 +124,7 @@ namespace FOG.Extension.Help
 		{
 			get
 			{
-				return FogHelpCodes.Tools;
+				return FogHelpCodes.Unknown;
 			}
 		}
 	}
@@ -150,7 +150,7 @@ namespace FOG.Extension.Help
 		{
 			get
 			{
-				return FogHelpCodes.Selection;
+				return FogHelpCodes.Unknown;
 			}
 		}
 	}
@@ -176,7 +176,7 @@ namespace FOG.Extension.Help
 		{
 			get
 			{
-				return FogHelpCodes.InfoGroupEditManagement;
+				return FogHelpCodes.Unknown;
 			}
 		}
 	}
@@ -202,7 +202,7 @@ namespace FOG.Extension.Help
 		{
 			get
 			{
-				return FogHelpCodes.CatchmentManagement;
+				return FogHelpCodes.Unknown;
 			}
 		}
 	}
@@ -228,7 +228,7 @@ namespace FOG.Extension.Help
 		{
 			get
 			{
-				return FogHelpCodes.CatchmentDesign;
+				return FogHelpCodes.Unknown;
 			}
 		}
 	}
@@ -254,7 +254,7 @@ namespace FOG.Extension.Help
 		{
 			get
 			{
-				return FogHelpCodes.ConnectionPointDesign;
+				return FogHelpCodes.Unknown;
 			}
 		}
 	}
@@ -280,7 +280,7 @@ namespace FOG.Extension.Help
 		{
 			get
 			{
-				return FogHelpCodes.None;
+				return FogHelpCodes.Unknown;
 			}
 		}
 	}
@@ -306,7 +306,7 @@ namespace FOG.Extension.Help
 		{
 			get
 			{
-				return FogHelpCodes.NetworkManagement;
+				return FogHelpCodes.Unknown;
 			}
 		}
 	}
@@ -332,7 +332,7 @@ namespace FOG.Extension.Help
 		{
 			get
 			{
-				return FogHelpCodes.NetworkDesign;
+				return FogHelpCodes.Unknown;
 			}
 		}
 	}
@@ -358,7 +358,7 @@ namespace FOG.Extension.Help
 		{
 			get
 			{
-				return FogHelpCodes.AssignItems;
+				return FogHelpCodes.Unknown;
 			}
 		}
 	}

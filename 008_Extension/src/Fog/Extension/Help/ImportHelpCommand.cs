@@ -36,7 +36,7 @@ namespace FOG.Extension.Help
       {
         // This code selects which help topic the shared help command opens; returning another code
         // redirects the button.
-        return FOG.Interfaces.FogHelpCodes.Import;
+        return FOG.Interfaces.FogHelpCodes.ToolbarImport;
       }
     }
   }

@@ -22,7 +22,7 @@ namespace FOG.Extension.Help
     protected override Interfaces.FogHelpCodes HelpCode
     {
       // Selects the longitudinal profile help topic.
-      get { return Interfaces.FogHelpCodes.LongitudinalProfileHelp; }
+      get { return Interfaces.FogHelpCodes.LongitudinalProfile; }
     }
   }
 }

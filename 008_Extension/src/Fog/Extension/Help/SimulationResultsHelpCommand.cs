@@ -29,6 +29,6 @@ namespace FOG.Extension.Help
     /// <summary>
     /// HelpCode
     /// </summary>
-    protected override Interfaces.FogHelpCodes HelpCode { get { return Interfaces.FogHelpCodes.SimulationResultReview; } }
+    protected override Interfaces.FogHelpCodes HelpCode { get { return Interfaces.FogHelpCodes.ShowSimulationResults; } }
   }
 }

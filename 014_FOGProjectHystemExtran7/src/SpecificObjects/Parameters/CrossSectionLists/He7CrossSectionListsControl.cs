@@ -244,7 +244,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.CrossSectionLists
         /// <summary>
         /// Help topic opened for this settings page.
         /// </summary>
-        public FogHelpCodes HelpCode => FogHelpCodes.E1D1D8;
+        public FogHelpCodes HelpCode => FogHelpCodes.ParameterProfillisten;
 
         #endregion
 

@@ -144,6 +144,6 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.DefaultRunoffPara
             AgjustParameterIdsInDropDowns();
         }
 
-        public FogHelpCodes HelpCode => FogHelpCodes.What_do_I_do_in_Parameters_Defaults;
+        public FogHelpCodes HelpCode => FogHelpCodes.ParameterDefaultAbflussparameter;
     }
 }

@@ -242,7 +242,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.DryWeatherFlow
         }
 
         public FogHelpCodes HelpCode {
-            get { return FogHelpCodes.DialogE; }
+            get { return FogHelpCodes.Unknown; }
         }
 
         private void splitContainer1_SplitterMoved(object sender, SplitterEventArgs e) {

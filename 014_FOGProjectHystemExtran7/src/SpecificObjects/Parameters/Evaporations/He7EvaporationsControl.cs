@@ -179,7 +179,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Evaporations
 
         public FogHelpCodes HelpCode
         {
-            get { return FogHelpCodes.He7Evaporation; }
+            get { return FogHelpCodes.ParameterEvaporation; }
         }
        
         #endregion

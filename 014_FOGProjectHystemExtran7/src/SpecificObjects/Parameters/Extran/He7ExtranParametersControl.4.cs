@@ -433,7 +433,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Extran
             UpdateDiagramsNetworkList();
         }
 
-        public FogHelpCodes HelpCode => FogHelpCodes.HE7ExtranParametersControl;
+        public FogHelpCodes HelpCode => FogHelpCodes.ParameterExtran;
 
         /// <summary>
         /// Any non-empty path is forced to the .idbr extension. The comparison is case-sensitive,

@@ -150,7 +150,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Groundclass2D
             return validated;
         }
 
-        public FogHelpCodes HelpCode => FogHelpCodes.Parameter_Groundclass2D;
+        public FogHelpCodes HelpCode => FogHelpCodes.ParametersGroundclass;
 
         private void chkIsManningStricklerWaterlevelDependent_CheckedChanged(object sender, EventArgs e)
         {

@@ -822,7 +822,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Groups
 
     #endregion
 
-    public FogHelpCodes HelpCode => FogHelpCodes.He7_Gruppenbildung;
+    public FogHelpCodes HelpCode => FogHelpCodes.Unknown;
 
     #region chkAddSelection_CheckedChanged
 

@@ -708,7 +708,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Hystem
       }
     }
 
-    public FogHelpCodes HelpCode => FogHelpCodes.ParameterSetHYS;
+    public FogHelpCodes HelpCode => FogHelpCodes.ParameterHystem;
     public IFogStructure Structure { get; set; }
 
     private void txtResultsFile_Leave(object sender, System.EventArgs e)

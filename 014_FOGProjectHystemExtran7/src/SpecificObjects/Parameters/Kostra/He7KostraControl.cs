@@ -146,7 +146,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Kostra
 
         public FogHelpCodes HelpCode
         {
-            get { return FogHelpCodes.HE7KostraParameters; }
+            get { return FogHelpCodes.ParameterKostraDwd; }
         }
         #endregion
 

@@ -155,7 +155,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.MetaGroups
         }
 
         public IBelnoTra Extension { get; set; }
-        public FogHelpCodes HelpCode => FogHelpCodes.HelperToolId;
+        public FogHelpCodes HelpCode => FogHelpCodes.Unknown;
 
         private void RemoveSelectedGroupsFromMetagroup()
         {

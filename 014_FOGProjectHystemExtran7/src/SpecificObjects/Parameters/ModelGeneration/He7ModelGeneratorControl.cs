@@ -395,7 +395,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.ModelGeneration
             return valid;
         }
 
-        public FogHelpCodes HelpCode => FogHelpCodes.UG_H7_RunoffGeneration;
+        public FogHelpCodes HelpCode => FogHelpCodes.ParameterModelGeneration;
         
         /// <summary>
         /// Gets and sets the structure.

@@ -83,7 +83,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Pollutants
 
         public FogHelpCodes HelpCode
         {
-            get { return FogHelpCodes.He7H200Edit; }
+            get { return FogHelpCodes.ParameterStoffe; }
         }
     }
 }

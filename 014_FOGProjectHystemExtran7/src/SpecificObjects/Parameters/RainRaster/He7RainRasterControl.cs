@@ -159,7 +159,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.RainRaster
 			base.Dispose( disposing );
 		}
 
-		public FogHelpCodes HelpCode => FogHelpCodes.Control_He7RainRaster;
+		public FogHelpCodes HelpCode => FogHelpCodes.ParameterRegenraster;
 		/// <summary>
 		/// Reading CurrentItem.X throws when a mediator exists but no item is selected; the
 		/// null-conditional only covers a missing mediator.

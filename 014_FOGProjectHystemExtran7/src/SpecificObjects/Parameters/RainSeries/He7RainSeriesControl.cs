@@ -338,7 +338,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.RainSeries
 		/// </summary>
 		public FogHelpCodes HelpCode
 		{
-			get { return FogHelpCodes.HE7_RAINSERIES_MAIN; }
+			get { return FogHelpCodes.ParameterRegenreihen; }
 		}
 
 		#endregion

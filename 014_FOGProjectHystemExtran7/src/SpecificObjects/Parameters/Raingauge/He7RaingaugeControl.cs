@@ -426,7 +426,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Raingauge
 
     #region IFogParameterControlHelpCode Members
 
-    public FogHelpCodes HelpCode => FogHelpCodes.Parameter_Raingauge;
+    public FogHelpCodes HelpCode => FogHelpCodes.ParameterRegenschreiber;
 
     #endregion
   }

@@ -109,7 +109,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Rules {
             }
         }
 
-        public FogHelpCodes HelpCode => FogHelpCodes.He7RuleResultsParameters;
+        public FogHelpCodes HelpCode => FogHelpCodes.ParameterRegeln;
 
         protected override void Dispose(bool disposing) {
             if (disposing && components != null) {

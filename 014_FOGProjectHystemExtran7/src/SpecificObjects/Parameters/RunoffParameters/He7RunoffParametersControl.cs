@@ -297,7 +297,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.RunoffParameters
 
         public FogHelpCodes HelpCode
         {
-            get { return FogHelpCodes.RegenengingWatersystemRunoffParameters; }
+            get { return FogHelpCodes.ParameterAbflussparameter; }
         }
 
         private void chbConstantStorageCoefficient_CheckedChanged(object sender, EventArgs e)

@@ -599,7 +599,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Simulation2D
 
         public FogHelpCodes HelpCode
         {
-            get { return FogHelpCodes.Simulation2D; }
+            get { return FogHelpCodes.ParametersExtran2DSimulation; }
         }
 
         #region Implementation of IFogControl

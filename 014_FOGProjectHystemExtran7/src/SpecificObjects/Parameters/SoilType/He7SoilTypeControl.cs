@@ -143,7 +143,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.SoilType
 
         public FogHelpCodes HelpCode 
         { 
-            get { return FogHelpCodes.StationSoilTypeParamControl; }
+            get { return FogHelpCodes.ParameterBodentyp; }
         }
         #endregion
 

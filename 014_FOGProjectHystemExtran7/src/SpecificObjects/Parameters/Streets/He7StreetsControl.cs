@@ -69,7 +69,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Streets
 
     public FogHelpCodes HelpCode
     {
-      get { return FogHelpCodes.Parameter_HystemExtran_Street; }
+      get { return FogHelpCodes.ParameterStrassen; }
     }
   }
 }

@@ -281,7 +281,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Subcatchments
 
     #endregion
 
-    public FogHelpCodes HelpCode => FogHelpCodes.He7SubCatchment;
+    public FogHelpCodes HelpCode => FogHelpCodes.Unknown;
 
     #region Component Designer generated code
 

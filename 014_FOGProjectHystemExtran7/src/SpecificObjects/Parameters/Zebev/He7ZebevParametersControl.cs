@@ -376,7 +376,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Zebev
             }
         }
 
-        public FogHelpCodes HelpCode => FogHelpCodes.Par_He7Zebev;
+        public FogHelpCodes HelpCode => FogHelpCodes.ParameterZebev;
         public IFogStructure Structure { get; set; }
 
         private void txtResultsFile_Leave(object sender, EventArgs e)

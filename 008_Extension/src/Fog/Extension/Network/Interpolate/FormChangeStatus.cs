@@ -27,7 +27,7 @@ namespace FOG.Extension.Network.Interpolate
 		{
 			InitializeComponent();
 			InitComboBox(fromArray, toArray);
-			this.DialogHelpCode = FogHelpCodes.Interpolate;
+			this.DialogHelpCode = FogHelpCodes.ChangeStatusDialog;
 		}
 
 		protected override void OnKeyDown(KeyEventArgs e)

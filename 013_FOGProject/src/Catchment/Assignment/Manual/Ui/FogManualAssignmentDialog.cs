@@ -60,7 +60,7 @@ namespace FOG.Project.Catchment.Assignment.Manual.Ui
             // Assign stays enabled only while the tree holds at least one node; an empty tree
             // disables it on every modification.
             m_assignmentTreeStrategy.TreeViewModified += (sender, args) => btnAssign.Enabled = !m_assignmentTreeStrategy.IsEmpty;
-            DialogHelpCode = FogHelpCodes.CatchmentAssignmentManual;
+            DialogHelpCode = FogHelpCodes.ManualAssignmentDialog;
             // Starts with the warning box in its reset state before any tree content exists.
             m_warningStrategy.ResetWarningControl();
         }

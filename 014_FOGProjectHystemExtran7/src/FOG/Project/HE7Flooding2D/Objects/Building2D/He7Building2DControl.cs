@@ -15,7 +15,7 @@ namespace Fog.Project.HE7Flooding2D.Objects.Building2D
         public He7Building2DControl()
         {
             this.InitializeComponent();
-            this.ControlHelpCode = FogHelpCodes.Flooding2DStructureParameter_BUILDINGS;
+            this.ControlHelpCode = FogHelpCodes.InfoBuildings2D;
         }
 
         public He7Building2DControl(IFogObject fogObject, string groupName, IFogObjectGroupFactory objectGroupFactory)

@@ -104,7 +104,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.SegmentAndGroundClassEditing
 
             #endregion
 
-            DialogHelpCode = FogHelpCodes.SegmentClassEditor;
+            DialogHelpCode = FogHelpCodes.SegmentAndGroundclassEditor;
 
             // Without this, binding would add a column for every public property of the items.
             dgvSegmentClasses.AutoGenerateColumns = false;

@@ -16,7 +16,7 @@ namespace FOG.Project.HystemExtran7.Objects.Measure
     public He7MeasureControl()
     {
       this.InitializeComponent();
-      this.ControlHelpCode = FogHelpCodes.HelpCode_Measure;
+      this.ControlHelpCode = FogHelpCodes.InfoMeasure;
     }
 
     public He7MeasureControl(
