@@ -81,6 +81,10 @@ namespace FOG.Tests.Network
                 }
                 AddPipe(fixture, "H1", s1, s2, 30, 10.5, 10.2);
                 AddPipe(fixture, "H2", s2, s3, 30, 10.1, 9.9);
+                foreach (IFeature manhole in new[] { s1, s2, s3 })
+                {
+                    fixture.Select("Manhole", manhole);
+                }
 
                 ICommandResult result = new He7LevelAdjuster(fixture.Extension)
                     .AdjustManholeLevelsToPipeLevels("Schachtsohlen", AssignmentMode.UpdateNotMeasuredValues, false, false);
