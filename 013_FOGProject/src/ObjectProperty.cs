@@ -59,13 +59,13 @@ namespace FOG.Project
                 case FogObjectPropertyType.Boolean:
                     defaultValue = false;
                     break;
-                case FogObjectPropertyType.SmallInteger:
+                case FogObjectPropertyType.Short:
                     defaultValue = (short)0;
                     break;
                 case FogObjectPropertyType.Integer:
                     defaultValue = 0;
                     break;
-                case FogObjectPropertyType.Single:
+                case FogObjectPropertyType.Float:
                     defaultValue = 0f;
                     break;
                 case FogObjectPropertyType.Double:

@@ -43,15 +43,15 @@ namespace FOG.Project.HystemExtran7
         {
             // WeirID takes its value from the parent pipe's PipeID, so the weir is keyed by the
             // pipe it sits on.
-            AddProperty(new SecondaryKeyProperty("WeirID", FogObjectPropertyType.Int, "Pipe", "PipeID"));
+            AddProperty(new SecondaryKeyProperty("WeirID", FogObjectPropertyType.Integer, "Pipe", "PipeID"));
 
-            AddProperty(new InternalProperty("Type", FogObjectPropertyType.List));
+            AddProperty(new InternalProperty("Type", FogObjectPropertyType.Domain));
             AddProperty(new InternalProperty("CrestLevel", FogObjectPropertyType.Double));
             AddProperty(new InternalProperty("Width", FogObjectPropertyType.Double));
             AddProperty(new InternalProperty("OpeningHeight", FogObjectPropertyType.Double));
             AddProperty(new InternalProperty("Coefficient", FogObjectPropertyType.Double));
-            AddProperty(new InternalProperty("NoReturnFlow", FogObjectPropertyType.YesNo));
-            AddProperty(new InternalProperty("Movable", FogObjectPropertyType.YesNo));
+            AddProperty(new InternalProperty("NoReturnFlow", FogObjectPropertyType.Boolean));
+            AddProperty(new InternalProperty("Movable", FogObjectPropertyType.Boolean));
             AddProperty(new InternalProperty("StartLevel", FogObjectPropertyType.Double));
             AddProperty(new InternalProperty("OperationVelocity", FogObjectPropertyType.Double));
 

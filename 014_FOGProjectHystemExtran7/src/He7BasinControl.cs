@@ -23,13 +23,13 @@ namespace FOG.Project.HystemExtran7
     {
       InitializeControlBindingToElement(objectGroupFactory, groupName);
       AddControlStrategy(new FogDataControlStrategy("OverflowArea", FogObjectPropertyType.Double, nmOverflowArea));
-      AddControlStrategy(new FogDataControlStrategy("Type", FogObjectPropertyType.Int16, cmbType));
+      AddControlStrategy(new FogDataControlStrategy("Type", FogObjectPropertyType.Domain, cmbType));
       AddControlStrategy(new FogDataControlStrategy("StartWaterLevel", FogObjectPropertyType.Double, nmInitialWaterLevel));
       AddControlStrategy(new FogDataControlStrategy("Exponent", FogObjectPropertyType.Double, nmExponent));
       AddControlStrategy(new FogDataControlStrategy("Coefficient", FogObjectPropertyType.Double, nmCoefficient));
       AddControlStrategy(new FogDataControlStrategy("Constant", FogObjectPropertyType.Double, nmConstant));
       AddControlStrategy(new FogDataControlStrategy("EvaporationFactor", FogObjectPropertyType.Double, nmEvaporationFactor));
-      AddControlStrategy(new FogDataControlStrategy("Remobilisierung", FogObjectPropertyType.Logical, chkRemobilization));
+      AddControlStrategy(new FogDataControlStrategy("Remobilisierung", FogObjectPropertyType.Boolean, chkRemobilization));
       AddControlStrategy(new FogDataControlStrategy("RemobilisierungSchwelle", FogObjectPropertyType.Double, numRemobilizationThreshold));
       m_controlStrategyCollection.DeleteControl.Control = btnDelete;
       // With no object the delete button is both disabled and hidden, so it cannot be triggered.

@@ -34,20 +34,20 @@ namespace FOG.Project.HystemExtran7
         //================================ Class InitializeProperties()
         protected override void InitializeProperties()
         {
-            base.AddProperty(new CalculatedProperty(TOTAL_AREA_VIRTUAL_PROPERTY, FogObjectPropertyType.Numeric));
-            base.AddProperty(new InternalProperty("CatchmentID", FogObjectPropertyType.Text));
-            base.AddProperty(new InternalProperty("StormInletID", FogObjectPropertyType.Text));
+            base.AddProperty(new CalculatedProperty(TOTAL_AREA_VIRTUAL_PROPERTY, FogObjectPropertyType.Double));
+            base.AddProperty(new InternalProperty("CatchmentID", FogObjectPropertyType.String));
+            base.AddProperty(new InternalProperty("StormInletID", FogObjectPropertyType.String));
             // StormwaterTreatmentID is a secondary key that points to StormwaterTreatmentID in the
             // StormwaterTreatment group.
-            base.AddProperty(new SecondaryKeyProperty("StormwaterTreatmentID", FogObjectPropertyType.Text, "StormwaterTreatment", "StormwaterTreatmentID"));
-            base.AddProperty(new InternalProperty("NoRunoff", FogObjectPropertyType.NaturalNumber));
-            base.AddProperty(new InternalProperty("LockedAssignment", FogObjectPropertyType.NaturalNumber));
-            base.AddProperty(new InternalProperty("SealingDegree", FogObjectPropertyType.Numeric));
-            base.AddProperty(new InternalProperty("AreaCoverageDegree", FogObjectPropertyType.Numeric));
-            base.AddProperty(new InternalProperty("Remark", FogObjectPropertyType.Text));
-            base.AddProperty(new InternalProperty("AdditionalText1", FogObjectPropertyType.Text));
-            base.AddProperty(new InternalProperty("AdditionalText2", FogObjectPropertyType.Text));
-            base.AddProperty(new InternalProperty("Kennzeichen", FogObjectPropertyType.Text));
+            base.AddProperty(new SecondaryKeyProperty("StormwaterTreatmentID", FogObjectPropertyType.String, "StormwaterTreatment", "StormwaterTreatmentID"));
+            base.AddProperty(new InternalProperty("NoRunoff", FogObjectPropertyType.Boolean));
+            base.AddProperty(new InternalProperty("LockedAssignment", FogObjectPropertyType.Boolean));
+            base.AddProperty(new InternalProperty("SealingDegree", FogObjectPropertyType.Double));
+            base.AddProperty(new InternalProperty("AreaCoverageDegree", FogObjectPropertyType.Double));
+            base.AddProperty(new InternalProperty("Remark", FogObjectPropertyType.String));
+            base.AddProperty(new InternalProperty("AdditionalText1", FogObjectPropertyType.String));
+            base.AddProperty(new InternalProperty("AdditionalText2", FogObjectPropertyType.String));
+            base.AddProperty(new InternalProperty("Kennzeichen", FogObjectPropertyType.String));
         }
         /// <summary>
         /// The custom values are filled from the geometry each time the object is initialized, so a

@@ -38,8 +38,8 @@ namespace FOG.Project.HystemExtran7
         {
             // The connection point ID is a secondary key to PipeID, which ties each point to
             // exactly one pipe.
-            base.AddProperty(new SecondaryKeyProperty("ConnectionPointID", FogObjectPropertyType.Text, "Pipe", "PipeID"));
-            base.AddProperty(new InternalProperty("TotalArea", FogObjectPropertyType.Numeric));
+            base.AddProperty(new SecondaryKeyProperty("ConnectionPointID", FogObjectPropertyType.String, "Pipe", "PipeID"));
+            base.AddProperty(new InternalProperty("TotalArea", FogObjectPropertyType.Double));
             // Type is read from the Pipe group's Type field and is not stored on the connection
             // point.
             base.AddProperty(new ExternalProperty("Type", FogObjectPropertyType.Integer, "Pipe", "Type"));

@@ -21,7 +21,7 @@ namespace FOG.Project.HystemExtran7
         protected override void InitializeProperties()
         {
             // Setup internal properties of areas
-            base.AddProperty(new InternalProperty("Name", FogObjectPropertyType.Text));
+            base.AddProperty(new InternalProperty("Name", FogObjectPropertyType.String));
             // Call base init
             base.InitializeProperties();
         }

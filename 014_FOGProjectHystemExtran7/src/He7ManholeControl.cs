@@ -135,31 +135,31 @@ namespace FOG.Project.HystemExtran7
             AddControlStrategy(new FogDataControlStrategy("AdditionalText1", FogObjectPropertyType.String, txtAdditionalText1));
             AddControlStrategy(new FogDataControlStrategy("AdditionalText2", FogObjectPropertyType.String, txtAdditionalText2));
             AddControlStrategy(new FogDataControlStrategy("TopLevel", FogObjectPropertyType.Double, nmTopLevel));
-            AddControlStrategy(new FogDataControlStrategy("TopStatus", FogObjectPropertyType.Bool, chkTopLevelMeasured));
+            AddControlStrategy(new FogDataControlStrategy("TopStatus", FogObjectPropertyType.Boolean, chkTopLevelMeasured));
             AddControlStrategy(new FogDataControlStrategy("BottomLevel", FogObjectPropertyType.Double, nmBottomLevel));
-            AddControlStrategy(new FogDataControlStrategy("BottomStatus", FogObjectPropertyType.Bool, chkBottomLevelMeasured));
+            AddControlStrategy(new FogDataControlStrategy("BottomStatus", FogObjectPropertyType.Boolean, chkBottomLevelMeasured));
             AddControlStrategy(new FogDataControlStrategy("SurfaceLevel", FogObjectPropertyType.Double, nmSurfaceLevel));
-            AddControlStrategy(new FogDataControlStrategy("SurfaceLevelStatus", FogObjectPropertyType.Bool, chkSurfaceLevelMeasured));
+            AddControlStrategy(new FogDataControlStrategy("SurfaceLevelStatus", FogObjectPropertyType.Boolean, chkSurfaceLevelMeasured));
             AddControlStrategy(new FogDataControlStrategy("OverflowArea", FogObjectPropertyType.Double, nmOverflowArea));
-            AddControlStrategy(new FogDataControlStrategy("PlanningState", FogObjectPropertyType.Long, cmbPlanningState));
-            AddControlStrategy(new FogDataControlStrategy("NetworkType", FogObjectPropertyType.Long, cmbSewerType));
-            AddControlStrategy(new FogDataControlStrategy("Street", FogObjectPropertyType.Lookup, cmbStreet) { Lookup = new FogControlLookupSource("Streets") });
+            AddControlStrategy(new FogDataControlStrategy("PlanningState", FogObjectPropertyType.Domain, cmbPlanningState));
+            AddControlStrategy(new FogDataControlStrategy("NetworkType", FogObjectPropertyType.Domain, cmbSewerType));
+            AddControlStrategy(new FogDataControlStrategy("Street", FogObjectPropertyType.Field, cmbStreet) { Lookup = new FogControlLookupSource("Streets") });
             AddControlStrategy(new FogDataControlStrategy("SurfaceArea", FogObjectPropertyType.Double, nmSurfaceArea));
-            AddControlStrategy(new FogDataControlStrategy("PressureTight", FogObjectPropertyType.Bool, chbPressureTight));
+            AddControlStrategy(new FogDataControlStrategy("PressureTight", FogObjectPropertyType.Boolean, chbPressureTight));
             AddControlStrategy(new FogFindControlStrategy("ManholeID", "Manhole", btnFindNode));
             AddControlStrategy(new FogDataControlStrategy("Diameter", FogObjectPropertyType.Integer, numDiameter));
-            AddControlStrategy(new FogDataControlStrategy("SpecialManhole", FogObjectPropertyType.Bool, chkSpecialManhole));
-            AddControlStrategy(new FogDataControlStrategy("RiskClass", FogObjectPropertyType.Lookup, cmbRiskClass) { Lookup = new FogControlLookupSource("Risikoklasse") });
+            AddControlStrategy(new FogDataControlStrategy("SpecialManhole", FogObjectPropertyType.Boolean, chkSpecialManhole));
+            AddControlStrategy(new FogDataControlStrategy("RiskClass", FogObjectPropertyType.Field, cmbRiskClass) { Lookup = new FogControlLookupSource("Risikoklasse") });
             AddControlStrategy(new FogDataControlStrategy("AllowedOverflowFrequency", FogObjectPropertyType.Double, nmAllowedOverflowFrequency));
             AddControlStrategy(new FogDataControlStrategy("AllowedFloodingFrequency", FogObjectPropertyType.Double, nmAllowedFloodingFrequency));
             AddControlStrategy(new FogDataControlStrategy("AllowedOverflowVolume", FogObjectPropertyType.Double, nmAllowedOverflowVolume));
             AddControlStrategy(new FogDataControlStrategy("IgnoreOverflowThreshold", FogObjectPropertyType.Double, numIgnoreOverflowThreshold));
             AddControlStrategy(new FogDataControlStrategy("ReferenceLevel", FogObjectPropertyType.Double, nmReferenceLevel));
-            AddControlStrategy(new FogDataControlStrategy("Coupling2D", FogObjectPropertyType.Bool, cbCoupling2DManhole));
+            AddControlStrategy(new FogDataControlStrategy("Coupling2D", FogObjectPropertyType.Boolean, cbCoupling2DManhole));
             AddControlStrategy(new FogDataControlStrategy("QmaxToSewer", FogObjectPropertyType.Double, numInflowCapacity));
             AddControlStrategy(new FogDataControlStrategy("XCoordinate", FogObjectPropertyType.Double, numXCoordinate));
             AddControlStrategy(new FogDataControlStrategy("YCoordinate", FogObjectPropertyType.Double, numYCoordinate));
-            AddControlStrategy(new FogDataControlStrategy("SewageTreatment", FogObjectPropertyType.Bool, chkSewageTreatment));
+            AddControlStrategy(new FogDataControlStrategy("SewageTreatment", FogObjectPropertyType.Boolean, chkSewageTreatment));
 
             // Without an object there is no ID to edit or find, so both controls are disabled.
             if (fogObject == null)

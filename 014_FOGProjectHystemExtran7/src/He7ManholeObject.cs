@@ -59,20 +59,20 @@ namespace FOG.Project.HystemExtran7
             : base( parentGroup, feature, objectGroup, project )
         {
             this.m_feature = feature;
-            this.AddProperty( new InternalProperty( "ManholeID", FogObjectPropertyType.Text ) );
-            this.AddProperty( new InternalProperty( "Remark", FogObjectPropertyType.Text ) );
-            this.AddProperty( new InternalProperty( "AdditionalText1", FogObjectPropertyType.Text ) );
-            this.AddProperty( new InternalProperty( "AdditionalText2", FogObjectPropertyType.Text ) );
+            this.AddProperty( new InternalProperty( "ManholeID", FogObjectPropertyType.String ) );
+            this.AddProperty( new InternalProperty( "Remark", FogObjectPropertyType.String ) );
+            this.AddProperty( new InternalProperty( "AdditionalText1", FogObjectPropertyType.String ) );
+            this.AddProperty( new InternalProperty( "AdditionalText2", FogObjectPropertyType.String ) );
             this.AddProperty( new InternalProperty( "TopLevel", FogObjectPropertyType.Double ) );
-            this.AddProperty( new InternalProperty( "TopStatus", FogObjectPropertyType.HECalculated ) );
+            this.AddProperty( new InternalProperty( "TopStatus", FogObjectPropertyType.Short ) );
             this.AddProperty( new InternalProperty( "BottomLevel", FogObjectPropertyType.Double ) );
-            this.AddProperty( new InternalProperty( "BottomStatus", FogObjectPropertyType.HECalculated ) );
+            this.AddProperty( new InternalProperty( "BottomStatus", FogObjectPropertyType.Short ) );
             this.AddProperty( new InternalProperty( "SurfaceLevel", FogObjectPropertyType.Double ) );
-            this.AddProperty( new InternalProperty( "SurfaceLevelStatus", FogObjectPropertyType.HECalculated ) );
+            this.AddProperty( new InternalProperty( "SurfaceLevelStatus", FogObjectPropertyType.Short ) );
             this.AddProperty( new InternalProperty( "OverflowArea", FogObjectPropertyType.Double ) );
-            this.AddProperty( new InternalProperty( "PlanningState", FogObjectPropertyType.LookupButtonForPlanningState ) );
-            this.AddProperty( new InternalProperty( "NetworkType", FogObjectPropertyType.LookupButtonForPlanningState ) );
-            InternalProperty street = new InternalProperty( "Street", FogObjectPropertyType.Enumeration );
+            this.AddProperty( new InternalProperty( "PlanningState", FogObjectPropertyType.Domain ) );
+            this.AddProperty( new InternalProperty( "NetworkType", FogObjectPropertyType.Domain ) );
+            InternalProperty street = new InternalProperty( "Street", FogObjectPropertyType.Field );
             street.LookupTable = new PropertyLookupTable( "Streets", "StreetID" );
             this.AddProperty( street );
 
@@ -80,12 +80,12 @@ namespace FOG.Project.HystemExtran7
             this.AddProperty( new InternalProperty( "Storage", FogObjectPropertyType.Boolean ) );
             this.AddProperty( new InternalProperty( "Soakaway", FogObjectPropertyType.Boolean ) );
             this.AddProperty( new InternalProperty( "Outlet", FogObjectPropertyType.Boolean ) );
-            this.AddProperty( new InternalProperty( "PressureTight", FogObjectPropertyType.HECalculated ) );
+            this.AddProperty( new InternalProperty( "PressureTight", FogObjectPropertyType.Short ) );
             this.AddProperty( new InternalProperty( "Diameter", FogObjectPropertyType.Integer ) );
-            this.AddProperty( new InternalProperty( "SpecialManhole", FogObjectPropertyType.HECalculated ) );
-            this.AddProperty( new InternalProperty( "SewageTreatment", FogObjectPropertyType.HECalculated ) );
+            this.AddProperty( new InternalProperty( "SpecialManhole", FogObjectPropertyType.Short ) );
+            this.AddProperty( new InternalProperty( "SewageTreatment", FogObjectPropertyType.Short ) );
 
-            InternalProperty riskClass = new InternalProperty( "RiskClass", FogObjectPropertyType.Enumeration );
+            InternalProperty riskClass = new InternalProperty( "RiskClass", FogObjectPropertyType.Field );
             riskClass.LookupTable = new PropertyLookupTable( "Risikoklasse", "Name" );
             this.AddProperty( riskClass );
 
@@ -93,7 +93,7 @@ namespace FOG.Project.HystemExtran7
             this.AddProperty( new CalculatedProperty( ALLOWED_FLOODING_FREQUENCY, FogObjectPropertyType.Double ) );
             this.AddProperty( new InternalProperty( "AllowedOverflowVolume", FogObjectPropertyType.Double ) );
             this.AddProperty( new InternalProperty( "ReferenceLevel", FogObjectPropertyType.Double ) );
-            this.AddProperty( new InternalProperty( "Coupling2D", FogObjectPropertyType.HECalculated ) );
+            this.AddProperty( new InternalProperty( "Coupling2D", FogObjectPropertyType.Short ) );
             this.AddProperty( new InternalProperty( "QmaxToSewer", FogObjectPropertyType.Double ) );
             this.AddProperty( new InternalProperty( "IgnoreOverflowThreshold", FogObjectPropertyType.Double ) );
             

@@ -28,31 +28,31 @@ namespace FOG.Project.HystemExtran7
             // Links each orifice to its pipe: OrificeID is matched against PipeID of the Pipe
             // group.
             AddProperty(new SecondaryKeyProperty("OrificeID",
-                                                 FogObjectPropertyType.fogGlobalId,
+                                                 FogObjectPropertyType.String,
                                                  "Pipe",
                                                  "PipeID"));
 
             AddProperty(new InternalProperty("Type",
-                                        FogObjectPropertyType.fogEnumerationType));
+                                        FogObjectPropertyType.Domain));
 
             AddProperty(new InternalProperty("Coefficient",
-                                             FogObjectPropertyType.fogDoubleType));
+                                             FogObjectPropertyType.Double));
 
             AddProperty(new InternalProperty("BottomLine",
-                                             FogObjectPropertyType.fogDoubleType));
+                                             FogObjectPropertyType.Double));
 
             AddProperty(new InternalProperty("NoReturnFlow",
-                                             FogObjectPropertyType.fogBooleanType));
-            AddProperty(new InternalProperty("TimeToOpenClose", FogObjectPropertyType.fogDoubleType));
+                                             FogObjectPropertyType.Boolean));
+            AddProperty(new InternalProperty("TimeToOpenClose", FogObjectPropertyType.Double));
 
             AddProperty(new InternalProperty("CrossSectionType",
-                                             FogObjectPropertyType.fogEnumerationType));
+                                             FogObjectPropertyType.Domain));
 
             AddProperty(new InternalProperty("CrossSectionHeight",
-                                             FogObjectPropertyType.fogDoubleType));
+                                             FogObjectPropertyType.Double));
 
             AddProperty(new InternalProperty("CrossSectionWidth",
-                                             FogObjectPropertyType.fogDoubleType));
+                                             FogObjectPropertyType.Double));
 
             base.Initialize();
             // Runs after base.Initialize so the base properties are registered too before nulls

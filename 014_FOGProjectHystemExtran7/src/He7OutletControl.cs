@@ -26,8 +26,8 @@ namespace FOG.Project.HystemExtran7
         {
             this.InitializeControlBindingToElement(objectGroupFactory, groupName);
 
-            AddControlStrategy(new FogDataControlStrategy("OneWay", FogObjectPropertyType.Bool, chbNoReturnFlow));
-            AddControlStrategy(new FogDataControlStrategy("Type", FogObjectPropertyType.Enum, cmbOutletType));
+            AddControlStrategy(new FogDataControlStrategy("OneWay", FogObjectPropertyType.Boolean, chbNoReturnFlow));
+            AddControlStrategy(new FogDataControlStrategy("Type", FogObjectPropertyType.Domain, cmbOutletType));
             AddControlStrategy(new FogDataControlStrategy("WaterLevel", FogObjectPropertyType.Double,
                 nmConstantWaterLevel));
 

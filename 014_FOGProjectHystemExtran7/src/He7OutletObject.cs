@@ -50,16 +50,16 @@ namespace FOG.Project.HystemExtran7
 			AddProperty(new InternalProperty("OneWay",
 				FogObjectPropertyType.Short));
 			AddProperty(new InternalProperty("Type",
-				FogObjectPropertyType.OutletType));
+				FogObjectPropertyType.Domain));
 			AddProperty(new InternalProperty("WaterLevel",
 				FogObjectPropertyType.Double));
 			AddProperty(new InternalProperty("MeasurementDataId",
-				FogObjectPropertyType.Reference)
+				FogObjectPropertyType.Field)
 			{
 				LookupTable = new PropertyLookupTable("MeasurementData", "Name")
 			});
 			AddProperty(new InternalProperty("WaterCurve",
-				FogObjectPropertyType.Reference)
+				FogObjectPropertyType.Field)
 			{
 				LookupTable = new PropertyLookupTable("TabularData", "CurveID")
 			});

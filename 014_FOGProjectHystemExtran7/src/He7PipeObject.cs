@@ -46,40 +46,40 @@ namespace FOG.Project.HystemExtran7
     private void Initialize()
     {
       // Initializing layer fields
-      AddProperty(new InternalProperty("PipeID", FogObjectPropertyType.Identifier));
+      AddProperty(new InternalProperty("PipeID", FogObjectPropertyType.String));
       // From and to manholes are secondary keys into Manhole.ManholeID. Geometry validation and
       // repair rely on these two values.
-      AddProperty(new SecondaryKeyProperty("FromManholeID", FogObjectPropertyType.Identifier, "Manhole", "ManholeID"));
-      AddProperty(new SecondaryKeyProperty("ToManholeID", FogObjectPropertyType.Identifier, "Manhole", "ManholeID"));
-      AddProperty(new InternalProperty("SettlementTypeId", FogObjectPropertyType.ShortInteger) { LookupTable = new PropertyLookupTable("Subcatchments", "Name") });
-      AddProperty(new InternalProperty("Type", FogObjectPropertyType.SmallText));
+      AddProperty(new SecondaryKeyProperty("FromManholeID", FogObjectPropertyType.String, "Manhole", "ManholeID"));
+      AddProperty(new SecondaryKeyProperty("ToManholeID", FogObjectPropertyType.String, "Manhole", "ManholeID"));
+      AddProperty(new InternalProperty("SettlementTypeId", FogObjectPropertyType.Field) { LookupTable = new PropertyLookupTable("Subcatchments", "Name") });
+      AddProperty(new InternalProperty("Type", FogObjectPropertyType.String));
       AddProperty(new InternalProperty("FromLevel", FogObjectPropertyType.Double));
-      AddProperty(new InternalProperty("FromStatus", FogObjectPropertyType.Logical));
+      AddProperty(new InternalProperty("FromStatus", FogObjectPropertyType.Boolean));
       AddProperty(new InternalProperty("ToLevel", FogObjectPropertyType.Double));
-      AddProperty(new InternalProperty("ToStatus", FogObjectPropertyType.Logical));
+      AddProperty(new InternalProperty("ToStatus", FogObjectPropertyType.Boolean));
       AddProperty(new InternalProperty("Diameter", FogObjectPropertyType.Double));
       AddProperty(new InternalProperty("Width", FogObjectPropertyType.Double));
       AddProperty(new InternalProperty("Length", FogObjectPropertyType.Double));
       AddProperty(new InternalProperty("Slope", FogObjectPropertyType.Double));
-      AddProperty(new InternalProperty("CrossSectionType", FogObjectPropertyType.SmallText));
-      AddProperty(new InternalProperty("SpecialCrossSectionId", FogObjectPropertyType.Identifier));
-      AddProperty(new InternalProperty("System", FogObjectPropertyType.SmallText));
+      AddProperty(new InternalProperty("CrossSectionType", FogObjectPropertyType.String));
+      AddProperty(new InternalProperty("SpecialCrossSectionId", FogObjectPropertyType.String));
+      AddProperty(new InternalProperty("System", FogObjectPropertyType.String));
       AddProperty(new InternalProperty("PipesNumber", FogObjectPropertyType.Integer));
-      AddProperty(new InternalProperty("NoReturnFlow", FogObjectPropertyType.Logical));
-      AddProperty(new InternalProperty("PlanningState", FogObjectPropertyType.SmallText));
-      AddProperty(new InternalProperty("Street", FogObjectPropertyType.ShortInteger) { LookupTable = new PropertyLookupTable("Streets", "StreetID") });
+      AddProperty(new InternalProperty("NoReturnFlow", FogObjectPropertyType.Boolean));
+      AddProperty(new InternalProperty("PlanningState", FogObjectPropertyType.String));
+      AddProperty(new InternalProperty("Street", FogObjectPropertyType.Field) { LookupTable = new PropertyLookupTable("Streets", "StreetID") });
       AddProperty(new InternalProperty("CrossSectionSlopeRight", FogObjectPropertyType.Double));
       AddProperty(new InternalProperty("CrossSectionSlopeLeft", FogObjectPropertyType.Double));
       AddProperty(new InternalProperty("Roughness", FogObjectPropertyType.Double));
-      AddProperty(new InternalProperty("RoughnessType", FogObjectPropertyType.SmallText));
-      AddProperty(new InternalProperty("Remark", FogObjectPropertyType.Identifier));
-      AddProperty(new InternalProperty("AdditionalText1", FogObjectPropertyType.Identifier));
-      AddProperty(new InternalProperty("AdditionalText2", FogObjectPropertyType.Identifier));
-      AddProperty(new InternalProperty("IndividualRoughness", FogObjectPropertyType.Logical));
+      AddProperty(new InternalProperty("RoughnessType", FogObjectPropertyType.String));
+      AddProperty(new InternalProperty("Remark", FogObjectPropertyType.String));
+      AddProperty(new InternalProperty("AdditionalText1", FogObjectPropertyType.String));
+      AddProperty(new InternalProperty("AdditionalText2", FogObjectPropertyType.String));
+      AddProperty(new InternalProperty("IndividualRoughness", FogObjectPropertyType.Boolean));
       AddProperty(new InternalProperty("EntryLoss", FogObjectPropertyType.Double));
       AddProperty(new InternalProperty("WallFrictionLoss", FogObjectPropertyType.Double));
       AddProperty(new InternalProperty("Exitloss", FogObjectPropertyType.Double));
-      AddProperty(new InternalProperty("StructureType", FogObjectPropertyType.SmallText));
+      AddProperty(new InternalProperty("StructureType", FogObjectPropertyType.String));
       AddProperty(new ExternalProperty("TotalArea", FogObjectPropertyType.Double, "ConnectionPoint", "TotalArea"));
       AddProperty(new CalculatedProperty(DISCHARGE_Q_FULL, FogObjectPropertyType.Double));
       AddProperty(new CalculatedProperty(FLOW_SPEED_V_FULL, FogObjectPropertyType.Double));
@@ -87,13 +87,13 @@ namespace FOG.Project.HystemExtran7
       AddProperty(new CalculatedProperty(DW_INFLOW_FROM_POINT_SOURCES, FogObjectPropertyType.Double));
       AddProperty(new CalculatedProperty(DW_INFLOW_FROM_SETTLEMENT_TYPE, FogObjectPropertyType.Double));
       AddProperty(new CalculatedProperty(DW_TOTAL, FogObjectPropertyType.Double));
-      AddProperty(new InternalProperty("Material", FogObjectPropertyType.SmallText));
+      AddProperty(new InternalProperty("Material", FogObjectPropertyType.String));
       AddProperty(new InternalProperty("WallThickness", FogObjectPropertyType.Double));
-      AddProperty(new InternalProperty("Inliner", FogObjectPropertyType.Logical));
-      AddProperty(new InternalProperty("BuildingClass", FogObjectPropertyType.SmallText));
+      AddProperty(new InternalProperty("Inliner", FogObjectPropertyType.Boolean));
+      AddProperty(new InternalProperty("BuildingClass", FogObjectPropertyType.String));
       AddProperty(new InternalProperty("AhaRainfallFrequency", FogObjectPropertyType.Double));
       AddProperty(new InternalProperty("TotalSanitaryCatchmentArea", FogObjectPropertyType.Double));
-      AddProperty(new InternalProperty("IndividualSanitaryCatchmentArea", FogObjectPropertyType.Logical));
+      AddProperty(new InternalProperty("IndividualSanitaryCatchmentArea", FogObjectPropertyType.Boolean));
 
       InitKeepingNulls();
       m_pipeLossStrategy = new PipeLossStrategy(this);

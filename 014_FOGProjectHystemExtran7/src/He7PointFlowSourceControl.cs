@@ -103,7 +103,7 @@ namespace FOG.Project.HystemExtran7
         private void AddLocationTabBindings()
 		{
 			var lookupStreet = new FogControlLookupSource("Streets");
-			AddControlStrategy(new FogDataControlStrategy("Street", FogObjectPropertyType.DomainValue, cmbStreet) {Lookup = lookupStreet});
+			AddControlStrategy(new FogDataControlStrategy("Street", FogObjectPropertyType.Field, cmbStreet) {Lookup = lookupStreet});
             AddControlStrategy(new FogDataControlStrategy("House Number", FogObjectPropertyType.String, txtHouseNumber));
 
             AddControlStrategy(new FogDataControlStrategy("InletID", FogObjectPropertyType.String, txtInletId));
@@ -117,10 +117,10 @@ namespace FOG.Project.HystemExtran7
 		{
 			var flowPattern = new FogControlLookupSource ("FlowPatterns");
 
-			AddControlStrategy(new FogDataControlStrategy("SewageType", FogObjectPropertyType.Int, cmbSewageType));
-			AddControlStrategy(new FogDataControlStrategy("Source", FogObjectPropertyType.Int, cmbSource));
-			AddControlStrategy(new FogDataControlStrategy("TimePatternId", FogObjectPropertyType.DomainValue, cmbFlowPattern) {Lookup = flowPattern});
-			AddControlStrategy(new FogDataControlStrategy("MeasurementDataId", FogObjectPropertyType.DomainValue, cmbMeasurementData) {Lookup = new FogControlLookupSource("MeasurementData")});
+			AddControlStrategy(new FogDataControlStrategy("SewageType", FogObjectPropertyType.Domain, cmbSewageType));
+			AddControlStrategy(new FogDataControlStrategy("Source", FogObjectPropertyType.Domain, cmbSource));
+			AddControlStrategy(new FogDataControlStrategy("TimePatternId", FogObjectPropertyType.Field, cmbFlowPattern) {Lookup = flowPattern});
+			AddControlStrategy(new FogDataControlStrategy("MeasurementDataId", FogObjectPropertyType.Field, cmbMeasurementData) {Lookup = new FogControlLookupSource("MeasurementData")});
 			AddControlStrategy(new FogDataControlStrategy("InfiltrationWater", FogObjectPropertyType.Double, nmInfiltrationWater));
 			AddControlStrategy(new FogDataControlStrategy("Inflow", FogObjectPropertyType.Double, nmInflowInterim));
 			AddControlStrategy(new FogDataControlStrategy("Factor", FogObjectPropertyType.Double, nmFactor));

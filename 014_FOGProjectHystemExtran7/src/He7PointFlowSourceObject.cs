@@ -31,17 +31,17 @@ namespace FOG.Project.HystemExtran7
             AddProperty(
                 new InternalProperty("IndependentAssignment", FogObjectPropertyType.Boolean));
             AddProperty(new InternalProperty("Comments", FogObjectPropertyType.String));
-            AddProperty(new InternalProperty("Street", FogObjectPropertyType.Enum)
+            AddProperty(new InternalProperty("Street", FogObjectPropertyType.Field)
                 {LookupTable = new PropertyLookupTable("Streets", "StreetID")});
             AddProperty(new InternalProperty("House Number", FogObjectPropertyType.String));
-            AddProperty(new InternalProperty("SewageType", FogObjectPropertyType.BitEnum));
-            AddProperty(new InternalProperty("Source", FogObjectPropertyType.BitEnum));
-            AddProperty(new InternalProperty("TimePatternId", FogObjectPropertyType.Enum)
+            AddProperty(new InternalProperty("SewageType", FogObjectPropertyType.Domain));
+            AddProperty(new InternalProperty("Source", FogObjectPropertyType.Domain));
+            AddProperty(new InternalProperty("TimePatternId", FogObjectPropertyType.Field)
                 {
                     LookupTable =
                         new PropertyLookupTable("FlowPatterns", "TimePatternId")
                 });
-            AddProperty(new InternalProperty("MeasurementDataId", FogObjectPropertyType.Enum)
+            AddProperty(new InternalProperty("MeasurementDataId", FogObjectPropertyType.Field)
                 {LookupTable = new PropertyLookupTable("MeasurementData", "Name")});
             AddProperty(new InternalProperty("Inflow",
                 FogObjectPropertyType.Double));
@@ -54,7 +54,7 @@ namespace FOG.Project.HystemExtran7
             AddProperty(new InternalProperty("FreshwaterConsumption",
                 FogObjectPropertyType.Double));
             AddProperty(new InternalProperty("AccountingPeriod",
-                FogObjectPropertyType.Int));
+                FogObjectPropertyType.Integer));
             AddProperty(new InternalProperty("Deduction",
                 FogObjectPropertyType.Double));
             AddProperty(new InternalProperty("Persons",

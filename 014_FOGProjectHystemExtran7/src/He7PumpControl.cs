@@ -35,19 +35,19 @@ namespace FOG.Project.HystemExtran7 {
             this.InitializeControlBindingToElement(objectGroupFactory, groupName);
             
             this.AddControlStrategy(new FogDataControlStrategy("ControlManholeID",
-                                                               FogObjectPropertyType.FogFeatureByInt, 
+                                                               FogObjectPropertyType.String, 
                                                                this.txtControlManholeId));
 
             this.AddControlStrategy(new FogDataControlStrategy("Type",
-                                                               FogObjectPropertyType.DomainDependent,
+                                                               FogObjectPropertyType.Domain,
                                                                this.cmbType));
             
             this.AddControlStrategy(new FogDataControlStrategy("StartLevel",
-                                                               FogObjectPropertyType.FogScale,
+                                                               FogObjectPropertyType.Double,
                                                                this.nmStartLevel));
 
             this.AddControlStrategy(new FogDataControlStrategy("StopLevel",
-                                                               FogObjectPropertyType.FogScale,
+                                                               FogObjectPropertyType.Double,
                                                                this.nmStopLevel));
 
             this.AddControlStrategy(new FogDataControlStrategy("InitialStatusOn",
@@ -74,15 +74,15 @@ namespace FOG.Project.HystemExtran7 {
                                                                this.chbEventIndividual));
 
             this.AddControlStrategy(new FogDataControlStrategy("EventLimitValueBegin",
-                                                               FogObjectPropertyType.FogScale,
+                                                               FogObjectPropertyType.Double,
                                                                this.nmBeginFlowValue));
 
             this.AddControlStrategy(new FogDataControlStrategy("EventLimitValueEnd",
-                                                               FogObjectPropertyType.FogScale,
+                                                               FogObjectPropertyType.Double,
                                                                this.nmEndFlowValue));
 
             this.AddControlStrategy(new FogDataControlStrategy("EventSeparationDuration",
-                                                               FogObjectPropertyType.FogScale,
+                                                               FogObjectPropertyType.Double,
                                                                this.nmSeparationDuration));
             // The delete button is handed to the strategy collection rather than given its own
             // click handler here.

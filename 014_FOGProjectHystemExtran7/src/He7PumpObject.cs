@@ -32,10 +32,10 @@ namespace FOG.Project.HystemExtran7
             AddProperty(new SecondaryKeyProperty("PumpID", FogObjectPropertyType.String, "Pipe", "PipeID"));
             AddProperty(new SecondaryKeyProperty("ControlManholeID", FogObjectPropertyType.String, "Manhole",
                                                  "ManholeID"));
-            AddProperty(new InternalProperty("Type", FogObjectPropertyType.PumpType));
+            AddProperty(new InternalProperty("Type", FogObjectPropertyType.Domain));
             AddProperty(new InternalProperty("StartLevel", FogObjectPropertyType.Double));
             AddProperty(new InternalProperty("StopLevel", FogObjectPropertyType.Double));
-            AddProperty(new InternalProperty("InitialStatusOn", FogObjectPropertyType.Bool));
+            AddProperty(new InternalProperty("InitialStatusOn", FogObjectPropertyType.Boolean));
 
             base.Initialize();
 

@@ -14,11 +14,11 @@ namespace FOG.Project.HystemExtran7
         {
             // RunoffGeneration2D and ModelAreaEnabled are booleans shown by a checkbox and a radio
             // button.
-            AddControlStrategy(new FogDataControlStrategy("RunoffGeneration2D", FogObjectPropertyType.Bool, chkRunoffGeneration2D));
-            AddControlStrategy(new FogDataControlStrategy("ModelAreaEnabled", FogObjectPropertyType.Bool, rbModelArea));
+            AddControlStrategy(new FogDataControlStrategy("RunoffGeneration2D", FogObjectPropertyType.Boolean, chkRunoffGeneration2D));
+            AddControlStrategy(new FogDataControlStrategy("ModelAreaEnabled", FogObjectPropertyType.Boolean, rbModelArea));
             // TotalArea is held in project units, so the numeric field follows the project's unit
             // setting.
-            AddControlStrategy(new FogDataControlStrategy("TotalArea", FogObjectPropertyType.ProjectUnitValue,
+            AddControlStrategy(new FogDataControlStrategy("TotalArea", FogObjectPropertyType.Double,
                 nmTotalArea));
         }
     }

@@ -67,19 +67,19 @@ namespace FOG.Project.HystemExtran7
             AddControlStrategy(new FogDataControlStrategy(
                 "LockedAssignment", FogObjectPropertyType.Boolean, this.chkIsLockedAssignment));
             AddControlStrategy(new FogDataControlStrategy(
-                "ParameterSetId", FogObjectPropertyType.Lookup, this.cmbRunoffParameters)
+                "ParameterSetId", FogObjectPropertyType.Field, this.cmbRunoffParameters)
             {
                 Lookup = new FogControlLookupSource("RunoffParameters")
             });
             AddControlStrategy(new FogDataControlStrategy(
-                "RaingaugeId", FogObjectPropertyType.Lookup, this.cmbRaingauge)
+                "RaingaugeId", FogObjectPropertyType.Field, this.cmbRaingauge)
             {
                 Lookup = new FogControlLookupSource("Raingauge")
             });
             AddControlStrategy(new FogDataControlStrategy(
                 "RunoffConcentration", FogObjectPropertyType.Domain, this.cmbRunoffConcentration));
             AddControlStrategy(new FogDataControlStrategy(
-                "StoragesCount", FogObjectPropertyType.Int, this.nmStoragesCount));
+                "StoragesCount", FogObjectPropertyType.Integer, this.nmStoragesCount));
             AddControlStrategy(new FogDataControlStrategy(
                 "StorageCoefficient", FogObjectPropertyType.Double, this.nmStorageCoefficient));
             AddControlStrategy(new FogDataControlStrategy(

@@ -26,11 +26,11 @@ namespace FOG.Project.HystemExtran7
 
         protected override void InitializeProperties()
         {
-            AddProperty(new InternalProperty("Remark", FogObjectPropertyType.Text));
-            AddProperty(new InternalProperty("AdditionalText1", FogObjectPropertyType.Text));
-            AddProperty(new InternalProperty("AdditionalText2", FogObjectPropertyType.Text));
-            AddProperty(new InternalProperty("StormInletID", FogObjectPropertyType.Text));
-            AddProperty(new SecondaryKeyProperty("StormwaterTreatmentID", FogObjectPropertyType.Text, "StormwaterTreatment", "StormwaterTreatmentID"));
+            AddProperty(new InternalProperty("Remark", FogObjectPropertyType.String));
+            AddProperty(new InternalProperty("AdditionalText1", FogObjectPropertyType.String));
+            AddProperty(new InternalProperty("AdditionalText2", FogObjectPropertyType.String));
+            AddProperty(new InternalProperty("StormInletID", FogObjectPropertyType.String));
+            AddProperty(new SecondaryKeyProperty("StormwaterTreatmentID", FogObjectPropertyType.String, "StormwaterTreatment", "StormwaterTreatmentID"));
             AddProperty(new InternalProperty("NoRunoff", FogObjectPropertyType.Boolean));
             AddProperty(new InternalProperty("IndependentAssignment", FogObjectPropertyType.Boolean));
             AddProperty(new InternalProperty("LockedAssignment", FogObjectPropertyType.Boolean));
@@ -42,15 +42,15 @@ namespace FOG.Project.HystemExtran7
             {
                 LookupTable = new PropertyLookupTable("Raingauge", "Name")
             });
-            AddProperty(new InternalProperty("RunoffConcentration", FogObjectPropertyType.Real));
+            AddProperty(new InternalProperty("RunoffConcentration", FogObjectPropertyType.Domain));
             AddProperty(new InternalProperty("StoragesCount", FogObjectPropertyType.Double));
-            AddProperty(new InternalProperty("StorageCoefficient", FogObjectPropertyType.Single));
-            AddProperty(new InternalProperty("TravelTimeChannel", FogObjectPropertyType.Single));
-            AddProperty(new InternalProperty("TravelTimeSurface", FogObjectPropertyType.Single));
-            AddProperty(new InternalProperty("LagTime", FogObjectPropertyType.Single));
-            AddProperty(new InternalProperty("SlopeClass", FogObjectPropertyType.Real));
-            AddProperty(new InternalProperty("AreaGroup", FogObjectPropertyType.Real));
-            AddProperty(new InternalProperty("PollutionCategory", FogObjectPropertyType.Real));
+            AddProperty(new InternalProperty("StorageCoefficient", FogObjectPropertyType.Double));
+            AddProperty(new InternalProperty("TravelTimeChannel", FogObjectPropertyType.Double));
+            AddProperty(new InternalProperty("TravelTimeSurface", FogObjectPropertyType.Double));
+            AddProperty(new InternalProperty("LagTime", FogObjectPropertyType.Double));
+            AddProperty(new InternalProperty("SlopeClass", FogObjectPropertyType.Domain));
+            AddProperty(new InternalProperty("AreaGroup", FogObjectPropertyType.Domain));
+            AddProperty(new InternalProperty("PollutionCategory", FogObjectPropertyType.Domain));
         }
 
         /// <inheritdoc />

@@ -20,7 +20,7 @@ namespace FOG.Project.HystemExtran7
         {
             // Name is added before the shared properties and is the property the find control
             // searches on.
-            AddProperty(new InternalProperty("Name", FogObjectPropertyType.Text));
+            AddProperty(new InternalProperty("Name", FogObjectPropertyType.String));
             base.InitializeProperties();
         }
 

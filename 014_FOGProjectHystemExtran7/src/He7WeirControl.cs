@@ -22,28 +22,28 @@ namespace FOG.Project.HystemExtran7 {
             InitializeControlBindingToElement(objectGroupFactory, groupName);
 
             // Each strategy binds a property name, with its value type, to one control.
-            AddControlStrategy(new FogDataControlStrategy("Type", FogObjectPropertyType.PropertyText, cmbType));
-            AddControlStrategy(new FogDataControlStrategy("CrestLevel", FogObjectPropertyType.PropertyDouble,
+            AddControlStrategy(new FogDataControlStrategy("Type", FogObjectPropertyType.Domain, cmbType));
+            AddControlStrategy(new FogDataControlStrategy("CrestLevel", FogObjectPropertyType.Double,
                                  nmCrestLevel));
-            AddControlStrategy(new FogDataControlStrategy("Width", FogObjectPropertyType.PropertyDouble,
+            AddControlStrategy(new FogDataControlStrategy("Width", FogObjectPropertyType.Double,
                                  nmCrestWidth));
-            AddControlStrategy(new FogDataControlStrategy("OpeningHeight", FogObjectPropertyType.PropertyDouble,
+            AddControlStrategy(new FogDataControlStrategy("OpeningHeight", FogObjectPropertyType.Double,
                                  nmOpeningHeight));
-            AddControlStrategy(new FogDataControlStrategy("Coefficient", FogObjectPropertyType.PropertyDouble,
+            AddControlStrategy(new FogDataControlStrategy("Coefficient", FogObjectPropertyType.Double,
                                  nmLossCoefficient));
-            AddControlStrategy(new FogDataControlStrategy("NoReturnFlow", FogObjectPropertyType.PropertyBool,
+            AddControlStrategy(new FogDataControlStrategy("NoReturnFlow", FogObjectPropertyType.Boolean,
                                  chbNoReturnFlow));
-            AddControlStrategy(new FogDataControlStrategy("Movable", FogObjectPropertyType.PropertyBool, chbMovable));
-            AddControlStrategy(new FogDataControlStrategy("StartLevel", FogObjectPropertyType.PropertyDouble,
+            AddControlStrategy(new FogDataControlStrategy("Movable", FogObjectPropertyType.Boolean, chbMovable));
+            AddControlStrategy(new FogDataControlStrategy("StartLevel", FogObjectPropertyType.Double,
                                  nmStartLevel));
-            AddControlStrategy(new FogDataControlStrategy("OperationVelocity", FogObjectPropertyType.PropertyDouble,
+            AddControlStrategy(new FogDataControlStrategy("OperationVelocity", FogObjectPropertyType.Double,
                                  nmOperationVelocity));
 
-            AddControlStrategy(new FogDataControlStrategy("EventBalance", FogObjectPropertyType.PropertyBool, chbEventBalance));
-            AddControlStrategy(new FogDataControlStrategy("EventIndividual", FogObjectPropertyType.PropertyBool, chbEventIndividual));
-            AddControlStrategy(new FogDataControlStrategy("EventLimitValueBegin", FogObjectPropertyType.PropertyDouble, nmBeginFlowValue));
-            AddControlStrategy(new FogDataControlStrategy("EventLimitValueEnd", FogObjectPropertyType.PropertyDouble, nmEndFlowValue));
-            AddControlStrategy(new FogDataControlStrategy("EventSeparationDuration", FogObjectPropertyType.PropertyDouble, nmSeparationDuration));
+            AddControlStrategy(new FogDataControlStrategy("EventBalance", FogObjectPropertyType.Boolean, chbEventBalance));
+            AddControlStrategy(new FogDataControlStrategy("EventIndividual", FogObjectPropertyType.Boolean, chbEventIndividual));
+            AddControlStrategy(new FogDataControlStrategy("EventLimitValueBegin", FogObjectPropertyType.Double, nmBeginFlowValue));
+            AddControlStrategy(new FogDataControlStrategy("EventLimitValueEnd", FogObjectPropertyType.Double, nmEndFlowValue));
+            AddControlStrategy(new FogDataControlStrategy("EventSeparationDuration", FogObjectPropertyType.Double, nmSeparationDuration));
 
             // Hands the delete button to the strategy collection as its delete control.
             m_controlStrategyCollection.DeleteControl.Control = btnDelete;

@@ -99,7 +99,7 @@ namespace FOG.Project.Objects
             }
 
             // set textbox maxlength
-            if (property.DataType == FogObjectPropertyType.Varchar &&
+            if (property.DataType == FogObjectPropertyType.String &&
                 Control is TextBox &&
                 property.ValueSource is ILocalFieldValueSource)
             {
@@ -132,7 +132,7 @@ namespace FOG.Project.Objects
         }
 
         /// <summary>
-        /// Returns null when the control kind does not match DataType, or for Custom without a
+        /// Returns null when the control kind does not match DataType, or for Delegate without a
         /// getter.
         /// </summary>
         public object GetValue()
@@ -142,7 +142,7 @@ namespace FOG.Project.Objects
 
             switch (dataType)
             {
-                case FogObjectPropertyType.Bit:
+                case FogObjectPropertyType.Boolean:
                     {
                         if (c is CheckBox)
                         {
@@ -155,8 +155,8 @@ namespace FOG.Project.Objects
                     }
                     break;
                 case FogObjectPropertyType.Short:
-                case FogObjectPropertyType.Long:
-                case FogObjectPropertyType.Single:
+                case FogObjectPropertyType.Integer:
+                case FogObjectPropertyType.Float:
                 case FogObjectPropertyType.Double:
                     {
                         // To avoid compiler warning of flow after return statement, I had to wrap these blocks into brackets
@@ -167,7 +167,7 @@ namespace FOG.Project.Objects
                         }
                         if (c is NumericUpDown)
                         {
-                            // The decimal is converted to the property's own type, so Long returns
+                            // The decimal is converted to the property's own type, so Integer returns
                             // an Int32, not the decimal the control holds.
                             decimal val = ((NumericUpDown)c).Value;
                             switch (dataType)
@@ -175,14 +175,14 @@ namespace FOG.Project.Objects
                                 case FogObjectPropertyType.Short: return Convert.ToInt16(val);
                                 // Convert.ToInt32 rounds to even and throws OverflowException
                                 // outside the Int32 range, so 2.5 becomes 2.
-                                case FogObjectPropertyType.Long: return Convert.ToInt32(val);
-                                case FogObjectPropertyType.Single: return Convert.ToSingle(val);
+                                case FogObjectPropertyType.Integer: return Convert.ToInt32(val);
+                                case FogObjectPropertyType.Float: return Convert.ToSingle(val);
                                 case FogObjectPropertyType.Double: return Convert.ToDouble(val);
                             }
                         }
                     }
                     break;
-                case FogObjectPropertyType.Varchar:
+                case FogObjectPropertyType.String:
                     {
                         if (c is TextBox)
                         {
@@ -195,7 +195,7 @@ namespace FOG.Project.Objects
                         }
                     }
                     break;
-                case FogObjectPropertyType.DateTime:
+                case FogObjectPropertyType.Date:
                     {
                         if (c is DateTimePicker)
                         {
@@ -211,7 +211,7 @@ namespace FOG.Project.Objects
                         }
                     }
                     break;
-                case FogObjectPropertyType.Lookup:
+                case FogObjectPropertyType.Field:
                     {
                         if (c is FOGTableFieldControl)
                         {
@@ -219,7 +219,7 @@ namespace FOG.Project.Objects
                         }
                     }
                     break;
-                case FogObjectPropertyType.Custom:
+                case FogObjectPropertyType.Delegate:
                     {
                         if (this.CustomGetValueFromControlFunction != null)
                         {
@@ -233,7 +233,7 @@ namespace FOG.Project.Objects
         }
 
         /// <summary>
-        /// A null sourceObject means no single source row; for Bit properties that lets a CheckBox
+        /// A null sourceObject means no single source row; for Boolean properties that lets a CheckBox
         /// show Indeterminate.
         /// </summary>
         public void SetValue(object value, IFogObject sourceObject)
@@ -247,7 +247,7 @@ namespace FOG.Project.Objects
 
             switch (dataType)
             {
-                case FogObjectPropertyType.Bit:
+                case FogObjectPropertyType.Boolean:
                     {
                         if (c is CheckBox)
                         {
@@ -285,8 +285,8 @@ namespace FOG.Project.Objects
                     }
                     break;
                 case FogObjectPropertyType.Short:
-                case FogObjectPropertyType.Long:
-                case FogObjectPropertyType.Single:
+                case FogObjectPropertyType.Integer:
+                case FogObjectPropertyType.Float:
                 case FogObjectPropertyType.Double:
                     {
                         if (c is FogNumericControl)
@@ -299,7 +299,7 @@ namespace FOG.Project.Objects
                         }
                     }
                     break;
-                case FogObjectPropertyType.Varchar:
+                case FogObjectPropertyType.String:
                     {
                         if (c is TextBox)
                         {
@@ -314,7 +314,7 @@ namespace FOG.Project.Objects
                         }
                     }
                     break;
-                case FogObjectPropertyType.DateTime:
+                case FogObjectPropertyType.Date:
                     {
                         if (c is DateTimePicker)
                         {
@@ -330,7 +330,7 @@ namespace FOG.Project.Objects
                         }
                     }
                     break;
-                case FogObjectPropertyType.Lookup:
+                case FogObjectPropertyType.Field:
                     {
                         if (c is FOGTableFieldControl)
                         {
@@ -338,7 +338,7 @@ namespace FOG.Project.Objects
                         }
                     }
                     break;
-                case FogObjectPropertyType.Custom:
+                case FogObjectPropertyType.Delegate:
                     {
                         if (this.CustomAssignToControlAction != null)
                         {
@@ -398,7 +398,7 @@ namespace FOG.Project.Objects
                 }
                 catch { }
             }
-            else if (DataType == FogObjectPropertyType.Lookup)
+            else if (DataType == FogObjectPropertyType.Field)
             {
                 try
                 {
@@ -415,7 +415,7 @@ namespace FOG.Project.Objects
                 }
                 catch { }
             }
-            else if (DataType == FogObjectPropertyType.Custom)
+            else if (DataType == FogObjectPropertyType.Delegate)
             {
                 if (this.CustomFillControlAction != null)
                 {

@@ -21,8 +21,8 @@ namespace FOG.Project.HystemExtran7.Objects
             // enabling rules will not fire.
             this.AddControlStrategy(new FOG.Project.Objects.FogDataControlStrategy("MaxWaterLevel", FogObjectPropertyType.Double, this.nmMaxWaterLevel));
             this.AddControlStrategy(new FOG.Project.Objects.FogDataControlStrategy("VariationRate", FogObjectPropertyType.Double, this.nmVariationRate));
-            this.AddControlStrategy(new FOG.Project.Objects.FogDataControlStrategy("EventBalance", FogObjectPropertyType.Bool, this.chbEventBalance));
-            this.AddControlStrategy(new FOG.Project.Objects.FogDataControlStrategy("EventIndividual", FogObjectPropertyType.Bool, this.chbEventIndividual));
+            this.AddControlStrategy(new FOG.Project.Objects.FogDataControlStrategy("EventBalance", FogObjectPropertyType.Boolean, this.chbEventBalance));
+            this.AddControlStrategy(new FOG.Project.Objects.FogDataControlStrategy("EventIndividual", FogObjectPropertyType.Boolean, this.chbEventIndividual));
             this.AddControlStrategy(new FOG.Project.Objects.FogDataControlStrategy("EventLimitValueBegin", FogObjectPropertyType.Double, this.nmBeginFlowValue));
             this.AddControlStrategy(new FOG.Project.Objects.FogDataControlStrategy("EventLimitValueEnd", FogObjectPropertyType.Double, this.nmEndFlowValue));
             this.AddControlStrategy(new FOG.Project.Objects.FogDataControlStrategy("EventSeparationDuration", FogObjectPropertyType.Double, this.nmSeparationDuration));

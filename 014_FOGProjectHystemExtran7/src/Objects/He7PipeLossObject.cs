@@ -33,28 +33,28 @@ namespace FOG.Project.HystemExtran7.Objects
         {
             // Name is the link to the owning pipe, so it has to stay the first property and must
             // not be turned into an internal property.
-            AddProperty(new SecondaryKeyProperty("Name", FogObjectPropertyType.SHORTSTRING, "Pipe", "PipeID"));
-            AddProperty(new InternalProperty("FactorFull", FogObjectPropertyType.DOUBLE));
-            AddProperty(new InternalProperty("LengthSinglePipe", FogObjectPropertyType.DOUBLE));
-            AddProperty(new InternalProperty("NumberSinglePipe", FogObjectPropertyType.INT));
-            AddProperty(new InternalProperty("LossSinglePipe", FogObjectPropertyType.DOUBLE));
-            AddProperty(new InternalProperty("NumberPipeConn", FogObjectPropertyType.INT));
-            AddProperty(new InternalProperty("LossPipeConn", FogObjectPropertyType.DOUBLE));
-            AddProperty(new InternalProperty("DiameterSewerConn", FogObjectPropertyType.INT));
-            AddProperty(new InternalProperty("LossSewerConn", FogObjectPropertyType.DOUBLE));
-            AddProperty(new InternalProperty("NumberSewerConn", FogObjectPropertyType.INT));
-            AddProperty(new InternalProperty("DiameterStreetInlet", FogObjectPropertyType.INT));
-            AddProperty(new InternalProperty("NumberStreetInlet", FogObjectPropertyType.INT));
-            AddProperty(new InternalProperty("LossStreetInlet", FogObjectPropertyType.DOUBLE));
-            AddProperty(new InternalProperty("LossPipe", FogObjectPropertyType.DOUBLE));
-            AddProperty(new InternalProperty("NormalManhole", FogObjectPropertyType.BOOL));
-            AddProperty(new InternalProperty("AngleManhole", FogObjectPropertyType.DOUBLE));
-            AddProperty(new InternalProperty("LossManhole", FogObjectPropertyType.DOUBLE));
-            AddProperty(new InternalProperty("SumRoughness", FogObjectPropertyType.DOUBLE));
-            AddProperty(new InternalProperty("RoughnessOld", FogObjectPropertyType.DOUBLE));
-            AddProperty(new InternalProperty("RoughnessPipe", FogObjectPropertyType.DOUBLE));
-            AddProperty(new InternalProperty("JunctionStructure", FogObjectPropertyType.BOOL));
-            AddProperty(new InternalProperty("LossJunctionStructure", FogObjectPropertyType.DOUBLE));
+            AddProperty(new SecondaryKeyProperty("Name", FogObjectPropertyType.String, "Pipe", "PipeID"));
+            AddProperty(new InternalProperty("FactorFull", FogObjectPropertyType.Double));
+            AddProperty(new InternalProperty("LengthSinglePipe", FogObjectPropertyType.Double));
+            AddProperty(new InternalProperty("NumberSinglePipe", FogObjectPropertyType.Integer));
+            AddProperty(new InternalProperty("LossSinglePipe", FogObjectPropertyType.Double));
+            AddProperty(new InternalProperty("NumberPipeConn", FogObjectPropertyType.Integer));
+            AddProperty(new InternalProperty("LossPipeConn", FogObjectPropertyType.Double));
+            AddProperty(new InternalProperty("DiameterSewerConn", FogObjectPropertyType.Integer));
+            AddProperty(new InternalProperty("LossSewerConn", FogObjectPropertyType.Double));
+            AddProperty(new InternalProperty("NumberSewerConn", FogObjectPropertyType.Integer));
+            AddProperty(new InternalProperty("DiameterStreetInlet", FogObjectPropertyType.Integer));
+            AddProperty(new InternalProperty("NumberStreetInlet", FogObjectPropertyType.Integer));
+            AddProperty(new InternalProperty("LossStreetInlet", FogObjectPropertyType.Double));
+            AddProperty(new InternalProperty("LossPipe", FogObjectPropertyType.Double));
+            AddProperty(new InternalProperty("NormalManhole", FogObjectPropertyType.Boolean));
+            AddProperty(new InternalProperty("AngleManhole", FogObjectPropertyType.Double));
+            AddProperty(new InternalProperty("LossManhole", FogObjectPropertyType.Double));
+            AddProperty(new InternalProperty("SumRoughness", FogObjectPropertyType.Double));
+            AddProperty(new InternalProperty("RoughnessOld", FogObjectPropertyType.Double));
+            AddProperty(new InternalProperty("RoughnessPipe", FogObjectPropertyType.Double));
+            AddProperty(new InternalProperty("JunctionStructure", FogObjectPropertyType.Boolean));
+            AddProperty(new InternalProperty("LossJunctionStructure", FogObjectPropertyType.Double));
             // Called after every property is added so the null replacement covers all of them.
             InitReplacingNulls();
         }

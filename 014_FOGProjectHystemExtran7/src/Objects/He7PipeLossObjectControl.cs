@@ -53,14 +53,14 @@ namespace FOG.Project.HystemExtran7.Objects
       AddControlStrategy(new FogDataControlStrategy("RoughnessPipe", FogObjectPropertyType.Double, numPipeRoughness));
       AddControlStrategy(new FogDataControlStrategy("LengthSinglePipe", FogObjectPropertyType.Double, numSinglePipeLength));
 
-      AddControlStrategy(new FogDataControlStrategy("DiameterSewerConn", FogObjectPropertyType.Int, numHouseConnectionDiameter));
-      AddControlStrategy(new FogDataControlStrategy("DiameterStreetInlet", FogObjectPropertyType.Int, numStreetInletDiameter));
-      AddControlStrategy(new FogDataControlStrategy("NormalManhole", FogObjectPropertyType.Bool, chkNormalManhole));
+      AddControlStrategy(new FogDataControlStrategy("DiameterSewerConn", FogObjectPropertyType.Integer, numHouseConnectionDiameter));
+      AddControlStrategy(new FogDataControlStrategy("DiameterStreetInlet", FogObjectPropertyType.Integer, numStreetInletDiameter));
+      AddControlStrategy(new FogDataControlStrategy("NormalManhole", FogObjectPropertyType.Boolean, chkNormalManhole));
 
-      AddControlStrategy(new FogDataControlStrategy("NumberSinglePipe", FogObjectPropertyType.Int, numNumberSinglePipe));
-      AddControlStrategy(new FogDataControlStrategy("NumberPipeConn", FogObjectPropertyType.Int, numNumberPipeConnection));
-      AddControlStrategy(new FogDataControlStrategy("NumberSewerConn", FogObjectPropertyType.Int, numNumberSewerConnection));
-      AddControlStrategy(new FogDataControlStrategy("NumberStreetInlet", FogObjectPropertyType.Int, numNumberStreetInlet));
+      AddControlStrategy(new FogDataControlStrategy("NumberSinglePipe", FogObjectPropertyType.Integer, numNumberSinglePipe));
+      AddControlStrategy(new FogDataControlStrategy("NumberPipeConn", FogObjectPropertyType.Integer, numNumberPipeConnection));
+      AddControlStrategy(new FogDataControlStrategy("NumberSewerConn", FogObjectPropertyType.Integer, numNumberSewerConnection));
+      AddControlStrategy(new FogDataControlStrategy("NumberStreetInlet", FogObjectPropertyType.Integer, numNumberStreetInlet));
       AddControlStrategy(new FogDataControlStrategy("AngleManhole", FogObjectPropertyType.Double, numAngleManhole));
 
       AddControlStrategy(new FogDataControlStrategy("LossPipe", FogObjectPropertyType.Double, numLossPipe));
@@ -70,7 +70,7 @@ namespace FOG.Project.HystemExtran7.Objects
       AddControlStrategy(new FogDataControlStrategy("LossStreetInlet", FogObjectPropertyType.Double, numLossStreetInlet));
       AddControlStrategy(new FogDataControlStrategy("LossManhole", FogObjectPropertyType.Double, numLossManhole));
       AddControlStrategy(new FogDataControlStrategy("SumRoughness", FogObjectPropertyType.Double, numSumRoughness));
-      AddControlStrategy(new FogDataControlStrategy("JunctionStructure", FogObjectPropertyType.Bool, chkJunctionStructure));
+      AddControlStrategy(new FogDataControlStrategy("JunctionStructure", FogObjectPropertyType.Boolean, chkJunctionStructure));
       AddControlStrategy(new FogDataControlStrategy("LossJunctionStructure", FogObjectPropertyType.Double, numLossJunction));
 
       // The strategy gets the object before Init, so its computations act on the newly connected

@@ -21,16 +21,16 @@ namespace FOG.Project.HystemExtran7.Objects
             : this()
         {
             this.InitializeControlBindingToElement(objectGroupFactory, groupName);
-            AddControlStrategy(new FogDataControlStrategy("MaxFlow", FogObjectPropertyType.DoubleNumber, nmMaxFlow));
-            AddControlStrategy(new FogDataControlStrategy("MaxReturnFlow", FogObjectPropertyType.DoubleNumber, nmMaxReturnFlow));
-            AddControlStrategy(new FogDataControlStrategy("VariationRate", FogObjectPropertyType.DoubleNumber, nmVariationRate));
+            AddControlStrategy(new FogDataControlStrategy("MaxFlow", FogObjectPropertyType.Double, nmMaxFlow));
+            AddControlStrategy(new FogDataControlStrategy("MaxReturnFlow", FogObjectPropertyType.Double, nmMaxReturnFlow));
+            AddControlStrategy(new FogDataControlStrategy("VariationRate", FogObjectPropertyType.Double, nmVariationRate));
 
-            AddControlStrategy(new FogDataControlStrategy("MaxReturnFlowEqualToMaxFlow", FogObjectPropertyType.BooleanValue, chkMaxReturnFlowEqualsMaxFlow));
-            AddControlStrategy(new FogDataControlStrategy("EventBalance", FogObjectPropertyType.BooleanValue, chbEventBalance));
-            AddControlStrategy(new FogDataControlStrategy("EventIndividual", FogObjectPropertyType.BooleanValue, chbEventIndividual));
-            AddControlStrategy(new FogDataControlStrategy("EventLimitValueBegin", FogObjectPropertyType.DoubleNumber, nmBeginFlowValue));
-            AddControlStrategy(new FogDataControlStrategy("EventLimitValueEnd", FogObjectPropertyType.DoubleNumber, nmEndFlowValue));
-            AddControlStrategy(new FogDataControlStrategy("EventSeparationDuration", FogObjectPropertyType.DoubleNumber, nmSeparationDuration));
+            AddControlStrategy(new FogDataControlStrategy("MaxReturnFlowEqualToMaxFlow", FogObjectPropertyType.Boolean, chkMaxReturnFlowEqualsMaxFlow));
+            AddControlStrategy(new FogDataControlStrategy("EventBalance", FogObjectPropertyType.Boolean, chbEventBalance));
+            AddControlStrategy(new FogDataControlStrategy("EventIndividual", FogObjectPropertyType.Boolean, chbEventIndividual));
+            AddControlStrategy(new FogDataControlStrategy("EventLimitValueBegin", FogObjectPropertyType.Double, nmBeginFlowValue));
+            AddControlStrategy(new FogDataControlStrategy("EventLimitValueEnd", FogObjectPropertyType.Double, nmEndFlowValue));
+            AddControlStrategy(new FogDataControlStrategy("EventSeparationDuration", FogObjectPropertyType.Double, nmSeparationDuration));
 
             m_controlStrategyCollection.DeleteControl.Control = btnDelete;
             // Init runs last, after every strategy and the delete button are registered.

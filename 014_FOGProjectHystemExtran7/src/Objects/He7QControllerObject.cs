@@ -44,13 +44,13 @@ namespace FOG.Project.HystemExtran7.Objects {
     {
       // QControllerID links to the Pipe group's PipeID, so each controller is keyed by the ID of
       // its pipe.
-      AddProperty(new SecondaryKeyProperty("QControllerID", FogObjectPropertyType.eLinkString, "Pipe", "PipeID"));
-      AddProperty(new InternalProperty("VariationRate", FogObjectPropertyType.eDouble));
-      AddProperty(new InternalProperty("MaxFlow", FogObjectPropertyType.eDouble));
-      AddProperty(new InternalProperty("MaxReturnFlow", FogObjectPropertyType.eDouble));
+      AddProperty(new SecondaryKeyProperty("QControllerID", FogObjectPropertyType.String, "Pipe", "PipeID"));
+      AddProperty(new InternalProperty("VariationRate", FogObjectPropertyType.Double));
+      AddProperty(new InternalProperty("MaxFlow", FogObjectPropertyType.Double));
+      AddProperty(new InternalProperty("MaxReturnFlow", FogObjectPropertyType.Double));
       // When this flag is set, the return flow is meant to follow MaxFlow instead of its own
       // value.
-      AddProperty(new InternalProperty("MaxReturnFlowEqualToMaxFlow", FogObjectPropertyType.eBool));
+      AddProperty(new InternalProperty("MaxReturnFlowEqualToMaxFlow", FogObjectPropertyType.Boolean));
 
       // The controller properties are added before the base initialization runs, so the base
       // already sees them.

@@ -20,13 +20,13 @@ namespace FOG.Project.HystemExtran7.Objects
 
         protected override void Initialize()
         {
-            AddProperty(new SecondaryKeyProperty("ThrottleID", FogObjectPropertyType.FogUnqiueID, "Pipe", "PipeID"));
-            AddProperty(new InternalProperty("Type", FogObjectPropertyType.FogText));
-            AddProperty(new InternalProperty("BottomLine", FogObjectPropertyType.FogDouble));
-            AddProperty(new InternalProperty("Exponent", FogObjectPropertyType.FogDouble));
-            AddProperty(new InternalProperty("Coefficient", FogObjectPropertyType.FogDouble));
-            AddProperty(new InternalProperty("NoReturnFlow", FogObjectPropertyType.FogBool));
-            AddProperty(new InternalProperty("RetentionWaterLevel", FogObjectPropertyType.FogText));
+            AddProperty(new SecondaryKeyProperty("ThrottleID", FogObjectPropertyType.String, "Pipe", "PipeID"));
+            AddProperty(new InternalProperty("Type", FogObjectPropertyType.Domain));
+            AddProperty(new InternalProperty("BottomLine", FogObjectPropertyType.Double));
+            AddProperty(new InternalProperty("Exponent", FogObjectPropertyType.Double));
+            AddProperty(new InternalProperty("Coefficient", FogObjectPropertyType.Double));
+            AddProperty(new InternalProperty("NoReturnFlow", FogObjectPropertyType.Boolean));
+            AddProperty(new InternalProperty("RetentionWaterLevel", FogObjectPropertyType.Domain));
             // The binding is created before base.Initialize and before
             // InitializeTabularDataBinding, because the handler wiring and the object
             // initialization below both use it.

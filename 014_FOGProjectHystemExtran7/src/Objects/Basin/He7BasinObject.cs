@@ -41,10 +41,10 @@ namespace FOG.Project.HystemExtran7.Objects.Basin
         /// </summary>
         protected override void Initialize()
         {
-            AddProperty(new InternalProperty("Type", FogObjectPropertyType.BitFlag));
-            AddProperty(new InternalProperty("Exponent", FogObjectPropertyType.RealText));
-            AddProperty(new InternalProperty("Coefficient", FogObjectPropertyType.RealText));
-            AddProperty(new InternalProperty("Constant", FogObjectPropertyType.RealText));
+            AddProperty(new InternalProperty("Type", FogObjectPropertyType.Domain));
+            AddProperty(new InternalProperty("Exponent", FogObjectPropertyType.Double));
+            AddProperty(new InternalProperty("Coefficient", FogObjectPropertyType.Double));
+            AddProperty(new InternalProperty("Constant", FogObjectPropertyType.Double));
 
             base.Initialize();
         }

@@ -39,12 +39,12 @@ namespace FOG.Project.HystemExtran7.Objects.Boundary
         public He7BoundaryControl(IFogObject fogObject, string groupName, IFogObjectGroupFactory objectGroupFactory) : this()
         {
             InitializeControlBindingToElement(objectGroupFactory, groupName);
-            AddControlStrategy(new FogDataControlStrategy("BoundaryID", FogObjectPropertyType.IntText, txtBoundaryId));
+            AddControlStrategy(new FogDataControlStrategy("BoundaryID", FogObjectPropertyType.String, txtBoundaryId));
             AddControlStrategy(new FogFindControlStrategy("BoundaryID", "Boundaries", btnBoundaryIDFind));
             // The combobox values are looked up in the SegmentClass table, so the field stores a
             // class ID rather than display text.
             FogControlLookupSource segmentClassLookupSource = new FogControlLookupSource("SegmentClass");
-            AddControlStrategy(new FogDataControlStrategy("SegmentClass", FogObjectPropertyType.NaturalField, cmbSegmentclass) { Lookup = segmentClassLookupSource });
+            AddControlStrategy(new FogDataControlStrategy("SegmentClass", FogObjectPropertyType.Field, cmbSegmentclass) { Lookup = segmentClassLookupSource });
             
             // This needs Structure, so it runs after the binding to the element group is set up.
             InitializeParameterComboboxStrategies(objectGroupFactory);

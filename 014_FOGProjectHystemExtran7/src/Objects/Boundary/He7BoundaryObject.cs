@@ -23,10 +23,10 @@ namespace FOG.Project.HystemExtran7.Objects.Boundary
         public He7BoundaryObject(string parentGroup, IFeature feature, IFogObjectGroup objectGroup, IFogProject project) :
             base(parentGroup, feature, objectGroup, project)
         {
-            AddProperty(new InternalProperty("BoundaryID", FogObjectPropertyType.IntText));
+            AddProperty(new InternalProperty("BoundaryID", FogObjectPropertyType.String));
             // SegmentClass holds an ID from the SegmentClass table, resolved through the lookup on
             // its "ID" column.
-            var property = new InternalProperty("SegmentClass", FogObjectPropertyType.NaturalField);
+            var property = new InternalProperty("SegmentClass", FogObjectPropertyType.Field);
             property.LookupTable = new PropertyLookupTable("SegmentClass", "ID");
             AddProperty(property);
             // Called after every property is added so each one gets its null replacement.

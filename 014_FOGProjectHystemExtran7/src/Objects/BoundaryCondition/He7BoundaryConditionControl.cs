@@ -39,7 +39,7 @@ namespace FOG.Project.HystemExtran7.Objects.BoundaryCondition
 
 
 			FogControlLookupSource lookup = new FogControlLookupSource("SegmentClass");
-			AddControlStrategy(new FogDataControlStrategy("SegmentClass", FogObjectPropertyType.ComboBoxLargeTable, cmbSegmentclass) { Lookup = lookup });
+			AddControlStrategy(new FogDataControlStrategy("SegmentClass", FogObjectPropertyType.Field, cmbSegmentclass) { Lookup = lookup });
 			
 
 			InitializeParameterComboboxStrategies(objectGroupFactory);

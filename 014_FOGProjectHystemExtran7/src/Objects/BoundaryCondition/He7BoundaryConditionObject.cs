@@ -18,9 +18,9 @@ namespace FOG.Project.HystemExtran7.Objects.BoundaryCondition
             base(parentGroup, feature, objectGroup, project)
         {
             // Name is the group's display field and is typed as integer text.
-            AddProperty(new InternalProperty("Name", FogObjectPropertyType.IntText));
+            AddProperty(new InternalProperty("Name", FogObjectPropertyType.String));
             // SegmentClass stores an ID from the SegmentClass table, as it does for boundaries.
-            var property = new InternalProperty("SegmentClass", FogObjectPropertyType.NaturalField);
+            var property = new InternalProperty("SegmentClass", FogObjectPropertyType.Field);
             property.LookupTable = new PropertyLookupTable("SegmentClass", "ID");
             AddProperty(property);
             InitReplacingNulls();

@@ -38,7 +38,7 @@ namespace FOG.Project.HystemExtran7.Objects.Breakline
             var segmentClass = new FogControlLookupSource("SegmentClass");
             // The combobox is bound to the SegmentClass lookup and also managed by the parameter
             // strategy below.
-            AddControlStrategy(new FogDataControlStrategy("SegmentClass", FogObjectPropertyType.Int, cmbSegmentclass) { Lookup = segmentClass });
+            AddControlStrategy(new FogDataControlStrategy("SegmentClass", FogObjectPropertyType.Field, cmbSegmentclass) { Lookup = segmentClass });
 
             AddControlStrategy(new FogDataControlStrategy("Name", FogObjectPropertyType.String, txtName));
             AddControlStrategy(new FogFindControlStrategy("Name", "Breaklines", buttonNameFind));

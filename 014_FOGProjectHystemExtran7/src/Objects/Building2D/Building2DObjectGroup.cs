@@ -14,7 +14,7 @@ namespace FOG.Project.HystemExtran7.Objects.Building2D
         public He7Building2DObject(string parentGroup, IFeature feature, IFogObjectGroup objectGroup, IFogProject project) : base(parentGroup, feature, objectGroup, project)
         {
             AddProperty(new InternalProperty("Name", FogObjectPropertyType.String));
-            var segmentClass = new InternalProperty("SegmentClass", FogObjectPropertyType.Int) { LookupTable = new PropertyLookupTable("SegmentClass", "ID") };
+            var segmentClass = new InternalProperty("SegmentClass", FogObjectPropertyType.Field) { LookupTable = new PropertyLookupTable("SegmentClass", "ID") };
             AddProperty(segmentClass);
             // Called after all properties are added so null replacement covers each of them.
             InitReplacingNulls();

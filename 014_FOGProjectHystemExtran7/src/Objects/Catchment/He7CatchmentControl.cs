@@ -428,8 +428,8 @@ namespace FOG.Project.HystemExtran7.Objects.Catchment
 
             AddControlStrategy(new FogDataControlStrategy("StormInletID", FogObjectPropertyType.String, txtStormInletId));
             AddControlStrategy(new FogDataControlStrategy("StormwaterTreatmentID", FogObjectPropertyType.String, txtStormwaterTreatment));
-            AddControlStrategy(new FogDataControlStrategy("NoRunoff", FogObjectPropertyType.Bool, chbNoRunoff));
-            AddControlStrategy(new FogDataControlStrategy("LockedAssignment", FogObjectPropertyType.Bool, chbLocked));
+            AddControlStrategy(new FogDataControlStrategy("NoRunoff", FogObjectPropertyType.Boolean, chbNoRunoff));
+            AddControlStrategy(new FogDataControlStrategy("LockedAssignment", FogObjectPropertyType.Boolean, chbLocked));
             AddControlStrategy(new FogDataControlStrategy("SealingDegree", FogObjectPropertyType.Double, nmSealingDegree));
             AddControlStrategy(new FogDataControlStrategy("AreaCoverageDegree", FogObjectPropertyType.Double, nmAreaCoverageDegree));
             AddControlStrategy(new FogFindControlStrategy("CatchmentID", "Catchment", btnCatchmentIDFind));

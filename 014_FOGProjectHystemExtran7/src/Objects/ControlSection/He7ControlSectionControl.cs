@@ -41,7 +41,7 @@ namespace FOG.Project.HystemExtran7.Objects.ControlSection
             this.InitializeControlBindingToElement(objectGroupFactory, groupName);
 
             this.AddControlStrategy(
-                new FogDataControlStrategy("ControlSectionID", FogObjectPropertyType.NotNullableFileName, this.txtControlSectionID));
+                new FogDataControlStrategy("ControlSectionID", FogObjectPropertyType.String, this.txtControlSectionID));
 
             this.AddControlStrategy(new FogFindControlStrategy("ControlSectionID", "ControlSections", this.btnControlSectionIDFind));
 

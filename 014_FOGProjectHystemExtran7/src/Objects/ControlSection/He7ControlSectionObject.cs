@@ -9,7 +9,7 @@ namespace FOG.Project.HystemExtran7.Objects.ControlSection
             : base(parentGroup, feature, objectGroup, project)
         {
             // ControlSectionID is the only editable property of a control section.
-            AddProperty(new InternalProperty("ControlSectionID", FogObjectPropertyType.Object));
+            AddProperty(new InternalProperty("ControlSectionID", FogObjectPropertyType.String));
 
             InitReplacingNulls();
         }

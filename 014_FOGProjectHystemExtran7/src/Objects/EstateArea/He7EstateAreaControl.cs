@@ -34,31 +34,31 @@ namespace FOG.Project.HystemExtran7.Objects.EstateArea
             AddControlStrategy(new FogDataControlStrategy(He7StructureConstants.NewEstateAreas.ID, FogObjectPropertyType.String, txtId));
             AddControlStrategy(new FogDataControlStrategy(He7StructureConstants.SiteAreas.REMARK, FogObjectPropertyType.String, txtRemark));
             AddControlStrategy(new FogDataControlStrategy(
-                He7StructureConstants.NewEstateAreas.NEW_ESTATE_TYPE, FogObjectPropertyType.Enum, cmbType));
+                He7StructureConstants.NewEstateAreas.NEW_ESTATE_TYPE, FogObjectPropertyType.Domain, cmbType));
             AddControlStrategy(new FogDataControlStrategy(He7StructureConstants.SiteAreas.STORM_INLET_ID, 
                 FogObjectPropertyType.String, txtStormInletIdInternal));
 
-			AddControlStrategy(new FogDataControlStrategy(He7StructureConstants.SiteAreas.NO_RUNOFF, FogObjectPropertyType.Bool, chbNoRunoff));
+			AddControlStrategy(new FogDataControlStrategy(He7StructureConstants.SiteAreas.NO_RUNOFF, FogObjectPropertyType.Boolean, chbNoRunoff));
             // "TotalArea" is a plain string key rather than a structure constant, and its control
             // is read-only.
             AddControlStrategy(new FogDataControlStrategy("TotalArea", FogObjectPropertyType.Double, nmTotalArea));
             // AutoSet with a lookup fills the combobox from the runoff parameter element. The
             // designer allows a null selection here.
-            AddControlStrategy(new FogDataControlStrategy(He7StructureConstants.SiteAreas.PARAMETER_SET_ID, FogObjectPropertyType.AutoSet, cmbRunoffParameters)
+            AddControlStrategy(new FogDataControlStrategy(He7StructureConstants.SiteAreas.PARAMETER_SET_ID, FogObjectPropertyType.Field, cmbRunoffParameters)
             {
                 Lookup = new FogControlLookupSource(He7StructureConstants.RunoffParameters.ELEMENT_NAME),
             });
-            AddControlStrategy(new FogDataControlStrategy(He7StructureConstants.SiteAreas.RAINGAUGE_ID, FogObjectPropertyType.AutoSet, cmbRaingauge)
+            AddControlStrategy(new FogDataControlStrategy(He7StructureConstants.SiteAreas.RAINGAUGE_ID, FogObjectPropertyType.Field, cmbRaingauge)
             {
                 Lookup = new FogControlLookupSource(He7StructureConstants.Raingauge.ELEMENT_NAME),
             });
-            AddControlStrategy(new FogDataControlStrategy(He7StructureConstants.SiteAreas.RUNOFF_CONCENTRATION, FogObjectPropertyType.Enum, cmbRunoffConcentration));
-            AddControlStrategy(new FogDataControlStrategy(He7StructureConstants.SiteAreas.STORAGES_COUNT, FogObjectPropertyType.Int, nmStoragesCount));
+            AddControlStrategy(new FogDataControlStrategy(He7StructureConstants.SiteAreas.RUNOFF_CONCENTRATION, FogObjectPropertyType.Domain, cmbRunoffConcentration));
+            AddControlStrategy(new FogDataControlStrategy(He7StructureConstants.SiteAreas.STORAGES_COUNT, FogObjectPropertyType.Integer, nmStoragesCount));
             AddControlStrategy(new FogDataControlStrategy(He7StructureConstants.SiteAreas.STORAGE_COEFFICIENT, FogObjectPropertyType.Double, nmStorageCoefficient));
             AddControlStrategy(new FogDataControlStrategy(He7StructureConstants.SiteAreas.TRAVEL_TIME_CHANNEL, FogObjectPropertyType.Double, nmTravelTimeChannel));
             AddControlStrategy(new FogDataControlStrategy(He7StructureConstants.SiteAreas.TRAVEL_TIME_SURFACE, FogObjectPropertyType.Double, nmTravelTimeSurface));
             AddControlStrategy(new FogDataControlStrategy(He7StructureConstants.SiteAreas.LAG_TIME, FogObjectPropertyType.Double, nmLagTime));
-            AddControlStrategy(new FogDataControlStrategy(He7StructureConstants.SiteAreas.SLOPE_CLASS, FogObjectPropertyType.Enum, cmbSlopeClass));
+            AddControlStrategy(new FogDataControlStrategy(He7StructureConstants.SiteAreas.SLOPE_CLASS, FogObjectPropertyType.Domain, cmbSlopeClass));
             AddControlStrategy(new FogFindControlStrategy(He7StructureConstants.NewEstateAreas.ID,
                                                           He7StructureConstants.NewEstateAreas.ELEMENT_NAME, btnFindArea));
 			// The inlet search looks in connection points, a different element from the area

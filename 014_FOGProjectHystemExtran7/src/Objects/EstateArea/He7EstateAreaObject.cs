@@ -51,30 +51,30 @@ namespace FOG.Project.HystemExtran7.Objects.EstateArea
 
         protected void InitializeProperties()
         {
-            AddProperty(new InternalProperty(He7StructureConstants.NewEstateAreas.ID, FogObjectPropertyType.Identifier));
-            AddProperty(new InternalProperty(He7StructureConstants.NewEstateAreas.NEW_ESTATE_TYPE, FogObjectPropertyType.Selection));
+            AddProperty(new InternalProperty(He7StructureConstants.NewEstateAreas.ID, FogObjectPropertyType.String));
+            AddProperty(new InternalProperty(He7StructureConstants.NewEstateAreas.NEW_ESTATE_TYPE, FogObjectPropertyType.Domain));
             // The housing estate identifier points at a catchment, matched through the catchment
             // identifier field.
-            AddProperty(new SecondaryKeyProperty(He7StructureConstants.NewEstateAreas.HOUSING_ESTATE_ID, FogObjectPropertyType.Identifier, Catchments.ELEMENT_NAME, Catchments.CATCHMENT_ID));
-            AddProperty(new InternalProperty(He7StructureConstants.SiteAreas.STORM_INLET_ID, FogObjectPropertyType.Identifier));
+            AddProperty(new SecondaryKeyProperty(He7StructureConstants.NewEstateAreas.HOUSING_ESTATE_ID, FogObjectPropertyType.String, Catchments.ELEMENT_NAME, Catchments.CATCHMENT_ID));
+            AddProperty(new InternalProperty(He7StructureConstants.SiteAreas.STORM_INLET_ID, FogObjectPropertyType.String));
             AddProperty(new InternalProperty(He7StructureConstants.SiteAreas.NO_RUNOFF, FogObjectPropertyType.Boolean));
-            AddProperty(new InternalProperty(He7StructureConstants.SiteAreas.PARAMETER_SET_ID, FogObjectPropertyType.LookupTableReference)
+            AddProperty(new InternalProperty(He7StructureConstants.SiteAreas.PARAMETER_SET_ID, FogObjectPropertyType.Field)
             {
                 LookupTable = GetLookupTable(He7StructureConstants.RunoffParameters.ELEMENT_NAME, He7StructureConstants.RunoffParameters.NAME)
             });
-            AddProperty(new InternalProperty(He7StructureConstants.SiteAreas.RAINGAUGE_ID, FogObjectPropertyType.LookupTableReference)
+            AddProperty(new InternalProperty(He7StructureConstants.SiteAreas.RAINGAUGE_ID, FogObjectPropertyType.Field)
             {
                 LookupTable = GetLookupTable(He7StructureConstants.Raingauge.ELEMENT_NAME, He7StructureConstants.Raingauge.RAINGAUGE_ID)
             });
-            AddProperty(new InternalProperty(He7StructureConstants.SiteAreas.RUNOFF_CONCENTRATION, FogObjectPropertyType.Selection));
+            AddProperty(new InternalProperty(He7StructureConstants.SiteAreas.RUNOFF_CONCENTRATION, FogObjectPropertyType.Domain));
             AddProperty(new InternalProperty(He7StructureConstants.SiteAreas.STORAGES_COUNT, FogObjectPropertyType.Integer));
-            AddProperty(new InternalProperty(He7StructureConstants.SiteAreas.STORAGE_COEFFICIENT, FogObjectPropertyType.Decimal));
-            AddProperty(new InternalProperty(He7StructureConstants.SiteAreas.TRAVEL_TIME_CHANNEL, FogObjectPropertyType.Decimal));
-            AddProperty(new InternalProperty(He7StructureConstants.SiteAreas.TRAVEL_TIME_SURFACE, FogObjectPropertyType.Decimal));
-            AddProperty(new InternalProperty(He7StructureConstants.SiteAreas.LAG_TIME, FogObjectPropertyType.Decimal));
+            AddProperty(new InternalProperty(He7StructureConstants.SiteAreas.STORAGE_COEFFICIENT, FogObjectPropertyType.Double));
+            AddProperty(new InternalProperty(He7StructureConstants.SiteAreas.TRAVEL_TIME_CHANNEL, FogObjectPropertyType.Double));
+            AddProperty(new InternalProperty(He7StructureConstants.SiteAreas.TRAVEL_TIME_SURFACE, FogObjectPropertyType.Double));
+            AddProperty(new InternalProperty(He7StructureConstants.SiteAreas.LAG_TIME, FogObjectPropertyType.Double));
             // A calculated property with no backing field, filled only by the geometry area step.
-            AddProperty(new CalculatedProperty(TOTAL_AREA_VIRTUAL_PROPERTY, FogObjectPropertyType.Decimal));
-            AddProperty(new InternalProperty(He7StructureConstants.SiteAreas.SLOPE_CLASS, FogObjectPropertyType.Selection));
+            AddProperty(new CalculatedProperty(TOTAL_AREA_VIRTUAL_PROPERTY, FogObjectPropertyType.Double));
+            AddProperty(new InternalProperty(He7StructureConstants.SiteAreas.SLOPE_CLASS, FogObjectPropertyType.Domain));
         }
 
         private static ILookupTableReference GetLookupTable(string tableName, string idFieldName)

@@ -38,53 +38,53 @@ namespace FOG.Project.HystemExtran7.Objects.ExternalArea
             AddControlStrategy(new FogDataControlStrategy("ManholeId", FogObjectPropertyType.String, txtManholeID));
 
             var lengthStrategy = new FogDataControlStrategy(
-                "Length", FogObjectPropertyType.Numeric, nmLength);
+                "Length", FogObjectPropertyType.Double, nmLength);
             AddControlStrategy(lengthStrategy);
 
             var fromHeightStrategy = new FogDataControlStrategy(
-                "FromHeight", FogObjectPropertyType.Numeric, nmFromHeight);
+                "FromHeight", FogObjectPropertyType.Double, nmFromHeight);
             AddControlStrategy(fromHeightStrategy);
 
             var toHeightStrategy = new FogDataControlStrategy(
-                "ToHeight", FogObjectPropertyType.Numeric, nmToHeight);
+                "ToHeight", FogObjectPropertyType.Double, nmToHeight);
             AddControlStrategy(toHeightStrategy);
 
             var baseDischargeRateStrategy = new FogDataControlStrategy(
-                "BaseDischargeRate", FogObjectPropertyType.Numeric, nmBaseDischargeRate);
+                "BaseDischargeRate", FogObjectPropertyType.Double, nmBaseDischargeRate);
             AddControlStrategy(baseDischargeRateStrategy);
 
             var flowPatternStrategy = new FogDataControlStrategy(
-                "TimePatternId", FogObjectPropertyType.List, cmbFlowPattern);
+                "TimePatternId", FogObjectPropertyType.Field, cmbFlowPattern);
             // The lookup name must match the ParameterElementName of the matching combobox
             // strategy, so that editing the set refreshes the same list.
             flowPatternStrategy.Lookup = new FogControlLookupSource("FlowPatterns");
             AddControlStrategy(flowPatternStrategy);
 
             var raingaugeStrategy = new FogDataControlStrategy(
-                "RaingaugeId", FogObjectPropertyType.List, cmbRaingauge);
+                "RaingaugeId", FogObjectPropertyType.Field, cmbRaingauge);
             raingaugeStrategy.Lookup = new FogControlLookupSource("Raingauge");
             AddControlStrategy(raingaugeStrategy);
 
             var calculationMethodStrategy = new FogDataControlStrategy(
-                "CalculationMethod", FogObjectPropertyType.Domaincontrol, cmbCalculationMethod);
+                "CalculationMethod", FogObjectPropertyType.Domain, cmbCalculationMethod);
             AddControlStrategy(calculationMethodStrategy);
 
             // Slope and orohydrographic factor are read-only in the designer. Like the total and
             // unallocated area they show object values and take no input.
             var slopeStrategy = new FogDataControlStrategy(
-                "Slope", FogObjectPropertyType.Numeric, nmSlope);
+                "Slope", FogObjectPropertyType.Double, nmSlope);
             AddControlStrategy(slopeStrategy);
 
             var orohydrographicStrategy = new FogDataControlStrategy(
-                "OrohydrographicFactor", FogObjectPropertyType.Numeric, nmOrohydrographicFactor);
+                "OrohydrographicFactor", FogObjectPropertyType.Double, nmOrohydrographicFactor);
             AddControlStrategy(orohydrographicStrategy);
 
             var totalAreaStrategy = new FogDataControlStrategy(
-                "TotalArea", FogObjectPropertyType.Numeric, nmTotalAssignedArea);
+                "TotalArea", FogObjectPropertyType.Double, nmTotalAssignedArea);
             AddControlStrategy(totalAreaStrategy);
 
             var notAssignedAreaStrategy = new FogDataControlStrategy(
-                "NotAllocatedArea", FogObjectPropertyType.Numeric, nmUnallocatedCnArea);
+                "NotAllocatedArea", FogObjectPropertyType.Double, nmUnallocatedCnArea);
             AddControlStrategy(notAssignedAreaStrategy);
 
             var findStrategy = new FogFindControlStrategy("Name", "ExternalAreas", btnFindExternalArea);

@@ -39,27 +39,27 @@ namespace FOG.Project.HystemExtran7.Objects.ExternalArea
 
         private void Initialize()
         {
-            AddProperty(new InternalProperty("Name", FogObjectPropertyType.Object));
-            AddProperty(new SecondaryKeyProperty("ManholeId", FogObjectPropertyType.Object, "Manhole", "ManholeID"));
-            AddProperty(new InternalProperty("Comments", FogObjectPropertyType.Object));
+            AddProperty(new InternalProperty("Name", FogObjectPropertyType.String));
+            AddProperty(new SecondaryKeyProperty("ManholeId", FogObjectPropertyType.String, "Manhole", "ManholeID"));
+            AddProperty(new InternalProperty("Comments", FogObjectPropertyType.String));
 
 
-            AddProperty(new InternalProperty("FromHeight", FogObjectPropertyType.Int));
-            AddProperty(new InternalProperty("ToHeight", FogObjectPropertyType.Int));
-            AddProperty(new CalculatedProperty(SLOPE, FogObjectPropertyType.Int));
+            AddProperty(new InternalProperty("FromHeight", FogObjectPropertyType.Double));
+            AddProperty(new InternalProperty("ToHeight", FogObjectPropertyType.Double));
+            AddProperty(new CalculatedProperty(SLOPE, FogObjectPropertyType.Double));
 
-            AddProperty(new InternalProperty("BaseDischargeRate", FogObjectPropertyType.Int));
-            AddProperty(new InternalProperty("CalculationMethod", FogObjectPropertyType.Type));
+            AddProperty(new InternalProperty("BaseDischargeRate", FogObjectPropertyType.Double));
+            AddProperty(new InternalProperty("CalculationMethod", FogObjectPropertyType.Domain));
 
-            AddProperty(new InternalProperty("Length", FogObjectPropertyType.Int));
-            AddProperty(new CalculatedProperty(NOT_ALLOCATED_AREA, FogObjectPropertyType.Int));
-            AddProperty(new CalculatedProperty(OROHYDROGRAPHIC_FACTOR, FogObjectPropertyType.Int));
+            AddProperty(new InternalProperty("Length", FogObjectPropertyType.Double));
+            AddProperty(new CalculatedProperty(NOT_ALLOCATED_AREA, FogObjectPropertyType.Double));
+            AddProperty(new CalculatedProperty(OROHYDROGRAPHIC_FACTOR, FogObjectPropertyType.Double));
 
-            var raingaugeProperty = new InternalProperty("RaingaugeId", FogObjectPropertyType.GlobalID) { LookupTable = new PropertyLookupTable("Raingauge", "Name") };
+            var raingaugeProperty = new InternalProperty("RaingaugeId", FogObjectPropertyType.Field) { LookupTable = new PropertyLookupTable("Raingauge", "Name") };
             AddProperty(raingaugeProperty);
-            var timePatternProperty = new InternalProperty("TimePatternId", FogObjectPropertyType.GlobalID) { LookupTable = new PropertyLookupTable("FlowPatterns", "TimePatternID") };
+            var timePatternProperty = new InternalProperty("TimePatternId", FogObjectPropertyType.Field) { LookupTable = new PropertyLookupTable("FlowPatterns", "TimePatternID") };
             AddProperty(timePatternProperty);
-            AddProperty(new CalculatedProperty(TOTAL_AREA, FogObjectPropertyType.Int));
+            AddProperty(new CalculatedProperty(TOTAL_AREA, FogObjectPropertyType.Double));
 
             InitReplacingNulls();
 

@@ -53,7 +53,7 @@ namespace FOG.Project.HystemExtran7.Objects.FloodingZone
 
             this.InitializeControlBindingToElement( objectGroupFactory, groupName );
 
-            this.AddControlStrategy( new FogDataControlStrategy( "FloodingZoneID", FogObjectPropertyType.Text, this.txtFloodingZoneID ) );
+            this.AddControlStrategy( new FogDataControlStrategy( "FloodingZoneID", FogObjectPropertyType.String, this.txtFloodingZoneID ) );
             this.AddControlStrategy( new FogFindControlStrategy( "FloodingZoneID", "FloodingZones", this.btnFloodingZoneIDFind ) );
 
 #endregion

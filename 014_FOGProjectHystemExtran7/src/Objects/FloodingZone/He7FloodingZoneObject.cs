@@ -13,7 +13,7 @@ namespace FOG.Project.HystemExtran7.Objects.FloodingZone
       : base(parentGroup, feature, objectGroup, project)
     {
       // The zone ID is the group's key field and the only property of a flooding zone.
-      AddProperty(new InternalProperty("FloodingZoneID", FogObjectPropertyType.Text));
+      AddProperty(new InternalProperty("FloodingZoneID", FogObjectPropertyType.String));
       InitReplacingNulls();
     }
 

@@ -39,8 +39,8 @@ namespace FOG.Project.HystemExtran7.Objects.Groundclass2DArea
       var groundclassLookup = new FogControlLookupSource(
         "Groundtypes");
 
-      AddControlStrategy(new FogDataControlStrategy("Groundtype", FogObjectPropertyType.Lookup, cmbGroundclass) { Lookup = groundclassLookup });
-      AddControlStrategy(new FogDataControlStrategy("Name", FogObjectPropertyType.Text, txtName));
+      AddControlStrategy(new FogDataControlStrategy("Groundtype", FogObjectPropertyType.Field, cmbGroundclass) { Lookup = groundclassLookup });
+      AddControlStrategy(new FogDataControlStrategy("Name", FogObjectPropertyType.String, txtName));
 
       // Searches the GroundtypeAreas group by name, the same key field the object group registers.
       AddControlStrategy(new FogFindControlStrategy("Name", "GroundtypeAreas", btnNameFind));

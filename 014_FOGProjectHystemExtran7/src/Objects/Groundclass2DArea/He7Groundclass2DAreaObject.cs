@@ -12,11 +12,11 @@ namespace FOG.Project.HystemExtran7.Objects.Groundclass2DArea
     public He7Groundclass2DAreaObject(string parentGroup, IFeature feature, IFogObjectGroup objectGroup, IFogProject project)
       : base(parentGroup, feature, objectGroup, project)
     {
-      AddProperty(new InternalProperty("Name", FogObjectPropertyType.Text));
+      AddProperty(new InternalProperty("Name", FogObjectPropertyType.String));
 
       // Ground type holds a key into the Groundtypes table, matched on its ID column.
       var groundclassProperty =
-        new InternalProperty("Groundtype", FogObjectPropertyType.Lookup) { LookupTable = new PropertyLookupTable("Groundtypes", "ID") };
+        new InternalProperty("Groundtype", FogObjectPropertyType.Field) { LookupTable = new PropertyLookupTable("Groundtypes", "ID") };
       AddProperty(groundclassProperty);
       // Called after both properties are added, so null replacement covers the name and the ground
       // type alike.

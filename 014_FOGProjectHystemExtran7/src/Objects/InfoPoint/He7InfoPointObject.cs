@@ -12,17 +12,17 @@ namespace FOG.Project.HystemExtran7.Objects.InfoPoint
         /// </summary>
         public He7InfoPointObject(string parentGroup, IFeature feature, IFogObjectGroup objectGroup, IFogProject project) : base(parentGroup, feature, objectGroup, project)
         {
-            AddProperty(new InternalProperty("Name", FogObjectPropertyType.StringValue));
-            AddProperty(new InternalProperty("Info", FogObjectPropertyType.StringValue));
-            AddProperty(new InternalProperty("ElementType", FogObjectPropertyType.StringValue));
-            AddProperty(new InternalProperty("Category", FogObjectPropertyType.BooleanValue));
-            AddProperty(new InternalProperty("Completed", FogObjectPropertyType.DateTimeValue));
-            AddProperty(new InternalProperty("Text1", FogObjectPropertyType.StringValue));
-            AddProperty(new InternalProperty("Datum1", FogObjectPropertyType.DateValue));
-            AddProperty(new InternalProperty("Bearbeiter1", FogObjectPropertyType.StringValue));
-            AddProperty(new InternalProperty("Text2", FogObjectPropertyType.StringValue));
-            AddProperty(new InternalProperty("Datum2", FogObjectPropertyType.DateValue));
-            AddProperty(new InternalProperty("Bearbeiter2", FogObjectPropertyType.StringValue));
+            AddProperty(new InternalProperty("Name", FogObjectPropertyType.String));
+            AddProperty(new InternalProperty("Info", FogObjectPropertyType.String));
+            AddProperty(new InternalProperty("ElementType", FogObjectPropertyType.String));
+            AddProperty(new InternalProperty("Category", FogObjectPropertyType.Boolean));
+            AddProperty(new InternalProperty("Completed", FogObjectPropertyType.Date));
+            AddProperty(new InternalProperty("Text1", FogObjectPropertyType.String));
+            AddProperty(new InternalProperty("Datum1", FogObjectPropertyType.Date));
+            AddProperty(new InternalProperty("Bearbeiter1", FogObjectPropertyType.String));
+            AddProperty(new InternalProperty("Text2", FogObjectPropertyType.String));
+            AddProperty(new InternalProperty("Datum2", FogObjectPropertyType.Date));
+            AddProperty(new InternalProperty("Bearbeiter2", FogObjectPropertyType.String));
             // Runs after all properties are added so each one is covered.
             InitReplacingNulls();
         }

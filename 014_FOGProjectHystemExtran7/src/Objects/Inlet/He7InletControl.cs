@@ -27,17 +27,17 @@ namespace FOG.Project.HystemExtran7.Objects.Inlet
             InitializeControlBindingToElement(objectGroupFactory, groupName);
             #region Register Control Strategies
 
-            AddControlStrategy(new FogDataControlStrategy("InletID", FogObjectPropertyType.StringValue, txtName));
-            AddControlStrategy(new FogDataControlStrategy("ManholeConnection", FogObjectPropertyType.StringValue, textManhole));
+            AddControlStrategy(new FogDataControlStrategy("InletID", FogObjectPropertyType.String, txtName));
+            AddControlStrategy(new FogDataControlStrategy("ManholeConnection", FogObjectPropertyType.String, textManhole));
 
             // Surface area and capacity bind as integer values, although the numeric controls
             // allow a range of plus or minus one million.
-            AddControlStrategy(new FogDataControlStrategy("SurfaceArea", FogObjectPropertyType.IntegerValue, numSurfaceArea));
-            AddControlStrategy(new FogDataControlStrategy("QmaxToSewer", FogObjectPropertyType.IntegerValue, numCapacity));
+            AddControlStrategy(new FogDataControlStrategy("SurfaceArea", FogObjectPropertyType.Integer, numSurfaceArea));
+            AddControlStrategy(new FogDataControlStrategy("QmaxToSewer", FogObjectPropertyType.Integer, numCapacity));
 
             // The street is stored as a long key and shown through the "Streets" lookup, so the
             // combo lists street entries rather than raw ids.
-            AddControlStrategy(new FogDataControlStrategy("Street", FogObjectPropertyType.LongValue, cmbStreet)
+            AddControlStrategy(new FogDataControlStrategy("Street", FogObjectPropertyType.Field, cmbStreet)
             {
                 Lookup = new FogControlLookupSource("Streets")
             }

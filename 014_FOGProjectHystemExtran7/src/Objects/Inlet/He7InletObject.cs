@@ -9,13 +9,13 @@ namespace FOG.Project.HystemExtran7.Objects.Inlet
     {
         public He7InletObject(string parentGroup, IFeature feature, IFogObjectGroup objectGroup, IFogProject project) : base(parentGroup, feature, objectGroup, project)
         {
-            AddProperty(new InternalProperty("InletID", FogObjectPropertyType.StringValue));
+            AddProperty(new InternalProperty("InletID", FogObjectPropertyType.String));
             // The manhole link is a secondary key pointing at "ManholeID" in the "Manhole"
             // element.
-            AddProperty(new SecondaryKeyProperty("ManholeConnection", FogObjectPropertyType.StringValue,"Manhole","ManholeID"));
-            AddProperty(new InternalProperty("SurfaceArea", FogObjectPropertyType.IntegerValue));
-            AddProperty(new InternalProperty("QmaxToSewer", FogObjectPropertyType.IntegerValue));
-            AddProperty(new InternalProperty("Street", FogObjectPropertyType.LongValue) { LookupTable = new PropertyLookupTable("Streets", "StreetID")});
+            AddProperty(new SecondaryKeyProperty("ManholeConnection", FogObjectPropertyType.String,"Manhole","ManholeID"));
+            AddProperty(new InternalProperty("SurfaceArea", FogObjectPropertyType.Double));
+            AddProperty(new InternalProperty("QmaxToSewer", FogObjectPropertyType.Double));
+            AddProperty(new InternalProperty("Street", FogObjectPropertyType.Field) { LookupTable = new PropertyLookupTable("Streets", "StreetID")});
             InitReplacingNulls();
         }
 

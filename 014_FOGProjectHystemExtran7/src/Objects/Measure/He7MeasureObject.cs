@@ -10,9 +10,9 @@ namespace FOG.Project.HystemExtran7.Objects.Measure
 	{
 		public He7MeasureObject(string parentGroup, IFeature feature, IFogObjectGroup objectGroup, IFogProject project) : base(parentGroup, feature, objectGroup, project)
 		{
-			base.AddProperty(new InternalProperty("MeasureID", FogObjectPropertyType.PrimaryKey));
+			base.AddProperty(new InternalProperty("MeasureID", FogObjectPropertyType.String));
 			base.AddProperty(new InternalProperty("ElevationChange", FogObjectPropertyType.Double));
-			base.AddProperty(new InternalProperty("Absolute", FogObjectPropertyType.Bool));
+			base.AddProperty(new InternalProperty("Absolute", FogObjectPropertyType.Boolean));
 			// Called after all properties are added, so each of the three gets its null
 			// replacement.
 			base.InitReplacingNulls();

@@ -47,21 +47,21 @@ namespace FOG.Project.HystemExtran7.Objects.SanitaryCatchment
         {
             ControlHelpCode = FogHelpCodes.InfoSanitaryCatchment;
             InitializeControlBindingToElement(objectGroupFactory, groupName);
-            AddControlStrategy(new FogDataControlStrategy("SanitaryCatchmentID", FogObjectPropertyType.Text, txtCatchmentId));
-            AddControlStrategy(new FogDataControlStrategy("Remark", FogObjectPropertyType.Text, txtRemark));
-            AddControlStrategy(new FogDataControlStrategy("AdditionalText1", FogObjectPropertyType.Text, txtAdditionalText1));
-            AddControlStrategy(new FogDataControlStrategy("AdditionalText2", FogObjectPropertyType.Text, txtAdditionalText2));
-            AddControlStrategy(new FogDataControlStrategy("Kennzeichen", FogObjectPropertyType.Text, txtKennzeichen));
+            AddControlStrategy(new FogDataControlStrategy("SanitaryCatchmentID", FogObjectPropertyType.String, txtCatchmentId));
+            AddControlStrategy(new FogDataControlStrategy("Remark", FogObjectPropertyType.String, txtRemark));
+            AddControlStrategy(new FogDataControlStrategy("AdditionalText1", FogObjectPropertyType.String, txtAdditionalText1));
+            AddControlStrategy(new FogDataControlStrategy("AdditionalText2", FogObjectPropertyType.String, txtAdditionalText2));
+            AddControlStrategy(new FogDataControlStrategy("Kennzeichen", FogObjectPropertyType.String, txtKennzeichen));
             // InletID can be typed here, found or selected through the strategies below, or
             // cleared to null with the delete button.
-            AddControlStrategy(new FogDataControlStrategy("InletID", FogObjectPropertyType.Text, txtInletId));
-            AddControlStrategy(new FogDataControlStrategy("LockedAssignment", FogObjectPropertyType.CheckBox, chbLocked));
+            AddControlStrategy(new FogDataControlStrategy("InletID", FogObjectPropertyType.String, txtInletId));
+            AddControlStrategy(new FogDataControlStrategy("LockedAssignment", FogObjectPropertyType.Boolean, chbLocked));
             AddControlStrategy(new FogFindControlStrategy("SanitaryCatchmentID", "SanitaryCatchment", btnCatchmentIDFind));
             AddControlStrategy(new FogFindControlStrategy("InletID", "ConnectionPoint", btnFindInletId));
             AddControlStrategy(new FogSelectControlStrategy("InletID", "ConnectionPoint", chbSelectInletId));
             // TotalArea is display only: the designer makes nmTotalArea read-only, limited to
             // ±1,000,000, with 4 decimals.
-            AddControlStrategy(new FogDataControlStrategy("TotalArea", FogObjectPropertyType.Decimal, nmTotalArea));
+            AddControlStrategy(new FogDataControlStrategy("TotalArea", FogObjectPropertyType.Double, nmTotalArea));
             // Without an object, the catchment ID can be neither typed nor searched.
             if (fogObject == null)
             {

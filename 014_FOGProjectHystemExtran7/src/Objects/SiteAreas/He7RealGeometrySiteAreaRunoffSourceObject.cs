@@ -58,7 +58,7 @@ namespace FOG.Project.HystemExtran7.Objects.SiteAreas
             this.AddProperty(
                 new CalculatedProperty(
                     TOTAL_AREA_VIRTUAL_PROPERTY,
-                    FogObjectPropertyType.Decimal ) );
+                    FogObjectPropertyType.Double ) );
 
             this.AddProperty(
                 new InternalProperty(

@@ -24,7 +24,7 @@ namespace FOG.Project.HystemExtran7.Objects.Soakaways
             // These bindings must be registered before Init runs, so that Init can fill each
             // control from its property.
             AddControlStrategy( new FogDataControlStrategy( "OverflowArea", FogObjectPropertyType.Double, nmOverflowArea ) );
-            AddControlStrategy( new FogDataControlStrategy( "Type", FogObjectPropertyType.Enumeration, cmbType ) );
+            AddControlStrategy( new FogDataControlStrategy( "Type", FogObjectPropertyType.Domain, cmbType ) );
             AddControlStrategy( new FogDataControlStrategy( "StartWaterLevel", FogObjectPropertyType.Double, nmInitialWaterLevel ) );
             AddControlStrategy( new FogDataControlStrategy( "EvaporationFactor", FogObjectPropertyType.Double, nmEvaporationFactor ) );
             AddControlStrategy( new FogDataControlStrategy( "ManholeDiameter", FogObjectPropertyType.Double, numManholeDiameter ) );

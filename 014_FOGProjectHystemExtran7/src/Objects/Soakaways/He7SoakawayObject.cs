@@ -35,12 +35,12 @@ namespace FOG.Project.HystemExtran7.Objects.Soakaways
             // Soakaway-specific properties are registered before the base initialization runs, so
             // they come ahead of the inherited basin properties.
             AddProperty(new InternalProperty("Type", FOG.Interfaces.FogObjectPropertyType.Double));
-            AddProperty(new InternalProperty("DitchLength", FOG.Interfaces.FogObjectPropertyType.Decimal));
-            AddProperty(new InternalProperty("DitchWidth", FOG.Interfaces.FogObjectPropertyType.Decimal));
-            AddProperty(new InternalProperty("DitchHeight", FOG.Interfaces.FogObjectPropertyType.Decimal));
-            AddProperty(new InternalProperty("DitchStorageCoeff", FOG.Interfaces.FogObjectPropertyType.Decimal));
-            AddProperty(new InternalProperty("ManholeDiameter", FOG.Interfaces.FogObjectPropertyType.Single));
-            AddProperty(new InternalProperty("HydraulicConductivity", FOG.Interfaces.FogObjectPropertyType.Decimal));
+            AddProperty(new InternalProperty("DitchLength", FOG.Interfaces.FogObjectPropertyType.Double));
+            AddProperty(new InternalProperty("DitchWidth", FOG.Interfaces.FogObjectPropertyType.Double));
+            AddProperty(new InternalProperty("DitchHeight", FOG.Interfaces.FogObjectPropertyType.Double));
+            AddProperty(new InternalProperty("DitchStorageCoeff", FOG.Interfaces.FogObjectPropertyType.Double));
+            AddProperty(new InternalProperty("ManholeDiameter", FOG.Interfaces.FogObjectPropertyType.Float));
+            AddProperty(new InternalProperty("HydraulicConductivity", FOG.Interfaces.FogObjectPropertyType.Double));
 
             // The base Initialize is called last; calling it first would register the basin
             // properties before the soakaway ones.

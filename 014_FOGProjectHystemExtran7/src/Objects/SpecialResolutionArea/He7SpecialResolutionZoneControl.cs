@@ -34,7 +34,7 @@ namespace FOG.Project.HystemExtran7.Objects.SpecialResolutionArea
         {
             InitializeControlBindingToElement(objectGroupFactory, groupName);
 
-            AddControlStrategy(new FogDataControlStrategy(He7StructureConstants.SpecialResolutionZones.NAME, FogObjectPropertyType.Text, txtZoneId));
+            AddControlStrategy(new FogDataControlStrategy(He7StructureConstants.SpecialResolutionZones.NAME, FogObjectPropertyType.String, txtZoneId));
             AddControlStrategy(new FogFindControlStrategy(He7StructureConstants.SpecialResolutionZones.NAME, He7ObjectGroupCollection.SpecialResolutionZones, btnZoneIdFind));
             AddControlStrategy(new FogDataControlStrategy(He7SpecialResolutionZoneObjectGroup.PROPERTY_TARGET_TRIANGLE_AREA, FogObjectPropertyType.Double, numTargetTriangleArea));
             AddControlStrategy(new FogDataControlStrategy(He7SpecialResolutionZoneObjectGroup.PROPERTY_GENERALIZATION_DISTANCE, FogObjectPropertyType.Double, numGeneralizationDistance));

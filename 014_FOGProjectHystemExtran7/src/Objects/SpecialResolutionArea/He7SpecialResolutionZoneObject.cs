@@ -13,10 +13,10 @@ namespace FOG.Project.HystemExtran7.Objects.SpecialResolutionArea
     {
         public He7SpecialResolutionZoneObject(string parentGroup, IFeature feature, IFogObjectGroup objectGroup, IFogProject project) : base(parentGroup, feature, objectGroup, project)
         {
-            AddProperty(new InternalProperty("ResZoneID", FogObjectPropertyType.Text));
-            AddProperty(new InternalProperty(He7SpecialResolutionZoneObjectGroup.PROPERTY_TARGET_TRIANGLE_AREA, FogObjectPropertyType.Real));
-            AddProperty(new InternalProperty(He7SpecialResolutionZoneObjectGroup.PROPERTY_GENERALIZATION_DISTANCE, FogObjectPropertyType.Real));
-            AddProperty(new InternalProperty(He7SpecialResolutionZoneObjectGroup.PROPERTY_INTERPOLATION_SPACING, FogObjectPropertyType.Real));
+            AddProperty(new InternalProperty("ResZoneID", FogObjectPropertyType.String));
+            AddProperty(new InternalProperty(He7SpecialResolutionZoneObjectGroup.PROPERTY_TARGET_TRIANGLE_AREA, FogObjectPropertyType.Float));
+            AddProperty(new InternalProperty(He7SpecialResolutionZoneObjectGroup.PROPERTY_GENERALIZATION_DISTANCE, FogObjectPropertyType.Float));
+            AddProperty(new InternalProperty(He7SpecialResolutionZoneObjectGroup.PROPERTY_INTERPOLATION_SPACING, FogObjectPropertyType.Float));
             // InitReplacingNulls is called after all four properties have been added.
             this.InitReplacingNulls();
         }

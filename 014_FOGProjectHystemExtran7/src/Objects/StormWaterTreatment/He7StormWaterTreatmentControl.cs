@@ -53,42 +53,42 @@ namespace FOG.Project.HystemExtran7.Objects.StormWaterTreatment
 
             // Common
             AddControlStrategy(new FogDataControlStrategy("Type", FogObjectPropertyType.Domain, cmbType));
-            AddControlStrategy(new FogDataControlStrategy("Volume1", FogObjectPropertyType.Numeric, numVol1));
-            AddControlStrategy(new FogDataControlStrategy("Volume2", FogObjectPropertyType.Numeric, numVol2));
+            AddControlStrategy(new FogDataControlStrategy("Volume1", FogObjectPropertyType.Double, numVol1));
+            AddControlStrategy(new FogDataControlStrategy("Volume2", FogObjectPropertyType.Double, numVol2));
             AddControlStrategy(new FogDataControlStrategy("InletID", FogObjectPropertyType.String, txtInletId));
             AddControlStrategy(new FogFindControlStrategy("InletID", "ConnectionPoint", btnFindInletId));
             AddControlStrategy(new FogSelectControlStrategy("InletID", "ConnectionPoint", chbSelectInletId));
-            AddControlStrategy(new FogDataControlStrategy("ThrottleFlowRate", FogObjectPropertyType.Numeric, numThrottleFlowRate));
+            AddControlStrategy(new FogDataControlStrategy("ThrottleFlowRate", FogObjectPropertyType.Double, numThrottleFlowRate));
             AddControlStrategy(new FogDataControlStrategy("OverflowToSewerSystem", FogObjectPropertyType.Boolean, chkOverflowToSewer));
             AddControlStrategy(new FogDataControlStrategy("OverflowTroughToDitch", FogObjectPropertyType.Boolean, chkOverflowTroughToDitch));
 
 
             // Infiltration
-            AddControlStrategy(new FogDataControlStrategy("Area1", FogObjectPropertyType.Numeric, numArea1));
-            AddControlStrategy(new FogDataControlStrategy("HydraulicConductivity1", FogObjectPropertyType.Numeric, numHydrConductivity1));
+            AddControlStrategy(new FogDataControlStrategy("Area1", FogObjectPropertyType.Double, numArea1));
+            AddControlStrategy(new FogDataControlStrategy("HydraulicConductivity1", FogObjectPropertyType.Double, numHydrConductivity1));
             AddControlStrategy(new FogDataControlStrategy("DrainagePercentage", FogObjectPropertyType.Short, numPercentageDrainage));
-            AddControlStrategy(new FogDataControlStrategy("Area2", FogObjectPropertyType.Numeric, numArea2));
-            AddControlStrategy(new FogDataControlStrategy("HydraulicConductivity2", FogObjectPropertyType.Numeric, numHydrConductivity2));
+            AddControlStrategy(new FogDataControlStrategy("Area2", FogObjectPropertyType.Double, numArea2));
+            AddControlStrategy(new FogDataControlStrategy("HydraulicConductivity2", FogObjectPropertyType.Double, numHydrConductivity2));
 
             // Surface Charge - Discharge limitation
-            AddControlStrategy(new FogDataControlStrategy("MaxCatchmentYieldFactor", FogObjectPropertyType.Numeric, numMaxCatchmentYieldFactor));
-            AddControlStrategy(new FogDataControlStrategy("MinThrottleFlowRate", FogObjectPropertyType.Numeric, numMinThrottleFlowRate));
-            AddControlStrategy(new FogDataControlStrategy("CalculatedThrottleFlowRate", FogObjectPropertyType.Numeric, numCalculatedThrottleFlowRate));
+            AddControlStrategy(new FogDataControlStrategy("MaxCatchmentYieldFactor", FogObjectPropertyType.Double, numMaxCatchmentYieldFactor));
+            AddControlStrategy(new FogDataControlStrategy("MinThrottleFlowRate", FogObjectPropertyType.Double, numMinThrottleFlowRate));
+            AddControlStrategy(new FogDataControlStrategy("CalculatedThrottleFlowRate", FogObjectPropertyType.Double, numCalculatedThrottleFlowRate));
 
             // Buffer Roof - Retention Roof
-            AddControlStrategy(new FogDataControlStrategy("EvaporationFactor", FogObjectPropertyType.Numeric, numEvaporationFactor));
+            AddControlStrategy(new FogDataControlStrategy("EvaporationFactor", FogObjectPropertyType.Double, numEvaporationFactor));
 
             // Reuse
             AddControlStrategy(new FogDataControlStrategy("EmptyingType", FogObjectPropertyType.Domain, cmbEmptyingType));
-            AddControlStrategy(new FogDataControlStrategy("TimePatternId", FogObjectPropertyType.TableField, cmbFlowPattern) { Lookup = new FogControlLookupSource("FlowPatterns") });
+            AddControlStrategy(new FogDataControlStrategy("TimePatternId", FogObjectPropertyType.Field, cmbFlowPattern) { Lookup = new FogControlLookupSource("FlowPatterns") });
             AddControlStrategy(new FogDataControlStrategy("EmptyingDuringRain", FogObjectPropertyType.Boolean, chkEmptyingDuringRain));
-            AddControlStrategy(new FogDataControlStrategy("EmptyingDirect", FogObjectPropertyType.Numeric, nmEmptyingDirect));
+            AddControlStrategy(new FogDataControlStrategy("EmptyingDirect", FogObjectPropertyType.Double, nmEmptyingDirect));
             AddControlStrategy(new FogDataControlStrategy("EmptyingNumberOfInhabitants", FogObjectPropertyType.Integer, nmInhabitants));
-            AddControlStrategy(new FogDataControlStrategy("EmptyingWaterConsumption", FogObjectPropertyType.Numeric, nmInhabitantWaterConsumption));
-            AddControlStrategy(new FogDataControlStrategy("DrainPipeElevationAboveDitchInvert", FogObjectPropertyType.Numeric, numDrainPipeElevation));
-            AddControlStrategy(new FogDataControlStrategy("XCoordinate", FogObjectPropertyType.Numeric, numXCoordinate));
-            AddControlStrategy(new FogDataControlStrategy("YCoordinate", FogObjectPropertyType.Numeric, numYCoordinate));
-            AddControlStrategy(new FogDataControlStrategy("Street", FogObjectPropertyType.TableField, cmbStreet) { Lookup = new FogControlLookupSource("Streets") });
+            AddControlStrategy(new FogDataControlStrategy("EmptyingWaterConsumption", FogObjectPropertyType.Double, nmInhabitantWaterConsumption));
+            AddControlStrategy(new FogDataControlStrategy("DrainPipeElevationAboveDitchInvert", FogObjectPropertyType.Double, numDrainPipeElevation));
+            AddControlStrategy(new FogDataControlStrategy("XCoordinate", FogObjectPropertyType.Double, numXCoordinate));
+            AddControlStrategy(new FogDataControlStrategy("YCoordinate", FogObjectPropertyType.Double, numYCoordinate));
+            AddControlStrategy(new FogDataControlStrategy("Street", FogObjectPropertyType.Field, cmbStreet) { Lookup = new FogControlLookupSource("Streets") });
             AddControlStrategy(new FogDataControlStrategy("PlanningState", FogObjectPropertyType.Domain, cmbPlanningState));
             InitializeParameterComboboxStrategies();
 

@@ -62,39 +62,39 @@ namespace FOG.Project.HystemExtran7.Objects.StormWaterTreatment
         {
             m_feature = feature;
 
-            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_STORMWATERTREATMENTID, FogObjectPropertyType.Text));
-            AddProperty(new SecondaryKeyProperty(PROPERTY_INLETID, FogObjectPropertyType.Text, "Pipe", He7PipeObjectGroup.FIELD_PIPEID));
-            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_AREA1, FogObjectPropertyType.Real));
-            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_AREA2, FogObjectPropertyType.Real));
-            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_DRAINAGEPERCENTAGE, FogObjectPropertyType.SmallInteger));
-            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_HYDRAULICCONDUCTIVITY1, FogObjectPropertyType.Real));
-            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_HYDRAULICCONDUCTIVITY2, FogObjectPropertyType.Real));
+            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_STORMWATERTREATMENTID, FogObjectPropertyType.String));
+            AddProperty(new SecondaryKeyProperty(PROPERTY_INLETID, FogObjectPropertyType.String, "Pipe", He7PipeObjectGroup.FIELD_PIPEID));
+            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_AREA1, FogObjectPropertyType.Float));
+            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_AREA2, FogObjectPropertyType.Float));
+            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_DRAINAGEPERCENTAGE, FogObjectPropertyType.Short));
+            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_HYDRAULICCONDUCTIVITY1, FogObjectPropertyType.Float));
+            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_HYDRAULICCONDUCTIVITY2, FogObjectPropertyType.Float));
             AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_OVERFLOWTOSEWERSYSTEM, FogObjectPropertyType.Boolean));
             AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_OVERFLOWTROUGHTODITCH, FogObjectPropertyType.Boolean));
-            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_PLANNINGSTATE, FogObjectPropertyType.Enum));
-            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_REMARK, FogObjectPropertyType.Text));
-            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_STREET, FogObjectPropertyType.Text) { LookupTable = new PropertyLookupTable(He7ObjectGroupCollection.Streets, He7StructureConstants.Streets.NAME) });
-            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_THROTTLEFLOWRATE, FogObjectPropertyType.Real));
-            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_TYPE, FogObjectPropertyType.Enum));
-            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_VOLUME1, FogObjectPropertyType.Real));
-            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_VOLUME2, FogObjectPropertyType.Real));
-            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_MAXCATCHMENTYIELDFACTOR, FogObjectPropertyType.Real));
-            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_MINTHROTTLEFLOWRATE, FogObjectPropertyType.Real));
-            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_EVAPORATIONFACTOR, FogObjectPropertyType.Real));
+            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_PLANNINGSTATE, FogObjectPropertyType.Domain));
+            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_REMARK, FogObjectPropertyType.String));
+            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_STREET, FogObjectPropertyType.Field) { LookupTable = new PropertyLookupTable(He7ObjectGroupCollection.Streets, He7StructureConstants.Streets.NAME) });
+            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_THROTTLEFLOWRATE, FogObjectPropertyType.Float));
+            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_TYPE, FogObjectPropertyType.Domain));
+            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_VOLUME1, FogObjectPropertyType.Float));
+            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_VOLUME2, FogObjectPropertyType.Float));
+            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_MAXCATCHMENTYIELDFACTOR, FogObjectPropertyType.Float));
+            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_MINTHROTTLEFLOWRATE, FogObjectPropertyType.Float));
+            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_EVAPORATIONFACTOR, FogObjectPropertyType.Float));
 
-            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_TIMEPATTERNID, FogObjectPropertyType.NaturalKey) { LookupTable = new PropertyLookupTable(He7ObjectGroupCollection.FlowPatterns, He7StructureConstants.FlowPatterns.NAME) });
+            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_TIMEPATTERNID, FogObjectPropertyType.Field) { LookupTable = new PropertyLookupTable(He7ObjectGroupCollection.FlowPatterns, He7StructureConstants.FlowPatterns.NAME) });
 
             AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_EMPTYINGDURINGRAIN, FogObjectPropertyType.Boolean));
-            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_EMPTYINGTYPE, FogObjectPropertyType.Enum));
-            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_EMPTYINGDIRECT, FogObjectPropertyType.Real));
+            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_EMPTYINGTYPE, FogObjectPropertyType.Domain));
+            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_EMPTYINGDIRECT, FogObjectPropertyType.Float));
             AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_EMPTYINGNUMBEROFINHABITANTS, FogObjectPropertyType.Integer));
-            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_EMPTYINGWATERCONSUMPTION, FogObjectPropertyType.Real));
+            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_EMPTYINGWATERCONSUMPTION, FogObjectPropertyType.Float));
 
-            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_DRAINPIPEELEVATIONABOVEDITCHINVERT, FogObjectPropertyType.Real));
+            AddProperty(new InternalProperty(He7StormWaterTreatmentObject.PROPERTY_DRAINPIPEELEVATIONABOVEDITCHINVERT, FogObjectPropertyType.Float));
 
-            AddProperty(new CalculatedProperty(X_COORDINATE, FogObjectPropertyType.Real));
-            AddProperty(new CalculatedProperty(Y_COORDINATE, FogObjectPropertyType.Real));
-            AddProperty(new CalculatedProperty(CALCULATED_THROTTLE_FLOW_RATE, FogObjectPropertyType.Real));
+            AddProperty(new CalculatedProperty(X_COORDINATE, FogObjectPropertyType.Float));
+            AddProperty(new CalculatedProperty(Y_COORDINATE, FogObjectPropertyType.Float));
+            AddProperty(new CalculatedProperty(CALCULATED_THROTTLE_FLOW_RATE, FogObjectPropertyType.Float));
             // InitReplacingNulls runs after every property has been added, and before the throttle
             // flow is calculated from them.
             InitReplacingNulls();

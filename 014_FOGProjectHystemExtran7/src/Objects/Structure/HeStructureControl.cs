@@ -199,16 +199,16 @@ namespace FOG.Project.HystemExtran7.Objects.Structure
             AddControlStrategy(new FogDataControlStrategy("Kommentar", FogObjectPropertyType.String, txtRemark));
             AddControlStrategy(new FogDataControlStrategy("X", FogObjectPropertyType.Double, numXCoordinate));
             AddControlStrategy(new FogDataControlStrategy("Y", FogObjectPropertyType.Double, numYCoordinate));
-            AddControlStrategy(new FogDataControlStrategy("Strasse", FogObjectPropertyType.DomainString, cmbStreet) { Lookup = new FogControlLookupSource("Streets") });
+            AddControlStrategy(new FogDataControlStrategy("Strasse", FogObjectPropertyType.Field, cmbStreet) { Lookup = new FogControlLookupSource("Streets") });
             AddControlStrategy(new FogDataControlStrategy("Entlastungsbauwerk", FogObjectPropertyType.Boolean, chkStructureWithOverflow));
-            AddControlStrategy(new FogDataControlStrategy("ArtDWAA166", FogObjectPropertyType.DomainValue, cmbTypeOfStructure));
+            AddControlStrategy(new FogDataControlStrategy("ArtDWAA166", FogObjectPropertyType.Domain, cmbTypeOfStructure));
             AddControlStrategy(new FogDataControlStrategy("EventBalance", FogObjectPropertyType.Boolean, chbEventBalance));
             AddControlStrategy(new FogDataControlStrategy("EventIndividual", FogObjectPropertyType.Boolean, chbEventIndividual));
             AddControlStrategy(new FogDataControlStrategy("EventLimitValueBegin", FogObjectPropertyType.Double, nmBeginFlowValue));
             AddControlStrategy(new FogDataControlStrategy("EventLimitValueEnd", FogObjectPropertyType.Double, nmEndFlowValue));
             AddControlStrategy(new FogDataControlStrategy("EventSeparationDuration", FogObjectPropertyType.Double, nmSeparationDuration));
 
-            AddControlStrategy(new FogDataControlStrategy("Einzugsgebiet", FogObjectPropertyType.Catchment, cmbGroupCatchment)
+            AddControlStrategy(new FogDataControlStrategy("Einzugsgebiet", FogObjectPropertyType.Delegate, cmbGroupCatchment)
             {
                 CustomAssignToControlAction = AssignToCatchmentControl,
                 CustomGetValueFromControlFunction = GetCatchmentFunction,

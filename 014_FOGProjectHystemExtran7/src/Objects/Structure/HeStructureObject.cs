@@ -49,20 +49,20 @@ namespace FOG.Project.HystemExtran7.Objects.Structure
         /// </summary>
         protected override void Initialize()
         {
-            AddProperty(new InternalProperty("Name", FogObjectPropertyType.Text));
-            InternalProperty internalProperty = new InternalProperty("Strasse", FogObjectPropertyType.Long);
+            AddProperty(new InternalProperty("Name", FogObjectPropertyType.String));
+            InternalProperty internalProperty = new InternalProperty("Strasse", FogObjectPropertyType.Field);
             internalProperty.LookupTable = new PropertyLookupTable("Streets", "StreetID");
             AddProperty(internalProperty);
-            AddProperty(new InternalProperty("Kommentar", FogObjectPropertyType.Text));
+            AddProperty(new InternalProperty("Kommentar", FogObjectPropertyType.String));
             AddProperty(new InternalProperty("X", FogObjectPropertyType.Double));
             AddProperty(new InternalProperty("Y", FogObjectPropertyType.Double));
-            AddProperty(new InternalProperty("Entlastungsbauwerk", FogObjectPropertyType.Bit));
-            AddProperty(new InternalProperty("HatRealeGeometrie", FogObjectPropertyType.Bit));
+            AddProperty(new InternalProperty("Entlastungsbauwerk", FogObjectPropertyType.Boolean));
+            AddProperty(new InternalProperty("HatRealeGeometrie", FogObjectPropertyType.Boolean));
             AddProperty(new InternalProperty("ArtDWAA166", FogObjectPropertyType.Integer));
             AddProperty(new InternalProperty("VolumenBauwerk", FogObjectPropertyType.Double));
             AddProperty(new InternalProperty("VolumenKanalnetz", FogObjectPropertyType.Double));
             AddProperty(new InternalProperty("FliesszeitEinzugsgebiet", FogObjectPropertyType.Double));
-            AddProperty(new InternalProperty("Einzugsgebiet", FogObjectPropertyType.Text));
+            AddProperty(new InternalProperty("Einzugsgebiet", FogObjectPropertyType.String));
             AddProperty(new InternalProperty("Konzentration_Trockenwetterabfluss", FogObjectPropertyType.Double));
             AddProperty(new InternalProperty("FlaecheRW", FogObjectPropertyType.Double));
             AddProperty(new InternalProperty("FlaecheRWBefestigt", FogObjectPropertyType.Double));

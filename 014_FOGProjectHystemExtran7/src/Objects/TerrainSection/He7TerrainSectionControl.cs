@@ -51,7 +51,7 @@ namespace FOG.Project.HystemExtran7.Objects.TerrainSection
                                                                      : null);
 
             InitializeControlBindingToElement(objectGroupFactory, groupName);
-            this.AddControlStrategy(new FogDataControlStrategy("TerrainSectionID", FogObjectPropertyType.ObjectName, this.txtTerrainSectionID));
+            this.AddControlStrategy(new FogDataControlStrategy("TerrainSectionID", FogObjectPropertyType.String, this.txtTerrainSectionID));
             this.AddControlStrategy(new FogFindControlStrategy("TerrainSectionID", "TerrainSections", this.btnTerrainSectionIDFind));
 
             if (fogObject == null)

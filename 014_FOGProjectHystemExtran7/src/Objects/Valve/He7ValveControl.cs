@@ -38,7 +38,7 @@ namespace FOG.Project.HystemExtran7.Objects.Valve
 		{
 			InitializeControlBindingToElement(objectGroupFactory, groupName);
 
-			AddControlStrategy(new FogDataControlStrategy("ProfileType", FogObjectPropertyType.ObjectType, cmbGeometry));
+			AddControlStrategy(new FogDataControlStrategy("ProfileType", FogObjectPropertyType.Domain, cmbGeometry));
 			// Property names differ from control names: GateLength feeds the width field and
 			// MaxLevel the lift height.
 			AddControlStrategy(new FogDataControlStrategy("GateLength", FogObjectPropertyType.Double, nmGateWidth));
@@ -48,8 +48,8 @@ namespace FOG.Project.HystemExtran7.Objects.Valve
 			AddControlStrategy(new FogDataControlStrategy("OperationVelocity", FogObjectPropertyType.Double, nmOperationVelocity));
 			AddControlStrategy(new FogDataControlStrategy("OpeningHeight", FogObjectPropertyType.Double, nmOpeningHeight));
 			AddControlStrategy(new FogDataControlStrategy("MaxOpeningHeight", FogObjectPropertyType.Double, nmMaxOpeningHeight));
-			AddControlStrategy(new FogDataControlStrategy("EventBalance", FogObjectPropertyType.Bool, chbEventBalance));
-			AddControlStrategy(new FogDataControlStrategy("EventIndividual", FogObjectPropertyType.Bool, chbEventIndividual));
+			AddControlStrategy(new FogDataControlStrategy("EventBalance", FogObjectPropertyType.Boolean, chbEventBalance));
+			AddControlStrategy(new FogDataControlStrategy("EventIndividual", FogObjectPropertyType.Boolean, chbEventIndividual));
 			AddControlStrategy(new FogDataControlStrategy("EventLimitValueBegin", FogObjectPropertyType.Double, nmBeginFlowValue));
 			AddControlStrategy(new FogDataControlStrategy("EventLimitValueEnd", FogObjectPropertyType.Double, nmEndFlowValue));
 			AddControlStrategy(new FogDataControlStrategy("EventSeparationDuration", FogObjectPropertyType.Double, nmSeparationDuration));

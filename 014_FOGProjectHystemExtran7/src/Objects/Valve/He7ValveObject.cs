@@ -43,7 +43,7 @@ namespace FOG.Project.HystemExtran7.Objects.Valve
                 "Pipe", "FromManholeID"));
 
             // Properties:
-            AddProperty(new InternalProperty("ProfileType", FogObjectPropertyType.LookUp));
+            AddProperty(new InternalProperty("ProfileType", FogObjectPropertyType.Domain));
             AddProperty(new InternalProperty("GateLength", FogObjectPropertyType.Double));
             AddProperty(new InternalProperty("MaxLevel", FogObjectPropertyType.Double));
             AddProperty(new InternalProperty("StartLevel", FogObjectPropertyType.Double));

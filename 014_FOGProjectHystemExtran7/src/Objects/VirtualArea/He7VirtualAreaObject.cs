@@ -23,7 +23,7 @@ namespace FOG.Project.HystemExtran7.Objects.VirtualArea
 		protected override void InitializeProperties()
 		{
             AddProperty(new InternalProperty("Name", FogObjectPropertyType.String));
-            AddProperty(new InternalProperty("VirtualLocation", FogObjectPropertyType.BoolInteger));
+            AddProperty(new InternalProperty("VirtualLocation", FogObjectPropertyType.Boolean));
             AddProperty(new SecondaryKeyProperty("OriginCatchment", FogObjectPropertyType.String, "Catchment", "CatchmentID"));
             base.InitializeProperties();
 		}

@@ -29,7 +29,7 @@ namespace FOG.Project.HystemExtran7.Objects.Measure
       this.InitializeControlBindingToElement(objectGroupFactory, groupName);
       this.AddControlStrategy(new FogDataControlStrategy(
         "MeasureID",
-        FogObjectPropertyType.Text,
+        FogObjectPropertyType.String,
         this.txtMeasureID));
       this.AddControlStrategy(new FogDataControlStrategy(
         "ElevationChange",
