@@ -6,12 +6,6 @@ namespace FOG.Interfaces
 
         Demo,
 
-        Full,
-
-        // Other names the callers use for the same values.
-        NoLicense = Invalid,
-        DemoLicense = Demo,
-        FullVersion = Full,
-        Paid = Full
+        Full
     }
 }

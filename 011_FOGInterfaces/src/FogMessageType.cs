@@ -6,10 +6,6 @@ namespace FOG.Interfaces
 
         Warning,
 
-        Error,
-
-        // Other names the callers use for the same values.
-        MESSAGE_TYPE_INFO = Info,
-        Normal = Info
+        Error
     }
 }

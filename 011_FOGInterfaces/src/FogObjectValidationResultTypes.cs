@@ -25,11 +25,6 @@ namespace FOG.Interfaces {
 		/// <summary>
 		/// Wraning
 		/// </summary>
-		Warning = 0x04,
-
-		// Other names the callers use for the same values.
-		Valid = None,
-		ErrorsExists = Error,
-		WarningsExists = Warning
+		Warning = 0x04
 	}
 }

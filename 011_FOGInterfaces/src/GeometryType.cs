@@ -26,14 +26,6 @@ namespace FOG.Interfaces {
 
 		[XmlEnum(Name = "Polygon")]
 		[EnumMember(Value = "Polygon")]
-		Polygon = 4,
-
-		// Other names the callers use for the same values.
-		[XmlIgnore]
-		NONE = None,
-		[XmlIgnore]
-		Line = Polyline,
-		[XmlIgnore]
-		esriGeometryPolyline = Polyline
+		Polygon = 4
 	}
 }

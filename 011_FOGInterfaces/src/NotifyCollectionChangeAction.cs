@@ -12,11 +12,6 @@ namespace FOG.Interfaces
         AddRange,
         Remove,
         Replace,
-        Reset,
-
-        // Other names the callers use for the same values.
-        Add = AddSingle,
-        Clear = Reset,
-        Refresh = Reset
+        Reset
     }
 }

@@ -10,14 +10,7 @@ namespace FOG.Interfaces
         /// </summary>
         Mixed = 0,
         Storm = 1,
-        Sanitary = 2,
-        // Point sources: told apart from storm layers wherever layers are sorted.
-        Separate = 3,
-
-        // Other names the callers use for the same values.
-        None = Mixed,
-        Rainfall = Storm,
-        Foul = Sanitary
+        Sanitary = 2
     }
 
 }

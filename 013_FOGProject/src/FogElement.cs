@@ -282,7 +282,7 @@ namespace FOG.Project
             get
             {
                 return !string.IsNullOrEmpty(LayerName) &&
-                       GeometryType != GeometryType.NONE;
+                       GeometryType != GeometryType.None;
             }
         }
 
@@ -402,7 +402,7 @@ namespace FOG.Project
             get
             {
                 IFogSiteLayer layer = SiteLayer;
-                return layer == null ? SiteLayerType.None : layer.LayerType;
+                return layer == null ? SiteLayerType.Mixed : layer.LayerType;
             }
         }
 

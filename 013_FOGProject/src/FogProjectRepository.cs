@@ -168,7 +168,7 @@ namespace FOG.Project
                     // The licence is requested before any update or event. Without a licence the
                     // previous project is closed, but its licence is not freed here.
                     var licenseStatus = RequestExclusiveLicense(value.ProjectType);
-                    if (licenseStatus.LicenseType == FOG.Interfaces.FogLicenseType.NoLicense)
+                    if (licenseStatus.LicenseType == FOG.Interfaces.FogLicenseType.Invalid)
                     {
                         CloseCurrentProjectIgnoreLicense();
 
@@ -180,7 +180,7 @@ namespace FOG.Project
                     // The licence manager dialog opens only after the project has become current,
                     // so it can act on that project's structure.
                     bool showLicenseDialog = false;
-                    if (licenseStatus.LicenseType == FOG.Interfaces.FogLicenseType.DemoLicense)
+                    if (licenseStatus.LicenseType == FOG.Interfaces.FogLicenseType.Demo)
                     {
                         string message = value.DemoLicenseMessage;
                         if (!string.IsNullOrEmpty(licenseStatus.LicenseDescription))

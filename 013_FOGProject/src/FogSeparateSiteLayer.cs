@@ -21,8 +21,8 @@ namespace FOG.Project
         public FogSeparateSiteLayer(string name, Func<ISymbol> graphicSymbolConstructor, IBelnoTra extension)
             : base(name, graphicSymbolConstructor, extension)
         {
-            // Overrides the Foul type set by the base constructor, which runs first.
-            LayerType = SiteLayerType.Separate;
+            // Point sources are the sanitary (separate) site layer.
+            LayerType = SiteLayerType.Sanitary;
         }
     }
 }

@@ -28,8 +28,8 @@ namespace FOG.Project
         /// <param name="extension">The extension.</param>
         public FogSiteLayer(string name, Func<ISymbol> graphicSymbolConstructor, IBelnoTra extension)
         {
-            // Foul is the default; the derived layers overwrite it after this constructor runs.
-            LayerType = SiteLayerType.Foul;
+            // Sanitary is the default; the derived layers overwrite it after this constructor runs.
+            LayerType = SiteLayerType.Sanitary;
             Name = name;
             m_extension = extension;
             GraphicSymbolConstructor = graphicSymbolConstructor;

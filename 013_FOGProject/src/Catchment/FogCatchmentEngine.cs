@@ -1149,7 +1149,7 @@ namespace FOG.Project.Catchment
                                                 siteLayerIntersectedParameters[siteLayer].Add(siteIntersectedParameter);
                                             }
                                         }
-                                        else if (siteLayer.LayerType == SiteLayerType.Separate)
+                                        else if (siteLayer.LayerType == SiteLayerType.Sanitary)
                                         {
                                             object siteIntersectedParameter = GetCalculatedSeparateValue(siteLayer, siteFeature);
                                             siteLayerIntersectedParameters[siteLayer].Add(siteIntersectedParameter);

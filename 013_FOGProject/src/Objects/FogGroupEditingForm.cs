@@ -1430,8 +1430,8 @@ namespace FOG.Project.Objects
                     form.ValidationResults = unValidatedResults;
 
                     // Errors take precedence over warnings
-                    if ((validationResultType & FogObjectValidationResultTypes.ErrorsExists) ==
-                        FogObjectValidationResultTypes.ErrorsExists)
+                    if ((validationResultType & FogObjectValidationResultTypes.Error) ==
+                        FogObjectValidationResultTypes.Error)
                     {
                         if (beforeExit)
                         {
@@ -1452,8 +1452,8 @@ namespace FOG.Project.Objects
                         return false;
                     }
                     // Warnings common processing
-                    if ((validationResultType & FogObjectValidationResultTypes.WarningsExists) ==
-                        FogObjectValidationResultTypes.WarningsExists)
+                    if ((validationResultType & FogObjectValidationResultTypes.Warning) ==
+                        FogObjectValidationResultTypes.Warning)
                     {
                         form.Message = Resources.WARNINGS_QUESTION_FOGOBJECT_VALIDATION;
                         // Cancel is offered only before exit. With YesNo, No skips repair and

@@ -123,7 +123,7 @@ namespace FOG.Project.Objects
                             manholeOrPipeFound = true;
                         }
                     }
-                    else if (m_project.Structure[objectGroup.GroupName].GeometryType == GeometryType.esriGeometryPolyline)
+                    else if (m_project.Structure[objectGroup.GroupName].GeometryType == GeometryType.Polyline)
                     {
                         // just count elements if it's a polyline
                         totalObjectCount += count;

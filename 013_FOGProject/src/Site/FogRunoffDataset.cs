@@ -31,7 +31,7 @@ namespace FOG.Project.Site
         #region Methods
 
         /// <summary>
-        /// Every layer goes into the main list; Separate and Storm layers are also kept in their
+        /// Every layer goes into the main list; Sanitary (separate) and Storm layers are also kept in their
         /// typed lists, so LayerCount is at least StormLayerCount plus SeparateLayerCount. The cast
         /// assumes a layer reporting a type also implements the matching interface, otherwise it
         /// throws InvalidCastException.
@@ -39,7 +39,7 @@ namespace FOG.Project.Site
         protected void AddSiteLayer(IFogSiteLayer layer)
         {
             m_layers.Add(layer);
-            if (layer.LayerType == SiteLayerType.Separate)
+            if (layer.LayerType == SiteLayerType.Sanitary)
             {
                 m_separateLayers.Add((IFogSeparateSiteLayer)layer);
             }

@@ -96,7 +96,7 @@ namespace FOG.Project.Structure
             switch ( esriType )
             {
                 case esriGeometryType.esriGeometryPolyline:
-                    return GeometryType.Line;
+                    return GeometryType.Polyline;
                 case esriGeometryType.esriGeometryPoint:
                     return GeometryType.Point;
                 case esriGeometryType.esriGeometryPolygon:

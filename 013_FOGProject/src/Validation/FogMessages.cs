@@ -17,7 +17,7 @@ namespace FOG.Project.Validation
         {
             // An empty collection reports INFO, and a message with a lower type value never lowers
             // it.
-            WorstMessageType = FogMessageType.MESSAGE_TYPE_INFO;
+            WorstMessageType = FogMessageType.Info;
         }
 
         /// <summary>

@@ -60,7 +60,7 @@ namespace FOG.Project.HystemExtran7.TemporaryLayers
 
             switch (m_element.GeometryType)
             {
-                case GeometryType.Line:
+                case GeometryType.Polyline:
                     renderer.Symbol = GraphicalUtils.CreateSimpleLineSymbol(
                         esriSimpleLineStyle.esriSLSDot, 2, labelColor);
                     break;                

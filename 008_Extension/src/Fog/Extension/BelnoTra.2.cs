@@ -132,9 +132,9 @@ namespace FOG.Extension
         if (isPackageVersion && isProjectTypeLicensed != false)
           status.LicenseType = FogLicenseType.PackageVersion;
         else if (!isPackageVersion && isProjectTypeLicensed != false)
-          status.LicenseType = FogLicenseType.FullVersion;
+          status.LicenseType = FogLicenseType.Full;
         else
-          status.LicenseType = FogLicenseType.NoLicense;
+          status.LicenseType = FogLicenseType.Invalid;
 
         if (m_exclusiveToken != null)
           status.LicenseDescription = m_exclusiveToken.LicenseDescription;
@@ -215,7 +215,7 @@ namespace FOG.Extension
                                           Resources.DEMO_VERSION + Environment.NewLine + Environment.NewLine +
                                           newStatus.LicenseDescription);
           }
-          else if (newStatus.LicenseType == FogLicenseType.NoLicense)
+          else if (newStatus.LicenseType == FogLicenseType.Invalid)
             if (!String.IsNullOrEmpty(newStatus.LicenseDescription))
               CommonUtils.ShowInfoMessage(currentProject.OwnerHWnd, newStatus.LicenseDescription);
       }
@@ -283,7 +283,7 @@ namespace FOG.Extension
         return new LicenseStatus
                  {
                    Module = LicenseModuleType.NoValue,
-                   LicenseType = FogLicenseType.NoLicense,
+                   LicenseType = FogLicenseType.Invalid,
                    LicenseDescription = string.Empty
                  };
       }

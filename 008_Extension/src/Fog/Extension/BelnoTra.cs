@@ -783,11 +783,11 @@ namespace Fog.Extension
                 }
                 else if (!demo && licensed)
                 {
-                    status.LicenseType = FogLicenseType.Paid;
+                    status.LicenseType = FogLicenseType.Full;
                 }
                 else
                 {
-                    status.LicenseType = FogLicenseType.NoLicense;
+                    status.LicenseType = FogLicenseType.Invalid;
                 }
 
                 if (m_exclusiveToken != null)
@@ -922,7 +922,7 @@ namespace Fog.Extension
                                                                            newLicense.LicenseDescription);
                         }
                     }
-                    else if (newLicense.LicenseType == FogLicenseType.NoLicense && !String.IsNullOrEmpty(newLicense.LicenseDescription)) {
+                    else if (newLicense.LicenseType == FogLicenseType.Invalid && !String.IsNullOrEmpty(newLicense.LicenseDescription)) {
                         CommonUtils.ShowInfoMessage(project.OwnerHWnd, newLicense.LicenseDescription);
                     }
                 }
@@ -1029,7 +1029,7 @@ namespace Fog.Extension
                 return new LicenseStatus
                 {
                     Module = null,
-                    LicenseType = FogLicenseType.NoLicense,
+                    LicenseType = FogLicenseType.Invalid,
                     LicenseDescription = string.Empty
                 };
             }

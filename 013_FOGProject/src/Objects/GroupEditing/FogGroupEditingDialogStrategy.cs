@@ -745,7 +745,7 @@ namespace FOG.Project.Objects.GroupEditing
             using (var form = new DetailedWarningForm())
             {
                 form.ValidationResults = unValidatedResults;
-                if ((validationResultType & FogObjectValidationResultTypes.ErrorsExists) == FogObjectValidationResultTypes.ErrorsExists)
+                if ((validationResultType & FogObjectValidationResultTypes.Error) == FogObjectValidationResultTypes.Error)
                 {
                     form.Message = beforeExit ? Resources.ERROR_QUESTION_FOGOBJECT_VALIDATION : Resources.ERROR_FOG_OBJECT_VALIDATION;
                     form.Buttons = beforeExit ? MessageBoxButtons.YesNo : MessageBoxButtons.OK;
@@ -756,7 +756,7 @@ namespace FOG.Project.Objects.GroupEditing
                     }
                     return false;
                 }
-                if ((validationResultType & FogObjectValidationResultTypes.WarningsExists) == FogObjectValidationResultTypes.WarningsExists)
+                if ((validationResultType & FogObjectValidationResultTypes.Warning) == FogObjectValidationResultTypes.Warning)
                 {
                     form.Message = Resources.WARNINGS_QUESTION_FOGOBJECT_VALIDATION;
                     form.Buttons = beforeExit ? MessageBoxButtons.YesNoCancel : MessageBoxButtons.YesNo;

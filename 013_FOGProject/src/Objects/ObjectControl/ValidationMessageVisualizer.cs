@@ -13,7 +13,7 @@ namespace FOG.Project.Objects.ObjectControl
             // Severities are OR-combined as flags, so a list with both an error and a warning
             // carries both bits.
             var highestSeverity = validationResults.Aggregate(
-                FogObjectValidationResultTypes.Valid,
+                FogObjectValidationResultTypes.None,
                 (validationResultType, validationResult) =>
                     validationResultType | validationResult.ValidationResultType
             );
@@ -55,7 +55,7 @@ namespace FOG.Project.Objects.ObjectControl
         public Result ShowBeforeExit(List<IFogObjectValidationResult> validationResults, IWin32Window owner)
         {
             var highestSeverity = validationResults.Aggregate(
-                FogObjectValidationResultTypes.Valid,
+                FogObjectValidationResultTypes.None,
                 (validationResultType, validationResult) =>
                     validationResultType | validationResult.ValidationResultType
             );
@@ -113,7 +113,7 @@ namespace FOG.Project.Objects.ObjectControl
                 IsWorkflowCancelled = isCancelled;
             }
 
-            internal static Result Valid => new Result {HighestSeverity = FogObjectValidationResultTypes.Valid};
+            internal static Result Valid => new Result {HighestSeverity = FogObjectValidationResultTypes.None};
             internal static Result IgnoreWarning() => new Result {HighestSeverity = FogObjectValidationResultTypes.Warning};
 
             internal static Result AutoFix(FogObjectValidationResultTypes validationResultType)

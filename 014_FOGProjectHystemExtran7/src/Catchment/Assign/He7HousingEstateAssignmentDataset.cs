@@ -18,7 +18,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign
         /// GetSiteLayerType reports.
         /// </summary>
         public He7HousingEstateAssignmentDataset(IFogElement element)
-            : base(element, SiteLayerType.Rainfall)
+            : base(element, SiteLayerType.Storm)
         {
         }
 
@@ -159,7 +159,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign
 
         public override SiteLayerType GetSiteLayerType(IFeature feature)
         {
-            return SiteLayerType.Rainfall;
+            return SiteLayerType.Storm;
         }
 
         public override bool IsCatchmentIndependentAssignment(IFeature siteFeature)

@@ -44,7 +44,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative
                 case ValidationType.Info:
                     return FogMessageType.Info;
             }
-            return FogMessageType.Normal;
+            return FogMessageType.Info;
         }
     }
 }

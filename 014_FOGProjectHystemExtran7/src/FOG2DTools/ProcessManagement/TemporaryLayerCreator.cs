@@ -91,7 +91,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.ProcessManagement
                 cursor.InsertFeature(buffer);
             }
 
-            AddFeatureClassToTemporaryGroupLayers(featureClass, FOG.Interfaces.GeometryType.Line, GetLayerName(message, sender));
+            AddFeatureClassToTemporaryGroupLayers(featureClass, FOG.Interfaces.GeometryType.Polyline, GetLayerName(message, sender));
         }
 
         private IFeatureClass GetFeatureClass(int sender, esriGeometryType type)
@@ -166,7 +166,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.ProcessManagement
 
             // Lines are drawn solid red, width 2; anything else gets a red circle marker of size
             // 10 with a black outline of width 2.
-            if (type == FOG.Interfaces.GeometryType.Line)
+            if (type == FOG.Interfaces.GeometryType.Polyline)
             {
                 simpleRenderer.Symbol = GraphicalUtils.CreateSimpleLineSymbol(esriSimpleLineStyle.esriSLSSolid, 2, red);
             }

@@ -96,7 +96,7 @@ namespace FOG.Project.Catchment.Assignment.Manual.Model
         public void Add(T item)
         {
             AddNoEvents(item);
-            var args = new ManualAssignmentChangedEventArgs(NotifyCollectionChangeAction.Add,
+            var args = new ManualAssignmentChangedEventArgs(NotifyCollectionChangeAction.AddSingle,
                                                             null, item);
             OnChanged(args);
         }

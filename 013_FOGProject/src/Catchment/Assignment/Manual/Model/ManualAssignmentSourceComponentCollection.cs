@@ -60,7 +60,7 @@ namespace FOG.Project.Catchment.Assignment.Manual.Model
             foreach (IManualAssignmentSource component in this)
                 CancelChangedEvent(component);
             ClearWithoutEvents();
-            var args = new ManualAssignmentChangedEventArgs(NotifyCollectionChangeAction.Clear);
+            var args = new ManualAssignmentChangedEventArgs(NotifyCollectionChangeAction.Reset);
             OnChanged(args);
         }
     }

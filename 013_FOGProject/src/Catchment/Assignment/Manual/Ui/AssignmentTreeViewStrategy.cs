@@ -71,7 +71,7 @@ namespace FOG.Project.Catchment.Assignment.Manual.Ui
             {
                 switch (e.Action)
                 {
-                    case NotifyCollectionChangeAction.Add:
+                    case NotifyCollectionChangeAction.AddRange:
                         AddAssignmentComponents(e);
                         break;
                     case NotifyCollectionChangeAction.Replace:
@@ -80,7 +80,7 @@ namespace FOG.Project.Catchment.Assignment.Manual.Ui
                     case NotifyCollectionChangeAction.Remove:
                         RemoveAssignmentComponent(e);
                         break;
-                    case NotifyCollectionChangeAction.Refresh:
+                    case NotifyCollectionChangeAction.Reset:
                         CleanAssignmentComponents();
                         break;
                     default:
