@@ -8,14 +8,6 @@ namespace FOG.Interfaces
 
         PipeInvertToManholeInvert,
 
-        ManholeDistanceTo,
-
-        // Other names the callers use for the same dialog types.
-        Types = Standard,
-        ManholeTopLevelTo = Standard,
-        ManholeLevel = ManholeInvertToPipeInvert,
-        PipeLevel = PipeInvertToManholeInvert,
-        PipeLevelsTo = PipeInvertToManholeInvert,
-        ManholeByDistance = ManholeDistanceTo,
+        ManholeDistanceTo
     }
 }

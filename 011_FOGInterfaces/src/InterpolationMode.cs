@@ -7,14 +7,6 @@ namespace FOG.Interfaces
     {
         BetweenFirstAndLastValue = 0,
         NotExistingFromExisting = 1,
-        NotMeasuredFromMeasured = 2,
-
-        // Other names the callers use for the same modes.
-        LineFirstToLast = BetweenFirstAndLastValue,
-        ForAll = BetweenFirstAndLastValue,
-        ForNullOnly = NotExistingFromExisting,
-        Anse = NotExistingFromExisting,
-        ForNull = NotMeasuredFromMeasured,
-        NotMeasuredValuesFromMeasuredValues = NotMeasuredFromMeasured,
+        NotMeasuredFromMeasured = 2
     }
 }

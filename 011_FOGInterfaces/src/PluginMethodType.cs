@@ -15,18 +15,6 @@ namespace FOG.Interfaces
         DeliverObjectControl = 7,
         DeliverTopologyInformation = 8,
         DeliverAreaTypes = 9,
-        CopyProjectContent = 10,
-
-        // Other names the callers use for the same values.
-        DefaultDataCreation = InitDefaultData,
-        ListOfParameterSets = DeliverFogParameterSets,
-        ImportProvider = ImportData,
-        ObjectGroups = DeliverFogObjectGroups,
-        IdentifiableLayerCases = DeliverIdentifiableLayerCases,
-        ValidationInfo = DeliverValidationInfos,
-        ObjectUI = DeliverObjectControl,
-        Topology = DeliverTopologyInformation,
-        AreaType = DeliverAreaTypes,
-        PluginContent = CopyProjectContent
+        CopyProjectContent = 10
     }
 }

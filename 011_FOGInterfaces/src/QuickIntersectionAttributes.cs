@@ -12,14 +12,6 @@ namespace FOG.Interfaces
         /// <summary>
         /// OBJECTID.
         /// </summary>
-        OnlyOid = 1,
-
-        // Other names the callers use for the same values (the Intersect tool knows no other).
-        JoinAttributes = All,
-        JoinRow1AndRow2AttributesToRow2 = All,
-        NoJoining = OnlyOid,
-        JoinNone = OnlyOid,
-        JoinOnlyContainerAttributes = All,
-        Container1Only = JoinOnlyContainerAttributes
+        OnlyOid = 1
     }
 }

@@ -16,14 +16,6 @@ namespace FOG.Interfaces
         /// <summary>
         /// Точки.
         /// </summary>
-        Points = 2,
-
-        // Other names the callers use for the same values.
-        InnerClassShape = SameAsInput,
-        Intersection = SameAsInput,
-        IntersectionPoint = SameAsInput,
-        KeepBoth = SameAsInput,
-        Polygon = SameAsInput,
-        IntersectionUsingContainerType = SameAsInput
+        Points = 2
     }
 }

@@ -21,16 +21,6 @@ namespace FOG.Interfaces
         /// </summary>
         [XmlEnum(Name = "RemoveDestination")]
         [EnumMember(Value = "RemoveDestination")]
-        RemoveDestination = 1,
-
-        // Other names the callers use for the same strategies; serializers write the names above.
-        [XmlIgnore]
-        KeepSynchronization = SetDestinationReferenceToNull,
-        [XmlIgnore]
-        DeleteDestination = RemoveDestination,
-        [XmlIgnore]
-        deleteTargetObject = RemoveDestination,
-        [XmlIgnore]
-        BreakSynchronization = RemoveDestination
+        RemoveDestination = 1
     }
 }

@@ -24,12 +24,12 @@ namespace FOG.Project.Catchment
             QuickIntersectionClassConstructor constructor = new QuickIntersectionClassConstructor();
             constructor.ContainerClass = catchmentElement.ESRIFeatureClass;
             constructor.InnerClass = runoffSourceElement.ESRIFeatureClass;
-            constructor.AttributeJoiningPolicy = QuickIntersectionAttributes.JoinOnlyContainerAttributes;
+            constructor.AttributeJoiningPolicy = QuickIntersectionAttributes.All;
             // Point sources keep their own shape as output; lines and polygons give the pieces
             // they share with the catchments.
             constructor.OutputGeometryType = runoffSourceElement.GeometryType == GeometryType.Point
-                                                 ? QuickIntersectionOutputGeometry.InnerClassShape
-                                                 : QuickIntersectionOutputGeometry.IntersectionPoint;
+                                                 ? QuickIntersectionOutputGeometry.SameAsInput
+                                                 : QuickIntersectionOutputGeometry.SameAsInput;
             constructor.ProgressBar = progressBar;
 
             IQuickIntersectionClassConstructor result = constructor;
@@ -61,10 +61,10 @@ namespace FOG.Project.Catchment
             QuickIntersectionClassConstructor constructor = new QuickIntersectionClassConstructor();
             constructor.ContainerClass = catchmentFeatureClass;
             constructor.InnerClass = runoffSourceFeatureClass;
-            constructor.AttributeJoiningPolicy = QuickIntersectionAttributes.JoinOnlyContainerAttributes;
+            constructor.AttributeJoiningPolicy = QuickIntersectionAttributes.All;
             constructor.OutputGeometryType = runoffSourceFeatureClass.ShapeType == ESRI.ArcGIS.Geometry.esriGeometryType.esriGeometryPoint
-                                                 ? QuickIntersectionOutputGeometry.InnerClassShape
-                                                 : QuickIntersectionOutputGeometry.IntersectionPoint;
+                                                 ? QuickIntersectionOutputGeometry.SameAsInput
+                                                 : QuickIntersectionOutputGeometry.SameAsInput;
             constructor.ProgressBar = progressBar;
 
             IQuickIntersectionClassConstructor result = constructor;

@@ -139,7 +139,7 @@ namespace FOG.Project.ProjectManagement
             {
                 if (plugin != null)
                 {
-                    IPluginMethodProvider methodProvider = plugin.GetPluginMethodProviderByType(PluginMethodType.DefaultDataCreation);
+                    IPluginMethodProvider methodProvider = plugin.GetPluginMethodProviderByType(PluginMethodType.InitDefaultData);
                     // Both the provider type and the interface must match; a provider registered
                     // under this type but not implementing IDefaultDataCreator is ignored.
                     if (methodProvider != null && methodProvider is IDefaultDataCreator)
@@ -157,7 +157,7 @@ namespace FOG.Project.ProjectManagement
             {
                 if (plugin != null)
                 {
-                    var methodProvider = plugin.GetPluginMethodProviderByType(PluginMethodType.ListOfParameterSets);
+                    var methodProvider = plugin.GetPluginMethodProviderByType(PluginMethodType.DeliverFogParameterSets);
                     if (methodProvider != null && methodProvider is IParameterSetsProvider)
                     {
                         var parameterSets = ((IParameterSetsProvider)methodProvider).GetListFogParameterSets(targetParentParametersetList);
@@ -176,7 +176,7 @@ namespace FOG.Project.ProjectManagement
 
             foreach (IPlugin plugin in m_plugins)
             {
-                var provider = plugin.GetPluginMethodProviderByType(PluginMethodType.ImportProvider);
+                var provider = plugin.GetPluginMethodProviderByType(PluginMethodType.ImportData);
 
                 if (provider != null && provider is IImportProvider)
                 {
@@ -193,7 +193,7 @@ namespace FOG.Project.ProjectManagement
             {
                 if (plugin != null)
                 {
-                    var methodProvider = plugin.GetPluginMethodProviderByType(PluginMethodType.ObjectGroups);
+                    var methodProvider = plugin.GetPluginMethodProviderByType(PluginMethodType.DeliverFogObjectGroups);
                     if (methodProvider != null && methodProvider is IObjectGroupProvider)
                     {
                         var encapsuledGroups = ((IObjectGroupProvider)methodProvider).GetListObjectGroups(structure.Project, groupFactory);
@@ -211,7 +211,7 @@ namespace FOG.Project.ProjectManagement
             {
                 if (plugin != null)
                 {
-                    var methodProvider = plugin.GetPluginMethodProviderByType(PluginMethodType.IdentifiableLayerCases);
+                    var methodProvider = plugin.GetPluginMethodProviderByType(PluginMethodType.DeliverIdentifiableLayerCases);
                     if (methodProvider != null && methodProvider is IIdentifiableLayerCasesProvider)
                     {
                         var layerCases = ((IIdentifiableLayerCasesProvider)methodProvider).GetIdentifiableLayerCases();
@@ -229,7 +229,7 @@ namespace FOG.Project.ProjectManagement
             {
                 if (plugin != null)
                 {
-                    var methodProvider = plugin.GetPluginMethodProviderByType(PluginMethodType.ValidationInfo);
+                    var methodProvider = plugin.GetPluginMethodProviderByType(PluginMethodType.DeliverValidationInfos);
                     if (methodProvider is IValidationInfoProvider)
                     {
                         var validationInfos = ((IValidationInfoProvider)methodProvider).GetValidationInfos(structure);
@@ -250,7 +250,7 @@ namespace FOG.Project.ProjectManagement
             {
                 if (plugin != null)
                 {
-                    var methodProvider = plugin.GetPluginMethodProviderByType(PluginMethodType.ObjectUI);
+                    var methodProvider = plugin.GetPluginMethodProviderByType(PluginMethodType.DeliverObjectControl);
                     if (methodProvider is IGroupObjectControlProvider)
                     {
                         var groupObjectControl = ((IGroupObjectControlProvider)methodProvider).GetObjectControl(groupFactory, groupName);
@@ -275,7 +275,7 @@ namespace FOG.Project.ProjectManagement
             {
                 // Unlike the methods above, this one and the three below do not skip null entries;
                 // a null plugin in the list would throw here.
-                var methodProvider = plugin.GetPluginMethodProviderByType(PluginMethodType.Topology);
+                var methodProvider = plugin.GetPluginMethodProviderByType(PluginMethodType.DeliverTopologyInformation);
                 if (methodProvider is ITopologyProvider)
                 {
                     var rules = ((ITopologyProvider)methodProvider).GetTopologyRules(structure);
@@ -290,7 +290,7 @@ namespace FOG.Project.ProjectManagement
             List<KeyValuePair<string, List<IFogRunoffSourceAreaType>>> retVal = new List<KeyValuePair<string, List<IFogRunoffSourceAreaType>>>();
             foreach (IPlugin plugin in m_plugins)
             {
-                var methodProvider = plugin.GetPluginMethodProviderByType(PluginMethodType.AreaType);
+                var methodProvider = plugin.GetPluginMethodProviderByType(PluginMethodType.DeliverAreaTypes);
                 if (methodProvider is IAreaTypeProvider)
                 {
                     var rules = ((IAreaTypeProvider)methodProvider).GetAreaTypes(structure);
@@ -309,7 +309,7 @@ namespace FOG.Project.ProjectManagement
             List<string> retVal = new List<string>();
             foreach (IPlugin plugin in m_plugins)
             {
-                var methodProvider = plugin.GetPluginMethodProviderByType(PluginMethodType.PluginContent);
+                var methodProvider = plugin.GetPluginMethodProviderByType(PluginMethodType.CopyProjectContent);
                 if (methodProvider is IPluginContentProvider)
                 {
                     var subdirectories = ((IPluginContentProvider)methodProvider).GetPluginSubdirectoryNames();

@@ -30,7 +30,7 @@ namespace FOG.Project.Structure
             {
                 DependentFields = new List<IFogField>();
                 DependentElement = element;
-                OnOriginDeletedAction = RelationshipSynchronizationStrategy.KeepSynchronization;
+                OnOriginDeletedAction = RelationshipSynchronizationStrategy.SetDestinationReferenceToNull;
             }
 
             #endregion
@@ -46,10 +46,10 @@ namespace FOG.Project.Structure
             {
                 DependentFields.Add( relationship.DestinationField );
 
-                // One relationship set to BreakSynchronization is enough to switch the whole
+                // One relationship set to RemoveDestination is enough to switch the whole
                 // element to deleting rows; the default never switches back.
-                if ( relationship.OnOriginDeletedAction == RelationshipSynchronizationStrategy.BreakSynchronization )
-                    OnOriginDeletedAction = RelationshipSynchronizationStrategy.BreakSynchronization;
+                if ( relationship.OnOriginDeletedAction == RelationshipSynchronizationStrategy.RemoveDestination )
+                    OnOriginDeletedAction = RelationshipSynchronizationStrategy.RemoveDestination;
             }
 
             /// <summary>
@@ -184,7 +184,7 @@ namespace FOG.Project.Structure
                 // Deleting runs before updating, so rows that reference a deleted id are removed
                 // first; for other elements the deleted id is written back as null by
                 // UpdateDependency instead.
-                if ( updateRule.OnOriginDeletedAction == RelationshipSynchronizationStrategy.BreakSynchronization )
+                if ( updateRule.OnOriginDeletedAction == RelationshipSynchronizationStrategy.RemoveDestination )
                     RemoveDeletedDependency( updateRule );
 
                 UpdateDependency( updateRule );

@@ -529,7 +529,7 @@ namespace FOG.Project.HystemExtran7.Catchment
 							{
 								SelectedOids = m_model.CatchmentOids.ToArray()
 							},
-							new QuickIntersectionFeatureClass(element, elementEnvelope), QuickIntersectionAttributes.JoinAttributes);
+							new QuickIntersectionFeatureClass(element, elementEnvelope), QuickIntersectionAttributes.All);
 					for (var i = 0; i < m_model.AreaCount; i++)
 					{
 						progressBarPart.Step();

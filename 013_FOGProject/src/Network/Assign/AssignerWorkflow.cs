@@ -35,7 +35,7 @@ namespace FOG.Project.Network.Assign
             }
         }
 
-        protected IAssignmentOptions GetAssignmentMode(AssignmentDialogType dialogType = AssignmentDialogType.Types)
+        protected IAssignmentOptions GetAssignmentMode(AssignmentDialogType dialogType = AssignmentDialogType.Standard)
         {
             using (var assignmentDialog = new AssignmentOptionsDialog(dialogType))
             {

@@ -22,7 +22,7 @@ namespace FOG.Project.Network.Assign
             // remains sits below the value-type group.
             gbPipeOptions.Location = gbManholeOptions.Location;
             gbManholeDistance.Location = gbManholeOptions.Location;
-            if (type != AssignmentDialogType.ManholeLevel)
+            if (type != AssignmentDialogType.ManholeInvertToPipeInvert)
             {
                 gbManholeOptions.Visible = false;
                 // Each hidden group shrinks the form by its height plus a 6 px gap. For
@@ -31,13 +31,13 @@ namespace FOG.Project.Network.Assign
                 Height -= (gbManholeOptions.Height + 6);
             }
 
-            if (type != AssignmentDialogType.PipeLevel)
+            if (type != AssignmentDialogType.PipeInvertToManholeInvert)
             {
                 gbPipeOptions.Visible = false;
                 Height -= (gbPipeOptions.Height + 6);
             }
 
-            if (type != AssignmentDialogType.ManholeByDistance)
+            if (type != AssignmentDialogType.ManholeDistanceTo)
             {
                 gbManholeDistance.Visible = false;
                 Height -= (gbManholeDistance.Height + 6);
@@ -75,19 +75,19 @@ namespace FOG.Project.Network.Assign
                 var applyOnlyWhereManholeInvertHigher = false;
                 // Distance stays NaN for every type except ManholeByDistance.
                 var height = double.NaN;
-                if (m_type == AssignmentDialogType.ManholeLevel)
+                if (m_type == AssignmentDialogType.ManholeInvertToPipeInvert)
                 {
                     applyOnlyOnManholesWithoutStructure = chkApplyOnlyOnManholesWithoutStructure.Checked;
                     // The invert filter is forced off when only missing levels are assigned,
                     // matching the disabled checkbox.
                     applyOnlyWhereManholeInvertHigher = chkApplyOnlyWhereManholeInvertHigher.Checked && !rbAssignOnlyMissing.Checked;
                 }
-                else if (m_type == AssignmentDialogType.PipeLevel)
+                else if (m_type == AssignmentDialogType.PipeInvertToManholeInvert)
                 {
                     // The pipe checkbox feeds the same option that the manhole dialog uses.
                     applyOnlyWhereManholeInvertHigher = chkApplyOnlyWherePipeInvertIsLower.Checked && !rbAssignOnlyMissing.Checked;
                 }
-                else if (m_type == AssignmentDialogType.ManholeByDistance)
+                else if (m_type == AssignmentDialogType.ManholeDistanceTo)
                 {
                     height = numHeight.DoubleValue;
                 }

@@ -28,7 +28,7 @@ namespace FOG.Project.Network.Assign
         {
             // Terrain availability is checked before the options dialog opens.
             ValidateTerrainModelAvailability();
-            var options = GetAssignmentMode(AssignmentDialogType.ManholeByDistance);
+            var options = GetAssignmentMode(AssignmentDialogType.ManholeDistanceTo);
             // With no mode chosen, nothing is executed and null is returned.
             if (options.AssignmentMode == AssignmentMode.NotAssigning)
                 return null;
@@ -48,7 +48,7 @@ namespace FOG.Project.Network.Assign
             var manHole = Structure["Manhole"];
             ValidateManholeToTerrainAssignment(manHole);
 
-            var options = GetAssignmentMode(AssignmentDialogType.ManholeByDistance);
+            var options = GetAssignmentMode(AssignmentDialogType.ManholeDistanceTo);
             if (options.AssignmentMode == AssignmentMode.NotAssigning)
                 return null;
             var height = options.Distance;

@@ -29,7 +29,7 @@ namespace FOG.Project.Network.Assign
         {
             // The profile path does no terrain or structure check, since only the manhole's own
             // top level is used.
-            var options = GetAssignmentMode(AssignmentDialogType.ManholeByDistance);
+            var options = GetAssignmentMode(AssignmentDialogType.ManholeDistanceTo);
             // A NotAssigning result means no command runs and null is returned.
             if(options.AssignmentMode == AssignmentMode.NotAssigning)
                 return null;
@@ -48,7 +48,7 @@ namespace FOG.Project.Network.Assign
             // The manhole structure is checked before the dialog opens.
             ValidateGeneralManholeAssignment(manHole);
 
-            var options = GetAssignmentMode(AssignmentDialogType.ManholeByDistance);
+            var options = GetAssignmentMode(AssignmentDialogType.ManholeDistanceTo);
             if(options.AssignmentMode == AssignmentMode.NotAssigning)
                 return null;
             var height = options.Distance;

@@ -28,7 +28,7 @@ namespace FOG.Project.Network.Assign
             var factory = ProfileDialogCommandsFactory;
             // Both filters arrive already false when only missing levels are assigned, because the
             // dialog getter clears the invert filter in that mode.
-            var assignmentOptions = GetAssignmentMode(AssignmentDialogType.ManholeLevel);
+            var assignmentOptions = GetAssignmentMode(AssignmentDialogType.ManholeInvertToPipeInvert);
             // With no mode chosen, null is returned and the profile is left untouched.
             if (assignmentOptions.AssignmentMode == AssignmentMode.NotAssigning)
                 return null;
@@ -47,7 +47,7 @@ namespace FOG.Project.Network.Assign
             // The manhole structure is validated before the dialog opens.
             ValidateGeneralManholeAssignment(manHole);
 
-            var assignmentOptions = GetAssignmentMode(AssignmentDialogType.ManholeLevel);
+            var assignmentOptions = GetAssignmentMode(AssignmentDialogType.ManholeInvertToPipeInvert);
             if (assignmentOptions.AssignmentMode == AssignmentMode.NotAssigning)
                 return null;
 

@@ -26,7 +26,7 @@ namespace FOG.Project.Network.Assign
 
         protected override ICommandResult DoInLongitudalProfile(ESRI.ArcGIS.Framework.IDockableWindow longitudinalProfileWindow)
         {
-            var options = GetAssignmentMode(AssignmentDialogType.ManholeByDistance);
+            var options = GetAssignmentMode(AssignmentDialogType.ManholeDistanceTo);
             // NotAssigning leaves the profile untouched and returns null.
             if (options.AssignmentMode == AssignmentMode.NotAssigning)
                 return null;
@@ -46,7 +46,7 @@ namespace FOG.Project.Network.Assign
             // The manhole structure is checked before the user is asked for options.
             ValidateGeneralManholeAssignment(manHole);
 
-            var options = GetAssignmentMode(AssignmentDialogType.ManholeByDistance);
+            var options = GetAssignmentMode(AssignmentDialogType.ManholeDistanceTo);
             if (options.AssignmentMode == AssignmentMode.NotAssigning)
                 return null;
             var height = options.Distance;

@@ -18,7 +18,7 @@ namespace FOG.Project.Network.Assign
             // pick a mode.
             ValidateTerrainModelAvailability();
             var factory = ProfileDialogCommandsFactory;
-            var assignmentMode = GetAssignmentMode(AssignmentDialogType.ManholeTopLevelTo)
+            var assignmentMode = GetAssignmentMode(AssignmentDialogType.Standard)
                 .AssignmentMode;
             // Choosing no assignment ends the workflow with null, and no command is created or
             // executed.
@@ -36,7 +36,7 @@ namespace FOG.Project.Network.Assign
             // The manhole class is checked against the terrain before the mode dialog, as in the
             // profile path.
             ValidateManholeToTerrainAssignment(manholeFeatureClass);
-            var mode = GetAssignmentMode(AssignmentDialogType.ManholeTopLevelTo)
+            var mode = GetAssignmentMode(AssignmentDialogType.Standard)
                 .AssignmentMode;
             if (mode == AssignmentMode.NoAssignment)
             {

@@ -20,7 +20,7 @@ namespace FOG.Project.Network.Assign
             var factory = ProfileDialogCommandsFactory;
             // The whole options object is kept because the command also needs the flag that limits
             // changes to pipes whose manhole invert is higher than the pipe invert.
-            var assignmentOptions = GetAssignmentMode(AssignmentDialogType.PipeLevelsTo);
+            var assignmentOptions = GetAssignmentMode(AssignmentDialogType.PipeInvertToManholeInvert);
             // No assignment ends the workflow with null before any command is built or any edit is
             // made.
             if (assignmentOptions.AssignmentMode == AssignmentMode.NoAssignment)
@@ -36,7 +36,7 @@ namespace FOG.Project.Network.Assign
         {
             var pipeFeatureClass = Structure["Pipe"];
             ValidateGeneralPipeAssignment(pipeFeatureClass);
-            IAssignmentOptions options = GetAssignmentMode(AssignmentDialogType.PipeLevelsTo);
+            IAssignmentOptions options = GetAssignmentMode(AssignmentDialogType.PipeInvertToManholeInvert);
             if (options.AssignmentMode == AssignmentMode.NoAssignment)
             {
                 return null;

@@ -34,7 +34,7 @@ namespace FOG.Project.Network.Interpolate
 
 		private void btnNotMeasuredValuesFromMeasuredValues_Click(Object sender, EventArgs e)
 		{
-			InterpolationMode = InterpolationMode.NotMeasuredValuesFromMeasuredValues;
+			InterpolationMode = InterpolationMode.NotMeasuredFromMeasured;
 			DialogResult = DialogResult.OK;
 		}
 

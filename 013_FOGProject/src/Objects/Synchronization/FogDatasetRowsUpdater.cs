@@ -300,9 +300,9 @@ namespace FOG.Project.Objects.Synchronization
                     if (deletedNamesArr == null)
                         deletedNamesArr = namesUnderElements.Select(name => name.ID).ToArray();
 
-                    // deleteTargetObject removes the referencing rows. Every other strategy sets
+                    // RemoveDestination removes the referencing rows. Every other strategy sets
                     // the referencing field to null and keeps the row.
-                    if (dependency.OnOriginDeletedAction == RelationshipSynchronizationStrategy.deleteTargetObject)
+                    if (dependency.OnOriginDeletedAction == RelationshipSynchronizationStrategy.RemoveDestination)
                     {
                         DeleteReferencedRowsForElement(destination, secondaryFieldName, deletedNamesArr);
                     }

@@ -18,7 +18,7 @@ namespace FOG.Project.Structure.Descriptions
     {
         public RelationshipDescription()
         {
-            OnOriginDeletedAction = RelationshipSynchronizationStrategy.DeleteDestination;
+            OnOriginDeletedAction = RelationshipSynchronizationStrategy.RemoveDestination;
         }
 
         [XmlAttribute(AttributeName = "OriginElement")]
@@ -59,7 +59,7 @@ namespace FOG.Project.Structure.Descriptions
             }
         }
 
-        [XmlAttribute(AttributeName = "OnOriginDeletedAction"), DefaultValue(RelationshipSynchronizationStrategy.DeleteDestination)]
+        [XmlAttribute(AttributeName = "OnOriginDeletedAction"), DefaultValue(RelationshipSynchronizationStrategy.RemoveDestination)]
         public RelationshipSynchronizationStrategy OnOriginDeletedAction { get; set; }
 
         /// <summary>

@@ -88,8 +88,8 @@ namespace FOG.Project.Topology.Validators
             ProgressDialog.PrepareSimpleTaskSharing(progressCount);
 
             var overlapErrorsBeforeProcess = new List<FogTopologyError>();
-            IntersectionConstructor.AttributeJoiningPolicy = QuickIntersectionAttributes.NoJoining;
-            IntersectionConstructor.OutputGeometryType = QuickIntersectionOutputGeometry.Intersection;
+            IntersectionConstructor.AttributeJoiningPolicy = QuickIntersectionAttributes.OnlyOid;
+            IntersectionConstructor.OutputGeometryType = QuickIntersectionOutputGeometry.SameAsInput;
 
             var overlapFinder = new FlexibleOverlapFinder()
             {

@@ -137,7 +137,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Division
                 {
                     FeatureClass1 = DevisionElement.ESRIFeatureClass,
                     FeatureClass2 = SiteAreaElement.ESRIFeatureClass,
-                    AttributeJoiningPolicy = QuickIntersectionAttributes.JoinRow1AndRow2AttributesToRow2
+                    AttributeJoiningPolicy = QuickIntersectionAttributes.All
                 };
                 try
                 {

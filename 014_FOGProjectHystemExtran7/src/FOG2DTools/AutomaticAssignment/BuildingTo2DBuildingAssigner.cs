@@ -144,8 +144,8 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.AutomaticAssignment
                     ContainerClass = m_building2DElement.ESRIFeatureClass,
                     InnerClass = m_buildingSiteAreaElement.ESRIFeatureClass,
                     ProgressBar = progressBar,
-                    AttributeJoiningPolicy = QuickIntersectionAttributes.JoinAttributes,
-                    OutputGeometryType = QuickIntersectionOutputGeometry.KeepBoth,
+                    AttributeJoiningPolicy = QuickIntersectionAttributes.All,
+                    OutputGeometryType = QuickIntersectionOutputGeometry.SameAsInput,
                     ClusterTolerance = GdbUtils.GetSpatialReference(m_building2DElement.ESRIFeatureClass).GetSpatialReferenceTolerance()
                 };
                 intersectionResult = quickIntersectionClassConstructor.CreateIntersection(filter2DBuilding, filterBuilding);

@@ -118,8 +118,8 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.GalmevikStormEvents
 			quickIntersectionClassConstructor.ProgressBar = progressBar;
 			// No attributes are joined here, yet the summing step reads "ID" and "gridcode" from
 			// the output, so it depends on those fields being present in the intersection result.
-			quickIntersectionClassConstructor.AttributeJoiningPolicy = QuickIntersectionAttributes.JoinNone;
-			quickIntersectionClassConstructor.OutputGeometryType = QuickIntersectionOutputGeometry.Polygon;
+			quickIntersectionClassConstructor.AttributeJoiningPolicy = QuickIntersectionAttributes.OnlyOid;
+			quickIntersectionClassConstructor.OutputGeometryType = QuickIntersectionOutputGeometry.SameAsInput;
 			// The cluster tolerance comes from the model's spatial reference, so both inputs are
 			// snapped at the model's resolution.
 			quickIntersectionClassConstructor.ClusterTolerance =

@@ -166,8 +166,8 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.InfiltrationSwaleTool
             constructor.ContainerClass = innerClass;
             constructor.InnerClass = outerClass;
             constructor.ProgressBar = new FOG.Common.ProgressBars.DummyProgressBar();
-            constructor.AttributeJoiningPolicy = QuickIntersectionAttributes.Container1Only;
-            constructor.OutputGeometryType = QuickIntersectionOutputGeometry.IntersectionUsingContainerType;
+            constructor.AttributeJoiningPolicy = QuickIntersectionAttributes.All;
+            constructor.OutputGeometryType = QuickIntersectionOutputGeometry.SameAsInput;
             constructor.ClusterTolerance
                 = GeometryUtils
                     .GetSpatialReferenceTolerance(GdbUtils.GetSpatialReference(innerClass));

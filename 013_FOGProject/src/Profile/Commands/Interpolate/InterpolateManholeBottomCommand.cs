@@ -40,15 +40,15 @@ namespace FOG.Project.Profile.Commands.Interpolate
                     if (allSelected == false && manhole.IsSelected == false) continue;
 
                     double bottomLevel = interpolator.Get(manhole.FixUpX);
-                    // A measured bottom is kept, except in LineFirstToLast mode, which overwrites
+                    // A measured bottom is kept, except in BetweenFirstAndLastValue mode, which overwrites
                     // every manhole in range.
-                    if (this.m_profileEditor.GetBottomLevelMeasuredManhole(manhole) == false || this.InterpolationMode == InterpolationMode.LineFirstToLast)
+                    if (this.m_profileEditor.GetBottomLevelMeasuredManhole(manhole) == false || this.InterpolationMode == InterpolationMode.BetweenFirstAndLastValue)
                         this.m_profileEditor.ChangeBottomLevelManhole(manhole, bottomLevel);
 
-                    // In LineFirstToLast mode the measured flag is dropped when the new level
+                    // In BetweenFirstAndLastValue mode the measured flag is dropped when the new level
                     // differs from the stored BottomLevel. The comparison is against the stored
                     // value, not the changed one, and is exact with no tolerance.
-                    if (this.InterpolationMode == InterpolationMode.LineFirstToLast && manhole.BottomLevelMeasured == true)
+                    if (this.InterpolationMode == InterpolationMode.BetweenFirstAndLastValue && manhole.BottomLevelMeasured == true)
                     {
                         if (bottomLevel != manhole.BottomLevel)
                             manhole.BottomLevelMeasured = false;
@@ -64,8 +64,8 @@ namespace FOG.Project.Profile.Commands.Interpolate
         }
 
         /// <summary>
-        /// Build the interpolation points. LineFirstToLast uses only the first and last manhole in
-        /// range. Anse uses every in-range manhole with a level, and other modes use only measured
+        /// Build the interpolation points. BetweenFirstAndLastValue uses only the first and last manhole in
+        /// range. NotExistingFromExisting uses every in-range manhole with a level, and other modes use only measured
         /// ones. Any error leaves a partial or empty interpolator.
         /// </summary>
         private LineInterpolator GetBottomManholeInterpolator(ILongitudinalProfileDataset profileDataset)
@@ -76,7 +76,7 @@ namespace FOG.Project.Profile.Commands.Interpolate
             {
                 bool allSelected = !manholes.IsSelected;
                 interpolator.Clear();
-                if (this.InterpolationMode == InterpolationMode.LineFirstToLast)
+                if (this.InterpolationMode == InterpolationMode.BetweenFirstAndLastValue)
                 {
                     var firstManhole = allSelected 
                         ? manholes.FirstOrDefault() 
@@ -107,7 +107,7 @@ namespace FOG.Project.Profile.Commands.Interpolate
                         {
                             if (allSelected == false && manhole.IsSelected == false) continue;
                             // add points if linear or arch interpolation and the level is measured or if the level is not null an the interpolation is arch
-                            if (this.InterpolationMode == InterpolationMode.Anse || measured)
+                            if (this.InterpolationMode == InterpolationMode.NotExistingFromExisting || measured)
                                 interpolator.Add(new Point2D(manhole.FixUpX, level.Value));
                         }
                     }

@@ -37,13 +37,13 @@ namespace FOG.Project.Profile.Commands.Interpolate
                     if (allSelected == false && manhole.IsSelected == false) continue;
 
                     double topLevel = interpolator.Get(manhole.FixUpX);
-                    // A measured top is only overwritten in LineFirstToLast mode.
-                    if (this.m_profileEditor.GetTopLevelMeasuredManhole(manhole) == false || this.InterpolationMode == InterpolationMode.LineFirstToLast)
+                    // A measured top is only overwritten in BetweenFirstAndLastValue mode.
+                    if (this.m_profileEditor.GetTopLevelMeasuredManhole(manhole) == false || this.InterpolationMode == InterpolationMode.BetweenFirstAndLastValue)
                         this.m_profileEditor.ChangeTopLevelManhole(manhole, topLevel);
 
                     // Clears the measured flag when the interpolated top differs exactly from the
                     // stored TopLevel, not from the changed level.
-                    if (this.InterpolationMode == InterpolationMode.LineFirstToLast && manhole.TopLevelMeasured == true)
+                    if (this.InterpolationMode == InterpolationMode.BetweenFirstAndLastValue && manhole.TopLevelMeasured == true)
                     {
                         if (topLevel != manhole.TopLevel)
                             manhole.TopLevelMeasured = false;
@@ -60,7 +60,7 @@ namespace FOG.Project.Profile.Commands.Interpolate
 
 
         /// <summary>
-        /// LineFirstToLast puts a line through the first and last manhole in range. Anse takes
+        /// BetweenFirstAndLastValue puts a line through the first and last manhole in range. NotExistingFromExisting takes
         /// every in-range manhole that has a level, and other modes take measured ones only.
         /// Exceptions are swallowed, and the points collected up to the failure are returned.
         /// </summary>
@@ -72,7 +72,7 @@ namespace FOG.Project.Profile.Commands.Interpolate
             {
                 bool allSelected=!manholes.IsSelected;
                 interpolator.Clear();
-                if (this.InterpolationMode == InterpolationMode.LineFirstToLast)
+                if (this.InterpolationMode == InterpolationMode.BetweenFirstAndLastValue)
                 {
                     var firstManhole = allSelected
                         ? manholes.FirstOrDefault()
@@ -103,7 +103,7 @@ namespace FOG.Project.Profile.Commands.Interpolate
                         {
                             if (allSelected == false && manhole.IsSelected == false) continue;
                             // add points if linear or arch interpolation and the level is measured or if the level is not null an the interpolation is arch
-                            if (this.InterpolationMode == InterpolationMode.Anse || measured)
+                            if (this.InterpolationMode == InterpolationMode.NotExistingFromExisting || measured)
                                 interpolator.Add(new Common.Point2D(manhole.FixUpX, level.Value));
                         }
                     }

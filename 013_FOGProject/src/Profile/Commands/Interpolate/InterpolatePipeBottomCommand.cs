@@ -35,7 +35,7 @@ namespace FOG.Project.Profile.Commands.Interpolate
                     if ((isSelectedAll || pipe.IsSelected))
                     {
                         // Levels are interpolated only where none is known yet, or as the mode allows.
-                        if ((!m_profileEditor.GetFromLevelPipe(pipe).HasValue || (InterpolationMode == InterpolationMode.ForNull && !m_profileEditor.GetFromLevelMeasuredPipe(pipe)) || InterpolationMode == InterpolationMode.ForAll))
+                        if ((!m_profileEditor.GetFromLevelPipe(pipe).HasValue || (InterpolationMode == InterpolationMode.NotMeasuredFromMeasured && !m_profileEditor.GetFromLevelMeasuredPipe(pipe)) || InterpolationMode == InterpolationMode.BetweenFirstAndLastValue))
                         {
                             // The interpolator is built once before the loop from the levels as
                             // they stood, so values written in this loop never feed back into
@@ -45,7 +45,7 @@ namespace FOG.Project.Profile.Commands.Interpolate
                         }
 
                         // Levels are interpolated only where none is known yet, or as the mode allows.
-                        if ((!m_profileEditor.GetToLevelPipe(pipe).HasValue || (InterpolationMode == InterpolationMode.ForNull && !m_profileEditor.GetToLevelMeasuredPipe(pipe)) || InterpolationMode == InterpolationMode.ForAll))
+                        if ((!m_profileEditor.GetToLevelPipe(pipe).HasValue || (InterpolationMode == InterpolationMode.NotMeasuredFromMeasured && !m_profileEditor.GetToLevelMeasuredPipe(pipe)) || InterpolationMode == InterpolationMode.BetweenFirstAndLastValue))
                         {
                             double interpolateToLevel = bottomPipeInterpolator.Get(pipe.FixUpNextX);
                             m_profileEditor.ChangeToLevelPipe(pipe, interpolateToLevel);
@@ -66,7 +66,7 @@ namespace FOG.Project.Profile.Commands.Interpolate
         }
 
         /// <summary>
-        /// Collects the known invert points the interpolation runs through. In ForAll mode only
+        /// Collects the known invert points the interpolation runs through. In BetweenFirstAndLastValue mode only
         /// the first and last pipe of the selection (or profile) are used, so every pipe in between
         /// is set on a straight line between those two ends.
         /// </summary>
@@ -80,7 +80,7 @@ namespace FOG.Project.Profile.Commands.Interpolate
 
                 
                 interpolator.Clear();
-                if(InterpolationMode == InterpolationMode.ForAll)
+                if(InterpolationMode == InterpolationMode.BetweenFirstAndLastValue)
                 {
                     IPipeObject pipeFrom = isSelectedAll ? pipes.FirstOrDefault() : pipes.FirstOrDefault(m => m.IsSelected);
                     IPipeObject pipeTo = isSelectedAll ? pipes.LastOrDefault() : pipes.LastOrDefault(m => m.IsSelected);
@@ -105,14 +105,14 @@ namespace FOG.Project.Profile.Commands.Interpolate
                     {
                         if (m_profileEditor.GetFromLevelPipe(pipe) != null)
                         {
-                            // ForNullOnly takes every known level as a support point; other modes
+                            // NotExistingFromExisting takes every known level as a support point; other modes
                             // take only measured levels, so computed values are re-derived rather
                             // than used as anchors.
-                            if ((isSelectedAll || pipe.IsSelected) && (InterpolationMode == InterpolationMode.ForNullOnly || m_profileEditor.GetFromLevelMeasuredPipe(pipe)))
+                            if ((isSelectedAll || pipe.IsSelected) && (InterpolationMode == InterpolationMode.NotExistingFromExisting || m_profileEditor.GetFromLevelMeasuredPipe(pipe)))
                                 interpolator.Add(new Point2D(pipe.FixUpX, m_profileEditor.GetFromLevelPipe(pipe).Value));
                         }
                         if (m_profileEditor.GetToLevelPipe(pipe) != null) {
-                            if ((isSelectedAll || pipe.IsSelected) && (InterpolationMode == InterpolationMode.ForNullOnly || m_profileEditor.GetToLevelMeasuredPipe(pipe)))
+                            if ((isSelectedAll || pipe.IsSelected) && (InterpolationMode == InterpolationMode.NotExistingFromExisting || m_profileEditor.GetToLevelMeasuredPipe(pipe)))
                                 interpolator.Add(new Point2D(pipe.FixUpNextX, m_profileEditor.GetToLevelPipe(pipe).Value));
                         }
                     }
