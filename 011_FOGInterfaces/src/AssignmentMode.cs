@@ -10,24 +10,6 @@ namespace FOG.Interfaces {
 
 		UpdateNotMeasuredValues,
 
-		UpdateAllValues,
-
-		// Other names the callers use for the same modes.
-		NotAssigning = None,
-		Undefined = None,
-		NoAssignment = None,
-		OnlyMissing = AssignOnlyToMissingValues,
-		AssignOnlyMissing = AssignOnlyToMissingValues,
-		NullOnly = AssignOnlyToMissingValues,
-		Selective = AssignOnlyToMissingValues,
-		OnlyEmpty = AssignOnlyToMissingValues,
-		OnlyEmptyItems = AssignOnlyToMissingValues,
-		UpdateAllExceptMeasured = UpdateNotMeasuredValues,
-		InvalidateInvalid = UpdateNotMeasuredValues,
-		Accordingly = UpdateNotMeasuredValues,
-		OnlyERM = UpdateNotMeasuredValues,
-		All = UpdateAllValues,
-		UpdateAll = UpdateAllValues,
-		AllValues = UpdateAllValues,
+		UpdateAllValues
 	}
 }

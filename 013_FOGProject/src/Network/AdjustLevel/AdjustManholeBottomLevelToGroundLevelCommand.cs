@@ -81,18 +81,18 @@ namespace FOG.Project.Network.AdjustLevel
                                                                modelBottomLevelField.InternalName,
                                                                modelBottomStatusField.InternalName);
             string whereClause = String.Empty;
-            // OnlyMissing selects rows whose bottom level is null; InvalidateInvalid selects rows
+            // AssignOnlyToMissingValues selects rows whose bottom level is null; UpdateNotMeasuredValues selects rows
             // whose bottom status is 0.
             switch (AssignmentMode)
             {
-                case AssignmentMode.OnlyMissing:
+                case AssignmentMode.AssignOnlyToMissingValues:
                     whereClause = FogQueryConstructor.FieldIsNull(modelBottomLevelField.ESRIName);
                     break;
-                case AssignmentMode.InvalidateInvalid:
+                case AssignmentMode.UpdateNotMeasuredValues:
                     whereClause = FogQueryConstructor.FieldEquals(modelBottomStatusField.ESRIName, 0);
                     break;
                 default:
-            		// AssignmentMode.All applies to ALL features with no changes
+            		// AssignmentMode.UpdateAllValues applies to ALL features with no changes
                     break;
             }
 

@@ -67,15 +67,15 @@ namespace FOG.Project.Network.AdjustLevel
             // top level that is read.
             switch( AssignmentMode )
             {
-                case AssignmentMode.OnlyMissing:
+                case AssignmentMode.AssignOnlyToMissingValues:
                     whereClause = FogQueryConstructor.FieldIsNull(modelBottomLevelField.ESRIName);
                     break;
 
-                case AssignmentMode.InvalidateInvalid:
+                case AssignmentMode.UpdateNotMeasuredValues:
                     whereClause = FogQueryConstructor.FieldEquals(modelBottomStatusField.ESRIName, 0);
                     break;
 
-                case AssignmentMode.All:
+                case AssignmentMode.UpdateAllValues:
                     break;
             }
 

@@ -100,13 +100,13 @@ namespace FOG.Project.Network.AdjustLevel
             string whereClause = String.Empty;
             switch( AssignmentMode )
             {
-                case AssignmentMode.OnlyMissing:
-                    // OnlyMissing tests the supplied level field and InvalidateInvalid tests the
+                case AssignmentMode.AssignOnlyToMissingValues:
+                    // AssignOnlyToMissingValues tests the supplied level field and UpdateNotMeasuredValues tests the
                     // supplied status field for 0.
                     whereClause = FogQueryConstructor.FieldIsNull(idfield.ESRIName);
                     break;
                 
-                case AssignmentMode.InvalidateInvalid:
+                case AssignmentMode.UpdateNotMeasuredValues:
                     whereClause = FogQueryConstructor.FieldEquals(topStatusField.ESRIName, 0);
                     break;
                 

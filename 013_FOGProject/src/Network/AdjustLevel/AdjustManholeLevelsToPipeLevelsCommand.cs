@@ -52,15 +52,15 @@ namespace FOG.Project.Network.AdjustLevel
                 bottomLevelField.InternalName, bottomStatusField.InternalName);
 
             string criterion = string.Empty;
-            // Selective picks only manholes with no bottom level. Accordingly picks manholes whose
+            // AssignOnlyToMissingValues picks only manholes with no bottom level. UpdateNotMeasuredValues picks manholes whose
             // bottom status is 0. Any other mode leaves the criterion empty, so the cursor goes
             // over every manhole.
             switch (AssignmentMode)
             {
-                case AssignmentMode.Selective:
+                case AssignmentMode.AssignOnlyToMissingValues:
                     criterion = FogQueryConstructor.FieldIsNull(bottomLevelField.ESRIName);
                     break;
-                case AssignmentMode.Accordingly:
+                case AssignmentMode.UpdateNotMeasuredValues:
                     criterion = FogQueryConstructor.FieldEquals(bottomStatusField.ESRIName, 0);
                     break;
             }
@@ -89,7 +89,7 @@ namespace FOG.Project.Network.AdjustLevel
                     double level;
                     // double.MaxValue marks a candidate manhole that no pipe end with a level
                     // reached, so that manhole is left unchanged. A manhole must also appear in
-                    // the status-0 set; in Selective mode a manhole with a null level but a
+                    // the status-0 set; in AssignOnlyToMissingValues mode a manhole with a null level but a
                     // non-zero status is skipped.
                     if (manholeId != null && selectedManholes.TryGetValue(manholeId, out level) && level != double.MaxValue)
                     {

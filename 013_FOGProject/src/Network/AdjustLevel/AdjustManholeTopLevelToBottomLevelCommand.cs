@@ -65,15 +65,15 @@ namespace FOG.Project.Network.AdjustLevel
             // bottom level that is read.
             switch( AssignmentMode )
             {
-                case AssignmentMode.OnlyMissing:
+                case AssignmentMode.AssignOnlyToMissingValues:
                     whereClause = FogQueryConstructor.FieldIsNull(modelTopLevelField.ESRIName);
                     break;
 
-                case AssignmentMode.InvalidateInvalid:
+                case AssignmentMode.UpdateNotMeasuredValues:
                     whereClause = FogQueryConstructor.FieldEquals(modelTopStatusField.ESRIName, 0);
                     break;
 
-                case AssignmentMode.All:
+                case AssignmentMode.UpdateAllValues:
                     break;
             }
 

@@ -163,11 +163,11 @@ namespace FOG.Project.Network.AdjustLevel
                     double currentLevel;
                     bool pipeProcessed = false;
 
-                    // Selective mode handles only ends with a null level. Any mode other than All
+                    // AssignOnlyToMissingValues mode handles only ends with a null level. Any mode other than All
                     // skips ends whose status is true; a null status counts as false.
                     if (!string.IsNullOrEmpty(fromManhole) &&
-                        (AssignmentMode != AssignmentMode.Selective || !pipeElement.GetNullableRowValue<double>(pipe, StructureConstants.Pipes.FROM_LEVEL).HasValue) &&
-                        (AssignmentMode == AssignmentMode.All || !(pipeElement.GetNullableRowValue<bool>(pipe, StructureConstants.Pipes.FROM_STATUS) ?? false)))
+                        (AssignmentMode != AssignmentMode.AssignOnlyToMissingValues || !pipeElement.GetNullableRowValue<double>(pipe, StructureConstants.Pipes.FROM_LEVEL).HasValue) &&
+                        (AssignmentMode == AssignmentMode.UpdateAllValues || !(pipeElement.GetNullableRowValue<bool>(pipe, StructureConstants.Pipes.FROM_STATUS) ?? false)))
                     {
                         // The pipe counts as processed, and is updated, even when the manhole has
                         // no known level and nothing is written.
@@ -177,8 +177,8 @@ namespace FOG.Project.Network.AdjustLevel
                     }
 
                     if (!string.IsNullOrEmpty(toManhole) &&
-                        (AssignmentMode != AssignmentMode.Selective || !pipeElement.GetNullableRowValue<double>(pipe, StructureConstants.Pipes.TO_LEVEL).HasValue) &&
-                        (AssignmentMode == AssignmentMode.All || !(pipeElement.GetNullableRowValue<bool>(pipe, StructureConstants.Pipes.TO_STATUS) ?? false)))
+                        (AssignmentMode != AssignmentMode.AssignOnlyToMissingValues || !pipeElement.GetNullableRowValue<double>(pipe, StructureConstants.Pipes.TO_LEVEL).HasValue) &&
+                        (AssignmentMode == AssignmentMode.UpdateAllValues || !(pipeElement.GetNullableRowValue<bool>(pipe, StructureConstants.Pipes.TO_STATUS) ?? false)))
                     {
                         if (necessaryManholes.TryGetValue(toManhole, out currentLevel) && !double.IsNaN(currentLevel))
                             pipeElement.SetRowValue(pipe, StructureConstants.Pipes.TO_LEVEL, currentLevel);

@@ -43,7 +43,7 @@ namespace FOG.Project.Network.Assign
                 {
                     // A cancelled dialog yields Undefined mode rather than null, so callers have
                     // to check the mode.
-                    return new AssignmentOptions {AssignmentMode = AssignmentMode.Undefined};
+                    return new AssignmentOptions {AssignmentMode = AssignmentMode.None};
                 }
 
                 return assignmentDialog.AssignmentOptions;

@@ -55,20 +55,20 @@ namespace FOG.Project.Network.Assign
         {
             get
             {
-                // NotAssigning remains only if no radio button is checked. rbUpdateAllValues
+                // None remains only if no radio button is checked. rbUpdateAllValues
                 // starts checked.
-                var assignmentMode = AssignmentMode.NotAssigning;
+                var assignmentMode = AssignmentMode.None;
                 if (rbUpdateNotMeasuredValues.Checked)
                 {
-                    assignmentMode = AssignmentMode.UpdateAllExceptMeasured;
+                    assignmentMode = AssignmentMode.UpdateNotMeasuredValues;
                 }
                 else if (rbAssignOnlyMissing.Checked)
                 {
-                    assignmentMode = AssignmentMode.AssignOnlyMissing;
+                    assignmentMode = AssignmentMode.AssignOnlyToMissingValues;
                 }
                 else if (rbUpdateAllValues.Checked)
                 {
-                    assignmentMode = AssignmentMode.UpdateAll;
+                    assignmentMode = AssignmentMode.UpdateAllValues;
                 }
                 
                 var applyOnlyOnManholesWithoutStructure = false;

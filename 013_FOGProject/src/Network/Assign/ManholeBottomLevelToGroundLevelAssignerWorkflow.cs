@@ -30,7 +30,7 @@ namespace FOG.Project.Network.Assign
             ValidateTerrainModelAvailability();
             var options = GetAssignmentMode(AssignmentDialogType.ManholeDistanceTo);
             // With no mode chosen, nothing is executed and null is returned.
-            if (options.AssignmentMode == AssignmentMode.NotAssigning)
+            if (options.AssignmentMode == AssignmentMode.None)
                 return null;
             var height = options.Distance;
             // An invalid distance aborts with a null result instead of running a command.
@@ -49,7 +49,7 @@ namespace FOG.Project.Network.Assign
             ValidateManholeToTerrainAssignment(manHole);
 
             var options = GetAssignmentMode(AssignmentDialogType.ManholeDistanceTo);
-            if (options.AssignmentMode == AssignmentMode.NotAssigning)
+            if (options.AssignmentMode == AssignmentMode.None)
                 return null;
             var height = options.Distance;
             if (HeightValidator.IsHeightInvalid(height))

@@ -30,8 +30,8 @@ namespace FOG.Project.Network.Assign
             // The profile path does no terrain or structure check, since only the manhole's own
             // top level is used.
             var options = GetAssignmentMode(AssignmentDialogType.ManholeDistanceTo);
-            // A NotAssigning result means no command runs and null is returned.
-            if(options.AssignmentMode == AssignmentMode.NotAssigning)
+            // A None result means no command runs and null is returned.
+            if(options.AssignmentMode == AssignmentMode.None)
                 return null;
             var height = options.Distance;
             // An invalid distance stops here before any level is changed.
@@ -49,7 +49,7 @@ namespace FOG.Project.Network.Assign
             ValidateGeneralManholeAssignment(manHole);
 
             var options = GetAssignmentMode(AssignmentDialogType.ManholeDistanceTo);
-            if(options.AssignmentMode == AssignmentMode.NotAssigning)
+            if(options.AssignmentMode == AssignmentMode.None)
                 return null;
             var height = options.Distance;
             if(HeightValidator.IsHeightInvalid(height))

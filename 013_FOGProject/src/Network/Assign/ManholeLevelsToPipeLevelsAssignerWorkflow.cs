@@ -30,7 +30,7 @@ namespace FOG.Project.Network.Assign
             // dialog getter clears the invert filter in that mode.
             var assignmentOptions = GetAssignmentMode(AssignmentDialogType.ManholeInvertToPipeInvert);
             // With no mode chosen, null is returned and the profile is left untouched.
-            if (assignmentOptions.AssignmentMode == AssignmentMode.NotAssigning)
+            if (assignmentOptions.AssignmentMode == AssignmentMode.None)
                 return null;
             
             var commandProvider = factory.CreateCommandBottomManholeToPipes(
@@ -48,7 +48,7 @@ namespace FOG.Project.Network.Assign
             ValidateGeneralManholeAssignment(manHole);
 
             var assignmentOptions = GetAssignmentMode(AssignmentDialogType.ManholeInvertToPipeInvert);
-            if (assignmentOptions.AssignmentMode == AssignmentMode.NotAssigning)
+            if (assignmentOptions.AssignmentMode == AssignmentMode.None)
                 return null;
 
             // Named arguments keep the two boolean filters from being swapped.

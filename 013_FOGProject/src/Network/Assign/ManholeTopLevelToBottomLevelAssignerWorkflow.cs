@@ -27,8 +27,8 @@ namespace FOG.Project.Network.Assign
         protected override ICommandResult DoInLongitudalProfile(ESRI.ArcGIS.Framework.IDockableWindow longitudinalProfileWindow)
         {
             var options = GetAssignmentMode(AssignmentDialogType.ManholeDistanceTo);
-            // NotAssigning leaves the profile untouched and returns null.
-            if (options.AssignmentMode == AssignmentMode.NotAssigning)
+            // None leaves the profile untouched and returns null.
+            if (options.AssignmentMode == AssignmentMode.None)
                 return null;
             var height = options.Distance;
             // An invalid distance aborts before the command is created.
@@ -47,7 +47,7 @@ namespace FOG.Project.Network.Assign
             ValidateGeneralManholeAssignment(manHole);
 
             var options = GetAssignmentMode(AssignmentDialogType.ManholeDistanceTo);
-            if (options.AssignmentMode == AssignmentMode.NotAssigning)
+            if (options.AssignmentMode == AssignmentMode.None)
                 return null;
             var height = options.Distance;
             // The same distance check as the profile path applies before the edit session starts.

@@ -22,7 +22,7 @@ namespace FOG.Project.Network.Assign
                 .AssignmentMode;
             // Choosing no assignment ends the workflow with null, and no command is created or
             // executed.
-            if (assignmentMode == AssignmentMode.NoAssignment)
+            if (assignmentMode == AssignmentMode.None)
             {
                 return null;
             }
@@ -38,7 +38,7 @@ namespace FOG.Project.Network.Assign
             ValidateManholeToTerrainAssignment(manholeFeatureClass);
             var mode = GetAssignmentMode(AssignmentDialogType.Standard)
                 .AssignmentMode;
-            if (mode == AssignmentMode.NoAssignment)
+            if (mode == AssignmentMode.None)
             {
                 return null;
             }

@@ -23,7 +23,7 @@ namespace FOG.Project.Network.Assign
             var assignmentOptions = GetAssignmentMode(AssignmentDialogType.PipeInvertToManholeInvert);
             // No assignment ends the workflow with null before any command is built or any edit is
             // made.
-            if (assignmentOptions.AssignmentMode == AssignmentMode.NoAssignment)
+            if (assignmentOptions.AssignmentMode == AssignmentMode.None)
             {
                 return null;
             }
@@ -37,7 +37,7 @@ namespace FOG.Project.Network.Assign
             var pipeFeatureClass = Structure["Pipe"];
             ValidateGeneralPipeAssignment(pipeFeatureClass);
             IAssignmentOptions options = GetAssignmentMode(AssignmentDialogType.PipeInvertToManholeInvert);
-            if (options.AssignmentMode == AssignmentMode.NoAssignment)
+            if (options.AssignmentMode == AssignmentMode.None)
             {
                 return null;
             }

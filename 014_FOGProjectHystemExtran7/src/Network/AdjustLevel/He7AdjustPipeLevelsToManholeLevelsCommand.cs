@@ -130,11 +130,11 @@ namespace FOG.Project.HystemExtran7.Network.AdjustLevel
                     double invertLevel;
                     bool update = false;
                     // In OnlyEmptyItems mode, a from level that already has a value is left alone.
-                    if (!(AssignmentMode == AssignmentMode.OnlyEmptyItems && pipeElement.GetNullableRowValue<double>(pipeFeature, fromLevelField.InternalName) != null))
+                    if (!(AssignmentMode == AssignmentMode.AssignOnlyToMissingValues && pipeElement.GetNullableRowValue<double>(pipeFeature, fromLevelField.InternalName) != null))
                     {
                         // In any mode except All, a from end whose status is true is treated as
                         // fixed and not overwritten.
-                        if (!(AssignmentMode != AssignmentMode.All && pipeElement.GetNullableRowValue<bool>(pipeFeature, fromStatusField.InternalName) == true))
+                        if (!(AssignmentMode != AssignmentMode.UpdateAllValues && pipeElement.GetNullableRowValue<bool>(pipeFeature, fromStatusField.InternalName) == true))
                         {
                             if (!string.IsNullOrEmpty(fromNodeId) && invertLevels.TryGetValue(fromNodeId, out invertLevel) && !double.IsNaN(invertLevel))
                             {
@@ -150,11 +150,11 @@ namespace FOG.Project.HystemExtran7.Network.AdjustLevel
                             }
                         }
                     }
-                    if (!(AssignmentMode == AssignmentMode.OnlyEmptyItems && pipeElement.GetNullableRowValue<double>(pipeFeature, toLevelField.InternalName) != null))
+                    if (!(AssignmentMode == AssignmentMode.AssignOnlyToMissingValues && pipeElement.GetNullableRowValue<double>(pipeFeature, toLevelField.InternalName) != null))
                     {
                         // The to status is read through a converter that defaults to false, so an
                         // empty status counts as not fixed.
-                        if (!(AssignmentMode != AssignmentMode.All && FogValuesConverter.ToBoolean(GdbUtils.GetRowValue(pipeFeature, toStatusField.ESRIIndex), false) == true))
+                        if (!(AssignmentMode != AssignmentMode.UpdateAllValues && FogValuesConverter.ToBoolean(GdbUtils.GetRowValue(pipeFeature, toStatusField.ESRIIndex), false) == true))
                         {
                             if (!string.IsNullOrEmpty(toNodeId) && invertLevels.TryGetValue(toNodeId, out invertLevel) && !double.IsNaN(invertLevel))
                             {

@@ -33,10 +33,10 @@ namespace FOG.Project.Profile.Commands.Assign
                     {
                         // ==> Данные интерполируем только если значения нижних отметок по данным профиля не вычислены, 
                         // вычисление выполняем только в разрешенных режимах
-                        if (m_profileEditor.GetBottomLevelManhole(manhole) == null || AssignmentMode != AssignmentMode.NullOnly)
+                        if (m_profileEditor.GetBottomLevelManhole(manhole) == null || AssignmentMode != AssignmentMode.AssignOnlyToMissingValues)
                         {
                             // Measured inverts are kept unless the mode is AllValues.
-                            if (!m_profileEditor.GetBottomLevelMeasuredManhole(manhole) || AssignmentMode == AssignmentMode.AllValues)
+                            if (!m_profileEditor.GetBottomLevelMeasuredManhole(manhole) || AssignmentMode == AssignmentMode.UpdateAllValues)
                             {
                                 // Example: ground 152.40 at the manhole and Height 2.10 give an
                                 // invert of 150.30.

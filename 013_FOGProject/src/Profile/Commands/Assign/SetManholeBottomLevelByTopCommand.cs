@@ -60,9 +60,9 @@ namespace FOG.Project.Profile.Commands.Assign
                         {
                             // ==> Данные заменяем только если значения нижних отметок по данным профиля не вычислены, 
                             // вычисление выполняем только в разрешенных режимах
-                            if (m_profileEditor.GetBottomLevelManhole(manholes[i]) == null || AssignmentMode != AssignmentMode.NullOnly)
+                            if (m_profileEditor.GetBottomLevelManhole(manholes[i]) == null || AssignmentMode != AssignmentMode.AssignOnlyToMissingValues)
                             {
-                                if (!m_profileEditor.GetBottomLevelMeasuredManhole(manholes[i]) || AssignmentMode == AssignmentMode.AllValues)
+                                if (!m_profileEditor.GetBottomLevelMeasuredManhole(manholes[i]) || AssignmentMode == AssignmentMode.UpdateAllValues)
                                 {
                                     // Example: cover 120.00 and Height 3.50 give an invert of
                                     // 116.50.

@@ -42,9 +42,9 @@ namespace FOG.Project.Profile.Commands.Assign
                     {
                         // ==> Данные меняем только если значения нижних отметок по данным профиля не вычислены, 
                            // меняем только в разрешенных режимах
-                        if (m_profileEditor.GetBottomLevelManhole(manhole) == null || AssignmentMode != AssignmentMode.NullOnly)
+                        if (m_profileEditor.GetBottomLevelManhole(manhole) == null || AssignmentMode != AssignmentMode.AssignOnlyToMissingValues)
                         {
-                            if (!m_profileEditor.GetBottomLevelMeasuredManhole(manhole) || AssignmentMode == AssignmentMode.AllValues)
+                            if (!m_profileEditor.GetBottomLevelMeasuredManhole(manhole) || AssignmentMode == AssignmentMode.UpdateAllValues)
                             {
                                 if (!m_onlyForManholesWithoutStructure || !manhole.IsStructure)
                                 {

@@ -46,9 +46,9 @@ namespace FOG.Project.Profile.Commands.Assign
                     {
                         if ((isSelectedAll || manhole.IsSelected))
                         {
-                            if (m_profileEditor.GetTopLevelManhole(manhole) == null || AssignmentMode != AssignmentMode.NullOnly)
+                            if (m_profileEditor.GetTopLevelManhole(manhole) == null || AssignmentMode != AssignmentMode.AssignOnlyToMissingValues)
                             {
-                                if (!m_profileEditor.GetTopLevelMeasuredManhole(manhole) || AssignmentMode == AssignmentMode.AllValues)
+                                if (!m_profileEditor.GetTopLevelMeasuredManhole(manhole) || AssignmentMode == AssignmentMode.UpdateAllValues)
                                 {
                                     // Example: invert 45.30 and Height 2.00 give a cover of 47.30.
                                     m_profileEditor.ChangeTopLevelManhole(manhole, (m_profileEditor.GetBottomLevelManhole(manhole) ?? 0) + Height);

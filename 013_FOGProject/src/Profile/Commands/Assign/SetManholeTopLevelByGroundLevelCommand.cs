@@ -32,9 +32,9 @@ namespace FOG.Project.Profile.Commands.Assign
                     {
                         // ==> Данные интерполируем только если значения верхних отметок по данным профиля не вычислены, 
                         // вычисление выполняем только в разрешенном режиме
-                        if (m_profileEditor.GetTopLevelManhole(manhole) == null || AssignmentMode != AssignmentMode.NullOnly)
+                        if (m_profileEditor.GetTopLevelManhole(manhole) == null || AssignmentMode != AssignmentMode.AssignOnlyToMissingValues)
                         {
-                            if (!m_profileEditor.GetTopLevelMeasuredManhole(manhole) || AssignmentMode == AssignmentMode.AllValues)
+                            if (!m_profileEditor.GetTopLevelMeasuredManhole(manhole) || AssignmentMode == AssignmentMode.UpdateAllValues)
                             {
                                 m_profileEditor.ChangeTopLevelManhole(manhole, groundLevelInterpolator.Get(manhole.FixUpX));
                             }

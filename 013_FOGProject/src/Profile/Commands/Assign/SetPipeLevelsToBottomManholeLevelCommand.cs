@@ -73,11 +73,11 @@ namespace FOG.Project.Profile.Commands.Assign
         /// </summary>
         private bool CanChange(double? pipeLevel, bool isMeasured, double manholeBottomLevel)
         {
-            if (pipeLevel.HasValue && AssignmentMode == AssignmentMode.NullOnly)
+            if (pipeLevel.HasValue && AssignmentMode == AssignmentMode.AssignOnlyToMissingValues)
             {
                 return false;
             }
-            if (isMeasured && AssignmentMode != AssignmentMode.AllValues)
+            if (isMeasured && AssignmentMode != AssignmentMode.UpdateAllValues)
             {
                 return false;
             }

@@ -50,11 +50,11 @@ namespace FOG.Project.Network.AdjustLevel
             switch (AssignmentMode)
             {
 
-                case AssignmentMode.OnlyEmpty:
+                case AssignmentMode.AssignOnlyToMissingValues:
                     whereClause = FogQueryConstructor.FieldIsNull(modelBottomLevelField.ESRIName);
                     break;
 
-                case AssignmentMode.OnlyERM:
+                case AssignmentMode.UpdateNotMeasuredValues:
                     whereClause = FogQueryConstructor.FieldEquals(bottomStatusField.ESRIName, 0);
                     break;
             }
