@@ -8,24 +8,7 @@ namespace FOG.Interfaces
 
         Full,
 
-        // Other names the callers use for the same usages; the rest are usages of their own.
-        Override = Forbidden,
-        ForbiddenForVisibleFeatures = Forbidden,
-        ProhibitedIfDemoMode = Forbidden,
-        FailOnDemoMode = Forbidden,
-        NoOverride = Full,
-        Allowed = Full,
-        Enabled = Full,
-        Available = Full,
-        OnlyFreeItems = Full,
-        Yes = Full,
-        Undefined = 3,
-        Unknown = Undefined,
-        No,
-        CONTEXTUAL,
-        Help,
-        DemoMode,
-        DemoOnly,
-        Rigid
+        // No project loaded, or its demo condition could not be read.
+        Undefined = 3
     }
 }

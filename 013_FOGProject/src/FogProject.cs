@@ -236,7 +236,7 @@ namespace FOG.Project
 
         /// <summary>
         /// Demo limit: if any element has more than MAX_ROWS_PER_ELEMENT rows (e.g. 101), the usage
-        /// is Override. Any error while counting yields Undefined instead of throwing.
+        /// is Forbidden. Any error while counting yields Undefined instead of throwing.
         /// </summary>
         private class DemoModeCondition : IDemoModeCondition
         {
@@ -251,10 +251,10 @@ namespace FOG.Project
                 {
                     if (Structure.Elements.Any(element => element.RowCount > MAX_ROWS_PER_ELEMENT))
                     {
-                        return DemoModeUsage.Override;
+                        return DemoModeUsage.Forbidden;
                     }
 
-                    return DemoModeUsage.NoOverride;
+                    return DemoModeUsage.Full;
                 }
                 catch
                 {

@@ -294,19 +294,19 @@ namespace FOG.Project.HystemExtran7
                 try
                 {
                     // Demo mode applies as soon as one listed element has more than 100 rows;
-                    // exactly 100 still counts as No, and 101 as Yes.
+                    // exactly 100 still counts as Full, and 101 as Forbidden.
                     bool moreThanMaxRows = Structure.Elements.Any(element => m_elementNamesToCheck.Contains(element.InternalName) && element.RowCount > MAX_ROWS_PER_ELEMENT);
                     if (moreThanMaxRows)
                     {
-                        return DemoModeUsage.Yes;
+                        return DemoModeUsage.Forbidden;
                     }
-                    return DemoModeUsage.No;
+                    return DemoModeUsage.Full;
                 }
                 catch
                 {
-                    // Any failure while reading elements or row counts gives Unknown rather than
-                    // No, so an unreadable structure is not reported as within limits.
-                    return DemoModeUsage.Unknown;
+                    // Any failure while reading elements or row counts gives Undefined rather than
+                    // Full, so an unreadable structure is not reported as within limits.
+                    return DemoModeUsage.Undefined;
                 }
             }
         }

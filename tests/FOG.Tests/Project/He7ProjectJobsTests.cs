@@ -41,6 +41,24 @@ namespace FOG.Tests.Project
         }
 
         [Fact]
+        public void A_project_beyond_the_demo_limits_is_forbidden_in_demo_mode()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                var license = (IFogProjectLicense)fixture.Project;
+                for (int i = 0; i < 100; i++)
+                {
+                    fixture.AddManhole("S" + i, i, 0, 10);
+                }
+                Assert.Equal(DemoModeUsage.Full, license.GetDemoModeUsage());
+
+                fixture.AddManhole("S100", 100, 0, 10);
+
+                Assert.Equal(DemoModeUsage.Forbidden, license.GetDemoModeUsage());
+            }
+        }
+
+        [Fact]
         public void Group_editing_saves_the_changed_values_of_the_loaded_manholes()
         {
             using (var fixture = new He7ProjectFixture())

@@ -285,7 +285,7 @@ namespace FOG.Common
         /// </summary>
         protected virtual void ValidateDemoMode(DemoModeUsage demoMode)
         {
-            if (demoMode == DemoModeUsage.Override && Extension.License.IsDemoLicense(CurrentProjectType))
+            if (demoMode == DemoModeUsage.Forbidden && Extension.License.IsDemoLicense(CurrentProjectType))
             {
                 throw new DemoLicenseException(DEMO_MODE_MESSAGE);
             }

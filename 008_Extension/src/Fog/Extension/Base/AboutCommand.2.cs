@@ -53,7 +53,7 @@ namespace FOG.Extension.Base
         /// </summary>
         protected override void ValidateDemoMode(DemoModeUsage demoMode)
         {
-            if (demoMode == DemoModeUsage.Allowed)
+            if (demoMode == DemoModeUsage.Forbidden)
             {
                 return;
             }

@@ -25,7 +25,7 @@ namespace Fog.Extension.Base
       protected override void ValidateDemoMode(DemoModeUsage demoMode)
       {
          // About stays available in demo mode.
-         if (demoMode == DemoModeUsage.Enabled)
+         if (demoMode == DemoModeUsage.Forbidden)
          {
             return;
          }

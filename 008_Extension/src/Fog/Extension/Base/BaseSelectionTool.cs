@@ -29,8 +29,8 @@ namespace FOG.Extension.Base
 
         protected override void ValidateDemoMode(DemoModeUsage demoMode)
         {
-            // In contextual demo mode the base check is skipped, so the tool stays usable.
-            if (demoMode == DemoModeUsage.CONTEXTUAL)
+            // Where the demo limits forbid commands the base check is skipped, so the tool stays usable.
+            if (demoMode == DemoModeUsage.Forbidden)
                 return;
             base.ValidateDemoMode(demoMode);
         }

@@ -49,7 +49,7 @@ namespace FOG.Extension.Base
         
         protected override void ValidateDemoMode(DemoModeUsage demoMode)
         {
-            if (demoMode == DemoModeUsage.Allowed)
+            if (demoMode == DemoModeUsage.Forbidden)
             {
                 return;
             }

@@ -39,7 +39,7 @@ namespace Fog.Extension.Base
 
       protected override void ValidateDemoMode(DemoModeUsage demoMode)
       {
-         if (demoMode == DemoModeUsage.Enabled)
+         if (demoMode == DemoModeUsage.Forbidden)
          {
             return;
          }

@@ -39,7 +39,7 @@ namespace FOG.Extension.Help
 
 		protected override void ValidateDemoMode(DemoModeUsage demoMode)
 		{
-			if (demoMode == DemoModeUsage.Help)
+			if (demoMode == DemoModeUsage.Forbidden)
 			{
 				// help command is allowed in demo
 				return;

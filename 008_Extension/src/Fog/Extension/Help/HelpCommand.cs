@@ -19,7 +19,7 @@ namespace Fog.Extension.Help
         /// </summary>
         protected override void ValidateDemoMode(DemoModeUsage demoMode)
         {
-            if (demoMode == DemoModeUsage.DemoMode)
+            if (demoMode == DemoModeUsage.Forbidden)
             {
                 return;
             }

@@ -115,7 +115,7 @@ namespace Fog.Extension.Impl
         /// </summary>
         protected virtual void ValidateDemoMode(DemoModeUsage demoMode)
         {
-            if (demoMode == DemoModeUsage.Override && Extension.License.IsDemoLicense(CurrentProjectType))
+            if (demoMode == DemoModeUsage.Forbidden && Extension.License.IsDemoLicense(CurrentProjectType))
             {
                 throw new DemoLicenseException(DEMO_MODE_MESSAGE);
             }

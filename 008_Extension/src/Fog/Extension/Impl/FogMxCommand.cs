@@ -378,9 +378,9 @@ namespace Fog.Extension.Impl
         /// <inheritdoc/>
         protected override void ValidateDemoMode(DemoModeUsage demoMode)
         {
-            // Docked toolbar buttons are exempt only from the ForbiddenForVisibleFeatures
+            // Docked toolbar buttons are exempt only from the Forbidden
             // restriction; every other case is decided by the base class.
-            if (demoMode == DemoModeUsage.ForbiddenForVisibleFeatures && ButtonType == FogButtonTypes.DockedToolbar)
+            if (demoMode == DemoModeUsage.Forbidden && ButtonType == FogButtonTypes.DockedToolbar)
             {
                 return;
             }

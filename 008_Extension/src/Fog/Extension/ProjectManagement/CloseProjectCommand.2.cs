@@ -38,12 +38,12 @@ namespace FOG.Extension.ProjectManagement
         }
 
         /// <summary>
-        /// In OnlyFreeItems demo mode the base check is skipped, so closing a project stays
+        /// Where the demo limits forbid commands the base check is skipped, so closing a project stays
         /// available; other modes keep the base validation.
         /// </summary>
         protected override void ValidateDemoMode(DemoModeUsage demoMode)
         {
-            if (demoMode != DemoModeUsage.OnlyFreeItems)
+            if (demoMode != DemoModeUsage.Forbidden)
                 base.ValidateDemoMode(demoMode);
         }
 	    

@@ -33,9 +33,9 @@ namespace FOG.Extension.ProjectManagement
     }
     protected override void ValidateDemoMode(FOG.Interfaces.DemoModeUsage demoMode)
     {
-      // Demo-only usage is accepted here without the base check, so the licence dialog still opens
+      // Forbidden usage is accepted here without the base check, so the licence dialog still opens
       // in demo mode.
-      if (demoMode == FOG.Interfaces.DemoModeUsage.DemoOnly)
+      if (demoMode == FOG.Interfaces.DemoModeUsage.Forbidden)
         return;
       base.ValidateDemoMode(demoMode);
     }

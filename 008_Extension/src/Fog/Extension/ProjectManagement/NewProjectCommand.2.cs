@@ -37,12 +37,12 @@ namespace FOG.Extension.ProjectManagement
         }
 
         /// <summary>
-        /// Creating a project stays available in OnlyFreeItems demo mode; other modes use the base
+        /// Creating a project stays available where the demo limits forbid commands; other modes use the base
         /// validation.
         /// </summary>
         protected override void ValidateDemoMode(DemoModeUsage demoMode)
         {
-            if (demoMode != DemoModeUsage.OnlyFreeItems)
+            if (demoMode != DemoModeUsage.Forbidden)
                 base.ValidateDemoMode(demoMode);
         }
 	    

@@ -33,7 +33,7 @@ namespace Fog.Extension.Catchment.ToolBarCatchmentConstruction
       protected override void ValidateDemoMode(DemoModeUsage demoMode)
       {
          // Demo mode does not block deletion; any other mode is checked by the base class.
-         if (demoMode == DemoModeUsage.Enabled)
+         if (demoMode == DemoModeUsage.Forbidden)
          {
             return;
          }

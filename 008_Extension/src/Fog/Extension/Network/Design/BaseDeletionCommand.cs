@@ -35,7 +35,7 @@ namespace Fog.Extension.Network.Design
         {
             // Deletion is allowed even where demo mode would forbid it; every other demo mode rule
             // is still checked by the base class.
-            if (demoMode == DemoModeUsage.ProhibitedIfDemoMode)
+            if (demoMode == DemoModeUsage.Forbidden)
                 return;
             
             base.ValidateDemoMode(demoMode);

@@ -44,7 +44,7 @@ namespace FOG.Extension.Network.Design
 		protected override void ValidateDemoMode(DemoModeUsage demoMode)
 		{
 			// Allowed
-			if (demoMode == DemoModeUsage.Rigid)
+			if (demoMode == DemoModeUsage.Forbidden)
 				return;
 
 			base.ValidateDemoMode(demoMode);
