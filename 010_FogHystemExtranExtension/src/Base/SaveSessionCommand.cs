@@ -23,7 +23,7 @@ namespace Fog.HystemExtran.Extension.Base
 
         public SaveSessionCommand()
         {
-            ButtonType = FogButtonTypes.Command;
+            ButtonType = FogButtonTypes.Simple;
             BitmapName = "Fog.HystemExtran.Extension.Base.res.SaveSessionCommand.png";
             ResetCaptionMessageTooltip();
             // This command name has no extension prefix, unlike the other commands in this

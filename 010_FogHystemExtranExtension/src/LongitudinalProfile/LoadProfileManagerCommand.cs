@@ -20,7 +20,7 @@ namespace Fog.HystemExtran.Extension.LongitudinalProfile
   {
     public LoadProfileManagerCommand()
     {
-      ButtonType = FOG.Interfaces.FogButtonTypes.Normal;
+      ButtonType = FOG.Interfaces.FogButtonTypes.Simple;
       BitmapName = "Fog.Extension.LongitudinalProfile.res.LoadProfileManager.bmp";
       ResetCaptionMessageTooltip();
       CommandName = "Fog_HystemExtran_Extension_LongitudinalProfile_LoadProfileManagerCommand";

@@ -16,7 +16,7 @@ namespace Fog.HystemExtran.Extension.Selection
     public FogDisplayGroupOnMapCommand()
     {
       // Shown as a plain button, so clicking runs the filter once rather than activating a tool.
-      ButtonType = FogButtonTypes.Button;
+      ButtonType = FogButtonTypes.Simple;
       CommandName = "FogDisplayGroupOnMapCommand";
       ResetCaptionMessageTooltip();
     }

@@ -84,11 +84,11 @@ namespace FOG.Common
             {
                 switch (ButtonType)
                 {
-                    case FogButtonTypes.RadioButton:
-                    case FogButtonTypes.DockedToolbar:
+                    case FogButtonTypes.Radio:
+                    case FogButtonTypes.Toolbar:
                         m_checked = IsAttachedToolbarVisible();
                         break;
-                    case FogButtonTypes.Dialog:
+                    case FogButtonTypes.Form:
                         m_checked = IsAttachedDialogVisible();
                         break;
                 }
@@ -116,7 +116,7 @@ namespace FOG.Common
                         case FogButtonTypes.Simple:
                             Extension?.ButtonManager.SetButtonCheckedState(ButtonProgID, value);
                             break;
-                        case FogButtonTypes.Dialog:
+                        case FogButtonTypes.Form:
                             if (MainForm != null)
                             {
                                 if (value)
@@ -129,8 +129,8 @@ namespace FOG.Common
                                 }
                             }
                             break;
-                        case FogButtonTypes.RadioButton:
-                        case FogButtonTypes.DockedToolbar:
+                        case FogButtonTypes.Radio:
+                        case FogButtonTypes.Toolbar:
                             if (value)
                             {
                                 DockToolbar();
@@ -338,7 +338,7 @@ namespace FOG.Common
                 Extension.ButtonManager.AddButtonForEnabledStateControl(this);
                 Trace.WriteLine(">>Registred to BM for bse control: '" + ButtonProgID + "'");
 
-                if (ButtonType == FogButtonTypes.RadioButton)
+                if (ButtonType == FogButtonTypes.Radio)
                 {
                     Extension.ButtonManager.AddButton(GroupName, ButtonProgID);
                 }
@@ -362,11 +362,11 @@ namespace FOG.Common
             {
                 switch (ButtonType)
                 {
-                    case FogButtonTypes.DockedToolbar:
-                    case FogButtonTypes.Dialog:
+                    case FogButtonTypes.Toolbar:
+                    case FogButtonTypes.Form:
                         CheckedState = !CheckedState;
                         break;
-                    case FogButtonTypes.RadioButton:
+                    case FogButtonTypes.Radio:
                         if (Extension != null && !CheckedState)
                         {
                             Extension.ButtonManager.SetRadioButtonChecked(GroupName, ButtonProgID);

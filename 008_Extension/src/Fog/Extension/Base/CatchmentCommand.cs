@@ -19,7 +19,7 @@ namespace FOG.Extension.Base
         {
             // A radio button in the shared base toolbar group, so pressing it releases the network
             // and computation mode buttons.
-            ButtonType = FogButtonTypes.BTN_RADIO;
+            ButtonType = FogButtonTypes.Radio;
             GroupName = Resources.BASE_TOOLBAR_COMMANDS_GROUP;
             SetDockedToolBarProgIDs(ProjectTypes.Unknown, "FOG.Extension.Catchment.CatchmentToolbar");
             // Sewer projects dock a different toolbar than every other project type; the sewer

@@ -19,7 +19,7 @@ namespace FOG.Extension.Base
         /// </summary>
         public CompleteSelectionCommand()
         {
-            this.ButtonType = FogButtonTypes.Command;
+            this.ButtonType = FogButtonTypes.Simple;
             this.BitmapName = "FOG.Extension.Selection.res.CompleteSelectionCommand.bmp";
             this.ResetCategory();
             this.ResetCaptionMessageTooltip();

@@ -18,7 +18,7 @@ namespace FOG.Extension.Base
         {
             // Shares the radio group with the network and catchment buttons, so only one mode is
             // active at a time.
-            ButtonType = FogButtonTypes.BTN_RADIO;
+            ButtonType = FogButtonTypes.Radio;
             GroupName = Resources.BASE_TOOLBAR_COMMANDS_GROUP;
             // Two toolbars are docked together in computation mode for any project.
             SetDockedToolBarProgIDs(ProjectTypes.Unknown,

@@ -26,7 +26,7 @@ namespace FOG.Extension.Base
         /// </summary>
         public EditSessionCommand()
         {
-            this.ButtonType = FogButtonTypes.Command;
+            this.ButtonType = FogButtonTypes.Simple;
             this.BitmapName = "FOG.Extension.Base.res.EditSessionCommand.bmp";
             this.ResetCategory();
             this.ResetCaptionMessageTooltip();

@@ -21,7 +21,7 @@ namespace Fog.Extension.Base
       {
          // A flat button that appears checked while the current project's workspace is being
          // edited.
-         ButtonType = FogButtonTypes.FlatButton;
+         ButtonType = FogButtonTypes.Simple;
 
          // command attributes:
          BitmapName = "Fog.Extension.Base.res.EditSessionCommand.bmp";

@@ -18,7 +18,7 @@ namespace FOG.Extension.Base
     {
         public FindStructureCommand()
         {
-            this.ButtonType = FogButtonTypes.Command;
+            this.ButtonType = FogButtonTypes.Simple;
             this.BitmapName = "FOG.Extension.Selection.res.FindStructureCommand.bmp";
             this.ResetCategory();
             this.ResetCaptionMessageTooltip();

@@ -18,7 +18,7 @@ namespace FOG.Extension.Base
         {
             // Shares the radio group with the catchment and computation buttons, so only one mode
             // is active at a time.
-            ButtonType = FogButtonTypes.BTN_RADIO;
+            ButtonType = FogButtonTypes.Radio;
             GroupName = Resources.BASE_TOOLBAR_COMMANDS_GROUP;
             SetDockedToolBarProgIDs(ProjectTypes.Unknown, "FOG.Extension.Network.NetworkToolbar");
             BitmapName = "FOG.Extension.Base.res.NetworkCommand.bmp";

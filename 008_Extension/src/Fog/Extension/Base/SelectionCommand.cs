@@ -21,7 +21,7 @@ namespace FOG.Extension.Base
         /// </summary>
         public SelectionCommand()
         {
-            this.ButtonType = FogButtonTypes.Menu;
+            this.ButtonType = FogButtonTypes.Toolbar;
 
             this.SetDockedToolBarProgIDs(
                 FOG.Interfaces.ProjectTypes.Unknown, 

@@ -17,7 +17,7 @@ namespace FOG.Extension.Base
         /// </summary>
         public SelectionManagerCommand()
         {
-            this.ButtonType = FogButtonTypes.Command;
+            this.ButtonType = FogButtonTypes.Simple;
             this.BitmapName = "FOG.Extension.Selection.res.SelectionManagerCommand.bmp";
             this.ResetCategory();
             this.ResetCaptionMessageTooltip();

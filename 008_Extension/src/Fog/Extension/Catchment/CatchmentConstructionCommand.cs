@@ -24,7 +24,7 @@ namespace FOG.Extension.Catchment
         {
             // This is a tool, not a button, and it belongs to the construction toolbar for every
             // project type.
-            ButtonType = FogButtonTypes.Tool;
+            ButtonType = FogButtonTypes.Toolbar;
             SetDockedToolBarProgIDs(ProjectTypes.Unknown,
                 new []{"FOG.Extension.Catchment.CatchmentConstructionToolbar"});
             // The bitmap resource name is built from the namespace and class name and must match

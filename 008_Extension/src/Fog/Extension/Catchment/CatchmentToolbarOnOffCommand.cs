@@ -20,7 +20,7 @@ namespace FOG.Extension.Catchment
         /// </summary>
         public CatchmentToolbarOnOffCommand()
         {
-            ButtonType = FogButtonTypes.Tool;
+            ButtonType = FogButtonTypes.Toolbar;
             // Project types show different toolbars: EPANET demand projects get the demand toolbar
             // and all others get the catchment toolbar.
             SetDockedToolBarProgIDs(ProjectTypes.Unknown, 

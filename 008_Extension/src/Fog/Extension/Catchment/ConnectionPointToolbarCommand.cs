@@ -19,7 +19,7 @@ namespace FOG.Extension.Catchment
         public ConnectionPointToolbarCommand()
         {
             // KEEP_DOWN keeps the button pressed while its docked toolbar is shown.
-            this.ButtonType = FogButtonTypes.KEEP_DOWN;
+            this.ButtonType = FogButtonTypes.Toolbar;
             this.SetDockedToolBarProgIDs(ProjectTypes.Unknown, new string[] { ConnectionPointConstructionToolbar.PROG_ID });
             this.BitmapName = "FOG.Extension.Catchment.res.ConnectionPointToolbarCommand.bmp";
             ResetCategory();

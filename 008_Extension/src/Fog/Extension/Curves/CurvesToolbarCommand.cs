@@ -22,7 +22,7 @@ namespace FOG.Extension.Curves
         /// </summary>
         public CurvesToolbarCommand()
         {
-            ButtonType = FogButtonTypes.ToolBar;
+            ButtonType = FogButtonTypes.Toolbar;
             // Only Epanet projects get a specific toolbar here. Other types fall back to whatever
             // the base class uses by default.
             SetDockedToolBarProgIDs(ProjectTypes.EpanetProject, new[] { "FOG.Extension.Curves.EpanetCurvesToolbar" });

@@ -37,7 +37,7 @@ namespace Fog.Extension.Impl
         protected FogMxCommand()
         {
             // New commands start as Simple; derived constructors reassign ButtonType to get
-            // dialog, docked toolbar, radio button or plain MxCommand behaviour.
+            // dialog, docked toolbar, radio button or always enabled behaviour.
             ButtonType = FogButtonTypes.Simple;
         }
 
@@ -109,17 +109,17 @@ namespace Fog.Extension.Impl
             {
                 // For radio, docked-toolbar and dialog buttons the stored flag is refreshed from
                 // the real toolbar or form visibility. A toolbar or form the user closed directly
-                // therefore reads as unchecked. Simple and MxCommand buttons return the stored
+                // therefore reads as unchecked. Simple and SimpleAlwaysEnabled buttons return the stored
                 // flag unchanged.
                 switch (ButtonType)
                 {
-                    case FogButtonTypes.RadioButton:
-                    case FogButtonTypes.DockedToolbar:
+                    case FogButtonTypes.Radio:
+                    case FogButtonTypes.Toolbar:
                         {
                             m_checked = IsAttachedToolbarVisible();
                             break;
                         }
-                    case FogButtonTypes.Dialog:
+                    case FogButtonTypes.Form:
                         {
                             m_checked = IsAttachedDialogVisible();
                             break;
@@ -159,7 +159,7 @@ namespace Fog.Extension.Impl
                                 Extension?.ButtonManager.SetButtonCheckedState(ButtonProgID, value);
                                 break;
                             }
-                        case FogButtonTypes.Dialog:
+                        case FogButtonTypes.Form:
                             {
                                 // MainForm is null unless CreateMainForm is overridden, so a
                                 // Dialog button without a form only changes its flag.
@@ -179,8 +179,8 @@ namespace Fog.Extension.Impl
                                 }
                                 break;
                             }
-                        case FogButtonTypes.RadioButton:
-                        case FogButtonTypes.DockedToolbar:
+                        case FogButtonTypes.Radio:
+                        case FogButtonTypes.Toolbar:
                             {
                                 if (value)
                                 {
@@ -380,7 +380,7 @@ namespace Fog.Extension.Impl
         {
             // Docked toolbar buttons are exempt only from the Forbidden
             // restriction; every other case is decided by the base class.
-            if (demoMode == DemoModeUsage.Forbidden && ButtonType == FogButtonTypes.DockedToolbar)
+            if (demoMode == DemoModeUsage.Forbidden && ButtonType == FogButtonTypes.Toolbar)
             {
                 return;
             }
@@ -443,10 +443,10 @@ namespace Fog.Extension.Impl
         {
             try
             {
-                // MxCommand buttons are not registered for enabled-state control. Radio buttons
+                // SimpleAlwaysEnabled buttons are not registered for enabled-state control. Radio buttons
                 // are additionally registered under GroupName, the group later passed to
                 // SetRadioButtonChecked.
-                if (ButtonType != FogButtonTypes.MxCommand)
+                if (ButtonType != FogButtonTypes.SimpleAlwaysEnabled)
                 {
                     // register button instance to the ButtonManager, so all command controls will update their state constantly
                     Extension.ButtonManager.AddButtonForEnabledStateControl(this);
@@ -454,7 +454,7 @@ namespace Fog.Extension.Impl
                     Trace.WriteLine(">>Registred to BM for bse control: '" + ButtonProgID + "'");
                 }
 
-                if (ButtonType == FogButtonTypes.RadioButton)
+                if (ButtonType == FogButtonTypes.Radio)
                 {
                     Extension.ButtonManager.AddButton(GroupName, ButtonProgID);
                 }
@@ -470,9 +470,9 @@ namespace Fog.Extension.Impl
         /// <returns>True, if the command or control is enabled>.</returns>
         protected override bool IsEnabled()
         {
-            // MxCommand buttons need no logged-in user; every other button type also requires
+            // SimpleAlwaysEnabled buttons need no logged-in user; every other button type also requires
             // ConfigurationManager.CurrentUser.
-            return base.IsEnabled() && (ButtonType == FogButtonTypes.MxCommand || Extension.ConfigurationManager.CurrentUser != null);
+            return base.IsEnabled() && (ButtonType == FogButtonTypes.SimpleAlwaysEnabled || Extension.ConfigurationManager.CurrentUser != null);
         }
 
         /// <summary>
@@ -488,13 +488,13 @@ namespace Fog.Extension.Impl
                 // changed by a click.
                 switch (ButtonType)
                 {
-                    case FogButtonTypes.DockedToolbar:
-                    case FogButtonTypes.Dialog:
+                    case FogButtonTypes.Toolbar:
+                    case FogButtonTypes.Form:
                         {
                             CheckedState = !CheckedState;
                             break;
                         }
-                    case FogButtonTypes.RadioButton:
+                    case FogButtonTypes.Radio:
                         {
                             if (Extension != null && !CheckedState)
                             {

@@ -18,7 +18,7 @@ namespace FOG.Extension.ImportExport
 	{
 		public ImportExportToolbarCommand()
 		{
-			ButtonType = FogButtonTypes.Toggle;
+			ButtonType = FogButtonTypes.Toolbar;
 			// Toggle button that shows or hides the import/export toolbar, referenced through its
 			// PROG_ID constant so the two stay in step.
 			SetDockedToolBarProgIDs(ProjectTypes.Unknown, new[] { ImportExportToolbar.PROG_ID });

@@ -22,7 +22,7 @@ namespace FOG.Extension.Logon
         public LogoffCommand()
         {
             // A plain button, with no check state.
-            ButtonType = FogButtonTypes.Button;
+            ButtonType = FogButtonTypes.Simple;
             BitmapName = "FOG.Extension.Logon.res.LogoffCommand.bmp";
             base.ResetCategory();
             ResetCaptionMessageTooltip();

@@ -21,8 +21,8 @@ namespace FOG.Extension.Logon
         /// </summary>
         public LogonCommand()
         {
-            // A checkbox, unlike the plain button used for log off.
-            ButtonType = FogButtonTypes.Checkbox;
+            // A plain button, like the one used for log off.
+            ButtonType = FogButtonTypes.Simple;
             BitmapName = "FOG.Extension.Logon.res.LogonCommand.bmp";
             base.ResetCategory();
             ResetCaptionMessageTooltip();

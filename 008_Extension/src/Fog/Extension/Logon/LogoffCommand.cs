@@ -15,7 +15,7 @@ namespace Fog.Extension.Logon
     {
         protected LogoffCommand()
         {
-            ButtonType = FogButtonTypes.None;
+            ButtonType = FogButtonTypes.Simple;
             BitmapName = @"Fog.Extension.Logon.res.LogoffCommand.bmp";
 
             ResetCaptionMessageTooltip();

@@ -12,7 +12,7 @@ namespace Fog.Extension.Logon
     {
         protected LogonCommand()
         {
-            ButtonType = FogButtonTypes.None;
+            ButtonType = FogButtonTypes.Simple;
             BitmapName = @"Fog.Extension.Logon.res.LogonCommand.bmp";
 
             ResetCaptionMessageTooltip();

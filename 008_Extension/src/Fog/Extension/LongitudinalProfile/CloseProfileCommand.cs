@@ -21,7 +21,7 @@ namespace FOG.Extension.LongitudinalProfile
 	{
 		public CloseProfileCommand()
 		{
-			ButtonType = FogButtonTypes.Push;
+			ButtonType = FogButtonTypes.Simple;
 			BitmapName = "FOG.Extension.LongitudinalProfile.res.CloseProfile.bmp";
 			ResetCategory();
 			ResetCaptionMessageTooltip();

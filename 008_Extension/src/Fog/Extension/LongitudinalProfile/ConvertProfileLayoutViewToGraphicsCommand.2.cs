@@ -23,7 +23,7 @@ namespace FOG.Extension.LongitudinalProfile
 	{
 		public ConvertProfileLayoutViewToGraphicsCommand()
 		{
-			ButtonType = FogButtonTypes.Push;
+			ButtonType = FogButtonTypes.Simple;
 			BitmapName = "FOG.Extension.LongitudinalProfile.res.ConvertProfileLayoutViewToGraphicsCommand.bmp";
 			ResetCategory();
 			ResetCaptionMessageTooltip();

@@ -15,7 +15,7 @@ namespace Fog.Extension.LongitudinalProfile
     {
         protected ConvertProfileLayoutViewToGraphicsCommand()
         {
-            ButtonType = FogButtonTypes.Button;
+            ButtonType = FogButtonTypes.Simple;
 
             BitmapName = "Fog.Extension.LongitudinalProfile.res.ConvertProfileLayoutViewToGraphicsCommand.bmp";
 

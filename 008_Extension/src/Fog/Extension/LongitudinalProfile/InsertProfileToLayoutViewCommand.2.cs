@@ -24,7 +24,7 @@ namespace FOG.Extension.LongitudinalProfile
 	{
 		public InsertProfileToLayoutViewCommand()
 		{
-			ButtonType = FogButtonTypes.Push;
+			ButtonType = FogButtonTypes.Simple;
 			BitmapName = "FOG.Extension.LongitudinalProfile.res.InsertToLayoutView.bmp";
 			ResetCategory();
 			ResetCaptionMessageTooltip();

@@ -23,7 +23,7 @@ namespace Fog.Extension.LongitudinalProfile
     {
         protected InsertProfileToLayoutViewCommand()
         {
-            ButtonType = FogButtonTypes.None;
+            ButtonType = FogButtonTypes.Simple;
             BitmapName = @"Fog.Extension.LongitudinalProfile.res.InsertToLayoutView.bmp";
 
             ResetCaptionMessageTooltip();

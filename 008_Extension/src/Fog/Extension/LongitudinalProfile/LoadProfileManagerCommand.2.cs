@@ -21,7 +21,7 @@ namespace FOG.Extension.LongitudinalProfile
     {
         public LoadProfileManagerCommand() : base()
         {
-            this.ButtonType = FogButtonTypes.ButtonFlat;
+            this.ButtonType = FogButtonTypes.Simple;
             BitmapName = "FOG.Extension.LongitudinalProfile.res.LoadProfileManager.bmp";
             ResetCategory();
             ResetCaptionMessageTooltip();

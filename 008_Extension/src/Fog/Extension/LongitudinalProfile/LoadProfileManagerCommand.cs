@@ -13,7 +13,7 @@ namespace Fog.Extension.LongitudinalProfile
     {
         public LoadProfileManagerCommand()
         {
-            ButtonType = FogButtonTypes.Button;
+            ButtonType = FogButtonTypes.Simple;
 
             BitmapName = "Fog.Extension.LongitudinalProfile.res.LoadProfileManager.bmp";
 

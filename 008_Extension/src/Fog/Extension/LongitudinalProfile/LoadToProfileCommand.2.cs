@@ -19,7 +19,7 @@ namespace FOG.Extension.LongitudinalProfile
     {
         public LoadToProfileCommand() : base()
         {
-            this.ButtonType = FogButtonTypes.ButtonFlat;
+            this.ButtonType = FogButtonTypes.Simple;
             BitmapName = "FOG.Extension.LongitudinalProfile.res.LoadToProfile.bmp";
             ResetCategory();
             ResetCaptionMessageTooltip();

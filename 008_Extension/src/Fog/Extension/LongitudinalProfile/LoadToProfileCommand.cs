@@ -21,7 +21,7 @@ namespace Fog.Extension.LongitudinalProfile
     {
         protected LoadToProfileCommand()
         {
-            ButtonType = FOG.Interfaces.FogButtonTypes.None;
+            ButtonType = FOG.Interfaces.FogButtonTypes.Simple;
             BitmapName = @"Fog.Extension.LongitudinalProfile.res.LoadToProfile.bmp";
 
             ResetCaptionMessageTooltip();

@@ -19,7 +19,7 @@ namespace FOG.Extension.LongitudinalProfile
     {
         public LoadToProfileManagerCommand() : base()
         {
-            this.ButtonType = FogButtonTypes.ButtonFlat;
+            this.ButtonType = FogButtonTypes.Simple;
             BitmapName = "FOG.Extension.LongitudinalProfile.res.LoadToProfileManager.bmp";
             ResetCategory();
             ResetCaptionMessageTooltip();

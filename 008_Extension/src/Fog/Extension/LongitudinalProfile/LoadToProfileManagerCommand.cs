@@ -13,7 +13,7 @@ namespace Fog.Extension.LongitudinalProfile
     {
         protected LoadToProfileManagerCommand()
         {
-            ButtonType = FogButtonTypes.Button;
+            ButtonType = FogButtonTypes.Simple;
 
             BitmapName = "Fog.Extension.LongitudinalProfile.res.LoadToProfileManager.bmp";
 

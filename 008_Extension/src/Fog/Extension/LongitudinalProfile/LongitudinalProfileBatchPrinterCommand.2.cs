@@ -20,7 +20,7 @@ namespace FOG.Extension.LongitudinalProfile
 	{
 		public LongitudinalProfileBatchPrinterCommand()
 		{
-			ButtonType = FogButtonTypes.Push;
+			ButtonType = FogButtonTypes.Simple;
             // The bitmap resource name comes from the class name, so renaming the class requires
             // renaming the embedded bitmap.
             BitmapName = $"FOG.Extension.LongitudinalProfile.res.{GetType().Name}.bmp";

@@ -14,7 +14,7 @@ namespace Fog.Extension.LongitudinalProfile
     {
         public LongitudinalProfileBatchPrinterCommand()
         {
-            ButtonType = FogButtonTypes.Button;
+            ButtonType = FogButtonTypes.Simple;
 
             BitmapName = "Fog.Extension.LongitudinalProfile.res.LongitudinalProfileBatchPrinterCommand.bmp";
 

@@ -18,7 +18,7 @@ namespace FOG.Extension.LongitudinalProfile
 	{
 		public LongitudinalProfileToolbarCommand()
 		{
-			ButtonType = FogButtonTypes.Toggle;
+			ButtonType = FogButtonTypes.Toolbar;
 			// Toggles the toolbar given by its ProgId string; it must match that toolbar's ProgId.
 			SetDockedToolBarProgIDs(ProjectTypes.Unknown, new[] { "FOG.Extension.LongitudinalProfile.LongitudinalToolbar" });
             BitmapName = $"FOG.Extension.LongitudinalProfile.res.{GetType().Name}.bmp";

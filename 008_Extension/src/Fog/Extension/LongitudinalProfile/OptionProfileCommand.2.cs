@@ -23,7 +23,7 @@ namespace FOG.Extension.LongitudinalProfile
         public OptionProfileCommand()
             : base()
         {
-            this.ButtonType = FogButtonTypes.ButtonFlat;
+            this.ButtonType = FogButtonTypes.Simple;
             BitmapName = "FOG.Extension.LongitudinalProfile.res.OptionProfile.bmp";
             ResetCategory();
             ResetCaptionMessageTooltip();

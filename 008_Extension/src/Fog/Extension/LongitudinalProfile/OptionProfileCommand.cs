@@ -17,7 +17,7 @@ namespace Fog.Extension.LongitudinalProfile
     {
         protected OptionProfileCommand()
         {
-            ButtonType = FOG.Interfaces.FogButtonTypes.None;
+            ButtonType = FOG.Interfaces.FogButtonTypes.Simple;
             BitmapName = @"Fog.Extension.LongitudinalProfile.res.OptionProfile.bmp";
 
             ResetCaptionMessageTooltip();

@@ -24,7 +24,7 @@ namespace FOG.Extension.Network
 		{
             // The check button shows whether the assign toolbar, found by its ProgID string, is
             // docked.
-            ButtonType = FogButtonTypes.CheckButton;
+            ButtonType = FogButtonTypes.Toolbar;
             SetDockedToolBarProgIDs(ProjectTypes.Unknown, "FOG.Extension.Network.AssignToolbar");
             BitmapName = "FOG.Extension.Network.res.AssignValuesCommand.bmp";
 			base.ResetCategory();

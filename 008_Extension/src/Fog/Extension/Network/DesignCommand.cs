@@ -23,7 +23,7 @@ namespace FOG.Extension.Network
 		public DesignCommand()
 		{
 			// Toggles the network design toolbar, found by its ProgID string.
-			ButtonType = FogButtonTypes.CheckButton;
+			ButtonType = FogButtonTypes.Toolbar;
             // The same toolbar is used for every project type.
             SetDockedToolBarProgIDs(ProjectTypes.Unknown, "FOG.Extension.Network.NetworkDesignToolbar");
 			BitmapName = "FOG.Extension.Network.res.DesignCommand.bmp";

@@ -23,7 +23,7 @@ namespace FOG.Extension.Network
 		public InterpolateCommand()
 		{
             // Shows or hides the interpolate toolbar, found by its ProgID string.
-            ButtonType = FogButtonTypes.CheckButton;
+            ButtonType = FogButtonTypes.Toolbar;
             SetDockedToolBarProgIDs(ProjectTypes.Unknown, "FOG.Extension.Network.InterpolateToolbar");
 			BitmapName = "FOG.Extension.Network.res.InterpolateCommand.bmp";
 			base.ResetCategory();

@@ -17,7 +17,7 @@ namespace FOG.Extension.Network
 	{
 		public NetworkToolbarOnOffCommand()
 		{
-			ButtonType = FogButtonTypes.Toggle;
+			ButtonType = FogButtonTypes.Toolbar;
 			// Toggle button that shows or hides the network toolbar named by this ProgId string.
 			SetDockedToolBarProgIDs(ProjectTypes.Unknown, new[] { "FOG.Extension.Network.NetworkToolbar" });
             // The bitmap name is derived from the class name.

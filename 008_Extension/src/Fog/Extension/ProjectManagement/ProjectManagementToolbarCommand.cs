@@ -18,7 +18,7 @@ namespace FOG.Extension.ProjectManagement
 		{
 			// As a popup button it opens the docked project management toolbar instead of running
 			// an action.
-			this.ButtonType = FOG.Interfaces.FogButtonTypes.Popup;
+			this.ButtonType = FOG.Interfaces.FogButtonTypes.Toolbar;
 			// The toolbar opened is named by ProgId and must stay in step with that toolbar's
 			// registration.
 			this.SetDockedToolBarProgIDs(FOG.Interfaces.ProjectTypes.Unknown, new string[] { "FOG.Extension.ProjectManagement.ProjectManagementToolbar" });

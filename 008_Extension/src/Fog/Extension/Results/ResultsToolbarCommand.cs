@@ -37,7 +37,7 @@ namespace FOG.Extension.Results
             try
             {
                 // A check button shows whether the docked toolbar is visible.
-                ButtonType = FogButtonTypes.CheckButton;
+                ButtonType = FogButtonTypes.Toolbar;
                 // Links the button to the results toolbar for every project type, by the toolbar's
                 // PROG_ID constant.
                 SetDockedToolBarProgIDs(ProjectTypes.Unknown, ResultsToolbar.PROG_ID);

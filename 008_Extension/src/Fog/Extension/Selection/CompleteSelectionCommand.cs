@@ -15,7 +15,7 @@ namespace Fog.Extension.Selection
   {
     public CompleteSelectionCommand()
     {
-      ButtonType = FogButtonTypes.Button;
+      ButtonType = FogButtonTypes.Simple;
       BitmapName = "Fog.Extension.Selection.res.CompleteSelectionCommand.bmp";
       ResetCaptionMessageTooltip();
       CommandName = "FOGDesign_CompleteSelectionCommand";

@@ -14,7 +14,7 @@ namespace Fog.Extension.Selection
 
         protected FindStructureCommand()
         {
-            ButtonType = FogButtonTypes.Command;
+            ButtonType = FogButtonTypes.Simple;
             BitmapName = "Fog.Extension.Selection.res.FindStructureCommand.bmp";
             ResetCaptionMessageTooltip();
 

@@ -24,7 +24,7 @@ namespace FOG.Extension.Selection
         /// </summary>
         public SelectEndPipesAndManholesCommand()
         {
-            this.ButtonType = FogButtonTypes.Command;
+            this.ButtonType = FogButtonTypes.Simple;
             this.BitmapName = "FOG.Extension.Selection.res.SelectEndPipesAndManholesCommand.bmp";
             this.ResetCategory();
             this.ResetCaptionMessageTooltip();

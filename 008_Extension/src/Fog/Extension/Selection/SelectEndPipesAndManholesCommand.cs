@@ -14,7 +14,7 @@ namespace Fog.Extension.Selection
         /// </summary>
         public SelectEndPipesAndManholesCommand()
         {
-            ButtonType = FogButtonTypes.Appearance;
+            ButtonType = FogButtonTypes.Simple;
             BitmapName = "Fog.Extension.Selection.res.SelectEndPipesAndManholesCommand.bmp";
             ResetCaptionMessageTooltip();
 

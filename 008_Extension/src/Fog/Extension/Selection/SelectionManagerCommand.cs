@@ -15,7 +15,7 @@ namespace Fog.Extension.Selection
         /// </summary>
         public SelectionManagerCommand()
         {
-            ButtonType = FogButtonTypes.Appearance;
+            ButtonType = FogButtonTypes.Simple;
             BitmapName = "Fog.Extension.Selection.res.SelectionManagerCommand.bmp";
             ResetCaptionMessageTooltip();
 

@@ -32,7 +32,7 @@ namespace FOG.Extension.Simulation
 		public ComputationToolbarOnOffCommand()
 		{
             // The check state follows whether the computation toolbar is shown.
-            ButtonType = FogButtonTypes.CheckButton;
+            ButtonType = FogButtonTypes.Toolbar;
             // Uses the toolbar's PROG_ID constant, so renaming the ProgId there keeps this link.
             SetDockedToolBarProgIDs(ProjectTypes.Unknown, ComputationToolbar.PROG_ID);
             BitmapName = "FOG.Extension.Simulation.res.ComputationToolbarOnOffCommand.bmp";

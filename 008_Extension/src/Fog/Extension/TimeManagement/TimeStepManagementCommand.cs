@@ -16,7 +16,7 @@ namespace Fog.Extension.TimeManagement
   {
     protected TimeStepManagementCommand()
     {
-      ButtonType = FogButtonTypes.DockableWindow;
+      ButtonType = FogButtonTypes.Form;
       BitmapName = "Fog.Extension.TimeManagement.res.TimeStepManagementCommand.bmp";
       ResetCaptionMessageTooltip();
       CommandName = "FOGTimeManagement_TimeStepManagementCommand";

@@ -18,7 +18,7 @@ namespace FOG.Extension.Network.Identify
   {
     public IdentityToolbarCommand(): base()
     {
-      this.ButtonType = FogButtonTypes.DockableCommand;
+      this.ButtonType = FogButtonTypes.Toolbar;
       // Ties the button to IdentifyToolbar.PROG_ID in every project type.
       this.SetDockedToolBarProgIDs(FOG.Interfaces.ProjectTypes.Unknown, new String[] { IdentifyToolbar.PROG_ID });
       this.BitmapName = "FOG.Extension.Base.res.InfoToolbarCommand.bmp";
