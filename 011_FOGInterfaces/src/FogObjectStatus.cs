@@ -24,15 +24,8 @@ namespace FOG.Interfaces {
 		/// </summary>
 		Deleted,
 
-		Mark = Deleted,
-
-		// Other names the callers use for the same values; the rest are values of their own.
-		FOG_OBJECT_STATUS_NEW = New,
-		Exists = Existent,
-		Stored = Existent,
-		ToDelete = Deleted,
-		ToBeDeleted = Deleted,
-		MarkedForDelete = Deleted,
+		// States the object group's store, reset and delete and the map search tell apart: an object
+		// whose map graphics were made after it was loaded, and one not yet filled.
 		AttributeChanged = 4,
 		Incomplete = 5
 	}

@@ -84,7 +84,7 @@ namespace FOG.Project
 			var objectGroup = element == null ? null : element.FOGObjectGroup;
 			if (objectGroup != null)
 			{
-				var objects = objectGroup.GetObjects(FogObjectStatus.FOG_OBJECT_STATUS_NEW);
+				var objects = objectGroup.GetObjects(FogObjectStatus.New);
 				foreach (var obj in objects)
 				{
 					string id = obj.ID;

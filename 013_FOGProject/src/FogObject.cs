@@ -101,7 +101,7 @@ namespace FOG.Project
             if (CanHaveGeometry)
                 m_geometry = GeometryUtils.CreateCopy(((IFeature)row).Shape);            
 
-            Status = FogObjectStatus.Exists;
+            Status = FogObjectStatus.Existent;
             // A null key value gives a null ID, not an empty string.
             ID = Row[Group.KeyField] != null ? Row[Group.KeyField].ToString() : null;
         }
@@ -450,8 +450,8 @@ namespace FOG.Project
             get 
             { 
                 return Row != null && 
-                    (Row.RowStatus != FogRowStatuses.New &&
-                     Row.RowStatus != FogRowStatuses.None); 
+                    (Row.RowStatus != FogRowStatuses.Created &&
+                     Row.RowStatus != FogRowStatuses.Unknown); 
             }
         }
 
@@ -636,7 +636,7 @@ namespace FOG.Project
             {
                 ResetAssociatedObjects();
 
-                if (Status == FogObjectStatus.Exists)
+                if (Status == FogObjectStatus.Existent)
                     LoadDataFromCacheAndUpdateCacheByFeature();
                 else if (Status == FogObjectStatus.Deleted)
                 {
@@ -644,7 +644,7 @@ namespace FOG.Project
 
                     LoadDataFromCacheAndUpdateCacheByFeature();
 
-                    Status = FogObjectStatus.Exists;
+                    Status = FogObjectStatus.Existent;
                 }
                 else if (Status == FogObjectStatus.New)
                 {
@@ -672,7 +672,7 @@ namespace FOG.Project
         /// </summary>
         public virtual bool Store()
         {
-            if (Status == FogObjectStatus.Exists)
+            if (Status == FogObjectStatus.Existent)
                 SaveData();
             else if (Status == FogObjectStatus.Deleted)
             {                                
@@ -698,7 +698,7 @@ namespace FOG.Project
                 if (row != null)
                 {
                     ID = (string)GetValue(Group.KeyField);
-                    Status = FogObjectStatus.Exists;
+                    Status = FogObjectStatus.Existent;
                     Row.FromFogRow(row);
                 }
 
@@ -1123,7 +1123,7 @@ namespace FOG.Project
                     cursor.CurrentRow.Store();
                     m_isGeometryChanged = false;
 
-                    Row.RowStatus = FogRowStatuses.Stored;                    
+                    Row.RowStatus = FogRowStatuses.Unchanged;                    
                     ID = GetValue(Group.KeyField)?.ToString();
                     if (string.IsNullOrEmpty(ID))
                         throw new Objects.Object.FogObjectHasNoIdException(string.Format(Common.Properties.Resources.OBJECT_HAS_NO_VALID_ID, OID, Row.Element.DBName));
@@ -1587,7 +1587,7 @@ namespace FOG.Project
             Parent = GetReRequestedParent();
             OnDeleting();                
 
-            if (Status == FogObjectStatus.Exists)
+            if (Status == FogObjectStatus.Existent)
             {
                 IsModified = true;
                 m_objectControls.HideAllControls();
@@ -1687,7 +1687,7 @@ namespace FOG.Project
             string idFieldOfParent = Group.AssociatedGroupDescriptions[m_parentGroup].GetField(0);
 
             string associatedWithParentId = null;
-            if (Status == FogObjectStatus.Exists || Status == FogObjectStatus.Deleted)
+            if (Status == FogObjectStatus.Existent || Status == FogObjectStatus.Deleted)
                 associatedWithParentId = (string)GetStoredValue(idFieldOfParent);
             else if (Status == FogObjectStatus.New && Parent != null && Parent.Group.GroupName == m_parentGroup)
                 associatedWithParentId = Parent.ID;

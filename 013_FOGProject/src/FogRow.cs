@@ -37,7 +37,7 @@ namespace FOG.Project
             OID = oid;
 
             RowStatus = oid >= 0 ?
-                FogRowStatuses.Fetched : FogRowStatuses.New;
+                FogRowStatuses.Unchanged : FogRowStatuses.Created;
 
             //Кэшируем значение индекса поля геометрии, т.к. оно может меняться очень часто
             //в процессе редактирования записи.
@@ -160,8 +160,8 @@ namespace FOG.Project
                 OID = row.HasOID ? row.OID : -1;
 
             // A new row that gains a database OID becomes Fetched.
-            if (OID >= 0 && RowStatus == FogRowStatuses.New)
-                RowStatus = FogRowStatuses.Fetched;
+            if (OID >= 0 && RowStatus == FogRowStatuses.Created)
+                RowStatus = FogRowStatuses.Unchanged;
         }
 
         /// <summary>
@@ -179,8 +179,8 @@ namespace FOG.Project
             if (row != null)
                 OID = row.HasOID ? row.OID : -1;
 
-            if (OID >= 0 && RowStatus == FogRowStatuses.New)
-                RowStatus = FogRowStatuses.Fetched;
+            if (OID >= 0 && RowStatus == FogRowStatuses.Created)
+                RowStatus = FogRowStatuses.Unchanged;
         }
 
         /// <summary>
@@ -217,7 +217,7 @@ namespace FOG.Project
             for (int i = 0; i < Math.Min(row.Element.ESRITable.Fields.FieldCount, m_values.Length); i++)
                 this[i] = row[i];
             OID = -1;
-            RowStatus = FogRowStatuses.New;
+            RowStatus = FogRowStatuses.Created;
         }
 
 
@@ -238,8 +238,8 @@ namespace FOG.Project
                 }
             }
 
-            if (RowStatus == FogRowStatuses.Fetched && valueChanged)
-                RowStatus = FogRowStatuses.Changed;
+            if (RowStatus == FogRowStatuses.Unchanged && valueChanged)
+                RowStatus = FogRowStatuses.Modified;
         } 
 
         /// <summary>
@@ -328,8 +328,8 @@ namespace FOG.Project
                 object previousValue = m_values[index];
                 m_values[index] = value;
 				// Only a Fetched row moves to Changed; New rows stay New.
-				if (RowStatus == FogRowStatuses.Fetched)
-					RowStatus = FogRowStatuses.Changed;
+				if (RowStatus == FogRowStatuses.Unchanged)
+					RowStatus = FogRowStatuses.Modified;
                 SendRowValueChangedEvent(index, previousValue);
             }
         }
@@ -342,8 +342,8 @@ namespace FOG.Project
         /// </summary>
         public void MarkAsExternallyChanged()
         {
-            if (RowStatus == FogRowStatuses.Fetched)
-                RowStatus = FogRowStatuses.Changed;
+            if (RowStatus == FogRowStatuses.Unchanged)
+                RowStatus = FogRowStatuses.Modified;
             OnExternallyChanged();
         }
 
@@ -422,9 +422,9 @@ namespace FOG.Project
         public void AssignOid(int oid)
         {
             OID = oid;
-            if (this.Row.RowStatus == Interfaces.FogRowStatuses.New
-                || this.Row.RowStatus == Interfaces.FogRowStatuses.Fetched)
-                this.Row.RowStatus = Interfaces.FogRowStatuses.Changed;
+            if (this.Row.RowStatus == Interfaces.FogRowStatuses.Created
+                || this.Row.RowStatus == Interfaces.FogRowStatuses.Unchanged)
+                this.Row.RowStatus = Interfaces.FogRowStatuses.Modified;
         }
 
         #endregion

@@ -129,7 +129,7 @@ namespace FOG.Project
 
 		public override void Remove(IFogRow row)
 		{
-			if (row.RowStatus == FogRowStatuses.Active)
+			if (row.RowStatus != FogRowStatuses.Deleted)
 			{
 				// Only active rows are taken out of the index; rows of any other status go
 				// straight to the base collection.
@@ -164,7 +164,7 @@ namespace FOG.Project
 				// shrinks the list this loop reads.
 				for (var i = 0; i < rows.Count; )
 				{
-					if (rows[i].RowStatus == FogRowStatuses.Active)
+					if (rows[i].RowStatus != FogRowStatuses.Deleted)
 					{
 						Remove(rows[i]);
 					}

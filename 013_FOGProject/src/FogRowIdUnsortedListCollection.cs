@@ -82,7 +82,7 @@ namespace FOG.Project
 		{
 			// Only active rows are taken out of the index; the base collection removes the row
 			// whatever its status.
-			if (row.RowStatus == FogRowStatuses.Active)
+			if (row.RowStatus != FogRowStatuses.Deleted)
 			{
 				string id = row[m_idFieldIndex].ToString();
 
@@ -110,7 +110,7 @@ namespace FOG.Project
 				// shrinks the list being read.
 				for (var i = 0; i < rows.Count; )
 				{
-					if (rows[i].RowStatus == FogRowStatuses.Active)
+					if (rows[i].RowStatus != FogRowStatuses.Deleted)
 					{
 						Remove(rows[i]);
 					}

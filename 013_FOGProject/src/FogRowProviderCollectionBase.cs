@@ -197,7 +197,7 @@ namespace FOG.Project
 			if (existingRowProvider.Row.RowStatus == FogRowStatuses.Deleted)
 			{
 				existingRowProvider.Row.FromFogRow(newRowProvider.Row);
-				existingRowProvider.Row.RowStatus = FogRowStatuses.Changed;
+				existingRowProvider.Row.RowStatus = FogRowStatuses.Modified;
 				AddRowProviderToObservableList(existingRowProvider);
 			}
 			else
@@ -380,7 +380,7 @@ namespace FOG.Project
 		/// </summary>
 		private void RemoveUnsynchronized(T rowProvider)
 		{
-			if (rowProvider.Row.RowStatus == FogRowStatuses.New)
+			if (rowProvider.Row.RowStatus == FogRowStatuses.Created)
 				RemoveItemFromCollectionLists(rowProvider);
 			else
 				rowProvider.Row.RowStatus = FogRowStatuses.Deleted;
@@ -494,12 +494,12 @@ namespace FOG.Project
 				 {
 				 	// Setting New makes Remove drop the provider from the lists instead of marking
 				 	// it Deleted again.
-				 	rowProvider.Row.RowStatus = FogRowStatuses.New;
+				 	rowProvider.Row.RowStatus = FogRowStatuses.Created;
 				 	Remove(rowProvider);
 				 }
 				}
 				
-				IFogRowProviderCollection<T> updatedRows = CollectRowsOfStatus(FogRowStatuses.Changed);
+				IFogRowProviderCollection<T> updatedRows = CollectRowsOfStatus(FogRowStatuses.Modified);
 				var updateQuery = updatedRows.MakeStandardQuery();
 				if (updateQuery != null)
 				{
@@ -523,7 +523,7 @@ namespace FOG.Project
 				PostUpdateAction();
 				
 				// Проверка всех строк модифицированной таблицы на присутствие новых
-				IFogRowProviderCollection<T> newRows = CollectRowsOfStatus(FogRowStatuses.New);
+				IFogRowProviderCollection<T> newRows = CollectRowsOfStatus(FogRowStatuses.Created);
 				if (newRows.Count > 0)
 				{
 					using (FOGCursor insertCursor = FOGCursor.MakeInsertCursor(element.ESRITable))

@@ -61,7 +61,7 @@ namespace FOG.Project
         {
             // Only active rows are taken out of the index; the base collection removes the row
             // whatever its status.
-            if (row.RowStatus == FogRowStatuses.Active)
+            if (row.RowStatus != FogRowStatuses.Deleted)
             {
                 string id = row[m_idFieldIndex].ToString();
                 m_rowById.Remove(id);

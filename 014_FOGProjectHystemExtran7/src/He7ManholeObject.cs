@@ -362,7 +362,7 @@ namespace FOG.Project.HystemExtran7
         /// </summary>
         public override bool Store()
         {
-            if ( this.Status == FogObjectStatus.Mark )
+            if ( this.Status == FogObjectStatus.Deleted )
             {
                 this.SewageTreatmentDataset.OnParentItemRemoved( base.ID );
             }

@@ -454,14 +454,14 @@ namespace FOG.Project.HystemExtran7
 
         // Geometry is repaired only for objects that are already stored and whose manhole links no
         // longer match the line. New pipes keep the line as it was drawn.
-        if (Status == FogObjectStatus.Stored && !ValidateGeometry(null))
+        if (Status == FogObjectStatus.Existent && !ValidateGeometry(null))
         {
           RepairGeometry();
         }
 
         if (base.Store())
         {
-          if (Status == FogObjectStatus.Stored)
+          if (Status == FogObjectStatus.Existent)
           {
             string newId = ID;
             if (!string.Equals(oldId, newId))
@@ -808,7 +808,7 @@ namespace FOG.Project.HystemExtran7
         // other copies are reset.
         foreach (IFogObject pipeLoss in pipeLosses)
         {
-          if (pipeLoss.Status == FogObjectStatus.Stored ||
+          if (pipeLoss.Status == FogObjectStatus.Existent ||
               pipeLoss.Status == FogObjectStatus.New)
           {
             copyInUse = pipeLoss;
@@ -836,7 +836,7 @@ namespace FOG.Project.HystemExtran7
         // written into the copy in use and stored.
         foreach (IFogObject pipeLoss in pipeLosses)
         {
-          if (pipeLoss.Status == FogObjectStatus.Stored ||
+          if (pipeLoss.Status == FogObjectStatus.Existent ||
               pipeLoss.Status == FogObjectStatus.New)
           {
             copyInUse = pipeLoss;

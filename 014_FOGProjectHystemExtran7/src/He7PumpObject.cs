@@ -110,7 +110,7 @@ namespace FOG.Project.HystemExtran7
         /// </summary>
         public override bool Store()
         {
-            if (Status == FogObjectStatus.ToDelete)
+            if (Status == FogObjectStatus.Deleted)
             {
                 // Must delete associated tabular data
                 TabularDataBinding.DeleteAssociatedCurves();

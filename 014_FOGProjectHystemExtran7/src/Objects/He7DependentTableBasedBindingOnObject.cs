@@ -55,7 +55,7 @@ namespace FOG.Project.HystemExtran7.Objects
       }
       // Rows already marked for deletion are switched back to Modified so they get re-applied on
       // save rather than removed.
-      foreach (var markedForDeletionItem in newItems.CollectRowsOfStatus(FogRowStatuses.ForDeletion))
+      foreach (var markedForDeletionItem in newItems.CollectRowsOfStatus(FogRowStatuses.Deleted))
       {
         markedForDeletionItem.Row.RowStatus = FogRowStatuses.Modified;
         m_curvesUnderControl.Add(markedForDeletionItem);
@@ -166,7 +166,7 @@ namespace FOG.Project.HystemExtran7.Objects
         GeneralBinding.ShowCurveForObject(CurrentItem, Owner, ownerDialog, format);
       }
       //Check was CurrentItem changed or not
-      if (CurrentItem.Row.RowStatus != FogRowStatuses.UpToDate)
+      if (CurrentItem.Row.RowStatus != FogRowStatuses.Unchanged)
       {
         OnDependencyModified();
       }

@@ -80,7 +80,7 @@ namespace FOG.Project.HystemExtran7.Objects
         {
             // An object marked for deletion has its curves deleted and is never saved through the
             // binding. Every other status saves the curve before base.Store writes the throttle.
-            if (Status == FogObjectStatus.MarkedForDelete)
+            if (Status == FogObjectStatus.Deleted)
             {
                 TabularDataBinding.DeleteAssociatedCurves();
             }

@@ -73,7 +73,7 @@ namespace FOG.Project.GUI.RowProviderStrategies
 
             // Only stored, unmodified rows can be copied, so the copy reflects what is saved
             // rather than pending edits.
-            if (selectedItem.Row.RowStatus == FogRowStatuses.New)
+            if (selectedItem.Row.RowStatus == FogRowStatuses.Created)
             {
                 throw new FogValidationException(Resources.CANNOT_COPY_ITEM_THAT_IS_NOT_STORED_YET);
             }

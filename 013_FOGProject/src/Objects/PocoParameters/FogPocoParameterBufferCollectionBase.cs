@@ -134,7 +134,7 @@ namespace FOG.Project.Objects.PocoParameters
         {
             // Only store items that are not new in the delete store. New items
             // can be properly handled without loading
-            if (item.Status != FogRowStatuses.New)
+            if (item.Status != FogRowStatuses.Created)
             {
                 // New items were never stored, so they have nothing to delete later; only loaded
                 // items are kept for deletion. A loaded item removed twice would be added here

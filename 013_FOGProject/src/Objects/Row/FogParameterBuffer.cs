@@ -17,9 +17,9 @@ namespace FOG.Project.Objects.Row
         {
             // New rows stay New and erased rows stay Erased; only other rows are changed to
             // Updated.
-            if (Row.RowStatus != FogRowStatuses.Erased && Row.RowStatus != FogRowStatuses.New)
+            if (Row.RowStatus != FogRowStatuses.Deleted && Row.RowStatus != FogRowStatuses.Created)
             {
-                Row.RowStatus = FogRowStatuses.Updated;
+                Row.RowStatus = FogRowStatuses.Modified;
             }
         }
     }

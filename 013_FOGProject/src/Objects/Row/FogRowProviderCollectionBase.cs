@@ -324,7 +324,7 @@ namespace FOG.Project.Objects.Row
 		        DeleteInvalidRows(CollectRowsOfStatus(FogRowStatuses.Invalid));
 		        DeleteRows(CollectRowsOfStatus(FogRowStatuses.Deleted));
 		        UpdateRows(CollectRowsOfStatus(FogRowStatuses.Modified));
-		        InsertRows(CollectRowsOfStatus(FogRowStatuses.New));
+		        InsertRows(CollectRowsOfStatus(FogRowStatuses.Created));
 		    }
 		    catch (Exception e)
 		    {
@@ -364,7 +364,7 @@ namespace FOG.Project.Objects.Row
 			// every row still marked New.
 			foreach (T insertedRow in collectionToInsert)
 			{
-				insertedRow.Row.RowStatus = FogRowStatuses.Saved;
+				insertedRow.Row.RowStatus = FogRowStatuses.Unchanged;
 			}
 		}
 
@@ -395,7 +395,7 @@ namespace FOG.Project.Objects.Row
 			}
             foreach (T updatedRow in collectionToUpdate)
             {
-            updatedRow.Row.RowStatus = FogRowStatuses.Saved;
+            updatedRow.Row.RowStatus = FogRowStatuses.Unchanged;
             }
             PostUpdateAction();
         }
@@ -473,7 +473,7 @@ namespace FOG.Project.Objects.Row
 			}
 			// Invalid or deleted items alone count as unsaved changes, even when every visible row
 			// is Saved.
-			return this.Any(rowProvider => rowProvider.Row.RowStatus != FogRowStatuses.Saved);
+			return this.Any(rowProvider => rowProvider.Row.RowStatus != FogRowStatuses.Unchanged);
 		}
 
 		/// <summary>

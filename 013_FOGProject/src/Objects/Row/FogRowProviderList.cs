@@ -69,7 +69,7 @@ namespace FOG.Project.Objects.Row
 		{
 			// A row already marked Removed goes straight to the deleted list, so it is neither
 			// bound to the grid nor subscribed for value changes.
-			if (item.Row.RowStatus != FogRowStatuses.Removed)
+			if (item.Row.RowStatus != FogRowStatuses.Deleted)
 			{
 				m_rowProviderList.Add(item);
 			}
@@ -104,7 +104,7 @@ namespace FOG.Project.Objects.Row
 
 		public void RestoreDeletedRowWithNewParameters(T existingItem, T newItem)
 		{
-			if (existingItem.Row.RowStatus != FogRowStatuses.Removed)
+			if (existingItem.Row.RowStatus != FogRowStatuses.Deleted)
 			{
 				throw new ArgumentException(@"There is a row with the same oid in collection", "existingItem");
 			}
@@ -116,7 +116,7 @@ namespace FOG.Project.Objects.Row
 			}
 			existingItem.Row.FromFogRow(newItem.Row);
 			//Actually some listeners might get row status as new
-			existingItem.Row.RowStatus = FogRowStatuses.Dirty;
+			existingItem.Row.RowStatus = FogRowStatuses.Modified;
 
 			#region Finalize marking of the existing as new: add it to the list and expose as created
 
@@ -191,7 +191,7 @@ namespace FOG.Project.Objects.Row
 				var addedItem = m_rowProviderList[e.NewIndex];
 				// Removed rows are neither subscribed nor reported; a caller putting one straight
 				// into the binding list gets no value events for it.
-				if (addedItem.Row.RowStatus != FogRowStatuses.Removed)
+				if (addedItem.Row.RowStatus != FogRowStatuses.Deleted)
 				{
 					SubscribeToChangedEvent(addedItem);
 					OnListChanged(e.ListChangedType, addedItem);
@@ -220,7 +220,7 @@ namespace FOG.Project.Objects.Row
 				 * filled with the never been used RowProvider instances
 				 * and they does not need to be marked as a Removed as usual.
 				 */
-				deletedItem.Row.RowStatus = FogRowStatuses.Removed;
+				deletedItem.Row.RowStatus = FogRowStatuses.Deleted;
 				// Kept so that saving can delete the row from storage and GetIncludingDeletedItems
 				// still returns it.
 				m_deletedRowProvidedList.Add(deletedItem);
@@ -309,7 +309,7 @@ namespace FOG.Project.Objects.Row
 		{
 			// Removed and Invalid are answered from the side lists, not from each row's status; an
 			// Invalid row stays in the binding list too.
-			if (status == FogRowStatuses.Removed)
+			if (status == FogRowStatuses.Deleted)
 			{
 				return m_deletedRowProvidedList;
 			}
@@ -480,8 +480,8 @@ namespace FOG.Project.Objects.Row
 				{
 					// Only live rows are taken from the list; the whole deleted list is emptied,
 					// not just the items passed in.
-					var existingValidRowsToBeCleared = itemsToClear.Where(i => i.Row.RowStatus != FogRowStatuses.Removed && i.Row.RowStatus != FogRowStatuses.Invalid).ToArray();
-					var deletedRowsToBeCleared = m_owner.m_deletedRowProvidedList.Where(i => i.Row.RowStatus == FogRowStatuses.Removed).ToArray();
+					var existingValidRowsToBeCleared = itemsToClear.Where(i => i.Row.RowStatus != FogRowStatuses.Deleted && i.Row.RowStatus != FogRowStatuses.Invalid).ToArray();
+					var deletedRowsToBeCleared = m_owner.m_deletedRowProvidedList.Where(i => i.Row.RowStatus == FogRowStatuses.Deleted).ToArray();
 					//cleanup
 					foreach (var item in existingValidRowsToBeCleared)
 					{

@@ -32,7 +32,7 @@ namespace FOG.Project.Objects.Row
 				{
 					continue;
 				}
-				if (item.Row.RowStatus == FogRowStatuses.Invalid || item.Row.RowStatus == FogRowStatuses.Removed)
+				if (item.Row.RowStatus == FogRowStatuses.Invalid || item.Row.RowStatus == FogRowStatuses.Deleted)
 				{
 					//These row providers were marked as tainted for some reason and may share the oid with another item
 					m_itemsByOid[objectId] = item;

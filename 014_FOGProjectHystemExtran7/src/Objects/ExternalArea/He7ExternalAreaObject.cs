@@ -205,7 +205,7 @@ namespace FOG.Project.HystemExtran7.Objects.ExternalArea
 
             // Sub-areas of an area being deleted are removed and saved first, so none are left
             // pointing at a missing parent.
-            if (Status == FogObjectStatus.ToBeDeleted)
+            if (Status == FogObjectStatus.Deleted)
             {
                 CnAreaDataset.OnParentItemRemoved(ID);
             }

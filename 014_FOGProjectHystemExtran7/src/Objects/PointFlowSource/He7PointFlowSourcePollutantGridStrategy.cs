@@ -55,7 +55,7 @@ namespace FOG.Project.HystemExtran7.Objects.PointFlowSource
             {
                 var pollutantName = existingPollutantParameters.Key;
                 var pollutant = he7PollutantDataset.Items.GetById(pollutantName);
-                if (pollutant == null || pollutant.Row.RowStatus == FogRowStatuses.RowDeleted)
+                if (pollutant == null || pollutant.Row.RowStatus == FogRowStatuses.Deleted)
                 {
                     foreach (var parameter in existingPollutantParameters)
                     {

@@ -72,7 +72,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.CrossingSections
             get
             {
                 return Row.RowStatus == FogRowStatuses.Modified ||
-                       Row.RowStatus == FogRowStatuses.New;
+                       Row.RowStatus == FogRowStatuses.Created;
             }
         }
 

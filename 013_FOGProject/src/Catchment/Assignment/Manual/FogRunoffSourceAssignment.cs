@@ -21,7 +21,7 @@ namespace FOG.Project.Catchment.Assignment.Manual
 
         public FogRunoffSourceAssignment()
         {
-            Status = FogRowStatuses.NewRow;
+            Status = FogRowStatuses.Created;
         }
 
         /// <summary>
@@ -107,9 +107,9 @@ namespace FOG.Project.Catchment.Assignment.Manual
         protected override void SetPropertyValue<TValue>(TValue value, System.Linq.Expressions.Expression<System.Func<TValue>> oldValueExpression, System.Action<TValue> setter)
         {
             base.SetPropertyValue(value, oldValueExpression, setter);
-            if (Status == FogRowStatuses.UnchangedRow)
+            if (Status == FogRowStatuses.Unchanged)
             {
-                Status = FogRowStatuses.ModifiedRow;
+                Status = FogRowStatuses.Modified;
             }
         }
 

@@ -98,7 +98,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Manual
             // Only new or modified assignments whose source is the catchment element take part in
             // the cut.
             var relevantAssignments = from asgn in AssignmentDomain.AssignmentCollection
-                where asgn.Status == FogRowStatuses.Modified || asgn.Status == FogRowStatuses.New
+                where asgn.Status == FogRowStatuses.Modified || asgn.Status == FogRowStatuses.Created
                 where IsConnectionToCatchment(asgn)
                 select asgn;
 
@@ -201,7 +201,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Manual
             // Lines are redrawn only for new or modified assignments, grouped by element, so each
             // element builds its lines once.
             var datasetsWithModification = AssignmentDomain.AssignmentCollection
-                                                           .Where(assignment => assignment.Status == FogRowStatuses.New ||
+                                                           .Where(assignment => assignment.Status == FogRowStatuses.Created ||
                                                                                 assignment.Status == FogRowStatuses.Modified)
                                                            .ToLookup(assignment => Structure[assignment.SourceElementName],
                                                                      assignment => assignment.SourceId);

@@ -104,7 +104,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Manual
                     var multipleAssignment = ((IHe7MultipleAssignableDataset)runoffSourceDataset).ReadAssignment((IFeatureBuffer)runoffRow);
                     if (!string.IsNullOrEmpty(multipleAssignment.SanitaryInletId))
                     {
-                        assignments.Add(new FogRunoffSourceAssignment(multipleAssignment.SanitaryInletId, element.InternalName, runoffId) { IsLocked = multipleAssignment.IsSanitaryLocked, IsAssigned = true, Status = FogRowStatuses.ExistingDomainRow });
+                        assignments.Add(new FogRunoffSourceAssignment(multipleAssignment.SanitaryInletId, element.InternalName, runoffId) { IsLocked = multipleAssignment.IsSanitaryLocked, IsAssigned = true, Status = FogRowStatuses.Unchanged });
                     }
 
                     // A storm link equal to the sanitary link is skipped so the same inlet is not
@@ -112,7 +112,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Manual
                     // sanitary "A", storm "B" gives two.
                     if (!string.IsNullOrEmpty(multipleAssignment.StormInletId) && multipleAssignment.SanitaryInletId != multipleAssignment.StormInletId)
                     {
-                        assignments.Add(new FogRunoffSourceAssignment(multipleAssignment.StormInletId, element.InternalName, runoffId) { IsLocked = multipleAssignment.IsStormLocked, IsAssigned = true, Status = FogRowStatuses.ExistingDomainRow });
+                        assignments.Add(new FogRunoffSourceAssignment(multipleAssignment.StormInletId, element.InternalName, runoffId) { IsLocked = multipleAssignment.IsStormLocked, IsAssigned = true, Status = FogRowStatuses.Unchanged });
                     }
                 }
                 else if (runoffSourceDataset is IHe7SingleAssignableDataset)
@@ -120,7 +120,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Manual
                     IFogSingleConnectionRunoffAreaAssignment singleAssignment = ((IHe7SingleAssignableDataset)runoffSourceDataset).ReadAssignment((IFeatureBuffer)runoffRow);
                     if (!string.IsNullOrEmpty(singleAssignment.InletId))
                     {
-                        assignments.Add(new FogRunoffSourceAssignment(singleAssignment.InletId, element.InternalName, runoffId) { IsLocked = singleAssignment.Locked, IsAssigned = true, Status = FogRowStatuses.ExistingDomainRow });
+                        assignments.Add(new FogRunoffSourceAssignment(singleAssignment.InletId, element.InternalName, runoffId) { IsLocked = singleAssignment.Locked, IsAssigned = true, Status = FogRowStatuses.Unchanged });
                     }
                 }
             }

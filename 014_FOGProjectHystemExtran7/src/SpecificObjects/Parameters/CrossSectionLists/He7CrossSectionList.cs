@@ -180,7 +180,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.CrossSectionLists
         public void SetItemsModified()
         {
             // Only a saved row is flagged. A new row, or one already modified, keeps its status.
-            if (Row.RowStatus == FogRowStatuses.Saved)
+            if (Row.RowStatus == FogRowStatuses.Unchanged)
             {
                 Row.RowStatus = FogRowStatuses.Modified;
             }

@@ -367,7 +367,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Extran
             {
                 // Throws a null reference when there is no current item; the general catch below
                 // then shows it.
-                if (m_mediator.CurrentItem.Row.RowStatus != FogRowStatuses.Saved)
+                if (m_mediator.CurrentItem.Row.RowStatus != FogRowStatuses.Unchanged)
                 {
                     throw new FogValidationException(Properties.Resources.SIMULATION_CANT_START_WITH_UNSAVED_PARAMETER_SET);
                 }

@@ -72,7 +72,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Extran
             set
             {
                 m_waveFiles = value;
-                if (Row.RowStatus == FogRowStatuses.UpToDate)
+                if (Row.RowStatus == FogRowStatuses.Unchanged)
                 {
                     Row.RowStatus = FogRowStatuses.Modified;
                 }
@@ -94,7 +94,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Extran
             set
             {
                 m_waveSelectedElements = value;
-                if (Row.RowStatus == FogRowStatuses.UpToDate)
+                if (Row.RowStatus == FogRowStatuses.Unchanged)
                 {
                     Row.RowStatus = FogRowStatuses.Modified;
                 }

@@ -63,7 +63,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.HystemRainAssignm
             if (hystemRainAssignment.Row.OID >= 0)
             {
               this.EditableItems.Add(hystemRainAssignment);
-              hystemRainAssignment.Row.RowStatus = FogRowStatuses.RemovedWhenUpdating;
+              hystemRainAssignment.Row.RowStatus = FogRowStatuses.Deleted;
             }
 
             continue;

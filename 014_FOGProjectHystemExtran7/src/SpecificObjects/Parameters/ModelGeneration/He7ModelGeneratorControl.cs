@@ -209,7 +209,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.ModelGeneration
             {
                 // Generation only runs on a parameter set whose row is saved, so unsaved edits in
                 // the controls never reach the model builder.
-                if (this.m_mediator.CurrentItem.Row.RowStatus != FogRowStatuses.Saved)
+                if (this.m_mediator.CurrentItem.Row.RowStatus != FogRowStatuses.Unchanged)
                 {
                     throw new FogValidationException(Resources.SIMULATION_CANT_START_WITH_UNSAVED_PARAMETER_SET);
                 }

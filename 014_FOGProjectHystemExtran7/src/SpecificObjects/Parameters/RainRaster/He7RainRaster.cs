@@ -200,7 +200,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.RainRaster
         /// </summary>
         void IFogParameterBuffer.SetModified()
         {
-            if (Row.RowStatus == FogRowStatuses.New)
+            if (Row.RowStatus == FogRowStatuses.Created)
             {
                 Row.RowStatus = FogRowStatuses.Modified;
             }

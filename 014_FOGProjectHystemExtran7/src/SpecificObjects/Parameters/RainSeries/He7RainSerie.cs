@@ -187,8 +187,8 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.RainSeries
         /// </summary>
         public void SetModified()
         {
-            if (Row.RowStatus == FogRowStatuses.NotModified)
-                Row.RowStatus = FogRowStatuses.Updated;
+            if (Row.RowStatus == FogRowStatuses.Unchanged)
+                Row.RowStatus = FogRowStatuses.Modified;
         }
 
         private class He7RainSerieMetadata : NonTabularMetadata

@@ -353,7 +353,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Simulation2D
             {
                 // A run starts only from a saved entry, so the simulation reads the stored
                 // parameters and not pending edits.
-                if (m_mediator.CurrentItem.Row.RowStatus != FogRowStatuses.NotChanged)
+                if (m_mediator.CurrentItem.Row.RowStatus != FogRowStatuses.Unchanged)
                 {
                     throw new FogValidationException(Properties.Resources.SIMULATION_CANT_START_WITH_UNSAVED_PARAMETER_SET);
                 }

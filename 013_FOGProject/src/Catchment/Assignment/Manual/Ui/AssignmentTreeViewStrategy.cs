@@ -224,7 +224,7 @@ namespace FOG.Project.Catchment.Assignment.Manual.Ui
         private TreeNode CreateTreeNode(string key, IFogRunoffSourceAssignment connection, IManualAssignmentComponent assignmentComponent)
         {
             var isLocked = false;
-            if (connection != null && connection.Status != FogRowStatuses.Dirty)
+            if (connection != null && connection.Status != FogRowStatuses.Modified)
             {
                 isLocked = connection.IsLocked;
             }
@@ -244,7 +244,7 @@ namespace FOG.Project.Catchment.Assignment.Manual.Ui
                 Text = isLocked ? $@"{assignmentComponent.ID} {Common.Properties.Resources.MANUAL_ASSIGNMENT_LOCKED_POSTFIX}" : assignmentComponent.ID,
                 Checked = connection != null && connection.IsAssigned
             };
-            if (connection != null && connection.Status == FogRowStatuses.Dirty)
+            if (connection != null && connection.Status == FogRowStatuses.Modified)
             {
                 resultNode.ForeColor = System.Drawing.Color.Green;
             }
