@@ -12,18 +12,6 @@ namespace FOG.Interfaces
 
         YesNoQuestion,
 
-        Warning,
-
-        // Other names the callers use for the same values.
-        RT_UNKNOWN_RESULT = None,
-        Error = Critical,
-        TypeError = Critical,
-        Fatal = Critical,
-        LogicalWarning = Warning,
-        Question = YesNoQuestion,
-        ReferenceFault = Critical,
-        IllegalAssignment = Warning,
-        Info = Warning,
-        Suggestion = Warning
+        Warning
     }
 }

@@ -172,7 +172,7 @@ namespace FOG.Project
                 {
                     foreach (var valRes in objectResult.ConflictValues)
                     {
-                        if (valRes.ValidationResultType == FogValidationResultTypes.Error)
+                        if (valRes.ValidationResultType == FogValidationResultTypes.Critical)
                             Errors.Add(valRes.Message);
                         else if (valRes.ValidationResultType == FogValidationResultTypes.Warning)
                             Warnings.Add(valRes.Message);

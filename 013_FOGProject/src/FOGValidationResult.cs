@@ -14,7 +14,7 @@ namespace FOG.Project
             Message = string.Empty;
             Caption = string.Empty;
             PropertyName = string.Empty;
-            ValidationResultType = FogValidationResultTypes.RT_UNKNOWN_RESULT;
+            ValidationResultType = FogValidationResultTypes.None;
         }
 
         public FOGValidationResult(string message, bool validated, FogValidationResultTypes validationResult, string propertyName, object value, string caption) : this()

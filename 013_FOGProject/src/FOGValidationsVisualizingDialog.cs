@@ -41,7 +41,7 @@ namespace FOG.Project
                 // for every other result type the checkbox is read-only and shows item.Validated
                 // as it came in.
                 newRow.Cells[this.ApplyNewValueColumn.Index].ReadOnly =
-                    !item.ValidationResultType.Equals(FogValidationResultTypes.LogicalWarning);
+                    !item.ValidationResultType.Equals(FogValidationResultTypes.Warning);
                 newRow.Cells[this.MessageColumn.Index].Style.WrapMode = DataGridViewTriState.True;
 
                 //Attach tag

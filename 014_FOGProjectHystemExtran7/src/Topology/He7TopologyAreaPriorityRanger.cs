@@ -40,7 +40,7 @@ namespace FOG.Project.HystemExtran7.Topology
                 rankedCollection[rangedCollectionIndex].Add(participatingOidGroup);
             }
 
-            if (ruleType == FogTopologyRuleType.OverlapRule)
+            if (ruleType == FogTopologyRuleType.AreaNoOverlap)
                 return rankedCollection.Reverse(); // reverse the order of auto-fix priority, prioritize small areas over the large ones
             return rankedCollection;
         }

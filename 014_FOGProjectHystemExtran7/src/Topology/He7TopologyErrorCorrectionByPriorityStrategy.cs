@@ -65,10 +65,10 @@ namespace FOG.Project.HystemExtran7.Topology
 
                             var donator = topologyClass.FeatureClass.GetFeature(oid);
 
-                            // For containment errors, a feature that only touches the gap at a
+                            // For gap errors, a feature that only touches the gap at a
                             // corner or lies apart from it is skipped, so the suggested feature is
                             // one that shares an edge with the gap.
-                            if (((IFogTopologyErrorDefinition)error).Rule.Type == FogTopologyRuleType.ContainedByClass &&
+                            if (((IFogTopologyErrorDefinition)error).Rule.Type == FogTopologyRuleType.AreaNoGaps &&
                                 !GeometryUtils.ShareCommonEdge(donator.ShapeCopy, ((IFogTopologyErrorDefinition)error).Shape, CalculationSpatialReference))
                             {
                                 continue;

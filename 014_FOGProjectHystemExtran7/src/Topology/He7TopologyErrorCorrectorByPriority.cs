@@ -61,7 +61,7 @@ namespace FOG.Project.HystemExtran7.Topology
                                     // The edge check runs only after the size check, so the
                                     // costlier geometry test is limited to features that would
                                     // win.
-                                    if (error.Rule.Type == FogTopologyRuleType.ContainedByClass &&
+                                    if (error.Rule.Type == FogTopologyRuleType.AreaNoGaps &&
                                         !GeometryUtils.ShareCommonEdge(feature.Shape, error.Shape, Structure.CalculationSpatialReference))
                                     {
                                         continue;

@@ -35,7 +35,7 @@ namespace FOG.Project.HystemExtran7.Validation
             // Any whitespace counts, tabs and line breaks as well as spaces.
             if (propertyName == m_idFieldName && ((string)value).Any(char.IsWhiteSpace))
             {
-                return new FOGValidationResult(Resources.ERROR_NAME_OF_2D_OBJECT_MUST_NOT_CONTAIN_SPACES, false, FogValidationResultTypes.Error, propertyName, value, sender);
+                return new FOGValidationResult(Resources.ERROR_NAME_OF_2D_OBJECT_MUST_NOT_CONTAIN_SPACES, false, FogValidationResultTypes.Critical, propertyName, value, sender);
             }
             // Null means this validator reports no problem.
             return null;

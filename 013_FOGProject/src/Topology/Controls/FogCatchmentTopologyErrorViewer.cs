@@ -211,7 +211,7 @@ namespace FOG.Project.Topology.Controls
                     new CMU.UiHelper<FogTopologyRuleType>
                     {
                         Name=Common.Properties.Resources.TOPOLOGY_ERROR_ALL,
-                        Value = FogTopologyRuleType.NONE
+                        Value = FogTopologyRuleType.None
                     }                    
                 };
               
@@ -422,7 +422,7 @@ namespace FOG.Project.Topology.Controls
                 {
                     return (FogTopologyRuleType)cmbErrorFilter.ComboBox.SelectedValue;
                 }
-                return FogTopologyRuleType.NONE;
+                return FogTopologyRuleType.None;
             }
         }
 
@@ -480,7 +480,7 @@ namespace FOG.Project.Topology.Controls
             }
             else
             {
-                PopulateErrorList(FogTopologyRuleType.NONE);
+                PopulateErrorList(FogTopologyRuleType.None);
             }
         }
 
@@ -493,7 +493,7 @@ namespace FOG.Project.Topology.Controls
                 if (m_project != null && this.Structure != null && this.Topology != null)
                 {
                     IEnumerable<IFogTopologyError> errorsToShow;
-                    if (filteringRuleType != FogTopologyRuleType.NONE)
+                    if (filteringRuleType != FogTopologyRuleType.None)
                     {
                         errorsToShow = this.Topology.Errors.Where(t => t.Rule.Type == filteringRuleType);
                     }
@@ -703,7 +703,7 @@ namespace FOG.Project.Topology.Controls
                 // With no filter, the whole topology is fixed, whatever rows the grid shows. With
                 // a filter, only the listed errors of that rule type that are not marked as
                 // exceptions are passed on.
-                if (selectedRuleType == FogTopologyRuleType.NONE)
+                if (selectedRuleType == FogTopologyRuleType.None)
                 {
                     this.Topology.FixTopologyErrors();
                 }

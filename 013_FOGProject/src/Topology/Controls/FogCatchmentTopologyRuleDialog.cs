@@ -58,7 +58,7 @@ namespace FOG.Project.Topology.Controls
 
         private void CheckOkButtonEnableState()
         {
-            btnOK.Enabled = txtRuleName.TextLength > 0 && RuleType != FogTopologyRuleType.NotDefined;
+            btnOK.Enabled = txtRuleName.TextLength > 0 && RuleType != FogTopologyRuleType.None;
         }
 
         private IFogTopologyRule RuleToEdit { get; set; }
@@ -180,7 +180,7 @@ namespace FOG.Project.Topology.Controls
         {
             get
             {
-                return RuleType != FogTopologyRuleType.SnapMapArea ? null : (double?) numArea.DoubleValue;
+                return RuleType != FogTopologyRuleType.AreaNoGaps ? null : (double?) numArea.DoubleValue;
             }
         }
 
@@ -224,11 +224,11 @@ namespace FOG.Project.Topology.Controls
         {
             IFogTopologyRuleTypeInfo item = (IFogTopologyRuleTypeInfo)cmbRuleTypes.SelectedItem;
             
-            lblArea.Enabled = numArea.Enabled = item.Type == FogTopologyRuleType.SnapMapArea;
+            lblArea.Enabled = numArea.Enabled = item.Type == FogTopologyRuleType.AreaNoGaps;
 
             txtDescription.Text = item.Description;
 
-            trvFeatureClasses.Enabled = item.Type != FogTopologyRuleType.NotDefined;
+            trvFeatureClasses.Enabled = item.Type != FogTopologyRuleType.None;
             
             CheckOkButtonEnableState();
         }

@@ -115,9 +115,9 @@ namespace FOG.Project.Topology.Fixing
                 foreach (var errorGroup in groupedByAllowedCorrections)
                 {
                     IEnumerable<IFogTopologyError> errors;
-                    if (errorGroup.Key == FogTopologyRuleType.CLUSTER_TOLERANCE)
+                    if (errorGroup.Key == FogTopologyRuleType.AreaNoOverlap)
                     {
-                        // Cluster-tolerance errors touching fewer topology classes are handled
+                        // Overlap errors touching fewer topology classes are handled
                         // first; for equal counts OrderBy keeps the input order.
                         errors = errorGroup.OrderBy(error => error.OidsGroupedByTopologyClass.Count);
                     }

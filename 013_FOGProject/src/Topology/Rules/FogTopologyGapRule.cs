@@ -20,7 +20,7 @@ namespace FOG.Project.Topology.Rules
         public FogTopologyGapRule()
         {
             Area = DEFAULT_GAP_AREA;
-            Type = FogTopologyRuleType.NoGaps;
+            Type = FogTopologyRuleType.AreaNoGaps;
             Name = Resources.TOPOLOGY_AREA_NO_GAPS_NAME;
         }
 

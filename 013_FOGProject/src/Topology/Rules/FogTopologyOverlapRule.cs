@@ -14,7 +14,7 @@ namespace FOG.Project.Topology.Rules
     {
         public FogTopologyOverlapRule()
         {
-            Type = FogTopologyRuleType.NoOverlap;
+            Type = FogTopologyRuleType.AreaNoOverlap;
             Name = Resources.TOPOLOGY_AREA_NO_OVERLAP_NAME;
         }
 

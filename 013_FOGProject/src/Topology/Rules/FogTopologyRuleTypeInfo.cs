@@ -25,7 +25,7 @@ namespace FOG.Project.Topology.Rules
 
         public FogTopologyRuleType Type
         {
-            get { return RulePrototype == null ? FogTopologyRuleType.Undefined : RulePrototype.Type; }
+            get { return RulePrototype == null ? FogTopologyRuleType.None : RulePrototype.Type; }
         }
 
         public IFogTopologyRule RulePrototype { get; set; }

@@ -62,7 +62,7 @@ namespace FOG.Project.Validation.Network
                 // Non-blocking, so the duplicate is shown as an error without preventing the edit.
                 const bool isBlockingResult = false;
                 return new FOGValidationResult(m_messageExpression(fogElement), isBlockingResult,
-                    FogValidationResultTypes.Error, propertyName, value, sender);
+                    FogValidationResultTypes.Critical, propertyName, value, sender);
             }
             return null;
         }

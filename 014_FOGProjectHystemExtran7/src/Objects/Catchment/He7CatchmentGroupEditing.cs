@@ -159,7 +159,7 @@ namespace FOG.Project.HystemExtran7.Objects.Catchment
                                 Properties.Resources.NOT_EXISTING_CONNECTION_POINT_TEMPLATE,
                                 connectionPointId), 
                             false,
-                            FogValidationResultTypes.ReferenceFault, 
+                            FogValidationResultTypes.Critical, 
                             "StormInletID", 
                             connectionPointId,
                             ObjectGroupFactory.GetGroup(GroupName).TabTitle));
@@ -172,7 +172,7 @@ namespace FOG.Project.HystemExtran7.Objects.Catchment
                         result.AddValidationResult(
                             new FOGValidationResult(
                                 string.Format(Properties.Resources.STORM_INLET_OF_CATCHMENT_IS_SANITARY_PIPE, sId, connectionPointId), false,
-                                FogValidationResultTypes.IllegalAssignment, "StormInletID", connectionPointId,
+                                FogValidationResultTypes.Warning, "StormInletID", connectionPointId,
                                 ObjectGroupFactory.GetGroup(GroupName).TabTitle));
                     }
                 }
@@ -183,7 +183,7 @@ namespace FOG.Project.HystemExtran7.Objects.Catchment
                 result.AddValidationResult(
                     new FOGValidationResult(
                         string.Format(Properties.Resources.NOT_EXISTING_STORMWATER_TREATMENT_TEMPLATE, stwId), false,
-                        FogValidationResultTypes.ReferenceFault, "StormwaterTreatmentID", stwId,
+                        FogValidationResultTypes.Critical, "StormwaterTreatmentID", stwId,
                         ObjectGroupFactory.GetGroup(GroupName).TabTitle));
             }
 

@@ -89,7 +89,7 @@ namespace FOG.Project.HystemExtran7.Objects.PointFlowSource
                     result.AddValidationResult(new FOGValidationResult(
                           string.Format(HystemExtran7.Properties.Resources.NOT_EXISTING_CONNECTION_POINT_TEMPLATE, connectionPointId),
                                     false,
-                                    FogValidationResultTypes.Error,
+                                    FogValidationResultTypes.Critical,
                                     "InletID",
                                     connectionPointId,
                                     ObjectGroupFactory.GetGroup(GroupName).TabTitle));
@@ -103,7 +103,7 @@ namespace FOG.Project.HystemExtran7.Objects.PointFlowSource
                             result.AddValidationResult(new FOGValidationResult(
                                   string.Format(HystemExtran7.Properties.Resources.INLET_OF_FRESH_WATER_POINT_SOURCE_IS_SANITARY, runoffSourceId, connectionPointId),
                                             false,
-                                            FogValidationResultTypes.Info,
+                                            FogValidationResultTypes.Warning,
                                             "InletID",
                                             connectionPointId,
                                             ObjectGroupFactory.GetGroup(GroupName).TabTitle));
@@ -114,7 +114,7 @@ namespace FOG.Project.HystemExtran7.Objects.PointFlowSource
                         result.AddValidationResult(new FOGValidationResult(
                              string.Format(HystemExtran7.Properties.Resources.INLET_OF_SANITARY_POINT_SOURCE_IS_STORM, runoffSourceId, connectionPointId),
                                        false,
-                                       FogValidationResultTypes.Info,
+                                       FogValidationResultTypes.Warning,
                                        "InletID",
                                        connectionPointId,
                                        ObjectGroupFactory.GetGroup(GroupName).TabTitle));

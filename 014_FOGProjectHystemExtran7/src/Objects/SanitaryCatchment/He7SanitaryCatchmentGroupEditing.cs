@@ -79,7 +79,7 @@ internal class He7SanitaryCatchmentGroupEditing: He7RunoffSourceGroupEditing
                 result.AddValidationResult(new FOGValidationResult(
                     string.Format(Resources.NOT_EXISTING_CONNECTION_POINT_TEMPLATE, newValue),
                     false,
-                    FogValidationResultTypes.Fatal,
+                    FogValidationResultTypes.Critical,
                     "InletID",
                     newValue,
                     ObjectGroupFactory.GetGroup(GroupName).TabTitle));

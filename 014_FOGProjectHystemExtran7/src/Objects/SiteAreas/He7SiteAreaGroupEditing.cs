@@ -141,7 +141,7 @@ namespace FOG.Project.HystemExtran7.Objects.SiteAreas
           result.AddValidationResult(new FOGValidationResult(
             string.Format(Resources.NOT_EXISTING_CONNECTION_POINT_TEMPLATE, inletId),
             false,
-            FogValidationResultTypes.Error,
+            FogValidationResultTypes.Critical,
             "StormInletID",
             inletId,
             ObjectGroupFactory.GetGroup(GroupName).TabTitle));
@@ -171,7 +171,7 @@ namespace FOG.Project.HystemExtran7.Objects.SiteAreas
           result.AddValidationResult(new FOGValidationResult(
             string.Format(Resources.NOT_EXISTING_STORMWATER_TREATMENT_TEMPLATE, stormwaterId),
             false,
-            FogValidationResultTypes.Error,
+            FogValidationResultTypes.Critical,
             "StormwaterTreatmentID",
             stormwaterId,
             ObjectGroupFactory.GetGroup(GroupName).TabTitle));

@@ -121,7 +121,7 @@ namespace FOG.Project.HystemExtran7.Objects.StormWaterTreatment
                                                     Resources.NOT_EXISTING_CONNECTION_POINT_TEMPLATE,
                                                     inletPipeId),
                                                 false,
-                                                FogValidationResultTypes.Error,
+                                                FogValidationResultTypes.Critical,
                                                 He7StormWaterTreatmentObject.PROPERTY_INLETID,
                                                 inletPipeId,
                                                 ObjectGroupFactory.GetGroup(GroupName).TabTitle));

@@ -41,7 +41,7 @@ namespace FOG.Project.HystemExtran7.Validation.InactiveNetworkElements
                 // The result names the assignment field, not the field that holds the planning
                 // state.
                 return new FOGValidationResult(Resources.TARGET_ELEMENT_IS_INAVITVE,
-                    false, FogValidationResultTypes.Question, m_inletFieldName, value, sender);
+                    false, FogValidationResultTypes.YesNoQuestion, m_inletFieldName, value, sender);
             }
 
             return null;

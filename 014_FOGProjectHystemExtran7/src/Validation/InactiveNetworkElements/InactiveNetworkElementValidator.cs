@@ -71,7 +71,7 @@ namespace FOG.Project.HystemExtran7.Validation.InactiveNetworkElements
                 {
                     return new FOGValidationResult(
                         Properties.Resources.THERE_ARE_STILL_ELEMENTS_ASSIGNED, false,
-                        FogValidationResultTypes.Error, PlanningStateFieldName, value, sender);
+                        FogValidationResultTypes.Critical, PlanningStateFieldName, value, sender);
                 }
             }
 

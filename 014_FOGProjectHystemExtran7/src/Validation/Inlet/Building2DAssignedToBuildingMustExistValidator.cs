@@ -43,7 +43,7 @@ namespace FOG.Project.HystemExtran7.Validation.Inlet
                 {
                     return new FOGValidationResult(
                         Properties.Resources.WARNING_2D_BUILDING_DOES_NOT_EXIST, false,
-                        FogValidationResultTypes.Error, propertyName, value, sender);
+                        FogValidationResultTypes.Critical, propertyName, value, sender);
                 }
             }
             return null;

@@ -39,7 +39,7 @@ namespace FOG.Project.HystemExtran7.Validation.Inlet
                 {
                     return new FOGValidationResult(
                         Properties.Resources.WARNING_MANHOLE_DOES_NOT_EXIST, false,
-                        FogValidationResultTypes.Error, propertyName, value, sender);
+                        FogValidationResultTypes.Critical, propertyName, value, sender);
                 }
 
                 else
@@ -50,14 +50,14 @@ namespace FOG.Project.HystemExtran7.Validation.Inlet
                     {
                         return new FOGValidationResult(
                         Properties.Resources.WARNING_MANHOLE_NOT_COUPLING_ENABLED, false,
-                        FogValidationResultTypes.Error, propertyName, value, sender);
+                        FogValidationResultTypes.Critical, propertyName, value, sender);
                     }
                     
                     else if (manholeElement.GetNullableRowValue<bool>((ESRI.ArcGIS.Geodatabase.IRowBuffer)cursor.CurrentRow, "Outlet").GetValueOrDefault())
                     {
                         return new FOGValidationResult(
                         Properties.Resources.WARNING_COUPLING_NODE_IS_OUTLET, false,
-                        FogValidationResultTypes.Error, propertyName, value, sender);
+                        FogValidationResultTypes.Critical, propertyName, value, sender);
                     }                    
                 }
             }

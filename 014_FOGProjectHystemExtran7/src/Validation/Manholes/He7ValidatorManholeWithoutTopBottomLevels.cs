@@ -51,7 +51,7 @@ namespace FOG.Project.HystemExtran7.Validation.Manholes
                 {
                     // A Question rather than an Error, so the user can choose to keep the value.
                     return new FOGValidationResult(Resources.WARNING_MANHOLE_WITHOUT_TOP_BOTTOM_LEVELS_KEEP_VALUE_QUESTION,
-                        false, FogValidationResultTypes.Question, propertyName, value, sender);
+                        false, FogValidationResultTypes.YesNoQuestion, propertyName, value, sender);
 
                 }
             }

@@ -47,7 +47,7 @@ namespace FOG.Project.HystemExtran7.Validation.Manholes
                     if (sender.GetValue("PressureTight").ToBoolean(false))
                     {
                         return new FOGValidationResult(Resources.ERROR_PRESSURE_TIGHT_MANHOLE_MAY_NOT_BE_COUPLING_ENABLED,
-                            false, FogValidationResultTypes.Error, propertyName, value, sender);
+                            false, FogValidationResultTypes.Critical, propertyName, value, sender);
                     }
 
                     int planningState = sender.GetValue("PlanningState").ToInteger(0);
@@ -58,7 +58,7 @@ namespace FOG.Project.HystemExtran7.Validation.Manholes
                         planningState == 5)
                     {
                         return new FOGValidationResult(Resources.ERROR_FICTICIOUS_OUTOFSERVICE_OR_FILLED_MANHOLE_MAY_NOT_BE_USED_FOR_2D_COUPLING,
-                            false, FogValidationResultTypes.Error, propertyName, value, sender);
+                            false, FogValidationResultTypes.Critical, propertyName, value, sender);
                     }
 
                     var inflow = sender.GetValue("QmaxToSewer").ToDouble(0);
@@ -67,13 +67,13 @@ namespace FOG.Project.HystemExtran7.Validation.Manholes
                     var area = sender.GetValue("SurfaceArea").ToDouble(1);
                     if (area <= 0)
                     {
-                        return new FOGValidationResult(Resources.SURFACE_AREA_MUST_BE_POSITIVE, false, FogValidationResultTypes.Error, propertyName, value, sender);
+                        return new FOGValidationResult(Resources.SURFACE_AREA_MUST_BE_POSITIVE, false, FogValidationResultTypes.Critical, propertyName, value, sender);
                     }
 
                     // Zero inflow capacity is accepted; only negative values are rejected.
                     if (inflow < 0)
                     {
-                        return new FOGValidationResult(Resources.INFLOW_CAPACITY_MUST_BE_POSITIVE_OR_ZERO, false, FogValidationResultTypes.Error, propertyName, value, sender);
+                        return new FOGValidationResult(Resources.INFLOW_CAPACITY_MUST_BE_POSITIVE_OR_ZERO, false, FogValidationResultTypes.Critical, propertyName, value, sender);
                     }
 
                     var name = sender.GetValue<string>("ManholeID");
@@ -81,7 +81,7 @@ namespace FOG.Project.HystemExtran7.Validation.Manholes
                     // also fail.
                     if (name.Any(char.IsWhiteSpace))
                     {
-                        return new FOGValidationResult(Resources.ERROR_NAME_OF_2D_COUPLING_ELEMENT_MUST_NOT_CONTAIN_SPACES, false, FogValidationResultTypes.Error, propertyName, value, sender);
+                        return new FOGValidationResult(Resources.ERROR_NAME_OF_2D_COUPLING_ELEMENT_MUST_NOT_CONTAIN_SPACES, false, FogValidationResultTypes.Critical, propertyName, value, sender);
                     }
                 }
             }
@@ -90,7 +90,7 @@ namespace FOG.Project.HystemExtran7.Validation.Manholes
                 if (value.ToBoolean(false) && sender.GetValue("Coupling2D").ToBoolean(false))
                 {
 
-                    return new FOGValidationResult(Resources.ERROR_COUPLING_MANHOLE_MAY_NOT_BE_PRESSURE_TIGHT, false, FogValidationResultTypes.Error, propertyName, value, sender);
+                    return new FOGValidationResult(Resources.ERROR_COUPLING_MANHOLE_MAY_NOT_BE_PRESSURE_TIGHT, false, FogValidationResultTypes.Critical, propertyName, value, sender);
                 }
             }
             else if (propertyName == "PlanningState")
@@ -99,7 +99,7 @@ namespace FOG.Project.HystemExtran7.Validation.Manholes
                 if ((planningState == 3 || planningState == 4 || planningState == 5) && sender.GetValue("Coupling2D").ToBoolean(false))
                 {
                     return new FOGValidationResult(Resources.ERROR_COUPLING_MANHOLES_MAY_NOT_BE_FICTICOUS_OUTOFSERVICE_OR_FILLED,
-                        false, FogValidationResultTypes.Error, propertyName, value, sender);
+                        false, FogValidationResultTypes.Critical, propertyName, value, sender);
                 }
             }
             else if (propertyName == "QmaxToSewer")
@@ -109,7 +109,7 @@ namespace FOG.Project.HystemExtran7.Validation.Manholes
                 if (sender.GetValue("Coupling2D").ToBoolean(false) &&
                     value.ToDouble(0) < 0)
                 {
-                    return new FOGValidationResult(Resources.INFLOW_CAPACITY_MUST_BE_POSITIVE_OR_ZERO, false, FogValidationResultTypes.Error, propertyName, value, sender);
+                    return new FOGValidationResult(Resources.INFLOW_CAPACITY_MUST_BE_POSITIVE_OR_ZERO, false, FogValidationResultTypes.Critical, propertyName, value, sender);
                 }
             }
             else if (propertyName == "SurfaceArea")
@@ -117,7 +117,7 @@ namespace FOG.Project.HystemExtran7.Validation.Manholes
                 if (sender.GetValue("Coupling2D").ToBoolean(false) &&
                     value.ToDouble(1) <= 0)
                 {
-                   return new FOGValidationResult(Resources.SURFACE_AREA_MUST_BE_POSITIVE, false, FogValidationResultTypes.Error, propertyName, value, sender);
+                   return new FOGValidationResult(Resources.SURFACE_AREA_MUST_BE_POSITIVE, false, FogValidationResultTypes.Critical, propertyName, value, sender);
                 }
             }
             else if (propertyName == "ManholeID")
@@ -125,7 +125,7 @@ namespace FOG.Project.HystemExtran7.Validation.Manholes
                 if (sender.GetValue("Coupling2D").ToBoolean(false) &&
                     ((string)value).Any(char.IsWhiteSpace))
                 {
-                    return new FOGValidationResult(Resources.ERROR_NAME_OF_2D_COUPLING_ELEMENT_MUST_NOT_CONTAIN_SPACES, false, FogValidationResultTypes.Error, propertyName, value, sender);
+                    return new FOGValidationResult(Resources.ERROR_NAME_OF_2D_COUPLING_ELEMENT_MUST_NOT_CONTAIN_SPACES, false, FogValidationResultTypes.Critical, propertyName, value, sender);
                 }
             }
 

@@ -169,7 +169,7 @@ namespace FOG.Project.HystemExtran7.Validation.Pipes
 								if (!ValidateLevels(manholeLevel.Value, ModifyPipeLevel(additionalValues, pipeLevel)))
 								{
 									return new FOGValidationResult(
-										m_errorMessage, false, FogValidationResultTypes.TypeError,
+										m_errorMessage, false, FogValidationResultTypes.Critical,
 										propertyName, value, sender);
 								}
 								
@@ -231,7 +231,7 @@ namespace FOG.Project.HystemExtran7.Validation.Pipes
                                         // diameter used in ModifyPipeLevel is the edited one.
                                         if (!ValidateLevels(manholeLevel.Value, ModifyPipeLevel(values, fromLevel)))
                                         {
-                                            ret = new FOGValidationResult(m_errorMessage, false, FogValidationResultTypes.TypeError, propertyName, value, sender);
+                                            ret = new FOGValidationResult(m_errorMessage, false, FogValidationResultTypes.Critical, propertyName, value, sender);
                                             break;
                                         }
                                     }
@@ -240,7 +240,7 @@ namespace FOG.Project.HystemExtran7.Validation.Pipes
                                 {
                                     if (!ValidateLevels(manholeLevel.Value, ModifyPipeLevel(values, toLevel)))
                                     {
-                                        ret = new FOGValidationResult(m_errorMessage, false, FogValidationResultTypes.TypeError, propertyName, value, sender);
+                                        ret = new FOGValidationResult(m_errorMessage, false, FogValidationResultTypes.Critical, propertyName, value, sender);
                                         break;
                                     }
                                 }

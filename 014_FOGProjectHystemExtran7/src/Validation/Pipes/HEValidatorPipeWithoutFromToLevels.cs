@@ -50,7 +50,7 @@ namespace FOG.Project.HystemExtran7.Validation.Pipes
                     if (!FogBaseValidator.IsLevelValid(FogValuesConverter.ToDouble(value)))
                     {
                         return new FOGValidationResult(Resources.WARNING_PIPE_WITHOUT_FROM_TO_LEVELS, false,
-                            FogValidationResultTypes.TypeError, propertyName, value, sender);
+                            FogValidationResultTypes.Critical, propertyName, value, sender);
                     }
                 }
             }

@@ -83,7 +83,7 @@ namespace FOG.Project.HystemExtran7.Validation.Pipes
             {
                 if (manholesTypes.Any(t => t == HeSewerType.Sanitary))
                 {
-                    return new FOGValidationResult(ErrorMessage, false, FogValidationResultTypes.Error, propertyName,
+                    return new FOGValidationResult(ErrorMessage, false, FogValidationResultTypes.Critical, propertyName,
                         value, sender);
                 }
             }

@@ -84,7 +84,7 @@ namespace FOG.Project.HystemExtran7.Validation.Pipes
 
             IFogValidationResult result =
                 new FOGValidationResult(
-                    Resources.ERROR_INVALID_CROSS_SECTION, false, FogValidationResultTypes.Error,
+                    Resources.ERROR_INVALID_CROSS_SECTION, false, FogValidationResultTypes.Critical,
                     "CrossSectionType", crossSectionName.SectionType,
                     ObjectGroupFactory.GetGroup(this.GroupName).TabTitle);
 

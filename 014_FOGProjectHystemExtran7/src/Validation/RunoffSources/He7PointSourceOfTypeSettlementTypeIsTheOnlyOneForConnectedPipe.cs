@@ -54,7 +54,7 @@ namespace FOG.Project.HystemExtran7.Validation.RunoffSources
                 return new FOGValidationResult(
                     string.Format(Properties.Resources.POINT_FLOW_SOURCE_OF_TYPE_SETTLEMENT_TYPE_ALREADY_EXISTS_FOR_PIPE,
                                   connectionId),
-                    false, FogValidationResultTypes.Error, propertyName, value, sender);
+                    false, FogValidationResultTypes.Critical, propertyName, value, sender);
             }
 
             return base.Validate(sender, propertyName, value, additionalValues);

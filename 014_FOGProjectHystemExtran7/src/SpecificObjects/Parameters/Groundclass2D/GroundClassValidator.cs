@@ -74,7 +74,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Groundclass2D
                                       manningStricklerCoef_MinValue.ToString("N00"),
                                       manningStricklerCoef_MaxValue.ToString("N00")),
                                       false, 
-                                      FogValidationResultTypes.Error,
+                                      FogValidationResultTypes.Critical,
                                       "ManningStricklerCoefficient", value, "Groundtypes");
                 }
             }

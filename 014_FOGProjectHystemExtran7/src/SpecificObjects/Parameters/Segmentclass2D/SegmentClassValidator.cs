@@ -56,7 +56,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Segmentclass2D
          if (value <= 1 && value < overflowHeight_MinValue)
          {
             var message = string.Format(Resources.MESSAGE_VALUE_MUST_BE_GE_VALUE, overflowHeight_MinValue.ToString("N02"));
-            result = new FOGValidationResult(message, false, FogValidationResultTypes.Suggestion, "Value", value, "SegmentClass");
+            result = new FOGValidationResult(message, false, FogValidationResultTypes.Warning, "Value", value, "SegmentClass");
          }
          
          return result;

@@ -79,7 +79,7 @@ namespace FOG.Project.HystemExtran7.Validation.Manholes.Pipe
                             !ValidateLevels(manholeLeve, ModifyPipeLevel(pipe, pipeLevel)))
                         {
                             return new FOGValidationResult(m_errorMessage, false,
-                                FogValidationResultTypes.Question, propertyName, value, sender);
+                                FogValidationResultTypes.YesNoQuestion, propertyName, value, sender);
                         }
                     }
                 }
