@@ -23,27 +23,6 @@ namespace FOG.Interfaces
         /// <summary>
         /// replace.
         /// </summary>
-        Replace = 3,
-
-        // Names of the native import modes for the same values.
-        Insert = All,
-        CollectNewElements = AddNew,
-        BackupWithoutMeasure = Replace,
-
-        // Other names the callers use for the same values.
-        InsertSelectUpdateObjects = All,
-        InsertSelect = AddNew,
-        Add = AddNew,
-        AppendAsIs = AddNew,
-        UpdateSelect = UpdateExisting,
-        Create = UpdateExisting,
-        Update = UpdateExisting,
-        Modify = UpdateExisting,
-        UpdateOnly = UpdateExisting,
-        ForceInsert = Replace,
-        FullRewrite = Replace,
-        OverwriteData = Replace,
-        Overwrite = Replace,
-        CreateUpdateAndDelete = Replace
+        Replace = 3
     }
 }

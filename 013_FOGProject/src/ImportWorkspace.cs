@@ -49,7 +49,7 @@ namespace FOG.Project
     public ImportWorkspace(IFogProject project, IFeatureLayer featureLayer, string path)
     {
       m_project = project;
-      WorkspaceType = ImportWorkspaceType.VectorData;
+      WorkspaceType = ImportWorkspaceType.Layer;
 
       FeatureClasses = new Dictionary<string, IDictionary<string, ITable>>();
       m_renamedTables = new Dictionary<string, string>();
@@ -204,7 +204,7 @@ namespace FOG.Project
     /// </summary>
     public void RepairOriginalMdbTables()
     {
-      if (!string.IsNullOrEmpty(WorkspaceDirectory) && WorkspaceType == ImportWorkspaceType.MDb1998to2003)
+      if (!string.IsNullOrEmpty(WorkspaceDirectory) && WorkspaceType == ImportWorkspaceType.MDB)
       {
         try
         {
@@ -271,7 +271,7 @@ namespace FOG.Project
     {
       Clear();
 
-      if (WorkspaceType == ImportWorkspaceType.ShapeFileFeatureClass)
+      if (WorkspaceType == ImportWorkspaceType.Shapefile)
       {
         // For shapefiles the directory is the workspace and the file name selects the item.
         WorkspaceDirectory = Path.GetDirectoryName(path);
@@ -295,7 +295,7 @@ namespace FOG.Project
     {
       Clear();
 
-      if (WorkspaceType == ImportWorkspaceType.ShapeFileFeatureClass)
+      if (WorkspaceType == ImportWorkspaceType.Shapefile)
       {
         WorkspaceDirectory = Path.GetDirectoryName(workspace.PathName);
 
@@ -329,7 +329,7 @@ namespace FOG.Project
       Rules = Structure.ExternalDBFieldNames.GetDatabaseAssociations((int)WorkspaceType);
 
       // The renaming must happen before OpenFromFile so the workspace sees the copied tables.
-      if (WorkspaceType == ImportWorkspaceType.MDb1998to2003)
+      if (WorkspaceType == ImportWorkspaceType.MDB)
         RenameIncorrectMdbTables(WorkspaceDirectory);
 
       IWorkspaceFactory workspaceFactory = GetWorkspaceFactory();
@@ -453,13 +453,13 @@ namespace FOG.Project
       WorkspaceFactoryListConstructor workspaces = new WorkspaceFactoryListConstructor();
       ImportWorkspaceType[] supported =
       {
-        ImportWorkspaceType.ShapeFileFeatureClass,
-        ImportWorkspaceType.MDb1998to2003,
-        ImportWorkspaceType.MDb,
-        ImportWorkspaceType.RasterData,
-        ImportWorkspaceType.MapInfoMif,
-        ImportWorkspaceType.GeoDatabase,        
-        ImportWorkspaceType.GeotiffData
+        ImportWorkspaceType.Shapefile,
+        ImportWorkspaceType.MDB,
+        ImportWorkspaceType.MDB,
+        ImportWorkspaceType.Other,
+        ImportWorkspaceType.Other,
+        ImportWorkspaceType.GDB,        
+        ImportWorkspaceType.Other
       };
 
       // Other types leave Workspace null, and LoadAllDatasets then does nothing.

@@ -114,18 +114,18 @@ namespace FOG.Project.HystemExtran7
             // of importing with a guessed mode.
             switch (mode)
             {
-                case ImportDataTransferMode.Insert:
+                case ImportDataTransferMode.All:
                     nativeMode = He7NativeImportExportMode.All;
                     break;
-                case ImportDataTransferMode.CollectNewElements:
+                case ImportDataTransferMode.AddNew:
                     nativeMode = He7NativeImportExportMode.NewElements;
                     break;
-                case ImportDataTransferMode.UpdateOnly:
+                case ImportDataTransferMode.UpdateExisting:
                     nativeMode = He7NativeImportExportMode.Update;
                     break;
-                // BackupWithoutMeasure maps to NewOrReplace, so existing elements are replaced
+                // Replace maps to NewOrReplace, so existing elements are replaced
                 // rather than skipped or merged.
-                case ImportDataTransferMode.BackupWithoutMeasure:
+                case ImportDataTransferMode.Replace:
                     nativeMode = He7NativeImportExportMode.NewOrReplace;
                     break;
                 default:

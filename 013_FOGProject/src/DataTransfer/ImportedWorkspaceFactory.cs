@@ -64,7 +64,7 @@ namespace FOG.Project.DataTransfer
             }
             // This check comes after the path check, so an unsupported type is only reported once
             // something was actually selected.
-            if (workspaceType == ImportWorkspaceType.NotSupported)
+            if (workspaceType == ImportWorkspaceType.Unknown)
             {
                 throw new FogImportFromWorkspaceException(Resources.ERROR_NOT_SUPPORTED_WORKSPACE_TYPE);
             }
@@ -165,7 +165,7 @@ namespace FOG.Project.DataTransfer
                 FOGLogger.Log(@"enumGxObject parsing was started", ActiveLoggerFlags.XtraLogging);
                 WorkspacePath = null;
                 SelectedTables = new List<IDatasetName>();
-                WorkspaceType = ImportWorkspaceType.NotSupported;
+                WorkspaceType = ImportWorkspaceType.Unknown;
                 DoParse(enumGxObject);
                 // The workspace type and path come only from the first selected dataset, so every
                 // selection is assumed to share one workspace.
@@ -179,7 +179,7 @@ namespace FOG.Project.DataTransfer
                 }
                 else
                 {
-                    WorkspaceType = ImportWorkspaceType.NotSupported;
+                    WorkspaceType = ImportWorkspaceType.Unknown;
                     FOGLogger.Log(@"Workspace was not founded", ActiveLoggerFlags.XtraLogging);
                     // SelectedTables becomes null, not empty, when nothing was found, so callers
                     // must check WorkspacePath before using it.
@@ -285,7 +285,7 @@ namespace FOG.Project.DataTransfer
                 FOGLogger.Log(@"enumGxObject parsing was started", ActiveLoggerFlags.XtraLogging);
                 WorkspacePath = null;
                 SelectedTables = new List<IDatasetName>();
-                WorkspaceType = ImportWorkspaceType.NotSupported;
+                WorkspaceType = ImportWorkspaceType.Unknown;
                 DoParse(datasetNames);
                 if (SelectedTables.Count > 0)
                 {
@@ -297,7 +297,7 @@ namespace FOG.Project.DataTransfer
                 }
                 else
                 {
-                    WorkspaceType = ImportWorkspaceType.NotSupported;
+                    WorkspaceType = ImportWorkspaceType.Unknown;
                     FOGLogger.Log(@"Workspace was not founded", ActiveLoggerFlags.XtraLogging);
                     SelectedTables = null;
                 }
@@ -351,8 +351,8 @@ namespace FOG.Project.DataTransfer
                         return factory.Key;
                     }
                 }
-                // An unmatched factory returns Unknown, not NotSupported, so the NotSupported
-                // checks made by callers do not reject it.
+                // An unmatched factory returns Unknown, which the callers reject as not
+                // supported.
                 return ImportWorkspaceType.Unknown;
             }
 
@@ -386,7 +386,7 @@ namespace FOG.Project.DataTransfer
                     if (dataset != null)
                     {
                         var workspaceType = DetectWorkspaceType(dataset.Workspace.WorkspaceFactory);
-                        if (workspaceType != ImportWorkspaceType.NotSupported)
+                        if (workspaceType != ImportWorkspaceType.Unknown)
                         {
                             // Only a feature dataset gives a dataset name; for other dataset types
                             // the name stays null and only the containing workspace is used.
@@ -420,17 +420,17 @@ namespace FOG.Project.DataTransfer
                 return new Dictionary<ImportWorkspaceType, IWorkspaceFactory>
                            {
                                {
-                                   ImportWorkspaceType.ShapefilesFolder,
+                                   ImportWorkspaceType.Shapefile,
                                    (IWorkspaceFactory)
                                    Activator.CreateInstance(Type.GetTypeFromProgID(@"esriDataSourcesFile.ShapefileWorkspaceFactory"))
                                    },
                                {
-                                   ImportWorkspaceType.PersonalGeodatabase,
+                                   ImportWorkspaceType.MDB,
                                    (IWorkspaceFactory)
                                    Activator.CreateInstance(Type.GetTypeFromProgID(@"esriDataSourcesGDB.AccessWorkspaceFactory"))
                                    },
                                {
-                                   ImportWorkspaceType.Geodatabase,
+                                   ImportWorkspaceType.GDB,
                                    (IWorkspaceFactory)
                                    Activator.CreateInstance(Type.GetTypeFromProgID(@"esriDataSourcesGDB.FileGDBWorkspaceFactory"))
                                    }

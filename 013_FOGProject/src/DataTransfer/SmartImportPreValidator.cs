@@ -66,7 +66,7 @@ namespace FOG.Project.DataTransfer
             public override IFogDatabasePreImportValidationResult Validate(IFogProjectDataImportParameters parameters)
             {
                 // Overwrite and append-as-is modes skip the ID check and return an empty result.
-                if ((parameters.TransferMode == ImportDataTransferMode.OverwriteData) || (parameters.TransferMode == ImportDataTransferMode.AppendAsIs))
+                if ((parameters.TransferMode == ImportDataTransferMode.Replace) || (parameters.TransferMode == ImportDataTransferMode.AddNew))
                 {
                     return new FogDatabasePreImportValidationResult();
                 }

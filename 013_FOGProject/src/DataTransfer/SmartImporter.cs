@@ -205,7 +205,7 @@ namespace FOG.Project.DataTransfer
         }
 
         /// <summary>
-        /// Imports one source table into its target element. FullRewrite clears the target first.
+        /// Imports one source table into its target element. Replace clears the target first.
         /// Then existing rows are updated by external ID and new rows are inserted. The Z/M flags
         /// on the shared options are reset per table: both are true for plain tables, and feature
         /// classes take them from the target shape field.
@@ -236,7 +236,7 @@ namespace FOG.Project.DataTransfer
             this.m_options.IsEqualTables = sourceRel.IsEqual(importInfo.CorrespondingTable);
 
             this.m_trackCancel.Message = targetElement.DisplayName + " " + Properties.Resources.PROCESSING;
-            if (this.m_transferMode == ImportDataTransferMode.FullRewrite)
+            if (this.m_transferMode == ImportDataTransferMode.Replace)
             {
                 GdbUtils.ClearTable(targetTable);
             }
@@ -308,7 +308,7 @@ namespace FOG.Project.DataTransfer
         /// </summary>
         private void InsertRowsIfNecessaryNotOptimized(IFogProjectTableImportInfo importInfo, TableFieldAssociations tableFieldAssotiations, int extIdFieldIndex, HashSet<string> uniqueIds)
         {
-            if (this.m_transferMode == ImportDataTransferMode.Create)
+            if (this.m_transferMode == ImportDataTransferMode.UpdateExisting)
             {
                 return;
             }
@@ -382,12 +382,12 @@ namespace FOG.Project.DataTransfer
         }
 
         /// <summary>
-        /// Add and FullRewrite never update. Updates also need a mapped ID and a non-empty target.
+        /// AddNew and Replace never update. Updates also need a mapped ID and a non-empty target.
         /// Source rows whose ID is not already in the target are left to the insert pass.
         /// </summary>
         private void UpdateRowsIfNecessary(IFogProjectTableImportInfo importInfo, TableFieldAssociations tableFieldAssotiations, int extIdFieldIndex, HashSet<string> uniqueIds)
         {
-            if (this.m_transferMode == ImportDataTransferMode.Add || this.m_transferMode == ImportDataTransferMode.FullRewrite)
+            if (this.m_transferMode == ImportDataTransferMode.AddNew || this.m_transferMode == ImportDataTransferMode.Replace)
             {
                 return;
             }

@@ -91,7 +91,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
 
             // Only DWG workspaces carry the Layer field on the Polygon class, so other types keep
             // an empty dictionary.
-            if ( Workspace.WorkspaceType != ImportWorkspaceType.Dwg )
+            if ( Workspace.WorkspaceType != ImportWorkspaceType.CAD )
             {
                 return;
             }
@@ -114,7 +114,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
                 return;
             }
 
-            if ( Workspace.WorkspaceType != ImportWorkspaceType.Dwg )
+            if ( Workspace.WorkspaceType != ImportWorkspaceType.CAD )
             {
                 return;
             }
@@ -136,7 +136,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
                 return;
             }
 
-            if ( Workspace.WorkspaceType != ImportWorkspaceType.Dwg )
+            if ( Workspace.WorkspaceType != ImportWorkspaceType.CAD )
             {
                 return;
             }

@@ -240,7 +240,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
                     if ( type != newPipeType )
                     {
                         // structure changed, then reset other structure
-                        if ( m_transferMode == ImportDataTransferMode.Update )
+                        if ( m_transferMode == ImportDataTransferMode.UpdateExisting )
                         {
                             // Update mode does not allow a pipe to change its structure type, so
                             // the whole row is rejected.
@@ -648,7 +648,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
 
 					if ( manhole != null )
 					{
-						if ( m_transferMode != ImportDataTransferMode.Update )
+						if ( m_transferMode != ImportDataTransferMode.UpdateExisting )
 						{
 							if ( manhole.HasImportedBasin.HasValue)
 							{
@@ -701,7 +701,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
 								AddCommonWarning( HeImportWarnings.SomeManholesWereTurnedToStructure, manhole.ID );
 							}
 						}
-						if ( m_transferMode != ImportDataTransferMode.Add && isStructureTableImported )
+						if ( m_transferMode != ImportDataTransferMode.AddNew && isStructureTableImported )
 						{
 							bool somethingChanged = false;
 							if ( manhole.HasBasinBefore )
@@ -816,7 +816,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
             bool isSoakawayTableImported = m_sourceTables.ContainsKey( "Soakaway" );
             bool isOutletTableImported = m_sourceTables.ContainsKey( "Outlet" );
 
-            if ( m_transferMode == ImportDataTransferMode.Update )
+            if ( m_transferMode == ImportDataTransferMode.UpdateExisting )
             {
                 foreach ( ImportManholeInfo manhole in Cache.Manholes )
                 {
@@ -902,7 +902,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
         {
             List<string> pipesToReset = new List<string>();
 
-            bool isAddMode = m_transferMode == ImportDataTransferMode.Add;
+            bool isAddMode = m_transferMode == ImportDataTransferMode.AddNew;
             bool isStructureTableImported = m_sourceTables.ContainsKey( "Pipe" );
 
             foreach ( HeImportPipeInfo pipeInfo in Cache.Pipes )

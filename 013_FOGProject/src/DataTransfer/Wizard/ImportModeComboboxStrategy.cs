@@ -89,19 +89,19 @@ namespace FOG.Project.DataTransfer.Wizard
 
                 switch (mode)
                 {
-                    case ImportDataTransferMode.InsertSelectUpdateObjects:
+                    case ImportDataTransferMode.All:
                         importModeWrapper.Name = Resources.INSERT_OR_UPDATE_OBJECTS;
-                        // Insert-or-update is preselected. If the enum lacks this value,
+                        // Insert-or-update (All) is preselected. If the enum lacks this value,
                         // defaultItem stays null and nothing is selected.
                         defaultItem = importModeWrapper;
                         break;
-                    case ImportDataTransferMode.InsertSelect:
+                    case ImportDataTransferMode.AddNew:
                         importModeWrapper.Name = Resources.ADD_NEW_OBJECTS;
                         break;
-                    case ImportDataTransferMode.UpdateSelect:
+                    case ImportDataTransferMode.UpdateExisting:
                         importModeWrapper.Name = Resources.UPDATE_EXISITNG_OBJECTS;
                         break;
-                    case ImportDataTransferMode.ForceInsert:
+                    case ImportDataTransferMode.Replace:
                         importModeWrapper.Name = Resources.REPLACE;
                         break;
                     default:

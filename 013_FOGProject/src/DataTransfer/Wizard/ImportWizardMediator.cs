@@ -393,7 +393,7 @@ namespace FOG.Project.DataTransfer.Wizard
             // reads it from there.
             if ((result & MappingResult.NotCompatibleCoordinateSystemExists) == MappingResult.NotCompatibleCoordinateSystemExists)
             {
-                if (!(workspaceLayer.Workspace.WorkspaceType == ImportWorkspaceType.Csv && panelProperties.OriginalSpatialReference != null &&
+                if (!(workspaceLayer.Workspace.WorkspaceType == ImportWorkspaceType.Other && panelProperties.OriginalSpatialReference != null &&
                       SpatialReferenceUtils.AreSpatialReferencesCompatible(((IFogDataLayerSet)m_project.Structure[associationInfo.FogElementName]).ESRISpatialReference,
                           panelProperties.OriginalSpatialReference)))
                 {

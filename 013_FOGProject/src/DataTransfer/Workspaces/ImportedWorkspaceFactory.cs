@@ -68,7 +68,7 @@ namespace FOG.Project.DataTransfer.Workspaces
             {
                 return null;
             }
-            if (workspaceType == ImportWorkspaceType.NotDefined)
+            if (workspaceType == ImportWorkspaceType.Unknown)
             {
                 throw new FogImportFromWorkspaceException(Common.Properties.Resources.ERROR_NOT_SUPPORTED_WORKSPACE_TYPE);
             }
@@ -226,7 +226,7 @@ namespace FOG.Project.DataTransfer.Workspaces
             {
                 WorkspacePath = null;
                 SelectedTables = new List<IDatasetName>();
-                WorkspaceType = ImportWorkspaceType.NotDefined;
+                WorkspaceType = ImportWorkspaceType.Unknown;
                 m_externalDatasetsValidator.Validate(enumGxObject);
                 DoParse(enumGxObject);
                 if (SelectedTables.Count > 0)
@@ -238,7 +238,7 @@ namespace FOG.Project.DataTransfer.Workspaces
                 }
                 else
                 {
-                    WorkspaceType = ImportWorkspaceType.NotDefined;
+                    WorkspaceType = ImportWorkspaceType.Unknown;
                     SelectedTables = null;
                 }
             }
@@ -310,7 +310,7 @@ namespace FOG.Project.DataTransfer.Workspaces
             {
                 WorkspacePath = null;
                 SelectedTables = new List<IDatasetName>();
-                WorkspaceType = ImportWorkspaceType.NotDefined;
+                WorkspaceType = ImportWorkspaceType.Unknown;
                 DoParse(datasetNames);
                 if (SelectedTables.Count > 0)
                 {
@@ -319,7 +319,7 @@ namespace FOG.Project.DataTransfer.Workspaces
                 }
                 else
                 {
-                    WorkspaceType = ImportWorkspaceType.NotDefined;
+                    WorkspaceType = ImportWorkspaceType.Unknown;
                     SelectedTables = null;
                 }
             }
@@ -359,7 +359,7 @@ namespace FOG.Project.DataTransfer.Workspaces
         {
             /// <summary>
             /// Factories are matched by COM class ID. Anything unmatched is reported as Cad, so
-            /// NotDefined is never returned here.
+            /// Unknown is never returned here.
             /// </summary>
             public virtual ImportWorkspaceType DetectWorkspaceType(IWorkspaceFactory workspaceFactory)
             {
@@ -370,7 +370,7 @@ namespace FOG.Project.DataTransfer.Workspaces
                         return element.Key;
                     }
                 }
-                return ImportWorkspaceType.Cad;
+                return ImportWorkspaceType.CAD;
             }
             public virtual string DetectWorkspacePath(ImportWorkspaceType workspaceType, IList<IDatasetName> selectedNames)
             {
@@ -411,7 +411,7 @@ namespace FOG.Project.DataTransfer.Workspaces
                     {
                         ImportWorkspaceType wsType = DetectWorkspaceType(dataset.Workspace.WorkspaceFactory);
 
-                        if (wsType != ImportWorkspaceType.NotDefined)
+                        if (wsType != ImportWorkspaceType.Unknown)
                         {
                             // Only feature datasets keep their last path segment as the dataset
                             // name.

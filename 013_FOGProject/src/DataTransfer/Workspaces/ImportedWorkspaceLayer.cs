@@ -156,7 +156,7 @@ namespace FOG.Project.DataTransfer.Workspaces
             {
                 // For file-system workspaces only shapefiles are loaded, and only their top-level
                 // feature classes; other file-system sources such as CAD end up with no layers.
-                if (Workspace.WorkspaceType == ImportWorkspaceType.ShapeWorkspace)
+                if (Workspace.WorkspaceType == ImportWorkspaceType.Shapefile)
                 {
                     IDictionary<string, ITable> topLevelTables;
                     if (importWorkspace.FeatureClasses.TryGetValue(string.Empty, out topLevelTables))

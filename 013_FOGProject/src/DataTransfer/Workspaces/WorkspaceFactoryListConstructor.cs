@@ -27,12 +27,12 @@ namespace FOG.Project.DataTransfer.Workspaces
 
         public Dictionary<ImportWorkspaceType, IWorkspaceFactory> CreateWorkspacesForAllSupportedTypes()
         {
-            return CreateWorkspacesFor(ImportWorkspaceType.ShapeWorkspace, ImportWorkspaceType.PersonalGeodatabaseWorkspace, ImportWorkspaceType.FileGDBWorkspace, ImportWorkspaceType.CadWorkspace, ImportWorkspaceType.ExcelWorkspace, ImportWorkspaceType.SdeWorkspace, ImportWorkspaceType.SqlWorkspace);
+            return CreateWorkspacesFor(ImportWorkspaceType.Shapefile, ImportWorkspaceType.MDB, ImportWorkspaceType.GDB, ImportWorkspaceType.CAD, ImportWorkspaceType.Excel, ImportWorkspaceType.SDE, ImportWorkspaceType.SQL);
         }
 
         public Dictionary<ImportWorkspaceType, IWorkspaceFactory> CreateWorkspacesForAllButCad()
         {
-            return CreateWorkspacesFor(ImportWorkspaceType.ShapeWorkspace, ImportWorkspaceType.PersonalGeodatabaseWorkspace, ImportWorkspaceType.FileGDBWorkspace, ImportWorkspaceType.ExcelWorkspace, ImportWorkspaceType.SdeWorkspace, ImportWorkspaceType.SqlWorkspace);
+            return CreateWorkspacesFor(ImportWorkspaceType.Shapefile, ImportWorkspaceType.MDB, ImportWorkspaceType.GDB, ImportWorkspaceType.Excel, ImportWorkspaceType.SDE, ImportWorkspaceType.SQL);
         }
 
         /// <summary>
@@ -43,19 +43,19 @@ namespace FOG.Project.DataTransfer.Workspaces
         {
             switch (workspaceType)
             {
-                case ImportWorkspaceType.FileGDBWorkspace:
+                case ImportWorkspaceType.GDB:
                     return (IWorkspaceFactory)Activator.CreateInstance(Type.GetTypeFromProgID("esriDataSourcesGDB.FileGDBWorkspaceFactory"));
-                case ImportWorkspaceType.PersonalGeodatabaseWorkspace:
+                case ImportWorkspaceType.MDB:
                     return (IWorkspaceFactory)Activator.CreateInstance(Type.GetTypeFromProgID("esriDataSourcesGDB.AccessWorkspaceFactory"));
-                case ImportWorkspaceType.CadWorkspace:
+                case ImportWorkspaceType.CAD:
                     return (IWorkspaceFactory)Activator.CreateInstance(Type.GetTypeFromProgID("esriDataSourcesFile.CadWorkspaceFactory"));
-                case ImportWorkspaceType.ShapeWorkspace:
+                case ImportWorkspaceType.Shapefile:
                     return (IWorkspaceFactory)Activator.CreateInstance(Type.GetTypeFromProgID("esriDataSourcesFile.ShapefileWorkspaceFactory"));              
-                case ImportWorkspaceType.ExcelWorkspace:
+                case ImportWorkspaceType.Excel:
                     return (IWorkspaceFactory)Activator.CreateInstance(Type.GetTypeFromProgID("esriDataSourcesOleDB.ExcelWorkspaceFactory"));                
-                case ImportWorkspaceType.SdeWorkspace:
+                case ImportWorkspaceType.SDE:
                     return (IWorkspaceFactory)Activator.CreateInstance(Type.GetTypeFromProgID("esriDataSourcesGDB.SdeWorkspaceFactory"));
-                case ImportWorkspaceType.SqlWorkspace:
+                case ImportWorkspaceType.SQL:
                     return (IWorkspaceFactory)Activator.CreateInstance(Type.GetTypeFromProgID("esriDataSourcesGDB.SqlWorkspaceFactory"));
                 default:
                     // Any enum value without a case here cannot be imported and fails immediately.

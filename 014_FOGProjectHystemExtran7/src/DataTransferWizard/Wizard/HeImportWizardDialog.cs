@@ -251,7 +251,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.Wizard {
             bool hasIncompatibleSpatialReferences;
             bool hasUnmappedFields;
             m_mediator.CheckPanelErrors(m_pnlArea, out hasIncompatibleSpatialReferences, out hasUnmappedFields);
-            if(m_areaWorkspaceLayer.Workspace.WorkspaceType == ImportWorkspaceType.Cad) {
+            if(m_areaWorkspaceLayer.Workspace.WorkspaceType == ImportWorkspaceType.CAD) {
                 hasUnmappedFields = !((ICompareCoordinateSystems)(((IFogProject)m_project).Structure["Manhole"].ESRISpatialReference)).IsEqualNoVCS(m_mediator.GetPanelSpatialReference(m_pnlArea));
             }
             DialogResult message = ShowErrorMessages(hasIncompatibleSpatialReferences, hasUnmappedFields);
@@ -517,7 +517,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.Wizard {
         private void AfterOpenNetworkWorkspace() {
             if(m_networkWorkspaceLayer != null) {
                 // The ConnectionPoint group is offered only for database workspaces.
-                SetLayerEnabledState(m_pnlNetwork, "ConnectionPoint", m_networkWorkspaceLayer.Workspace.WorkspaceType == ImportWorkspaceType.Database);
+                SetLayerEnabledState(m_pnlNetwork, "ConnectionPoint", m_networkWorkspaceLayer.Workspace.WorkspaceType == ImportWorkspaceType.MDB);
                 // OK requires at least one feature class in the opened workspace. An empty
                 // workspace or a failed open disables it.
                 btnOK.Enabled = m_networkWorkspaceLayer.ExternalFeatureClasses.Count > 0;
@@ -532,9 +532,9 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.Wizard {
                 btnOK.Enabled = m_areaWorkspaceLayer.ExternalFeatureClasses.Count > 0;
                 // Only CAD workspaces let the user choose the source spatial reference, and for
                 // them the import mode is fixed.
-                m_txtOriginalSpatialReference.Enabled = m_btnGetSpatialReference.Enabled = (m_areaWorkspaceLayer.Workspace.WorkspaceType == ImportWorkspaceType.Cad);
+                m_txtOriginalSpatialReference.Enabled = m_btnGetSpatialReference.Enabled = (m_areaWorkspaceLayer.Workspace.WorkspaceType == ImportWorkspaceType.CAD);
                 m_txtOriginalSpatialReference.Text = m_mediator.GetPanelSpatialReference(m_pnlArea).Name;
-                cmbImportMode.Enabled = !(m_areaWorkspaceLayer.Workspace.WorkspaceType == ImportWorkspaceType.Cad);
+                cmbImportMode.Enabled = !(m_areaWorkspaceLayer.Workspace.WorkspaceType == ImportWorkspaceType.CAD);
             } else {
                 cmbImportMode.Enabled = true;
                 btnOK.Enabled = m_txtOriginalSpatialReference.Enabled = m_btnGetSpatialReference.Enabled = false;
@@ -562,7 +562,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.Wizard {
                     break;
                 case 1:
                     btnOK.Enabled = ((m_areaWorkspaceLayer != null) && (m_areaWorkspaceLayer.ExternalFeatureClasses.Count > 0));
-                    cmbImportMode.Enabled = ((m_areaWorkspaceLayer == null) || (m_areaWorkspaceLayer.Workspace.WorkspaceType != ImportWorkspaceType.Cad));
+                    cmbImportMode.Enabled = ((m_areaWorkspaceLayer == null) || (m_areaWorkspaceLayer.Workspace.WorkspaceType != ImportWorkspaceType.CAD));
                     pnlMainImportSettings.Enabled = true;
                     break;
                 case 2:
@@ -599,7 +599,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.Wizard {
         }
 
         private ISpatialReference GetCadSpatialReference(HeImportWorkspaceLayer workspaceLayer) {
-            if(workspaceLayer != null && workspaceLayer.Workspace.WorkspaceType == ImportWorkspaceType.Cad) {
+            if(workspaceLayer != null && workspaceLayer.Workspace.WorkspaceType == ImportWorkspaceType.CAD) {
                 FOG.Project.DataTransfer.ImportedDataset polyLineDataset;
                 // Only the "Polygon" dataset of a CAD workspace supplies the reference. Non-CAD
                 // layers, a missing dataset or non-feature-class data give null.
@@ -797,7 +797,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.Wizard {
                         ConvertValues = m_tryConvertValueTypes
                     },
                 };
-                if(m_areaWorkspaceLayer.Workspace.WorkspaceType == ImportWorkspaceType.Cad) {
+                if(m_areaWorkspaceLayer.Workspace.WorkspaceType == ImportWorkspaceType.CAD) {
                     importParameters.AdditionalOptions.OriginalSpatialReference = m_mediator.GetPanelSpatialReference(m_pnlArea);
                     // CADPath joins the workspace directory with the first feature dataset name.
                     // First throws when the layer lists no dataset.
@@ -930,7 +930,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.Wizard {
                 where checkBox.Checked
                 select checkBox.Section).ToList();
             // Groups are merged only in Overwrite or Modify mode; every other mode passes false.
-            var clearGroups = (mode == ImportDataTransferMode.Overwrite || mode == ImportDataTransferMode.Modify) ? this.chkMergeGroups.Checked : false;
+            var clearGroups = (mode == ImportDataTransferMode.Replace || mode == ImportDataTransferMode.UpdateExisting) ? this.chkMergeGroups.Checked : false;
 
             var messages = ((FogHystemExtran7Project)this.m_project).ImportNativeDatabase(databasePath, mode, clearGroups, idbfParts);
             He7Simulation.ShowWarningMessages(messages, Resources.TOO_MANY_IMPORT_WARNINGS_TEMPLATE, m_project.OwnerHWnd);
@@ -1181,8 +1181,8 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.Wizard {
             // Merge groups is offered when the Groups section is ticked in Overwrite mode, or
             // whenever the mode is Modify. The null-conditional guards calls made before the
             // constructor has assigned m_mediator.
-            var idbfGroupsIsSelectedAndOverwriteMode = (this.chkIdbfGroups.Checked && (this.m_mediator?.SelectedMode == ImportDataTransferMode.Overwrite));
-            var haveProjectsGroupsToMerge = (this.m_mediator?.SelectedMode == ImportDataTransferMode.Modify);
+            var idbfGroupsIsSelectedAndOverwriteMode = (this.chkIdbfGroups.Checked && (this.m_mediator?.SelectedMode == ImportDataTransferMode.Replace));
+            var haveProjectsGroupsToMerge = (this.m_mediator?.SelectedMode == ImportDataTransferMode.UpdateExisting);
             this.chkMergeGroups.Enabled = ((idbfGroupsIsSelectedAndOverwriteMode || haveProjectsGroupsToMerge));
             // Checked always follows Enabled. Manually unticking the box is undone by the next
             // mode change, Groups toggle, or select all, none or invert.

@@ -53,7 +53,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.WorkspaceFactories
             {
                 // For mdb the dataset name is appended to the database file path, using only the
                 // first selected name; an empty list throws.
-                if (workspaceType == ImportWorkspaceType.mdb)
+                if (workspaceType == ImportWorkspaceType.MDB)
                 {
                     var featureClassName = selectedNames[0];
                     return Path.Combine(featureClassName.WorkspaceName.PathName, featureClassName.Name);
@@ -76,7 +76,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.WorkspaceFactories
                         return kvp.Key;
                     }
                 }
-                return ImportWorkspaceType.none;
+                return ImportWorkspaceType.Unknown;
             }
 
             /// <summary>
@@ -97,7 +97,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.WorkspaceFactories
                     {
                         // mdb is skipped here and left to the dataset lookup below, so its path is
                         // not rewritten.
-                        if (kvp.Key == ImportWorkspaceType.mdb)
+                        if (kvp.Key == ImportWorkspaceType.MDB)
                             continue;
 
                         if (kvp.Value.IsWorkspace(workspacePath))
@@ -115,7 +115,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.WorkspaceFactories
                         if (gpDataset != null)
                         {
                             var assignedType = DetectWorkspaceType(gpDataset.Workspace.WorkspaceFactory);
-                            if (assignedType != ImportWorkspaceType.none)
+                            if (assignedType != ImportWorkspaceType.Unknown)
                             {
                                 // Only feature datasets yield a dataset name; for other datasets
                                 // datasetName stays null.
@@ -124,7 +124,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.WorkspaceFactories
                                     datasetName = Path.GetFileName(workspacePath);
                                 }
 
-                                if (assignedType != ImportWorkspaceType.mdb)
+                                if (assignedType != ImportWorkspaceType.MDB)
                                     workspacePath = gpDataset.Workspace.PathName;
 
                                 return assignedType;

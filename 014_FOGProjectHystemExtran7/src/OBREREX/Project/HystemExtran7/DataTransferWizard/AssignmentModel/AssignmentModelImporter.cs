@@ -27,7 +27,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.AssignmentModel
 		/// </summary>
 		public void PrepareModelForImport( ImportDataTransferMode transferMode, IDictionary<string, IFogProjectTableImportInfo> sourceTables )
 		{
-			if ( transferMode != ImportDataTransferMode.CreateUpdateAndDelete )
+			if ( transferMode != ImportDataTransferMode.Replace )
 			{
 				return;
 			}
