@@ -17,18 +17,6 @@ namespace FOG.Interfaces
         /// Уникальные значения.
         /// </summary>
         [XmlEnum("UniqueValues")]
-        UniqueValues,
-
-        // Other names the callers use for the same values; the rest are values of their own.
-        [XmlIgnore]
-        ContinuousNumeric = NumericRange,
-        [XmlIgnore]
-        StaticValueBasedClassBreaks = NumericRange,
-        [XmlIgnore]
-        Classification = NumericRange,
-        [XmlIgnore]
-        ValueBasedUniqueValues = UniqueValues,
-        [XmlEnum("Unknown")]
-        Unknown = 2
+        UniqueValues
     }
 }

@@ -8,12 +8,12 @@ namespace FOG.Project
 	public sealed class FogStandardResultLayerConstructionParameters : FogResultLayerConstructionParameters, IFogStandardResultLayerInfo
 	{
 		/// <summary>
-		/// Without an explicit type the value type is SimulationResultsValueType.Unknown.
+		/// Without an explicit type the value type is SimulationResultsValueType.NumericRange.
 		/// </summary>
 		public FogStandardResultLayerConstructionParameters(IFogResultLayerFullName fullName,
 			string featureClassName, string tableName, string displayFieldName,
 			IDefaultSymbolProvider defaultSymbolProvider) 
-			: this(fullName, featureClassName, tableName, displayFieldName, SimulationResultsValueType.Unknown, defaultSymbolProvider)
+			: this(fullName, featureClassName, tableName, displayFieldName, SimulationResultsValueType.NumericRange, defaultSymbolProvider)
 		{
 		}
 
@@ -30,7 +30,7 @@ namespace FOG.Project
 		public FogStandardResultLayerConstructionParameters(IFogResultLayerFullName fullName,
 			string featureClassName, string tableName, string displayFieldName,
 			IFogResultLayerColorScheme colorScheme, IDefaultSymbolProvider defaultSymbolProvider)
-			: this(fullName, featureClassName, tableName, displayFieldName, SimulationResultsValueType.Unknown, colorScheme, defaultSymbolProvider)
+			: this(fullName, featureClassName, tableName, displayFieldName, SimulationResultsValueType.NumericRange, colorScheme, defaultSymbolProvider)
 		{
 		}
 

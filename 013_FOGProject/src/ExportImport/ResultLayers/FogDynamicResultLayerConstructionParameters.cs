@@ -19,7 +19,7 @@ namespace FOG.Project.ExportImport.ResultLayers
 		/// <param name="dynamicValueType">The type of the dynamicvalue of the layer</param>
 		/// <param name="defaultSymbolProvider">The default symbol provider of the layer</param>
 		public FogDynamicResultLayerConstructionParameters(IFogResultLayerFullName fullName, string featureClassName, string dynamicValueName, int dynamicValueType, IDefaultSymbolProvider defaultSymbolProvider) :
-			this(fullName, featureClassName, dynamicValueName, dynamicValueType, SimulationResultsValueType.ContinuousNumeric, defaultSymbolProvider)
+			this(fullName, featureClassName, dynamicValueName, dynamicValueType, SimulationResultsValueType.NumericRange, defaultSymbolProvider)
 		{
 		}
 		/// <summary>
@@ -32,7 +32,7 @@ namespace FOG.Project.ExportImport.ResultLayers
 		/// <param name="colorScheme">The color scheme of the layer</param>
 		/// <param name="defaultSymbolProvider">The default symbol provider of the layer</param>
 		public FogDynamicResultLayerConstructionParameters(IFogResultLayerFullName fullName, string featureClassName, string dynamicValueName, int dynamicValueType, IFogResultLayerColorScheme colorScheme, IDefaultSymbolProvider defaultSymbolProvider) :
-			this(fullName, featureClassName, dynamicValueName, dynamicValueType, SimulationResultsValueType.ContinuousNumeric, colorScheme, defaultSymbolProvider)
+			this(fullName, featureClassName, dynamicValueName, dynamicValueType, SimulationResultsValueType.NumericRange, colorScheme, defaultSymbolProvider)
 		{
 		}
 		/// <summary>

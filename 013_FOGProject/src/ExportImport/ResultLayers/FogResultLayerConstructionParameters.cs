@@ -30,7 +30,7 @@ namespace FOG.Project.ExportImport.ResultLayers
 			this.Type = type;
 
 			// Set up Legend
-			if(type == SimulationResultsValueType.ContinuousNumeric)
+			if(type == SimulationResultsValueType.NumericRange)
 				this.Legend = new FOGClassBreaksResultLayerLegend(this);
 			else
 				this.Legend = new FOGUniqueValuesResultLayerLegend(this);
@@ -44,7 +44,7 @@ namespace FOG.Project.ExportImport.ResultLayers
 		/// <param name="fullName">The layers full name and settings</param>
 		/// <param name="defaultSymbolProvider">The default symbol provider.</param>
 		protected FogResultLayerConstructionParameters(IFogResultLayerFullName fullName, IDefaultSymbolProvider defaultSymbolProvider) :
-			this(fullName, SimulationResultsValueType.ContinuousNumeric, defaultSymbolProvider)
+			this(fullName, SimulationResultsValueType.NumericRange, defaultSymbolProvider)
 		{
 			
 		}

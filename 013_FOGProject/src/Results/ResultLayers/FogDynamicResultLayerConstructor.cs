@@ -71,10 +71,10 @@ namespace FOG.Project.Results.ResultLayers
 
                     existingLayer.PipeDirections = Structure.Simulation.ResultManager.PipeDirections;
 
-                    // Unique-value legends are used only for ValueBasedUniqueValues; every other
+                    // Unique-value legends are used only for UniqueValues; every other
                     // result type falls back to class breaks.
                     ILegendGroup layerGroup;
-                    if (dynamicResultLayerInfo.Type == SimulationResultsValueType.ValueBasedUniqueValues)
+                    if (dynamicResultLayerInfo.Type == SimulationResultsValueType.UniqueValues)
                         layerGroup = LoadValueBasedUniqueValuesLegendToLayer(existingLayer, dynamicResultLayerInfo.FeatureClassName, dynamicResultLayerInfo.Legend);
                     else
                         layerGroup = LoadValueBasedClassBreaksLegendToLayer(existingLayer, dynamicResultLayerInfo.FeatureClassName, dynamicResultLayerInfo.Legend);

@@ -64,8 +64,8 @@ namespace FOG.Project.Results.ResultLayers
             public BuildSession WithIntervalLegendBasedOnField(string internalFieldName)
             {
                 m_displayFieldName = internalFieldName;
-                // Interval legends use the static class-breaks type, not the dynamic one.
-                m_resultsValueType = SimulationResultsValueType.StaticValueBasedClassBreaks;
+                // Interval legends use class breaks (NumericRange).
+                m_resultsValueType = SimulationResultsValueType.NumericRange;
                 return this;
             }
 
@@ -77,7 +77,7 @@ namespace FOG.Project.Results.ResultLayers
             {
                 // The last legend call wins, since both set the field and the value type.
                 m_displayFieldName = internalFieldName;
-                m_resultsValueType = SimulationResultsValueType.ValueBasedUniqueValues;
+                m_resultsValueType = SimulationResultsValueType.UniqueValues;
                 return this;
             }
 

@@ -82,7 +82,7 @@ namespace FOG.Project.Results.ResultLayers
             // default renderer.
             if (!string.IsNullOrEmpty(fieldName))
             {
-                if (standardResultLayer.Type == SimulationResultsValueType.Classification)
+                if (standardResultLayer.Type == SimulationResultsValueType.UniqueValues)
                     LoadUniqueValuesLegendToLayer(featureLayer, standardResultLayer, fieldName);
                 else
                     LoadClassBreaksLegendToLayer(featureLayer, standardResultLayer, fieldName);
