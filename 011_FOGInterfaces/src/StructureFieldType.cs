@@ -42,18 +42,6 @@ namespace FOG.Interfaces
         /// member is renamed.
         /// </summary>
         [EnumMember(Value = "LongInteger")]
-        Long = 8,
-
-        // Other names the callers use for the same values; Single, Float and Int are values of their own.
-        Text = String,
-        NullableText = String,
-        Name = String,
-        Guid = String,
-        Float = 10,
-        Int = 11,
-        Oid = Integer,
-        Datetime = Date,
-        Geometry = Blob,
-        Single = 9
+        Long = 8
     }
 }

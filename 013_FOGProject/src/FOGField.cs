@@ -82,7 +82,7 @@ namespace FOG.Project
 					StructureFieldType = StructureFieldType.Blob;
 					break;
 				case esriFieldType.esriFieldTypeDate:
-					StructureFieldType = StructureFieldType.Single;
+					StructureFieldType = StructureFieldType.Date;
 					break;
 				case esriFieldType.esriFieldTypeDouble:
 					StructureFieldType = StructureFieldType.Double;
@@ -93,15 +93,15 @@ namespace FOG.Project
 				case esriFieldType.esriFieldTypeOID:
 					StructureFieldType = StructureFieldType.Integer;
 					break;
-				// Only here does the declared type affect the result: a declared Text stays Text,
-				// anything else becomes NullableText.
+				// Only here does the declared type affect the result: a declared Boolean stays
+				// Boolean, anything else becomes Short.
 				case esriFieldType.esriFieldTypeSmallInteger:
-					StructureFieldType = (StructureFieldType.Text == declaredInternalType)
-											 ? StructureFieldType.Text
-											 : StructureFieldType.NullableText;
+					StructureFieldType = (StructureFieldType.Boolean == declaredInternalType)
+											 ? StructureFieldType.Boolean
+											 : StructureFieldType.Short;
 					break;
 				case esriFieldType.esriFieldTypeString:
-					StructureFieldType = StructureFieldType.Guid;
+					StructureFieldType = StructureFieldType.String;
 					break;
 			}
 		}

@@ -1099,7 +1099,7 @@ namespace FOG.Project
                         // field, by comparing the stored value with the new one before the row is
                         // overwritten.
                         if (property.Name == Element.Fields.IDFieldName &&
-                            ((IDbSetField)Element.Fields.IDField).StructureFieldType == StructureFieldType.Name)
+                            ((IDbSetField)Element.Fields.IDField).StructureFieldType == StructureFieldType.String)
                         {
                             string oldName = (string) GetStoredValue(property.Name), newName = (string) property.Value;
                             if (newName != oldName)

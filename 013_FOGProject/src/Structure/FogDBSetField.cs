@@ -88,7 +88,7 @@ namespace FOG.Project.Structure
 			switch (esriFieldType)
 			{
 				case esriFieldType.esriFieldTypeBlob:
-					StructureFieldType = StructureFieldType.Geometry;
+					StructureFieldType = StructureFieldType.Blob;
 					break;
 				case esriFieldType.esriFieldTypeDate:
 					StructureFieldType = StructureFieldType.Date;
@@ -98,15 +98,15 @@ namespace FOG.Project.Structure
 					break;
 				case esriFieldType.esriFieldTypeInteger:
 				case esriFieldType.esriFieldTypeOID:
-					StructureFieldType = StructureFieldType.Int;
+					StructureFieldType = StructureFieldType.Integer;
 					break;
 				case esriFieldType.esriFieldTypeSmallInteger:
-					// The declared Guid type is kept for small-integer columns; every other
-					// declared type becomes String.
-					StructureFieldType = declaredInternalType == StructureFieldType.Guid ? StructureFieldType.Guid : StructureFieldType.String;
+					// A declared Boolean is kept for small-integer columns; every other declared
+					// type becomes Short.
+					StructureFieldType = declaredInternalType == StructureFieldType.Boolean ? StructureFieldType.Boolean : StructureFieldType.Short;
 					break;
 				case esriFieldType.esriFieldTypeString:
-					StructureFieldType = StructureFieldType.Oid;
+					StructureFieldType = StructureFieldType.String;
 					break;
 			}
 		}

@@ -131,7 +131,7 @@ namespace FOG.Project.Structure
             switch ( esriType )
             {
                 case esriFieldType.esriFieldTypeDate:
-                    return StructureFieldType.Datetime;
+                    return StructureFieldType.Date;
                 case esriFieldType.esriFieldTypeDouble:
                     return StructureFieldType.Double;
                 case esriFieldType.esriFieldTypeInteger:

@@ -115,7 +115,7 @@ namespace FOG.Project.HystemExtran7.ModelComparison
                                 if (valueHystem == null && valueExternal != null) {
                                     string valueExternalString = valueExternal.ToString();
                                     short decimalPlaces = field.DecimalPlaces;
-                                    if (field.StructureFieldType == StructureFieldType.Float && decimalPlaces >= 0)
+                                    if (field.StructureFieldType == StructureFieldType.Double && decimalPlaces >= 0)
                                     {
                                         // The external float is rounded to the field's decimal
                                         // places, so the reported value matches the precision the
@@ -131,7 +131,7 @@ namespace FOG.Project.HystemExtran7.ModelComparison
 
                                 if (valueHystem != null) {
                                     short decimalPlaces = field.DecimalPlaces;
-                                    if (field.StructureFieldType == StructureFieldType.Float && decimalPlaces >= 0)
+                                    if (field.StructureFieldType == StructureFieldType.Double && decimalPlaces >= 0)
                                     {
                                         // Float fields are compared after both sides are rounded
                                         // to the field's decimal places, so tiny storage

@@ -148,7 +148,7 @@ namespace FOG.Tests.Support
                 IFieldsEdit fields = new FieldsClass();
                 foreach (FieldDescription field in element.Fields.Fields)
                 {
-                    if (field.StructureFieldType == StructureFieldType.Geometry || field.DatabaseName == null)
+                    if (field.StructureFieldType == StructureFieldType.Blob || field.DatabaseName == null)
                     {
                         continue;
                     }
@@ -177,7 +177,6 @@ namespace FOG.Tests.Support
                     return esriFieldType.esriFieldTypeSmallInteger;
                 case StructureFieldType.Integer:
                 case StructureFieldType.Long:
-                case StructureFieldType.Int:
                     return esriFieldType.esriFieldTypeInteger;
                 case StructureFieldType.Date:
                     return esriFieldType.esriFieldTypeDate;

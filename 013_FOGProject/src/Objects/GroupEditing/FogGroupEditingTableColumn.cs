@@ -37,10 +37,7 @@ namespace FOG.Project.Objects.GroupEditing
                 switch (FieldType)
                 {
                     case StructureFieldType.Double:
-                    case StructureFieldType.Single:
-                    case StructureFieldType.Float:
                     case StructureFieldType.Integer:
-                    case StructureFieldType.Int:
                     case StructureFieldType.Short:
                     case StructureFieldType.Long:
                         return true;
