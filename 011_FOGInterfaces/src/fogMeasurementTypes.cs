@@ -18,12 +18,6 @@ namespace FOG.Interfaces
         /// <summary>
         /// No value.
         /// </summary>
-        NoValue,
-
-        // Other names the callers use for the same values; the rest are values of their own.
-        NotMeasured = Assigned,
-        NotSet = NoValue,
-        Inner = 4,
-        fogMeasSurface = 5
+        NoValue
     }
 }

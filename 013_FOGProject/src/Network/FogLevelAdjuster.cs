@@ -58,9 +58,9 @@ namespace FOG.Project.Network
                     IFogField manholesTopLevelField = manholes.Fields[structure.Network.ModelTopLevelFieldName];
                     IFogField manholesTopLevelStatusField = manholes.Fields[structure.Network.ModelTopStatusFieldName];
                     string manholesFieldsValue = FOGCursor.MakeFieldsList(manholes, true, true, manholesIdField.FOGName, manholesTopLevelField.FOGName, manholesTopLevelStatusField.FOGName);
-                    // Manholes whose top status is NotMeasured are left out of the filter, and so
+                    // Manholes whose top status is Measured are left out of the filter, and so
                     // they are never overwritten.
-                    string statusWhereClause = string.Format("{0}<>{1:D}", manholesTopLevelStatusField.ESRIName, fogMeasurementTypes.NotMeasured);
+                    string statusWhereClause = string.Format("{0}<>{1:D}", manholesTopLevelStatusField.ESRIName, fogMeasurementTypes.Measured);
 
                     IQueryFilter manholesQueryFilter = GdbUtils.CreateQueryFilter(manholesFieldsValue, statusWhereClause);
                     // The 3x factor covers one step in the point read, the steps taken during
@@ -98,13 +98,13 @@ namespace FOG.Project.Network
                                     if (terrainLevels.TryGetValue(feature.OID, out topLevel))
                                     {
                                         // Writes only when the level really changes, or when the
-                                        // status is still NotSet. This keeps unchanged rows out of
+                                        // status is still NoValue. This keeps unchanged rows out of
                                         // the count and out of the edit.
-                                        if ((oldVerticalAdjust != topLevel) || (topLevelStatus == fogMeasurementTypes.NotSet))
+                                        if ((oldVerticalAdjust != topLevel) || (topLevelStatus == fogMeasurementTypes.NoValue))
                                         {
                                             GdbUtils.SetRowValue(feature, manholesTopLevelField.ESRIIndex, topLevel);
                                             GdbUtils.SetRowValue(feature, manholesTopLevelStatusField.ESRIIndex,
-                                                                 fogMeasurementTypes.Inner);
+                                                                 fogMeasurementTypes.Assigned);
                                             cursor.UpdateCurrent();
                                             changed++;
                                         }
@@ -156,9 +156,9 @@ namespace FOG.Project.Network
                     IFogField manholesBottomLevelField = manholes.Fields[structure.Network.ModelBottomLevelFieldName];
                     IFogField manholesBottomLevelStatusField = manholes.Fields[structure.Network.ModelBottomStatusFieldName];
                     string manholesFieldsValue = FOG.Common.ArcGisSystem.FogQueryConstructor.MakeFieldsList(manholes, true, true, manholesIdField.FOGName, manholesBottomLevelField.FOGName, manholesBottomLevelStatusField.FOGName);
-                    // Manholes with a NotMeasured bottom status are filtered out and keep their
+                    // Manholes with a Measured bottom status are filtered out and keep their
                     // bottom level.
-                    string statusWhereClause = string.Format("{0}<>{1:D}", manholesBottomLevelStatusField.ESRIName, fogMeasurementTypes.NotMeasured);
+                    string statusWhereClause = string.Format("{0}<>{1:D}", manholesBottomLevelStatusField.ESRIName, fogMeasurementTypes.Measured);
 
                     IQueryFilter manholesQueryFilter = GdbUtils.CreateQueryFilter(manholesFieldsValue, statusWhereClause);
                     progressor.Initialize(caption, 3*GetFeatureCount(manholesLayer, manholesQueryFilter, true));
@@ -183,7 +183,7 @@ namespace FOG.Project.Network
                                 // compares unequal to the new value and is written.
                                 double oldVerticalAdjust = manholes.GetNullableRowValue<double>(feature, structure.Network.ModelBottomLevelFieldName)
                                     ?? double.MaxValue;
-                                fogMeasurementTypes bottomLevelStatus = manholes.GetNullableRowValue<fogMeasurementTypes>(feature, structure.Network.ModelBottomStatusFieldName) ?? fogMeasurementTypes.NotSet;
+                                fogMeasurementTypes bottomLevelStatus = manholes.GetNullableRowValue<fogMeasurementTypes>(feature, structure.Network.ModelBottomStatusFieldName) ?? fogMeasurementTypes.NoValue;
                                 double terrainLevel;
                                 if (terrainLevels.TryGetValue(feature.OID, out terrainLevel))
                                 {
@@ -191,10 +191,10 @@ namespace FOG.Project.Network
                                     // terrain 105.30 with height 2.5 gives 102.80. The subtraction
                                     // is not rounded again, so values may carry more decimals than
                                     // the rounded terrain level.
-                                    if ((oldVerticalAdjust != terrainLevel - height) || (bottomLevelStatus == fogMeasurementTypes.NotSet))
+                                    if ((oldVerticalAdjust != terrainLevel - height) || (bottomLevelStatus == fogMeasurementTypes.NoValue))
                                     {
                                         manholes.SetRowValue(feature, structure.Network.ModelBottomLevelFieldName, terrainLevel - height);
-                                        manholes.SetRowValue(feature, structure.Network.ModelBottomStatusFieldName, fogMeasurementTypes.Inner);
+                                        manholes.SetRowValue(feature, structure.Network.ModelBottomStatusFieldName, fogMeasurementTypes.Assigned);
                                         cursor.UpdateCurrent();
                                         changed++;
                                     }    
@@ -241,9 +241,9 @@ namespace FOG.Project.Network
                 IFogField manholesTopLevelStatusField = manholes.Fields[structure.Network.ModelTopStatusFieldName];
                 string manholesFieldsValue = FOGCursor.MakeFieldsList(manholes, true, false, manholesIdField.FOGName, manholesTopLevelId.FOGName, manholesTopLevelStatusField.FOGName, manholesBottomLevelField.FOGName, manholesBottomLevelStatusField.FOGName);
                 // The filter is on the top status, which is the field being written, so manholes
-                // with a NotMeasured top level are kept. The bottom status is checked per row
+                // with a Measured top level are kept. The bottom status is checked per row
                 // below.
-                string statusWhereClause = string.Format("{0}<>{1:D}", manholesTopLevelStatusField.ESRIName, fogMeasurementTypes.NotMeasured);
+                string statusWhereClause = string.Format("{0}<>{1:D}", manholesTopLevelStatusField.ESRIName, fogMeasurementTypes.Measured);
 
                 IQueryFilter manholesQueryFilter = GdbUtils.CreateQueryFilter(manholesFieldsValue, statusWhereClause);
                 progressDialogManager.MaxRange = GetFeatureCount(manholesLayer, manholesQueryFilter, true);
@@ -264,15 +264,15 @@ namespace FOG.Project.Network
                         {
                             double bottomLevel = FogValuesConverter.ToDouble(GdbUtils.GetRowValue(feature, manholesBottomLevelField.ESRIIndex), Double.NaN);
                             fogMeasurementTypes bottomLevelStatus = FogValuesConverter.ToMeasurementType(GdbUtils.GetRowValue(feature, manholesBottomLevelStatusField.ESRIIndex));
-                            // A NotSet status or an unreadable bottom level (NaN default) is
+                            // A NoValue status or an unreadable bottom level (NaN default) is
                             // counted as null, and the row is not written.
-                            if ((bottomLevelStatus != fogMeasurementTypes.NotSet) && (!Double.IsNaN(bottomLevel)))
+                            if ((bottomLevelStatus != fogMeasurementTypes.NoValue) && (!Double.IsNaN(bottomLevel)))
                             {
                                 // The new top is bottom plus height, rounded to the project
                                 // precision. Worked example: 98.20 + 3.15 gives 101.35 at
                                 // precision 2.
                                 GdbUtils.SetRowValue(feature, manholesTopLevelId.ESRIIndex, Math.Round(bottomLevel + height, precision));
-                                GdbUtils.SetRowValue(feature, manholesTopLevelStatusField.ESRIIndex, fogMeasurementTypes.Inner);
+                                GdbUtils.SetRowValue(feature, manholesTopLevelStatusField.ESRIIndex, fogMeasurementTypes.Assigned);
                                 cursor.UpdateCurrent();
                                 changed++;
                             }
@@ -331,9 +331,9 @@ namespace FOG.Project.Network
                                                             manholesTopLevelId.FOGName, manholesTopLevelStatusField.FOGName,
                                                             manholesBottomLevelField.FOGName, manholesBottomLevelStatusField.FOGName);
                 // The filter is on the bottom status, the field being written, so manholes with a
-                // NotMeasured bottom level are not changed.
+                // Measured bottom level are not changed.
                 string statusWhereClause = string.Format("{0}<>{1:D}", manholesBottomLevelStatusField.ESRIName,
-                                                         fogMeasurementTypes.NotMeasured);
+                                                         fogMeasurementTypes.Measured);
 
                 IQueryFilter manholesQueryFilter = GdbUtils.CreateQueryFilter(manholesFieldsValue, statusWhereClause);
                 progressDialogManager.MaxRange = GetFeatureCount(manholesLayer, manholesQueryFilter, true);
@@ -354,13 +354,13 @@ namespace FOG.Project.Network
                         {
                             double topLevel = FogValuesConverter.ToDouble(GdbUtils.GetRowValue(feature, manholesTopLevelId.ESRIIndex), Double.NaN);
                             fogMeasurementTypes topLevelStatus = FogValuesConverter.ToMeasurementType(GdbUtils.GetRowValue(feature, manholesTopLevelStatusField.ESRIIndex));
-                            if ((topLevelStatus != fogMeasurementTypes.NotSet) && (!double.IsNaN(topLevel)))
+                            if ((topLevelStatus != fogMeasurementTypes.NoValue) && (!double.IsNaN(topLevel)))
                             {
                                 // The new bottom is top minus height, rounded. Worked example:
                                 // 101.35 - 3.15 gives 98.20.
                                 double newBottomLevel = Math.Round(topLevel - height, precision);
                                 GdbUtils.SetRowValue(feature, manholesBottomLevelField.ESRIIndex, newBottomLevel);
-                                GdbUtils.SetRowValue(feature, manholesBottomLevelStatusField.ESRIIndex, fogMeasurementTypes.Inner);
+                                GdbUtils.SetRowValue(feature, manholesBottomLevelStatusField.ESRIIndex, fogMeasurementTypes.Assigned);
                                 cursor.UpdateCurrent();
                                 changed++;
                             }
@@ -417,7 +417,7 @@ namespace FOG.Project.Network
                                                             manholesTopLevelId.FOGName, manholesTopLevelStatusField.FOGName,
                                                             manholesBottomLevelField.FOGName, manholesBottomLevelStatusField.FOGName);
                 string statusWhereClause = string.Format("{0}<>{1:D}", manholesBottomLevelStatusField.ESRIName,
-                                                         fogMeasurementTypes.NotMeasured);
+                                                         fogMeasurementTypes.Measured);
 
                 IQueryFilter manholesQueryFilter = GdbUtils.CreateQueryFilter(manholesFieldsValue, statusWhereClause);
                 // The range is all pipes plus the filtered selected manholes, matching the pipe
@@ -452,13 +452,13 @@ namespace FOG.Project.Network
                             if (level != double.MaxValue)
                             {
                                 GdbUtils.SetRowValue(feature, manholesBottomLevelField.ESRIIndex, level);
-                                GdbUtils.SetRowValue(feature, manholesBottomLevelStatusField.ESRIIndex, fogMeasurementTypes.Inner);
+                                GdbUtils.SetRowValue(feature, manholesBottomLevelStatusField.ESRIIndex, fogMeasurementTypes.Assigned);
                                 // For manholes in the excluded set, the top level is also set to
                                 // the bottom level.
                                 if (excludedManholes.Contains(manholeId))
                                 {
                                     GdbUtils.SetRowValue(feature, manholesTopLevelId.ESRIIndex, level);
-                                    GdbUtils.SetRowValue(feature, manholesTopLevelStatusField.ESRIIndex, fogMeasurementTypes.Inner);
+                                    GdbUtils.SetRowValue(feature, manholesTopLevelStatusField.ESRIIndex, fogMeasurementTypes.Assigned);
                                 }
                                 cursor.UpdateCurrent();
                                 changed++;
@@ -563,8 +563,8 @@ namespace FOG.Project.Network
                             fogMeasurementTypes manholeBottomLevelStatus = FogValuesConverter.ToMeasurementType(GdbUtils.GetRowValue(manholeFeature, manholesBottomLevelStatusField.ESRIIndex));
                             double manholeBottomLevel = FogValuesConverter.ToDouble(GdbUtils.GetRowValue(manholeFeature, manholesBottomLevelField.ESRIIndex));
                             // Only a bottom level with a set status is copied. Any other level
-                            // leaves NaN, and the end is then marked NotSet below.
-                            if ((manholeBottomLevelStatus != fogMeasurementTypes.NotSet) && (manholeBottomLevel != double.MinValue))
+                            // leaves NaN, and the end is then marked NoValue below.
+                            if ((manholeBottomLevelStatus != fogMeasurementTypes.NoValue) && (manholeBottomLevel != double.MinValue))
                             {
                                 excludedManholesBottomLevels[manholeId] = manholeBottomLevel;
                             }                            
@@ -596,21 +596,21 @@ namespace FOG.Project.Network
                         string manholeToId = (string)GdbUtils.GetRowValue(pipesFeature, pipesToManholeId.ESRIIndex);
                         bool changedOnTheCurrStep = false;
 
-                        // A pipe end whose status is NotMeasured is never touched. Every other end
-                        // is rewritten: with the manhole bottom and Inner when one is known, or
-                        // with status NotSet otherwise. Its old level value is kept in that case.
-                        if (FogValuesConverter.ToMeasurementType(GdbUtils.GetRowValue(pipesFeature, pipesFromStatus.ESRIIndex)) != fogMeasurementTypes.NotMeasured)
+                        // A pipe end whose status is Measured is never touched. Every other end
+                        // is rewritten: with the manhole bottom and Assigned when one is known, or
+                        // with status NoValue otherwise. Its old level value is kept in that case.
+                        if (FogValuesConverter.ToMeasurementType(GdbUtils.GetRowValue(pipesFeature, pipesFromStatus.ESRIIndex)) != fogMeasurementTypes.Measured)
                         {
                             double fromBottomLevel;
                             bool fromBottomLevelIsMeasured = excludedManholesBottomLevels.TryGetValue(manholeFromId, out fromBottomLevel) && !double.IsNaN(fromBottomLevel);
                             if (fromBottomLevelIsMeasured)
                             {
                                 GdbUtils.SetRowValue(pipesFeature, pipesFromLevel.ESRIIndex, fromBottomLevel);
-                                GdbUtils.SetRowValue(pipesFeature, pipesFromStatus.ESRIIndex, fogMeasurementTypes.Inner);
+                                GdbUtils.SetRowValue(pipesFeature, pipesFromStatus.ESRIIndex, fogMeasurementTypes.Assigned);
                             }
                             else
                             {
-                                GdbUtils.SetRowValue(pipesFeature, pipesFromStatus.ESRIIndex, fogMeasurementTypes.NotSet);
+                                GdbUtils.SetRowValue(pipesFeature, pipesFromStatus.ESRIIndex, fogMeasurementTypes.NoValue);
                             }
                             // The row counts as changed even when only its status was reset, so
                             // "changed" counts pipes that were touched and not only pipes whose
@@ -618,18 +618,18 @@ namespace FOG.Project.Network
                             changedOnTheCurrStep = true;
                         }
 
-                        if (FogValuesConverter.ToMeasurementType(GdbUtils.GetRowValue(pipesFeature, pipesToStatus.ESRIIndex)) != fogMeasurementTypes.NotMeasured)
+                        if (FogValuesConverter.ToMeasurementType(GdbUtils.GetRowValue(pipesFeature, pipesToStatus.ESRIIndex)) != fogMeasurementTypes.Measured)
                         {
                             double toBottomLevel;
                             bool toBottomLevelIsMeasured = excludedManholesBottomLevels.TryGetValue(manholeToId, out toBottomLevel) && !double.IsNaN(toBottomLevel);
                             if (toBottomLevelIsMeasured)
                             {
                                 GdbUtils.SetRowValue(pipesFeature, pipesToLevel.ESRIIndex, toBottomLevel);
-                                GdbUtils.SetRowValue(pipesFeature, pipesToStatus.ESRIIndex, fogMeasurementTypes.Inner);
+                                GdbUtils.SetRowValue(pipesFeature, pipesToStatus.ESRIIndex, fogMeasurementTypes.Assigned);
                             }
                             else
                             {
-                                GdbUtils.SetRowValue(pipesFeature, pipesToStatus.ESRIIndex, fogMeasurementTypes.NotSet);
+                                GdbUtils.SetRowValue(pipesFeature, pipesToStatus.ESRIIndex, fogMeasurementTypes.NoValue);
                             }
                             changedOnTheCurrStep = true;
                         }
@@ -720,7 +720,7 @@ namespace FOG.Project.Network
         }
 
         /// <summary>
-        /// Maps the id of each selected manhole whose bottom status is not NotMeasured to
+        /// Maps the id of each selected manhole whose bottom status is not Measured to
         /// double.MaxValue, which works as a "no level found yet" marker. Dictionary.Add throws if
         /// two selected manholes share an id, and that aborts the command through the caller's
         /// catch.
@@ -736,7 +736,7 @@ namespace FOG.Project.Network
             // The IS NOT NULL test keeps null ids out of the dictionary, where they could not
             // serve as keys.
             string statusWhereClause = String.Format("({0} IS NOT NULL) AND ({1}<>{2:d})", manholesIdField.ESRIName, 
-                manholesBottomLevelStatusField.ESRIName, fogMeasurementTypes.NotMeasured);
+                manholesBottomLevelStatusField.ESRIName, fogMeasurementTypes.Measured);
             IQueryFilter manholesQueryFilter = GdbUtils.CreateQueryFilter(manholesFieldsValue, statusWhereClause);
 
             using(var cursor = FOGCursor.MakeSearchCursor(manholes.ESRIFeatureLayer, manholesQueryFilter, true, CursorOptions.Selected))
@@ -790,12 +790,12 @@ namespace FOG.Project.Network
                         if (selectedManholes.TryGetValue(manholeFromId, out value))
                         {
                             // A pipe end counts only when its level is not null and its status is
-                            // not NotSet. The end's NotMeasured status does not block its use
+                            // not NoValue. The end's Measured status does not block its use
                             // here.
                             if (
                                 ((levelVal = GdbUtils.GetRowValue(pipesFeature, pipesFromLevel.ESRIIndex)) != null)
                                 &&
-                                (FogValuesConverter.ToMeasurementType(GdbUtils.GetRowValue(pipesFeature, pipesFromStatus.ESRIIndex)) != fogMeasurementTypes.NotSet)
+                                (FogValuesConverter.ToMeasurementType(GdbUtils.GetRowValue(pipesFeature, pipesFromStatus.ESRIIndex)) != fogMeasurementTypes.NoValue)
                             )
                             {
                                 // Math.Min against the running value gives the lowest connected
@@ -809,7 +809,7 @@ namespace FOG.Project.Network
                             if (
                                 ((levelVal = GdbUtils.GetRowValue(pipesFeature, pipesToLevel.ESRIIndex)) != null)
                                 &&
-                                (FogValuesConverter.ToMeasurementType(GdbUtils.GetRowValue(pipesFeature, pipesToStatus.ESRIIndex)) != fogMeasurementTypes.NotSet)
+                                (FogValuesConverter.ToMeasurementType(GdbUtils.GetRowValue(pipesFeature, pipesToStatus.ESRIIndex)) != fogMeasurementTypes.NoValue)
                             )
                             {
                                 selectedManholes[manholeToId] = Math.Min(value, FogValuesConverter.ToDouble(levelVal));

@@ -300,7 +300,7 @@ namespace FOG.Project.Network
                         {
                             ILevelInManhole levelInManhole = new LevelInManhole();
                             levelInManhole.Level = levelsCalculator.GetPipeBottomLevelAtManhole(manholeIndex);
-                            levelInManhole.Status = fogMeasurementTypes.fogMeasSurface;
+                            levelInManhole.Status = fogMeasurementTypes.Assigned;
                             newManhole.Levels = levelInManhole;
                         }
                         IFeatureBuffer manholeBuffer = GdbUtils.CreateFeatureBuffer(manholeElement.ESRIFeatureClass);
