@@ -12,11 +12,7 @@ namespace FOG.Interfaces
         asCoefficient = 1,
         asValue = 2,
 
-        // Other names the callers use for the same values; the rest are values of their own.
-        tseViewOnly = asNone,
-        tseAnyEditing = 3,
-        day = 4,
-        tsEditingTypeStepPattern = 5,
-        TDTSeditTable = 6
+        // Times kept as a day (the interval series of one day), which the time series tell apart.
+        day = 3
     }
 }

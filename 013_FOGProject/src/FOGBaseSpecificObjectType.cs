@@ -239,14 +239,14 @@ namespace FOG.Project
 				short id, string name,
 				int columnCount,
 				string[] names, string[] units, bool[] readOnly)
-				: this(id, name, tsEditingType.tseAnyEditing,
+				: this(id, name, tsEditingType.asValue,
 						 columnCount, names, units, readOnly)
 			{ }
 
 			public SpecificObjectInfo(
 				short id, string name,
 				string[] names, string[] units, bool[] readOnly)
-				: this(id, name, tsEditingType.tseAnyEditing, 
+				: this(id, name, tsEditingType.asValue, 
 						 names, units, readOnly)
 			{ }
 
@@ -264,10 +264,10 @@ namespace FOG.Project
 			public bool[] ReadOnly4Type { get; set; }
 
 			/// <summary>
-			/// Only tseViewOnly counts as view-only; every other editing mode is treated as
+			/// Only asNone counts as view-only; every other editing mode is treated as
 			/// editable.
 			/// </summary>
-			public bool IsViewOnlyObject { get { return TypeOfEditing == tsEditingType.tseViewOnly; } }
+			public bool IsViewOnlyObject { get { return TypeOfEditing == tsEditingType.asNone; } }
 
 			#endregion
 		}

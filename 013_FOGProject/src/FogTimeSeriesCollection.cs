@@ -59,7 +59,7 @@ namespace FOG.Project {
 				if(m_simulationTimeStep != value) {
 					m_simulationTimeStep = value;
 					foreach(IFogTimeSeries ts in GetItems())
-						if(ts.TypeObject.TypeOfEditing == tsEditingType.tsEditingTypeStepPattern //условие, что ряд времени типа шаблон
+						if(ts.TypeObject.TypeOfEditing == tsEditingType.asCoefficient //условие, что ряд времени типа шаблон
 							&& ts is IFOGIntervalTimeSeries)
 							((IFOGIntervalTimeSeries) ts).ReduceStepPattern(value);
 				}
@@ -81,7 +81,7 @@ namespace FOG.Project {
 				if(m_simulationDuration != value) {
 					m_simulationDuration = value;
 					foreach(IFogTimeSeries ts in GetItems())
-						if(ts.TypeObject.TypeOfEditing == tsEditingType.tsEditingTypeStepPattern //условие, что ряд времени типа шаблон
+						if(ts.TypeObject.TypeOfEditing == tsEditingType.asCoefficient //условие, что ряд времени типа шаблон
 						   && ts is IFOGIntervalTimeSeries)
 							((IFOGIntervalTimeSeries) ts).ReduceDurationPattern(value);
 				}

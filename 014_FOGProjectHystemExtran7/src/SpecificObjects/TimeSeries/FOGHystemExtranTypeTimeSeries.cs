@@ -14,25 +14,25 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.TimeSeries
             // Type codes 5 to 8 are Level, Flow, Velocity and Volume. The first column is always
             // the day-time key in DD.HH:MM:SS, and the second holds the value with its unit.
             m_fogHETypes.Add(new SpecificObjectInfo(5, "Level",
-               tsEditingType.TDTSeditTable, new string[2] { "Day.Time",
+               tsEditingType.asValue, new string[2] { "Day.Time",
                "Level"},
                new string[2] { "DD.HH:MM:SS",
                FOG.Common.Properties.Resources.UNIT_M},
                new bool[2] { true,  false }));
             m_fogHETypes.Add(new SpecificObjectInfo (6, "Flow",
-               tsEditingType.TDTSeditTable, new string[2] { "Day.Time",
+               tsEditingType.asValue, new string[2] { "Day.Time",
                "Flow"},
                new string[2] { "DD.HH:MM:SS",
                FOG.Common.Properties.Resources.UNIT_L_S},
                new bool[2] { true,  false }));
             m_fogHETypes.Add(new SpecificObjectInfo (7, "Velocity",
-               tsEditingType.TDTSeditTable, new string[2] { "Day.Time",
+               tsEditingType.asValue, new string[2] { "Day.Time",
                "Velocity"},
                new string[2] { "DD.HH:MM:SS",
                FOG.Common.Properties.Resources.UNIT_M_S},
                new bool[2] { true,  false }));
             m_fogHETypes.Add(new SpecificObjectInfo(8, "Volume",
-               tsEditingType.TDTSeditTable, new string[2] { "Day.Time",
+               tsEditingType.asValue, new string[2] { "Day.Time",
                "Volume"},
                new string[2] { "DD.HH:MM:SS",
                FOG.Common.Properties.Resources.UNIT_M3},
