@@ -8,8 +8,8 @@ namespace FOG.Interfaces
         Unknown = -1,
         HystemExtran7 = 1,
 
-        // The new-project dialog's type.
-        Tutti = Unknown,
+        // The one project type the new-project dialog creates.
+        Tutti = HystemExtran7,
 
         // Project types of other engines, which no project of this program has: the callers give
         // them texts, toolbars or branches of their own.
