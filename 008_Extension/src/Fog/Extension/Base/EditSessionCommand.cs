@@ -39,7 +39,7 @@ namespace Fog.Extension.Base
 
       protected override void ValidateDemoMode(DemoModeUsage demoMode)
       {
-         if (demoMode == DemoModeUsage.Forbidden)
+         if (demoMode == DemoModeUsage.Full)
          {
             return;
          }

@@ -40,7 +40,7 @@ namespace FOG.Extension.Help
 
 		protected override void ValidateDemoMode(DemoModeUsage demoMode)
 		{
-			if (demoMode == DemoModeUsage.Forbidden)
+			if (demoMode == DemoModeUsage.Full)
 			{
 				// help command is allowed in demo
 				return;

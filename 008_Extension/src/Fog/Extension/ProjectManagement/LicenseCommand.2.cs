@@ -34,9 +34,8 @@ namespace FOG.Extension.ProjectManagement
     }
     protected override void ValidateDemoMode(FOG.Interfaces.DemoModeUsage demoMode)
     {
-      // Forbidden usage is accepted here without the base check, so the licence dialog still opens
-      // in demo mode.
-      if (demoMode == FOG.Interfaces.DemoModeUsage.Forbidden)
+      // Full usage is accepted here without the base check; Forbidden goes to the base check.
+      if (demoMode == FOG.Interfaces.DemoModeUsage.Full)
         return;
       base.ValidateDemoMode(demoMode);
     }

@@ -38,12 +38,12 @@ namespace FOG.Extension.ProjectManagement
         }
 
         /// <summary>
-        /// Creating a project stays available where the demo limits forbid commands; other modes use the base
+        /// A project within the demo limits (Full) skips the base check; other modes, Forbidden too, use the base
         /// validation.
         /// </summary>
         protected override void ValidateDemoMode(DemoModeUsage demoMode)
         {
-            if (demoMode != DemoModeUsage.Forbidden)
+            if (demoMode != DemoModeUsage.Full)
                 base.ValidateDemoMode(demoMode);
         }
 	    

@@ -45,7 +45,7 @@ namespace FOG.Extension.Network.Design
 		protected override void ValidateDemoMode(DemoModeUsage demoMode)
 		{
 			// Allowed
-			if (demoMode == DemoModeUsage.Forbidden)
+			if (demoMode == DemoModeUsage.Full)
 				return;
 
 			base.ValidateDemoMode(demoMode);
