@@ -250,7 +250,7 @@ namespace FOG.Project
                     if (!string.IsNullOrEmpty(
                             SourceStructure.ObjectGroupFactory.GetGroup(associatedGroupDescription.GroupName)
                                 .ParentGroupName) &&
-                        associatedGroupDescription.AssociatedType == fogGroupAssociationType.atChild)
+                        associatedGroupDescription.AssociatedType == fogGroupAssociationType.Dependent)
                     {
                         foreach (IFOGObjectName childObjectName in group.GetAssociatedNames(objectNames,
                                      associatedGroupDescription.GroupName))

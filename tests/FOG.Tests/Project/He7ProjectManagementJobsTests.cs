@@ -73,14 +73,22 @@ namespace FOG.Tests.Project
         }
 
         [Fact]
-        public void Cutting_a_project_makes_one_from_the_template_with_the_selected_pipes_and_their_manholes()
+        public void Cutting_a_project_makes_one_from_the_template_with_the_selected_pipes_their_manholes_and_weirs()
         {
             using (var fixture = new He7ProjectFixture())
             {
                 IFeature s1 = fixture.AddManhole("S1", 0, 0, 10.5);
                 IFeature s2 = fixture.AddManhole("S2", 30, 0, 10.2);
-                fixture.AddManhole("S3", 60, 0, 10.0);
-                fixture.Select("Pipe", fixture.AddPipe("H1", s1, s2));
+                IFeature s3 = fixture.AddManhole("S3", 60, 0, 10.0);
+                IFeature pipe = fixture.AddPipe("H1", s1, s2);
+                fixture.Select("Pipe", pipe);
+                fixture.AddPipe("H2", s2, s3);
+                // The weir of the selected pipe shares its id.
+                IFogElement weirs = fixture.Structure["Weir"];
+                IFeature weir = weirs.ESRIFeatureClass.CreateFeature();
+                weir.Shape = pipe.ShapeCopy;
+                weirs.SetRowValue(weir, "WeirID", "H1");
+                weir.Store();
                 IFogProjectRepository repository = fixture.Extension.ProjectRepository;
 
                 // The question whether to open the cut project is declined.
@@ -92,6 +100,7 @@ namespace FOG.Tests.Project
                 Assert.Equal(cutMxdFile, cut.MxdFilePath);
                 Assert.Equal(1, cut.Structure["Pipe"].ESRIFeatureClass.FeatureCount(null));
                 Assert.Equal(2, cut.Structure["Manhole"].ESRIFeatureClass.FeatureCount(null));
+                Assert.Equal(1, cut.Structure["Weir"].ESRIFeatureClass.FeatureCount(null));
             }
         }
 
