@@ -25,8 +25,8 @@ namespace FOG.Interfaces
         fogCenterPoint = 3,
 
         // Links of the network objects: a point at a vertex, a manhole at the nearest pipe end,
-        // the parent's shape copied, or no link; glPreferDependentLine is a value of its own.
-        Beginning = fogVertex,
+        // the parent's shape copied (the pipe's structures), or no link; glPreferDependentLine is
+        // a value of its own.
         LinkToOneVertex = fogVertex,
         glDependentPoint = fogVertex,
         LinkToEndVertices = geometricallyLinkNearest,
@@ -45,10 +45,6 @@ namespace FOG.Interfaces
         geometricallyLinkNearest = 4,
         OuterLink = 5,
         Selection = OuterLink,
-        INFORM_PARENTS_OF_INVALID_GEOMETRY = OuterLink,
-        StartsAtFromOrToPoint = FromPointLink,
-        ReplaceEnd = FromPointLink,
-        eExist = FromPointLink,
-        ktDependentPolyline = FromPointLink
+        INFORM_PARENTS_OF_INVALID_GEOMETRY = OuterLink
     }
 }

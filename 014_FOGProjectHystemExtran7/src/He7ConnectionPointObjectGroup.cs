@@ -28,7 +28,7 @@ namespace FOG.Project.HystemExtran7
             // One-to-one association: ConnectionPointID matches the PipeID of the parent pipe.
             AddAssociatedGroup("Pipe", "ConnectionPointID", "PipeID", fogGroupAssociationType.OneToOne);
             // The point's geometry is tied to the starting point of the pipe.
-            LinkGeometry("Pipe", fogGeometricallyLinkType.Beginning);
+            LinkGeometry("Pipe", fogGeometricallyLinkType.FromPointLink);
         }
         //================================ Class Methods
         protected override IFogObject CreateObjectAsExisting(string parentGroup, IFeature feature, IFogObjectGroup objectGroup, IFogProject project)

@@ -19,7 +19,7 @@ namespace FOG.Project.HystemExtran7.Objects
             MaxCountObjects = 1;
             m_associatedGroupNames.Add("HController");
             AddAssociatedGroup("Pipe", "HControllerID", "PipeID", fogGroupAssociationType.OneToOne);
-            LinkGeometry("Pipe", fogGeometricallyLinkType.StartsAtFromOrToPoint);
+            LinkGeometry("Pipe", fogGeometricallyLinkType.OuterLink);
         }
 
         /// <summary>

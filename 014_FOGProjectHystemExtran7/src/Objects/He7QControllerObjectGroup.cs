@@ -40,7 +40,7 @@ namespace FOG.Project.HystemExtran7.Objects
 
 			// The controller has no geometry of its own and takes the geometry of its existing
 			// pipe.
-			LinkGeometry( "Pipe", fogGeometricallyLinkType.eExist );
+			LinkGeometry( "Pipe", fogGeometricallyLinkType.OuterLink );
 		}
 
 		#endregion

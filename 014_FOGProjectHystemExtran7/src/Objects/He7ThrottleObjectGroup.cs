@@ -21,8 +21,8 @@ namespace FOG.Project.HystemExtran7.Objects
 
             // ThrottleID is matched to PipeID, so a throttle carries the ID of its pipe.
             AddAssociatedGroup("Pipe", "ThrottleID", "PipeID", fogGroupAssociationType.ReversedOneToOne);
-            // The throttle's geometry replaces the end of the linked pipe.
-            LinkGeometry("Pipe", fogGeometricallyLinkType.ReplaceEnd);
+            // The throttle takes the line of its pipe.
+            LinkGeometry("Pipe", fogGeometricallyLinkType.OuterLink);
             TabularDataBinding = new He7DependentTabularDataBinding
             {
                 Structure = project.Structure,

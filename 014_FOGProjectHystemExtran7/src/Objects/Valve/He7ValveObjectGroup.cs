@@ -25,7 +25,7 @@ namespace FOG.Project.HystemExtran7.Objects.Valve
                 fogGroupAssociationType.ktExclusiveGrouping);
 
             // Geometric links
-            LinkGeometry("Pipe", fogGeometricallyLinkType.ktDependentPolyline);
+            LinkGeometry("Pipe", fogGeometricallyLinkType.OuterLink);
         }
 
         #region IFogObjectGroup members
