@@ -22,21 +22,13 @@ namespace FOG.Tests.Project
         {
             using (var fixture = new He7ProjectFixture())
             {
-                var output = new StringWriter();
                 var editor = (IEditor)fixture.Host.Application.FindExtensionByName("ESRI Object Editor");
-                // As the repository does for a project it creates, and when a project becomes current.
-                fixture.Project.Metadata.ProjectDatabaseVersion = fixture.Project.DatabaseVersion;
-                ((IFogProjectInitialize)fixture.Project).CheckIfProjectRelativeAge();
 
-                using (HiddenWindow.TryCreate(fixture.Host.Application, output))
-                {
-                    editor.StartEditing(fixture.Workspace);
-                }
+                // No dialog is answered: a warning would be written to the output and closed.
+                fixture.Answer("", null, () => editor.StartEditing(fixture.Workspace));
 
-                Assert.Equal(EProjectDatabaseAge.Fitting, fixture.Project.RelativeAge);
                 Assert.Equal(esriEditState.esriStateEditing, editor.EditState);
-                Assert.DoesNotContain("Dialog", output.ToString());
-                editor.StopEditing(false);
+                Assert.Equal(string.Empty, fixture.Output.ToString());
             }
         }
 

@@ -22,6 +22,8 @@ namespace FOG.Tests.Project
             using (var fixture = new He7ProjectFixture())
             {
                 Assert.Same(fixture.Project, fixture.Extension.ProjectRepository.CurrentProject);
+                // The new-project dialog's type.
+                Assert.Equal(ProjectTypes.HystemExtran7, fixture.Project.ProjectType);
                 Assert.Equal(fixture.Project.MxdFilePath, fixture.Extension.ConfigurationManager.CurrentMxdFile);
                 // No question (no update of the project) and no error came up.
                 Assert.Equal(string.Empty, fixture.Output.ToString());
