@@ -30,7 +30,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.CrossingSections
 
         public He7CrossingSectionEditor()
         {
-            HelpCode = FogHelpCodes.CrossSections;
+            HelpCode = FogHelpCodes.CrosssectionDialog;
 
             chart = new AdvancedCrossSectionChart { BackColor = System.Drawing.Color.White, Dock = DockStyle.Fill, Name = "chart" };
             toolBar = new ToolStrip { Dock = DockStyle.Top, GripStyle = ToolStripGripStyle.Hidden, Name = "toolBar" };
