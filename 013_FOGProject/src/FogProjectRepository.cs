@@ -103,7 +103,7 @@ namespace FOG.Project
         {
             DirectoryInfo templateDirectory = new DirectoryInfo(Path.Combine(ConfigurationManager.ApplicationDataPath,
                 ConfigurationManager.RepositoryDescription.TemplatesFolderName,
-                ConfigurationManager.GetTemplateDirectoryName(FOG.Interfaces.ProjectTypes.Model)));
+                ConfigurationManager.GetTemplateDirectoryName(FOG.Interfaces.ProjectTypes.HystemExtran7)));
 
             // The template root is expected to hold one folder per language, each with coordinate
             // system folders inside it. If the template root does not exist, EnumerateDirectories
@@ -168,7 +168,7 @@ namespace FOG.Project
                     // The licence is requested before any update or event. Without a licence the
                     // previous project is closed, but its licence is not freed here.
                     var licenseStatus = RequestExclusiveLicense(value.ProjectType);
-                    if (licenseStatus.LicenseType == FOG.Interfaces.FogLicenseType.NoLicense)
+                    if (licenseStatus.LicenseType == FOG.Interfaces.FogLicenseType.Invalid)
                     {
                         CloseCurrentProjectIgnoreLicense();
 
@@ -180,7 +180,7 @@ namespace FOG.Project
                     // The licence manager dialog opens only after the project has become current,
                     // so it can act on that project's structure.
                     bool showLicenseDialog = false;
-                    if (licenseStatus.LicenseType == FOG.Interfaces.FogLicenseType.DemoLicense)
+                    if (licenseStatus.LicenseType == FOG.Interfaces.FogLicenseType.Demo)
                     {
                         string message = value.DemoLicenseMessage;
                         if (!string.IsNullOrEmpty(licenseStatus.LicenseDescription))
@@ -258,7 +258,7 @@ namespace FOG.Project
             ((FOG.Interfaces.IFogProjectInitialize)project).CheckIfProjectRelativeAge();
             try
             {
-                if (project.RelativeAge == FOG.Interfaces.EProjectDatabaseAge.Old)
+                if (project.RelativeAge == FOG.Interfaces.EProjectDatabaseAge.TooOld)
                 {
                     UpdateProjectWithBackup(project);
                     // The version stamp and last-modified time are written only after a successful

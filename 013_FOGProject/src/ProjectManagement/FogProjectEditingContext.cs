@@ -57,11 +57,11 @@ namespace FOG.Project.ProjectManagement
 
         private void OnStartEditing()
         {
-            // Only a database as new as the program may be edited; an old or a newer one gets a
+            // Only a database fitting this version may be edited; an older or a newer one gets its
             // warning, and the edit session is then stopped.
-            if (CurrentProject.RelativeAge == EProjectDatabaseAge.Current) return; // In neuen Datenbanken wird der Fog geschrieben
+            if (CurrentProject.RelativeAge == EProjectDatabaseAge.Fitting) return; // In neuen Datenbanken wird der Fog geschrieben
 
-            if (CurrentProject.RelativeAge == EProjectDatabaseAge.Old)
+            if (CurrentProject.RelativeAge == EProjectDatabaseAge.TooOld)
             {
                 CommonUtils.ShowWarningMessage(CurrentProject.OwnerHWnd, Resources.IT_IS_NOT_ALLOWED_EDITING_OLD_PROJECT);
             }

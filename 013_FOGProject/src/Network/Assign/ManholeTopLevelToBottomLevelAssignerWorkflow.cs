@@ -26,9 +26,9 @@ namespace FOG.Project.Network.Assign
 
         protected override ICommandResult DoInLongitudalProfile(ESRI.ArcGIS.Framework.IDockableWindow longitudinalProfileWindow)
         {
-            var options = GetAssignmentMode(AssignmentDialogType.ManholeByDistance);
-            // NotAssigning leaves the profile untouched and returns null.
-            if (options.AssignmentMode == AssignmentMode.NotAssigning)
+            var options = GetAssignmentMode(AssignmentDialogType.ManholeDistanceTo);
+            // None leaves the profile untouched and returns null.
+            if (options.AssignmentMode == AssignmentMode.None)
                 return null;
             var height = options.Distance;
             // An invalid distance aborts before the command is created.
@@ -46,8 +46,8 @@ namespace FOG.Project.Network.Assign
             // The manhole structure is checked before the user is asked for options.
             ValidateGeneralManholeAssignment(manHole);
 
-            var options = GetAssignmentMode(AssignmentDialogType.ManholeByDistance);
-            if (options.AssignmentMode == AssignmentMode.NotAssigning)
+            var options = GetAssignmentMode(AssignmentDialogType.ManholeDistanceTo);
+            if (options.AssignmentMode == AssignmentMode.None)
                 return null;
             var height = options.Distance;
             // The same distance check as the profile path applies before the edit session starts.

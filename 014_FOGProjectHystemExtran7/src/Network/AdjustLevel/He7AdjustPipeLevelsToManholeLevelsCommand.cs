@@ -61,7 +61,7 @@ namespace FOG.Project.HystemExtran7.Network.AdjustLevel
             Dictionary<string, double> invertLevels = new Dictionary<string, double>();
             // First pass collects only the manhole ids the selected standard pipes refer to, so
             // the manhole pass stores levels for those alone.
-            using (FOGCursor pipeCursor = FOGCursor.MakeSearchCursor(pipeLayer, pipeQF, true, CursorOptions.UseSelection))
+            using (FOGCursor pipeCursor = FOGCursor.MakeSearchCursor(pipeLayer, pipeQF, true, CursorOptions.Selected))
             {
                 foreach (IFeature pipeFeature in pipeCursor.Features)
                 {
@@ -121,7 +121,7 @@ namespace FOG.Project.HystemExtran7.Network.AdjustLevel
             // replaces the released one; the where clause is the same, so the same pipes are
             // processed.
             pipeQF = GdbUtils.CreateQueryFilter(nodePipeFields, whereExp);
-            using (FOGCursor pipeCursor = FOGCursor.MakeUpdateCursor(pipeLayer, pipeQF, CursorOptions.UseSelection))
+            using (FOGCursor pipeCursor = FOGCursor.MakeUpdateCursor(pipeLayer, pipeQF, CursorOptions.Selected))
             {
                 foreach (IFeature pipeFeature in pipeCursor.Features)
                 {
@@ -130,11 +130,11 @@ namespace FOG.Project.HystemExtran7.Network.AdjustLevel
                     double invertLevel;
                     bool update = false;
                     // In OnlyEmptyItems mode, a from level that already has a value is left alone.
-                    if (!(AssignmentMode == AssignmentMode.OnlyEmptyItems && pipeElement.GetNullableRowValue<double>(pipeFeature, fromLevelField.InternalName) != null))
+                    if (!(AssignmentMode == AssignmentMode.AssignOnlyToMissingValues && pipeElement.GetNullableRowValue<double>(pipeFeature, fromLevelField.InternalName) != null))
                     {
                         // In any mode except All, a from end whose status is true is treated as
                         // fixed and not overwritten.
-                        if (!(AssignmentMode != AssignmentMode.All && pipeElement.GetNullableRowValue<bool>(pipeFeature, fromStatusField.InternalName) == true))
+                        if (!(AssignmentMode != AssignmentMode.UpdateAllValues && pipeElement.GetNullableRowValue<bool>(pipeFeature, fromStatusField.InternalName) == true))
                         {
                             if (!string.IsNullOrEmpty(fromNodeId) && invertLevels.TryGetValue(fromNodeId, out invertLevel) && !double.IsNaN(invertLevel))
                             {
@@ -150,11 +150,11 @@ namespace FOG.Project.HystemExtran7.Network.AdjustLevel
                             }
                         }
                     }
-                    if (!(AssignmentMode == AssignmentMode.OnlyEmptyItems && pipeElement.GetNullableRowValue<double>(pipeFeature, toLevelField.InternalName) != null))
+                    if (!(AssignmentMode == AssignmentMode.AssignOnlyToMissingValues && pipeElement.GetNullableRowValue<double>(pipeFeature, toLevelField.InternalName) != null))
                     {
                         // The to status is read through a converter that defaults to false, so an
                         // empty status counts as not fixed.
-                        if (!(AssignmentMode != AssignmentMode.All && FogValuesConverter.ToBoolean(GdbUtils.GetRowValue(pipeFeature, toStatusField.ESRIIndex), false) == true))
+                        if (!(AssignmentMode != AssignmentMode.UpdateAllValues && FogValuesConverter.ToBoolean(GdbUtils.GetRowValue(pipeFeature, toStatusField.ESRIIndex), false) == true))
                         {
                             if (!string.IsNullOrEmpty(toNodeId) && invertLevels.TryGetValue(toNodeId, out invertLevel) && !double.IsNaN(invertLevel))
                             {

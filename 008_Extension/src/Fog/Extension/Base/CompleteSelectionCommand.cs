@@ -20,7 +20,7 @@ namespace FOG.Extension.Base
         /// </summary>
         public CompleteSelectionCommand()
         {
-            this.ButtonType = FogButtonTypes.Command;
+            this.ButtonType = FogButtonTypes.Simple;
             this.BitmapName = "FOG.Extension.Selection.res.CompleteSelectionCommand.bmp";
             this.ResetCategory();
             this.ResetCaptionMessageTooltip();
@@ -31,7 +31,7 @@ namespace FOG.Extension.Base
         public override void ResetCaptionMessageTooltip()
         {
             this.SetCaptionMessageTooltip(
-                FOG.Interfaces.ProjectTypes.All,
+                FOG.Interfaces.ProjectTypes.Unknown,
                 new String[]
                     {
                         Resources.COMPLETE_SELECTION_COMMAND

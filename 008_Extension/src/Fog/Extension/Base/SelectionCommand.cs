@@ -22,10 +22,10 @@ namespace FOG.Extension.Base
         /// </summary>
         public SelectionCommand()
         {
-            this.ButtonType = FogButtonTypes.Menu;
+            this.ButtonType = FogButtonTypes.Toolbar;
 
             this.SetDockedToolBarProgIDs(
-                FOG.Interfaces.ProjectTypes.All, 
+                FOG.Interfaces.ProjectTypes.Unknown, 
                 new[] { SelectionToolbar.PROG_ID });
 
             this.BitmapName = "FOG.Extension.Base.res.SelectionCommand.bmp";
@@ -38,7 +38,7 @@ namespace FOG.Extension.Base
         public override void ResetCaptionMessageTooltip()
         {
             this.SetCaptionMessageTooltip(
-                FOG.Interfaces.ProjectTypes.All,
+                FOG.Interfaces.ProjectTypes.Unknown,
                 new String[]
                     {
                         Resources.SELECTION_COMMAND

@@ -23,7 +23,7 @@ namespace FOG.Extension.Curves
         /// </summary>
         public CurvesToolbarCommand()
         {
-            ButtonType = FogButtonTypes.ToolBar;
+            ButtonType = FogButtonTypes.Toolbar;
             // Only Epanet projects get a specific toolbar here. Other types fall back to whatever
             // the base class uses by default.
             SetDockedToolBarProgIDs(ProjectTypes.EpanetProject, new[] { "FOG.Extension.Curves.EpanetCurvesToolbar" });
@@ -41,7 +41,7 @@ namespace FOG.Extension.Curves
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.UniversalProject, new[] { Resources.CURVES_TOOLBAR_COMMAND_CAPTION });
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, new[] { Resources.CURVES_TOOLBAR_COMMAND_CAPTION });
         }
 
         // Protected Methods (1) 

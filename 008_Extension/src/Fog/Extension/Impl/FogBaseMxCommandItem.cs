@@ -73,7 +73,7 @@ namespace Fog.Extension.Impl
         /// </summary>
         protected void SetHystemExtranCaptionMessageTooltip(params string[] texts)
         {
-            SetCaptionMessageTooltip(ProjectTypes.HYSTEM_EXTRAN, texts);
+            SetCaptionMessageTooltip(ProjectTypes.HystemExtran7, texts);
         }
 
         /// <summary>
@@ -123,7 +123,7 @@ namespace Fog.Extension.Impl
         /// </summary>
         protected virtual void ValidateDemoMode(DemoModeUsage demoMode)
         {
-            if (demoMode == DemoModeUsage.Override && Extension.License.IsDemoLicense(CurrentProjectType))
+            if (demoMode == DemoModeUsage.Forbidden && Extension.License.IsDemoLicense(CurrentProjectType))
             {
                 throw new DemoLicenseException(DEMO_MODE_MESSAGE);
             }

@@ -15,7 +15,7 @@ namespace Fog.Extension.LongitudinalProfile
     {
         protected ConvertProfileLayoutViewToGraphicsCommand()
         {
-            ButtonType = FogButtonTypes.Button;
+            ButtonType = FogButtonTypes.Simple;
 
             BitmapName = "Fog.Extension.LongitudinalProfile.res.ConvertProfileLayoutViewToGraphicsCommand.bmp";
 
@@ -26,7 +26,7 @@ namespace Fog.Extension.LongitudinalProfile
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.All,
+            SetCaptionMessageTooltip(ProjectTypes.Unknown,
                                         FOG.Extension.Properties.Resources.PROFILE_LAYOUT_VIEW_TO_GRAPHICS_COMMAND);
         }
 

@@ -25,7 +25,7 @@ namespace FOG.Extension.LongitudinalProfile
 	{
 		public InsertProfileToLayoutViewCommand()
 		{
-			ButtonType = FogButtonTypes.Push;
+			ButtonType = FogButtonTypes.Simple;
 			BitmapName = "FOG.Extension.LongitudinalProfile.res.InsertToLayoutView.bmp";
 			ResetCategory();
 			ResetCaptionMessageTooltip();
@@ -34,7 +34,7 @@ namespace FOG.Extension.LongitudinalProfile
 
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.ALL_PROJECTS, new[] { Resources.INSERT_PROFILE_TO_LAYOUT_VIEW_COMMAND });
+			SetCaptionMessageTooltip(ProjectTypes.Unknown, new[] { Resources.INSERT_PROFILE_TO_LAYOUT_VIEW_COMMAND });
 		}
 
 		protected override void OnClicked()

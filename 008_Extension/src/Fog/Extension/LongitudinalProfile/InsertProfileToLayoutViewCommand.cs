@@ -23,7 +23,7 @@ namespace Fog.Extension.LongitudinalProfile
     {
         protected InsertProfileToLayoutViewCommand()
         {
-            ButtonType = FogButtonTypes.None;
+            ButtonType = FogButtonTypes.Simple;
             BitmapName = @"Fog.Extension.LongitudinalProfile.res.InsertToLayoutView.bmp";
 
             ResetCaptionMessageTooltip();
@@ -31,7 +31,7 @@ namespace Fog.Extension.LongitudinalProfile
         }
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.None,
+            SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.Unknown,
                                    Resources.INSERT_PROFILE_TO_LAYOUT_VIEW_COMMAND);
         }
         protected override void OnClicked()

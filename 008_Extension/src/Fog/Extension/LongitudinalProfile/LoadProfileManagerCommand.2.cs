@@ -22,7 +22,7 @@ namespace FOG.Extension.LongitudinalProfile
     {
         public LoadProfileManagerCommand() : base()
         {
-            this.ButtonType = FogButtonTypes.ButtonFlat;
+            this.ButtonType = FogButtonTypes.Simple;
             BitmapName = "FOG.Extension.LongitudinalProfile.res.LoadProfileManager.bmp";
             ResetCategory();
             ResetCaptionMessageTooltip();
@@ -31,7 +31,7 @@ namespace FOG.Extension.LongitudinalProfile
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.All, Properties.Resources.LOAD_PROFILE_MANAGER_COMMAND);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Properties.Resources.LOAD_PROFILE_MANAGER_COMMAND);
         }
 
         protected override void OnClicked()

@@ -13,7 +13,7 @@ namespace Fog.Extension.LongitudinalProfile
     {
         public LoadProfileManagerCommand()
         {
-            ButtonType = FogButtonTypes.Button;
+            ButtonType = FogButtonTypes.Simple;
 
             BitmapName = "Fog.Extension.LongitudinalProfile.res.LoadProfileManager.bmp";
 
@@ -24,7 +24,7 @@ namespace Fog.Extension.LongitudinalProfile
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.All,
+            SetCaptionMessageTooltip(ProjectTypes.Unknown,
                                         Resources.LOAD_PROFILE_MANAGER_COMMAND);
         }
 

@@ -14,7 +14,7 @@ namespace Fog.Extension.LongitudinalProfile
     {
         public LongitudinalProfileBatchPrinterCommand()
         {
-            ButtonType = FogButtonTypes.Button;
+            ButtonType = FogButtonTypes.Simple;
 
             BitmapName = "Fog.Extension.LongitudinalProfile.res.LongitudinalProfileBatchPrinterCommand.bmp";
 
@@ -25,7 +25,7 @@ namespace Fog.Extension.LongitudinalProfile
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.All,
+            SetCaptionMessageTooltip(ProjectTypes.Unknown,
                                         Resources.LONGITUDINAL_PROFILE_BATCH_PRINTING_CAPTION);
         }
 

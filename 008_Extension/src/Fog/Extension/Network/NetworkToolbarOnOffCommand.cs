@@ -18,9 +18,9 @@ namespace FOG.Extension.Network
 	{
 		public NetworkToolbarOnOffCommand()
 		{
-			ButtonType = FogButtonTypes.Toggle;
+			ButtonType = FogButtonTypes.Toolbar;
 			// Toggle button that shows or hides the network toolbar named by this ProgId string.
-			SetDockedToolBarProgIDs(ProjectTypes.ALL_PROJECTS, new[] { "FOG.Extension.Network.NetworkToolbar" });
+			SetDockedToolBarProgIDs(ProjectTypes.Unknown, new[] { "FOG.Extension.Network.NetworkToolbar" });
             // The bitmap name is derived from the class name.
             BitmapName = $"FOG.Extension.Network.res.{GetType().Name}.bmp";
             ResetCategory();
@@ -30,7 +30,7 @@ namespace FOG.Extension.Network
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.ALL_PROJECTS, new[] { Resources.NETWORK_TOOLBAR_COMMAND_CAPTION });
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, new[] { Resources.NETWORK_TOOLBAR_COMMAND_CAPTION });
         }
 	}
 }

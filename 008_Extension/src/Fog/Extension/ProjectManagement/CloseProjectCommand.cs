@@ -17,15 +17,15 @@ namespace Fog.Extension.ProjectManagement
             CommandName = "ProjectManagement_CloseProjectCommand";
         }
         public override void ResetCaptionMessageTooltip()
-            => SetCaptionMessageTooltip(ProjectTypes.All,
+            => SetCaptionMessageTooltip(ProjectTypes.Unknown,
                 FOG.Extension.Properties.Resources.CLOSE_PROJECT_COMMAND);
         /// <summary>
-        /// Closing a project remains allowed when the demo mode usage is Available; every other
+        /// Closing a project needs no check when the demo mode usage is Full; every other
         /// value is checked by the base class.
         /// </summary>
         protected override void ValidateDemoMode(DemoModeUsage demoMode)
         {
-            if (demoMode == DemoModeUsage.Available)
+            if (demoMode == DemoModeUsage.Full)
             {
                 return;
             }

@@ -16,15 +16,15 @@ namespace Fog.Extension.ProjectManagement
             CommandName = "ProjectManagement_NewProjectCommand";
         }
         public override void ResetCaptionMessageTooltip()
-            => SetCaptionMessageTooltip(ProjectTypes.All,
+            => SetCaptionMessageTooltip(ProjectTypes.Unknown,
                 FOG.Extension.Properties.Resources.NEW_PROJECT_COMMAND);
         /// <summary>
-        /// Creating a project is allowed in demo mode when usage is Available; other values are
+        /// Creating a project needs no check when usage is Full; other values are
         /// validated by the base class.
         /// </summary>
         protected override void ValidateDemoMode(DemoModeUsage demoMode)
         {
-            if (demoMode == DemoModeUsage.Available)
+            if (demoMode == DemoModeUsage.Full)
             {
                 return;
             }

@@ -19,10 +19,10 @@ namespace FOG.Extension.ProjectManagement
 		{
 			// As a popup button it opens the docked project management toolbar instead of running
 			// an action.
-			this.ButtonType = FOG.Interfaces.FogButtonTypes.Popup;
+			this.ButtonType = FOG.Interfaces.FogButtonTypes.Toolbar;
 			// The toolbar opened is named by ProgId and must stay in step with that toolbar's
 			// registration.
-			this.SetDockedToolBarProgIDs(FOG.Interfaces.ProjectTypes.All, new string[] { "FOG.Extension.ProjectManagement.ProjectManagementToolbar" });
+			this.SetDockedToolBarProgIDs(FOG.Interfaces.ProjectTypes.Unknown, new string[] { "FOG.Extension.ProjectManagement.ProjectManagementToolbar" });
 
 			this.BitmapName = "FOG.Extension.ProjectManagement.res.ProjectManagementToolbarCommand.bmp";
 			ResetCategory();
@@ -34,7 +34,7 @@ namespace FOG.Extension.ProjectManagement
 
     public override void ResetCaptionMessageTooltip()
     {
-      SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.All,Properties.Resources.PROJECT_MANAGEMENT_TOOLBAR_COMMAND_CAPTION);
+      SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.Unknown,Properties.Resources.PROJECT_MANAGEMENT_TOOLBAR_COMMAND_CAPTION);
     }
     /// <override />
     protected override bool IsEnabled()

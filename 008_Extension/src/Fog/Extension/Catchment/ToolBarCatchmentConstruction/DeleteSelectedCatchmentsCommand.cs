@@ -24,7 +24,7 @@ namespace Fog.Extension.Catchment.ToolBarCatchmentConstruction
 
       public override void ResetCaptionMessageTooltip()
       {
-         SetCaptionMessageTooltip(ProjectTypes.Any,
+         SetCaptionMessageTooltip(ProjectTypes.Unknown,
             FOG.Extension.Properties.Resources.DELETE_SELECTED_AREAS,
             FOG.Extension.Properties.Resources.DELETE_SELECTED_AREAS_TOOLTIP,
             FOG.Extension.Properties.Resources.DELETE_SELECTED_AREAS);
@@ -32,8 +32,8 @@ namespace Fog.Extension.Catchment.ToolBarCatchmentConstruction
 
       protected override void ValidateDemoMode(DemoModeUsage demoMode)
       {
-         // Demo mode does not block deletion; any other mode is checked by the base class.
-         if (demoMode == DemoModeUsage.Enabled)
+         // A project within the demo limits (Full) needs no check; any other mode is checked by the base class.
+         if (demoMode == DemoModeUsage.Full)
          {
             return;
          }
@@ -137,7 +137,7 @@ namespace Fog.Extension.Catchment.ToolBarCatchmentConstruction
             // selected rows only.
             var queryFilter = GdbUtils.CreateQueryFilter(
                FOGCursor.MakeFieldsList(areaElement, true, false, keyField.InternalName), string.Empty);
-            using (var selectedCursor = FOGCursor.MakeSearchCursor(featureLayer, queryFilter, true, CursorOptions.ReadOnly))
+            using (var selectedCursor = FOGCursor.MakeSearchCursor(featureLayer, queryFilter, true, CursorOptions.Selected))
             {
                foreach (var row in selectedCursor.Rows)
                {
