@@ -27,6 +27,9 @@ namespace FOG.Project.HystemExtran7.Results
         {
             ResultLayerManager = new FogResultLayersManager(project);
             ResultReportsManager = new He7ResultReportsManager(this, m_appContext);
+            // The manager is made as the project opens: the result current when it was closed is
+            // current again.
+            RestoreLastCurrentResult();
         }
 
         protected override void InitializeResultNamesDataset()
@@ -110,6 +113,16 @@ namespace FOG.Project.HystemExtran7.Results
                 simulationResults.LoadOutputFile(current.ResultFile, progressBar);
             }
             m_simulationResults = simulationResults;
+        }
+
+        /// <summary>
+        /// The result tables of the restored current result are kept with the project; its
+        /// static results are read again from its database.
+        /// </summary>
+        public override void RestoreLastCurrentResult()
+        {
+            base.RestoreLastCurrentResult();
+            UpdateCurrentResultValueByCurrentResultItem();
         }
 
         /// <summary>

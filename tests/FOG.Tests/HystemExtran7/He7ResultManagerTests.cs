@@ -71,6 +71,28 @@ namespace FOG.Tests.HystemExtran7
         }
 
         [Fact]
+        public void A_project_opened_again_has_the_result_that_was_current_when_it_was_closed_loaded()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                fixture.AddManhole("S1", 0, 0, 10.5);
+                string database = WriteResultDatabase(fixture.ProjectFolder, "Regen.idbr", "EXTRAN", 11.25);
+                IFogProjectRepository repository = fixture.Extension.ProjectRepository;
+                using (HiddenWindow.TryCreate(fixture.Host.Application, new StringWriter()))
+                {
+                    fixture.Structure.Simulation.ResultManager.ImportResult(database, new ResultImportOptions { LoadResultsImmediately = true });
+                }
+
+                repository.CloseProject();
+                repository.OpenProject(fixture.Project);
+
+                IFogResultManager manager = fixture.Structure.Simulation.ResultManager;
+                Assert.Equal(database, manager.Current?.ResultFile);
+                Assert.True(manager.SimulationResultExists);
+            }
+        }
+
+        [Fact]
         public void Restoring_the_last_current_result_reads_the_entry_marked_current_in_the_project_table()
         {
             using (var fixture = new He7ProjectFixture())
