@@ -23,7 +23,7 @@ namespace Fog.HystemExtran.Extension.Base
 
         public SaveSessionCommand()
         {
-            ButtonType = FogButtonTypes.Command;
+            ButtonType = FogButtonTypes.Simple;
             BitmapName = "Fog.HystemExtran.Extension.Base.res.SaveSessionCommand.png";
             ResetCaptionMessageTooltip();
             // This command name has no extension prefix, unlike the other commands in this
@@ -35,7 +35,7 @@ namespace Fog.HystemExtran.Extension.Base
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.None,
+            SetCaptionMessageTooltip(ProjectTypes.Unknown,
                                      Resources.SAVE_CHANGES_COMMAND,
                                      Resources.SAVE_CHANGES_TOOLTIP,
                                      Resources.SAVE_CHANGES_COMMAND);

@@ -90,6 +90,18 @@ namespace FOG.Tests.GraphControls
         }
     
         [Fact]
+        public void The_profile_draws_a_pipe_of_the_project_upwards_from_its_invert_levels()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IPipeObject pipe = TwoManholesAndAPipe(fixture).Pipes[0];
+
+                Assert.Equal(97, pipe.FromLevelBottom, 6);
+                Assert.Equal(97.5, pipe.FromLevelTop, 6);
+            }
+        }
+
+        [Fact]
         public void Declining_the_warnings_on_edited_levels_rolls_the_profile_back_and_stores_nothing()
         {
             using (var fixture = new He7ProjectFixture())

@@ -132,9 +132,9 @@ namespace FOG.Extension
         if (isPackageVersion && isProjectTypeLicensed != false)
           status.LicenseType = FogLicenseType.PackageVersion;
         else if (!isPackageVersion && isProjectTypeLicensed != false)
-          status.LicenseType = FogLicenseType.FullVersion;
+          status.LicenseType = FogLicenseType.Full;
         else
-          status.LicenseType = FogLicenseType.NoLicense;
+          status.LicenseType = FogLicenseType.Invalid;
 
         if (m_exclusiveToken != null)
           status.LicenseDescription = m_exclusiveToken.LicenseDescription;
@@ -186,13 +186,13 @@ namespace FOG.Extension
 
       private void ExecuteLicenseChangingAction(Action action)
       {
-        ProjectTypes beforeActionProjType = ProjectTypes.All;
+        ProjectTypes beforeActionProjType = ProjectTypes.Unknown;
         IFogProject currentProject = null;
 
         if (((IBelnoTra)m_extension).ProjectRepository != null)
         {
           currentProject = ((IFOGRepository)((IBelnoTra)m_extension).ProjectRepository).CurrentProject;
-          beforeActionProjType = currentProject != null ? currentProject.ProjectType : ProjectTypes.All;
+          beforeActionProjType = currentProject != null ? currentProject.ProjectType : ProjectTypes.Unknown;
         }
 
         ILicenseStatus status = GetLicenseStatus(beforeActionProjType);
@@ -215,7 +215,7 @@ namespace FOG.Extension
                                           Resources.DEMO_VERSION + Environment.NewLine + Environment.NewLine +
                                           newStatus.LicenseDescription);
           }
-          else if (newStatus.LicenseType == FogLicenseType.NoLicense)
+          else if (newStatus.LicenseType == FogLicenseType.Invalid)
             if (!String.IsNullOrEmpty(newStatus.LicenseDescription))
               CommonUtils.ShowInfoMessage(currentProject.OwnerHWnd, newStatus.LicenseDescription);
       }
@@ -283,7 +283,7 @@ namespace FOG.Extension
         return new LicenseStatus
                  {
                    Module = LicenseModuleType.NoValue,
-                   LicenseType = FogLicenseType.NoLicense,
+                   LicenseType = FogLicenseType.Invalid,
                    LicenseDescription = string.Empty
                  };
       }
@@ -620,7 +620,7 @@ namespace FOG.Extension
       bool isLicensed = false;
       try
       {
-        isLicensed = License.IsProjectTypeLicensed(ProjectTypes.All);
+        isLicensed = License.IsProjectTypeLicensed(ProjectTypes.Unknown);
       }
       catch (Exception)
       {
@@ -644,7 +644,7 @@ namespace FOG.Extension
       bool isLicensed = false;
       try
       {
-        isLicensed = License.IsProjectTypeLicensed(ProjectTypes.All);
+        isLicensed = License.IsProjectTypeLicensed(ProjectTypes.Unknown);
       }
       catch (Exception)
       {
@@ -703,7 +703,7 @@ namespace FOG.Extension
 
           try
           {
-            isLicensed = License.IsProjectTypeLicensed(ProjectTypes.All);
+            isLicensed = License.IsProjectTypeLicensed(ProjectTypes.Unknown);
           }
           catch (Exception)
           {

@@ -22,7 +22,7 @@ namespace FOG.Project.Network.Assign
             // remains sits below the value-type group.
             gbPipeOptions.Location = gbManholeOptions.Location;
             gbManholeDistance.Location = gbManholeOptions.Location;
-            if (type != AssignmentDialogType.ManholeLevel)
+            if (type != AssignmentDialogType.ManholeInvertToPipeInvert)
             {
                 gbManholeOptions.Visible = false;
                 // Each hidden group shrinks the form by its height plus a 6 px gap. For
@@ -31,13 +31,13 @@ namespace FOG.Project.Network.Assign
                 Height -= (gbManholeOptions.Height + 6);
             }
 
-            if (type != AssignmentDialogType.PipeLevel)
+            if (type != AssignmentDialogType.PipeInvertToManholeInvert)
             {
                 gbPipeOptions.Visible = false;
                 Height -= (gbPipeOptions.Height + 6);
             }
 
-            if (type != AssignmentDialogType.ManholeByDistance)
+            if (type != AssignmentDialogType.ManholeDistanceTo)
             {
                 gbManholeDistance.Visible = false;
                 Height -= (gbManholeDistance.Height + 6);
@@ -55,39 +55,39 @@ namespace FOG.Project.Network.Assign
         {
             get
             {
-                // NotAssigning remains only if no radio button is checked. rbUpdateAllValues
+                // None remains only if no radio button is checked. rbUpdateAllValues
                 // starts checked.
-                var assignmentMode = AssignmentMode.NotAssigning;
+                var assignmentMode = AssignmentMode.None;
                 if (rbUpdateNotMeasuredValues.Checked)
                 {
-                    assignmentMode = AssignmentMode.UpdateAllExceptMeasured;
+                    assignmentMode = AssignmentMode.UpdateNotMeasuredValues;
                 }
                 else if (rbAssignOnlyMissing.Checked)
                 {
-                    assignmentMode = AssignmentMode.AssignOnlyMissing;
+                    assignmentMode = AssignmentMode.AssignOnlyToMissingValues;
                 }
                 else if (rbUpdateAllValues.Checked)
                 {
-                    assignmentMode = AssignmentMode.UpdateAll;
+                    assignmentMode = AssignmentMode.UpdateAllValues;
                 }
                 
                 var applyOnlyOnManholesWithoutStructure = false;
                 var applyOnlyWhereManholeInvertHigher = false;
                 // Distance stays NaN for every type except ManholeByDistance.
                 var height = double.NaN;
-                if (m_type == AssignmentDialogType.ManholeLevel)
+                if (m_type == AssignmentDialogType.ManholeInvertToPipeInvert)
                 {
                     applyOnlyOnManholesWithoutStructure = chkApplyOnlyOnManholesWithoutStructure.Checked;
                     // The invert filter is forced off when only missing levels are assigned,
                     // matching the disabled checkbox.
                     applyOnlyWhereManholeInvertHigher = chkApplyOnlyWhereManholeInvertHigher.Checked && !rbAssignOnlyMissing.Checked;
                 }
-                else if (m_type == AssignmentDialogType.PipeLevel)
+                else if (m_type == AssignmentDialogType.PipeInvertToManholeInvert)
                 {
                     // The pipe checkbox feeds the same option that the manhole dialog uses.
                     applyOnlyWhereManholeInvertHigher = chkApplyOnlyWherePipeInvertIsLower.Checked && !rbAssignOnlyMissing.Checked;
                 }
-                else if (m_type == AssignmentDialogType.ManholeByDistance)
+                else if (m_type == AssignmentDialogType.ManholeDistanceTo)
                 {
                     height = numHeight.DoubleValue;
                 }

@@ -32,7 +32,7 @@ namespace FOG.Extension.Base
         public override void ResetCaptionMessageTooltip()
         {
             this.SetCaptionMessageTooltip(
-                FOG.Interfaces.ProjectTypes.All,
+                FOG.Interfaces.ProjectTypes.Unknown,
                 new String[]
                     {
                         String.Format(Resources.ABOUT_FOG_COMMAND_TEMPLATE, AbstractApplicationDescription.ApplicationName),
@@ -50,11 +50,11 @@ namespace FOG.Extension.Base
         }
 
         /// <summary>
-        /// Demo mode never blocks the About box; any other usage falls through to the base check.
+        /// A project within the demo limits (Full) needs no check; any other usage falls through to the base check.
         /// </summary>
         protected override void ValidateDemoMode(DemoModeUsage demoMode)
         {
-            if (demoMode == DemoModeUsage.Allowed)
+            if (demoMode == DemoModeUsage.Full)
             {
                 return;
             }

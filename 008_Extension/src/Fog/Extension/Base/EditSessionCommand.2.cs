@@ -27,7 +27,7 @@ namespace FOG.Extension.Base
         /// </summary>
         public EditSessionCommand()
         {
-            this.ButtonType = FogButtonTypes.Command;
+            this.ButtonType = FogButtonTypes.Simple;
             this.BitmapName = "FOG.Extension.Base.res.EditSessionCommand.bmp";
             this.ResetCategory();
             this.ResetCaptionMessageTooltip();
@@ -38,7 +38,7 @@ namespace FOG.Extension.Base
         public override void ResetCaptionMessageTooltip()
         {
             this.SetCaptionMessageTooltip(
-                FOG.Interfaces.ProjectTypes.All,
+                FOG.Interfaces.ProjectTypes.Unknown,
                 new String[]
                     {
                         Resources.EDIT_SESSION_COMMAND
@@ -50,7 +50,7 @@ namespace FOG.Extension.Base
         
         protected override void ValidateDemoMode(DemoModeUsage demoMode)
         {
-            if (demoMode == DemoModeUsage.Allowed)
+            if (demoMode == DemoModeUsage.Full)
             {
                 return;
             }

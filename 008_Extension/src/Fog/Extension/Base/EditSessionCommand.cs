@@ -21,7 +21,7 @@ namespace Fog.Extension.Base
       {
          // A flat button that appears checked while the current project's workspace is being
          // edited.
-         ButtonType = FogButtonTypes.FlatButton;
+         ButtonType = FogButtonTypes.Simple;
 
          // command attributes:
          BitmapName = "Fog.Extension.Base.res.EditSessionCommand.bmp";
@@ -31,7 +31,7 @@ namespace Fog.Extension.Base
 
       public override void ResetCaptionMessageTooltip()
       {
-         SetCaptionMessageTooltip(ProjectTypes.Any,
+         SetCaptionMessageTooltip(ProjectTypes.Unknown,
             FOG.Extension.Properties.Resources.EDIT_SESSION_COMMAND,
             FOG.Extension.Properties.Resources.EDIT_SESSION_COMMAND_TOOLTIP,
             FOG.Extension.Properties.Resources.EDIT_SESSION_COMMAND);
@@ -39,7 +39,7 @@ namespace Fog.Extension.Base
 
       protected override void ValidateDemoMode(DemoModeUsage demoMode)
       {
-         if (demoMode == DemoModeUsage.Enabled)
+         if (demoMode == DemoModeUsage.Full)
          {
             return;
          }

@@ -18,7 +18,7 @@ namespace FOG.Extension.Base
         /// </summary>
         public SelectionManagerCommand()
         {
-            this.ButtonType = FogButtonTypes.Command;
+            this.ButtonType = FogButtonTypes.Simple;
             this.BitmapName = "FOG.Extension.Selection.res.SelectionManagerCommand.bmp";
             this.ResetCategory();
             this.ResetCaptionMessageTooltip();
@@ -29,7 +29,7 @@ namespace FOG.Extension.Base
         public override void ResetCaptionMessageTooltip()
         {
             this.SetCaptionMessageTooltip(
-                FOG.Interfaces.ProjectTypes.All,
+                FOG.Interfaces.ProjectTypes.Unknown,
                 new String[]
                     {
                         Resources.SELECTION_MANAGER_COMMAND

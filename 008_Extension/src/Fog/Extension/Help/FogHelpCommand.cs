@@ -34,13 +34,13 @@ namespace FOG.Extension.Help
 		{
 			get
 			{
-				return FogHelpCodes.None;
+				return FogHelpCodes.Unknown;
 			}
 		}
 
 		protected override void ValidateDemoMode(DemoModeUsage demoMode)
 		{
-			if (demoMode == DemoModeUsage.Help)
+			if (demoMode == DemoModeUsage.Full)
 			{
 				// help command is allowed in demo
 				return;
@@ -87,7 +87,7 @@ namespace FOG.Extension.Help
 
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.None,
+			SetCaptionMessageTooltip(ProjectTypes.Unknown,
 				Resources.PROJECT_MANAGEMENT_HELP_COMMAND);
 		}
 
@@ -95,7 +95,7 @@ namespace FOG.Extension.Help
 		{
 			get
 			{
-				return FogHelpCodes.ProjectManagement;
+				return FogHelpCodes.Unknown;
 			}
 		}
 	}
@@ -117,7 +117,7 @@ namespace FOG.Extension.Help
 
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.None,
+			SetCaptionMessageTooltip(ProjectTypes.Unknown,
 				Resources.TOOLS_HELP_COMMAND);
 		}
 
@@ -125,7 +125,7 @@ namespace FOG.Extension.Help
 		{
 			get
 			{
-				return FogHelpCodes.Tools;
+				return FogHelpCodes.Unknown;
 			}
 		}
 	}
@@ -143,7 +143,7 @@ namespace FOG.Extension.Help
 
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.None,
+			SetCaptionMessageTooltip(ProjectTypes.Unknown,
 				Resources.SELECTION_HELP_COMMAND);
 		}
 
@@ -151,7 +151,7 @@ namespace FOG.Extension.Help
 		{
 			get
 			{
-				return FogHelpCodes.Selection;
+				return FogHelpCodes.Unknown;
 			}
 		}
 	}
@@ -169,7 +169,7 @@ namespace FOG.Extension.Help
 
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.None,
+			SetCaptionMessageTooltip(ProjectTypes.Unknown,
 				Resources.INFO_GROUP_EDIT_HELP_COMMAND);
 		}
 
@@ -177,7 +177,7 @@ namespace FOG.Extension.Help
 		{
 			get
 			{
-				return FogHelpCodes.InfoGroupEditManagement;
+				return FogHelpCodes.Unknown;
 			}
 		}
 	}
@@ -195,7 +195,7 @@ namespace FOG.Extension.Help
 
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.None,
+			SetCaptionMessageTooltip(ProjectTypes.Unknown,
 				Resources.CATCHMENT_HELP_COMMAND);
 		}
 
@@ -203,7 +203,7 @@ namespace FOG.Extension.Help
 		{
 			get
 			{
-				return FogHelpCodes.CatchmentManagement;
+				return FogHelpCodes.Unknown;
 			}
 		}
 	}
@@ -221,7 +221,7 @@ namespace FOG.Extension.Help
 
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.None,
+			SetCaptionMessageTooltip(ProjectTypes.Unknown,
 				Resources.DESIGN_CATCHMENT_HELP_COMMAND);
 		}
 
@@ -229,7 +229,7 @@ namespace FOG.Extension.Help
 		{
 			get
 			{
-				return FogHelpCodes.CatchmentDesign;
+				return FogHelpCodes.Unknown;
 			}
 		}
 	}
@@ -247,7 +247,7 @@ namespace FOG.Extension.Help
 
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.None,
+			SetCaptionMessageTooltip(ProjectTypes.Unknown,
 				Resources.DESIGN_CONNECTION_POINTS_HELP_COMMAND);
 		}
 
@@ -255,7 +255,7 @@ namespace FOG.Extension.Help
 		{
 			get
 			{
-				return FogHelpCodes.ConnectionPointDesign;
+				return FogHelpCodes.Unknown;
 			}
 		}
 	}
@@ -273,7 +273,7 @@ namespace FOG.Extension.Help
 
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.None,
+			SetCaptionMessageTooltip(ProjectTypes.Unknown,
 				Resources.SIMULATION_HELP_COMMAND);
 		}
 
@@ -281,7 +281,7 @@ namespace FOG.Extension.Help
 		{
 			get
 			{
-				return FogHelpCodes.None;
+				return FogHelpCodes.Unknown;
 			}
 		}
 	}
@@ -299,7 +299,7 @@ namespace FOG.Extension.Help
 
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.None,
+			SetCaptionMessageTooltip(ProjectTypes.Unknown,
 				Resources.NETWORK_HELP_COMMAND);
 		}
 
@@ -307,7 +307,7 @@ namespace FOG.Extension.Help
 		{
 			get
 			{
-				return FogHelpCodes.NetworkManagement;
+				return FogHelpCodes.Unknown;
 			}
 		}
 	}
@@ -325,7 +325,7 @@ namespace FOG.Extension.Help
 
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.None,
+			SetCaptionMessageTooltip(ProjectTypes.Unknown,
 				Resources.DESIGN_NETWORK_HELP_COMMAND);
 		}
 
@@ -333,7 +333,7 @@ namespace FOG.Extension.Help
 		{
 			get
 			{
-				return FogHelpCodes.NetworkDesign;
+				return FogHelpCodes.Unknown;
 			}
 		}
 	}
@@ -351,7 +351,7 @@ namespace FOG.Extension.Help
 
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.None,
+			SetCaptionMessageTooltip(ProjectTypes.Unknown,
 				Resources.ASSIGN_HELP_COMMAND);
 		}
 
@@ -359,7 +359,7 @@ namespace FOG.Extension.Help
 		{
 			get
 			{
-				return FogHelpCodes.AssignItems;
+				return FogHelpCodes.Unknown;
 			}
 		}
 	}

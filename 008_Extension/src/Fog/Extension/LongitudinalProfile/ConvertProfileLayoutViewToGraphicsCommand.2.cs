@@ -24,7 +24,7 @@ namespace FOG.Extension.LongitudinalProfile
 	{
 		public ConvertProfileLayoutViewToGraphicsCommand()
 		{
-			ButtonType = FogButtonTypes.Push;
+			ButtonType = FogButtonTypes.Simple;
 			BitmapName = "FOG.Extension.LongitudinalProfile.res.ConvertProfileLayoutViewToGraphicsCommand.bmp";
 			ResetCategory();
 			ResetCaptionMessageTooltip();
@@ -33,7 +33,7 @@ namespace FOG.Extension.LongitudinalProfile
 
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.ALL_PROJECTS, new[] { Resources.PROFILE_LAYOUT_VIEW_TO_GRAPHICS_COMMAND });
+			SetCaptionMessageTooltip(ProjectTypes.Unknown, new[] { Resources.PROFILE_LAYOUT_VIEW_TO_GRAPHICS_COMMAND });
 		}
 
 		protected override void OnClicked()

@@ -20,7 +20,7 @@ namespace FOG.Extension.LongitudinalProfile
     {
         public LoadToProfileCommand() : base()
         {
-            this.ButtonType = FogButtonTypes.ButtonFlat;
+            this.ButtonType = FogButtonTypes.Simple;
             BitmapName = "FOG.Extension.LongitudinalProfile.res.LoadToProfile.bmp";
             ResetCategory();
             ResetCaptionMessageTooltip();
@@ -29,7 +29,7 @@ namespace FOG.Extension.LongitudinalProfile
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.All, Properties.Resources.LOAD_TO_PROFILE_COMMAND);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Properties.Resources.LOAD_TO_PROFILE_COMMAND);
         }
 
         protected override void OnClicked()

@@ -21,7 +21,7 @@ namespace FOG.Extension.LongitudinalProfile
 	{
 		public LongitudinalProfileBatchPrinterCommand()
 		{
-			ButtonType = FogButtonTypes.Push;
+			ButtonType = FogButtonTypes.Simple;
             // The bitmap resource name comes from the class name, so renaming the class requires
             // renaming the embedded bitmap.
             BitmapName = $"FOG.Extension.LongitudinalProfile.res.{GetType().Name}.bmp";
@@ -32,7 +32,7 @@ namespace FOG.Extension.LongitudinalProfile
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.ALL_PROJECTS, new[] { Resources.LONGITUDINAL_PROFILE_BATCH_PRINTING_CAPTION });
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, new[] { Resources.LONGITUDINAL_PROFILE_BATCH_PRINTING_CAPTION });
         }
 
         protected override void OnClicked()

@@ -24,9 +24,9 @@ namespace FOG.Extension.Network
 		public DesignCommand()
 		{
 			// Toggles the network design toolbar, found by its ProgID string.
-			ButtonType = FogButtonTypes.CheckButton;
+			ButtonType = FogButtonTypes.Toolbar;
             // The same toolbar is used for every project type.
-            SetDockedToolBarProgIDs(ProjectTypes.ALL, "FOG.Extension.Network.NetworkDesignToolbar");
+            SetDockedToolBarProgIDs(ProjectTypes.Unknown, "FOG.Extension.Network.NetworkDesignToolbar");
 			BitmapName = "FOG.Extension.Network.res.DesignCommand.bmp";
 			base.ResetCategory();
 			ResetCaptionMessageTooltip();
@@ -42,7 +42,7 @@ namespace FOG.Extension.Network
 		/// </summary>
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.ALL, Resources.DESIGN_COMMAND);
+			SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.DESIGN_COMMAND);
 		}
 
 		#endregion Methods 

@@ -18,15 +18,15 @@ namespace Fog.Extension.ProjectManagement
             AlwaysActive = true;
         }
 		public override void ResetCaptionMessageTooltip()
-			=> SetCaptionMessageTooltip(ProjectTypes.All,
+			=> SetCaptionMessageTooltip(ProjectTypes.Unknown,
 				FOG.Extension.Properties.Resources.LICENSE_COMMAND);
         /// <summary>
-        /// The licence dialog stays reachable in demo mode when usage is Available; other values go
+        /// The licence dialog needs no check when usage is Full; other values go
         /// to the base check.
         /// </summary>
         protected override void ValidateDemoMode(DemoModeUsage demoMode)
         {
-            if (demoMode == DemoModeUsage.Available)
+            if (demoMode == DemoModeUsage.Full)
             {
                 return;
             }

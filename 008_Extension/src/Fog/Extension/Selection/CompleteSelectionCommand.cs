@@ -15,7 +15,7 @@ namespace Fog.Extension.Selection
   {
     public CompleteSelectionCommand()
     {
-      ButtonType = FogButtonTypes.Button;
+      ButtonType = FogButtonTypes.Simple;
       BitmapName = "Fog.Extension.Selection.res.CompleteSelectionCommand.bmp";
       ResetCaptionMessageTooltip();
       CommandName = "FOGDesign_CompleteSelectionCommand";
@@ -23,7 +23,7 @@ namespace Fog.Extension.Selection
 
     public override void ResetCaptionMessageTooltip()
     {
-      SetCaptionMessageTooltip(ProjectTypes.All, Resources.COMPLETE_SELECTION_COMMAND);
+      SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.COMPLETE_SELECTION_COMMAND);
     }
 
     /// <summary>

@@ -33,9 +33,9 @@ namespace FOG.Extension.Simulation
 		public ComputationToolbarOnOffCommand()
 		{
             // The check state follows whether the computation toolbar is shown.
-            ButtonType = FogButtonTypes.CheckButton;
+            ButtonType = FogButtonTypes.Toolbar;
             // Uses the toolbar's PROG_ID constant, so renaming the ProgId there keeps this link.
-            SetDockedToolBarProgIDs(ProjectTypes.ALL, ComputationToolbar.PROG_ID);
+            SetDockedToolBarProgIDs(ProjectTypes.Unknown, ComputationToolbar.PROG_ID);
             BitmapName = "FOG.Extension.Simulation.res.ComputationToolbarOnOffCommand.bmp";
             // Setting the category comes before caption, message and tooltip, matching the other
             // commands.
@@ -54,7 +54,7 @@ namespace FOG.Extension.Simulation
         /// </summary>
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.ALL, Resources.COMPUTATION_TOOLBAR_COMMAND_CAPTION);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.COMPUTATION_TOOLBAR_COMMAND_CAPTION);
         }
 	
 		#endregion Methods 

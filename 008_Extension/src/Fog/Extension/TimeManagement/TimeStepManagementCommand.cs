@@ -16,7 +16,7 @@ namespace Fog.Extension.TimeManagement
   {
     protected TimeStepManagementCommand()
     {
-      ButtonType = FogButtonTypes.DockableWindow;
+      ButtonType = FogButtonTypes.Form;
       BitmapName = "Fog.Extension.TimeManagement.res.TimeStepManagementCommand.bmp";
       ResetCaptionMessageTooltip();
       CommandName = "FOGTimeManagement_TimeStepManagementCommand";
@@ -24,7 +24,7 @@ namespace Fog.Extension.TimeManagement
 
     public override void ResetCaptionMessageTooltip()
     {
-      SetCaptionMessageTooltip(ProjectTypes.All, Resources.TIME_STEP_MANAGEMENT_COMMAND);
+      SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.TIME_STEP_MANAGEMENT_COMMAND);
     }
 
     /// <summary>
