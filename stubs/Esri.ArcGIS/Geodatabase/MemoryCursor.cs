@@ -45,7 +45,7 @@ namespace ESRI.ArcGIS.Geodatabase
             if (m_mode != Mode.Insert) throw new InvalidOperationException("The cursor does not insert.");
             var source = (MemoryRow)buffer;
             var row = m_table.NewRowObject(0, (object[])source.Values.Clone());
-            return m_table.Store(row);
+            return m_table.Store(row, false);
         }
 
         public object InsertFeature(IFeatureBuffer buffer) => InsertRow(buffer);

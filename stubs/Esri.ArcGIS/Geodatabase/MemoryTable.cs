@@ -138,7 +138,8 @@ namespace ESRI.ArcGIS.Geodatabase
         public event IObjectClassEvents_OnChangeEventHandler OnChange;
         public event IObjectClassEvents_OnDeleteEventHandler OnDelete;
 
-        internal int Store(MemoryRow row)
+        /// <summary>Keeps the row; a row of an insert cursor (not announced) raises no create event, as an insert into a simple class calls no Store.</summary>
+        internal int Store(MemoryRow row, bool announce = true)
         {
             int oid = row.OIDValue;
             bool created = oid <= 0 || !Rows.ContainsKey(oid);
@@ -159,7 +160,7 @@ namespace ESRI.ArcGIS.Geodatabase
             Rows[oid] = values;
             Changed = true;
             MemoryWorkspace.SaveRows(this);
-            if (created && row.PendingCreate)
+            if (created && row.PendingCreate || !announce)
             {
             }
             else if (created || row.PendingCreate)
