@@ -57,9 +57,9 @@ namespace FOG.Project.ProjectManagement
 
         private void OnStartEditing()
         {
-            // Only a database of age New may be edited; Old and any other age get a warning, and
-            // the edit session is then stopped.
-            if (CurrentProject.RelativeAge == EProjectDatabaseAge.New) return; // In neuen Datenbanken wird der Fog geschrieben
+            // Only a database of this program's version may be edited; an older or a newer one
+            // gets a warning, and the edit session is then stopped.
+            if (CurrentProject.RelativeAge == EProjectDatabaseAge.Current) return;
 
             if (CurrentProject.RelativeAge == EProjectDatabaseAge.Old)
             {
