@@ -9,18 +9,21 @@ namespace FogHeInterfaces
         Catchment,
         AllCatchments,
         SanitaryCatchment,
-        SanitarySite,
         SiteArea,
-        IndirectSurface,
         PointSource,
-        PointFlowSource,
         ExternalArea,
         ExternalAreaAndInlet,
         StormwaterTreatment,
         Inlet,
-        ReassignedToManhole,
-        ReassignedToPipe,
         workbench_nodes,
-        workbench_runoffarea
+        workbench_runoffarea,
+
+        // Other names the tools use for the same sources: the choice of the source type list and the
+        // layers each tool selects; a reassignment works on all sources assigned to a pipe, or to a manhole.
+        SanitarySite = SanitaryCatchment,
+        IndirectSurface = SiteArea,
+        PointFlowSource = PointSource,
+        ReassignedToPipe = AllCatchments,
+        ReassignedToManhole = ExternalAreaAndInlet
     }
 }
