@@ -233,7 +233,7 @@ namespace FOG.Tests.Support
                     m_answers.Remove(answer);
                     continue;
                 }
-                Output.WriteLine("Dialog \"" + dialog.Text + "\" (" + dialog.GetType().FullName + ")");
+                Output.WriteLine("Dialog \"" + dialog.Text + "\" (" + dialog.GetType().FullName + ")" + dialog.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(dialog));
                 dialog.DialogResult = DialogResult.Cancel;
                 dialog.Close();
             }

@@ -1,0 +1,71 @@
+using System.Reflection;
+using ArcMap;
+using ESRI.ArcGIS.ArcMapUI;
+using ESRI.ArcGIS.Carto;
+using ESRI.ArcGIS.Editor;
+using ESRI.ArcGIS.Geodatabase;
+using ESRI.ArcGIS.Geometry;
+using ESRI.ArcGIS.SystemUI;
+using Fog.HystemExtran.Extension.Catchment;
+using FOG.Common;
+using FOG.Interfaces;
+using FOG.Project.HystemExtran7;
+using FogHeInterfaces;
+using FOG.Tests.Support;
+using Xunit;
+
+namespace FOG.Tests.Catchment
+{
+    public class ManualAssignmentToolTests
+    {
+        [Fact]
+        public void The_editor_edits_a_project_of_the_programs_own_version()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                var editor = (IEditor)fixture.Host.Application.FindExtensionByName("ESRI Object Editor");
+
+                fixture.Answer("NoDialogExpected", dialog => { }, () => editor.StartEditing(fixture.Workspace));
+
+                Assert.True(fixture.Output.ToString() == string.Empty, fixture.Output.ToString());
+                Assert.True(fixture.Extension.Editor.IsEditingCurrentProject);
+            }
+        }
+
+        [Fact]
+        public void Site_areas_chosen_as_sources_are_dragged_over_and_assigned_to_the_connection_point_clicked_after_space()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                fixture.AddConnectionPoint("H1", 0, 0, 40, 0, HeSewerType.Storm);
+                IFeature building = fixture.AddArea("Building", "G1", 5, 10, 25, 30);
+                ((IMxDocument)fixture.Host.Application.Document).ActiveView.Extent = new EnvelopeClass { XMin = -20, YMin = -20, XMax = 60, YMax = 60 };
+                ((IHe7CatchmentEngine)fixture.Structure.Catchment).CurrentManualAssignmentSourceType = ManualAssignmentSourceType.SiteArea;
+                var item = (HostCommandItem)fixture.Host.Application.HostCommandBars.Find(fixture.Host.Registrar.Find(typeof(ManualAssignmentTool).FullName).ClsidText);
+                var tool = (ITool)item.EnsureCommand();
+                typeof(Fog.Extension.Impl.FogBaseMxCommandItem).GetMethod("OnClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tool, null);
+
+                fixture.Answer("NoDialogExpected", dialog => { }, () =>
+                {
+                    Drag(fixture, tool, 4, 9, 26, 31);
+                    tool.OnKeyDown(32, 0);
+                    Drag(fixture, tool, 19, -1, 21, 1);
+                });
+
+                Assert.Equal(string.Empty, fixture.Output.ToString());
+                IFogElement buildings = fixture.Structure["Building"];
+                Assert.Equal("H1", buildings.GetRowValue(buildings.ESRITable.GetRow(building.OID), "StormInletID"));
+            }
+        }
+
+        private static void Drag(He7ProjectFixture fixture, ITool tool, double x0, double y0, double x1, double y1)
+        {
+            var transformation = ((IMxApplication)fixture.Host.Application).Display.DisplayTransformation;
+            transformation.FromMapPoint(GeometryUtils.CreatePointAsIs(x0, y0), out int fromX, out int fromY);
+            transformation.FromMapPoint(GeometryUtils.CreatePointAsIs(x1, y1), out int toX, out int toY);
+            tool.OnMouseDown(1, 0, fromX, fromY);
+            tool.OnMouseMove(1, 0, toX, toY);
+            tool.OnMouseUp(1, 0, toX, toY);
+        }
+    }
+}
