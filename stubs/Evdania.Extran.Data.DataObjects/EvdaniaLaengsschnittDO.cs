@@ -74,6 +74,19 @@ namespace Evdania.Extran.Data.DataObjects
 
         public IList<string> KantenNames { get; set; }
 
-        public IList<string> KnotenNames { get; set; }
+        /// <summary>The manholes along the path: the upper one of its first link, then the lower one of each link.</summary>
+        public IList<string> KnotenNames
+        {
+            get
+            {
+                var knoten = new List<string>();
+                foreach (KanteDO kante in (KantenNames ?? new List<string>()).Select(k => EvdaniaSystem?.GetByName<KanteDO>(k)).Where(k => k != null))
+                {
+                    if (knoten.Count == 0) knoten.Add(kante.SchachtOben);
+                    knoten.Add(kante.SchachtUnten);
+                }
+                return knoten;
+            }
+        }
     }
 }
