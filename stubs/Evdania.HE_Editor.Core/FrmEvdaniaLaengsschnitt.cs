@@ -9,7 +9,7 @@ using Evdania.Laengsschnitt.Export;
 namespace Evdania.HE_Editor.Core
 {
     /// <summary>
-    /// The longitudinal sections of the model. "Haltungen wählen" extends the path of the current
+    /// The longitudinal sections of the model. "Neu" adds a section and makes it the current one; "Haltungen wählen" extends the path of the current
     /// section by the links the network view gives; "Zeichnen" hands the section to every attached
     /// export adapter; "FOG-Layout" asks the host to lay the section out itself.
     /// </summary>
@@ -23,6 +23,7 @@ namespace Evdania.HE_Editor.Core
             AddButton("FOG-Layout", (s, e) => OnFOGDesignLaengsschnittButtonClicked?.Invoke(this, new FOGLayoutLaengsschnittBtnClickedEventArgs(CurrentSection?.Name)));
             AddButton("Zeichnen", (s, e) => Draw());
             AddButton("Haltungen wählen", (s, e) => SelectEdges());
+            AddButton("Neu", (s, e) => { if (ExtranSystem != null) InitDialogWithObject(ExtranSystem.CreateEntity<EvdaniaLaengsschnittDO>(), ExtranSystem); });
         }
 
         public event EventHandler<EvdaniaLaengsschnittKantenMissingEventArgs> OnLaengsschnittKantenMissing;
