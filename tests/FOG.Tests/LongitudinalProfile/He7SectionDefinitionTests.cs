@@ -1,0 +1,51 @@
+using System.Linq;
+using System.Windows.Forms;
+using Evdania.Extran.Data.DataObjects;
+using Evdania.HE_Editor.Core;
+using ESRI.ArcGIS.Geodatabase;
+using FOG.Interfaces;
+using FogHeInterfaces;
+using FOG.Tests.Support;
+using Xunit;
+
+namespace FOG.Tests.LongitudinalProfile
+{
+    public class He7SectionDefinitionTests
+    {
+        [Fact]
+        public void A_new_section_takes_the_pipes_selected_on_the_map_and_OK_stores_it_with_its_manholes()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFeature s1 = fixture.AddManhole("S1", 0, 0, 10.5), s2 = fixture.AddManhole("S2", 30, 0, 10.2), s3 = fixture.AddManhole("S3", 60, 0, 10.0);
+                foreach (IFeature pipe in new[] { fixture.AddPipe("H1", s1, s2), fixture.AddPipe("H2", s2, s3) })
+                {
+                    fixture.Structure["Pipe"].SetRowValue(pipe, "StructureType", 1);
+                    pipe.Store();
+                    fixture.Select("Pipe", pipe);
+                }
+                var provider = (IHe7NativeAssistantsFactoryProvider)fixture.Structure.ParameterSetManager;
+
+                // The dialog stays open beside the map while the user works in it.
+                fixture.Answer("FrmEvdaniaLaengsschnittForFog", dialog => { }, () =>
+                {
+                    provider.NativeAssistantsFactory.CreateLongitudinalSectionDefinitionWorkflow().Run();
+                    Form dialog = System.Windows.Forms.Application.OpenForms.OfType<FrmEvdaniaLaengsschnitt>().Single();
+                    Click(dialog, "Neu");
+                    ((EvdaniaLaengsschnittDO)He7ProjectFixture.Controls(dialog).OfType<DataGridView>().Single().CurrentRow.DataBoundItem).Name = "Main";
+                    Click(dialog, "Haltungen wählen");
+                    Click(dialog, "OK");
+                });
+
+                Assert.True(fixture.Output.ToString() == string.Empty, fixture.Output.ToString());
+                fixture.Structure.LongitudinalSections.Load();
+                IFogLongitudinalSection section = Assert.Single(fixture.Structure.LongitudinalSections);
+                Assert.Equal(new[] { "S1", "S2", "S3" }, section.SectionContent.Manholes);
+                Assert.Equal(new[] { "H1", "H2" }, section.SectionContent.Pipes);
+            }
+        }
+
+        private static void Click(Form dialog, string text) =>
+            He7ProjectFixture.Controls(dialog).OfType<Button>().Single(b => b.Text == text).PerformClick();
+    }
+}
