@@ -28,9 +28,9 @@ namespace FOG.Project.Network.Assign
         {
             // Terrain availability is checked before the options dialog opens.
             ValidateTerrainModelAvailability();
-            var options = GetAssignmentMode(AssignmentDialogType.ManholeByDistance);
+            var options = GetAssignmentMode(AssignmentDialogType.ManholeDistanceTo);
             // With no mode chosen, nothing is executed and null is returned.
-            if (options.AssignmentMode == AssignmentMode.NotAssigning)
+            if (options.AssignmentMode == AssignmentMode.None)
                 return null;
             var height = options.Distance;
             // An invalid distance aborts with a null result instead of running a command.
@@ -48,8 +48,8 @@ namespace FOG.Project.Network.Assign
             var manHole = Structure["Manhole"];
             ValidateManholeToTerrainAssignment(manHole);
 
-            var options = GetAssignmentMode(AssignmentDialogType.ManholeByDistance);
-            if (options.AssignmentMode == AssignmentMode.NotAssigning)
+            var options = GetAssignmentMode(AssignmentDialogType.ManholeDistanceTo);
+            if (options.AssignmentMode == AssignmentMode.None)
                 return null;
             var height = options.Distance;
             if (HeightValidator.IsHeightInvalid(height))

@@ -29,9 +29,9 @@ namespace FOG.Project.Network.Assign
         {
             // The profile path does no terrain or structure check, since only the manhole's own
             // top level is used.
-            var options = GetAssignmentMode(AssignmentDialogType.ManholeByDistance);
-            // A NotAssigning result means no command runs and null is returned.
-            if(options.AssignmentMode == AssignmentMode.NotAssigning)
+            var options = GetAssignmentMode(AssignmentDialogType.ManholeDistanceTo);
+            // A None result means no command runs and null is returned.
+            if(options.AssignmentMode == AssignmentMode.None)
                 return null;
             var height = options.Distance;
             // An invalid distance stops here before any level is changed.
@@ -48,8 +48,8 @@ namespace FOG.Project.Network.Assign
             // The manhole structure is checked before the dialog opens.
             ValidateGeneralManholeAssignment(manHole);
 
-            var options = GetAssignmentMode(AssignmentDialogType.ManholeByDistance);
-            if(options.AssignmentMode == AssignmentMode.NotAssigning)
+            var options = GetAssignmentMode(AssignmentDialogType.ManholeDistanceTo);
+            if(options.AssignmentMode == AssignmentMode.None)
                 return null;
             var height = options.Distance;
             if(HeightValidator.IsHeightInvalid(height))

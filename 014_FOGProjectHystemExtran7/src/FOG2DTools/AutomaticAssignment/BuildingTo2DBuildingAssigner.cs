@@ -64,7 +64,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.AutomaticAssignment
             bool overwriteExisting;
 
             // The assignment dialog of the inlet tool is reused; only its title is changed.
-            using (AutomaticInletToManholeAssignerForm automaticInletToManholeGisAssignerForm = new AutomaticInletToManholeAssignerForm(BuildingSelectionExists, FogHelpCodes.Fog2DGenerationModuleHelpId))
+            using (AutomaticInletToManholeAssignerForm automaticInletToManholeGisAssignerForm = new AutomaticInletToManholeAssignerForm(BuildingSelectionExists, FogHelpCodes.AssignBuildingsTo2DBuildings))
             {
                 automaticInletToManholeGisAssignerForm.Text = Resources.ASSIGN_BUILDINGS_TO_2D_BUILDINGS_OPERATION;
                 if (automaticInletToManholeGisAssignerForm.ShowDialog(m_appContext.ApplicationWnd) != DialogResult.OK)
@@ -144,8 +144,8 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.AutomaticAssignment
                     ContainerClass = m_building2DElement.ESRIFeatureClass,
                     InnerClass = m_buildingSiteAreaElement.ESRIFeatureClass,
                     ProgressBar = progressBar,
-                    AttributeJoiningPolicy = QuickIntersectionAttributes.JoinAttributes,
-                    OutputGeometryType = QuickIntersectionOutputGeometry.KeepBoth,
+                    AttributeJoiningPolicy = QuickIntersectionAttributes.All,
+                    OutputGeometryType = QuickIntersectionOutputGeometry.SameAsInput,
                     ClusterTolerance = GdbUtils.GetSpatialReference(m_building2DElement.ESRIFeatureClass).GetSpatialReferenceTolerance()
                 };
                 intersectionResult = quickIntersectionClassConstructor.CreateIntersection(filter2DBuilding, filterBuilding);

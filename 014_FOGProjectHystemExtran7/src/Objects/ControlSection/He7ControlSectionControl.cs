@@ -20,7 +20,7 @@ namespace FOG.Project.HystemExtran7.Objects.ControlSection
         public He7ControlSectionControl()
         {
             InitializeComponent();
-            this.ControlHelpCode = FogHelpCodes.TallennehaeyttamininenHystem;
+            this.ControlHelpCode = FogHelpCodes.InfoControlSection;
         }
 
         /// <summary>
@@ -41,7 +41,7 @@ namespace FOG.Project.HystemExtran7.Objects.ControlSection
             this.InitializeControlBindingToElement(objectGroupFactory, groupName);
 
             this.AddControlStrategy(
-                new FogDataControlStrategy("ControlSectionID", FogObjectPropertyType.NotNullableFileName, this.txtControlSectionID));
+                new FogDataControlStrategy("ControlSectionID", FogObjectPropertyType.String, this.txtControlSectionID));
 
             this.AddControlStrategy(new FogFindControlStrategy("ControlSectionID", "ControlSections", this.btnControlSectionIDFind));
 

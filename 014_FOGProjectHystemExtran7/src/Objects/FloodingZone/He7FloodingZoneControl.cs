@@ -28,7 +28,7 @@ namespace FOG.Project.HystemExtran7.Objects.FloodingZone
             : base()
         {
             InitializeComponent();
-            this.ControlHelpCode = FogHelpCodes.HE_7_FS_FLOODING_ZONE_BESCHRIEB;
+            this.ControlHelpCode = FogHelpCodes.InfoFloodingZone;
         }
 
         public He7FloodingZoneControl( IFogObject fogObject, String groupName, IFogObjectGroupFactory objectGroupFactory )
@@ -53,7 +53,7 @@ namespace FOG.Project.HystemExtran7.Objects.FloodingZone
 
             this.InitializeControlBindingToElement( objectGroupFactory, groupName );
 
-            this.AddControlStrategy( new FogDataControlStrategy( "FloodingZoneID", FogObjectPropertyType.Text, this.txtFloodingZoneID ) );
+            this.AddControlStrategy( new FogDataControlStrategy( "FloodingZoneID", FogObjectPropertyType.String, this.txtFloodingZoneID ) );
             this.AddControlStrategy( new FogFindControlStrategy( "FloodingZoneID", "FloodingZones", this.btnFloodingZoneIDFind ) );
 
 #endregion

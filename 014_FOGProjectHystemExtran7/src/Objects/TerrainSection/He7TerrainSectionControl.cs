@@ -33,7 +33,7 @@ namespace FOG.Project.HystemExtran7.Objects.TerrainSection
         {
             InitializeComponent();
 
-            this.ControlHelpCode = FogHelpCodes.InputAnno;
+            this.ControlHelpCode = FogHelpCodes.InfoTerrainSection;
         }
 
         public He7TerrainSectionControl(IFogObject fogObject, string groupName, IFogObjectGroupFactory objectGroupFactory)
@@ -51,7 +51,7 @@ namespace FOG.Project.HystemExtran7.Objects.TerrainSection
                                                                      : null);
 
             InitializeControlBindingToElement(objectGroupFactory, groupName);
-            this.AddControlStrategy(new FogDataControlStrategy("TerrainSectionID", FogObjectPropertyType.ObjectName, this.txtTerrainSectionID));
+            this.AddControlStrategy(new FogDataControlStrategy("TerrainSectionID", FogObjectPropertyType.String, this.txtTerrainSectionID));
             this.AddControlStrategy(new FogFindControlStrategy("TerrainSectionID", "TerrainSections", this.btnTerrainSectionIDFind));
 
             if (fogObject == null)

@@ -19,9 +19,9 @@ namespace FOG.Extension.Base
         {
             // Shares the radio group with the catchment and computation buttons, so only one mode
             // is active at a time.
-            ButtonType = FogButtonTypes.BTN_RADIO;
+            ButtonType = FogButtonTypes.Radio;
             GroupName = Resources.BASE_TOOLBAR_COMMANDS_GROUP;
-            SetDockedToolBarProgIDs(ProjectTypes.FOG_ANY_PROJECT, "FOG.Extension.Network.NetworkToolbar");
+            SetDockedToolBarProgIDs(ProjectTypes.Unknown, "FOG.Extension.Network.NetworkToolbar");
             BitmapName = "FOG.Extension.Base.res.NetworkCommand.bmp";
             ResetCategory();
             ResetCaptionMessageTooltip();
@@ -30,7 +30,7 @@ namespace FOG.Extension.Base
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.FOG_ANY_PROJECT, Resources.NETWORK_COMMAND);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.NETWORK_COMMAND);
         }
     }
 }

@@ -42,8 +42,8 @@ namespace FOG.Extension.Catchment
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.UniversalProject, new[] { FOG.Extension.Properties.Resources.DELETE_SELECTED_CONNECTION_POINTS });
-            SetCaptionMessageTooltip(ProjectTypes.RoofProject, new[] { Resources.DELETE_SELECTED_DEMAND_NODES_COMMAND_CAPTION });
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, new[] { FOG.Extension.Properties.Resources.DELETE_SELECTED_CONNECTION_POINTS });
+            SetCaptionMessageTooltip(ProjectTypes.EpanetDemand, new[] { Resources.DELETE_SELECTED_DEMAND_NODES_COMMAND_CAPTION });
         }
 
         /// <summary>
@@ -70,7 +70,7 @@ namespace FOG.Extension.Catchment
 
                 // The cursor honours the layer's current selection. The catchment IDs collected
                 // come only from the selected parent features.
-                using (var cursors = FOGCursor.MakeSearchCursor(elem.ESRIFeatureLayer, catchmentQuery, true, CursorOptions.StartEditing))
+                using (var cursors = FOGCursor.MakeSearchCursor(elem.ESRIFeatureLayer, catchmentQuery, true, CursorOptions.Selected))
                 {
                     foreach (IRow oRow in cursors.Rows)
                     {
@@ -166,9 +166,9 @@ namespace FOG.Extension.Catchment
                     IFogElement elem2 = CurrentProject.Structure[CurrentProject.Structure.Catchment.ConnectionPointParent];
                     if (elem2 != null && elem2.IsFeatureClass)
                     {
-                        // Roof projects also enable the command when pipes are selected. Other
+                        // Demand projects also enable the command when pipes are selected. Other
                         // project types look only at the parent layer and the connection points.
-                        if (CurrentProject.ProjectType == ProjectTypes.RoofProject)
+                        if (CurrentProject.ProjectType == ProjectTypes.EpanetDemand)
                         {
                             IFogElement elem1 =
                                 CurrentProject.Structure[

@@ -24,7 +24,7 @@ namespace FOG.Extension.Help
     {
       // Registered for all project types with a single resource string; changing the text means
       // editing the resource, not this call.
-      this.SetCaptionMessageTooltip(Interfaces.ProjectTypes.All, new string[] { FOG.Extension.Properties.Resources.IMPORT_HELP_COMMAND});
+      this.SetCaptionMessageTooltip(Interfaces.ProjectTypes.Unknown, new string[] { FOG.Extension.Properties.Resources.IMPORT_HELP_COMMAND});
     }
 
     /// <summary>
@@ -36,7 +36,7 @@ namespace FOG.Extension.Help
       {
         // This code selects which help topic the shared help command opens; returning another code
         // redirects the button.
-        return FOG.Interfaces.FogHelpCodes.Import;
+        return FOG.Interfaces.FogHelpCodes.ToolbarImport;
       }
     }
   }

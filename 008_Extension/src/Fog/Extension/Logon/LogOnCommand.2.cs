@@ -22,8 +22,8 @@ namespace FOG.Extension.Logon
         /// </summary>
         public LogonCommand()
         {
-            // A checkbox, unlike the plain button used for log off.
-            ButtonType = FogButtonTypes.Checkbox;
+            // A plain button, like the one used for log off.
+            ButtonType = FogButtonTypes.Simple;
             BitmapName = "FOG.Extension.Logon.res.LogonCommand.bmp";
             base.ResetCategory();
             ResetCaptionMessageTooltip();
@@ -38,7 +38,7 @@ namespace FOG.Extension.Logon
         /// </summary>
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.ALL, Resources.LOGON_COMMAND);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.LOGON_COMMAND);
         }
 
         /// <summary>

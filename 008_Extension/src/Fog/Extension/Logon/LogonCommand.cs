@@ -12,14 +12,14 @@ namespace Fog.Extension.Logon
     {
         protected LogonCommand()
         {
-            ButtonType = FogButtonTypes.None;
+            ButtonType = FogButtonTypes.Simple;
             BitmapName = @"Fog.Extension.Logon.res.LogonCommand.bmp";
 
             ResetCaptionMessageTooltip();
         }
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.None,
+            SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.Unknown,
                                    Resources.LOGON_COMMAND);
         }
         /// <summary>

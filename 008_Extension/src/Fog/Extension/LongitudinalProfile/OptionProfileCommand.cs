@@ -17,7 +17,7 @@ namespace Fog.Extension.LongitudinalProfile
     {
         protected OptionProfileCommand()
         {
-            ButtonType = FOG.Interfaces.FogButtonTypes.None;
+            ButtonType = FOG.Interfaces.FogButtonTypes.Simple;
             BitmapName = @"Fog.Extension.LongitudinalProfile.res.OptionProfile.bmp";
 
             ResetCaptionMessageTooltip();
@@ -25,7 +25,7 @@ namespace Fog.Extension.LongitudinalProfile
         }
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.None,
+            SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.Unknown,
                                    Resources.OPTION_PROFILE_COMMAND);
         }
         protected override void OnClicked()

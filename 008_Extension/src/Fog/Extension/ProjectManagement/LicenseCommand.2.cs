@@ -30,13 +30,12 @@ namespace FOG.Extension.ProjectManagement
     /// <override />
     public override void ResetCaptionMessageTooltip()
     {
-      SetCaptionMessageTooltip(Interfaces.ProjectTypes.All, new string[] { FOG.Extension.Properties.Resources.LICENSE_COMMAND });
+      SetCaptionMessageTooltip(Interfaces.ProjectTypes.Unknown, new string[] { FOG.Extension.Properties.Resources.LICENSE_COMMAND });
     }
     protected override void ValidateDemoMode(FOG.Interfaces.DemoModeUsage demoMode)
     {
-      // Demo-only usage is accepted here without the base check, so the licence dialog still opens
-      // in demo mode.
-      if (demoMode == FOG.Interfaces.DemoModeUsage.DemoOnly)
+      // Full usage is accepted here without the base check; Forbidden goes to the base check.
+      if (demoMode == FOG.Interfaces.DemoModeUsage.Full)
         return;
       base.ValidateDemoMode(demoMode);
     }

@@ -15,15 +15,15 @@ namespace Fog.Extension.ProjectManagement
             CommandName = "ProjectManagement_OpenProjectCommand";
         }
         public override void ResetCaptionMessageTooltip()
-            => SetCaptionMessageTooltip(ProjectTypes.All,
+            => SetCaptionMessageTooltip(ProjectTypes.Unknown,
                 FOG.Extension.Properties.Resources.OPEN_PROJECT_COMMAND);
         /// <summary>
-        /// Opening a project is allowed in demo mode when usage is Available; other values are
+        /// Opening a project needs no check when usage is Full; other values are
         /// validated by the base class.
         /// </summary>
         protected override void ValidateDemoMode(DemoModeUsage demoMode)
         {
-            if (demoMode == DemoModeUsage.Available)
+            if (demoMode == DemoModeUsage.Full)
             {
                 return;
             }

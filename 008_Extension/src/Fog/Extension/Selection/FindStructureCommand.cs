@@ -14,7 +14,7 @@ namespace Fog.Extension.Selection
 
         protected FindStructureCommand()
         {
-            ButtonType = FogButtonTypes.Command;
+            ButtonType = FogButtonTypes.Simple;
             BitmapName = "Fog.Extension.Selection.res.FindStructureCommand.bmp";
             ResetCaptionMessageTooltip();
 
@@ -27,7 +27,7 @@ namespace Fog.Extension.Selection
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.All,
+            SetCaptionMessageTooltip(ProjectTypes.Unknown,
                                      FOG.Extension.Properties.Resources.FIND_STRUCTURE_COMMAND);
         }
 

@@ -25,7 +25,7 @@ namespace FOG.Extension.Selection
         /// </summary>
         public SelectEndPipesAndManholesCommand()
         {
-            this.ButtonType = FogButtonTypes.Command;
+            this.ButtonType = FogButtonTypes.Simple;
             this.BitmapName = "FOG.Extension.Selection.res.SelectEndPipesAndManholesCommand.bmp";
             this.ResetCategory();
             this.ResetCaptionMessageTooltip();
@@ -38,7 +38,7 @@ namespace FOG.Extension.Selection
         public override void ResetCaptionMessageTooltip()
         {
             this.SetCaptionMessageTooltip(
-                FOG.Interfaces.ProjectTypes.All,
+                FOG.Interfaces.ProjectTypes.Unknown,
                 new String[]
                     {
                         Resources.SELECT_END_PIPES_AND_MANHOLES_COMMAND

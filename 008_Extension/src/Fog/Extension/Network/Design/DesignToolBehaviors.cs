@@ -39,13 +39,13 @@ namespace FOG.Extension.Network.Design
 
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.All, FOG.Extension.Properties.Resources.DELETE_PIPE_NETWORK_COMMAND);
+			SetCaptionMessageTooltip(ProjectTypes.Unknown, FOG.Extension.Properties.Resources.DELETE_PIPE_NETWORK_COMMAND);
 		}
 
 		protected override void ValidateDemoMode(DemoModeUsage demoMode)
 		{
 			// Allowed
-			if (demoMode == DemoModeUsage.Rigid)
+			if (demoMode == DemoModeUsage.Full)
 				return;
 
 			base.ValidateDemoMode(demoMode);
@@ -98,7 +98,7 @@ namespace FOG.Extension.Network.Design
 					// The cursor is disposed at the end of each group, before the next group's
 					// layer is read.
 					using (var cursor = FOGCursor.MakeSearchCursor(esriLayer, queryFilter, true,
-						CursorOptions.ModifyRow))
+						CursorOptions.Selected))
 					{
 						foreach (var row in cursor.Rows)
 						{
@@ -210,7 +210,7 @@ namespace FOG.Extension.Network.Design
 
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.All, FOG.Extension.Properties.Resources.MOVE_NETWORK_FEATURES_TOOL);
+			SetCaptionMessageTooltip(ProjectTypes.Unknown, FOG.Extension.Properties.Resources.MOVE_NETWORK_FEATURES_TOOL);
 		}
 
 		protected override void OnClicked()
@@ -315,7 +315,7 @@ namespace FOG.Extension.Network.Design
 
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.All, FOG.Extension.Properties.Resources.NETWORK_ERROR_CHECKING_COMMAND);
+			SetCaptionMessageTooltip(ProjectTypes.Unknown, FOG.Extension.Properties.Resources.NETWORK_ERROR_CHECKING_COMMAND);
 		}
 
 		protected override void OnClicked()

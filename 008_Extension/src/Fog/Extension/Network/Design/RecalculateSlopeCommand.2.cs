@@ -27,7 +27,7 @@ namespace FOG.Extension.Network.Design
     public override void ResetCaptionMessageTooltip()
     {
       // Values for caption, tooltip, and message are retrieved from the resource file.
-      SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.AllTypes, new String[] { FOG.Extension.Properties.Resources.RECALCULATE_SLOPE_COMMAND });
+      SetCaptionMessageTooltip(FOG.Interfaces.ProjectTypes.Unknown, new String[] { FOG.Extension.Properties.Resources.RECALCULATE_SLOPE_COMMAND });
     }
 
     protected override void OnClicked()
@@ -59,7 +59,7 @@ namespace FOG.Extension.Network.Design
           // Collects the pipe ids touched so that the in-memory object group can be refreshed
           // after the edit is saved.
           System.Collections.Generic.HashSet<string> objectIds = new System.Collections.Generic.HashSet<string>();
-          Interfaces.CursorOptions cursorOptions = (selectedCount > 0) ? Interfaces.CursorOptions.OnlySelectedFeatures : Interfaces.CursorOptions.None;
+          Interfaces.CursorOptions cursorOptions = (selectedCount > 0) ? Interfaces.CursorOptions.Selected : Interfaces.CursorOptions.All;
           using (Common.FOGCursor cursor = Common.FOGCursor.MakeUpdateCursor(layer, queryFilter, cursorOptions))
           {
             foreach (ESRI.ArcGIS.Geodatabase.IRow currentRow in cursor.Rows)

@@ -16,7 +16,7 @@ namespace FOG.Project.HystemExtran7.Objects.Measure
     public He7MeasureControl()
     {
       this.InitializeComponent();
-      this.ControlHelpCode = FogHelpCodes.HelpCode_Measure;
+      this.ControlHelpCode = FogHelpCodes.InfoMeasure;
     }
 
     public He7MeasureControl(
@@ -29,7 +29,7 @@ namespace FOG.Project.HystemExtran7.Objects.Measure
       this.InitializeControlBindingToElement(objectGroupFactory, groupName);
       this.AddControlStrategy(new FogDataControlStrategy(
         "MeasureID",
-        FogObjectPropertyType.Text,
+        FogObjectPropertyType.String,
         this.txtMeasureID));
       this.AddControlStrategy(new FogDataControlStrategy(
         "ElevationChange",
