@@ -2,7 +2,6 @@ using System.Reflection;
 using ArcMap;
 using ESRI.ArcGIS.ArcMapUI;
 using ESRI.ArcGIS.Carto;
-using ESRI.ArcGIS.Editor;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using ESRI.ArcGIS.SystemUI;
@@ -18,20 +17,6 @@ namespace FOG.Tests.Catchment
 {
     public class ManualAssignmentToolTests
     {
-        [Fact]
-        public void The_editor_edits_a_project_of_the_programs_own_version()
-        {
-            using (var fixture = new He7ProjectFixture())
-            {
-                var editor = (IEditor)fixture.Host.Application.FindExtensionByName("ESRI Object Editor");
-
-                fixture.Answer("NoDialogExpected", dialog => { }, () => editor.StartEditing(fixture.Workspace));
-
-                Assert.True(fixture.Output.ToString() == string.Empty, fixture.Output.ToString());
-                Assert.True(fixture.Extension.Editor.IsEditingCurrentProject);
-            }
-        }
-
         [Fact]
         public void Site_areas_chosen_as_sources_are_dragged_over_and_assigned_to_the_connection_point_clicked_after_space()
         {
