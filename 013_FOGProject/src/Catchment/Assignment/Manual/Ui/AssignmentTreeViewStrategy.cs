@@ -74,6 +74,7 @@ namespace FOG.Project.Catchment.Assignment.Manual.Ui
                     case NotifyCollectionChangeAction.AddRange:
                         AddAssignmentComponents(e);
                         break;
+                    case NotifyCollectionChangeAction.AddSingle:
                     case NotifyCollectionChangeAction.Replace:
                         AddAssignmentComponent(e);
                         break;
@@ -135,7 +136,7 @@ namespace FOG.Project.Catchment.Assignment.Manual.Ui
         }
 
         /// <summary>
-        /// Handles Replace by inserting the single NewItem. If no node exists for its key or for
+        /// Handles AddSingle and Replace by inserting the single NewItem. If no node exists for its key or for
         /// its source's key, the item must be a source and becomes a root; otherwise it must be a
         /// target. Any other combination throws, and the collection-changed handler shows that as
         /// an error message.
