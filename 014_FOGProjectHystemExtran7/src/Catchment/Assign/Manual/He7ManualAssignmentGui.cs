@@ -104,8 +104,10 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Manual
                             }
                             IManualAssignmentTarget assignmentTarget = ((HeManualAssignmentComponentConstructor) AssignmentSourceConstructor).CreateNewTargetAssignment(assignmentSource, assignment);
                             // Links picked by hand are always locked, overriding the unlocked
-                            // value set by CreateNewAssignmentToInsert.
+                            // value set by CreateNewAssignmentToInsert, and Modified, so saving
+                            // (which collects Modified links) writes them.
                             assignmentTarget.Assignment.IsLocked = true; 
+                            assignmentTarget.Assignment.Status = FogRowStatuses.Modified;
                             assignmentSource.AssignmentTargets.Add(assignmentTarget);
 
                             // The target is added to the source first, then registered in the
