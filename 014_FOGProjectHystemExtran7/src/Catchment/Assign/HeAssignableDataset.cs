@@ -9,7 +9,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign
     /// Base for He7 datasets; the IFeature overloads cast to IFeatureBuffer and forward, so
     /// subclasses implement only the buffer versions.
     /// </summary>
-    internal abstract class HeAssignableDataset : FogAssignableDataset, IHe7AssignableDataset
+    internal abstract class HeAssignableDataset : FogAssignableDataset, IHe7AssignableDataset, IHe7SingleAssignableDataset
     {
         protected HeAssignableDataset(IFogElement element) : base(element)
         {
