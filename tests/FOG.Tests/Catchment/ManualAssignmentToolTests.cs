@@ -1,7 +1,10 @@
+using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using ArcMap;
 using ESRI.ArcGIS.ArcMapUI;
 using ESRI.ArcGIS.Carto;
+using ESRI.ArcGIS.Editor;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using ESRI.ArcGIS.SystemUI;
@@ -40,6 +43,34 @@ namespace FOG.Tests.Catchment
                 Assert.Equal(string.Empty, fixture.Output.ToString());
                 IFogElement buildings = fixture.Structure["Building"];
                 Assert.Equal("H1", buildings.GetRowValue(buildings.ESRITable.GetRow(building.OID), "StormInletID"));
+            }
+        }
+
+        [Fact]
+        public void A_catchment_dragged_over_and_then_a_storm_connection_point_dragged_over_is_assigned_to_it_on_return()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                fixture.AddConnectionPoint("H1", 0, 0, 40, 0, HeSewerType.Storm);
+                IFeature catchment = fixture.AddArea("Catchment", "C1", 5, 10, 25, 30);
+                ((IMxDocument)fixture.Host.Application.Document).ActiveView.Extent = new EnvelopeClass { XMin = -20, YMin = -20, XMax = 60, YMax = 60 };
+                ((IEditor)fixture.Host.Application.FindExtensionByName("ESRI Object Editor")).StartEditing(fixture.Workspace);
+                var item = (HostCommandItem)fixture.Host.Application.HostCommandBars.Find(fixture.Host.Registrar.Find(typeof(ManualCatchmentAssignmentCommand).FullName).ClsidText);
+                var tool = (ITool)item.EnsureCommand();
+                typeof(Fog.Extension.Impl.FogBaseMxCommandItem).GetMethod("OnClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tool, null);
+                Form dialog = System.Windows.Forms.Application.OpenForms.Cast<Form>().Single(form => form.GetType().Name == "FogManualAssignmentDialog");
+                var features = (ComboBox)He7ProjectFixture.Controls(dialog).Single(control => control.Name == "cmbFeature");
+                features.SelectedIndex = features.Items.Cast<object>().ToList().FindIndex(feature => feature.ToString().Contains("catchment"));
+
+                Drag(fixture, tool, 4, 9, 26, 31);
+                Drag(fixture, tool, 19, -1, 21, 1);
+                var tree = (TreeView)He7ProjectFixture.Controls(dialog).Single(control => control.Name == "trvAssignments");
+                Assert.Equal("H1", tree.Nodes["Catchment_C1"].Nodes.Cast<TreeNode>().Single().Text);
+                tool.OnKeyDown(13, 0);
+
+                Assert.Equal(string.Empty, fixture.Output.ToString());
+                IFogElement catchments = fixture.Structure["Catchment"];
+                Assert.Equal("H1", catchments.GetRowValue(catchments.ESRITable.GetRow(catchment.OID), "StormInletID"));
             }
         }
 
