@@ -57,8 +57,12 @@ namespace ESRI.ArcGIS.Geodatabase
         public bool IsWorkspace(string fileName)
         {
             if (string.IsNullOrEmpty(fileName)) return false;
-            if (MemoryWorkspace.IsKnown(fileName)) return true;
             string path = fileName.Replace('\\', Path.DirectorySeparatorChar);
+            // A factory takes workspaces of its own kind: those with its extension; a folder factory
+            // without one (shapefiles, drawings) takes no file geodatabase folder.
+            string extension = Path.GetExtension(path.TrimEnd(Path.DirectorySeparatorChar));
+            if (string.IsNullOrEmpty(Extension) ? extension.Equals(".gdb", StringComparison.OrdinalIgnoreCase) : !extension.StartsWith(Extension, StringComparison.OrdinalIgnoreCase)) return false;
+            if (MemoryWorkspace.IsKnown(fileName)) return true;
             return IsFolder ? Directory.Exists(path) : File.Exists(path);
         }
 

@@ -7,7 +7,7 @@ using FOG.Interfaces;
 namespace FOG.Project.DataTransfer.Workspaces
 {
     /// <summary>
-    /// Builds ArcObjects workspace factories from their COM ProgIDs, one per supported import
+    /// Builds ArcObjects workspace factories from their coclasses, one per supported import
     /// source.
     /// </summary>
     public class WorkspaceFactoryListConstructor
@@ -36,27 +36,27 @@ namespace FOG.Project.DataTransfer.Workspaces
         }
 
         /// <summary>
-        /// Each call creates a new COM instance through Activator. If the ProgID is not registered,
-        /// GetTypeFromProgID returns null and CreateInstance throws.
+        /// Each call creates a new factory instance. The coclasses are created directly: Mono cannot
+        /// activate a COM class by its ProgID (GetTypeFromProgID throws NotImplementedException).
         /// </summary>
         public IWorkspaceFactory CreateWorkspaceFactory(ImportWorkspaceType workspaceType)
         {
             switch (workspaceType)
             {
                 case ImportWorkspaceType.FileGDBWorkspace:
-                    return (IWorkspaceFactory)Activator.CreateInstance(Type.GetTypeFromProgID("esriDataSourcesGDB.FileGDBWorkspaceFactory"));
+                    return new ESRI.ArcGIS.DataSourcesGDB.FileGDBWorkspaceFactoryClass();
                 case ImportWorkspaceType.PersonalGeodatabaseWorkspace:
-                    return (IWorkspaceFactory)Activator.CreateInstance(Type.GetTypeFromProgID("esriDataSourcesGDB.AccessWorkspaceFactory"));
+                    return new ESRI.ArcGIS.DataSourcesGDB.AccessWorkspaceFactoryClass();
                 case ImportWorkspaceType.CadWorkspace:
-                    return (IWorkspaceFactory)Activator.CreateInstance(Type.GetTypeFromProgID("esriDataSourcesFile.CadWorkspaceFactory"));
+                    return new ESRI.ArcGIS.DataSourcesFile.CadWorkspaceFactoryClass();
                 case ImportWorkspaceType.ShapeWorkspace:
-                    return (IWorkspaceFactory)Activator.CreateInstance(Type.GetTypeFromProgID("esriDataSourcesFile.ShapefileWorkspaceFactory"));              
+                    return new ESRI.ArcGIS.DataSourcesFile.ShapefileWorkspaceFactoryClass();              
                 case ImportWorkspaceType.ExcelWorkspace:
-                    return (IWorkspaceFactory)Activator.CreateInstance(Type.GetTypeFromProgID("esriDataSourcesOleDB.ExcelWorkspaceFactory"));                
+                    return new ESRI.ArcGIS.DataSourcesOleDB.ExcelWorkspaceFactoryClass();                
                 case ImportWorkspaceType.SdeWorkspace:
-                    return (IWorkspaceFactory)Activator.CreateInstance(Type.GetTypeFromProgID("esriDataSourcesGDB.SdeWorkspaceFactory"));
+                    return new ESRI.ArcGIS.DataSourcesGDB.SdeWorkspaceFactoryClass();
                 case ImportWorkspaceType.SqlWorkspace:
-                    return (IWorkspaceFactory)Activator.CreateInstance(Type.GetTypeFromProgID("esriDataSourcesGDB.SqlWorkspaceFactory"));
+                    return new ESRI.ArcGIS.DataSourcesGDB.SqlWorkspaceFactoryClass();
                 default:
                     // Any enum value without a case here cannot be imported and fails immediately.
                     throw new ArgumentOutOfRangeException("workspaceType");
