@@ -87,12 +87,13 @@ namespace FOG.Project
                                       IFogFieldMapping fieldMapping, IFogImportOptions options)
         {
             // Identical schemas take a bulk copy path without any per-field conversion or geometry
-            // handling.
+            // handling: the shape (which the field map leaves out) is taken as it is.
             if (options.IsEqualTables)
             {
                 var copier = new RowValueCopier();
                 copier.InitializeMappingFromExisting(fieldMapping);
                 copier.CopyValues(extFeature, fogFBuffer);
+                if (extFeature is IFeature extShaped && fogFBuffer is IFeatureBuffer fogShaped) fogShaped.Shape = extShaped.ShapeCopy;
                 return;
             }
 
