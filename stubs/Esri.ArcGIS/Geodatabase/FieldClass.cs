@@ -14,7 +14,27 @@ namespace ESRI.ArcGIS.Geodatabase
         public string Name { get; set; }
         public string AliasName { get => m_aliasName ?? Name; set => m_aliasName = value; }
         public esriFieldType Type { get; set; } = esriFieldType.esriFieldTypeString;
-        public int Length { get; set; }
+        private int m_length;
+        // A field of a fixed-size type reports its size in bytes, as ArcObjects does; others the length given.
+        public int Length
+        {
+            get
+            {
+                switch (Type)
+                {
+                    case esriFieldType.esriFieldTypeSmallInteger: return 2;
+                    case esriFieldType.esriFieldTypeInteger:
+                    case esriFieldType.esriFieldTypeOID:
+                    case esriFieldType.esriFieldTypeSingle: return 4;
+                    case esriFieldType.esriFieldTypeDouble:
+                    case esriFieldType.esriFieldTypeDate: return 8;
+                    case esriFieldType.esriFieldTypeGUID:
+                    case esriFieldType.esriFieldTypeGlobalID: return 38;
+                    default: return m_length;
+                }
+            }
+            set => m_length = value;
+        }
         public int Precision { get; set; }
         public int Scale { get; set; }
         public bool IsNullable { get; set; } = true;
