@@ -1,0 +1,116 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using ESRI.ArcGIS.Geodatabase;
+using ESRI.ArcGIS.Geometry;
+using FOG.Common.ProgressBars;
+using FOG.Interfaces;
+using FOG.Project;
+using FOG.Project.HystemExtran7.DataTransferWizard;
+using FOG.Project.HystemExtran7.DataTransferWizard.WorkspaceFactories;
+using FOG.Tests.Support;
+using Xunit;
+
+namespace FOG.Tests.HystemExtran7
+{
+    /// <summary>
+    /// The data transfer wizard's import from another project's geodatabase, as its OK runs it: the
+    /// workspace opened by its path, each element's fields mapped by the workspace's rules, the
+    /// project's importer run with the wizard's default mode.
+    /// </summary>
+    public class He7DataTransferJobsTests
+    {
+        /// <summary>A copy of the fixture project's geodatabase as it stands, the source of a transfer.</summary>
+        private static string CopyOfProjectDatabase(He7ProjectFixture fixture)
+        {
+            string source = Path.Combine(fixture.ProjectFolder, "Source.gdb");
+            Directory.CreateDirectory(source);
+            foreach (string file in Directory.GetFiles(fixture.Workspace.PathName))
+            {
+                File.Copy(file, Path.Combine(source, Path.GetFileName(file)));
+            }
+            return source;
+        }
+
+        private static HeImportWorkspaceLayer Open(He7ProjectFixture fixture, string path) =>
+            (HeImportWorkspaceLayer)new HeWorkspaceFactory(fixture.Project).OpenWorkspaceLayer(path);
+
+        private static void Transfer(He7ProjectFixture fixture, HeImportWorkspaceLayer source, params string[] elements)
+        {
+            var associations = new Dictionary<string, IFogProjectTableImportInfo>();
+            foreach (string element in elements)
+            {
+                ITable table = source.TryGetTable(element);
+                var map = new Dictionary<string, string>();
+                ((TableAssociations)source.Workspace.Rules[element]).MapFields(table, map);
+                associations.Add(element, new ImportInfo(fixture.Structure[element], table, map));
+            }
+            fixture.Project.DataTransferer.ImportData(new He7DataImportParameters
+            {
+                TransferMode = ImportDataTransferMode.All,
+                Associations = associations,
+                MaxStepsToImport = associations.Values.Sum(a => a.CorrespondingTable.RowCount(null)),
+                TryToConvertValues = true,
+                MapSpatialReference = fixture.Structure["Manhole"].ESRISpatialReference,
+                ImportWorkspace = source.Workspace,
+                AdditionalOptions = new ImportOptions { ConvertValues = true }
+            }, new DummyProgressBar());
+        }
+
+        [Fact]
+        public void The_wizard_opens_a_geodatabase_by_its_path_with_its_feature_classes()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                HeImportWorkspaceLayer source = Open(fixture, CopyOfProjectDatabase(fixture));
+
+                Assert.Equal(ImportWorkspaceType.GDB, source.Workspace.WorkspaceType);
+                Assert.Contains("Manhole", source.ExternalFeatureClasses.Keys);
+            }
+        }
+
+        [Fact]
+        public void The_transfer_from_a_geodatabase_of_the_same_schema_brings_the_manholes_and_pipes_with_their_shapes()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                fixture.AddPipe("H1", fixture.AddManhole("S1", 0, 0, 10.5), fixture.AddManhole("S2", 30, 0, 10.2));
+                string path = CopyOfProjectDatabase(fixture);
+                fixture.Structure["Pipe"].ESRITable.DeleteSearchedRows(null);
+                fixture.Structure["Manhole"].ESRITable.DeleteSearchedRows(null);
+
+                Transfer(fixture, Open(fixture, path), "Manhole", "Pipe");
+
+                IFogElement manholes = fixture.Structure["Manhole"];
+                Assert.Equal(2, manholes.RowCount);
+                Assert.Equal(1, fixture.Structure["Pipe"].RowCount);
+                Assert.Equal(30, ((IPoint)manholes.ESRIFeatureClass.GetFeature(FeatureOf(manholes, "S2")).Shape).X, 6);
+            }
+        }
+
+        private static int FeatureOf(IFogElement element, string id)
+        {
+            IFeatureCursor cursor = element.ESRIFeatureClass.Search(null, false);
+            for (IFeature feature = cursor.NextFeature(); feature != null; feature = cursor.NextFeature())
+            {
+                if (id.Equals(element.GetRowValue(feature, element.Fields.IDFieldName))) return feature.OID;
+            }
+            return -1;
+        }
+
+        [Fact]
+        public void The_2D_import_updates_the_ground_types_whose_ids_are_integers()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                int groundTypes = fixture.Structure["Groundtypes"].RowCount;
+                Assert.NotEqual(0, groundTypes);
+
+                // The auxiliaries page, where the 2D model's import opens, takes the ground types.
+                Transfer(fixture, Open(fixture, CopyOfProjectDatabase(fixture)), "Groundtypes");
+
+                Assert.Equal(groundTypes, fixture.Structure["Groundtypes"].RowCount);
+            }
+        }
+    }
+}
