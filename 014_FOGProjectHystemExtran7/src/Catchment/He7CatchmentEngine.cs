@@ -41,7 +41,7 @@ namespace FOG.Project.HystemExtran7.Catchment
     private const int MAX_MESSAGE_LINES_COUNT = 200;
 
     public He7CatchmentEngine(IFogProject project)
-      : base(project, new[] { "Catchment", "SanitaryCatchment" })
+      : base(project, new[] { "Catchment" })
     {
       CatchmentModel = new He7CatchmentModel();
       var catchmentEditor = new He7CatchmentEditor { CurrentProject = project };
