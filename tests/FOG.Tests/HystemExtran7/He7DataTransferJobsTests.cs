@@ -99,6 +99,18 @@ namespace FOG.Tests.HystemExtran7
         }
 
         [Fact]
+        public void The_area_page_of_the_wizard_offers_the_sanitary_catchments_once()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                var importer = (FOG.Project.DataTransfer.FogProjectDataImporter)fixture.Project.DataTransferer;
+
+                // Each page row is one element; the page's import takes the elements by name.
+                Assert.Single(importer.SiteNames, "SanitaryCatchment");
+            }
+        }
+
+        [Fact]
         public void The_2D_import_updates_the_ground_types_whose_ids_are_integers()
         {
             using (var fixture = new He7ProjectFixture())
