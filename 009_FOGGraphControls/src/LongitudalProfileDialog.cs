@@ -55,7 +55,7 @@ namespace FOG.GraphControls
 		private ToolStripButton btnShowHelp;
 
 		// Engine Type
-		ProjectTypes m_engineType = ProjectTypes.NEW;
+		ProjectTypes m_engineType = ProjectTypes.Unknown;
 
 		private static string ProfileCaption
 		{
@@ -72,7 +72,7 @@ namespace FOG.GraphControls
 
 			InitializeComponent();
 
-			HelpCode = FogHelpCodes.PROFILE_PLAN;
+			HelpCode = FogHelpCodes.LongitudinalProfile;
 
 			longitudalControl.OnEditPipe+=FireOnEditPipeEvent;
 			longitudalControl.OnEditManhole+=FireOnEditManholeEvent;

@@ -82,7 +82,7 @@ namespace FOG.Project
 
         protected FogProject()
         {
-            ProjectType = ProjectTypes.Default;
+            ProjectType = ProjectTypes.Unknown;
             MxdFilePath = string.Empty;
             ProjectPath = string.Empty;
 
@@ -236,7 +236,7 @@ namespace FOG.Project
 
         /// <summary>
         /// Demo limit: if any element has more than MAX_ROWS_PER_ELEMENT rows (e.g. 101), the usage
-        /// is Override. Any error while counting yields Undefined instead of throwing.
+        /// is Forbidden. Any error while counting yields Undefined instead of throwing.
         /// </summary>
         private class DemoModeCondition : IDemoModeCondition
         {
@@ -251,10 +251,10 @@ namespace FOG.Project
                 {
                     if (Structure.Elements.Any(element => element.RowCount > MAX_ROWS_PER_ELEMENT))
                     {
-                        return DemoModeUsage.Override;
+                        return DemoModeUsage.Forbidden;
                     }
 
-                    return DemoModeUsage.NoOverride;
+                    return DemoModeUsage.Full;
                 }
                 catch
                 {
@@ -708,7 +708,7 @@ namespace FOG.Project
             // version.
             if (!ConfigurationManager.Extension.FogApplication.Version.IsStrictProjectVersionValidation)
             {
-                return EProjectDatabaseAge.Current;
+                return EProjectDatabaseAge.Fitting;
             }
 
             int? projectVersion = Metadata.ProjectDatabaseVersion;
@@ -716,22 +716,22 @@ namespace FOG.Project
             // A project that stores no database version is treated as old.
             if (!projectVersion.HasValue)
             {
-                return EProjectDatabaseAge.Old;
+                return EProjectDatabaseAge.TooOld;
             }
 
-            // Example: with DatabaseVersion 5, a project version of 6 gives New, 5 gives Current,
-            // 4 gives Old.
+            // Example: with DatabaseVersion 5, a project version of 6 gives NewerThanThisFogVersion,
+            // 5 gives Fitting, 4 gives TooOld.
             if (projectVersion > DatabaseVersion)
             {
-                return EProjectDatabaseAge.New;
+                return EProjectDatabaseAge.NewerThanThisFogVersion;
             }
 
             if (projectVersion == DatabaseVersion)
             {
-                return EProjectDatabaseAge.Current;
+                return EProjectDatabaseAge.Fitting;
             }
 
-            return EProjectDatabaseAge.Old;
+            return EProjectDatabaseAge.TooOld;
         }
 
         public void CutTo(IFogProject other, CutProjectOptions options)

@@ -121,18 +121,18 @@ namespace FOG.Project.HystemExtran7
             // of importing with a guessed mode.
             switch (mode)
             {
-                case ImportDataTransferMode.Insert:
+                case ImportDataTransferMode.All:
                     nativeMode = He7NativeImportExportMode.All;
                     break;
-                case ImportDataTransferMode.CollectNewElements:
+                case ImportDataTransferMode.AddNew:
                     nativeMode = He7NativeImportExportMode.NewElements;
                     break;
-                case ImportDataTransferMode.UpdateOnly:
+                case ImportDataTransferMode.UpdateExisting:
                     nativeMode = He7NativeImportExportMode.Update;
                     break;
-                // BackupWithoutMeasure maps to NewOrReplace, so existing elements are replaced
+                // Replace maps to NewOrReplace, so existing elements are replaced
                 // rather than skipped or merged.
-                case ImportDataTransferMode.BackupWithoutMeasure:
+                case ImportDataTransferMode.Replace:
                     nativeMode = He7NativeImportExportMode.NewOrReplace;
                     break;
                 default:
@@ -301,19 +301,19 @@ namespace FOG.Project.HystemExtran7
                 try
                 {
                     // Demo mode applies as soon as one listed element has more than 100 rows;
-                    // exactly 100 still counts as No, and 101 as Yes.
+                    // exactly 100 still counts as Full, and 101 as Forbidden.
                     bool moreThanMaxRows = Structure.Elements.Any(element => m_elementNamesToCheck.Contains(element.InternalName) && element.RowCount > MAX_ROWS_PER_ELEMENT);
                     if (moreThanMaxRows)
                     {
-                        return DemoModeUsage.Yes;
+                        return DemoModeUsage.Forbidden;
                     }
-                    return DemoModeUsage.No;
+                    return DemoModeUsage.Full;
                 }
                 catch
                 {
-                    // Any failure while reading elements or row counts gives Unknown rather than
-                    // No, so an unreadable structure is not reported as within limits.
-                    return DemoModeUsage.Unknown;
+                    // Any failure while reading elements or row counts gives Undefined rather than
+                    // Full, so an unreadable structure is not reported as within limits.
+                    return DemoModeUsage.Undefined;
                 }
             }
         }

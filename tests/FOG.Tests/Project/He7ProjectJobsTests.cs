@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using ArcMap;
+using ESRI.ArcGIS.Editor;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using FOG.Common;
@@ -16,6 +17,39 @@ namespace FOG.Tests.Project
 {
     public class He7ProjectJobsTests
     {
+        [Fact]
+        public void An_edit_session_starts_on_a_project_of_this_version()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                var editor = (IEditor)fixture.Host.Application.FindExtensionByName("ESRI Object Editor");
+
+                // No dialog is answered: a warning would be written to the output and closed.
+                fixture.Answer("", null, () => editor.StartEditing(fixture.Workspace));
+
+                Assert.Equal(esriEditState.esriStateEditing, editor.EditState);
+                Assert.Equal(string.Empty, fixture.Output.ToString());
+            }
+        }
+
+        [Fact]
+        public void A_project_beyond_the_demo_limits_is_forbidden_in_demo_mode()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                var license = (IFogProjectLicense)fixture.Project;
+                for (int i = 0; i < 100; i++)
+                {
+                    fixture.AddManhole("S" + i, i, 0, 10);
+                }
+                Assert.Equal(DemoModeUsage.Full, license.GetDemoModeUsage());
+
+                fixture.AddManhole("S100", 100, 0, 10);
+
+                Assert.Equal(DemoModeUsage.Forbidden, license.GetDemoModeUsage());
+            }
+        }
+
         [Fact]
         public void The_group_editing_dialog_writes_a_value_typed_in_its_field_on_OK()
         {

@@ -27,12 +27,12 @@ namespace FOG.Project.DataTransfer.Workspaces
 
         public Dictionary<ImportWorkspaceType, IWorkspaceFactory> CreateWorkspacesForAllSupportedTypes()
         {
-            return CreateWorkspacesFor(ImportWorkspaceType.ShapeWorkspace, ImportWorkspaceType.PersonalGeodatabaseWorkspace, ImportWorkspaceType.FileGDBWorkspace, ImportWorkspaceType.CadWorkspace, ImportWorkspaceType.ExcelWorkspace, ImportWorkspaceType.SdeWorkspace, ImportWorkspaceType.SqlWorkspace);
+            return CreateWorkspacesFor(ImportWorkspaceType.Shapefile, ImportWorkspaceType.MDB, ImportWorkspaceType.GDB, ImportWorkspaceType.CAD, ImportWorkspaceType.Excel, ImportWorkspaceType.SDE, ImportWorkspaceType.SQL);
         }
 
         public Dictionary<ImportWorkspaceType, IWorkspaceFactory> CreateWorkspacesForAllButCad()
         {
-            return CreateWorkspacesFor(ImportWorkspaceType.ShapeWorkspace, ImportWorkspaceType.PersonalGeodatabaseWorkspace, ImportWorkspaceType.FileGDBWorkspace, ImportWorkspaceType.ExcelWorkspace, ImportWorkspaceType.SdeWorkspace, ImportWorkspaceType.SqlWorkspace);
+            return CreateWorkspacesFor(ImportWorkspaceType.Shapefile, ImportWorkspaceType.MDB, ImportWorkspaceType.GDB, ImportWorkspaceType.Excel, ImportWorkspaceType.SDE, ImportWorkspaceType.SQL);
         }
 
         /// <summary>
@@ -43,19 +43,19 @@ namespace FOG.Project.DataTransfer.Workspaces
         {
             switch (workspaceType)
             {
-                case ImportWorkspaceType.FileGDBWorkspace:
+                case ImportWorkspaceType.GDB:
                     return new ESRI.ArcGIS.DataSourcesGDB.FileGDBWorkspaceFactoryClass();
-                case ImportWorkspaceType.PersonalGeodatabaseWorkspace:
+                case ImportWorkspaceType.MDB:
                     return new ESRI.ArcGIS.DataSourcesGDB.AccessWorkspaceFactoryClass();
-                case ImportWorkspaceType.CadWorkspace:
+                case ImportWorkspaceType.CAD:
                     return new ESRI.ArcGIS.DataSourcesFile.CadWorkspaceFactoryClass();
-                case ImportWorkspaceType.ShapeWorkspace:
+                case ImportWorkspaceType.Shapefile:
                     return new ESRI.ArcGIS.DataSourcesFile.ShapefileWorkspaceFactoryClass();              
-                case ImportWorkspaceType.ExcelWorkspace:
+                case ImportWorkspaceType.Excel:
                     return new ESRI.ArcGIS.DataSourcesOleDB.ExcelWorkspaceFactoryClass();                
-                case ImportWorkspaceType.SdeWorkspace:
+                case ImportWorkspaceType.SDE:
                     return new ESRI.ArcGIS.DataSourcesGDB.SdeWorkspaceFactoryClass();
-                case ImportWorkspaceType.SqlWorkspace:
+                case ImportWorkspaceType.SQL:
                     return new ESRI.ArcGIS.DataSourcesGDB.SqlWorkspaceFactoryClass();
                 default:
                     // Any enum value without a case here cannot be imported and fails immediately.

@@ -22,7 +22,7 @@ namespace FOG.Project.HystemExtran7.Objects.BoundaryCondition
 		public He7BoundaryConditionControl()
 		{
 			InitializeComponent();
-			ControlHelpCode = FogHelpCodes.DRY_Grenzknoten;
+			ControlHelpCode = FogHelpCodes.Unknown;
 		}
 
 		/// <summary>
@@ -39,7 +39,7 @@ namespace FOG.Project.HystemExtran7.Objects.BoundaryCondition
 
 
 			FogControlLookupSource lookup = new FogControlLookupSource("SegmentClass");
-			AddControlStrategy(new FogDataControlStrategy("SegmentClass", FogObjectPropertyType.ComboBoxLargeTable, cmbSegmentclass) { Lookup = lookup });
+			AddControlStrategy(new FogDataControlStrategy("SegmentClass", FogObjectPropertyType.Field, cmbSegmentclass) { Lookup = lookup });
 			
 
 			InitializeParameterComboboxStrategies(objectGroupFactory);

@@ -19,10 +19,10 @@ namespace FOG.Extension.Base
         {
             // Shares the radio group with the network and catchment buttons, so only one mode is
             // active at a time.
-            ButtonType = FogButtonTypes.BTN_RADIO;
+            ButtonType = FogButtonTypes.Radio;
             GroupName = Resources.BASE_TOOLBAR_COMMANDS_GROUP;
             // Two toolbars are docked together in computation mode for any project.
-            SetDockedToolBarProgIDs(ProjectTypes.FOG_ANY_PROJECT,
+            SetDockedToolBarProgIDs(ProjectTypes.Unknown,
                 "FOG.Extension.Simulation.ComputationToolbar",
                 "FOG.Extension.TimeManagement.TimeManagementToolbar");
             // HystemExtran projects dock only the computation toolbar, without the time management
@@ -36,7 +36,7 @@ namespace FOG.Extension.Base
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.FOG_ANY_PROJECT, Resources.COMPUTATION_COMMAND);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.COMPUTATION_COMMAND);
         }
     }
 }

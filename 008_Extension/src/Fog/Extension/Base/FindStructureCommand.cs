@@ -19,7 +19,7 @@ namespace FOG.Extension.Base
     {
         public FindStructureCommand()
         {
-            this.ButtonType = FogButtonTypes.Command;
+            this.ButtonType = FogButtonTypes.Simple;
             this.BitmapName = "FOG.Extension.Selection.res.FindStructureCommand.bmp";
             this.ResetCategory();
             this.ResetCaptionMessageTooltip();
@@ -32,7 +32,7 @@ namespace FOG.Extension.Base
         public override void ResetCaptionMessageTooltip()
         {
             this.SetCaptionMessageTooltip(
-                FOG.Interfaces.ProjectTypes.All,
+                FOG.Interfaces.ProjectTypes.Unknown,
                 new String[]
                     {
                         Properties.Resources.FIND_STRUCTURE_COMMAND

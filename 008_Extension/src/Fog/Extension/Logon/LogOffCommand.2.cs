@@ -23,7 +23,7 @@ namespace FOG.Extension.Logon
         public LogoffCommand()
         {
             // A plain button, with no check state.
-            ButtonType = FogButtonTypes.Button;
+            ButtonType = FogButtonTypes.Simple;
             BitmapName = "FOG.Extension.Logon.res.LogoffCommand.bmp";
             base.ResetCategory();
             ResetCaptionMessageTooltip();
@@ -39,7 +39,7 @@ namespace FOG.Extension.Logon
         /// </summary>
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.ALL, Resources.LOGOFF_COMMAND);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Resources.LOGOFF_COMMAND);
         }
 
         /// <summary>

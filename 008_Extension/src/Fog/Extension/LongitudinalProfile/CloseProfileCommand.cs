@@ -22,7 +22,7 @@ namespace FOG.Extension.LongitudinalProfile
 	{
 		public CloseProfileCommand()
 		{
-			ButtonType = FogButtonTypes.Push;
+			ButtonType = FogButtonTypes.Simple;
 			BitmapName = "FOG.Extension.LongitudinalProfile.res.CloseProfile.bmp";
 			ResetCategory();
 			ResetCaptionMessageTooltip();
@@ -31,7 +31,7 @@ namespace FOG.Extension.LongitudinalProfile
 
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.ALL_PROJECTS, new[] { Resources.CLOSE_PROFILE_COMMAND });
+			SetCaptionMessageTooltip(ProjectTypes.Unknown, new[] { Resources.CLOSE_PROFILE_COMMAND });
 		}
 
 		protected override void OnClicked()

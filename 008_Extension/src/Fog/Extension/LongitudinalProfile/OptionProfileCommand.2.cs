@@ -24,7 +24,7 @@ namespace FOG.Extension.LongitudinalProfile
         public OptionProfileCommand()
             : base()
         {
-            this.ButtonType = FogButtonTypes.ButtonFlat;
+            this.ButtonType = FogButtonTypes.Simple;
             BitmapName = "FOG.Extension.LongitudinalProfile.res.OptionProfile.bmp";
             ResetCategory();
             ResetCaptionMessageTooltip();
@@ -33,7 +33,7 @@ namespace FOG.Extension.LongitudinalProfile
 
         public override void ResetCaptionMessageTooltip()
         {
-            SetCaptionMessageTooltip(ProjectTypes.All, Properties.Resources.OPTION_PROFILE_COMMAND);
+            SetCaptionMessageTooltip(ProjectTypes.Unknown, Properties.Resources.OPTION_PROFILE_COMMAND);
         }
 
         protected override void OnClicked()

@@ -24,7 +24,7 @@ namespace Fog.Extension.Network.Design
 
 		public override void ResetCaptionMessageTooltip()
 		{
-			SetCaptionMessageTooltip(ProjectTypes.Undefined, FOG.Extension.Properties.Resources.RECALCULATE_SLOPE_COMMAND);
+			SetCaptionMessageTooltip(ProjectTypes.Unknown, FOG.Extension.Properties.Resources.RECALCULATE_SLOPE_COMMAND);
 		}
 
 		protected override void OnClicked()
@@ -55,7 +55,7 @@ namespace Fog.Extension.Network.Design
 						pipeElement, true, false, "FromLevel", "ToLevel", "Length", "Slope"), string.Empty);
 					var updatedPipeIDs = new HashSet<string>();
 					// Zero selected features means all rows are processed, not none.
-					CursorOptions options = numSelectedFeatures > 0 ? CursorOptions.OnlySelectedRows : CursorOptions.NoOptions;
+					CursorOptions options = numSelectedFeatures > 0 ? CursorOptions.Selected : CursorOptions.All;
 					using (FOGCursor updateCursor = FOGCursor.MakeUpdateCursor(pipesLayer, pipeQueryFilter, options))
 					{
 						foreach (var row in updateCursor.Rows)
