@@ -58,10 +58,10 @@ namespace ESRI.ArcGIS.Geodatabase
         {
             if (string.IsNullOrEmpty(fileName)) return false;
             string path = fileName.Replace('\\', Path.DirectorySeparatorChar);
-            // A factory takes workspaces of its own kind: those with its extension; a folder factory
-            // without one (shapefiles, drawings) takes no file geodatabase folder.
+            // A factory takes no workspace of another kind: none with another extension than its own;
+            // a folder factory without one (shapefiles, drawings) takes no file geodatabase folder.
             string extension = Path.GetExtension(path.TrimEnd(Path.DirectorySeparatorChar));
-            if (string.IsNullOrEmpty(Extension) ? extension.Equals(".gdb", StringComparison.OrdinalIgnoreCase) : !extension.StartsWith(Extension, StringComparison.OrdinalIgnoreCase)) return false;
+            if (string.IsNullOrEmpty(Extension) ? extension.Equals(".gdb", StringComparison.OrdinalIgnoreCase) : extension.Length > 0 && !extension.StartsWith(Extension, StringComparison.OrdinalIgnoreCase)) return false;
             if (MemoryWorkspace.IsKnown(fileName)) return true;
             return IsFolder ? Directory.Exists(path) : File.Exists(path);
         }
