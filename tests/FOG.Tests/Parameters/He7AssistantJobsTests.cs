@@ -44,6 +44,32 @@ namespace FOG.Tests.Parameters
         }
 
         [Fact]
+        public void The_point_source_assistant_opens_on_the_exported_point_sources_with_their_house_number()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFogElement sources = fixture.Structure["PointSource"];
+                IFeature source = sources.ESRIFeatureClass.CreateFeature();
+                source.Shape = FOG.Common.GeometryUtils.CreatePointAsIs(10, 20);
+                sources.SetRowValue(source, sources.Fields.IDFieldName, "P1");
+                sources.SetRowValue(source, "SewageType", (short)1);
+                sources.SetRowValue(source, "Source", (short)2);
+                sources.SetRowValue(source, "House Number", "12a");
+                source.Store();
+                var output = new StringWriter();
+
+                using (HiddenWindow.TryCreate(fixture.Host.Application, output))
+                {
+                    var provider = (IHe7NativeAssistantsFactoryProvider)fixture.Structure.ParameterSetManager;
+                    provider.NativeAssistantsFactory.CreatePointSourceCreationAssistant().Run();
+                }
+
+                Assert.StartsWith("Dialog \"Einzeleinleiter\"", output.ToString());
+                Assert.DoesNotContain("MessageBox", output.ToString());
+            }
+        }
+
+        [Fact]
         public void The_storm_event_library_adds_the_chosen_event_as_rain_raster_and_hystem_and_extran_parameter_sets()
         {
             using (var fixture = new He7ProjectFixture())
