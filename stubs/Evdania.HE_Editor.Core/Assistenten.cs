@@ -1,4 +1,6 @@
 // Stands in for the maker's library Evdania.HE_Editor.Core (its assistant dialogs).
+using System.Collections;
+using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using Evdania.Business.Framework;
@@ -6,13 +8,25 @@ using Evdania.Extran.Data.DataObjects;
 
 namespace Evdania.HE_Editor.Core
 {
-    /// <summary>An assistant dialog opened on a model: the table of the objects it works on.</summary>
+    /// <summary>
+    /// An assistant dialog opened on a model: the table of the objects it works on, whose last row
+    /// makes a new object in the model.
+    /// </summary>
     public class FrmAssistentBasis<T> : FrmEditorBasis<T> where T : BusinessEntity
     {
         public FrmAssistentBasis(EvdaniaSystem system, string text)
         {
             Text = text;
+            Grid.AllowUserToAddRows = true;
             ExtranSystem = system;
+        }
+
+        protected override IList LoadObjects(EvdaniaSystem system)
+        {
+            var objects = (BindingList<T>)base.LoadObjects(system);
+            objects.AllowNew = true;
+            objects.AddingNew += (sender, e) => e.NewObject = system.CreateEntity<T>();
+            return objects;
         }
     }
 
