@@ -157,6 +157,7 @@ namespace ESRI.ArcGIS.Geodatabase
                 if (!field.IsNullable && (values[i] == null || values[i] is DBNull) && field.Type != esriFieldType.esriFieldTypeGeometry)
                     throw new System.Runtime.InteropServices.COMException("The field " + field.Name + " may not be null.", unchecked((int)0x80040354));
             }
+            MemoryWorkspace?.BeforeRowsChange(this);
             Rows[oid] = values;
             Changed = true;
             MemoryWorkspace.SaveRows(this);
@@ -180,6 +181,7 @@ namespace ESRI.ArcGIS.Geodatabase
         internal void DeleteRow(int oid)
         {
             MemoryRow row = Load(oid);
+            MemoryWorkspace?.BeforeRowsChange(this);
             Rows.Remove(oid);
             Changed = true;
             MemoryWorkspace.SaveRows(this);
@@ -275,6 +277,7 @@ namespace ESRI.ArcGIS.Geodatabase
             var indexes = string.IsNullOrWhiteSpace(subFields) || subFields.Trim() == "*"
                 ? Enumerable.Range(0, m_fields.FieldCount).Where(i => i != OidIndex).ToList()
                 : subFields.Split(',').Select(f => FindField(f.Trim())).Where(i => i >= 0 && i != OidIndex).ToList();
+            MemoryWorkspace?.BeforeRowsChange(this);
             foreach (int oid in Select(QueryFilter))
                 foreach (int i in indexes)
                     Rows[oid][i] = source.Values[i];

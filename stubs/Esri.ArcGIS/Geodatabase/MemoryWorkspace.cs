@@ -23,7 +23,8 @@ namespace ESRI.ArcGIS.Geodatabase
         private readonly List<string> m_featureDatasets = new List<string>();
         private int m_editLevel;
         private bool m_editing;
-        // The rows as they stood when the edit session and its edit operation started, put back when they are given up.
+        // The rows of each table changed since the edit session and its edit operation started, as they stood then;
+        // put back when the session or the operation is given up.
         private Dictionary<MemoryTable, SortedDictionary<int, object[]>> m_sessionRows, m_operationRows;
 
         /// <summary>Raised when a row of one of the workspace's tables is stored for the first time.</summary>
@@ -226,7 +227,7 @@ namespace ESRI.ArcGIS.Geodatabase
         {
             if (m_editing) throw new InvalidOperationException("The workspace is being edited already.");
             m_editing = true;
-            m_sessionRows = RowsNow();
+            m_sessionRows = new Dictionary<MemoryTable, SortedDictionary<int, object[]>>();
         }
 
         public void StopEditing(bool saveEdits)
@@ -240,26 +241,34 @@ namespace ESRI.ArcGIS.Geodatabase
                 PutBack(m_sessionRows);
                 m_unsavedRows.Clear();
             }
+            m_sessionRows = m_operationRows = null;
         }
 
         public void StartEditOperation()
         {
-            if (m_editLevel++ == 0) m_operationRows = RowsNow();
+            if (m_editLevel++ == 0) m_operationRows = new Dictionary<MemoryTable, SortedDictionary<int, object[]>>();
         }
 
         public void StopEditOperation()
         {
-            if (m_editLevel > 0) m_editLevel--;
+            if (m_editLevel > 0 && --m_editLevel == 0) m_operationRows = null;
         }
 
         public void AbortEditOperation()
         {
-            if (m_editLevel > 0 && --m_editLevel == 0) PutBack(m_operationRows);
+            if (m_editLevel > 0 && --m_editLevel == 0)
+            {
+                PutBack(m_operationRows);
+                m_operationRows = null;
+            }
         }
 
-        private Dictionary<MemoryTable, SortedDictionary<int, object[]>> RowsNow()
+        /// <summary>Keeps the table's rows as they stand, the first time the running edit session or operation changes them.</summary>
+        internal void BeforeRowsChange(MemoryTable table)
         {
-            return Tables.ToDictionary(t => t, t => new SortedDictionary<int, object[]>(t.Rows.ToDictionary(r => r.Key, r => (object[])r.Value.Clone())));
+            foreach (var kept in new[] { m_sessionRows, m_operationRows })
+                if (kept != null && !kept.ContainsKey(table))
+                    kept[table] = new SortedDictionary<int, object[]>(table.Rows.ToDictionary(r => r.Key, r => (object[])r.Value.Clone()));
         }
 
         private void PutBack(Dictionary<MemoryTable, SortedDictionary<int, object[]>> rows)
