@@ -50,11 +50,11 @@ namespace FOG.Extension.Base
         }
 
         /// <summary>
-        /// A project within the demo limits (Full) needs no check; any other usage falls through to the base check.
+        /// Demo mode never blocks the About box; any other usage falls through to the base check.
         /// </summary>
         protected override void ValidateDemoMode(DemoModeUsage demoMode)
         {
-            if (demoMode == DemoModeUsage.Full)
+            if (demoMode == DemoModeUsage.Forbidden)
             {
                 return;
             }

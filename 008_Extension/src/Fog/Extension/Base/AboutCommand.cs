@@ -24,8 +24,8 @@ namespace Fog.Extension.Base
 
       protected override void ValidateDemoMode(DemoModeUsage demoMode)
       {
-         // A project within the demo limits (Full) needs no check.
-         if (demoMode == DemoModeUsage.Full)
+         // About stays available in demo mode.
+         if (demoMode == DemoModeUsage.Forbidden)
          {
             return;
          }

@@ -30,8 +30,8 @@ namespace FOG.Extension.Base
 
         protected override void ValidateDemoMode(DemoModeUsage demoMode)
         {
-            // A project within the demo limits (Full) needs no check; the base class decides the rest.
-            if (demoMode == DemoModeUsage.Full)
+            // In contextual demo mode the base check is skipped, so the tool stays usable.
+            if (demoMode == DemoModeUsage.Forbidden)
                 return;
             base.ValidateDemoMode(demoMode);
         }

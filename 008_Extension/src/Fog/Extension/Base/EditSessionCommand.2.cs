@@ -50,7 +50,7 @@ namespace FOG.Extension.Base
         
         protected override void ValidateDemoMode(DemoModeUsage demoMode)
         {
-            if (demoMode == DemoModeUsage.Full)
+            if (demoMode == DemoModeUsage.Forbidden)
             {
                 return;
             }

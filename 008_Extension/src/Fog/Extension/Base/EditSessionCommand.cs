@@ -39,7 +39,7 @@ namespace Fog.Extension.Base
 
       protected override void ValidateDemoMode(DemoModeUsage demoMode)
       {
-         if (demoMode == DemoModeUsage.Full)
+         if (demoMode == DemoModeUsage.Forbidden)
          {
             return;
          }

@@ -40,7 +40,7 @@ namespace FOG.Extension.Help
 
 		protected override void ValidateDemoMode(DemoModeUsage demoMode)
 		{
-			if (demoMode == DemoModeUsage.Full)
+			if (demoMode == DemoModeUsage.Forbidden)
 			{
 				// help command is allowed in demo
 				return;

@@ -14,12 +14,12 @@ namespace Fog.Extension.Help
         }
 
         /// <summary>
-        /// A project within the demo limits (Full) is accepted without calling the base check; other
-        /// modes still go through the base validation.
+        /// Demo mode is accepted here without calling the base check, so help stays usable in demo
+        /// mode; other modes still go through the base validation.
         /// </summary>
         protected override void ValidateDemoMode(DemoModeUsage demoMode)
         {
-            if (demoMode == DemoModeUsage.Full)
+            if (demoMode == DemoModeUsage.Forbidden)
             {
                 return;
             }

@@ -399,9 +399,9 @@ namespace Fog.Extension.Impl
         /// <inheritdoc/>
         protected override void ValidateDemoMode(DemoModeUsage demoMode)
         {
-            // Docked toolbar buttons skip the check for a project within the demo limits (Full);
-            // every other case, Forbidden too, is decided by the base class.
-            if (demoMode == DemoModeUsage.Full && ButtonType == FogButtonTypes.Toolbar)
+            // Docked toolbar buttons are exempt only from the Forbidden
+            // restriction; every other case is decided by the base class.
+            if (demoMode == DemoModeUsage.Forbidden && ButtonType == FogButtonTypes.Toolbar)
             {
                 return;
             }

@@ -39,12 +39,12 @@ namespace FOG.Extension.ProjectManagement
         }
 
         /// <summary>
-        /// A project within the demo limits (Full) skips the base check; other modes, Forbidden too,
-        /// keep the base validation.
+        /// In Forbidden demo mode the base check is skipped, so closing a project stays
+        /// available; other modes keep the base validation.
         /// </summary>
         protected override void ValidateDemoMode(DemoModeUsage demoMode)
         {
-            if (demoMode != DemoModeUsage.Full)
+            if (demoMode != DemoModeUsage.Forbidden)
                 base.ValidateDemoMode(demoMode);
         }
 	    

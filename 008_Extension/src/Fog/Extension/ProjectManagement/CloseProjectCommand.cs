@@ -20,12 +20,12 @@ namespace Fog.Extension.ProjectManagement
             => SetCaptionMessageTooltip(ProjectTypes.Unknown,
                 FOG.Extension.Properties.Resources.CLOSE_PROJECT_COMMAND);
         /// <summary>
-        /// Closing a project needs no check when the demo mode usage is Full; every other
+        /// Closing a project remains allowed when the demo mode usage is Forbidden; every other
         /// value is checked by the base class.
         /// </summary>
         protected override void ValidateDemoMode(DemoModeUsage demoMode)
         {
-            if (demoMode == DemoModeUsage.Full)
+            if (demoMode == DemoModeUsage.Forbidden)
             {
                 return;
             }

@@ -34,8 +34,9 @@ namespace FOG.Extension.ProjectManagement
     }
     protected override void ValidateDemoMode(FOG.Interfaces.DemoModeUsage demoMode)
     {
-      // Full usage is accepted here without the base check; Forbidden goes to the base check.
-      if (demoMode == FOG.Interfaces.DemoModeUsage.Full)
+      // Demo-only usage is accepted here without the base check, so the licence dialog still opens
+      // in demo mode.
+      if (demoMode == FOG.Interfaces.DemoModeUsage.Forbidden)
         return;
       base.ValidateDemoMode(demoMode);
     }

@@ -21,12 +21,12 @@ namespace Fog.Extension.ProjectManagement
 			=> SetCaptionMessageTooltip(ProjectTypes.Unknown,
 				FOG.Extension.Properties.Resources.LICENSE_COMMAND);
         /// <summary>
-        /// The licence dialog needs no check when usage is Full; other values go
+        /// The licence dialog stays reachable in demo mode when usage is Forbidden; other values go
         /// to the base check.
         /// </summary>
         protected override void ValidateDemoMode(DemoModeUsage demoMode)
         {
-            if (demoMode == DemoModeUsage.Full)
+            if (demoMode == DemoModeUsage.Forbidden)
             {
                 return;
             }

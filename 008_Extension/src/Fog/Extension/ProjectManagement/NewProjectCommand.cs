@@ -19,12 +19,12 @@ namespace Fog.Extension.ProjectManagement
             => SetCaptionMessageTooltip(ProjectTypes.Unknown,
                 FOG.Extension.Properties.Resources.NEW_PROJECT_COMMAND);
         /// <summary>
-        /// Creating a project needs no check when usage is Full; other values are
+        /// Creating a project is allowed in demo mode when usage is Forbidden; other values are
         /// validated by the base class.
         /// </summary>
         protected override void ValidateDemoMode(DemoModeUsage demoMode)
         {
-            if (demoMode == DemoModeUsage.Full)
+            if (demoMode == DemoModeUsage.Forbidden)
             {
                 return;
             }

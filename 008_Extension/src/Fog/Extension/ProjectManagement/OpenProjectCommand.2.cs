@@ -40,12 +40,12 @@ namespace FOG.Extension.ProjectManagement
         }
 
         /// <summary>
-        /// A project within the demo limits (Full) skips the base check; other modes, Forbidden too, use the base
+        /// Opening projects stays available in Forbidden demo mode; other modes use the base
         /// validation.
         /// </summary>
         protected override void ValidateDemoMode(DemoModeUsage demoMode)
         {
-            if (demoMode != DemoModeUsage.Full)
+            if (demoMode != DemoModeUsage.Forbidden)
                 base.ValidateDemoMode(demoMode);
         }
 

@@ -18,12 +18,12 @@ namespace Fog.Extension.ProjectManagement
             => SetCaptionMessageTooltip(ProjectTypes.Unknown,
                 FOG.Extension.Properties.Resources.OPEN_PROJECT_COMMAND);
         /// <summary>
-        /// Opening a project needs no check when usage is Full; other values are
+        /// Opening a project is allowed in demo mode when usage is Forbidden; other values are
         /// validated by the base class.
         /// </summary>
         protected override void ValidateDemoMode(DemoModeUsage demoMode)
         {
-            if (demoMode == DemoModeUsage.Full)
+            if (demoMode == DemoModeUsage.Forbidden)
             {
                 return;
             }

@@ -25,7 +25,7 @@ namespace Fog.Extension.Selection
     protected override void ValidateDemoMode(DemoModeUsage demoMode)
     {
       //для выбора объекта в демо режиме нет оснований запрещать выполнение команды
-      if (demoMode == DemoModeUsage.Full)
+      if (demoMode == DemoModeUsage.Forbidden)
         return;
 
       // Every other demo mode is checked by the base class.

@@ -32,8 +32,8 @@ namespace Fog.Extension.Catchment.ToolBarCatchmentConstruction
 
       protected override void ValidateDemoMode(DemoModeUsage demoMode)
       {
-         // A project within the demo limits (Full) needs no check; any other mode is checked by the base class.
-         if (demoMode == DemoModeUsage.Full)
+         // Demo mode does not block deletion; any other mode is checked by the base class.
+         if (demoMode == DemoModeUsage.Forbidden)
          {
             return;
          }

@@ -28,13 +28,14 @@ namespace Fog.Extension.Network.Design
         public abstract bool CanDeleteElement(IFogElement element);
 
         /// <summary>
-        /// Skips the demo mode check for a project within the demo limits (Full).
+        /// Skips the demo mode check when the usage is prohibited in demo mode.
         /// </summary>
         /// <param name="demoMode">The demo mode.</param>
         protected override void ValidateDemoMode(DemoModeUsage demoMode)
         {
-            // Every other demo mode, Forbidden too, is checked by the base class.
-            if (demoMode == DemoModeUsage.Full)
+            // Deletion is allowed even where demo mode would forbid it; every other demo mode rule
+            // is still checked by the base class.
+            if (demoMode == DemoModeUsage.Forbidden)
                 return;
             
             base.ValidateDemoMode(demoMode);

@@ -45,7 +45,7 @@ namespace FOG.Extension.Network.Design
 		protected override void ValidateDemoMode(DemoModeUsage demoMode)
 		{
 			// Allowed
-			if (demoMode == DemoModeUsage.Full)
+			if (demoMode == DemoModeUsage.Forbidden)
 				return;
 
 			base.ValidateDemoMode(demoMode);
