@@ -94,9 +94,9 @@ namespace FOG.GraphControls
             // the profile.
             crossingObject.Height = (diameter == 0 ? 0.5 : diameter);
 
-            // The crossing level comes from the pipe's invert levels: in Hystem-Extran projects it
-            // is the crossing pipe's bottom; other project types keep the default assignment type.
-            if (CurrentProject.ProjectType == ProjectTypes.HystemExtran7)
+            // Only IV projects mark crossing levels as measured; other project types keep the
+            // default assignment type.
+            if (CurrentProject.ProjectType == ProjectTypes.IV)
             {
                 crossingObject.AssignmentType = PipeLevelLocationType.Bottom;
             }

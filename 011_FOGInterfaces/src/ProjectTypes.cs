@@ -25,7 +25,8 @@ namespace FOG.Interfaces
         Optimal = 11,
         Simulation = 12,
         Rastr = 13,
-        MugeaProject = 14
+        MugeaProject = 14,
+        IV = 15
     }
 
 }
