@@ -6,6 +6,11 @@ namespace FOG.Interfaces
     public enum fogMeasurementTypes : short
     {
         /// <summary>
+        /// Value has not been measured (status 0).
+        /// </summary>
+        NotMeasured = 0,
+
+        /// <summary>
         /// Value has been measured.
         /// </summary>
         Measured = 1,

@@ -58,9 +58,9 @@ namespace FOG.Project.Network
                     IFogField manholesTopLevelField = manholes.Fields[structure.Network.ModelTopLevelFieldName];
                     IFogField manholesTopLevelStatusField = manholes.Fields[structure.Network.ModelTopStatusFieldName];
                     string manholesFieldsValue = FOGCursor.MakeFieldsList(manholes, true, true, manholesIdField.FOGName, manholesTopLevelField.FOGName, manholesTopLevelStatusField.FOGName);
-                    // Manholes whose top status is Measured are left out of the filter, and so
+                    // Manholes whose top status is NotMeasured are left out of the filter, and so
                     // they are never overwritten.
-                    string statusWhereClause = string.Format("{0}<>{1:D}", manholesTopLevelStatusField.ESRIName, fogMeasurementTypes.Measured);
+                    string statusWhereClause = string.Format("{0}<>{1:D}", manholesTopLevelStatusField.ESRIName, fogMeasurementTypes.NotMeasured);
 
                     IQueryFilter manholesQueryFilter = GdbUtils.CreateQueryFilter(manholesFieldsValue, statusWhereClause);
                     // The 3x factor covers one step in the point read, the steps taken during
@@ -156,9 +156,9 @@ namespace FOG.Project.Network
                     IFogField manholesBottomLevelField = manholes.Fields[structure.Network.ModelBottomLevelFieldName];
                     IFogField manholesBottomLevelStatusField = manholes.Fields[structure.Network.ModelBottomStatusFieldName];
                     string manholesFieldsValue = FOG.Common.ArcGisSystem.FogQueryConstructor.MakeFieldsList(manholes, true, true, manholesIdField.FOGName, manholesBottomLevelField.FOGName, manholesBottomLevelStatusField.FOGName);
-                    // Manholes with a Measured bottom status are filtered out and keep their
+                    // Manholes with a NotMeasured bottom status are filtered out and keep their
                     // bottom level.
-                    string statusWhereClause = string.Format("{0}<>{1:D}", manholesBottomLevelStatusField.ESRIName, fogMeasurementTypes.Measured);
+                    string statusWhereClause = string.Format("{0}<>{1:D}", manholesBottomLevelStatusField.ESRIName, fogMeasurementTypes.NotMeasured);
 
                     IQueryFilter manholesQueryFilter = GdbUtils.CreateQueryFilter(manholesFieldsValue, statusWhereClause);
                     progressor.Initialize(caption, 3*GetFeatureCount(manholesLayer, manholesQueryFilter, true));
@@ -241,9 +241,9 @@ namespace FOG.Project.Network
                 IFogField manholesTopLevelStatusField = manholes.Fields[structure.Network.ModelTopStatusFieldName];
                 string manholesFieldsValue = FOGCursor.MakeFieldsList(manholes, true, false, manholesIdField.FOGName, manholesTopLevelId.FOGName, manholesTopLevelStatusField.FOGName, manholesBottomLevelField.FOGName, manholesBottomLevelStatusField.FOGName);
                 // The filter is on the top status, which is the field being written, so manholes
-                // with a Measured top level are kept. The bottom status is checked per row
+                // with a NotMeasured top level are kept. The bottom status is checked per row
                 // below.
-                string statusWhereClause = string.Format("{0}<>{1:D}", manholesTopLevelStatusField.ESRIName, fogMeasurementTypes.Measured);
+                string statusWhereClause = string.Format("{0}<>{1:D}", manholesTopLevelStatusField.ESRIName, fogMeasurementTypes.NotMeasured);
 
                 IQueryFilter manholesQueryFilter = GdbUtils.CreateQueryFilter(manholesFieldsValue, statusWhereClause);
                 progressDialogManager.MaxRange = GetFeatureCount(manholesLayer, manholesQueryFilter, true);
@@ -331,9 +331,9 @@ namespace FOG.Project.Network
                                                             manholesTopLevelId.FOGName, manholesTopLevelStatusField.FOGName,
                                                             manholesBottomLevelField.FOGName, manholesBottomLevelStatusField.FOGName);
                 // The filter is on the bottom status, the field being written, so manholes with a
-                // Measured bottom level are not changed.
+                // NotMeasured bottom level are not changed.
                 string statusWhereClause = string.Format("{0}<>{1:D}", manholesBottomLevelStatusField.ESRIName,
-                                                         fogMeasurementTypes.Measured);
+                                                         fogMeasurementTypes.NotMeasured);
 
                 IQueryFilter manholesQueryFilter = GdbUtils.CreateQueryFilter(manholesFieldsValue, statusWhereClause);
                 progressDialogManager.MaxRange = GetFeatureCount(manholesLayer, manholesQueryFilter, true);
@@ -417,7 +417,7 @@ namespace FOG.Project.Network
                                                             manholesTopLevelId.FOGName, manholesTopLevelStatusField.FOGName,
                                                             manholesBottomLevelField.FOGName, manholesBottomLevelStatusField.FOGName);
                 string statusWhereClause = string.Format("{0}<>{1:D}", manholesBottomLevelStatusField.ESRIName,
-                                                         fogMeasurementTypes.Measured);
+                                                         fogMeasurementTypes.NotMeasured);
 
                 IQueryFilter manholesQueryFilter = GdbUtils.CreateQueryFilter(manholesFieldsValue, statusWhereClause);
                 // The range is all pipes plus the filtered selected manholes, matching the pipe
@@ -596,10 +596,10 @@ namespace FOG.Project.Network
                         string manholeToId = (string)GdbUtils.GetRowValue(pipesFeature, pipesToManholeId.ESRIIndex);
                         bool changedOnTheCurrStep = false;
 
-                        // A pipe end whose status is Measured is never touched. Every other end
+                        // A pipe end whose status is NotMeasured is never touched. Every other end
                         // is rewritten: with the manhole bottom and Assigned when one is known, or
                         // with status NoValue otherwise. Its old level value is kept in that case.
-                        if (FogValuesConverter.ToMeasurementType(GdbUtils.GetRowValue(pipesFeature, pipesFromStatus.ESRIIndex)) != fogMeasurementTypes.Measured)
+                        if (FogValuesConverter.ToMeasurementType(GdbUtils.GetRowValue(pipesFeature, pipesFromStatus.ESRIIndex)) != fogMeasurementTypes.NotMeasured)
                         {
                             double fromBottomLevel;
                             bool fromBottomLevelIsMeasured = excludedManholesBottomLevels.TryGetValue(manholeFromId, out fromBottomLevel) && !double.IsNaN(fromBottomLevel);
@@ -618,7 +618,7 @@ namespace FOG.Project.Network
                             changedOnTheCurrStep = true;
                         }
 
-                        if (FogValuesConverter.ToMeasurementType(GdbUtils.GetRowValue(pipesFeature, pipesToStatus.ESRIIndex)) != fogMeasurementTypes.Measured)
+                        if (FogValuesConverter.ToMeasurementType(GdbUtils.GetRowValue(pipesFeature, pipesToStatus.ESRIIndex)) != fogMeasurementTypes.NotMeasured)
                         {
                             double toBottomLevel;
                             bool toBottomLevelIsMeasured = excludedManholesBottomLevels.TryGetValue(manholeToId, out toBottomLevel) && !double.IsNaN(toBottomLevel);
@@ -720,7 +720,7 @@ namespace FOG.Project.Network
         }
 
         /// <summary>
-        /// Maps the id of each selected manhole whose bottom status is not Measured to
+        /// Maps the id of each selected manhole whose bottom status is not NotMeasured to
         /// double.MaxValue, which works as a "no level found yet" marker. Dictionary.Add throws if
         /// two selected manholes share an id, and that aborts the command through the caller's
         /// catch.
@@ -736,7 +736,7 @@ namespace FOG.Project.Network
             // The IS NOT NULL test keeps null ids out of the dictionary, where they could not
             // serve as keys.
             string statusWhereClause = String.Format("({0} IS NOT NULL) AND ({1}<>{2:d})", manholesIdField.ESRIName, 
-                manholesBottomLevelStatusField.ESRIName, fogMeasurementTypes.Measured);
+                manholesBottomLevelStatusField.ESRIName, fogMeasurementTypes.NotMeasured);
             IQueryFilter manholesQueryFilter = GdbUtils.CreateQueryFilter(manholesFieldsValue, statusWhereClause);
 
             using(var cursor = FOGCursor.MakeSearchCursor(manholes.ESRIFeatureLayer, manholesQueryFilter, true, CursorOptions.Selected))
@@ -790,7 +790,7 @@ namespace FOG.Project.Network
                         if (selectedManholes.TryGetValue(manholeFromId, out value))
                         {
                             // A pipe end counts only when its level is not null and its status is
-                            // not NoValue. The end's Measured status does not block its use
+                            // not NoValue. The end's NotMeasured status does not block its use
                             // here.
                             if (
                                 ((levelVal = GdbUtils.GetRowValue(pipesFeature, pipesFromLevel.ESRIIndex)) != null)
