@@ -24,9 +24,9 @@ namespace FOG.Interfaces
         /// </summary>
         fogCenterPoint = 3,
 
-        // Links of the network objects: a point at a vertex, a manhole at the nearest pipe end,
-        // the parent's shape copied (the pipe's structures), or no link; glPreferDependentLine is
-        // a value of its own.
+        // Links of the network objects: a point at a vertex, a pipe end and its manhole at the
+        // nearest end (either follows the other), the parent's shape copied (the pipe's
+        // structures); glPreferDependentLine is a value of its own.
         LinkToOneVertex = fogVertex,
         glDependentPoint = fogVertex,
         LinkToEndVertices = geometricallyLinkNearest,
@@ -34,7 +34,7 @@ namespace FOG.Interfaces
         Linked = OuterLink,
         ExtremitiesToExtremities = OuterLink,
         StartOrEndEquals = OuterLink,
-        glIndependent = fogNone,
+        glIndependent = geometricallyLinkNearest,
         glPreferDependentLine = 6,
 
         // Other names the callers use for the same values; the rest are values of their own.
