@@ -120,11 +120,12 @@ namespace FOG.Common
         }
 
         /// <summary>
-        /// Updates the features of a layer; with <see cref="CursorOptions.Selected"/> only the
-        /// selected ones.
+        /// Updates the features of a layer: without options (or with
+        /// <see cref="CursorOptions.Selected"/>) only the layer's selected features, with
+        /// <see cref="CursorOptions.All"/> every feature.
         /// </summary>
         public static FOGCursor MakeUpdateCursor(IFeatureLayer featureLayer, IQueryFilter queryFilter = null,
-                                                 CursorOptions options = CursorOptions.All)
+                                                 CursorOptions options = CursorOptions.Selected)
         {
             if (options == CursorOptions.Selected)
             {
