@@ -1,3 +1,6 @@
+using ESRI.ArcGIS.Geodatabase;
+using ESRI.ArcGIS.Geometry;
+using FOG.Common;
 using FOG.Interfaces;
 using FOG.Tests.Support;
 using Xunit;
@@ -16,6 +19,28 @@ namespace FOG.Tests.LongitudinalProfile
                 Assert.IsAssignableFrom<ILongitudalProfileDialog>(window.WindowUserData);
                 Assert.Same(window.ImplementingControl, window.WindowUserData);
                 window.ImplementingControl.Dispose();
+            }
+        }
+
+        [Fact]
+        public void A_crossing_pipe_of_an_HE7_project_keeps_the_default_assignment_type()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFogElement pipes = fixture.Structure["Pipe"];
+                IFeature pipe = fixture.AddPipe("H1", fixture.AddManhole("S1", 0, 0, 7), fixture.AddManhole("S2", 30, 0, 6.8));
+                pipes.SetRowValue(pipe, "FromLevel", 7.0);
+                pipes.SetRowValue(pipe, "ToLevel", 6.8);
+                pipe.Store();
+                ILongitudinalProfileElementsUpdater updater = fixture.Project.GuiConfiguration.ProfileElementsUpdater;
+                updater.CurrentProject = fixture.Project;
+                updater.PipeElement = pipes;
+
+                ICrossingPipeObject crossing = updater.CreateCrossingPipeObject(
+                    pipes.FogObjectGroup.GetObject(pipe.OID), (IPolyline)pipe.ShapeCopy, GeometryUtils.CreatePointAsIs(15, 0));
+
+                Assert.Equal(6.9, crossing.CrossLevel.Value, 6);
+                Assert.Equal(PipeLevelLocationType.Top, crossing.AssignmentType);
             }
         }
     }

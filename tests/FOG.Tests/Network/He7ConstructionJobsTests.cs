@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
@@ -126,6 +127,33 @@ namespace FOG.Tests.Network
                 Assert.Equal(5, ((IPoint)manholes.GetFeature(s1.OID).Shape).X, 6);
                 Assert.Equal(30, ((IPoint)manholes.GetFeature(s2.OID).Shape).X, 6);
                 Assert.Equal(0, ((IPoint)manholes.GetFeature(s2.OID).Shape).Y, 6);
+            }
+        }
+
+        [Fact]
+        public void Moving_a_manhole_moves_the_end_of_its_pipe()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFeature s2 = fixture.AddManhole("S2", 30, 0, 10);
+                IFeature h1 = fixture.AddPipe("H1", fixture.AddManhole("S1", 0, 0, 10), s2);
+                fixture.Select("Manhole", s2);
+                var strategy = new FogMoveFeatureStrategy
+                {
+                    Structure = fixture.Structure,
+                    Context = new ApplicationContext(fixture.Host.Application),
+                    OperationName = "Move",
+                };
+
+                strategy.Initialize();
+                strategy.StartMoving(GeometryUtils.CreatePointAsIs(30, 0));
+                // The pipe has no stored length: the question whether to update it is answered Yes.
+                fixture.Answer("MessageBoxForm", dialog => He7ProjectFixture.Controls(dialog).OfType<System.Windows.Forms.Button>().First(b => b.Text.Replace("&", "") == "Yes").PerformClick(),
+                    () => strategy.CompleteMoving(GeometryUtils.CreatePointAsIs(35, 5)));
+
+                IPoint end = ((IPolyline)fixture.Structure["Pipe"].ESRIFeatureClass.GetFeature(h1.OID).Shape).ToPoint;
+                Assert.Equal(35, end.X, 6);
+                Assert.Equal(5, end.Y, 6);
             }
         }
 

@@ -133,6 +133,49 @@ namespace FOG.Tests.Network
             }
         }
 
+        // S1 (measured) and S2, tops at 10.5 and bottoms at 7, take their bottoms 3 m below their tops.
+        private static double?[] BottomLevelFromTopLevel(He7ProjectFixture fixture, short s2Status, AssignmentMode mode, params int[] selected)
+        {
+            IFogElement manholes = fixture.Structure["Manhole"];
+            IFeature[] s = { fixture.AddManhole("S1", 0, 0, 7), fixture.AddManhole("S2", 30, 0, 7) };
+            manholes.SetRowValue(s[1], "BottomStatus", s2Status);
+            foreach (IFeature manhole in s)
+            {
+                manholes.SetRowValue(manhole, "TopLevel", 10.5);
+                manhole.Store();
+            }
+            foreach (int i in selected)
+            {
+                fixture.Select("Manhole", s[i]);
+            }
+            new He7LevelAdjuster(fixture.Extension).AdjustManholeBottomLevelToTopLevel("Sohlen", 3, mode);
+            return s.Select(manhole => Level(fixture, manhole)).ToArray();
+        }
+
+        [Fact]
+        public void Bottom_levels_from_top_levels_change_the_selected_manholes_alone()
+        {
+            using (var fixture = new He7ProjectFixture())
+            using (HiddenWindow.TryCreate(fixture.Host.Application, TextWriter.Null))
+            {
+                double?[] levels = BottomLevelFromTopLevel(fixture, (short)fogMeasurementTypes.Measured, AssignmentMode.UpdateAllValues, 1);
+
+                Assert.Equal(new double?[] { 7, 7.5 }, levels);
+            }
+        }
+
+        [Fact]
+        public void Bottom_levels_from_top_levels_update_the_not_measured_manholes_alone()
+        {
+            using (var fixture = new He7ProjectFixture())
+            using (HiddenWindow.TryCreate(fixture.Host.Application, TextWriter.Null))
+            {
+                double?[] levels = BottomLevelFromTopLevel(fixture, (short)fogMeasurementTypes.NotMeasured, AssignmentMode.UpdateNotMeasuredValues, 0, 1);
+
+                Assert.Equal(new double?[] { 7, 7.5 }, levels);
+            }
+        }
+
         private static double? Level(He7ProjectFixture fixture, IFeature manhole)
         {
             IFogElement manholes = fixture.Structure["Manhole"];

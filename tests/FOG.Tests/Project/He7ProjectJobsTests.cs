@@ -1,6 +1,8 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using ArcMap;
 using ESRI.ArcGIS.Editor;
 using ESRI.ArcGIS.Geodatabase;
@@ -49,6 +51,37 @@ namespace FOG.Tests.Project
                 Assert.Equal(DemoModeUsage.Forbidden, license.GetDemoModeUsage());
             }
         }
+
+        [Fact]
+        public void Under_a_demo_licence_a_project_beyond_the_limits_can_be_selected_in_but_not_moved_in()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                for (int i = 0; i <= 100; i++)
+                {
+                    fixture.AddManhole("S" + i, i, 0, 10);
+                }
+                // The licence the extension holds while none is loaded: every project type in demo mode.
+                FieldInfo licence = typeof(Fog.Extension.BelnoTra).GetField("m_license", BindingFlags.NonPublic | BindingFlags.Instance);
+                object loaded = licence.GetValue(fixture.Extension);
+                licence.SetValue(fixture.Extension, Activator.CreateInstance(typeof(Fog.Extension.BelnoTra).GetNestedType("LicenseRejectProxy", BindingFlags.NonPublic), true));
+                try
+                {
+                    fixture.Answer("", null, () => Click(fixture, typeof(Fog.HystemExtran.Extension.Selection.RectSelectionTool)));
+                    Assert.Equal(string.Empty, fixture.Output.ToString());
+
+                    fixture.Answer("", null, () => Click(fixture, typeof(Fog.HystemExtran.Extension.Network.Design.MoveFeaturesTool)));
+                    Assert.Contains("This function is not available for the project in the demo version.", fixture.Output.ToString());
+                }
+                finally
+                {
+                    licence.SetValue(fixture.Extension, loaded);
+                }
+            }
+        }
+
+        private static void Click(He7ProjectFixture fixture, System.Type tool) =>
+            ((HostCommandItem)fixture.Host.Application.HostCommandBars.Find(fixture.Host.Registrar.Find(tool.FullName).ClsidText)).EnsureCommand().OnClick();
 
         [Fact]
         public void The_group_editing_dialog_writes_a_value_typed_in_its_field_on_OK()
