@@ -368,5 +368,22 @@ namespace FOG.Tests.Catchment
                 Assert.Empty(result.NotIncludedAsDuplicated);
             }
         }
+
+        [Fact]
+        public void Deleting_selected_connection_points_also_deletes_those_of_every_area_of_the_parent_element()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                fixture.AddPipe("H1", fixture.AddManhole("S1", 0, 0, 10.5), fixture.AddManhole("S2", 30, 0, 10.2));
+                fixture.AddConnectionPoint("H1", 0, 0, 30, 0, HeSewerType.Storm);
+                fixture.Select("ConnectionPoint", fixture.AddConnectionPoint("R9", 50, 0, 60, 0, HeSewerType.Storm));
+                var item = (ArcMap.HostCommandItem)fixture.Host.Application.HostCommandBars.Find(fixture.Host.Registrar.Find(
+                    typeof(Fog.HystemExtran.Extension.Catchment.DeleteSelectedConnectionPointsCommand).FullName).ClsidText);
+                typeof(Fog.Extension.Impl.FogBaseMxCommandItem).GetMethod("OnClicked", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(item.EnsureCommand(), null);
+
+                Assert.Empty(fixture.Features("ConnectionPoint"));
+            }
+        }
     }
 }

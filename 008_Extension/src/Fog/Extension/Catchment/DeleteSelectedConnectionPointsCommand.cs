@@ -43,7 +43,7 @@ namespace Fog.Extension.Catchment
         // blank IDs, so an area without an ID never pulls in a connection point.
         var queryFilterAllArea = GdbUtils.CreateQueryFilter(FogQueryConstructor.MakeFieldsList(elementArea, true, false, areaIDField.InternalName),
           FogQueryConstructor.FieldIsNotNull(areaIDField.ESRIName));
-        using (var cursor = FOGCursor.MakeSearchCursor(elementArea.ESRIFeatureLayer, queryFilterAllArea, true))
+        using (var cursor = FOGCursor.MakeSearchCursor(elementArea.ESRIFeatureLayer, queryFilterAllArea, true, CursorOptions.All))
         {
           foreach (var row in cursor.Rows)
           {
