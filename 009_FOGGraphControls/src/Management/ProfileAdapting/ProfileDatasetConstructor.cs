@@ -120,6 +120,9 @@ namespace FOG.GraphControls.Management.ProfileAdapting
         {
             ProfileDatasetObject.Manholes.AddRange(pathSelection.Manholes.Cast<IManholeObject>());
             ProfileDatasetObject.Pipes.AddRange(pathSelection.Pipes.Cast<IPipeObject>());
+            // The manholes take their stations from the pipes before the crossing pipes bind to
+            // them.
+            ProfileDatasetObject.UpdateAllProfileElements();
 
             // The path is built from pipe geometry before crossing pipes, which measure against
             // it.
