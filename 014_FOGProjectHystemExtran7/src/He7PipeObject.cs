@@ -197,6 +197,8 @@ namespace FOG.Project.HystemExtran7
       };
       crossSectionName.Initialize(Structure);
 
+      // The partner value is set through the base setter, so it does not set this value back in
+      // turn.
       if (crossSectionName.WidthToHeightRatio != null && crossSectionName.WidthToHeightRatio > 0)
       {
         if (propertyName == "Width")
@@ -204,26 +206,26 @@ namespace FOG.Project.HystemExtran7
           // The diameter follows the width through the section ratio. For example, ratio 2 and
           // width 1.2 give a diameter of 0.6. A null width clears the diameter.
           double? diameterValue = value != null ? ((double)value / crossSectionName.WidthToHeightRatio) : (double?)null;
-          SetValueNoValidation("Diameter", diameterValue);
+          base.SetValueNoValidation("Diameter", diameterValue);
         }
         else
         {
           double? widthValue = value != null ? ((double)value * crossSectionName.WidthToHeightRatio) : (double?)null;
-          SetValueNoValidation("Width", widthValue);
+          base.SetValueNoValidation("Width", widthValue);
         }
       }
       else if(crossSectionName.IsStandardizedSpecialSection)
       {
         if(value == null)
         {
-          SetValueNoValidation("Width", null);
+          base.SetValueNoValidation("Width", null);
         }
         else
         {
           // For standardized special sections the width is taken from the table size that belongs
           // to the current diameter.
           crossSectionName.GetSpecialSectionSize(Structure, out double width, out _, (double)GetValue("Diameter"));
-          SetValueNoValidation("Width", width);
+          base.SetValueNoValidation("Width", width);
         }
       }
 
