@@ -92,14 +92,16 @@ namespace ArcMap
         /// <summary>
         /// Starts the host's editor, creates each extension registered in the MxExtension category and
         /// calls its Startup with the application, switches on the extensions the user switched on
-        /// (enableExtensions), loads the registered command bars (after the extensions, as the host
-        /// builds them with the document), opens the map document given or a new one, and reports the
-        /// application initialized.
+        /// (enableExtensions), creates the registered dockable windows (hidden), loads the registered
+        /// command bars (after the extensions, as the host builds them with the document), opens the map
+        /// document given or a new one, and reports the application initialized.
         /// </summary>
         public void StartExtensions(bool enableExtensions, string documentPath = null)
         {
             CreateExtensions();
             if (enableExtensions) EnableExtensions();
+            foreach (HostDockableWindow window in Application.CreateRegisteredDockableWindows())
+                m_problems.Add(new HostProblem("Creating dockable window", window.ComClass.ToString(), window.CreationError));
             Application.HostCommandBars.LoadRegistered();
             foreach (KeyValuePair<ComClass, Exception> failure in Application.HostCommandBars.Failures)
                 m_problems.Add(new HostProblem("Creating command bar", failure.Key.ToString(), failure.Value));

@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using ESRI.ArcGIS.ADF.CATIDs;
 using ESRI.ArcGIS.ArcMapUI;
 using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.esriSystem;
@@ -208,6 +209,22 @@ namespace ArcMap
         }
 
         #endregion
+
+        /// <summary>
+        /// Creates every registered dockable window, hidden, and calls its OnCreate with the application,
+        /// as the host does at its start; gives those whose creation threw.
+        /// </summary>
+        public IEnumerable<HostDockableWindow> CreateRegisteredDockableWindows()
+        {
+            var failed = new List<HostDockableWindow>();
+            foreach (Guid clsid in ComponentCategories.ClassesOf(nameof(MxDockableWindows)))
+            {
+                var window = GetDockableWindow(new UIDClass { Value = clsid.ToString("B") }) as HostDockableWindow;
+                if (window == null) continue;
+                if (window.Definition == null || window.CreationError != null) failed.Add(window);
+            }
+            return failed;
+        }
 
         #region IApplicationStatus
 

@@ -1,6 +1,6 @@
 // Stands in for the host's dockable windows (ArcMap's IDockableWindow around a registered
-// IDockableWindowDef): the definition is created and handed the application on first use, and its child
-// window (ChildHWND) is what the host's window shows in its dock panel.
+// IDockableWindowDef): the definition is created and handed the application at the host's start (or on
+// first use), and its child window (ChildHWND) is what the host's window shows in its dock panel.
 using System;
 using System.Windows.Forms;
 using ESRI.ArcGIS.Framework;
