@@ -18,5 +18,19 @@ namespace FOG.Tests.LongitudinalProfile
                 window.ImplementingControl.Dispose();
             }
         }
+
+        [Fact]
+        public void The_profile_options_open_before_the_profile_window_was_shown()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                bool opened = false;
+
+                fixture.Answer("ProfileOptionsDialog", dialog => { opened = true; dialog.Close(); }, fixture.Extension.ProfileManager.ShowProfileOptions);
+
+                Assert.True(opened, fixture.Output.ToString());
+                Assert.False(fixture.Structure.LongitudinalSections.EditorDockableWindow.IsVisible());
+            }
+        }
     }
 }
