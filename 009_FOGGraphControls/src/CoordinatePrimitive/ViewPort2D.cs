@@ -59,7 +59,7 @@ namespace FOG.GraphControls.CoordinatePrimitive
 		#region Constructors
 
 		public ViewPort2D()
-			: this(DEFAULT_PHYSICAL_PORT, DEFAULT_DEVICE_PORT)
+			: this(DefaultPhysicalPort, DEFAULT_DEVICE_PORT)
 		{}
 		
 		public ViewPort2D(IDomain2D physicalPort, Rectangle devicePort)
@@ -80,9 +80,12 @@ namespace FOG.GraphControls.CoordinatePrimitive
 			get { return DEFAULT_DEVICE_PORT; }
 		}
 
+		/// <summary>
+		/// A copy of the default port each time, as its takers zoom and widen it in place.
+		/// </summary>
 		public static IDomain2D DefaultPhysicalPort
 		{
-			get { return DEFAULT_PHYSICAL_PORT; }
+			get { return new Domain2D(DEFAULT_PHYSICAL_PORT); }
 		}
 
 	    /// <summary>
@@ -644,8 +647,7 @@ namespace FOG.GraphControls.CoordinatePrimitive
 
 		private void RecalculatePhysicalToDeviceRatio()
 		{
-            // A null port is replaced by the shared static default instance. Zoom and UnionWith
-            // calls then alter that shared default for every instance.
+            // A null port is replaced by a copy of the default port.
             if (m_physicalPort == null)
             {
                 m_physicalPort = DefaultPhysicalPort;
