@@ -60,6 +60,30 @@ namespace FOG.Tests.GraphControls
             }
         }
     
+        private static IDomain2D EmptyProfileShown()
+        {
+            using (var dialog = new LongitudalProfileDialog { Size = new Size(800, 500) })
+            {
+                ((ILongitudalProfileDialog)dialog).CurrentProject = null;
+                var settings = new ProfileDialogSetting("fogLP");
+                settings.DiscardAllValuesToDefaults();
+                dialog.Settings = settings;
+                dialog.LoadData(null);
+                dialog.ZoomAll();
+                return dialog.CurrentExtents[dialog.ProfileDataset.MainProfileUnit];
+            }
+        }
+
+        [Fact]
+        public void Every_profile_dialog_shows_an_empty_profile_over_the_same_extent()
+        {
+            IDomain2D first = EmptyProfileShown();
+            IDomain2D second = EmptyProfileShown();
+
+            Assert.Equal(first.MinX, second.MinX, 6);
+            Assert.Equal(first.MaxX, second.MaxX, 6);
+        }
+
         private static T FieldAfter<T>(Control form, string caption) where T : Control
         {
             Control fields = form.Controls.OfType<TableLayoutPanel>().Single();
