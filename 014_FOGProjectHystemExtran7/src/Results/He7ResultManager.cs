@@ -45,16 +45,15 @@ namespace FOG.Project.HystemExtran7.Results
         public override bool SimulationResultExists => m_simulationResults != null;
 
         /// <summary>
-        /// The results manager shows the result viewer of the imported result databases.
+        /// The results manager dialog: the imported result databases, added, made current or
+        /// deleted.
         /// </summary>
         public override void ShowManagerDialog()
         {
-            new He7ViewerManager
+            using (var dialog = new He7ResultsManagerDialog(this))
             {
-                ResultNames = ResultNames,
-                ParentWindow = m_appContext.ApplicationWnd,
-                Application = m_appContext.Application
-            }.ShowViewer();
+                dialog.ShowDialog(m_appContext.ApplicationWnd);
+            }
         }
 
         /// <summary>
@@ -71,11 +70,18 @@ namespace FOG.Project.HystemExtran7.Results
         }
 
         /// <summary>
-        /// The time series viewer of HE7 projects is the result viewer.
+        /// The time series viewer of HE7 projects is the result viewer of the imported result
+        /// databases.
         /// </summary>
         public override void OpenTimeSeriesViewer()
         {
-            ShowManagerDialog();
+            new He7ViewerManager
+            {
+                ResultNames = ResultNames,
+                ParentWindow = m_appContext.ApplicationWnd,
+                Application = m_appContext.Application,
+                Structure = Structure
+            }.ShowViewer();
         }
 
         /// <summary>

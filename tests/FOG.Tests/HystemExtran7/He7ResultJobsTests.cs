@@ -67,7 +67,7 @@ namespace FOG.Tests.HystemExtran7
                 string database = LoadResult(fixture);
                 fixture.Host.Registrar.Register(new[] { typeof(He7ViewerManagerWindow).Assembly });
 
-                fixture.Structure.Simulation.ResultManager.ShowManagerDialog();
+                fixture.Structure.Simulation.ResultManager.OpenTimeSeriesViewer();
 
                 IDockableWindow window = fixture.Host.Application.GetDockableWindow(new UIDClass { Value = typeof(He7ViewerManagerWindow).GUID.ToString("B") });
                 Assert.True(window.IsVisible());
@@ -93,6 +93,30 @@ namespace FOG.Tests.HystemExtran7
                 var series = (SeriesPropertiesClass)graph.get_Series(0);
                 Assert.Equal(new[] { 10.5, 11.25, 10.75 }, series.Values.Select(v => v.Value));
                 Assert.Equal(Start.AddMinutes(5), series.Values[1].Key);
+            }
+        }
+
+        [Fact]
+        public void The_viewers_curves_show_the_curves_of_the_manholes_checked_in_its_tree()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                fixture.AddManhole("S1", 0, 0, 10);
+                fixture.AddManhole("S2", 10, 0, 9);
+                LoadResult(fixture);
+                fixture.Host.Registrar.Register(new[] { typeof(He7ViewerManagerWindow).Assembly });
+                fixture.Structure.Simulation.ResultManager.OpenTimeSeriesViewer();
+                var viewer = (He7ViewerManagerWindow)fixture.Host.Application.GetDockableWindow(new UIDClass { Value = typeof(He7ViewerManagerWindow).GUID.ToString("B") }).UserData;
+                TreeNode manholes = viewer.TreeView.TreeViewControl.Nodes[0].Nodes[0];
+                Assert.Equal(new[] { "S1", "S2" }, manholes.Nodes.Cast<TreeNode>().Select(node => node.Text));
+
+                manholes.Nodes[0].Checked = true;
+                viewer.Controls.OfType<Button>().Single(button => button.Name == "btnCurves").PerformClick();
+
+                var graphs = (IDataGraphCollection)fixture.Host.Application.Document;
+                var graph = (IDataGraphT)graphs.get_DataGraph(graphs.DataGraphCount - 1);
+                Assert.Equal("TS_S1_Regen_WL", graph.Name);
+                Assert.Equal(new[] { 10.5, 11.25, 10.75 }, ((SeriesPropertiesClass)graph.get_Series(0)).Values.Select(v => v.Value));
             }
         }
 

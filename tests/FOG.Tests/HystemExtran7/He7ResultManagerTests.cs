@@ -220,18 +220,52 @@ namespace FOG.Tests.HystemExtran7
         }
 
         [Fact]
-        public void The_results_manager_of_a_project_without_results_says_that_no_result_is_loaded()
+        public void The_result_viewer_of_a_project_without_results_says_that_no_result_is_loaded()
         {
             using (var fixture = new He7ProjectFixture())
             {
                 var output = new StringWriter();
                 using (HiddenWindow.TryCreate(fixture.Host.Application, output))
                 {
-                    fixture.Structure.Simulation.ResultManager.ShowManagerDialog();
+                    fixture.Structure.Simulation.ResultManager.OpenTimeSeriesViewer();
                 }
 
                 Assert.Contains(FOG.Project.HystemExtran7.Properties.Resources.NO_RESULT_FILE_IS_LOADED, output.ToString());
             }
+        }
+
+        [Fact]
+        public void A_result_database_added_in_the_results_manager_becomes_the_current_result()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                string database = WriteResultDatabase(fixture.ProjectFolder, "Regen.idbr", "EXTRAN", 11.25);
+                IFogResultManager manager = fixture.Structure.Simulation.ResultManager;
+                string[] rows = null;
+
+                fixture.Answer("He7ResultsManagerDialog", dialog =>
+                {
+                    // Add opens the file dialog, in which the database is chosen.
+                    fixture.Answer("DialogForm", files =>
+                    {
+                        He7ProjectFixture.Controls(files).OfType<ComboBox>().First(box => box.GetType() == typeof(ComboBox) && box.Text == "").Text = database;
+                        He7ProjectFixture.Controls(files).OfType<Button>().Single(button => button.Text == "Open").PerformClick();
+                    }, () => Click(dialog, "btnAdd"));
+                    rows = He7ProjectFixture.Controls(dialog).OfType<DataGridView>().Single().Rows.Cast<DataGridViewRow>()
+                                            .Select(row => row.Cells[0].FormattedValue + "|" + row.Cells[1].FormattedValue).ToArray();
+                    Click(dialog, "btnClose");
+                }, manager.ShowManagerDialog);
+
+                Assert.Contains("Message import result", fixture.Output.ToString());
+                Assert.Equal(new[] { "Regen|True" }, rows);
+                Assert.Equal(database, manager.Current.ResultFile);
+                Assert.True(manager.SimulationResultExists);
+            }
+        }
+
+        private static void Click(Form dialog, string button)
+        {
+            He7ProjectFixture.Controls(dialog).OfType<Button>().Single(b => b.Name == button).PerformClick();
         }
 
         [Fact]
