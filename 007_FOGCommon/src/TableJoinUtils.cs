@@ -17,8 +17,10 @@ namespace FOG.Common
                                                       esriJoinType joinType = esriJoinType.esriLeftOuterJoin)
         {
             IMemoryRelationshipClassFactory factory = new MemoryRelationshipClassFactoryClass();
-            IRelationshipClass relationshipClass = factory.Open(joinName, (IObjectClass)featureLayer.FeatureClass,
-                layerKeyField, (IObjectClass)table, tableKeyField, "forward", "backward",
+            // The joined table is the relationship's origin, as the layer's readers of the join
+            // take it (the result layer constructor, the geoprocessor's Remove Join).
+            IRelationshipClass relationshipClass = factory.Open(joinName, (IObjectClass)table,
+                tableKeyField, (IObjectClass)featureLayer.FeatureClass, layerKeyField, "forward", "backward",
                 esriRelCardinality.esriRelCardinalityOneToOne);
             ((IDisplayRelationshipClass)featureLayer).DisplayRelationshipClass(relationshipClass, joinType);
         }

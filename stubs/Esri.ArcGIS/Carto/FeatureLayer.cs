@@ -18,6 +18,7 @@ namespace ESRI.ArcGIS.Carto
     {
         private IFeatureClass m_featureClass;
         private ISelectionSet m_selection;
+        private RelQueryFeatureClass m_join;
 
         public IFeatureClass FeatureClass
         {
@@ -42,7 +43,8 @@ namespace ESRI.ArcGIS.Carto
         #region IGeoFeatureLayer
 
         public IFeatureRenderer Renderer { get; set; } = new SimpleRendererClass();
-        public IFeatureClass DisplayFeatureClass => m_featureClass;
+        /// <summary>The feature class joined with the table of the layer's join, while it has one.</summary>
+        public IFeatureClass DisplayFeatureClass => m_join ?? m_featureClass;
         public IAnnotateLayerPropertiesCollection AnnotationProperties { get; set; } = new AnnotateLayerPropertiesCollectionClass();
         public bool DisplayAnnotation { get; set; }
 
@@ -166,7 +168,7 @@ namespace ESRI.ArcGIS.Carto
 
         #region IDisplayTable, IDisplayRelationshipClass, ILayerFields
 
-        public ITable DisplayTable => (ITable)m_featureClass;
+        public ITable DisplayTable => (ITable)DisplayFeatureClass;
         public ISelectionSet DisplaySelectionSet => SelectionSet;
 
         public ICursor SearchDisplayTable(IQueryFilter pQueryFilter, bool recycling)
@@ -180,6 +182,7 @@ namespace ESRI.ArcGIS.Carto
         {
             RelationshipClass = relClass;
             this.JoinType = JoinType;
+            m_join = relClass == null ? null : new RelQueryFeatureClass(m_featureClass, relClass, JoinType);
         }
 
         public int FieldCount => m_featureClass?.Fields.FieldCount ?? 0;
@@ -226,7 +229,7 @@ namespace ESRI.ArcGIS.Carto
             if (!Visible || !Valid || DrawPhase != esriDrawPhase.esriDPGeography || Renderer == null) return;
             IQueryFilter filter = new QueryFilterClass();
             Renderer.PrepareFilter(m_featureClass, filter);
-            Renderer.Draw(Search(filter, false), DrawPhase, Display, TrackCancel);
+            Renderer.Draw(DisplayFeatureClass.Search(Restrict(filter), false), DrawPhase, Display, TrackCancel);
         }
     }
 }

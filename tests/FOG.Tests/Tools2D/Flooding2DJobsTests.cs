@@ -470,7 +470,7 @@ namespace FOG.Tests.Tools2D
                 IRow kq1 = summary.Search(null, false).NextRow();
                 Assert.Equal("KQ1", kq1.get_Value(summary.FindField("Kontrollquerschnitt")));
                 Assert.Equal(1.5, Convert.ToDouble(kq1.get_Value(summary.FindField("Abfluss_1"))));
-                Assert.Same(summary, ((FeatureLayer)fixture.Structure["ControlSections"].ESRIFeatureLayer).RelationshipClass.DestinationClass);
+                Assert.Same(summary, ((FeatureLayer)fixture.Structure["ControlSections"].ESRIFeatureLayer).RelationshipClass.OriginClass);
             }
         }
     }
