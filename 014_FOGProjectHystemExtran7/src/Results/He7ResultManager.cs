@@ -26,6 +26,7 @@ namespace FOG.Project.HystemExtran7.Results
             : base(project)
         {
             ResultLayerManager = new FogResultLayersManager(project);
+            He7ResultLayers.AddTo(ResultLayerManager);
             ResultReportsManager = new He7ResultReportsManager(this, m_appContext);
             // The manager is made as the project opens: the result current when it was closed is
             // current again.

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using ArcMap;
+using ESRI.ArcGIS.Carto;
 using FOG.Common;
 using FOG.Interfaces;
 using FOG.Project;
@@ -260,6 +261,36 @@ namespace FOG.Tests.HystemExtran7
                 Assert.Equal(new[] { "Regen|True" }, rows);
                 Assert.Equal(database, manager.Current.ResultFile);
                 Assert.True(manager.SimulationResultExists);
+            }
+        }
+
+        [Fact]
+        public void A_result_layer_shown_draws_its_elements_by_the_loaded_values_in_the_result_group_layer()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                fixture.AddManhole("S1", 0, 0, 10.5);
+                IFogResultManager manager = fixture.Structure.Simulation.ResultManager;
+                using (HiddenWindow.TryCreate(fixture.Host.Application, new StringWriter()))
+                {
+                    manager.ImportResult(WriteResultDatabase(fixture.ProjectFolder, "Regen.idbr", "EXTRAN", 11.25), new ResultImportOptions { LoadResultsImmediately = true });
+                }
+                IFOGResultLayerManager layers = manager.ResultLayerManager;
+                IFogResultLayerInfo waterLevel = layers.ResultLayers[FOG.Project.HystemExtran7.Properties.Resources.RESULT_LAYER_MANHOLE_WATERLEVEL];
+                Assert.Equal(FOG.Project.HystemExtran7.Properties.Resources.RESULT_LAYER_MANHOLE_MAX_CATEGORY, waterLevel.FullName.LayerCategory);
+
+                waterLevel.IsVisible = true;
+                layers.CreateLayers();
+
+                MapContext map = new FOG.Common.ApplicationContext(fixture.Host.Application).DefaultMapContext;
+                var group = (ICompositeLayer)map.FindGroupLayer(layers.ResultGroupLayerName);
+                var renderer = (IClassBreaksRenderer)((IGeoFeatureLayer)group.get_Layer(0)).Renderer;
+                Assert.Equal("ResultsManhole.MaxWaterLevel", renderer.Field);
+                Assert.Equal(11.25, renderer.MinimumBreak);
+
+                waterLevel.IsVisible = false;
+                layers.CreateLayers();
+                Assert.Null(map.FindGroupLayer(layers.ResultGroupLayerName));
             }
         }
 
