@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using ArcMap;
+using ESRI.ArcGIS.Carto;
 using FOG.Common;
 using FOG.Interfaces;
 using FOG.Project;
@@ -220,18 +221,82 @@ namespace FOG.Tests.HystemExtran7
         }
 
         [Fact]
-        public void The_results_manager_of_a_project_without_results_says_that_no_result_is_loaded()
+        public void The_result_viewer_of_a_project_without_results_says_that_no_result_is_loaded()
         {
             using (var fixture = new He7ProjectFixture())
             {
                 var output = new StringWriter();
                 using (HiddenWindow.TryCreate(fixture.Host.Application, output))
                 {
-                    fixture.Structure.Simulation.ResultManager.ShowManagerDialog();
+                    fixture.Structure.Simulation.ResultManager.OpenTimeSeriesViewer();
                 }
 
                 Assert.Contains(FOG.Project.HystemExtran7.Properties.Resources.NO_RESULT_FILE_IS_LOADED, output.ToString());
             }
+        }
+
+        [Fact]
+        public void A_result_database_added_in_the_results_manager_becomes_the_current_result()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                string database = WriteResultDatabase(fixture.ProjectFolder, "Regen.idbr", "EXTRAN", 11.25);
+                IFogResultManager manager = fixture.Structure.Simulation.ResultManager;
+                string[] rows = null;
+
+                fixture.Answer("He7ResultsManagerDialog", dialog =>
+                {
+                    // Add opens the file dialog, in which the database is chosen.
+                    fixture.Answer("DialogForm", files =>
+                    {
+                        He7ProjectFixture.Controls(files).OfType<ComboBox>().First(box => box.GetType() == typeof(ComboBox) && box.Text == "").Text = database;
+                        He7ProjectFixture.Controls(files).OfType<Button>().Single(button => button.Text == "Open").PerformClick();
+                    }, () => Click(dialog, "btnAdd"));
+                    rows = He7ProjectFixture.Controls(dialog).OfType<DataGridView>().Single().Rows.Cast<DataGridViewRow>()
+                                            .Select(row => row.Cells[0].FormattedValue + "|" + row.Cells[1].FormattedValue).ToArray();
+                    Click(dialog, "btnClose");
+                }, manager.ShowManagerDialog);
+
+                Assert.Contains("Message import result", fixture.Output.ToString());
+                Assert.Equal(new[] { "Regen|True" }, rows);
+                Assert.Equal(database, manager.Current.ResultFile);
+                Assert.True(manager.SimulationResultExists);
+            }
+        }
+
+        [Fact]
+        public void A_result_layer_shown_draws_its_elements_by_the_loaded_values_in_the_result_group_layer()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                fixture.AddManhole("S1", 0, 0, 10.5);
+                IFogResultManager manager = fixture.Structure.Simulation.ResultManager;
+                using (HiddenWindow.TryCreate(fixture.Host.Application, new StringWriter()))
+                {
+                    manager.ImportResult(WriteResultDatabase(fixture.ProjectFolder, "Regen.idbr", "EXTRAN", 11.25), new ResultImportOptions { LoadResultsImmediately = true });
+                }
+                IFOGResultLayerManager layers = manager.ResultLayerManager;
+                IFogResultLayerInfo waterLevel = layers.ResultLayers[FOG.Project.HystemExtran7.Properties.Resources.RESULT_LAYER_MANHOLE_WATERLEVEL];
+                Assert.Equal(FOG.Project.HystemExtran7.Properties.Resources.RESULT_LAYER_MANHOLE_MAX_CATEGORY, waterLevel.FullName.LayerCategory);
+
+                waterLevel.IsVisible = true;
+                layers.CreateLayers();
+
+                MapContext map = new FOG.Common.ApplicationContext(fixture.Host.Application).DefaultMapContext;
+                var group = (ICompositeLayer)map.FindGroupLayer(layers.ResultGroupLayerName);
+                var renderer = (IClassBreaksRenderer)((IGeoFeatureLayer)group.get_Layer(0)).Renderer;
+                Assert.Equal("ResultsManhole.MaxWaterLevel", renderer.Field);
+                Assert.Equal(11.25, renderer.MinimumBreak);
+
+                waterLevel.IsVisible = false;
+                layers.CreateLayers();
+                Assert.Null(map.FindGroupLayer(layers.ResultGroupLayerName));
+            }
+        }
+
+        private static void Click(Form dialog, string button)
+        {
+            He7ProjectFixture.Controls(dialog).OfType<Button>().Single(b => b.Name == button).PerformClick();
         }
 
         [Fact]
