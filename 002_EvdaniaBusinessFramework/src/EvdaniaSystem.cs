@@ -6,6 +6,8 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using Evdania.Basestructures.Enums;
+using NetTopologySuite.Geometries;
+using NetTopologySuite.IO;
 
 namespace Evdania.Business.Framework
 {
@@ -13,7 +15,7 @@ namespace Evdania.Business.Framework
 	/// The in-memory model of one system: every entity of the model, in creation order, and the
 	/// model database it was loaded from or is saved to. The model database is a data set file with
 	/// one table per entity class (named after the class's full name) and one column per value of
-	/// the class, and the program table PROGINFO.
+	/// the class (a geometry as its well-known text), and the program table PROGINFO.
 	/// </summary>
 	public class EvdaniaSystem : IDisposable
 	{
@@ -273,7 +275,7 @@ namespace Evdania.Business.Framework
 		{
 			Type inner = Nullable.GetUnderlyingType(type) ?? type;
 			return inner.IsPrimitive || inner.IsEnum || inner == typeof(string) || inner == typeof(decimal)
-				|| inner == typeof(DateTime) || inner == typeof(TimeSpan);
+				|| inner == typeof(DateTime) || inner == typeof(TimeSpan) || typeof(Geometry).IsAssignableFrom(inner);
 		}
 
 		private static Type StoredType(Type type)
@@ -286,6 +288,10 @@ namespace Evdania.Business.Framework
 			if (inner == typeof(TimeSpan))
 			{
 				return typeof(long);
+			}
+			if (typeof(Geometry).IsAssignableFrom(inner))
+			{
+				return typeof(string);
 			}
 			return inner;
 		}
@@ -300,6 +306,10 @@ namespace Evdania.Business.Framework
 			{
 				return ((TimeSpan)value).Ticks;
 			}
+			if (value is Geometry)
+			{
+				return ((Geometry)value).AsText();
+			}
 			return value;
 		}
 
@@ -313,6 +323,10 @@ namespace Evdania.Business.Framework
 			if (inner == typeof(TimeSpan))
 			{
 				return TimeSpan.FromTicks(Convert.ToInt64(value, CultureInfo.InvariantCulture));
+			}
+			if (typeof(Geometry).IsAssignableFrom(inner))
+			{
+				return new WKTReader().Read((string)value);
 			}
 			return Convert.ChangeType(value, inner, CultureInfo.InvariantCulture);
 		}

@@ -69,6 +69,24 @@ namespace FOG.Tests.HystemExtran7
             }
         }
 
+        [Fact]
+        public void A_catchment_exported_to_file_and_deleted_comes_back_with_its_area_on_import()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                string path = Path.Combine(fixture.ProjectFolder, "Model.idbm");
+                fixture.AddArea("Catchment", "C1", 0, 5, 20, 25);
+                Export(fixture, path, He7NativeImportExportMode.NewOrReplace);
+                fixture.Features("Catchment").Single().Delete();
+
+                ((He7Simulation)fixture.Structure.Simulation).DoImport(path, He7NativeImportExportMode.All, false, null);
+
+                IFeature catchment = fixture.Features("Catchment").Single();
+                Assert.Equal("C1", fixture.Structure["Catchment"].GetRowValue(catchment, "CatchmentID"));
+                Assert.Equal(400, ((IArea)catchment.Shape).Area, 3);
+            }
+        }
+
         private static IFogMessages Export(He7ProjectFixture fixture, string path, He7NativeImportExportMode mode) =>
             ((He7Simulation)fixture.Structure.Simulation)
                 .ExportDatabaseForExternalUse(path, mode, new ExportToHe7SpecialOptions(false, false, false, null));
