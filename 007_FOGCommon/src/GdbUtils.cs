@@ -483,7 +483,10 @@ namespace FOG.Common
                 case WorkspaceType.PersonalGeodatabase:
                     return new AccessWorkspaceFactoryClass();
                 case WorkspaceType.FileSystem:
-                    return new ShapefileWorkspaceFactoryClass();
+                    // A folder of the file system: a file geodatabase's (".gdb") or one of shapefiles.
+                    return string.Equals(System.IO.Path.GetExtension(path), ".gdb", StringComparison.OrdinalIgnoreCase)
+                        ? WorkspaceFactoryContext.Default.GetOrCreateFileGdbWorkspaceFactory()
+                        : new ShapefileWorkspaceFactoryClass();
                 default:
                     return WorkspaceFactoryContext.Default.GetOrCreateFileGdbWorkspaceFactory();
             }

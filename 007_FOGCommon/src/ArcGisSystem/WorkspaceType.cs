@@ -9,7 +9,7 @@ namespace FOG.Common
         FileGeodatabase,
         /// <summary>A personal geodatabase (an ".mdb" file).</summary>
         PersonalGeodatabase,
-        /// <summary>A folder of shapefiles.</summary>
+        /// <summary>A folder: of shapefiles, or a file geodatabase (a ".gdb" folder).</summary>
         FileSystem,
         /// <summary>A personal or file geodatabase, told apart by the path's extension.</summary>
         MdbOrGdb,

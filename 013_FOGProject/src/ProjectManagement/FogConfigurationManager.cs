@@ -6,6 +6,7 @@ using System.Linq;
 using System.Xml.Serialization;
 using ESRI.ArcGIS.Framework;
 using FOG.Interfaces;
+using FOG.Project.ProjectManagement.Update;
 
 namespace FOG.Project.ProjectManagement
 {
@@ -14,7 +15,7 @@ namespace FOG.Project.ProjectManagement
     /// folder, the users kept there, the available project types and their templates.
     /// Templates lie in Templates\type\language\coordinate system\Model|Site.
     /// </summary>
-    public class FogConfigurationManager : IFogConfigurationManager, IFogPluginFactoriesProvider
+    public class FogConfigurationManager : IFogConfigurationManager, IFogPluginFactoriesProvider, IFogProjectUpdaterFactory
     {
         private const string LAST_USER_PROPERTY = "Last User";
 
@@ -300,6 +301,14 @@ namespace FOG.Project.ProjectManagement
             IFogProject project = factory.InstantiateProject();
             ((FogProject)project).Init(this, projectPath, metadata);
             return project;
+        }
+
+        /// <summary>
+        /// The updater of the project's type, made by that type's factory.
+        /// </summary>
+        public IFogProjectUpdator CreateUpdater(IFogProject project, FOG.Common.ApplicationContext applicationContext)
+        {
+            return ((IFogProjectUpdaterFactory)m_projectFactories.GetProjectFactory(project.ProjectType)).CreateUpdater(project, applicationContext);
         }
 
         #endregion
