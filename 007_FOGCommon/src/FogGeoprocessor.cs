@@ -68,7 +68,12 @@ namespace FOG.Common
                     IGeometry shape = feature.ShapeCopy;
                     if (!GeometryUtils.IsNullOrEmpty(shape))
                     {
-                        buffers.Add(((ITopologicalOperator)shape).Buffer(distance));
+                        IGeometry buffer = ((ITopologicalOperator)shape).Buffer(distance);
+                        // A polygon that an inward buffer makes vanish gives no feature.
+                        if (!buffer.IsEmpty)
+                        {
+                            buffers.Add(buffer);
+                        }
                     }
                     progressBar.Step();
                 }
