@@ -287,7 +287,10 @@ namespace ESRI.ArcGIS.Geometry
         public IPoint get_Point(int i)
         {
             Locate(i, out var part, out int index);
-            return part[index].Copy();
+            // A curve's points have its spatial reference.
+            var point = part[index].Copy();
+            point.SpatialReference = m_spatialReference;
+            return point;
         }
 
         public IndexedProperty<int, IPoint> Point => new IndexedProperty<int, IPoint>(get_Point);
