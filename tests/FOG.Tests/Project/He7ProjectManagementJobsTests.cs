@@ -4,7 +4,10 @@ using System.Linq;
 using System.Windows.Forms;
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Common.ProgressBars;
+using FOG.Common;
 using FOG.Interfaces;
+using FOG.Project.ProjectManagement;
+using FOG.Project.ProjectManagement.Update;
 using FOG.Project.HystemExtran7.BatchRenaming;
 using FOG.Tests.Support;
 using Xunit;
@@ -50,6 +53,23 @@ namespace FOG.Tests.Project
                 Assert.Same(fixture.Project, repository.CurrentProject);
                 Assert.Equal(1, fixture.Structure["Manhole"].ESRIFeatureClass.FeatureCount(null));
                 Assert.NotNull(fixture.Structure["Manhole"].ESRIFeatureLayer);
+            }
+        }
+
+        [Fact]
+        public void The_update_of_a_project_opens_its_model_database_and_gets_the_updater_of_its_type()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                fixture.AddManhole("S1", 0, 0, 10.5);
+
+                // As the update workflow opens the project's database and asks for the updater.
+                IWorkspace workspace = fixture.Project.GetModelDatabasePath().OpenWorkspaceFromFile(FOG.Common.WorkspaceType.FileSystem);
+                IFogProjectUpdator updater = ((IFogProjectUpdaterFactory)fixture.Extension.ConfigurationManager)
+                    .CreateUpdater(fixture.Project, new FOG.Common.ApplicationContext(fixture.Host.Application));
+
+                Assert.Equal(1, ((IFeatureWorkspace)workspace).OpenFeatureClass("Manhole").FeatureCount(null));
+                Assert.IsType<FOG.Project.HystemExtran7.Project.Updater.He7InternalProjectUpdater>(updater);
             }
         }
 

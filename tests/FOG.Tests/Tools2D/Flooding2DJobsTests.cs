@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Geodatabase;
@@ -250,6 +251,51 @@ namespace FOG.Tests.Tools2D
                 IFeature clipped = breaklines.Search(null, false).NextFeature();
                 Assert.Equal(30, ((IPolyline)clipped.Shape).Length, 6);
                 Assert.Equal("L1", fixture.Structure["Breaklines"].GetRowValue(clipped, "Name"));
+            }
+        }
+
+        [Fact]
+        public void Clipping_to_a_boundary_that_the_inward_buffer_makes_vanish_says_so_and_deletes_nothing()
+        {
+            using (var fixture = Open2DProject())
+            {
+                Flooding2DElements.Add(fixture, "Boundaries", Flooding2DElements.Square(0, 0, 100), ("BoundaryID", "B1"));
+                Flooding2DElements.Add(fixture, "Breaklines", Line(10, 10, 90, 10), ("Name", "L1"));
+
+                fixture.Answer("ClipToModelBoundaryForm", dialog =>
+                {
+                    foreach (var box in He7ProjectFixture.Controls(dialog).OfType<System.Windows.Forms.CheckBox>().Where(c => c.Name == "chkBreaklines" || c.Name == "chkDistance"))
+                    {
+                        box.Checked = true;
+                    }
+                    He7ProjectFixture.Controls(dialog).OfType<FogNumericControl>().Single().Value = 60D;
+                    He7ProjectFixture.Controls(dialog).OfType<System.Windows.Forms.Button>().Single(b => b.Name == "btnOk").PerformClick();
+                }, new MyTopologyToolbox(fixture.Structure).ClipElementsToModelBoundary);
+
+                Assert.Equal(1, Count(fixture.Structure["Breaklines"].ESRIFeatureClass));
+                Assert.Contains("Error no clip features remain", fixture.Output.ToString());
+            }
+        }
+
+        [Fact]
+        public void Cleaning_the_breakline_topology_joins_line_ends_within_the_tolerance()
+        {
+            using (var fixture = Open2DProject())
+            {
+                IFeature first = Flooding2DElements.Add(fixture, "Breaklines", Line(0, 0, 50, 0), ("Name", "L1"));
+                IFeature second = Flooding2DElements.Add(fixture, "Breaklines", Line(50.2, 0, 100, 0), ("Name", "L2"));
+
+                fixture.Answer("RemoveBreaklinesCloseToBuildingsForm", dialog =>
+                {
+                    He7ProjectFixture.Controls(dialog).OfType<System.Windows.Forms.NumericUpDown>().Single().Value = 0.5M;
+                    He7ProjectFixture.Controls(dialog).OfType<System.Windows.Forms.Button>().Single(b => b.Text == "OK").PerformClick();
+                }, new CleanBreaklineTopologyTool(fixture.Structure).CleanBreaklineTopology);
+
+                IFeatureClass breaklines = fixture.Structure["Breaklines"].ESRIFeatureClass;
+                IPoint end = ((IPolyline)breaklines.GetFeature(first.OID).Shape).ToPoint;
+                IPoint start = ((IPolyline)breaklines.GetFeature(second.OID).Shape).FromPoint;
+                Assert.Equal(end.X, start.X, 6);
+                Assert.Equal(end.Y, start.Y, 6);
             }
         }
 
