@@ -39,6 +39,39 @@ namespace FOG.Tests.Validation
         }
 
         [Fact]
+        public void Checking_the_pipe_levels_shows_only_the_pipes_missing_a_level()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFeature s2 = fixture.AddManhole("S2", 30, 0, 10.2);
+                IFeature s3 = fixture.AddManhole("S3", 60, 0, 9.9);
+                IFogElement pipes = fixture.Structure["Pipe"];
+                foreach (var (pipe, from, to) in new[] { (fixture.AddPipe("H1", fixture.AddManhole("S1", 0, 0, 10.5), s2), (double?)10.5, (double?)10.2),
+                                                         (fixture.AddPipe("H2", s2, s3), null, null),
+                                                         (fixture.AddPipe("H3", s3, fixture.AddManhole("S4", 90, 0, 9.6)), null, 9.6) })
+                {
+                    pipes.SetRowValue(pipe, "StructureType", 1);
+                    pipes.SetRowValue(pipe, "FromLevel", from);
+                    pipes.SetRowValue(pipe, "ToLevel", to);
+                    pipe.Store();
+                }
+                var validator = new HEValidatorPipeWithoutFromToLevels(fixture.Project);
+                IFeatureLayer layer = validator.PrepareFeatureLayer();
+
+                ILayerValidationResult result = validator.ValidateLayer((IGeoFeatureLayer)layer, new Mock<IFogProgressBar>().Object);
+
+                var shown = new System.Collections.Generic.List<object>();
+                IFeatureCursor cursor = layer.Search(null, false);
+                for (IFeature pipe = cursor.NextFeature(); pipe != null; pipe = cursor.NextFeature())
+                {
+                    shown.Add(pipes.GetRowValue(pipe, "PipeID"));
+                }
+                Assert.Equal(new object[] { "H2", "H3" }, shown);
+                Assert.Equal(2, result.InvalidItemsCount);
+            }
+        }
+
+        [Fact]
         public void Checking_the_network_counts_the_subnetworks_that_have_no_outlet()
         {
             using (var fixture = new He7ProjectFixture())
