@@ -21,12 +21,12 @@ namespace FOG.Project.HystemExtran7.ExportImport.MapInfoAllazo
             Width = 520;
             Height = 210;
 
-            var lblMapinfoDirectory = new Label { Left = 12, Top = 12, Width = 480, Text = "Verzeichnis der MapInfo-Tabellen" };
+            var lblMapinfoDirectory = new Label { Left = 12, Top = 12, AutoSize = true, Text = "Verzeichnis der MapInfo-Tabellen" };
             txtMapinfoDirectory = new TextBox { Left = 12, Top = 32, Width = 400 };
             var btnBrowseDirectory = new Button { Left = 420, Top = 30, Width = 75, Text = "..." };
             btnBrowseDirectory.Click += OnBrowseDirectory;
 
-            var lblSpecialProfileFile = new Label { Left = 12, Top = 64, Width = 480, Text = "Datei der Sonderprofile" };
+            var lblSpecialProfileFile = new Label { Left = 12, Top = 64, AutoSize = true, Text = "Datei der Sonderprofile" };
             txtSpecialProfileFile = new TextBox { Left = 12, Top = 84, Width = 400 };
             var btnBrowseFile = new Button { Left = 420, Top = 82, Width = 75, Text = "..." };
             btnBrowseFile.Click += OnBrowseFile;
