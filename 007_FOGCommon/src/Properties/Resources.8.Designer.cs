@@ -70,7 +70,7 @@ namespace FOG.Common.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Error selection with current ID already exists: {0}.
+        ///   Looks up a localized string similar to A selection with the ID {0} exists already..
         /// </summary>
         public static string ERROR_SELECTION_WITH_CURRENT_ID_ALREADY_EXISTS_TEMPLATE {
             get {
@@ -97,7 +97,7 @@ namespace FOG.Common.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Error cannot clear selection fields.
+        ///   Looks up a localized string similar to The selection fields could not be cleared..
         /// </summary>
         public static string ERROR_CANNOT_CLEAR_SELECTION_FIELDS {
             get {

@@ -720,7 +720,7 @@ namespace FOG.Project.HystemExtran7.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Warning site feature overlaps with catchment.
+        ///   Looks up a localized string similar to The site area overlaps a catchment..
         /// </summary>
         public static string WARNING_SITE_FEATURE_OVERLAPS_WITH_CATCHMENT {
             get {
@@ -792,7 +792,7 @@ namespace FOG.Project.HystemExtran7.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Warning manhole bottom below pipe bottom.
+        ///   Looks up a localized string similar to The manhole bottom lies below the pipe invert..
         /// </summary>
         public static string WARNING_MANHOLE_BOTTOM_BELOW_PIPE_BOTTOM {
             get {

@@ -50,7 +50,7 @@ namespace FOG.Extension.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to About FOG: {0}.
+        ///   Looks up a localized string similar to About {0}.
         /// </summary>
         public static string ABOUT_FOG_COMMAND_TEMPLATE {
             get {
@@ -833,7 +833,7 @@ namespace FOG.Extension.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Error item not selectable: {0}.
+        ///   Looks up a localized string similar to The layer {0} is not selectable..
         /// </summary>
         public static string ERROR_ITEM_NOT_SELECTABLE {
             get {
@@ -914,7 +914,7 @@ namespace FOG.Extension.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Help: {0}.
+        ///   Looks up a localized string similar to {0} help.
         /// </summary>
         public static string HELP_COMMAND_TEMPLATE {
             get {
@@ -995,7 +995,7 @@ namespace FOG.Extension.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Info group edit help.
+        ///   Looks up a localized string similar to Group editing help.
         /// </summary>
         public static string INFO_GROUP_EDIT_HELP_COMMAND {
             get {
@@ -1220,7 +1220,7 @@ namespace FOG.Extension.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to LP toolbar.
+        ///   Looks up a localized string similar to Longitudinal profile toolbar.
         /// </summary>
         public static string LP_TOOLBAR_COMMAND_CAPTION {
             get {
@@ -1229,7 +1229,7 @@ namespace FOG.Extension.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to LP window is invisible.
+        ///   Looks up a localized string similar to The longitudinal profile window is not shown..
         /// </summary>
         public static string LP_WINDOW_IS_INVISIBLE {
             get {
@@ -1679,7 +1679,7 @@ namespace FOG.Extension.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Result TS type combobox.
+        ///   Looks up a localized string similar to Result time series type.
         /// </summary>
         public static string RESULT_TS_TYPE_COMBOBOX_CAPTION {
             get {
