@@ -30,6 +30,7 @@ namespace FOG.GraphControls
 
         public ProfileOptionsDialog()
         {
+            Text = "Profile options";
             m_drawTable = AddField("Table", new CheckBox());
             m_drawLegend = AddField("Legend", new CheckBox());
             m_drawCurveLegend = AddField("Curve legend", new CheckBox());

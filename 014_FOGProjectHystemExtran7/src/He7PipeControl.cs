@@ -21,6 +21,7 @@ namespace FOG.Project.HystemExtran7
         {
             m_layout = new TableLayoutPanel { ColumnCount = 2, Dock = DockStyle.Fill, AutoScroll = true };
             btnDelete = new Button { Text = "X", Dock = DockStyle.Bottom };
+            Size = new System.Drawing.Size(380, 300);
             Controls.Add(m_layout);
             Controls.Add(btnDelete);
         }
@@ -77,14 +78,23 @@ namespace FOG.Project.HystemExtran7
 
         private void AddCheckBox(string propertyName)
         {
-            Add(propertyName, FogObjectPropertyType.Boolean, new CheckBox());
+            Add(propertyName, FogObjectPropertyType.Boolean, new CheckBox { Text = propertyName, AutoSize = true });
         }
 
         private void Add(string propertyName, FogObjectPropertyType dataType, Control control)
         {
             control.Name = propertyName;
-            m_layout.Controls.Add(new Label { Text = propertyName, AutoSize = true });
-            m_layout.Controls.Add(control);
+            // A check box carries its caption itself, across both columns.
+            if (control is CheckBox)
+            {
+                m_layout.Controls.Add(control);
+                m_layout.SetColumnSpan(control, 2);
+            }
+            else
+            {
+                m_layout.Controls.Add(new Label { Text = propertyName, AutoSize = true });
+                m_layout.Controls.Add(control);
+            }
             AddControlStrategy(new FogDataControlStrategy(propertyName, dataType, control));
         }
     }

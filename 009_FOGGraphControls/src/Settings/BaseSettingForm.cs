@@ -14,6 +14,7 @@ namespace FOG.GraphControls.Settings
     {
         private IHelpFactory m_helpFactory;
         private readonly TableLayoutPanel m_fields;
+        private int m_rows;
 
         public BaseSettingForm()
         {
@@ -52,8 +53,21 @@ namespace FOG.GraphControls.Settings
         /// </summary>
         protected T AddField<T>(string caption, T control) where T : Control
         {
-            m_fields.Controls.Add(new Label { Text = caption, AutoSize = true, Anchor = AnchorStyles.Left });
-            m_fields.Controls.Add(control);
+            // A check box carries its caption itself; a field without a caption stands beside the field before it.
+            if (caption.Length == 0)
+            {
+                m_fields.Controls.Add(control, 1, m_rows - 1);
+                return control;
+            }
+            if (control is CheckBox)
+            {
+                control.Text = caption;
+                control.AutoSize = true;
+                m_fields.Controls.Add(control, 0, m_rows++);
+                return control;
+            }
+            m_fields.Controls.Add(new Label { Text = caption, AutoSize = true, Anchor = AnchorStyles.Left }, 0, m_rows);
+            m_fields.Controls.Add(control, 1, m_rows++);
             return control;
         }
 

@@ -44,6 +44,7 @@ namespace FOG.Project.HystemExtran7.GroupFiltering.NetworkViewFiltering
             AcceptButton = okButton;
             CancelButton = cancelButton;
             ClientSize = new Size(284, 135);
+            Text = Properties.Resources.FILTER_NETWORK_VIEW;
         }
 
         /// <summary>

@@ -21,6 +21,7 @@ namespace FOG.Project.HystemExtran7.Network.Statistics
         public FrmUebersicht(IFogStructure structure)
         {
             m_structure = structure;
+            Text = "Model overview";
 
             lvStatistic = new ListView { Dock = DockStyle.Fill, View = View.Details, FullRowSelect = true };
             lvStatistic.Columns.Add(string.Empty, 260);
