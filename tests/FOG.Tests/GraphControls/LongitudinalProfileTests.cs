@@ -66,7 +66,8 @@ namespace FOG.Tests.GraphControls
             for (int i = 0; i < fields.Controls.Count - 1; i++)
                 if (fields.Controls[i] is Label && fields.Controls[i].Text == caption)
                     return (T)fields.Controls[i + 1];
-            throw new Xunit.Sdk.XunitException("No field " + caption);
+            // A check box carries its caption itself.
+            return fields.Controls.OfType<T>().FirstOrDefault(c => c.Text == caption) ?? throw new Xunit.Sdk.XunitException("No field " + caption);
         }
 
         [Fact]
