@@ -59,6 +59,7 @@ namespace FOG.Project.Profile.Commands.Interpolate
 		                }
 		            }
 		        }
+		        result.Success = true;
 		    }
 		    catch (Exception ex)
 		    {

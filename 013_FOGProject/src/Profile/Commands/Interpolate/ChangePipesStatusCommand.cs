@@ -58,6 +58,7 @@ namespace FOG.Project.Profile.Commands.Interpolate
 		                }
 		            }
 		        }
+		        result.Success = true;
 		    }
 		    catch (Exception ex)
 		    {
