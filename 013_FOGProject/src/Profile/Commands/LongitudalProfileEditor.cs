@@ -281,16 +281,13 @@ namespace FOG.Project.Profile.Commands
             return GetStatus(GetToLevelPipe(pipe), GetToLevelMeasuredPipe(pipe));
         }
 
-        /// <summary>
-        /// Manholes have no pending measured flag to write, so the stored flag is set.
-        /// </summary>
         public void ChangeTopLevelStatusManhole(IManholeObject manhole, fogMeasurementTypes status)
         {
-            manhole.TopLevelMeasured = status == fogMeasurementTypes.Measured;
+            manhole.ChangedTopLevelMeasured = status == fogMeasurementTypes.Measured;
         }
         public void ChangeBottomLevelStatusManhole(IManholeObject manhole, fogMeasurementTypes status)
         {
-            manhole.BottomLevelMeasured = status == fogMeasurementTypes.Measured;
+            manhole.ChangedBottomLevelMeasured = status == fogMeasurementTypes.Measured;
         }
         public void ChangeFromLevelStatusPipe(IPipeObject pipe, fogMeasurementTypes status)
         {
