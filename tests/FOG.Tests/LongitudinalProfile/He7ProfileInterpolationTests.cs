@@ -111,5 +111,47 @@ namespace FOG.Tests.LongitudinalProfile
                 Assert.Equal(0.6, (double)h2.GetValue("Width"), 6);
             }
         }
+
+        private static void Write(He7ProjectFixture fixture, ILongitudinalProfileDataset profile)
+        {
+            fixture.Answer("DetailedWarningForm", dialog => dialog.DialogResult = System.Windows.Forms.DialogResult.Yes,
+                () => new ProfileDatasetWriter(profile) { CurrentProject = fixture.Project }.WriteToDatabaseWithValidation());
+        }
+
+        [Fact]
+        public void Undo_manhole_levels_stores_the_changed_status_of_the_manholes()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                AddPipe(fixture, "H1", fixture.AddManhole("S1", 0, 0, 10.5), fixture.AddManhole("S2", 30, 0, 10.2), 30, 10.5, 10.2);
+                ILongitudinalProfileDataset profile = Profile(fixture, new[] { "S1", "S2" }, new[] { "H1" });
+
+                ICommandResult result = fixture.Project.LongitudalProfileDialogCommandsFactory
+                    .CreateCommandChangeManholeStatus(fogMeasurementTypes.Measured, fogMeasurementTypes.Assigned).Apply(profile);
+                Write(fixture, profile);
+
+                Assert.True(result.Success);
+                IFogObject s2 = fixture.Structure.ObjectGroupFactory.GetGroup("Manhole").GetObject("S2");
+                Assert.False(System.Convert.ToBoolean(s2.GetValue("BottomStatus")));
+            }
+        }
+
+        [Fact]
+        public void Undo_pipe_levels_stores_the_changed_status_of_the_pipe_ends()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                ILongitudinalProfileDataset profile = Line(fixture);
+
+                ICommandResult result = fixture.Project.LongitudalProfileDialogCommandsFactory
+                    .CreateCommandChangePipesStatus(fogMeasurementTypes.Assigned, fogMeasurementTypes.Measured).Apply(profile);
+                Write(fixture, profile);
+
+                Assert.True(result.Success);
+                IFogObject h2 = fixture.Structure.ObjectGroupFactory.GetGroup("Pipe").GetObject("H2");
+                Assert.True(System.Convert.ToBoolean(h2.GetValue("FromStatus")));
+                Assert.True(System.Convert.ToBoolean(h2.GetValue("ToStatus")));
+            }
+        }
     }
 }
