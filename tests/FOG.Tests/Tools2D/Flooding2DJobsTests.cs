@@ -273,7 +273,7 @@ namespace FOG.Tests.Tools2D
                 }, new MyTopologyToolbox(fixture.Structure).ClipElementsToModelBoundary);
 
                 Assert.Equal(1, Count(fixture.Structure["Breaklines"].ESRIFeatureClass));
-                Assert.Contains("Error no clip features remain", fixture.Output.ToString());
+                Assert.Contains(FOG.Project.HystemExtran7.Properties.Resources.ERROR_NO_CLIP_FEATURES_REMAIN, fixture.Output.ToString());
             }
         }
 
