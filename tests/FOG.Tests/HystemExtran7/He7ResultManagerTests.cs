@@ -257,7 +257,7 @@ namespace FOG.Tests.HystemExtran7
                     Click(dialog, "btnClose");
                 }, manager.ShowManagerDialog);
 
-                Assert.Contains("Message import result", fixture.Output.ToString());
+                Assert.Contains(FOG.Project.HystemExtran7.Properties.Resources.MESSAGE_IMPORT_RESULT, fixture.Output.ToString());
                 Assert.Equal(new[] { "Regen|True" }, rows);
                 Assert.Equal(database, manager.Current.ResultFile);
                 Assert.True(manager.SimulationResultExists);
