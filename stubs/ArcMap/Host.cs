@@ -75,6 +75,7 @@ namespace ArcMap
         public static Host Create(string folder, IEnumerable<Assembly> assemblies = null)
         {
             HostInstallation.InstallApplicationData(OwnFolder);
+            HostInstallation.InstallPrograms(OwnFolder);
             var registrar = new Registrar();
             var toRegister = new List<Assembly>();
             if (folder != null) toRegister.AddRange(registrar.LoadAssemblies(folder));
