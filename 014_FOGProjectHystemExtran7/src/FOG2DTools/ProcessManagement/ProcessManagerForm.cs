@@ -43,6 +43,9 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.ProcessManagement
 
             Controls.Add(m_processList);
             Controls.Add(m_killButton);
+            // The processes report on threads of their own, which the window hands to the thread that
+            // made it (Invoke), also before it is first shown.
+            CreateHandle();
         }
 
         public IFogStructure Structure { get; set; }
