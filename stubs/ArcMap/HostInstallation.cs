@@ -3,6 +3,8 @@
 // application data folder, as installing the program does, without replacing what is there. The outside
 // programs the parts start are installed as their installers do: recorded in the machine's registry, and
 // the distribution's video encoder linked where the movie export looks for it.
+// application data folder, as installing the program does: a shipped file that is missing there or
+// differs from the one shipped is copied; the files the program writes there itself stay.
 using System;
 using System.Diagnostics;
 using System.IO;
@@ -20,7 +22,7 @@ namespace ArcMap
         // Hosts started at once (tests) install one after the other.
         private static readonly object Installing = new object();
 
-        /// <summary>Copies every shipped file that the machine's common application data folder lacks.</summary>
+        /// <summary>Copies every shipped file that the machine's common application data folder lacks or holds in another version.</summary>
         public static void InstallApplicationData(string folder)
         {
             string source = Path.Combine(folder, DataFolderName);
@@ -31,9 +33,9 @@ namespace ArcMap
                 foreach (string file in Directory.GetFiles(source, "*", SearchOption.AllDirectories))
                 {
                     string copy = Path.Combine(target, file.Substring(source.Length + 1));
-                    if (File.Exists(copy)) continue;
+                    if (File.Exists(copy) && SameContent(file, copy)) continue;
                     Directory.CreateDirectory(Path.GetDirectoryName(copy));
-                    File.Copy(file, copy);
+                    File.Copy(file, copy, true);
                 }
             }
         }
@@ -73,5 +75,10 @@ namespace ArcMap
 
         [DllImport("libc", SetLastError = true)]
         private static extern int symlink(string target, string linkPath);
+        private static bool SameContent(string first, string second)
+        {
+            if (new FileInfo(first).Length != new FileInfo(second).Length) return false;
+            return File.ReadAllBytes(first).SequenceEqual(File.ReadAllBytes(second));
+        }
     }
 }
