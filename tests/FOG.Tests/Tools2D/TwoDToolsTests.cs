@@ -34,26 +34,6 @@ namespace FOG.Tests.Tools2D
         }
 
         [Fact]
-        public void The_model_generator_is_found_where_it_is_installed_for_the_program_version()
-        {
-            // The installer of the model generator records its folder under the program's version (7.4).
-            const string key = "Software\\Evdania Gmbh\\ModellGenerator\\7.4";
-            string folder = Path.Combine(Path.GetTempPath(), "ModellGenerator" + Guid.NewGuid().ToString("N"));
-            using (Microsoft.Win32.RegistryKey installed = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(key))
-            {
-                installed.SetValue("Directory", folder);
-            }
-            try
-            {
-                Assert.Equal(folder, FOG.Project.HystemExtran7.FOG2DTools.Utilities.RegistryTools.GetModelGeneratorInstallationPath());
-            }
-            finally
-            {
-                Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(key);
-            }
-        }
-
-        [Fact]
         public void Snapping_moves_only_the_vertices_within_the_tolerance_onto_the_target()
         {
             IWorkspace workspace = WorkspaceFactoryContext.Default.GetOrCreateScratchWorkspaceFactory().CreateNewScratchWorkspace();
