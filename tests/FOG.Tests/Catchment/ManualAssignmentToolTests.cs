@@ -60,7 +60,7 @@ namespace FOG.Tests.Catchment
                 typeof(Fog.Extension.Impl.FogBaseMxCommandItem).GetMethod("OnClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tool, null);
                 Form dialog = System.Windows.Forms.Application.OpenForms.Cast<Form>().Single(form => form.GetType().Name == "FogManualAssignmentDialog");
                 var features = (ComboBox)He7ProjectFixture.Controls(dialog).Single(control => control.Name == "cmbFeature");
-                features.SelectedIndex = features.Items.Cast<object>().ToList().FindIndex(feature => feature.ToString().Contains("catchment"));
+                features.SelectedIndex = features.Items.Cast<object>().ToList().FindIndex(feature => feature.ToString() == FOG.Common.Properties.Resources.MANUAL_ASSIGNMENT_CATCHMENT_TYPE);
 
                 Drag(fixture, tool, 4, 9, 26, 31);
                 Drag(fixture, tool, 19, -1, 21, 1);
