@@ -40,7 +40,7 @@ namespace FOG.Tests.HystemExtran7
             var associations = new Dictionary<string, IFogProjectTableImportInfo>();
             foreach (string element in elements)
             {
-                ITable table = source.TryGetTable(element);
+                ITable table = source.TryGetTable(((IDataset)fixture.Structure[element].ESRITable).Name);
                 var map = new Dictionary<string, string>();
                 ((TableAssociations)source.Workspace.Rules[element]).MapFields(table, map);
                 associations.Add(element, new ImportInfo(fixture.Structure[element], table, map));
@@ -65,7 +65,7 @@ namespace FOG.Tests.HystemExtran7
                 HeImportWorkspaceLayer source = Open(fixture, CopyOfProjectDatabase(fixture));
 
                 Assert.Equal(ImportWorkspaceType.GDB, source.Workspace.WorkspaceType);
-                Assert.Contains("Manhole", source.ExternalFeatureClasses.Keys);
+                Assert.Contains("Schacht", source.ExternalFeatureClasses.Keys);
             }
         }
 

@@ -68,7 +68,7 @@ namespace FOG.Tests.Project
                 IFogProjectUpdator updater = ((IFogProjectUpdaterFactory)fixture.Extension.ConfigurationManager)
                     .CreateUpdater(fixture.Project, new FOG.Common.ApplicationContext(fixture.Host.Application));
 
-                Assert.Equal(1, ((IFeatureWorkspace)workspace).OpenFeatureClass("Manhole").FeatureCount(null));
+                Assert.Equal(1, ((IFeatureWorkspace)workspace).OpenFeatureClass("Schacht").FeatureCount(null));
                 Assert.IsType<FOG.Project.HystemExtran7.Project.Updater.He7InternalProjectUpdater>(updater);
             }
         }
