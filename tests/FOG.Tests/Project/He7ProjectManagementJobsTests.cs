@@ -95,6 +95,31 @@ namespace FOG.Tests.Project
         }
 
         [Fact]
+        public void A_project_of_an_older_database_version_is_updated_on_yes_and_opens_at_the_current_version()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                fixture.AddPipe("H1", fixture.AddManhole("S1", 0, 0, 10.5), fixture.AddManhole("S2", 30, 0, 10.2));
+                IFogProjectRepository repository = fixture.Extension.ProjectRepository;
+                string copyMxdFile = null;
+                fixture.Answer("CopyProjectDialog", ClickOk, () => repository.CopyProject(fixture.Project, out copyMxdFile));
+                string metadata = Path.Combine(Path.GetDirectoryName(copyMxdFile), "metadata.xml");
+                File.WriteAllText(metadata, System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(metadata),
+                    "(\"Database version\" value=)\"\\d+\"", "$1\"105\""));
+
+                // "Project requires update": Yes.
+                fixture.Answer("MessageBoxForm", dialog => dialog.DialogResult = DialogResult.Yes,
+                    () => repository.OpenProject(repository.GetProject(copyMxdFile)));
+
+                IFogProject copy = repository.CurrentProject;
+                Assert.Equal(copyMxdFile, copy.MxdFilePath);
+                Assert.Equal(fixture.Project.Metadata.ProjectDatabaseVersion, copy.Metadata.ProjectDatabaseVersion);
+                Assert.Equal(2, copy.Structure["Manhole"].ESRIFeatureClass.FeatureCount(null));
+                Assert.Equal(1, copy.Structure["Pipe"].ESRIFeatureClass.FeatureCount(null));
+            }
+        }
+
+        [Fact]
         public void Cutting_a_project_makes_one_from_the_template_with_the_selected_pipes_their_manholes_and_weirs()
         {
             using (var fixture = new He7ProjectFixture())
