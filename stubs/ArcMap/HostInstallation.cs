@@ -1,10 +1,9 @@
 // Stands in for the installer's part of the host's machine: the program data the parts ship in a
 // CommonApplicationData folder beside the host (their templates) is put under the machine's common
-// application data folder, as installing the program does, without replacing what is there. The outside
+// application data folder, as installing the program does: a shipped file that is missing there or
+// differs from the one shipped is copied; the files the program writes there itself stay. The outside
 // programs the parts start are installed as their installers do: recorded in the machine's registry, and
 // the distribution's video encoder linked where the movie export looks for it.
-// application data folder, as installing the program does: a shipped file that is missing there or
-// differs from the one shipped is copied; the files the program writes there itself stay.
 using System;
 using System.Diagnostics;
 using System.IO;
@@ -75,6 +74,7 @@ namespace ArcMap
 
         [DllImport("libc", SetLastError = true)]
         private static extern int symlink(string target, string linkPath);
+
         private static bool SameContent(string first, string second)
         {
             if (new FileInfo(first).Length != new FileInfo(second).Length) return false;
