@@ -41,7 +41,7 @@ namespace ArcMap
 
         /// <summary>
         /// Records the outside programs built beside the host where the parts look for them: the simulation
-        /// engine (HystemExtran.exe, with the 2D simulation and the editor beside it) and the 2D model
+        /// engine (HystemExtran.exe, with the 2D simulation beside it) and the 2D model
         /// generator (ModGen2D.exe, with the laser scan clipper) each under HKLM Software\Evdania Gmbh\
         /// &lt;program&gt;\&lt;major.minor of its file version&gt;, value Directory; and links the distribution's
         /// ffmpeg beside the parts as ffmpeg.exe, where the movie export starts it.

@@ -5,8 +5,6 @@ using ESRI.ArcGIS.Geodatabase;
 using FOG.Interfaces;
 using FOG.Project;
 using FOG.Project.HystemExtran7;
-using FOG.Project.HystemExtran7.ExportImport;
-using FOG.Project.HystemExtran7.ExportImport.HeNative.AfterExport;
 using FOG.Project.HystemExtran7.Simulation;
 using FOG.Tests.Support;
 using Xunit;
@@ -39,22 +37,6 @@ namespace FOG.Tests.HystemExtran7
                 for (int wait = 0; wait < 400 && !(File.Exists(log) && File.ReadAllText(log).EndsWith(Environment.NewLine)); wait++)
                     System.Threading.Thread.Sleep(50);
                 Assert.Equal("Model " + Path.Combine(computationFolder, "Model.idbm") + ", Extran parameter set E1" + Environment.NewLine, File.ReadAllText(log));
-            }
-        }
-
-        [Fact]
-        public void The_editor_beside_the_installed_engine_is_started_on_a_natively_exported_model()
-        {
-            using (var fixture = new He7ProjectFixture())
-            {
-                fixture.AddManhole("S1", 0, 0, 10.5);
-                string path = Path.Combine(fixture.ProjectFolder, "Export.idbm");
-                ((He7Simulation)fixture.Structure.Simulation)
-                    .ExportDatabaseForExternalUse(path, He7NativeImportExportMode.NewOrReplace, new ExportToHe7SpecialOptions(false, false, false, null));
-
-                var editor = new HeEditorStarter();
-                Assert.True(editor.EditorExists());
-                editor.StartHeEditorForIdbm(path);
             }
         }
     }

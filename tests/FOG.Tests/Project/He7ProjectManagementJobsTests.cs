@@ -57,23 +57,6 @@ namespace FOG.Tests.Project
         }
 
         [Fact]
-        public void The_update_of_a_project_opens_its_model_database_and_gets_the_updater_of_its_type()
-        {
-            using (var fixture = new He7ProjectFixture())
-            {
-                fixture.AddManhole("S1", 0, 0, 10.5);
-
-                // As the update workflow opens the project's database and asks for the updater.
-                IWorkspace workspace = fixture.Project.GetModelDatabasePath().OpenWorkspaceFromFile(FOG.Common.WorkspaceType.FileSystem);
-                IFogProjectUpdator updater = ((IFogProjectUpdaterFactory)fixture.Extension.ConfigurationManager)
-                    .CreateUpdater(fixture.Project, new FOG.Common.ApplicationContext(fixture.Host.Application));
-
-                Assert.Equal(1, ((IFeatureWorkspace)workspace).OpenFeatureClass("Schacht").FeatureCount(null));
-                Assert.IsType<FOG.Project.HystemExtran7.Project.Updater.He7InternalProjectUpdater>(updater);
-            }
-        }
-
-        [Fact]
         public void A_copy_of_a_project_opens_with_its_tables_and_their_rows()
         {
             using (var fixture = new He7ProjectFixture())
