@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -40,6 +41,37 @@ namespace FOG.Tests.Parameters
                 Assert.StartsWith("Dialog \"Individualkonzept\"", output.ToString());
                 Assert.DoesNotContain("MessageBox", output.ToString());
                 Assert.Equal(1, pipes.RowCount);
+            }
+        }
+
+        [Fact]
+        public void The_pipe_loss_assistant_opened_again_shows_the_losses_of_the_pipe_and_updates_its_one_row()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                fixture.AddPipe("P1", fixture.AddManhole("M1", 0, 0, 10.5), fixture.AddManhole("M2", 50, 0, 10.2));
+                var provider = (IHe7NativeAssistantsFactoryProvider)fixture.Structure.ParameterSetManager;
+                var shown = new List<string>();
+                foreach (double factor in new[] { 1.2, 1.5 })
+                {
+                    fixture.Answer("FrmIndividualKonzeptAssistent", dialog =>
+                    {
+                        DataGridViewRow p1 = He7ProjectFixture.Controls(dialog).OfType<DataGridView>().Single().Rows[0];
+                        shown.Add(p1.Cells["HaltungVerlustExt_FaktorVoll"].Value + " " + p1.Cells["HaltungVerlustExt_EinzelrohrAnzahl"].Value);
+                        p1.Cells["Individualkonzept"].Value = true;
+                        p1.Cells["HaltungVerlustExt_FaktorVoll"].Value = factor;
+                        p1.Cells["HaltungVerlustExt_EinzelrohrAnzahl"].Value = 4;
+                        He7ProjectFixture.Controls(dialog).OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+                    }, () => provider.NativeAssistantsFactory.CreatePipeLossAssistant().Run());
+                }
+
+                Assert.Equal(new[] { "0 0", "1.2 4" }, shown);
+                IFogElement losses = fixture.Structure["PipeLosses"];
+                Assert.Equal(1, losses.RowCount);
+                IRow row = losses.ESRITable.Search(null, false).NextRow();
+                Assert.Equal("P1", losses.GetRowValue(row, "Name"));
+                Assert.Equal(1.5, losses.GetRowValue(row, "FactorFull"));
+                Assert.Equal(4, losses.GetRowValue(row, "NumberSinglePipe"));
             }
         }
 
