@@ -250,6 +250,8 @@ namespace FOG.Common
 
         public static double GetDistanceBetweenTwoPoints(this IPoint first, IPoint second)
         {
+            // A missing point lies nowhere near another.
+            if (first == null || second == null) return double.PositiveInfinity;
             double dx = first.X - second.X;
             double dy = first.Y - second.Y;
             return Math.Sqrt(dx * dx + dy * dy);

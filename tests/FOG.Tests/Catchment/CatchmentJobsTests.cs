@@ -197,6 +197,40 @@ namespace FOG.Tests.Catchment
         }
     
         [Fact]
+        public void Inflow_limitation_of_a_catchment_writes_a_stormwater_treatment_with_its_throttle_flow_and_links_the_catchment_to_it()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                fixture.ShowLayer("Catchment");
+                fixture.AddPipe("P2", fixture.AddManhole("M2", 50, 0, 10), fixture.AddManhole("M3", 100, 0, 10));
+                IFogElement catchments = fixture.Structure["Catchment"];
+                IFeature catchment = fixture.AddArea("Catchment", "C2", 50, 10, 150, 110);
+                catchments.SetRowValue(catchment, "StormInletID", "P2");
+                catchment.Store();
+                fixture.Select("Catchment", catchment);
+
+                // Area specific: 10 l/(s ha) on 50 % of the 1 ha.
+                fixture.Answer("InflowLimitationAssistantDialog", dialog =>
+                {
+                    var controls = He7ProjectFixture.Controls(dialog).ToList();
+                    controls.OfType<System.Windows.Forms.RadioButton>().Single(c => c.Name == "btnAreaSpecific").Checked = true;
+                    controls.OfType<System.Windows.Forms.RadioButton>().Single(c => c.Name == "rbConstantSealingDegree").Checked = true;
+                    controls.Single(c => c.Name == "numConstantSealingDegree").Text = "50";
+                    controls.Single(c => c.Name == "numMaxRunoffYield").Text = "10";
+                    controls.OfType<System.Windows.Forms.Button>().Single(c => c.Name == "btnOk").PerformClick();
+                }, new FOG.Project.HystemExtran7.Catchment.InflowLimitation.InflowLimitationAssistant(fixture.Structure).CreateInflowLimitationsForSelectedCatchments);
+
+                IFogElement treatments = fixture.Structure["StormwaterTreatment"];
+                IFeature treatment = Assert.Single(fixture.Features("StormwaterTreatment"));
+                Assert.Equal(4, System.Convert.ToInt32(treatments.GetRowValue(treatment, "Type")));
+                Assert.Equal(5, System.Convert.ToDouble(treatments.GetRowValue(treatment, "MinThrottleFlowRate")), 6);
+                Assert.Equal("P2", treatments.GetRowValue(treatment, "InletID"));
+                Assert.Equal(treatments.GetRowValue(treatment, "StormwaterTreatmentID"),
+                             catchments.GetRowValue(catchments.ESRITable.GetRow(catchment.OID), "StormwaterTreatmentID"));
+            }
+        }
+
+        [Fact]
         public void Creating_connection_points_gives_each_pipe_one_on_its_line_with_its_id_and_sewer_type()
         {
             using (var fixture = new He7ProjectFixture())
