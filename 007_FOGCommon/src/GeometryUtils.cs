@@ -492,11 +492,11 @@ namespace FOG.Common
 
         /// <summary>
         /// The union of the shapes of the features the filter finds (all without filter), in the
-        /// class's spatial reference; null when there are none.
+        /// class's spatial reference; an empty polygon when there are none.
         /// </summary>
         public static IPolygon MakePolygonUnion(this IFeatureClass featureClass, IQueryFilter queryFilter = null)
         {
-            IGeometry union = null;
+            IGeometry union = CreateEmptyGeometry(esriGeometryType.esriGeometryPolygon, ((IGeoDataset)featureClass).SpatialReference);
             using (var cursor = FOGCursor.MakeSearchCursor(featureClass, queryFilter, true))
             {
                 foreach (var feature in cursor.Features)
@@ -508,12 +508,12 @@ namespace FOG.Common
         }
 
         /// <summary>
-        /// The union of the shapes of the layer's selected features that the filter finds; null
-        /// when there are none.
+        /// The union of the shapes of the layer's selected features that the filter finds; an empty
+        /// polygon in the class's spatial reference when there are none.
         /// </summary>
         public static IPolygon MakePolygonUnion(this IFeatureLayer featureLayer, IQueryFilter queryFilter)
         {
-            IGeometry union = null;
+            IGeometry union = CreateEmptyGeometry(esriGeometryType.esriGeometryPolygon, ((IGeoDataset)featureLayer.FeatureClass).SpatialReference);
             using (var cursor = FOGCursor.MakeSearchCursor(featureLayer, queryFilter, true, FOG.Interfaces.CursorOptions.Selected))
             {
                 foreach (var feature in cursor.Features)

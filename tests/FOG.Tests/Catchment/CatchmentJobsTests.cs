@@ -197,6 +197,33 @@ namespace FOG.Tests.Catchment
         }
     
         [Fact]
+        public void Thiessen_assignment_of_all_site_layers_ignoring_boundaries_gives_a_building_outside_the_catchments_its_nearest_pipe()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                fixture.AddArea("Catchment", "C1", 0, 5, 50, 55);
+                fixture.AddConnectionPoint("P1", 0, 0, 50, 0, HeSewerType.Storm);
+                fixture.AddConnectionPoint("P2", 50, 0, 100, 0, HeSewerType.Storm);
+                IFeature building = fixture.AddArea("Building", "G4", 85, -30, 95, -20);
+
+                // Site areas by Thiessen polygons ignoring all boundaries, on "All site layers with geometry"
+                // (the other site layers are empty).
+                fixture.Answer("He7CatchmentAutomaticAssignDialog", dialog =>
+                {
+                    foreach (string name in new[] { "rbAssignSiteAreas", "rbAssignSiteByThiessen", "rbIgnoreAllSiteAreaBoundaries" })
+                    {
+                        He7ProjectFixture.Controls(dialog).OfType<System.Windows.Forms.RadioButton>().Single(c => c.Name == name).Checked = true;
+                    }
+                    He7ProjectFixture.Controls(dialog).OfType<System.Windows.Forms.ComboBox>().Single(c => c.Name == "cmbSiteDataType").SelectedIndex = 0;
+                    He7ProjectFixture.Controls(dialog).OfType<System.Windows.Forms.Button>().Single(c => c.Name == "bttAssign").PerformClick();
+                }, fixture.Structure.Catchment.AutomaticAssign);
+
+                IFogElement buildings = fixture.Structure["Building"];
+                Assert.Equal("P2", buildings.GetRowValue(buildings.ESRITable.GetRow(building.OID), "StormInletID"));
+            }
+        }
+
+        [Fact]
         public void Inflow_limitation_of_a_catchment_writes_a_stormwater_treatment_with_its_throttle_flow_and_links_the_catchment_to_it()
         {
             using (var fixture = new He7ProjectFixture())
