@@ -359,13 +359,14 @@ namespace FOG.Common
         }
 
         /// <summary>
-        /// True when the workspace holds a feature class or table of that name.
+        /// True when the workspace holds a feature class, table or raster dataset of that name.
         /// </summary>
         public static bool DatasetExists(IWorkspace workspace, string name)
         {
             var workspace2 = (IWorkspace2)workspace;
             return workspace2.get_NameExists(esriDatasetType.esriDTFeatureClass, name)
-                   || workspace2.get_NameExists(esriDatasetType.esriDTTable, name);
+                   || workspace2.get_NameExists(esriDatasetType.esriDTTable, name)
+                   || workspace2.get_NameExists(esriDatasetType.esriDTRasterDataset, name);
         }
 
         public static void DeleteFeatureClassInWorkspaceIfExists(this IWorkspace workspace, string name)

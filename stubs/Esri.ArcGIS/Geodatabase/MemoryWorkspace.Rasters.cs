@@ -29,6 +29,12 @@ namespace ESRI.ArcGIS.Geodatabase
             throw new System.Runtime.InteropServices.COMException("The raster " + Name + " was not found.", unchecked((int)0x80040351));
         }
 
+        /// <summary>A raster held, or written into the geodatabase's folder before.</summary>
+        private bool RasterExists(string name)
+        {
+            return m_rasters.ContainsKey(name) || m_storage != Storage.Memory && File.Exists(Path.Combine(DiskPath, name));
+        }
+
         public IRasterDataset CreateRasterDataset(string Name, string Format, IPoint Origin, int ColumnCount, int RowCount, double cellsizeX, double cellsizeY, int NumBands, rstPixelType PixelType, ISpatialReference SpatialReference, bool Permanent)
         {
             if (m_rasters.ContainsKey(Name)) throw new System.Runtime.InteropServices.COMException("A raster named " + Name + " exists already.", unchecked((int)0x80040352));

@@ -115,7 +115,8 @@ namespace ESRI.ArcGIS.Geodatabase
         public bool get_NameExists(esriDatasetType Type, string Name)
         {
             return FindTable(Name) is MemoryTable t && (Type == esriDatasetType.esriDTAny || t.Type == Type)
-                || Type == esriDatasetType.esriDTFeatureDataset && m_featureDatasets.Contains(Name, StringComparer.OrdinalIgnoreCase);
+                || Type == esriDatasetType.esriDTFeatureDataset && m_featureDatasets.Contains(Name, StringComparer.OrdinalIgnoreCase)
+                || Type == esriDatasetType.esriDTRasterDataset && RasterExists(Name);
         }
 
         public IndexedProperty<esriDatasetType, string, bool> NameExists => new IndexedProperty<esriDatasetType, string, bool>(get_NameExists);

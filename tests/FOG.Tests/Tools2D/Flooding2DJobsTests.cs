@@ -327,7 +327,7 @@ namespace FOG.Tests.Tools2D
     
 
         [Fact]
-        public void The_maximum_water_level_of_a_result_is_loaded_as_a_raster_in_the_cell_size_asked_for()
+        public void The_maximum_water_level_of_a_result_is_loaded_as_a_raster_in_the_cell_size_asked_for_and_reused_when_loaded_again()
         {
             using (var fixture = Open2DProject())
             {
@@ -348,6 +348,8 @@ namespace FOG.Tests.Tools2D
                     parameters = new ResultLoadingParameters { ResultName = "Storm", ColorMapping = form.LegendMapping, RasterCellSize = 1 };
                 }
 
+                // Loaded twice: the second load finds the raster the first one wrote.
+                new ResultAsRasterLoader(fixture.Structure).GetResultAsRasterLayer(parameters, "WLevelMax", new DummyProgressBar());
                 IRasterLayer layer = new ResultAsRasterLoader(fixture.Structure).GetResultAsRasterLayer(parameters, "WLevelMax", new DummyProgressBar());
 
                 Assert.Equal("WLevelMax_1m", layer.Name);
