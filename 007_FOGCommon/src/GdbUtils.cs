@@ -337,6 +337,12 @@ namespace FOG.Common
 
         public static ITable CreateTable(IWorkspace workspace, string name, IFields fields)
         {
+            // Without fields the table gets the one every table has, its object id.
+            if (fields == null)
+            {
+                fields = new FieldsClass();
+                ((IFieldsEdit)fields).AddField(CreateField("OBJECTID", "OBJECTID", esriFieldType.esriFieldTypeOID, 4, null, false));
+            }
             return ((IFeatureWorkspace)workspace).CreateTable(name, fields, null, null, string.Empty);
         }
 

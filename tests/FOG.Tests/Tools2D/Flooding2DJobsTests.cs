@@ -362,6 +362,44 @@ namespace FOG.Tests.Tools2D
     
 
         [Fact]
+        public void Show_results_of_a_terrain_section_draws_the_terrain_of_the_model_and_the_water_levels_of_the_result()
+        {
+            using (var fixture = Open2DProject())
+            using (ArcMap.HiddenWindow.TryCreate(fixture.Host.Application, new StringWriter()))
+            {
+                // The model's terrain cells with their level, and the result's with the maximum water depth.
+                foreach (var gdb in new[] { ("M0.model", "Model2D.gdb", "Topo"), ("R1.result", "Result2D.gdb", "Topo_decimated") })
+                {
+                    IFeatureClass cells = GdbUtils.CreateFeatureClass(GdbUtils.CreateWorkspace(Path.Combine(fixture.Project.GetWorkspace2D(), gdb.Item1, gdb.Item2)),
+                        gdb.Item3, esriGeometryType.esriGeometryPolygon, null, new List<IField> { GdbUtils.CreateField("z", "z"), GdbUtils.CreateField("WLevelMax", "WLevelMax") });
+                    foreach (var cell in new[] { (0.0, 100.0, 0.5), (10.0, 101.0, 0.25) })
+                    {
+                        IFeature feature = cells.CreateFeature();
+                        feature.Shape = Flooding2DElements.Square(cell.Item1, 0, 10);
+                        feature.set_Value(cells.FindField("z"), cell.Item2);
+                        feature.set_Value(cells.FindField("WLevelMax"), cell.Item3);
+                        feature.Store();
+                    }
+                }
+                Flooding2DElements.Add(fixture, "TerrainSections", Line(2, 5, 18, 5), ("TerrainSectionID", "TS1"));
+
+                // As Show results of the terrain section's object info hands its choices on.
+                new FOG.Project.HystemExtran7.FOG2DTools.ResultDiagrams.TerrainSectionResultViewing.TerrainSectionResultViewingWorkflow(fixture.Structure)
+                    .ShowResultForTerrainSection("TS1", "M0", "R1", true);
+
+                var graphs = (IDataGraphCollection)fixture.Host.Application.Document;
+                var graph = (IDataGraphT)graphs.get_DataGraph(graphs.DataGraphCount - 1);
+                var profile = (ITable)graph.get_Series(0).SourceData;
+                var rows = new List<IRow>();
+                ICursor cursor = profile.Search(null, false);
+                for (IRow row = cursor.NextRow(); row != null; row = cursor.NextRow()) rows.Add(row);
+                Assert.Equal(new[] { 100.0, 100.0, 101.0, 101.0 }, rows.Select(r => Convert.ToDouble(r.get_Value(profile.FindField("z")))));
+                Assert.Equal(new[] { 100.5, 100.5, 101.25, 101.25 }, rows.Select(r => Convert.ToDouble(r.get_Value(profile.FindField("WL")))));
+            }
+        }
+
+
+        [Fact]
         public void A_building_is_assigned_to_the_2D_building_it_overlaps_most()
         {
             using (var fixture = Open2DProject())
