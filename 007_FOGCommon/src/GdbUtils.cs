@@ -337,6 +337,12 @@ namespace FOG.Common
 
         public static ITable CreateTable(IWorkspace workspace, string name, IFields fields)
         {
+            // Without fields the table gets the one every table has, its object id.
+            if (fields == null)
+            {
+                fields = new FieldsClass();
+                ((IFieldsEdit)fields).AddField(CreateField("OBJECTID", "OBJECTID", esriFieldType.esriFieldTypeOID, 4, null, false));
+            }
             return ((IFeatureWorkspace)workspace).CreateTable(name, fields, null, null, string.Empty);
         }
 
@@ -359,13 +365,14 @@ namespace FOG.Common
         }
 
         /// <summary>
-        /// True when the workspace holds a feature class or table of that name.
+        /// True when the workspace holds a feature class, table or raster dataset of that name.
         /// </summary>
         public static bool DatasetExists(IWorkspace workspace, string name)
         {
             var workspace2 = (IWorkspace2)workspace;
             return workspace2.get_NameExists(esriDatasetType.esriDTFeatureClass, name)
-                   || workspace2.get_NameExists(esriDatasetType.esriDTTable, name);
+                   || workspace2.get_NameExists(esriDatasetType.esriDTTable, name)
+                   || workspace2.get_NameExists(esriDatasetType.esriDTRasterDataset, name);
         }
 
         public static void DeleteFeatureClassInWorkspaceIfExists(this IWorkspace workspace, string name)
