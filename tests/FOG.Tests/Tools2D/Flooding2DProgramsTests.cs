@@ -110,6 +110,28 @@ namespace FOG.Tests.Tools2D
         }
 
         [Fact]
+        public void The_image_export_for_a_movie_asks_for_the_image_folder_name_by_its_caption_beside_its_box()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                Rectangle caption = Rectangle.Empty, box = Rectangle.Empty;
+                fixture.Answer("CreateMovieForm", dialog =>
+                {
+                    Control Named(string name) => He7ProjectFixture.Controls(dialog).Single(c => c.Name == name);
+                    caption = Named("lblImageDirectoryName").Bounds;
+                    box = Named("txtImageFolderName").Bounds;
+                    Named("txtOutputDirectory").Text = fixture.ProjectFolder;
+                    // The image folder name is left empty; the message goes to the output.
+                    fixture.Answer("", null, ((Button)Named("btnOk")).PerformClick);
+                    dialog.Close();
+                }, new ShapefileLoader(fixture.Structure).ExportImagesForMovie);
+
+                Assert.Contains(string.Format(He7Resources.NOT_SPECIFIED_TEMPLATE, "Image folder name:"), fixture.Output.ToString());
+                Assert.True(caption.Right <= box.Left && caption.Top < box.Bottom && box.Top < caption.Bottom, caption + " beside " + box);
+            }
+        }
+
+        [Fact]
         public void A_movie_of_two_time_step_images_is_written_by_the_video_encoder_beside_the_program()
         {
             using (var fixture = new He7ProjectFixture())
