@@ -527,7 +527,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.Wizard
             int maxItemWidth = 1;
             foreach (var dropDownItem in dataGridViewComboBoxCell.Items)
             {
-                maxItemWidth = Math.Max(TextRenderer.MeasureText(dropDownItem.ToString(), dataGridViewComboBoxCell.Style.Font).Width, maxItemWidth);
+                maxItemWidth = Math.Max(TextRenderer.MeasureText(dropDownItem.ToString(), dgvFieldMapping.DefaultCellStyle.Font).Width, maxItemWidth);
             }
 
             if (dataGridViewComboBoxCell.Items.Count > dataGridViewComboBoxCell.MaxDropDownItems)
