@@ -1,6 +1,11 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
+using ESRI.ArcGIS.DataSourcesGDB;
+using ESRI.ArcGIS.Editor;
+using ESRI.ArcGIS.esriSystem;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using FOG.Common.ProgressBars;
@@ -96,6 +101,70 @@ namespace FOG.Tests.HystemExtran7
                 if (id.Equals(element.GetRowValue(feature, element.Fields.IDFieldName))) return feature.OID;
             }
             return -1;
+        }
+
+        /// <summary>A geodatabase with one building, its name in Name and in SrcName.</summary>
+        private static string SourceOfABuilding(He7ProjectFixture fixture, string name, string srcName)
+        {
+            var workspace = (IFeatureWorkspace)((IName)new FileGDBWorkspaceFactoryClass().Create(fixture.ProjectFolder, "Buildings.gdb", null, 0)).Open();
+            ISpatialReference spatialReference = fixture.Structure["Building"].ESRISpatialReference;
+            var fields = new FieldsClass();
+            foreach (string field in new[] { "OBJECTID", "SHAPE", "Name", "SrcName" })
+            {
+                var edit = (IFieldEdit)new FieldClass();
+                edit.Name_2 = field;
+                edit.Type_2 = field == "OBJECTID" ? esriFieldType.esriFieldTypeOID : field == "SHAPE" ? esriFieldType.esriFieldTypeGeometry : esriFieldType.esriFieldTypeString;
+                if (field == "SHAPE") edit.GeometryDef_2 = new GeometryDefClass { GeometryType_2 = esriGeometryType.esriGeometryPolygon, SpatialReference_2 = spatialReference };
+                fields.AddField((IField)edit);
+            }
+            IFeatureClass buildings = workspace.CreateFeatureClass("Building", fields, null, null, esriFeatureType.esriFTSimple, "SHAPE", "");
+            IFeature building = buildings.CreateFeature();
+            var shape = new PolygonClass { SpatialReference = spatialReference };
+            foreach (double[] xy in new[] { new[] { 0.0, 0 }, new[] { 20.0, 0 }, new[] { 20.0, 20 }, new[] { 0.0, 20 }, new[] { 0.0, 0 } })
+                shape.AddPoint(new PointClass { X = xy[0], Y = xy[1] });
+            building.Shape = shape;
+            building.set_Value(buildings.FindField("Name"), name);
+            building.set_Value(buildings.FindField("SrcName"), srcName);
+            building.Store();
+            return ((IWorkspace)workspace).PathName;
+        }
+
+        [Fact]
+        public void The_field_mapping_dialog_of_the_wizard_takes_the_chosen_source_field_into_the_import()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                string source = SourceOfABuilding(fixture, "old1", "House North");
+                fixture.Answer("", null, () => ((IEditor)fixture.Host.Application.FindExtensionByName("ESRI Object Editor")).StartEditing(fixture.Workspace));
+                string[] choices = null;
+
+                fixture.Answer("HeImportWizardDialog", wizard =>
+                {
+                    Control Named(string name) => He7ProjectFixture.Controls(wizard).First(c => c.Name == name);
+                    ((TabControl)Named("m_tcImport")).SelectedTab = (TabPage)Named("m_tbpArea");
+                    Named("m_txtAreaWorkspacePath").Text = source;
+                    // Leaving the path box opens the workspace.
+                    wizard.GetType().GetMethod("OpenAreaWorkspace", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(wizard, null);
+                    fixture.Answer("HeImportWizardFieldMappingDialog", mapping =>
+                    {
+                        var grid = He7ProjectFixture.Controls(mapping).OfType<DataGridView>().Single();
+                        DataGridViewCell name = grid.Rows.Cast<DataGridViewRow>().Single(row => row.Cells[0].FormattedValue.Equals("Name (Name)")).Cells[1];
+                        choices = ((DataGridViewComboBoxCell)name).Items.Cast<object>().Select(item => item.ToString()).ToArray();
+                        grid.CurrentCell = name;
+                        grid.BeginEdit(false);
+                        ((ComboBox)grid.EditingControl).SelectedIndex = Array.IndexOf(choices, "SrcName (SrcName)");
+                        grid.EndEdit();
+                        He7ProjectFixture.Controls(mapping).OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+                    }, Named("Building").Controls.OfType<Button>().Single().PerformClick);
+                    fixture.Answer("", null, ((Button)Named("btnOK")).PerformClick);
+                    wizard.Close();
+                }, fixture.Project.DataTransferer.ShowDataTransferDialog);
+
+                Assert.Contains("SrcName (SrcName)", choices);
+                IFogElement buildings = fixture.Structure["Building"];
+                Assert.Equal(1, buildings.RowCount);
+                Assert.Equal("House North", buildings.GetRowValue(buildings.ESRITable.Search(null, false).NextRow(), "Name"));
+            }
         }
 
         [Fact]

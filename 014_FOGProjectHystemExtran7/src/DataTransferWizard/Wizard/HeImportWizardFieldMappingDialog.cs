@@ -165,6 +165,19 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.Wizard
             DefaultValues = defaultValues;
             dgvFieldMapping.CellParsing += new DataGridViewCellParsingEventHandler(dgvFieldMapping_CellParsing);
             dgvFieldMapping.CellMouseClick += new DataGridViewCellMouseEventHandler(dgvFieldMapping_CellMouseClick);
+            // Mono's grid commits an edit without raising CellParsing and stores the edited text;
+            // that text is parsed here as CellParsing parses it, against the value before the edit.
+            object valueBeforeEdit = null;
+            dgvFieldMapping.CellBeginEdit += (sender, e) => valueBeforeEdit = dgvFieldMapping[e.ColumnIndex, e.RowIndex].Value;
+            dgvFieldMapping.CellValueChanged += (sender, e) =>
+            {
+                DataGridViewCell cell = dgvFieldMapping[e.ColumnIndex, e.RowIndex];
+                if (!(cell.Value is string)) return;
+                var parsing = new DataGridViewCellParsingEventArgs(e.RowIndex, e.ColumnIndex, cell.Value, cell.ValueType, cell.InheritedStyle);
+                cell.Value = valueBeforeEdit;
+                dgvFieldMapping_CellParsing(dgvFieldMapping, parsing);
+                cell.Value = parsing.Value;
+            };
             DialogHelpCode = FogHelpCodes.ImportWizardFieldsDialog;
         }
         #endregion // Constructors
