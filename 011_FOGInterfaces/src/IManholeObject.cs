@@ -26,8 +26,8 @@ namespace FOG.Interfaces
         bool IsChanged { get; }
         System.Nullable<double> ChangedTopLevel { get; set; }
         System.Nullable<double> ChangedBottomLevel { get; set; }
-        bool ChangedTopLevelMeasured { get; set; }
-        bool ChangedBottomLevelMeasured { get; set; }
+        bool ChangedTopLevelMeasured { get; }
+        bool ChangedBottomLevelMeasured { get; }
         IPipeInManholeArray PipesInManhole { get; }
 
         double TopLevelMax { get; }

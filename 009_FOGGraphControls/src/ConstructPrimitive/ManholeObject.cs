@@ -256,21 +256,11 @@ namespace FOG.GraphControls.ConstructPrimitive
 
         public bool ChangedTopLevelMeasured
 		{
-			// Pending measured flags follow the committed flags until a different one is set, and
-			// are forced to false when the pending level is null.
+			// Pending measured flags have no setter; they follow the committed flags and are only
+			// forced to false when the pending level is null.
 			get
 			{
 				return m_changedTopLevelMeasured;
-			}
-			set
-			{
-				if (m_topLevelMeasured != value)
-				{
-					m_changedTopLevelMeasured = value;
-					m_isChanged = true;
-
-					SynchronizeMeasuredStates();
-				}
 			}
 		}
 
@@ -279,16 +269,6 @@ namespace FOG.GraphControls.ConstructPrimitive
 			get
 			{
 				return m_changedBottomLevelMeasured;
-			}
-			set
-			{
-				if (m_bottomLevelMeasured != value)
-				{
-					m_changedBottomLevelMeasured = value;
-					m_isChanged = true;
-
-					SynchronizeMeasuredStates();
-				}
 			}
 		}
         #endregion IChangableObject members

@@ -119,20 +119,25 @@ namespace FOG.Tests.LongitudinalProfile
         }
 
         [Fact]
-        public void Undo_manhole_levels_stores_the_changed_status_of_the_manholes()
+        public void Undo_manhole_levels_from_assigned_to_measured_keeps_the_status_in_the_profile_and_stores_it()
         {
             using (var fixture = new He7ProjectFixture())
             {
-                AddPipe(fixture, "H1", fixture.AddManhole("S1", 0, 0, 10.5), fixture.AddManhole("S2", 30, 0, 10.2), 30, 10.5, 10.2);
+                IFeature s2 = fixture.AddManhole("S2", 30, 0, 10.2);
+                fixture.Structure["Manhole"].SetRowValue(s2, "BottomStatus", false);
+                s2.Store();
+                AddPipe(fixture, "H1", fixture.AddManhole("S1", 0, 0, 10.5), s2, 30, 10.5, 10.2);
                 ILongitudinalProfileDataset profile = Profile(fixture, new[] { "S1", "S2" }, new[] { "H1" });
 
                 ICommandResult result = fixture.Project.LongitudalProfileDialogCommandsFactory
-                    .CreateCommandChangeManholeStatus(fogMeasurementTypes.Measured, fogMeasurementTypes.Assigned).Apply(profile);
+                    .CreateCommandChangeManholeStatus(fogMeasurementTypes.Assigned, fogMeasurementTypes.Measured).Apply(profile);
                 Write(fixture, profile);
+                profile.AcceptChanges();
 
                 Assert.True(result.Success);
-                IFogObject s2 = fixture.Structure.ObjectGroupFactory.GetGroup("Manhole").GetObject("S2");
-                Assert.False(System.Convert.ToBoolean(s2.GetValue("BottomStatus")));
+                Assert.True(profile.Manholes[1].BottomLevelMeasured);
+                IFogObject stored = fixture.Structure.ObjectGroupFactory.GetGroup("Manhole").GetObject("S2");
+                Assert.True(System.Convert.ToBoolean(stored.GetValue("BottomStatus")));
             }
         }
 

@@ -281,13 +281,22 @@ namespace FOG.Project.Profile.Commands
             return GetStatus(GetToLevelPipe(pipe), GetToLevelMeasuredPipe(pipe));
         }
 
+        /// <summary>
+        /// A manhole's pending measured flag has no setter and follows the committed one: the flag is
+        /// set through the committed member, and a pending level started and rolled back to the
+        /// committed level marks the manhole changed, so the flag is stored when the profile is accepted.
+        /// </summary>
         public void ChangeTopLevelStatusManhole(IManholeObject manhole, fogMeasurementTypes status)
         {
-            manhole.ChangedTopLevelMeasured = status == fogMeasurementTypes.Measured;
+            manhole.TopLevelMeasured = status == fogMeasurementTypes.Measured;
+            manhole.ChangedTopLevel = manhole.TopLevel.HasValue ? (double?)null : 0;
+            manhole.RallbackTopLevel();
         }
         public void ChangeBottomLevelStatusManhole(IManholeObject manhole, fogMeasurementTypes status)
         {
-            manhole.ChangedBottomLevelMeasured = status == fogMeasurementTypes.Measured;
+            manhole.BottomLevelMeasured = status == fogMeasurementTypes.Measured;
+            manhole.ChangedBottomLevel = manhole.BottomLevel.HasValue ? (double?)null : 0;
+            manhole.RallbackBottomLevel();
         }
         public void ChangeFromLevelStatusPipe(IPipeObject pipe, fogMeasurementTypes status)
         {
