@@ -49,7 +49,8 @@ namespace ESRI.ArcGIS.Geodatabase
                 case esriSpatialRelEnum.esriSpatialRelWithin: return relational.Within(shape);
                 case esriSpatialRelEnum.esriSpatialRelContains: return relational.Contains(shape);
                 case esriSpatialRelEnum.esriSpatialRelRelation: return relational.Relation(shape, filter.SpatialRelDescription);
-                default: return !relational.Disjoint(shape);
+                // Geometries intersect within the XY tolerance of the feature class's spatial reference.
+                default: return NtsBridge.ToNts(query).IsWithinDistance(NtsBridge.ToNts(shape), (SpatialReference as ISpatialReferenceTolerance)?.XYTolerance ?? 0);
             }
         }
 

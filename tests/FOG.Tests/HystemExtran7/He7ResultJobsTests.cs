@@ -6,9 +6,15 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using ArcMap;
+using ESRI.ArcGIS.ArcMapUI;
 using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.esriSystem;
 using ESRI.ArcGIS.Framework;
+using ESRI.ArcGIS.Geodatabase;
+using ESRI.ArcGIS.Geometry;
+using ESRI.ArcGIS.SystemUI;
+using Fog.HystemExtran.Extension.Results;
+using FOG.Common;
 using FOG.Interfaces;
 using FOG.Project;
 using FOG.Project.Results;
@@ -132,11 +138,45 @@ namespace FOG.Tests.HystemExtran7
             }
         }
 
+        [Fact]
+        public void A_click_with_the_time_series_tool_shows_the_curves_of_the_manhole_or_pipe_under_it()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFeature s1 = fixture.AddManhole("S1", 0, 0, 10);
+                IFeature s2 = fixture.AddManhole("S2", 50, 0, 9);
+                fixture.AddPipe("P1", s1, s2);
+                fixture.AddPipe("P2", s2, fixture.AddManhole("S3", 100, 0, 8));
+                LoadResult(fixture);
+                ((IMxDocument)fixture.Host.Application.Document).ActiveView.Extent = new EnvelopeClass { XMin = -10, YMin = -50, XMax = 110, YMax = 50 };
+                var item = (HostCommandItem)fixture.Host.Application.HostCommandBars.Find(fixture.Host.Registrar.Find(typeof(TimeSeriesViewerTool).FullName).ClsidText);
+                var tool = (ITool)item.EnsureCommand();
+                typeof(Fog.Extension.Impl.FogBaseMxCommandItem).GetMethod("OnClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tool, null);
+                var graphs = (IDataGraphCollection)fixture.Host.Application.Document;
+                var shown = new List<string>();
+
+                fixture.Answer("NoDialogExpected", dialog => { }, () =>
+                {
+                    foreach (double[] click in new[] { new[] { 0.0, 0.0 }, new[] { 25.0, 0.0 }, new[] { 50.0, 40.0 } })
+                    {
+                        int count = graphs.DataGraphCount;
+                        ((IMxApplication)fixture.Host.Application).Display.DisplayTransformation.FromMapPoint(GeometryUtils.CreatePointAsIs(click[0], click[1]), out int x, out int y);
+                        tool.OnMouseDown(1, 0, x, y);
+                        tool.OnMouseUp(1, 0, x, y);
+                        shown.Add(string.Join(",", Enumerable.Range(count, graphs.DataGraphCount - count).Select(i => ((IDataGraphT)graphs.get_DataGraph(i)).Name)));
+                    }
+                });
+
+                Assert.Equal(string.Empty, fixture.Output.ToString());
+                Assert.Equal(new[] { "TS_S1_Regen_WL", "TS_P1_Regen_Q,TS_P1_Regen_V", "" }, shown);
+            }
+        }
+
         private static readonly DateTime Start = new DateTime(2024, 5, 1, 12, 0, 0);
 
         /// <summary>
         /// Imports and loads a native result database of the maximum of an EXTRAN run: the curve of
-        /// manhole S1, three water levels five minutes apart.
+        /// manhole S1, three water levels five minutes apart, and of pipe P1, its flow and velocity.
         /// </summary>
         private static string LoadResult(He7ProjectFixture fixture)
         {
@@ -154,6 +194,12 @@ namespace FOG.Tests.HystemExtran7
             curves.Rows.Add("S1", Start, 10.5);
             curves.Rows.Add("S2", Start, 1.0);
             curves.Rows.Add("S1", Start.AddMinutes(10), 10.75);
+            DataTable pipeCurves = data.Tables.Add("GANGLINIEKANTE");
+            pipeCurves.Columns.Add("bezeichnung", typeof(string));
+            pipeCurves.Columns.Add("zeitpunkt", typeof(DateTime));
+            pipeCurves.Columns.Add("durchfluss", typeof(double));
+            pipeCurves.Columns.Add("geschwindigkeit", typeof(double));
+            pipeCurves.Rows.Add("P1", Start, 0.2, 0.8);
             string path = Path.Combine(fixture.ProjectFolder, "Regen.idbr");
             data.WriteXml(path, XmlWriteMode.WriteSchema);
             using (HiddenWindow.TryCreate(fixture.Host.Application, new StringWriter()))
