@@ -238,7 +238,15 @@ namespace ESRI.ArcGIS.Geometry
             if (resultDimension == esriGeometryDimension.esriGeometry2Dimension && other != null &&
                 (other.Dimension == esriGeometryDimension.esriGeometry1Dimension || Dimension == esriGeometryDimension.esriGeometry1Dimension))
                 resultDimension = esriGeometryDimension.esriGeometry1Dimension;
-            return NtsBridge.FromNts(ToNts().Intersection(NtsBridge.ToNts(other)), m_spatialReference, resultDimension);
+            var result = NtsBridge.FromNts(ToNts().Intersection(NtsBridge.ToNts(other)), m_spatialReference, resultDimension);
+            // Points found by the intersection of lines or areas come as a multipoint, also a single one.
+            if (result is PointClass point && !(this is PointClass))
+            {
+                var multipoint = new MultipointClass { SpatialReference = m_spatialReference };
+                multipoint.AddEmptyPart().Add(point);
+                return multipoint;
+            }
+            return result;
         }
 
         public virtual void Simplify()

@@ -1,8 +1,16 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using ArcMap;
+using ESRI.ArcGIS.ArcMapUI;
 using ESRI.ArcGIS.Carto;
+using ESRI.ArcGIS.Display;
+using ESRI.ArcGIS.Editor;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
+using ESRI.ArcGIS.SystemUI;
+using Fog.HystemExtran.Extension.Network.Design;
 using FOG.Common;
 using FOG.Extension.Network;
 using FOG.Interfaces;
@@ -224,6 +232,53 @@ namespace FOG.Tests.Network
                 remover.DeleteSelectedItems();
 
                 Assert.Null(fixture.Structure["Pipe"].ESRIFeatureClass.Search(null, false).NextFeature());
+            }
+        }
+
+        [Fact]
+        public void Split_and_paste_moves_the_picked_manhole_onto_the_pipe_crossed_on_its_way_and_splits_that_pipe_there()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFeature s1 = fixture.AddManhole("S1", 0, 0, 10);
+                IFeature s2 = fixture.AddManhole("S2", 50, 0, 9.5);
+                IFeature s3 = fixture.AddManhole("S3", 100, 0, 9);
+                fixture.AddPipe("P1", s1, s2);
+                fixture.AddPipe("P2", s2, s3);
+                IFogElement pipes = fixture.Structure["Pipe"];
+                IFeature p3 = fixture.AddPipe("P3", fixture.AddManhole("S4", 75, -30, 8), fixture.AddManhole("S5", 75, 30, 7.4));
+                pipes.SetRowValue(p3, "FromLevel", 8.0);
+                pipes.SetRowValue(p3, "ToLevel", 7.4);
+                p3.Store();
+                ((IMxDocument)fixture.Host.Application.Document).ActiveView.Extent = new EnvelopeClass { XMin = -10, YMin = -50, XMax = 110, YMax = 50 };
+                ((IEditor)fixture.Host.Application.FindExtensionByName("ESRI Object Editor")).StartEditing(fixture.Workspace);
+                var item = (HostCommandItem)fixture.Host.Application.HostCommandBars.Find(fixture.Host.Registrar.Find(typeof(SplitAndPasteTool).FullName).ClsidText);
+                var tool = (ITool)item.EnsureCommand();
+                typeof(Fog.Extension.Impl.FogBaseMxCommandItem).GetMethod("OnClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tool, null);
+                IDisplayTransformation transformation = ((IMxApplication)fixture.Host.Application).Display.DisplayTransformation;
+                transformation.FromMapPoint(GeometryUtils.CreatePointAsIs(100, 0), out int manholeX, out int manholeY);
+                transformation.FromMapPoint(GeometryUtils.CreatePointAsIs(100, 10), out int x, out int y);
+
+                fixture.Answer("NoDialogExpected", dialog => { }, () =>
+                {
+                    tool.OnMouseDown(1, 0, manholeX, manholeY);
+                    tool.OnMouseUp(1, 0, manholeX, manholeY);
+                    tool.OnMouseDown(1, 0, x, y);
+                });
+
+                Assert.Equal(string.Empty, fixture.Output.ToString());
+                IPoint s3At = (IPoint)fixture.Structure["Manhole"].ESRIFeatureClass.GetFeature(s3.OID).Shape;
+                Assert.Equal("75 5", Math.Round(s3At.X, 6) + " " + Math.Round(s3At.Y, 6));
+                var split = new List<string>();
+                IFeatureCursor cursor = pipes.ESRIFeatureClass.Search(null, false);
+                for (IFeature p = cursor.NextFeature(); p != null; p = cursor.NextFeature())
+                {
+                    var line = (IPolyline)p.Shape;
+                    split.Add(pipes.GetRowValue(p, "FromManholeID") + ">" + pipes.GetRowValue(p, "ToManholeID") + " " + Math.Round(line.FromPoint.Y, 6) + ">" + Math.Round(line.ToPoint.Y, 6)
+                        + " " + pipes.GetRowValue(p, "FromLevel") + ">" + pipes.GetRowValue(p, "ToLevel"));
+                }
+                split.Sort();
+                Assert.Equal(new List<string> { "S1>S2 0>0 >", "S2>S3 0>5 >7.65", "S3>S5 5>30 7.65>7.4", "S4>S3 -30>5 8>7.65" }, split);
             }
         }
     }
