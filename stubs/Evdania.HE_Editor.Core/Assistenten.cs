@@ -1,4 +1,5 @@
 // Stands in for the maker's library Evdania.HE_Editor.Core (its assistant dialogs).
+using System;
 using System.Collections;
 using System.ComponentModel;
 using System.Linq;
@@ -10,7 +11,7 @@ namespace Evdania.HE_Editor.Core
 {
     /// <summary>
     /// An assistant dialog opened on a model: the table of the objects it works on, whose last row
-    /// makes a new object in the model.
+    /// makes a new object, which joins the model once the grid commits a value into it.
     /// </summary>
     public class FrmAssistentBasis<T> : FrmEditorBasis<T> where T : BusinessEntity
     {
@@ -18,6 +19,14 @@ namespace Evdania.HE_Editor.Core
         {
             Text = text;
             Grid.AllowUserToAddRows = true;
+            Grid.CellValueChanged += (sender, e) =>
+            {
+                if (e.RowIndex >= 0 && Grid.Rows[e.RowIndex].DataBoundItem is T entity)
+                {
+                    ((ICancelAddNew)Grid.DataSource).EndNew(e.RowIndex);
+                    ExtranSystem.Add(entity);
+                }
+            };
             ExtranSystem = system;
         }
 
@@ -25,7 +34,7 @@ namespace Evdania.HE_Editor.Core
         {
             var objects = (BindingList<T>)base.LoadObjects(system);
             objects.AllowNew = true;
-            objects.AddingNew += (sender, e) => e.NewObject = system.CreateEntity<T>();
+            objects.AddingNew += (sender, e) => e.NewObject = Activator.CreateInstance<T>();
             return objects;
         }
     }

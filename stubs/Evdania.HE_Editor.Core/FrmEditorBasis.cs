@@ -18,7 +18,7 @@ namespace Evdania.HE_Editor.Core
 
         protected FrmEditorBasis()
         {
-            Grid = new DataGridView { Dock = DockStyle.Fill, AutoGenerateColumns = true, AllowUserToAddRows = false };
+            Grid = new Table { Dock = DockStyle.Fill, AutoGenerateColumns = true, AllowUserToAddRows = false };
             Buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 36 };
             var cancel = new Button { Text = "Abbrechen", DialogResult = DialogResult.Cancel };
             cancel.Click += (s, e) => { if (!Modal) { Close(); } };
@@ -34,6 +34,27 @@ namespace Evdania.HE_Editor.Core
         }
 
         protected DataGridView Grid { get; private set; }
+
+        /// <summary>
+        /// The grid, beginning a new object only on the empty row under the objects: Mono's grid begins one each
+        /// time its last row is entered, also while it moves the current cell in beginning one.
+        /// </summary>
+        private sealed class Table : DataGridView
+        {
+            protected override void OnUserAddedRow(DataGridViewRowEventArgs e)
+            {
+                if (e.Row.DataBoundItem == null)
+                {
+                    int column = CurrentCell.ColumnIndex;
+                    base.OnUserAddedRow(e);
+                    // On an empty table it moves the current cell to the first column meanwhile.
+                    if (CurrentCell != null && CurrentCell.ColumnIndex != column)
+                    {
+                        CurrentCell = CurrentRow.Cells[column];
+                    }
+                }
+            }
+        }
 
         protected FlowLayoutPanel Buttons { get; private set; }
 
@@ -51,10 +72,10 @@ namespace Evdania.HE_Editor.Core
         /// <summary>The objects of the model the table shows.</summary>
         protected abstract IList LoadObjects(EvdaniaSystem system);
 
-        /// <summary>The object of the current row; null when the table is empty.</summary>
+        /// <summary>The object of the current row; null when the table is empty or on its new row.</summary>
         public BusinessEntity CurrentObject
         {
-            get { return Grid.CurrentRow?.DataBoundItem as BusinessEntity; }
+            get { return Grid.CurrentRow == null || Grid.CurrentRow.IsNewRow ? null : Grid.CurrentRow.DataBoundItem as BusinessEntity; }
         }
 
         /// <summary>Opens the dialog on the given object of the given model.</summary>

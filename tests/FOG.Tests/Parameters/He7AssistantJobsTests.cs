@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -9,7 +11,9 @@ using FOG.Project.HystemExtran7.ExportImport;
 using FOG.Project.HystemExtran7.ExportImport.HeNative;
 using FOG.Project.HystemExtran7.ExportImport.HeNative.Importers;
 using ArcMap;
+using ESRI.ArcGIS.Editor;
 using ESRI.ArcGIS.Geodatabase;
+using Fog.HystemExtran.Extension.Parameters;
 using FOG.Interfaces;
 using FogHeInterfaces;
 using FOG.Tests.Support;
@@ -67,6 +71,70 @@ namespace FOG.Tests.Parameters
                 Assert.StartsWith("Dialog \"Einzeleinleiter\"", output.ToString());
                 Assert.DoesNotContain("MessageBox", output.ToString());
             }
+        }
+
+        [Fact]
+        public void A_named_new_row_typed_in_an_assistant_table_writes_that_row_and_the_empty_new_row_entered_and_left_writes_nothing()
+        {
+            // Each assistant's command, its dialog, the table it writes, and one value: the property typed, the field read back.
+            var assistants = new[]
+            {
+                Tuple.Create(typeof(He7EvaporationAssistantCommand), "FrmVerdunstungsAssistent", "Evaporation", "Verdunstungshoehe", "EvaporationHeight"),
+                Tuple.Create(typeof(He7SoilClassAssistantCommand), "FrmBodenklassenAssistent", "SoilTypes", "InfiltrationsrateAnfang", "InfiltrationRateStart"),
+                Tuple.Create(typeof(He7CreatePointSourcesAssistantCommand), "FrmEinleiterAssistent", "PointSource", "Einwohner", "Persons"),
+                Tuple.Create(typeof(He7FlowPatternAssitantCommand), "FrmZeitmusterAssistent", "FlowPatterns", "Kommentar", "Remark"),
+                Tuple.Create(typeof(He7RunoffParameterAssitantCommand), "FrmAbflussParameterAssistent", "RunoffParameters", "Muldenverlust", "DepressionLosses"),
+                Tuple.Create(typeof(HeRiskClassAssistantCommand), "FrmRisikoklassenAssistent", "Risikoklasse", "UeberstauHaeufigkeit", "Zulaessige_Ueberstauhaeufigkeit"),
+            };
+            using (var fixture = new He7ProjectFixture())
+            {
+                ((IHe7InputSettings)fixture.Project.SettingsManager.InputSettings).ShowExtensions = true;
+                ((IEditor)fixture.Host.Application.FindExtensionByName("ESRI Object Editor")).StartEditing(fixture.Workspace);
+                foreach (var assistant in assistants)
+                {
+                    var item = (HostCommandItem)fixture.Host.Application.HostCommandBars.Find(fixture.Host.Registrar.Find(assistant.Item1.FullName).ClsidText);
+                    ESRI.ArcGIS.SystemUI.ICommand command = item.EnsureCommand();
+                    Assert.True(command.Enabled, assistant.Item1.Name);
+                    fixture.Answer(assistant.Item2, dialog =>
+                    {
+                        try
+                        {
+                            DataGridView grid = He7ProjectFixture.Controls(dialog).OfType<DataGridView>().Single();
+                            int name = grid.Columns.Cast<DataGridViewColumn>().Single(c => c.DataPropertyName == "Name").Index;
+                            TypeInto(grid, grid.Rows[grid.NewRowIndex].Cells[name], "N1");
+                            DataGridViewRow typed = grid.Rows.Cast<DataGridViewRow>().Single(r => "N1".Equals(r.Cells[name].Value));
+                            TypeInto(grid, typed.Cells[grid.Columns.Cast<DataGridViewColumn>().Single(c => c.DataPropertyName == assistant.Item4).Index], "2.5");
+                            // The empty new row, entered and left.
+                            grid.CurrentCell = grid.Rows[grid.NewRowIndex].Cells[name];
+                            grid.CurrentCell = typed.Cells[name];
+                            He7ProjectFixture.Controls(dialog).OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+                        }
+                        finally
+                        {
+                            if (dialog.DialogResult != DialogResult.OK) dialog.Close();
+                        }
+                    }, () => typeof(Fog.Extension.Impl.FogBaseMxCommandItem).GetMethod("OnClicked", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(command, null));
+
+                    IFogElement element = fixture.Structure[assistant.Item3];
+                    var rows = new List<string>();
+                    ICursor cursor = element.ESRITable.Search(null, false);
+                    for (IRow row = cursor.NextRow(); row != null; row = cursor.NextRow())
+                    {
+                        rows.Add(element.GetRowValue(row, element.Fields.IDFieldName) + " " + Convert.ToString(element.GetRowValue(row, assistant.Item5), CultureInfo.InvariantCulture));
+                    }
+                    Assert.Equal(new[] { "N1 2.5" }, rows);
+                }
+                Assert.Equal(string.Empty, fixture.Output.ToString());
+            }
+        }
+
+        /// <summary>Types the text into the cell as a user does: the cell made current, edited, committed.</summary>
+        private static void TypeInto(DataGridView grid, DataGridViewCell cell, string text)
+        {
+            grid.CurrentCell = cell;
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = text;
+            grid.EndEdit();
         }
 
         [Fact]
