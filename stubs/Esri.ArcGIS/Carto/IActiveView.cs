@@ -19,6 +19,6 @@ namespace ESRI.ArcGIS.Carto
         void Refresh();
         void PartialRefresh(esriViewDrawPhase phase, object Data, IEnvelope envelope);
         void ContentsChanged();
-        void Output(int hDC, int Dpi, ref tagRECT pixelBounds, IEnvelope visibleBounds, ITrackCancel TrackCancel);
+        void Output(long hDC, int Dpi, ref tagRECT pixelBounds, IEnvelope visibleBounds, ITrackCancel TrackCancel);
     }
 }

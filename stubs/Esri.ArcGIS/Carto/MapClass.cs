@@ -205,17 +205,29 @@ namespace ESRI.ArcGIS.Carto
         {
         }
 
-        /// <summary>Draws every visible layer and the graphics onto the screen display.</summary>
+        /// <summary>Draws every visible layer and the graphics onto the screen display, into its window.</summary>
         public void Refresh()
         {
             m_display.DisplayTransformation.VisibleBounds = m_extent;
-            m_display.StartDrawing(0, 0);
-            for (int i = m_layers.Count - 1; i >= 0; i--)
-                if (m_layers[i].Visible) m_layers[i].Draw(esriDrawPhase.esriDPGeography, m_display, null);
-            foreach (var element in m_elements) element.Draw(m_display, null);
-            m_display.FinishDrawing();
+            Draw(m_display.hDC);
             m_display.UpdateWindow();
             Refreshed?.Invoke(this, EventArgs.Empty);
+        }
+
+        private void Draw(long hDC)
+        {
+            m_display.StartDrawing(hDC, 0);
+            try
+            {
+                for (int i = m_layers.Count - 1; i >= 0; i--)
+                    if (m_layers[i].Visible) m_layers[i].Draw(esriDrawPhase.esriDPGeography, m_display, null);
+                foreach (var element in m_elements) element.Draw(m_display, null);
+            }
+            finally
+            {
+                // The device context given is the caller's, valid while it draws.
+                m_display.FinishDrawing();
+            }
         }
 
         public void PartialRefresh(esriViewDrawPhase phase, object Data, IEnvelope envelope)
@@ -229,9 +241,30 @@ namespace ESRI.ArcGIS.Carto
             m_contentsChanged?.Invoke();
         }
 
-        public void Output(int hDC, int Dpi, ref tagRECT pixelBounds, IEnvelope visibleBounds, ITrackCancel TrackCancel)
+        /// <summary>
+        /// Draws the view (or the visible bounds given) into the device context of an output, an export
+        /// of the pixel bounds at the resolution; the display shows the window again afterwards.
+        /// </summary>
+        public void Output(long hDC, int Dpi, ref tagRECT pixelBounds, IEnvelope visibleBounds, ITrackCancel TrackCancel)
         {
-            Refresh();
+            var transformation = (DisplayTransformationClass)m_display.DisplayTransformation;
+            int width = transformation.DeviceWidth, height = transformation.DeviceHeight;
+            double resolution = transformation.Resolution;
+            transformation.DeviceWidth = pixelBounds.right - pixelBounds.left;
+            transformation.DeviceHeight = pixelBounds.bottom - pixelBounds.top;
+            transformation.Resolution = Dpi;
+            transformation.VisibleBounds = visibleBounds ?? m_extent;
+            try
+            {
+                Draw(hDC);
+            }
+            finally
+            {
+                transformation.DeviceWidth = width;
+                transformation.DeviceHeight = height;
+                transformation.Resolution = resolution;
+                transformation.VisibleBounds = m_extent;
+            }
         }
 
         #endregion

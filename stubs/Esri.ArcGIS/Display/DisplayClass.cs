@@ -1,21 +1,28 @@
 // Stands in for the ArcObjects library ESRI.ArcGIS.Display (DisplayClass).
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using ESRI.ArcGIS.Geometry;
 
 namespace ESRI.ArcGIS.Display
 {
     /// <summary>
     /// A display: keeps its transformation and records each shape drawn with its symbol, in order,
-    /// for a window to paint.
+    /// for a window to paint. It draws into a device context: the one a drawing is started with (an
+    /// export's), or its window's, a picture of the transformation's device size.
     /// </summary>
     public class DisplayClass : IScreenDisplay
     {
         private readonly List<KeyValuePair<ISymbol, IGeometry>> m_drawn = new List<KeyValuePair<ISymbol, IGeometry>>();
         private ISymbol m_symbol;
+        private Bitmap m_window;
+        private Graphics m_windowGraphics;
+        private IntPtr m_windowDC;
+        private long m_drawingDC;
 
         public IDisplayTransformation DisplayTransformation { get; set; } = new DisplayTransformationClass();
-        public int hDC { get; private set; }
+        /// <summary>The device context of the drawing going on, else the window's.</summary>
+        public long hDC => m_drawingDC != 0 ? m_drawingDC : WindowDC();
         public int hWnd { get; set; }
         public IEnvelope ClipEnvelope { get; set; }
 
@@ -25,14 +32,40 @@ namespace ESRI.ArcGIS.Display
         /// <summary>Raised when the display asks its window to repaint.</summary>
         public event EventHandler Invalidated;
 
-        public void StartDrawing(int hDC, short cacheID)
+        public void StartDrawing(long hDC, short cacheID)
         {
-            this.hDC = hDC;
+            m_drawingDC = hDC;
             m_drawn.Clear();
+            if (hDC != 0 && hDC == m_windowDC.ToInt64())
+                using (Graphics window = Graphics.FromHdc(m_windowDC)) window.Clear(Color.Transparent);
         }
 
         public void FinishDrawing()
         {
+            m_drawingDC = 0;
+            if (m_windowDC == IntPtr.Zero) return;
+            m_windowGraphics.ReleaseHdc(m_windowDC);
+            m_windowDC = IntPtr.Zero;
+        }
+
+        /// <summary>
+        /// The window's device context, held until the drawing finishes; the window is made anew when
+        /// the device size changed.
+        /// </summary>
+        private long WindowDC()
+        {
+            if (m_windowDC != IntPtr.Zero) return m_windowDC.ToInt64();
+            var transformation = (DisplayTransformationClass)DisplayTransformation;
+            int width = Math.Max(1, transformation.DeviceWidth), height = Math.Max(1, transformation.DeviceHeight);
+            if (m_window == null || m_window.Width != width || m_window.Height != height)
+            {
+                m_windowGraphics?.Dispose();
+                m_window?.Dispose();
+                m_window = new Bitmap(width, height);
+                m_windowGraphics = Graphics.FromImage(m_window);
+            }
+            m_windowDC = m_windowGraphics.GetHdc();
+            return m_windowDC.ToInt64();
         }
 
         public void SetSymbol(ISymbol sym)

@@ -6,9 +6,10 @@ namespace ESRI.ArcGIS.Display
     public interface IDisplay
     {
         IDisplayTransformation DisplayTransformation { get; set; }
-        int hDC { get; }
+        /// <summary>The device context drawn into, a pointer wide (64 bits under Mono).</summary>
+        long hDC { get; }
         IEnvelope ClipEnvelope { get; set; }
-        void StartDrawing(int hDC, short cacheID);
+        void StartDrawing(long hDC, short cacheID);
         void FinishDrawing();
         void SetSymbol(ISymbol sym);
         void DrawPoint(IGeometry Point);

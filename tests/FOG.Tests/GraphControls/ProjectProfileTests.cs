@@ -3,6 +3,8 @@ using System.IO;
 using ArcMap;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Carto;
+using ESRI.ArcGIS.Geometry;
+using ESRI.ArcGIS.Output;
 using FOG.GraphControls;
 using FOG.GraphControls.Management.ProfileAdapting;
 using FOG.GraphControls.Settings;
@@ -120,6 +122,53 @@ namespace FOG.Tests.GraphControls
                 Assert.Contains("S2", output.ToString());
                 Assert.Equal(99, profile.Manholes[1].ChangedTopLevel.Value, 6);
                 Assert.Equal(99, StoredLevel(fixture, "S2", "TopLevel"), 6);
+            }
+        }
+
+        [Fact]
+        public void The_profile_inserted_into_the_layout_shows_in_the_layout_exported_as_a_picture()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFeature m1 = fixture.AddManhole("M1", 0, 0, 100), m2 = fixture.AddManhole("M2", 50, 0, 99.5), m3 = fixture.AddManhole("M3", 100, 0, 99);
+                foreach (IFeature pipe in new[] { fixture.AddPipe("P1", m1, m2), fixture.AddPipe("P2", m2, m3) })
+                {
+                    fixture.Structure["Pipe"].SetRowValue(pipe, "StructureType", 1);
+                    pipe.Store();
+                    fixture.Select("Pipe", pipe);
+                }
+                foreach (IFeature manhole in new[] { m1, m2, m3 }) fixture.Select("Manhole", manhole);
+                var document = fixture.Host.Application.MxDocument;
+                var layout = (IActiveView)document.PageLayout;
+
+                // Loaded into the profile, inserted into the layout view (no dialog opens), back to the map.
+                fixture.Answer("None", dialog => { }, () =>
+                {
+                    fixture.Extension.ProfileManager.LoadMapSelectionToProfile();
+                    document.ActiveView = layout;
+                    fixture.Extension.ProfileManager.MirrorProfileToLayoutElement();
+                    document.ActiveView = (IActiveView)document.FocusMap;
+                });
+                Assert.True(fixture.Output.ToString() == string.Empty, fixture.Output.ToString());
+
+                // The layout exported as a picture of its frame, as the host's export does.
+                string file = Path.Combine(fixture.ProjectFolder, "Layout.png");
+                IEnvelope frame = new EnvelopeClass();
+                frame.PutCoords(0, 0, layout.ExportFrame.right, layout.ExportFrame.bottom);
+                new PrintAndExportClass().Export(layout, new ExportPNG { ExportFileName = file, PixelBounds = frame }, 96, false, null);
+                IGraphicsContainer elements = layout.GraphicsContainer;
+                elements.Reset();
+                IEnvelope place = elements.Next().Geometry.Envelope;
+                int left, top, right, bottom, drawn = 0;
+                layout.ScreenDisplay.DisplayTransformation.FromMapPoint(place.UpperLeft, out left, out top);
+                layout.ScreenDisplay.DisplayTransformation.FromMapPoint(place.LowerRight, out right, out bottom);
+                using (var picture = new Bitmap(file))
+                {
+                    for (int x = left; x < right; x++)
+                        for (int y = top; y < bottom; y++)
+                            if (picture.GetPixel(x, y).ToArgb() != Color.White.ToArgb()) drawn++;
+                }
+                Assert.True(drawn > (right - left) * (bottom - top) / 4, drawn + " pixels drawn of " + (right - left) + "x" + (bottom - top));
             }
         }
 
