@@ -111,20 +111,20 @@ namespace FOG.Project.HystemExtran7.Structure
         /// Topology stays null if InitMainDependentObjects has not run, so the call is skipped
         /// rather than failing.
         /// </summary>
-        /// <summary>
-        /// New features get their unique ID as the editor creates them.
-        /// </summary>
-        private void InitEditEvents()
-        {
-            Extension.Editor.EditorEvents.OnCreateFeature += OnCreate;
-        }
-
         private void InitializeTopology()
         {
             if (Topology != null)
             {
                 Topology.Initialize();
             }
+        }
+
+        /// <summary>
+        /// New features get their unique ID as the editor creates them.
+        /// </summary>
+        private void InitEditEvents()
+        {
+            Extension.Editor.EditorEvents.OnCreateFeature += OnCreate;
         }
 
         protected override LocalizableStructureDescription StructureDescription => m_structureDescription;

@@ -258,6 +258,36 @@ namespace FOG.Tests.Catchment
         }
 
         [Fact]
+        public void Inflow_limitation_with_no_absolute_runoff_names_the_field_left_of_its_box_and_stays_open()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                fixture.AddPipe("P2", fixture.AddManhole("M2", 50, 0, 10), fixture.AddManhole("M3", 100, 0, 10));
+                IFeature catchment = fixture.AddArea("Catchment", "C2", 50, 10, 150, 110);
+                fixture.Structure["Catchment"].SetRowValue(catchment, "StormInletID", "P2");
+                catchment.Store();
+                fixture.Select("Catchment", catchment);
+                var controls = new System.Collections.Generic.List<System.Windows.Forms.Control>();
+                bool open = false;
+                fixture.Answer("InflowLimitationAssistantDialog", dialog =>
+                {
+                    controls.AddRange(He7ProjectFixture.Controls(dialog));
+                    controls.OfType<System.Windows.Forms.RadioButton>().Single(c => c.Name == "rbAbsolute").Checked = true;
+                    controls.Single(c => c.Name == "numMaximumRunoff").Text = "0";
+                    controls.OfType<System.Windows.Forms.Button>().Single(c => c.Name == "btnOk").PerformClick();
+                    open = dialog.Visible;
+                    dialog.Close();
+                }, new FOG.Project.HystemExtran7.Catchment.InflowLimitation.InflowLimitationAssistant(fixture.Structure).CreateInflowLimitationsForSelectedCatchments);
+
+                Assert.True(open);
+                Assert.True(controls.Single(c => c.Name == "lblMaxRunoff").Right < controls.Single(c => c.Name == "numMaximumRunoff").Left);
+                Assert.Equal("l/s", controls.Single(c => c.Name == "label3").Text);
+                Assert.Contains("'Maximum runoff:' must be greater than zero.", fixture.Output.ToString());
+                Assert.Empty(fixture.Features("StormwaterTreatment"));
+            }
+        }
+
+        [Fact]
         public void Creating_connection_points_gives_each_pipe_one_on_its_line_with_its_id_and_sewer_type()
         {
             using (var fixture = new He7ProjectFixture())
