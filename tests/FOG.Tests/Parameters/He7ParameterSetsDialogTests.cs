@@ -71,5 +71,30 @@ namespace FOG.Tests.Parameters
                 }
             }
         }
+
+        [Theory]
+        [InlineData("Groundtypes", "0")]
+        [InlineData("SegmentClass", "1")]
+        public void An_essential_2D_class_can_be_neither_deleted_nor_renamed_while_another_can(string element, string essential)
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFogElement classes = fixture.Structure[element];
+                IRow row = classes.ESRITable.CreateRow();
+                classes.SetRowValue(row, "ID", 7);
+                row.Store();
+
+                using (HiddenWindow.TryCreate(fixture.Host.Application, new StringWriter()))
+                {
+                    foreach (string id in new[] { essential, "7" })
+                    {
+                        fixture.Structure.ParameterSetManager.Show(null, new FogItemEditorFilter { ElementName = element, Id = id });
+                        Form dialog = CommonUtils.FindOpenedForms<FogMultipleParameterSetsDialog>().Single();
+                        Assert.Equal(new[] { id == "7", id == "7" }, new[] { "btnDelete", "btnRename" }.Select(name => dialog.Controls.Find(name, true).Single().Enabled));
+                    }
+                    CommonUtils.FindOpenedForms<FogMultipleParameterSetsDialog>().Single().Close();
+                }
+            }
+        }
     }
 }

@@ -17,7 +17,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Groundclass2D
     /// A numbered 2D ground class with a Manning-Strickler roughness value. An attached table can
     /// hold roughness values that depend on water level.
     /// </summary>
-    internal class He7Groundclass2D : He7TableBasedSpecialItem, IHe7Groundclass2D
+    internal class He7Groundclass2D : He7TableBasedSpecialItem, IHe7Groundclass2D, IFogEssentialParameter
     {
         #region Constructor
         public He7Groundclass2D(IFogRow row) : base(row)

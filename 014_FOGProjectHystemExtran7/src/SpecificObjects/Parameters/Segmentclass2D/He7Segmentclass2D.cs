@@ -15,7 +15,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Segmentclass2D
     /// One boundary-condition class for 2D segments: an ID, description, constant value and
     /// condition type, plus a time series of points.
     /// </summary>
-    class He7Segmentclass2D : He7TableBasedSpecialItem, IHe7Segmentclass2D
+    class He7Segmentclass2D : He7TableBasedSpecialItem, IHe7Segmentclass2D, IFogEssentialParameter
     {
         /// <summary>
         /// Creates metadata proxy with fixed implementation
