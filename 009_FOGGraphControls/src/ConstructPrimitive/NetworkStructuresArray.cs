@@ -3,7 +3,7 @@ using FOG.Interfaces;
 
 namespace FOG.GraphControls.ConstructPrimitive
 {
-    internal class NetworkStructuresArray : List<IFogNetworkPathStructure>, IFogNetworkPathStructureArray
+    internal class NetworkStructuresArray : List<IFogNetworkPathStructure>, IStructureArray
     {
         IEnumerable<IFogNetworkPathStructure> Structures => this;
 

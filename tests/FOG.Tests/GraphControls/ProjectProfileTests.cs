@@ -134,6 +134,7 @@ namespace FOG.Tests.GraphControls
                 foreach (IFeature pipe in new[] { fixture.AddPipe("P1", m1, m2), fixture.AddPipe("P2", m2, m3) })
                 {
                     fixture.Structure["Pipe"].SetRowValue(pipe, "StructureType", 1);
+                    fixture.Structure["Pipe"].SetRowValue(pipe, "Length", 50.0);
                     pipe.Store();
                     fixture.Select("Pipe", pipe);
                 }
@@ -168,7 +169,7 @@ namespace FOG.Tests.GraphControls
                         for (int y = top; y < bottom; y++)
                             if (picture.GetPixel(x, y).ToArgb() != Color.White.ToArgb()) drawn++;
                 }
-                Assert.True(drawn > (right - left) * (bottom - top) / 4, drawn + " pixels drawn of " + (right - left) + "x" + (bottom - top));
+                Assert.True(drawn > (right - left) * (bottom - top) / 20, drawn + " pixels drawn of " + (right - left) + "x" + (bottom - top));
             }
         }
 

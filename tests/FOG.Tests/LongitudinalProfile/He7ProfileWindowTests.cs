@@ -45,6 +45,33 @@ namespace FOG.Tests.LongitudinalProfile
         }
 
         [Fact]
+        public void The_profile_view_fits_the_manholes_and_pipe_loaded_from_the_map_selection()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFeature m1 = fixture.AddManhole("M1", 0, 0, 99), m2 = fixture.AddManhole("M2", 50, 0, 99.5);
+                fixture.Structure["Manhole"].SetRowValue(m1, "TopLevel", 103.0);
+                m1.Store();
+                IFeature p1 = fixture.AddPipe("P1", m1, m2);
+                fixture.Structure["Pipe"].SetRowValue(p1, "StructureType", 1);
+                fixture.Structure["Pipe"].SetRowValue(p1, "Length", 50.0);
+                p1.Store();
+                fixture.Select("Manhole", m1);
+                fixture.Select("Manhole", m2);
+                fixture.Select("Pipe", p1);
+
+                fixture.Answer("None", dialog => { }, fixture.Extension.ProfileManager.LoadMapSelectionToProfile);
+
+                var profile = (IProfileMirrorSource)fixture.Extension.ProfileManager;
+                IDomain2D view = profile.CurrentPhysicalDomains[profile.ProfileDataset.MainProfileUnit];
+                Assert.InRange(view.MinX, -5, 0);
+                Assert.InRange(view.MaxX, 50, 55);
+                Assert.InRange(view.MinY, 98, 99);
+                Assert.InRange(view.MaxY, 103, 104);
+            }
+        }
+
+        [Fact]
         public void The_profile_options_open_before_the_profile_window_was_shown()
         {
             using (var fixture = new He7ProjectFixture())
