@@ -9,7 +9,7 @@ namespace Evdania.HE_Editor.Core
 {
     /// <summary>
     /// A table dialog of the editor: one row per object of one class of the model, edited in place,
-    /// with OK and Cancel. OK checks the name of the current object first; a dialog shown beside the
+    /// with OK and Cancel. OK checks the name of each object first; a dialog shown beside the
     /// map (not modal) closes itself on OK and on Cancel.
     /// </summary>
     public abstract class FrmEditorBasis : Form
@@ -23,7 +23,8 @@ namespace Evdania.HE_Editor.Core
             var cancel = new Button { Text = "Abbrechen", DialogResult = DialogResult.Cancel };
             cancel.Click += (s, e) => { if (!Modal) { Close(); } };
             var ok = new Button { Text = "OK" };
-            ok.Click += (s, e) => { DialogResult = DialogResult.OK; if (!CheckEntityName()) { DialogResult = DialogResult.None; } else if (!Modal) { Close(); } };
+            // Mono's dialog closes as soon as its result is set: the names are checked first.
+            ok.Click += (s, e) => { if (CheckEntityName()) { DialogResult = DialogResult.OK; if (!Modal) { Close(); } } };
             Buttons.Controls.Add(cancel);
             Buttons.Controls.Add(ok);
             CancelButton = cancel;
@@ -96,13 +97,18 @@ namespace Evdania.HE_Editor.Core
             }
         }
 
-        /// <summary>
-        /// True when the current object (or the given name) has a name that no other object of its
-        /// class in the model carries.
-        /// </summary>
+        /// <summary>True when each object of the table (or the current object with the given name) passes <see cref="CheckName"/>.</summary>
         protected virtual bool CheckEntityName(string name = null)
         {
-            BusinessEntity current = CurrentObject;
+            return name != null ? CheckName(CurrentObject, name) : Grid.Rows.Cast<DataGridViewRow>().All(r => r.IsNewRow || CheckName(r.DataBoundItem as BusinessEntity, null));
+        }
+
+        /// <summary>
+        /// True when the object (or the given name) has a name that no other object of its
+        /// class in the model carries.
+        /// </summary>
+        private bool CheckName(BusinessEntity current, string name)
+        {
             string checkedName = name ?? current?.Name;
             if (current == null && name == null)
             {

@@ -159,6 +159,27 @@ namespace FOG.Tests.Parameters
             }
         }
 
+        [Fact]
+        public void A_value_typed_into_the_new_row_of_an_assistant_table_with_no_name_gives_the_name_message_on_OK_keeps_the_dialog_open_and_writes_nothing()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                var provider = (IHe7NativeAssistantsFactoryProvider)fixture.Structure.ParameterSetManager;
+                bool open = false;
+                fixture.Answer("FrmVerdunstungsAssistent", dialog =>
+                {
+                    DataGridView grid = He7ProjectFixture.Controls(dialog).OfType<DataGridView>().Single();
+                    TypeInto(grid, grid.Rows[grid.NewRowIndex].Cells[grid.Columns.Cast<DataGridViewColumn>().Single(c => c.DataPropertyName == "Verdunstungshoehe").Index], "2.5");
+                    He7ProjectFixture.Controls(dialog).OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+                    dialog.BeginInvoke((MethodInvoker)(() => { open = dialog.Visible; dialog.Close(); }));
+                }, () => provider.NativeAssistantsFactory.CreateEvaporationAssistant().Run());
+
+                Assert.True(open);
+                Assert.Contains("Der Name darf nicht leer sein.", fixture.Output.ToString());
+                Assert.Equal(0, fixture.Structure["Evaporation"].RowCount);
+            }
+        }
+
         /// <summary>Types the text into the cell as a user does: the cell made current, edited, committed.</summary>
         private static void TypeInto(DataGridView grid, DataGridViewCell cell, string text)
         {
