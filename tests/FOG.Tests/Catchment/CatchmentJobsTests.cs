@@ -229,12 +229,8 @@ namespace FOG.Tests.Catchment
             using (var fixture = new He7ProjectFixture())
             {
                 fixture.ShowLayer("Catchment");
-                fixture.AddPipe("P2", fixture.AddManhole("M2", 50, 0, 10), fixture.AddManhole("M3", 100, 0, 10));
                 IFogElement catchments = fixture.Structure["Catchment"];
-                IFeature catchment = fixture.AddArea("Catchment", "C2", 50, 10, 150, 110);
-                catchments.SetRowValue(catchment, "StormInletID", "P2");
-                catchment.Store();
-                fixture.Select("Catchment", catchment);
+                IFeature catchment = SelectedCatchmentOfP2(fixture);
 
                 // Area specific: 10 l/(s ha) on 50 % of the 1 ha.
                 fixture.Answer("InflowLimitationAssistantDialog", dialog =>
@@ -262,11 +258,7 @@ namespace FOG.Tests.Catchment
         {
             using (var fixture = new He7ProjectFixture())
             {
-                fixture.AddPipe("P2", fixture.AddManhole("M2", 50, 0, 10), fixture.AddManhole("M3", 100, 0, 10));
-                IFeature catchment = fixture.AddArea("Catchment", "C2", 50, 10, 150, 110);
-                fixture.Structure["Catchment"].SetRowValue(catchment, "StormInletID", "P2");
-                catchment.Store();
-                fixture.Select("Catchment", catchment);
+                SelectedCatchmentOfP2(fixture);
                 var controls = new System.Collections.Generic.List<System.Windows.Forms.Control>();
                 bool open = false;
                 fixture.Answer("InflowLimitationAssistantDialog", dialog =>
@@ -285,6 +277,17 @@ namespace FOG.Tests.Catchment
                 Assert.Contains("'Maximum runoff:' must be greater than zero.", fixture.Output.ToString());
                 Assert.Empty(fixture.Features("StormwaterTreatment"));
             }
+        }
+
+        /// <summary>Catchment C2 (1 ha), draining to pipe P2 (M2 to M3), selected.</summary>
+        private static IFeature SelectedCatchmentOfP2(He7ProjectFixture fixture)
+        {
+            fixture.AddPipe("P2", fixture.AddManhole("M2", 50, 0, 10), fixture.AddManhole("M3", 100, 0, 10));
+            IFeature catchment = fixture.AddArea("Catchment", "C2", 50, 10, 150, 110);
+            fixture.Structure["Catchment"].SetRowValue(catchment, "StormInletID", "P2");
+            catchment.Store();
+            fixture.Select("Catchment", catchment);
+            return catchment;
         }
 
         [Fact]

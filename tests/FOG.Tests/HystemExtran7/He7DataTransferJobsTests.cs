@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using ESRI.ArcGIS.DataSourcesGDB;
 using ESRI.ArcGIS.Editor;
-using ESRI.ArcGIS.esriSystem;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using FOG.Common.ProgressBars;
@@ -106,18 +104,10 @@ namespace FOG.Tests.HystemExtran7
         /// <summary>A geodatabase with one building, its name in Name and in SrcName.</summary>
         private static string SourceOfABuilding(He7ProjectFixture fixture, string name, string srcName)
         {
-            var workspace = (IFeatureWorkspace)((IName)new FileGDBWorkspaceFactoryClass().Create(fixture.ProjectFolder, "Buildings.gdb", null, 0)).Open();
+            IWorkspace workspace = FOG.Common.GdbUtils.CreateWorkspace(Path.Combine(fixture.ProjectFolder, "Buildings.gdb"));
             ISpatialReference spatialReference = fixture.Structure["Building"].ESRISpatialReference;
-            var fields = new FieldsClass();
-            foreach (string field in new[] { "OBJECTID", "SHAPE", "Name", "SrcName" })
-            {
-                var edit = (IFieldEdit)new FieldClass();
-                edit.Name_2 = field;
-                edit.Type_2 = field == "OBJECTID" ? esriFieldType.esriFieldTypeOID : field == "SHAPE" ? esriFieldType.esriFieldTypeGeometry : esriFieldType.esriFieldTypeString;
-                if (field == "SHAPE") edit.GeometryDef_2 = new GeometryDefClass { GeometryType_2 = esriGeometryType.esriGeometryPolygon, SpatialReference_2 = spatialReference };
-                fields.AddField((IField)edit);
-            }
-            IFeatureClass buildings = workspace.CreateFeatureClass("Building", fields, null, null, esriFeatureType.esriFTSimple, "SHAPE", "");
+            IFeatureClass buildings = FOG.Common.GdbUtils.CreateFeatureClass(workspace, "Building", esriGeometryType.esriGeometryPolygon, spatialReference,
+                new[] { "Name", "SrcName" }.Select(field => FOG.Common.GdbUtils.CreateField(field, field, esriFieldType.esriFieldTypeString)));
             IFeature building = buildings.CreateFeature();
             var shape = new PolygonClass { SpatialReference = spatialReference };
             foreach (double[] xy in new[] { new[] { 0.0, 0 }, new[] { 20.0, 0 }, new[] { 20.0, 20 }, new[] { 0.0, 20 }, new[] { 0.0, 0 } })
@@ -126,7 +116,7 @@ namespace FOG.Tests.HystemExtran7
             building.set_Value(buildings.FindField("Name"), name);
             building.set_Value(buildings.FindField("SrcName"), srcName);
             building.Store();
-            return ((IWorkspace)workspace).PathName;
+            return workspace.PathName;
         }
 
         [Fact]
