@@ -213,7 +213,7 @@ namespace evdania.Gesim.Core
 								output.WriteLine(" - SIMULTANER PHOSPHORELIMINATION");
 							else
 							{
-								if (vars.ARTPFB[0] == 0)
+								if (vars.ARTPFB[0] == 1)
 									output.WriteLine(" - VORGESCH.  PHOSPHORELIMINATION");
 								else
 									output.WriteLine(" - NACHGESCH. PHOSPHORELIMINATION");
