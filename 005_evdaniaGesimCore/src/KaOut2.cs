@@ -329,7 +329,7 @@ namespace evdania.Gesim.Core
 				// written as 0.
 				XMK = vars.BUEB[4, 0];
 				writer.WriteLine("   davon  UEBERLAUF (KA)      "
-					+ string.Format("{0,12:F0}", vars.QUEB[1])
+					+ string.Format("{0,12:F0}", vars.QUEB[0])
 					+ string.Format("{0,12:F0}", vars.BUEB[0, 0])
 					+ string.Format("{0,12:F0}", vars.BUEB[1, 0])
 					+ string.Format("{0,12:F0}", vars.BUEB[3, 0])
