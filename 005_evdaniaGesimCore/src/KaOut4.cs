@@ -164,6 +164,15 @@ namespace evdania.Gesim.Core
                         writer.Write(vars.UEBGEB[2], ifgs);
                         writer.NextLine();
 
+                        int iges = (int)(summeAb[4]/ss8888) + (int)(summeAb[2]/ss8888) + (int)(vars.NO3NES[1]/ss8888);
+                        ss[0] = (int)(summeAb[0]/ss8888 + vars.UEBGEB[0]);
+                        ss[1] = (int)(summeAb[1]/ss8888 + vars.UEBGEB[1]);
+                        ss[2] = (int)(summeAb[3]/ss8888 + vars.UEBGEB[3]);
+                        ss[3] = (int)(summeAb[4]/ss8888 + vars.FBNH4N*vars.UEBGEB[2]);
+                        ss[4] = (int)(summeAb[2]/ss8888 + (1.0d - vars.FBNH4N) * vars.UEBGEB[2]);
+                        ss[5] = (int)(vars.NO3NES[1]/ss8888);
+                        ss[6] = iges + vars.UEBGEB[2];
+
                         writer.Write(evdania.Gesim.Core.Properties.Resources.Gesamtemission);
                         writer.Write(0);
                         for(int i=0; i<ss.Length; i++)
@@ -185,8 +194,9 @@ namespace evdania.Gesim.Core
                     // is reached only when JGEOUT is 1, so the run loads never appear when only
                     // JKAOUT is set.
                     WriteLaufzeitergebnisse(vars, writer);
+                }
 
-                    if (vars.JKAOUT == 1)
+                if (vars.JKAOUT == 1)
                     {
                         writer.Write("MITTLERE MISCHWASSERKONZENTRATIONEN");
                         writer.NextLine();
@@ -303,7 +313,6 @@ namespace evdania.Gesim.Core
                             writer.NextLine();
                         }
                     }
-                }
             }
         }
 
@@ -427,6 +436,15 @@ namespace evdania.Gesim.Core
                     writer.Write(0.0d, ifgs);
                     writer.Write(vars.UEBGEB[2], ifgs);
                     writer.NextLine();
+
+                    int iges = (int)(summeAb[4]) + (int)(vars.NO3NES[1]) + (int)(summeAb[2]);
+                    ss[0] = (int)(summeAb[0] + vars.UEBGEB[0]);
+                    ss[1] = (int)(summeAb[1] + vars.UEBGEB[1]);
+                    ss[2] = (int)(summeAb[3] + vars.UEBGEB[3]);
+                    ss[3] = (int)(summeAb[4] + vars.FBNH4N * vars.UEBGEB[2]);
+                    ss[4] = (int)(summeAb[2] + (1.0d - vars.FBNH4N) * vars.UEBGEB[2]);
+                    ss[5] = (int)(vars.NO3NES[1]);
+                    ss[6] = iges + vars.UEBGEB[2];
 
                     writer.Write(evdania.Gesim.Core.Properties.Resources.Gesamtemission);
                     writer.Write(0);
@@ -602,6 +620,15 @@ namespace evdania.Gesim.Core
                         s = s + string.Format("{0,12:F0}", vars.UEBGEB[2]);
 
                         writer.WriteLine(s);
+
+                        int iges = (int)(summeAb[4]/ss8888 + summeAb[2]/ss8888 + vars.NO3NES[1]/ss8888);
+                        ss[0] = (int)(summeAb[0]/ss8888 + vars.UEBGEB[0]);
+                        ss[1] = (int)(summeAb[1]/ss8888 + vars.UEBGEB[1]);
+                        ss[2] = (int)(summeAb[3]/ss8888 + vars.UEBGEB[3]);
+                        ss[3] = (int)(summeAb[4]/ss8888 + vars.FBNH4N * vars.UEBGEB[2]);
+                        ss[4] = (int)(summeAb[2]/ss8888 + (1.0 - vars.FBNH4N) * vars.UEBGEB[2]);
+                        ss[5] = (int)(vars.NO3NES[1]/ss8888);
+                        ss[6] = iges + vars.UEBGEB[2];
 
                         s = " GESAMTEMISSION                           ";
 

@@ -117,6 +117,25 @@ namespace FOG.Tests.GesimCore
         }
 
         [Fact]
+        public void Emission_report_with_the_annual_overflow_area_variant_sums_plant_and_area_loads()
+        {
+            var vars = new Vars { OUTGLS = "lauf.gls", JGEOUT = 1, NYEAR = 2, IN8888 = true };
+            vars.QSUMZU[1] = 1000;
+            vars.BSUMAB[0, 1] = 10;
+            vars.SUEGEB[0] = 20;
+
+            RunInternal("KaOut4", "Write", vars, dir);
+
+            // BSB: plant outflow 10 / 2 years plus area overflow 20 / 2 years per year, 30 over the run.
+            var totals = File.ReadAllLines(Path.Combine(dir, "lauf.csv")).Where(l => l.StartsWith("Gesamtemission")).ToList();
+            Assert.Equal(2, totals.Count);
+            Assert.StartsWith("Gesamtemission,0,15.00,", totals[0]);
+            Assert.StartsWith("Gesamtemission,0,30.00,", totals[1]);
+            string total = File.ReadAllLines(Path.Combine(dir, "lauf.gls")).Single(l => l.StartsWith(" GESAMTEMISSION"));
+            Assert.StartsWith(" GESAMTEMISSION                                     15", total);
+        }
+
+        [Fact]
         public void Dry_day_report_writes_inflow_and_outflow_and_then_clears_the_daily_sums()
         {
             var vars = new Vars { OUTGLS = "tag.gls", QDRY = 1000, FBNH4N = 0.75 };
