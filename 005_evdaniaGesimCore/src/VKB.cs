@@ -61,7 +61,7 @@ namespace evdania.Gesim.Core
           {
             // The overflow share of each load is taken from the already mixed load B, so the
             // overflow carries tank concentration.
-            vars.BUE[j] = vars.QUE * vars.B[j] / (vars.Q + vars.QUE * vars.DT);
+            vars.BUE[j] = vars.QUE * vars.B[j] / (vars.Q + vars.QUE);
             vars.B[j] = vars.B[j] - vars.BUE[j];
             vars.BUEB[j, 0] = vars.BUEB[j, 0] + vars.BUE[j] * vars.DT;
           }

@@ -102,6 +102,22 @@ namespace FOG.Tests.GesimCore
         }
 
         [Fact]
+        public void Primary_settling_overflow_carries_the_tank_concentration_at_any_time_step()
+        {
+            var vars = new Vars { NVORKB = 1, Q = 2400, DT = 0.5 };
+            vars.VVORKB[0] = 100;
+            vars.QVORKB[0] = 1;
+            vars.B[0] = 100;
+
+            RunInternal("VKB", "Calc", vars);
+
+            // The load leaving the tank splits between outflow and overflow in proportion to the flows.
+            Assert.Equal(960, vars.QUE, 6);
+            Assert.Equal(vars.QUE * vars.CVORKB[0, 0], vars.BUE[0], 6);
+            Assert.Equal(vars.Q * vars.CVORKB[0, 0], vars.B[0], 6);
+        }
+
+        [Fact]
         public void Emission_report_without_an_overflow_area_variant_adds_a_warning_per_file()
         {
             var vars = new Vars { OUTGLS = "lauf.gls", JGEOUT = 1, NYEAR = 1, KOSOK1 = true, IN9999 = false, IN8888 = false, INPLFD = "lauf.lfd" };
