@@ -468,8 +468,8 @@ namespace FOG.Common
          if (featureSelection == null)
             return;
          // The selection is rebuilt from scratch: it is cleared once, then each filter feature
-         // adds the input features it contains. An input feature inside several filter features is
-         // added only once, because the selection is a set.
+         // adds the input features matching the given spatial relation. An input feature matching
+         // several filter features is added only once, because the selection is a set.
          featureSelection.Clear();
 
          // Non-recycling cursor, so each feature's Shape stays valid while it is passed on. The
@@ -479,7 +479,7 @@ namespace FOG.Common
          while (feature != null)
          {
             var geometry = feature.Shape;
-            inputFeatureLayer.SelectFeatures(geometry, true, esriSpatialRelEnum.esriSpatialRelContains, additionalQuery);
+            inputFeatureLayer.SelectFeatures(geometry, true, spatialRelation, additionalQuery);
             feature = cursor.NextFeature();
          }
       }
