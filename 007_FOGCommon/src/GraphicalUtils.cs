@@ -88,9 +88,9 @@ namespace FOG.Common
             }
 
             // Maps percent transparency to an opacity byte: 0 % gives 255, 100 % gives 0, 25 %
-            // gives 191.25. The clamp above keeps the value within 0..255 before it is parsed as a
+            // gives 191.25. The clamp above keeps the value within 0..255 before it is rounded to a
             // byte.
-            newColor.Transparency = Byte.Parse((255 - percentTransparency * 255 / 100).ToString());
+            newColor.Transparency = (byte) Math.Round(255 - percentTransparency * 255 / 100);
             return newColor;
         }
 
