@@ -54,12 +54,12 @@ namespace FOG.Common.Utilities.Quick
                 }
                 
 
-                // Null geometries are always deleted here, whatever value deleteNullGeometries
-                // has.
+                // Null geometries are deleted only when deleteNullGeometries is true, otherwise
+                // they are kept.
                 var repairGeometry = new RepairGeometry
                 {
                     in_features = path,
-                    delete_null = "DELETE_NULL",
+                    delete_null = deleteNullGeometries ? "DELETE_NULL" : "KEEP_NULL",
                 };
 
                 progressBar.Message = string.Format(Common.Properties.Resources.REPAIRING_GEOMETRY_FOR_FEATURE_CLASS,
