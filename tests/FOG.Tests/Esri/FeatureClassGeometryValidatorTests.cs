@@ -65,5 +65,14 @@ namespace FOG.Tests.Esri
             Assert.Throws<FeatureClassGeometryIsInvalidException>(() =>
                 new FeatureClassGeometryValidator().Validate(new[] { areas }, null, null));
         }
+
+        [Fact]
+        public void Valid_areas_whose_alias_differs_from_the_dataset_name_pass_the_check()
+        {
+            var areas = CreateAreas(Polygon(0, 0, 0, 10, 10, 10, 10, 0));
+            ((IClassSchemaEdit)areas).AlterAliasName("Flaechen");
+
+            new FeatureClassGeometryValidator().Validate(new[] { areas }, null, null);
+        }
     }
 }

@@ -42,7 +42,7 @@ namespace FOG.Common.Utilities.Quick
                 // repair changes the source data.
                 if (extend == null)
                 {
-                    path = Path.Combine(((IDataset)inputFeatureClass).Workspace.PathName, inputFeatureClass.AliasName);
+                    path = Path.Combine(((IDataset)inputFeatureClass).Workspace.PathName, ((IDataset)inputFeatureClass).Name);
                 }
                 else
                 {

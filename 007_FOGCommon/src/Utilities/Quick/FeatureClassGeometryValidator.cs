@@ -66,7 +66,7 @@ namespace FOG.Common.Utilities.Quick
                     if (extend == null)
                     {
                         var workspace = ((IDataset)featureClass).Workspace;
-                        path = Path.Combine(workspace.PathName, featureClass.AliasName);
+                        path = Path.Combine(workspace.PathName, ((IDataset)featureClass).Name);
                         // File system workspaces hold shapefiles, and the tool needs the ".shp"
                         // extension in the path.
                         if (workspace.Type == esriWorkspaceType.esriFileSystemWorkspace)
