@@ -87,11 +87,18 @@ namespace FOG.Common.Utilities.Quick
                         
                         QuickHelper.ConvertToInternalFeatureLayer(m_geoprocessor, featureLayer.FeatureClass, path, queryFilter);
                     }
+                    else if (extend == null)
+                    {
+                        // Without a selection or an extent the layer name is passed straight to the tool.
+                        path = featureLayer.Name;
+                    }
                     else
                     {
-                        // Without a selection the layer name is passed straight to the tool, and
-                        // the extent is not applied on this path.
-                        path = featureLayer.Name;
+                        // Without a selection but with an extent, an in-memory layer holds the features
+                        // inside the envelope.
+                        path = featureLayer.Name + "_extent";
+                        IQueryFilter extentFilter = GdbUtils.CreateSpatialFilter(extend, featureLayer.FeatureClass);
+                        QuickHelper.ConvertToInternalFeatureLayer(m_geoprocessor, featureLayer.FeatureClass, path, extentFilter);
                     }
                        
 
