@@ -44,7 +44,7 @@ namespace FOG.Common.Utilities.Quick.MinimumBoundingGeometry
           in_features = INTERNAL_LAYER_NAME,
           out_feature_class = newFCPath,
           geometry_type = "RECTANGLE_BY_WIDTH",
-          group_option = FieldNamesForGrouping != null ? "LIST" : "ALL",
+          group_option = !string.IsNullOrEmpty(fieldList) ? "LIST" : "ALL",
           group_field = fieldList
         };
 
