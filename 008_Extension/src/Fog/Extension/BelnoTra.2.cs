@@ -722,7 +722,8 @@ namespace FOG.Extension
               m_enabled = false;
 
               // Close editor
-              m_application.CurrentTool = null;
+              if (m_application != null)
+                m_application.CurrentTool = null;
 
               // Close configuration
               m_configurationManager.Logoff();

@@ -435,7 +435,8 @@ namespace Fog.Extension
 
                             // Объекты менеджер кнопок и репозиторий проектов
                             // в этом месте мы не очищаем.
-                            m_application.CurrentTool = null;
+                            if (m_application != null)
+                                m_application.CurrentTool = null;
 
                             try
                             {
