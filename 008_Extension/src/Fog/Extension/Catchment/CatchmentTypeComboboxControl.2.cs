@@ -357,12 +357,12 @@ namespace FOG.Extension.Catchment
             {
                 if (IsSimple)
                 {
-                    // Throws if nothing is selected, since SelectedItem is then null.
-                    return ((DisplayedItem)cmbMain.SelectedItem).AreaTypes.FirstOrDefault();
+                    // Returns null if nothing is selected, since SelectedItem is then null.
+                    return (cmbMain.SelectedItem as DisplayedItem)?.AreaTypes.FirstOrDefault();
                 }
                 else
                 {
-                    return ((DisplayedItem)cmbCustomDropDown.SelectedItem).AreaType;
+                    return (cmbCustomDropDown.SelectedItem as DisplayedItem)?.AreaType;
                 }
             }
             set
