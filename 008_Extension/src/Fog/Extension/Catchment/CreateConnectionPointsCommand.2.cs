@@ -98,6 +98,14 @@ namespace FOG.Extension.Catchment
                                 enabled &= parentElement.IsExistSelection;
                             }
                         }
+                        else
+                        {
+                            enabled = false;
+                        }
+                    }
+                    else
+                    {
+                        enabled = false;
                     }
                 }
                 // The computed state is reported to the catchment on every check, including when
