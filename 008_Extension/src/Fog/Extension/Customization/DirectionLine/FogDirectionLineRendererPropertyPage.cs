@@ -282,13 +282,13 @@ namespace Fog.Extension.Customization.DirectionLine
         public override void QueryObject(object theObject)
         {
             IFOGDirectionLineRenderer lineRen = theObject as IFOGDirectionLineRenderer;
-            if (lineRen != null)
+            if (lineRen != null && m_featureRenderer != null)
             {
-                // Copies the base renderer and both field names into the page's renderer; the
-                // arrow symbol is not copied here.
-                m_featureRenderer.BaseRenderer = lineRen.BaseRenderer;
-                m_featureRenderer.DirectionField = lineRen.DirectionField;
-                m_featureRenderer.InversionField = lineRen.InversionField;
+                // Copies the base renderer and both field names from the page's renderer into the
+                // given one; the arrow symbol is not copied here.
+                lineRen.BaseRenderer = m_featureRenderer.BaseRenderer;
+                lineRen.DirectionField = m_featureRenderer.DirectionField;
+                lineRen.InversionField = m_featureRenderer.InversionField;
             }
         }
 
