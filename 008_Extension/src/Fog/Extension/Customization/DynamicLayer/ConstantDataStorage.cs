@@ -27,7 +27,17 @@ namespace Fog.Extension.Customization.DynamicLayer
         public override void AddFriquenciesToHystogram(DynamicResultHystogram hystogram)
         {
             // The single value counts once in the histogram, whatever the number of time steps.
-            double key = Convert.ToDouble(m_value);
+            double key;
+            string text = m_value as string;
+            if (text != null)
+            {
+                if (!double.TryParse(text, out key))
+                    return;
+            }
+            else
+            {
+                key = Convert.ToDouble(m_value);
+            }
             hystogram.AddValue(key);
         }
     }

@@ -33,7 +33,17 @@ namespace Fog.Extension.Customization.DynamicLayer
             foreach (KeyValuePair<long, object> kvp in m_values)
             {
                 // Each time step adds one count, so a value repeated over 3 steps counts 3 times.
-                double value = Convert.ToDouble(kvp.Value);
+                double value;
+                string text = kvp.Value as string;
+                if (text != null)
+                {
+                    if (!double.TryParse(text, out value))
+                        continue;
+                }
+                else
+                {
+                    value = Convert.ToDouble(kvp.Value);
+                }
                 hystogram.AddValue(value);
             }
         }
