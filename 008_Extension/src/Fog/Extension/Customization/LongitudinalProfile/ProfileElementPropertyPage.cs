@@ -168,6 +168,7 @@ namespace Fog.Extension.Customization.LongitudinalProfile
                 }
 
                 // Clearing the dirty flag stops a second Apply from deleting again.
+                ReplaceCurrentElement = false;
                 SetPageDirty(false);
             }
             catch (Exception exc)
