@@ -85,8 +85,9 @@ namespace FOG.Project.HystemExtran7.Commands
 
         public override void OnMouseDown(int button, int shift, int x, int y)
         {
-            // Clicks are not snapped; only the preview drawn during mouse moves is.
+            // The click is snapped the same way as the preview drawn during mouse moves.
             IPoint point = Context.DefaultMapContext.GetMapPointFromMouseCoord(x, y);
+            m_snappingEnvironment?.SnapPoint(point);
             Context.DefaultMapContext.UpdateScreen();
             IFogElement pointFlowElement = CurrentProject.Structure[He7StructureConstants.PointFlowSource.ELEMENT_NAME];
             // The point is copied and projected into the spatial reference of the point inflow

@@ -143,9 +143,9 @@ namespace Fog.Extension.Impl
         {
             try
             {
-                // The inserted point comes from the mouse position as given; snapping is only
-                // applied to the marker drawn in OnMouseMove.
+                // The inserted point is snapped the same way as the marker drawn in OnMouseMove.
                 IPoint mapPoint = Context.DefaultMapContext.GetMapPointFromMouseCoord(x, y);
+                m_snappingEnvironment?.SnapPoint(mapPoint);
 
                 Context.DefaultMapContext.UpdateScreen();
 
