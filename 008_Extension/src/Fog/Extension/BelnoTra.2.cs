@@ -733,7 +733,7 @@ namespace FOG.Extension
                 m_buttonManager.SynchronizeButtonsEnableState();
 
               if (m_projectRepository != null && m_projectRepository.CurrentProject != null)
-                m_projectRepository.CurrentProject.Structure.LongitudinalSections.EditorDockableWindow.Show(false);
+                m_projectRepository.CurrentProject.Structure.LongitudinalSections.EditorDockableWindow?.Show(false);
             }
           }
           Common.FOGLogger.Log("Extension state has been returned", ActiveLoggerFlags.ALL);

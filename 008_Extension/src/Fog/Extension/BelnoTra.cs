@@ -462,7 +462,7 @@ namespace Fog.Extension
             m_buttonManager?.SynchronizeButtonsEnableState();
 
             // Закрываем окно редактирования ПП
-            m_projectRepository?.CurrentProject?.Structure.LongitudinalSections.EditorDockableWindow.Show(false);
+            m_projectRepository?.CurrentProject?.Structure.LongitudinalSections.EditorDockableWindow?.Show(false);
             
         }
 

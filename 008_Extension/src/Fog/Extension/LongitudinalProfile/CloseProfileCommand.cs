@@ -50,9 +50,10 @@ namespace FOG.Extension.LongitudinalProfile
 
 		protected override bool IsEnabled()
 		{
-			// Enabled only while the profile editor dockable window is visible; ProfileManager is
-			// checked for null before it is used in OnClicked.
-			return (base.IsEnabled() && Extension.ProfileManager != null && CurrentProject.Structure.LongitudinalSections.EditorDockableWindow.IsVisible());
+			// Enabled only while the profile editor dockable window exists and is visible;
+			// ProfileManager is checked for null before it is used in OnClicked.
+			return (base.IsEnabled() && Extension.ProfileManager != null && CurrentProject.Structure.LongitudinalSections.EditorDockableWindow != null &&
+				CurrentProject.Structure.LongitudinalSections.EditorDockableWindow.IsVisible());
 		}
 	}
 }

@@ -71,9 +71,10 @@ namespace FOG.Extension.LongitudinalProfile
 		}
 		protected override bool IsEnabled()
 		{
-            // Enabled only while the profile manager exists and the editor window is visible; this
-            // path has no null check on the window.
+            // Enabled only while the profile manager exists and the editor window is visible; the
+            // window is null-checked before IsVisible is called.
             return base.IsEnabled() && Extension.ProfileManager != null &&
+                CurrentProject.Structure.LongitudinalSections.EditorDockableWindow != null &&
                 CurrentProject.Structure.LongitudinalSections.EditorDockableWindow.IsVisible();
 		}
 		

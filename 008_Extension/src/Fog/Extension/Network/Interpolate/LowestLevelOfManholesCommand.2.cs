@@ -46,7 +46,7 @@ namespace FOG.Extension.Network.Interpolate
             IDockableWindow dockableWindow = CurrentProject.Structure.LongitudinalSections.EditorDockableWindow;
             // The profile window must be visible, because the command runs in that dialog and its
             // result is shown from there. Otherwise the user gets an information message instead.
-            if (dockableWindow.IsVisible())
+            if (dockableWindow != null && dockableWindow.IsVisible())
             {
                 ILongitudalProfileDialog profileDialog =
                           (ILongitudalProfileDialog)dockableWindow.UserData;

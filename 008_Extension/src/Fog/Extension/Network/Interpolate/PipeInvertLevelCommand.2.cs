@@ -44,7 +44,7 @@ namespace FOG.Extension.Network.Interpolate
             // The profile dialog is reached through the editor dockable window; when that window
             // is hidden there is no profile to interpolate, so the user is told instead.
             IDockableWindow dw = CurrentProject.Structure.LongitudinalSections.EditorDockableWindow;
-            if (dw.IsVisible())
+            if (dw != null && dw.IsVisible())
             {
                 // UserData is cast to the profile dialog interface without a check; any other
                 // object stored there throws InvalidCastException.

@@ -44,7 +44,7 @@ namespace FOG.Extension.Network.Interpolate
             // Without a visible profile editor window there is no profile to work on, so only an
             // info message is shown.
             IDockableWindow dw = CurrentProject.Structure.LongitudinalSections.EditorDockableWindow;
-            if (dw.IsVisible())
+            if (dw != null && dw.IsVisible())
             {
                 ILongitudalProfileDialog lpDialog = (ILongitudalProfileDialog)dw.UserData;
                 // The dialog runs the top-of-pipe interpolation and returns a result that reports

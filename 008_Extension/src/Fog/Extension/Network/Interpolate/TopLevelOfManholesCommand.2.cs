@@ -43,7 +43,7 @@ namespace FOG.Extension.Network.Interpolate
             // Manhole top levels come from the open profile dialog, so a hidden editor window
             // means nothing to interpolate.
             IDockableWindow dw = CurrentProject.Structure.LongitudinalSections.EditorDockableWindow;
-            if (dw.IsVisible())
+            if (dw != null && dw.IsVisible())
             {
                 ILongitudalProfileDialog lpDialog = (ILongitudalProfileDialog)dw.UserData;
                 ICommandResult result = lpDialog.RunCommandInterpolateTopManhole();

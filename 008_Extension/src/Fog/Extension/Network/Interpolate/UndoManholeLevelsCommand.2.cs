@@ -42,7 +42,7 @@ namespace FOG.Extension.Network.Interpolate
         protected override void OnClicked()
         {
             IDockableWindow dw = CurrentProject.Structure.LongitudinalSections.EditorDockableWindow;
-            if (dw.IsVisible())
+            if (dw != null && dw.IsVisible())
             {
                 // The status form gets a short and a full list of manhole statuses; the using
                 // block disposes the modal form whether or not it is confirmed.

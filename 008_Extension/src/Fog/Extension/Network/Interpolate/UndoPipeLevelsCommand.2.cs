@@ -41,7 +41,7 @@ namespace FOG.Extension.Network.Interpolate
         protected override void OnClicked()
         {
             IDockableWindow dw = CurrentProject.Structure.LongitudinalSections.EditorDockableWindow;
-            if (dw.IsVisible())
+            if (dw != null && dw.IsVisible())
             {
                 // Pipe status lists are passed, short and full; the using block disposes the form
                 // after the modal dialog closes.
