@@ -63,7 +63,7 @@ namespace FOG.Extension.Network
             if (pipesLayer != null)
             {
                 IFogObjectGroup pipObjectGroup = pipesLayer.FogObjectGroup;
-                int idFieldIndex = pipesLayer.Fields.FaceIDField.ESRIIndex;
+                int idFieldIndex = pipesLayer.Fields.IDField.ESRIIndex;
                 if (pipObjectGroup != null && idFieldIndex > -1)
                 {
                     try
