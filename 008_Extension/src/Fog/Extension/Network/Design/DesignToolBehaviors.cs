@@ -375,9 +375,9 @@ namespace FOG.Extension.Network.Design
 			// it.
 			if (DialogResult == System.Windows.Forms.DialogResult.OK)
 			{
-				// An empty distance passes; only an entered value of zero or less keeps the dialog
+				// An empty distance or an entered value of zero or less keeps the dialog
 				// open, with the text selected for retyping.
-				if (!txtDistance.IsNull && txtDistance.DoubleValue <= 0)
+				if (txtDistance.IsNull || txtDistance.DoubleValue <= 0)
 				{
 					CommonUtils.ShowErrorMessage(this, Common.Properties.Resources.DISTANCE_MUST_BE_SPECIFIED);
 					e.Cancel = true;
