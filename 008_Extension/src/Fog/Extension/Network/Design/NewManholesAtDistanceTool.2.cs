@@ -294,9 +294,9 @@ namespace FOG.Extension.Network.Design
             if (spatialReference != null && spatialReference is IProjectedCoordinateSystem)
             {
                 IProjectedCoordinateSystem projection = (IProjectedCoordinateSystem)spatialReference;
-                // The result is m_distance multiplied by MetersPerUnit. For example, 10 with a
-                // foot unit (0.3048) gives 3.048.
-                distance = m_distance * projection.CoordinateUnit.MetersPerUnit;
+                // The result is m_distance divided by MetersPerUnit. For example, 10 with a
+                // foot unit (0.3048) gives about 32.81.
+                distance = m_distance / projection.CoordinateUnit.MetersPerUnit;
             }
 
             return distance;
