@@ -366,13 +366,13 @@ namespace Fog.Extension.Network.Design
             ISpatialReference srCalculation = CurrentProject.Structure.CalculationSpatialReference;
             double distanceToSet = m_distance;
 
-            // For a projected system the entered value is multiplied by MetersPerUnit. For
-            // example, 30 with a foot unit (0.3048) gives 9.144. Any other reference keeps the
+            // For a projected system the entered value is divided by MetersPerUnit. For
+            // example, 30 with a foot unit (0.3048) gives about 98.43. Any other reference keeps the
             // value unchanged.
             if (srCalculation != null && srCalculation is IProjectedCoordinateSystem)
             {
                 IProjectedCoordinateSystem cs = (IProjectedCoordinateSystem)srCalculation;
-                distanceToSet = m_distance * cs.CoordinateUnit.MetersPerUnit;
+                distanceToSet = m_distance / cs.CoordinateUnit.MetersPerUnit;
             }
 
             return distanceToSet;
