@@ -326,7 +326,10 @@ namespace Fog.Extension.Network.Design
             finally
             {
                 // The drawing is cleared whether storing succeeded, failed or threw.
-                m_pipeNetwork.DeleteAll();
+                if (m_pipeNetwork != null)
+                {
+                    m_pipeNetwork.DeleteAll();
+                }
             }
 		}
 
