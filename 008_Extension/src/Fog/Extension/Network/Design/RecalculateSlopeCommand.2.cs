@@ -55,7 +55,7 @@ namespace FOG.Extension.Network.Design
           FOG.Interfaces.IFogField fromLevelField = element.Fields[Interfaces.StructureConstants.Pipes.FROM_LEVEL];
           FOG.Interfaces.IFogField toLevelField = element.Fields[Interfaces.StructureConstants.Pipes.TO_LEVEL];
           FOG.Interfaces.IFogField lengthField = element.Fields[Interfaces.StructureConstants.Pipes.LENGTH];
-          ESRI.ArcGIS.Geodatabase.IQueryFilter queryFilter = Common.GdbUtils.CreateQueryFilter(Common.FOGCursor.MakeFieldsList(new string[] { element.Fields.OIDFieldName, fromLevelField.ESRIName, toLevelField.ESRIName, lengthField.ESRIName, slopeField.ESRIName }), String.Empty);
+          ESRI.ArcGIS.Geodatabase.IQueryFilter queryFilter = Common.GdbUtils.CreateQueryFilter(Common.FOGCursor.MakeFieldsList(new string[] { element.Fields.OIDFieldName, element.Fields[Interfaces.StructureConstants.Pipes.PIPE_ID].ESRIName, fromLevelField.ESRIName, toLevelField.ESRIName, lengthField.ESRIName, slopeField.ESRIName }), String.Empty);
           // Collects the pipe ids touched so that the in-memory object group can be refreshed
           // after the edit is saved.
           System.Collections.Generic.HashSet<string> objectIds = new System.Collections.Generic.HashSet<string>();

@@ -52,7 +52,7 @@ namespace Fog.Extension.Network.Design
 					// there is one, otherwise every pipe feature.
 					progressBar.Initialize(FOG.Extension.Properties.Resources.RECALCULATE_SLOPE_COMMAND + "...", numSelectedFeatures > 0 ? numSelectedFeatures : pipeElement.FeatureCount);
 					var pipeQueryFilter = GdbUtils.CreateQueryFilter(FogQueryConstructor.MakeFieldsList(
-						pipeElement, true, false, "FromLevel", "ToLevel", "Length", "Slope"), string.Empty);
+						pipeElement, true, false, "PipeID", "FromLevel", "ToLevel", "Length", "Slope"), string.Empty);
 					var updatedPipeIDs = new HashSet<string>();
 					// Zero selected features means all rows are processed, not none.
 					CursorOptions options = numSelectedFeatures > 0 ? CursorOptions.Selected : CursorOptions.All;
