@@ -53,6 +53,7 @@ namespace FOG.Extension.Network.Identify
       }
       // Items are cleared when disabled, so no stale cases remain from the previous project.
       m_combobox.Items.Clear();
+      m_identifiableLayerCases = null;
       return false;
     }
 
@@ -67,7 +68,7 @@ namespace FOG.Extension.Network.Identify
 
     protected override void OnSelectedIndexChanged(object sender, EventArgs e)
     {
-      if (m_combobox != null)
+      if (m_combobox != null && CurrentProject != null && CurrentProject.Structure.IdentifiableLayerCases != null)
         CurrentProject.Structure.IdentifiableLayerCases.CurrentIndex = m_combobox.SelectedIndex;
 
       base.OnSelectedIndexChanged(sender, e);
