@@ -85,7 +85,7 @@ namespace Fog.Extension.Selection
 		/// </summary>
 		protected override void OnSelectedIndexChanged(object sender, EventArgs e)
 		{
-            if (m_combobox != null)
+            if (m_combobox != null && CurrentProject?.Structure?.SelectableLayerCases != null)
                 CurrentProject.Structure.SelectableLayerCases.CurrentIndex = m_combobox.SelectedIndex;
 
 			base.OnSelectedIndexChanged(sender, e);

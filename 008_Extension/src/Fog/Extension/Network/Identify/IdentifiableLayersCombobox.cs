@@ -71,6 +71,7 @@ namespace Fog.Extension.Network.Identify
             }
             // With no project or no cases the list is emptied, so stale names from an earlier
             // project are not shown.
+            m_identifiableLayerCases = null;
             m_combobox.Items.Clear();
             return false;
         }
@@ -85,7 +86,8 @@ namespace Fog.Extension.Network.Identify
             // The combobox index is copied straight into CurrentIndex, so the item order must
             // match the container's enumeration order. An index of -1 with no selection is passed
             // through as is.
-            if (m_combobox != null)
+            if (m_combobox != null && CurrentProjectStructure != null
+                                   && CurrentProjectStructure.IdentifiableLayerCases != null)
             {
                 CurrentProject.Structure.IdentifiableLayerCases.CurrentIndex = m_combobox.SelectedIndex;
             }
