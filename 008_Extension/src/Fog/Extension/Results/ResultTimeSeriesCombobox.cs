@@ -89,7 +89,8 @@ namespace Fog.Extension.Results
 
         protected override void OnSelectedIndexChanged(object sender, EventArgs e)
         {
-            if (m_combobox != null && CurrentProject != null)
+            if (m_combobox != null && CurrentProject != null &&
+                    CurrentProject.Structure.SimulationTimeSeriesTypes != null)
             {
                 // The index maps one to one onto the descriptions, because the items were added in
                 // the same order. After clearing, -1 is written through as well.
