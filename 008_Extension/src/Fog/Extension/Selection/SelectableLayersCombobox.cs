@@ -48,6 +48,7 @@ namespace Fog.Extension.Selection
             if (!base.IsEnabled())
             {
                 m_combobox.Items.Clear();
+                m_selectableLayerCases = null;
                 return false;
             }
 
@@ -56,6 +57,7 @@ namespace Fog.Extension.Selection
 			if (layers == null)
 			{
                 m_combobox.Items.Clear();
+                m_selectableLayerCases = null;
 				return false;
 			}
 			
