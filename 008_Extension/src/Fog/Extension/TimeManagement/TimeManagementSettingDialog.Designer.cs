@@ -30,7 +30,6 @@ namespace Fog.Extension.TimeManagement
       // btnOK
       // 
       resources.ApplyResources(this.btnOK, "btnOK");
-      this.btnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
       this.btnOK.Name = "btnOK";
       this.btnOK.UseVisualStyleBackColor = true;
       this.btnOK.Click += new System.EventHandler(this.btnOK_Click);

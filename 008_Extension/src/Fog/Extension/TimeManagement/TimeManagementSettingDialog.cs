@@ -97,15 +97,13 @@ namespace Fog.Extension.TimeManagement
 
     void btnOK_Click(object sender, EventArgs e)
     {
-      DialogResult = DialogResult.OK;
-
       var culture = CultureInfo.CurrentCulture.NumberFormat;
 
       double animationUpdate;
       double animationStep;
 
-      // Both fields must parse in the current culture. The error message names the culture's
-      // decimal separator.
+      // Both fields must parse in the current culture, else the dialog stays open for
+      // correction. The error message names the culture's decimal separator.
       if (!double.TryParse(txtDemonstationUpdateTime.Text, NumberStyles.Float, culture, out animationUpdate) ||
         !double.TryParse(txtDemoStep.Text, NumberStyles.Float, culture, out animationStep))
       {
@@ -135,6 +133,9 @@ namespace Fog.Extension.TimeManagement
           break;
       }
 
+      // OK is set only once the input is read: a runtime that closes a modal dialog as soon as
+      // its DialogResult is set would otherwise close it on input that does not parse.
+      DialogResult = DialogResult.OK;
       Close();
     }
   }
