@@ -52,11 +52,12 @@ namespace Fog.Extension.TimeManagement
     }
 
     /// <summary>
-    /// Always false, whatever the project state.
+    /// Enabled as the base command is (extension enabled, user logged on), whatever the project
+    /// state.
     /// </summary>
     protected override bool IsEnabled()
     {
-      return false;
+      return base.IsEnabled();
     }
 
     protected abstract void LinkCommandsToFormControls(TimeManagementForm form);
