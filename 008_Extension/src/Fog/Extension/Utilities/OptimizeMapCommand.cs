@@ -34,8 +34,7 @@ namespace Fog.Extension.Utilities
 
 		protected override void OnClicked()
 		{
-			// All three stay false when the dialog is cancelled, so OptimizeMap still runs and
-			// turns auto caching off and empties the cache.
+			// When the dialog is cancelled nothing is optimized and the map is left as it is.
 			bool cacheMap = false;
 			bool updateModelSpaialIndex = false;
 			bool autoCacheMap = false;
@@ -49,6 +48,10 @@ namespace Fog.Extension.Utilities
 					cacheMap = optimizeMapDialog.CacheMap;
 					updateModelSpaialIndex = optimizeMapDialog.UpdateModelSpatialIndex;
 					autoCacheMap = optimizeMapDialog.AutoCacheMap;
+				}
+				else
+				{
+					return;
 				}
 			}
 
