@@ -230,6 +230,8 @@ namespace FOG.GraphControls.ConstructPrimitive
 
                     SynchronizeMeasuredStates();
                 }
+                else
+                    RallbackTopLevel();
             }
         }
 
@@ -251,6 +253,8 @@ namespace FOG.GraphControls.ConstructPrimitive
                     
                     SynchronizeMeasuredStates();
                 }
+                else
+                    RallbackBottomLevel();
             }
         }
 

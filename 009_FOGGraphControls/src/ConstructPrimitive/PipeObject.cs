@@ -233,13 +233,15 @@ namespace FOG.GraphControls.ConstructPrimitive
       }
       set
       {
-        // Writing the value already committed does nothing, so no change is recorded; it also
-        // leaves an earlier pending value in place.
+        // Writing the value already committed records no change, and sets an earlier pending
+        // value back to it.
         if (m_height != value)
         {
           m_heightChanged = value;
           m_isChanged = true;
         }
+        else
+          m_heightChanged = m_height;
       }
     }
 
@@ -257,6 +259,11 @@ namespace FOG.GraphControls.ConstructPrimitive
         {
           m_fromLevelChanged = value;
           m_isChanged = true;
+          SynchronizeMeasuredStates();
+        }
+        else
+        {
+          m_fromLevelChanged = m_fromLevel;
           SynchronizeMeasuredStates();
         }
       }
@@ -293,6 +300,11 @@ namespace FOG.GraphControls.ConstructPrimitive
         {
           m_toLevelChanged = value;
           m_isChanged = true;
+          SynchronizeMeasuredStates();
+        }
+        else
+        {
+          m_toLevelChanged = m_toLevel;
           SynchronizeMeasuredStates();
         }
       }
