@@ -166,6 +166,16 @@ namespace FOG.GraphControls.Controls.TS
                 }
             }
 
+            try
+            {
+                m_project.Structure.Simulation.ResultManager.SimulationTimer.CurrentTimeStepChanged -= ResultManager_CurrentTimeStepChanged;
+                m_project.Structure.Simulation.ResultManager.CurrentResultManagerObjectChanged -= ResultManager_CurrentResultManagerObjectChanged;
+            }
+            catch
+            {
+                // just ignore.
+            }
+
             base.Dispose();
         }
 
@@ -397,6 +407,8 @@ namespace FOG.GraphControls.Controls.TS
             {
                 // Failures here, for example when the project has no structure or simulation, are
                 // swallowed, and the windows then do not follow the simulation time.
+                m_project.Structure.Simulation.ResultManager.SimulationTimer.CurrentTimeStepChanged -= ResultManager_CurrentTimeStepChanged;
+                m_project.Structure.Simulation.ResultManager.CurrentResultManagerObjectChanged -= ResultManager_CurrentResultManagerObjectChanged;
                 m_project.Structure.Simulation.ResultManager.SimulationTimer.CurrentTimeStepChanged += ResultManager_CurrentTimeStepChanged;
                 m_project.Structure.Simulation.ResultManager.CurrentResultManagerObjectChanged += ResultManager_CurrentResultManagerObjectChanged;
             }
