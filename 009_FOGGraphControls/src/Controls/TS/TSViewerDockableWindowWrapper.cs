@@ -47,9 +47,11 @@ namespace FOG.GraphControls.Controls.TS
                 if (form != null)
                 {
                     form.Viewer = value;
-                    // Unlike the dialog, a null value is not checked here, so assigning null
-                    // throws when it tries to subscribe.
-                    form.Viewer.OnWindowCloseRequested += Viewer_OnWindowCloseRequested;
+                    // As in the dialog, a null value is checked here before subscribing.
+                    if (form.Viewer != null)
+                    {
+                        form.Viewer.OnWindowCloseRequested += Viewer_OnWindowCloseRequested;
+                    }
                 }
             }
         }
