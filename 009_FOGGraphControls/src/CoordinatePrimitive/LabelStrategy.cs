@@ -482,6 +482,11 @@ namespace FOG.GraphControls.CoordinatePrimitive
         /// </summary>
         private static int CalculateSafetyAreasForAxisLabels(IViewPort1D viewPort, ISimpleDrawer simpleDrawer, Font font, string markText, string titleText, bool isVertical)
         {
+            if (simpleDrawer == null)
+            {
+                return 0;
+            }
+
             var markTextDeviceSize = simpleDrawer.GetStringSize(markText, font);
             var titleTextDeviceSize = simpleDrawer.GetStringSize(titleText, font);
 
