@@ -203,9 +203,9 @@ namespace FOG.GraphControls.CoordinatePrimitive
                 switch (TypeViewPort)
                 {
                     case TypeViewPortDirection.Forward:
-                        // Forward does not subtract Location, unlike Reverse, so it assumes the
-                        // point is relative to the device origin.
-                        result = m_physicalInterval.MinX + m_deltaX * point;
+                        // Forward subtracts Location, like Reverse, so the point is taken in
+                        // absolute device coordinates.
+                        result = m_physicalInterval.MinX + m_deltaX * (point - m_deviceInterval.Location);
                         break;
 
                     case TypeViewPortDirection.Reverse:
