@@ -423,9 +423,13 @@ namespace FOG.GraphControls.Drawers
                 double toX = pipeObject.FixUpNextX;
 
                 IFOGBaseResultValue resultValue = pipeCurve[pipeObject.ID];
-                // Stops at the first pipe without a value. Pipes after it get no curve, and the
-                // joining segments are never drawn across the gap.
-                if (resultValue == null) break;
+                // A pipe without a value is skipped and gets no curve, nor a joining segment
+                // across it. The pipes after it are still drawn.
+                if (resultValue == null)
+                {
+                    pipeCenterX = double.NaN;
+                    continue;
+                }
 
                 IFOGBaseResultContent resultContent = resultValue.Content;
 
@@ -471,7 +475,7 @@ namespace FOG.GraphControls.Drawers
                     double fromValue = content.Value;
                     toValue = content.Value;
 
-                    if (i > 0)
+                    if (i > 0 && !double.IsNaN(pipeCenterX))
                     {
                         // рисуем отрезок линии в средней части = соединение с предыдущей трубой
                         DrawCurveLineForPipe(simpleDrawer,
