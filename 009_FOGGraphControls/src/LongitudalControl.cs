@@ -75,10 +75,11 @@ namespace FOG.GraphControls
         /// <param name = "dataset">Longitudinal Profile Communication Dataset</param>
         public void LoadBackgroundData(ILongitudinalProfileDataset dataset)
         {
+            bool hadBackground = ProfileBackgroundDataset != null && !ProfileBackgroundDataset.IsEmpty;
             this.m_profileContext.LoadBackgroundData(dataset);
             // Redraws only when the new or the current background has content, so loading an empty
             // set over an empty set leaves the view untouched.
-            if (!dataset.IsEmpty || !ProfileBackgroundDataset.IsEmpty)
+            if (!dataset.IsEmpty || hadBackground)
             {
                 this.ZoomAll();
                 this.DrawProfile();
@@ -223,7 +224,7 @@ namespace FOG.GraphControls
 
         private void OnDoubleClick(GraphicControlTool sender, Point point)
         {
-            if (sender.Mode == FogChartToolCode.SelectTool)
+            if (sender.Mode == FogChartToolCode.SelectTool && ProfileDataset != null)
             {
                 IPoint2D domainPoint = ScreenToDomainPoint(point);
                 string id;
@@ -256,7 +257,7 @@ namespace FOG.GraphControls
         {
             // Only a Shift-click in select mode adds a manhole to the selection; plain clicks are
             // handled through the rectangle tool.
-            if (sender.Mode == FogChartToolCode.SelectTool && Control.ModifierKeys == Keys.Shift)
+            if (sender.Mode == FogChartToolCode.SelectTool && Control.ModifierKeys == Keys.Shift && ProfileDataset != null)
             {
                 IPoint2D domainPoint = ScreenToDomainPoint(point);
 
