@@ -123,7 +123,7 @@ namespace FOG.GraphControls
             // lies in [-pi, pi].
             double angle = isFromAngle ? tangent.Angle : Math.PI + tangent.Angle;
 
-            return (angle < 2 * Math.PI) ? angle : angle - 2 * Math.PI;
+            return (angle < 0) ? angle + 2 * Math.PI : (angle < 2 * Math.PI) ? angle : angle - 2 * Math.PI;
         }
 
         #region IFOGNetworkPathConverter Methods

@@ -311,9 +311,9 @@ namespace FOG.GraphControls.Management.ProfileAdapting
                     }
                 }
 
-                // Only one 2*pi is taken off, so values in [2*pi, 4*pi) fold into [0, 2*pi); for
-                // example 2.5*pi becomes 0.5*pi. Negative angles are left as they are.
-                return currentAngle < Math.PI * 2 ? currentAngle : currentAngle - Math.PI * 2;
+                // Only one 2*pi is added or taken off, so values in [-2*pi, 4*pi) fold into
+                // [0, 2*pi); for example 2.5*pi becomes 0.5*pi and -0.5*pi becomes 1.5*pi.
+                return currentAngle < 0 ? currentAngle + Math.PI * 2 : currentAngle < Math.PI * 2 ? currentAngle : currentAngle - Math.PI * 2;
             }
             catch (Exception ex)
             {
