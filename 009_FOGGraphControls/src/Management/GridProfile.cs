@@ -141,12 +141,12 @@ namespace FOG.GraphControls.Management
                     {
                         ProfileTerrainMeasurementPoint point = new ProfileTerrainMeasurementPoint();
 
-                        IPoint location = new PointClass() { SpatialReference = rasterSpatialReference };
+                        IPoint location = new PointClass();
                         projectedPipe.QueryPoint(esriSegmentExtension.esriNoExtension,
                                                  j * currentSquareFactor, false,
                                                  location);
 
-                        point.Location = location;
+                        point.Location = GeometryUtils.Project(location, rasterSpatialReference);
                         // Distance along the profile uses the unscaled step and the running sum of
                         // pipe.Length, so the profile axis is in pipe-length units, not projected
                         // units.
