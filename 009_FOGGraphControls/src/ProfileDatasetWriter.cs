@@ -229,8 +229,12 @@ namespace FOG.GraphControls
                         // against its measured or unmeasured flag.
                         IFOGValuesDictionary pipeValidationActual = new FOGValuesDictionary(new object[]
                         {
-                            "FromStatus", pipeObject.FromLevelMeasuredChanged,
-                            "ToStatus", pipeObject.ToLevelMeasuredChanged
+                            "FromStatus", !pipeObject.IsReverseOrientation
+                                ? pipeObject.FromLevelMeasuredChanged
+                                : pipeObject.ToLevelMeasuredChanged,
+                            "ToStatus", !pipeObject.IsReverseOrientation
+                                ? pipeObject.ToLevelMeasuredChanged
+                                : pipeObject.FromLevelMeasuredChanged
                         });
 
                         IFogValidationResult res;
