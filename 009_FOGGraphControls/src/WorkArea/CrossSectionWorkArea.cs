@@ -74,6 +74,7 @@ namespace FOG.GraphControls.WorkArea
             Rectangle devicePort = ViewPort.DevicePort;
             // Both this ratio and the physical ratio come from divisions, so a height or SizeY of
             // zero makes them infinite or NaN.
+            if (devicePort.Width <= 0 || devicePort.Height <= 0) return physicalPortExtent;
             double realPortRatio = (double)devicePort.Width / (double)devicePort.Height;
             double physPortRatio = physicalPortExtent.SizeX / physicalPortExtent.SizeY;
             if (realPortRatio == physPortRatio) return physicalPortExtent;
