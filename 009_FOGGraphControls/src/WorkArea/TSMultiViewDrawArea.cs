@@ -100,9 +100,8 @@ namespace FOG.GraphControls.WorkArea
 			get { return m_settings; }
 			set
 			{
-				// Previous settings are disposed even when the same instance is set again, which
-				// leaves it disposed while still in use.
-				if (m_settings != null)
+				// Previous settings are disposed unless the same instance is set again.
+				if (m_settings != null && !ReferenceEquals(m_settings, value))
 				{
 					m_settings.Dispose();
 				}
