@@ -28,11 +28,15 @@ namespace Fog.Evdania.Application.Settings.Input
 		public He7InputSettings(IBelnoTra extension) : base(extension)
 		{
 			Name = "Input Settings";
-			// The task is found or created only when a current user exists.
+			// The task is found or registered only when a current user exists; otherwise it is kept in memory.
 			m_currentUser = extension.ConfigurationManager.CurrentUser;
 			if (m_currentUser != null)
 			{
 				SetUser();
+			}
+			else
+			{
+				m_inputSettingsTask = new FogTask { ID = TASK_ID };
 			}
 		}
 
@@ -86,7 +90,9 @@ namespace Fog.Evdania.Application.Settings.Input
 				ExtranExpertMode = m_control.ExtranExpert;
 				ShowExtensions = m_control.ShowExtensions;
 
-				m_currentUser.SaveSettings();
+				// Without a current user the values stay in memory only.
+				if (m_currentUser != null)
+					m_currentUser.SaveSettings();
 			}
 
 			base.Apply();
