@@ -370,9 +370,7 @@ namespace FOG.Project
                     for (int i = 0; i < m_displayedProjects.Count; i++)
                     {
                         object value = m_displayedProjects[i].Metadata.GetValue(filterData.MetadataFieldName);
-                        if (value == null)
-                            break;
-                        if (!value.Equals(selectedItem))
+                        if (value == null || !value.Equals(selectedItem))
                         {
                             // Steps the index back, so the item that shifts into this slot is
                             // still checked.

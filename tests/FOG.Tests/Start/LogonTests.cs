@@ -196,6 +196,47 @@ namespace FOG.Tests.Start
         }
 
         [Fact]
+        public void The_user_filter_of_the_open_dialog_hides_a_project_that_no_user_has_worked_on()
+        {
+            string userName = NewUser();
+            string projectsFolder = m_program.LogOn(userName);
+            string withoutUser = CreateProject(projectsFolder, "NoUser");
+            string withUser = CreateProject(projectsFolder, "WithUser");
+            var metadata = new FogProjectMetadata(Path.GetDirectoryName(withUser), m_program.Extension.ConfigurationManager);
+            metadata.SetValue("Last User", userName);
+            metadata.Update(false);
+            var shown = new List<string>();
+            string[] listed = null;
+            m_program.OnDialog(dialog =>
+            {
+                if (dialog.GetType().Name != "EvdaniaOpenProjectDialog") return false;
+                dialog.BeginInvoke((MethodInvoker)(() =>
+                {
+                    DataGridView projects = StartedHeExtension.Controls(dialog).OfType<DataGridView>().Single();
+                    listed = projects.Rows.Cast<DataGridViewRow>().Select(row => Path.GetFileName(((IFogProject)row.Tag).MxdFilePath)).ToArray();
+                    ComboBox userFilter = StartedHeExtension.Controls(dialog).OfType<ComboBox>().Single(box => box.Name == "cmbUserFilter");
+                    userFilter.SelectedItem = userName;
+                    shown.AddRange(projects.Rows.Cast<DataGridViewRow>().Select(row => ((IFogProject)row.Tag).MxdFilePath));
+                    dialog.Close();
+                }));
+                return true;
+            });
+            try
+            {
+                m_program.Extension.ProjectRepository.LoadProject(withoutUser);
+                m_program.Extension.ProjectRepository.LoadProject(withUser);
+                m_program.Run(typeof(Fog.HystemExtran.Extension.ProjectManagement.OpenProjectCommand));
+            }
+            finally
+            {
+                m_program.Extension.ProjectRepository.Logoff();
+            }
+
+            Assert.Equal(new[] { "NoUser.mxd", "WithUser.mxd" }, listed);
+            Assert.Equal(new[] { withUser }, shown);
+        }
+
+        [Fact]
         public void Resetting_the_example_data_unpacks_the_installed_archive_anew()
         {
             m_program.LogOn(NewUser());
@@ -217,10 +258,10 @@ namespace FOG.Tests.Start
         }
 
         /// <summary>A project folder as the program keeps one: metadata naming its engine, model database folder, map document.</summary>
-        private string CreateProject(string parent)
+        private string CreateProject(string parent, string name = "Model")
         {
             IFogConfigurationManager configurationManager = m_program.Extension.ConfigurationManager;
-            string projectFolder = Path.Combine(parent, "Model");
+            string projectFolder = Path.Combine(parent, name);
             Directory.CreateDirectory(projectFolder);
             var fields = new FogMetadataFields();
             fields.InitializeByDefault();
@@ -233,7 +274,7 @@ namespace FOG.Tests.Start
             metadata.SetValue("Engine", configurationManager.GetProjectTypeConfiguration(ProjectTypes.HystemExtran7).Name);
             metadata.Update(false);
             Directory.CreateDirectory(Path.Combine(projectFolder, configurationManager.RepositoryDescription.GdbModelFolderName));
-            string mxdFilePath = Path.Combine(projectFolder, "Model.mxd");
+            string mxdFilePath = Path.Combine(projectFolder, name + ".mxd");
             File.WriteAllBytes(mxdFilePath, new byte[0]);
             return mxdFilePath;
         }
