@@ -30,8 +30,18 @@ namespace FOG.Project.Catchment.Assignment.Automatic
             if (newlyCreatedOids == null) return;
             foreach (var kvp in newlyCreatedOids)
             {
-                // Dictionary.Add throws when the same layer name arrives from two merged results.
-                NewlyCreatedOids.Add(kvp.Key, kvp.Value);
+                // When the same layer name arrives from two merged results, the OID lists are combined.
+                IList<int> existing;
+                if (NewlyCreatedOids.TryGetValue(kvp.Key, out existing) && existing != null && kvp.Value != null)
+                {
+                    var merged = new List<int>(existing);
+                    merged.AddRange(kvp.Value);
+                    NewlyCreatedOids[kvp.Key] = merged;
+                }
+                else if (existing == null || kvp.Value != null)
+                {
+                    NewlyCreatedOids[kvp.Key] = kvp.Value;
+                }
             }
         }
 
