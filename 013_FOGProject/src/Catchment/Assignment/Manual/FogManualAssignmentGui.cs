@@ -56,8 +56,8 @@ namespace FOG.Project.Catchment.Assignment.Manual
         public IManualAssignmentComponentCollection AssignmentSources { get; private set; }
         public IFogManualAssignmentStrategy CurrentAssignmentStrategy
         {
-            // Throws if read before GetOrCreateAssignDialog has created the dialog.
-            get { return m_dialog.CurrentAssignmentStrategy; }
+            // Null until GetOrCreateAssignDialog has created the dialog.
+            get { return m_dialog == null ? null : m_dialog.CurrentAssignmentStrategy; }
         }
         protected IFogConnectionTableRowCollection AllConnections { get; private set; }
         protected IFogManualAssignmentConfiguration AssignmentConfiguration { get; set; }
@@ -200,6 +200,7 @@ namespace FOG.Project.Catchment.Assignment.Manual
                 m_dialog.Dispose();
             }
             m_dialog = null;
+            IsToolActive = false;
             if (AssignmentSources != null)
             {
                 AssignmentSources.Clear();
@@ -698,7 +699,7 @@ namespace FOG.Project.Catchment.Assignment.Manual
                 IFogElement element = group.Element;
                 // Single quotes in the ID are doubled so the value stays one SQL string literal; a
                 // null ID becomes an empty match.
-                IQueryFilter queryFilter = GdbUtils.CreateQueryFilter(string.Empty, string.Format("{0}='{1}'", element.Fields.FaceIDField.ESRIName, (group.ID ?? string.Empty).Replace("'", "''")));
+                IQueryFilter queryFilter = GdbUtils.CreateQueryFilter(string.Empty, string.Format("{0}='{1}'", element.Fields.IDField.ESRIName, (group.ID ?? string.Empty).Replace("'", "''")));
                 using (var cursor = FOGCursor.MakeSearchCursor(element.ESRIFeatureClass, queryFilter, true))
                 {
                     if (cursor.GetNext())
