@@ -176,9 +176,13 @@ namespace FOG.Project.Catchment.Assignment.Manual
             // Deleted rows replace their fresh copies, so a deletion survives the reload.
             AssignmentCollection.ReplaceConnectionsWithSameSourceAndTarget(
                 previousAssignments.CollectRowsOfStatus(FogRowStatuses.Deleted));
-            // Modified rows are added after the deleted ones are applied.
+            // Modified rows replace their fresh copies after the deleted ones are applied.
             foreach (var assignment in previousAssignments.CollectRowsOfStatus(FogRowStatuses.Modified))
             {
+                AssignmentCollection.Remove(AssignmentCollection
+                    .GetAssignmentsForSource(assignment.SourceElementName, assignment.SourceId)
+                    .Where(asgn => asgn.InletId == assignment.InletId)
+                    .ToArray());
                 AssignmentCollection.Add(assignment);
             }
         }
