@@ -74,6 +74,42 @@ namespace FOG.Tests.Catchment
             }
         }
 
+        [Fact]
+        public void Checking_one_catchment_under_an_unchecked_connection_point_assigns_that_catchment_alone()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                fixture.AddConnectionPoint("H1", 0, 0, 40, 0, HeSewerType.Combined);
+                IFeature first = fixture.AddArea("Catchment", "C1", 5, 10, 15, 30);
+                IFeature second = fixture.AddArea("Catchment", "C2", 25, 10, 35, 30);
+                ((IMxDocument)fixture.Host.Application.Document).ActiveView.Extent = new EnvelopeClass { XMin = -20, YMin = -20, XMax = 60, YMax = 60 };
+                ((IEditor)fixture.Host.Application.FindExtensionByName("ESRI Object Editor")).StartEditing(fixture.Workspace);
+                var item = (HostCommandItem)fixture.Host.Application.HostCommandBars.Find(fixture.Host.Registrar.Find(typeof(ManualCatchmentAssignmentCommand).FullName).ClsidText);
+                var tool = (ITool)item.EnsureCommand();
+                typeof(Fog.Extension.Impl.FogBaseMxCommandItem).GetMethod("OnClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tool, null);
+                Form dialog = System.Windows.Forms.Application.OpenForms.Cast<Form>().Single(form => form.GetType().Name == "FogManualAssignmentDialog");
+                var features = (ComboBox)He7ProjectFixture.Controls(dialog).Single(control => control.Name == "cmbFeature");
+                features.SelectedIndex = features.Items.Cast<object>().ToList().FindIndex(feature => feature.ToString() == FOG.Common.Properties.Resources.MANUAL_ASSIGNMENT_CONNECTION_POINT_TYPE);
+
+                Drag(fixture, tool, 19, -1, 21, 1);
+                Drag(fixture, tool, 4, 9, 36, 31);
+                var tree = (TreeView)He7ProjectFixture.Controls(dialog).Single(control => control.Name == "trvAssignments");
+                TreeNode[] targets = tree.Nodes[0].Nodes.Cast<TreeNode>().ToArray();
+                Assert.Equal(2, targets.Length);
+                foreach (TreeNode target in targets)
+                {
+                    target.Checked = false;
+                }
+                targets.Single(target => target.Text == "C1").Checked = true;
+                tool.OnKeyDown(13, 0);
+
+                Assert.Equal(string.Empty, fixture.Output.ToString());
+                IFogElement catchments = fixture.Structure["Catchment"];
+                Assert.Equal("H1", catchments.GetRowValue(catchments.ESRITable.GetRow(first.OID), "StormInletID"));
+                Assert.Null(catchments.GetRowValue(catchments.ESRITable.GetRow(second.OID), "StormInletID"));
+            }
+        }
+
         private static void Drag(He7ProjectFixture fixture, ITool tool, double x0, double y0, double x1, double y1)
         {
             var transformation = ((IMxApplication)fixture.Host.Application).Display.DisplayTransformation;

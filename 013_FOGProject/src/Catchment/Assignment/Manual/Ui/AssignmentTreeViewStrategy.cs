@@ -365,7 +365,12 @@ namespace FOG.Project.Catchment.Assignment.Manual.Ui
                         else
                         {
                             if (node.Checked)
-                                parent.Checked = true;
+                            {
+                                // Only the parent is marked; its other children keep their state.
+                                Tree.AfterCheck -= AfterTreeNodeCheckBoxChecked;
+                                try { parent.Checked = true; }
+                                finally { Tree.AfterCheck += AfterTreeNodeCheckBoxChecked; }
+                            }
                         }
                     }
                 }
