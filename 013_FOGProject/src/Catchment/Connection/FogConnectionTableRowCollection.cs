@@ -39,7 +39,9 @@ namespace FOG.Project.Catchment.Connection {
                         IFogConnectionTableRowCollection connections;
                         string keyValue = m_keySelector(row);
 
-                        // A row with a null key makes the dictionary throw ArgumentNullException.
+                        // A row with a null key cannot be a dictionary key, so it is not indexed.
+                        if (keyValue == null)
+                            continue;
                         if (!m_collectionsByConnectionPointId.TryGetValue(keyValue, out connections))
                             m_collectionsByConnectionPointId[keyValue] = connections = m_parent.CreateInstance(Enumerable.Empty<IFogConnectionTableRow>());
 
