@@ -203,6 +203,10 @@ namespace FOG.Project.Catchment.Connection.Line
                     var name = element.GetRowValue<string>(feature, element.Fields.IDFieldName);
                     // Stores the anchor point, not the raw shape, so geometries returned are
                     // already points. A repeated ID keeps the last feature.
+                    if (feature.Shape == null || feature.Shape.IsEmpty)
+                    {
+                        continue;
+                    }
                     result[name] = m_geometryConstructor.CreateConnectionLineAnchorPoint(feature.Shape);
                 }
             }
