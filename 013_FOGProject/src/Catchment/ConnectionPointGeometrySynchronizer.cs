@@ -113,8 +113,11 @@ namespace FOG.Project.Catchment
             /// </summary>
             public void Apply()
             {
-                // Remaining items are written only when Apply is called. With nothing queued, the
-                // derived MoveConnectionPoints throws.
+                // Remaining items are written only when Apply is called. With nothing queued, there
+                // is nothing to move.
+                if (m_connectionPointParents.Count == 0)
+                    return;
+
                 m_geometrySynchronizer.MoveConnectionPoints(m_connectionPointParents.ToArray());
 
                 // Cleared after a successful move; if the move throws, the items stay queued.
