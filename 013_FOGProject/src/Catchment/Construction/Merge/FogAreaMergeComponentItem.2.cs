@@ -51,7 +51,7 @@ namespace FOG.Project.Catchment.Construction.Merge
         public FogAreaMergeComponentItem GetItemByOid(IFogRunoffSourceAreaType areaType, int oid)
         {
             return GetComponentGroupForAreaType(areaType)
-                .GetByOid(oid);
+                ?.GetByOid(oid);
         }
 
         /// <summary>
