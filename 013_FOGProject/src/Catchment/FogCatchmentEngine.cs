@@ -1267,6 +1267,7 @@ namespace FOG.Project.Catchment
             {
                 fogEditor.AbortEditing();
                 m_appContext.HideProgressBar();
+                throw;
             }
         }
 
