@@ -101,8 +101,8 @@ namespace FOG.Project.Catchment
         /// </summary>
         public virtual void SetConnectionTableRows(IFogConnectionTableRowCollection rows, string query)
         {
-            // Every exception is swallowed, so a failure part way leaves the earlier deletes,
-            // changes or inserts applied and the caller is not told.
+            // Every exception is passed on to the caller, so a failure part way that leaves the
+            // earlier deletes, changes or inserts applied is reported.
             try
             {
                 InitDatabaseMembers();
@@ -202,6 +202,7 @@ namespace FOG.Project.Catchment
             }
             catch (Exception)
             {
+                throw;
             }
         }
         #endregion
