@@ -48,9 +48,9 @@ namespace FOG.Project.Customization
         public ValueBasedClassBreaksRenderer(IClassBreaksRenderer esriRenderer)
         {
             m_intervals = new SortedList<double, ValueInterval>();
-            // Intervals are built for breaks 0..BreakCount-2 only. The first interval starts at
+            // Intervals are built for breaks 0..BreakCount-1. The first interval starts at
             // MinimumBreak, and each later one starts at the previous break.
-            for (int breakIndex = 0; breakIndex < esriRenderer.BreakCount - 1; breakIndex++)
+            for (int breakIndex = 0; breakIndex < esriRenderer.BreakCount; breakIndex++)
             {
                 double intervalFrom = breakIndex == 0 ? esriRenderer.MinimumBreak : esriRenderer.Break[breakIndex - 1];
                 double intervalTo = esriRenderer.Break[breakIndex];
