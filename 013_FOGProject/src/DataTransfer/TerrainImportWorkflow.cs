@@ -91,7 +91,7 @@ namespace FOG.Project.DataTransfer
 
                 // If the source is already in the terrain folder, going on would wipe that folder
                 // and with it the source before import.
-                if (rasterDatasetPath.Equals(projectRasterDatasetsPath, StringComparison.OrdinalIgnoreCase))
+                if (rasterDatasetPath.Equals((projectRasterDatasetsPath ?? string.Empty).TrimEnd(new char[] { '\\', '/' }), StringComparison.OrdinalIgnoreCase))
                 {
                     CommonUtils.ShowWarningMessage(m_ownerWindow, Common.Properties.Resources.TERRAIN_IS_ALREADY_IN_TERRAIN_FOLDER);
                     return;
