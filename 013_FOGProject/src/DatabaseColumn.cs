@@ -62,8 +62,9 @@ namespace FOG.Project
         #region Public Methods
 
         /// <summary>
-        /// Copies the schema-table fields by name with direct casts. Any missing column, DBNull
-        /// value or type mismatch throws, and the empty catch swallows it, so the fields assigned
+        /// Copies the schema-table fields by name with direct casts; a DBNull flag reads as false.
+        /// Any other missing column, DBNull value or type mismatch throws, and the empty catch
+        /// swallows it, so the fields assigned
         /// before that point keep their new values and the rest keep their old ones.
         /// </summary>
         public void Init(DataRow columnRow)
@@ -77,13 +78,13 @@ namespace FOG.Project
                 NumericPrecision = (Int16)columnRow["NumericPrecision"];
                 NumericScale = (Int16)columnRow["NumericScale"];
                 ProviderType = (int)columnRow["ProviderType"];
-                IsLong = (bool)columnRow["IsLong"];
-                AllowDBNull = (bool)columnRow["AllowDBNull"];
-                IsReadOnly = (bool)columnRow["IsReadOnly"];
-                IsRowVersion = (bool)columnRow["IsRowVersion"];
-                IsUnique = (bool)columnRow["IsUnique"];
-                IsKey = (bool)columnRow["IsKey"];
-                IsAutoIncrement = (bool)columnRow["IsAutoIncrement"];
+                IsLong = (columnRow["IsLong"] as bool?) ?? false;
+                AllowDBNull = (columnRow["AllowDBNull"] as bool?) ?? false;
+                IsReadOnly = (columnRow["IsReadOnly"] as bool?) ?? false;
+                IsRowVersion = (columnRow["IsRowVersion"] as bool?) ?? false;
+                IsUnique = (columnRow["IsUnique"] as bool?) ?? false;
+                IsKey = (columnRow["IsKey"] as bool?) ?? false;
+                IsAutoIncrement = (columnRow["IsAutoIncrement"] as bool?) ?? false;
             }
             catch
             {
