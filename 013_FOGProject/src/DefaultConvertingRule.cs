@@ -267,13 +267,17 @@ namespace FOG.Project
             object value, IField sourceField, IField targetField, bool tryToConvertValues)
         {
             double fieldValue;
+            if (value.IsNull())
+            {
+                return ConvertValue(null, targetField);
+            }
             try
             {
                 fieldValue = Convert.ToDouble(value);
             }
             catch
             {  //conversion can throw OverflowException or InvalidCastException
-                fieldValue = 0;
+                return ConvertValue(null, targetField);
             }
             fieldValue = fieldValue * m_factor;
             return ConvertValue(fieldValue, targetField);

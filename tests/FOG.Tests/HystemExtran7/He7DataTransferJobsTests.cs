@@ -61,6 +61,22 @@ namespace FOG.Tests.HystemExtran7
         }
 
         [Fact]
+        public void A_scaled_field_imports_a_missing_or_unreadable_value_as_missing_not_as_zero()
+        {
+            var converter = new FieldDataConverter(null, new Dictionary<string, object> { { "Depth_cm", 0.01 } });
+            IField source = FOG.Common.GdbUtils.CreateField("Depth_cm", "Depth_cm", esriFieldType.esriFieldTypeString);
+            IField target = FOG.Common.GdbUtils.CreateField("Depth", "Depth", esriFieldType.esriFieldTypeDouble);
+
+            object scaled = converter.ConvertFieldValue(250, source, target, true);
+            object missing = converter.ConvertFieldValue(DBNull.Value, source, target, true);
+            object unreadable = converter.ConvertFieldValue("n/a", source, target, true);
+
+            Assert.Equal(2.5, Convert.ToDouble(scaled), 6);
+            Assert.Null(missing);
+            Assert.Null(unreadable);
+        }
+
+        [Fact]
         public void The_wizard_opens_a_geodatabase_by_its_path_with_its_feature_classes()
         {
             using (var fixture = new He7ProjectFixture())
