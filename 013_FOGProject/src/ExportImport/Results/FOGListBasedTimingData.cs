@@ -76,7 +76,7 @@ namespace FOG.Project.ExportImport.Results
                 double t = TimesAsSeconds[i];
                 if (time <= t)
                 {
-                    if (prevTime > 0)
+                    if (i > 0)
                     {
                         if (Math.Abs(t - time) < Math.Abs(prevTime - time))
                         {
