@@ -87,9 +87,10 @@ namespace FOG.Project
                 // extent table
                 if (durationTime < newTimeDuration)
                 {
-                    // Rows with value 1 are appended from the current maximum onward. The first
-                    // new row repeats the existing maximum time, and a TimeStep of zero never ends
+                    // Rows with value 1 are appended from one TimeStep after the current maximum
+                    // onward, and a TimeStep of zero never ends
                     // this loop.
+                    durationTime += TimeStep;
                     while (durationTime < newTimeDuration)
                     {
                         Add(durationTime, 1);
