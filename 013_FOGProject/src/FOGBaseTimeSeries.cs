@@ -509,9 +509,9 @@ namespace FOG.Project
                 // Each copied row keeps its offset from the first row of the source day.
                 var timeStep = GetNextTime();
                 double currentTime = -1;
-                // Count grows as rows are added, so appended rows that also fall into dayIndex can
-                // be copied again.
-                for (int i = 0; i < Count; i++)
+                // The row count is taken before the loop, so rows appended here are not copied again.
+                var rows = Count;
+                for (int i = 0; i < rows; i++)
                 {
                     double time = GetTimeInSeconds(i);
                     if (currentTime < 0 && GetDay(i) == dayIndex)
@@ -541,7 +541,9 @@ namespace FOG.Project
             try
             {
                 double time = startTime;
-                for (int i = 0; i < Count; i++)
+                // The row count is taken before the loop, so rows appended here are not copied again.
+                var rows = Count;
+                for (int i = 0; i < rows; i++)
                 {
                     if (GetDay(i) == dayIndex)
                     {
