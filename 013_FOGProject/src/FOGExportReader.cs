@@ -207,10 +207,12 @@ namespace FOG.Project
                 if (text.Length > 0)
                 {
                     // A field without a point is taken to carry an implied decimal point: "12345"
-                    // with precision 2 becomes "123.45". Text shorter than the precision is parsed
-                    // as a whole number.
-                    if (!text.Contains(".") && text.Length >= precision)
+                    // with precision 2 becomes "123.45". Text shorter than the precision is padded
+                    // with leading zeros first when blanks precede it in the field, so "   5" with
+                    // precision 2 becomes "0.05"; a short value filling its field is a whole number.
+                    if (!text.Contains(".") && (text.Length >= precision || text.Length < totalLength))
                     {
+                        text = text.PadLeft(precision, '0');
                         text = text.Insert(text.Length - precision, ".");
                     }
 
