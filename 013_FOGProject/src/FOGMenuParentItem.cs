@@ -91,7 +91,7 @@ namespace FOG.Project
                 {
                     return (IFOGMenu)m_parentItem;
                 }
-                return m_parentItem.ParentItem.Menu;
+                return m_parentItem.Menu;
             }
         }
 
