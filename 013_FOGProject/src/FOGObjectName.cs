@@ -65,11 +65,13 @@ namespace FOG.Project
             if (obj == null || !(obj is IFOGObjectName))
                 return false;
             IFOGObjectName other = (IFOGObjectName)obj;
-            return other.ParentGroup.GroupName == ParentGroup.GroupName
+            string otherGroupName = other.ParentGroup != null ? other.ParentGroup.GroupName : null;
+            string groupName = ParentGroup != null ? ParentGroup.GroupName : null;
+            return otherGroupName == groupName
                 && ((other.OID >= 0 && other.OID == OID) || (!string.IsNullOrEmpty(other.ID) && other.ID == ID));
         }
         /// <summary>
-        /// Mixes group name, OID and ID into the hash; names without a parent group all hash to
+        /// Hashes only the group name, since equal names may differ in OID or ID; names without a parent group all hash to
         /// zero.
         /// </summary>
         public override int GetHashCode()
@@ -77,7 +79,7 @@ namespace FOG.Project
             if (ParentGroup == null)
                 return 0;
 
-            return ParentGroup.GroupName.GetHashCode() ^ OID.GetHashCode() ^ (ID != null ? ID.GetHashCode() : 0);
+            return ParentGroup.GroupName.GetHashCode();
         }
     }
 
