@@ -492,10 +492,8 @@ namespace FOG.Project
             Control control = (Control)sender;
             if (CurrentRow != null)
             {
-                // The lookup key carries a null part, so it only matches a control bound through
-                // the two-argument overload; a control bound with a part throws
-                // KeyNotFoundException here.
-                CurrentRow[m_fieldIndexByControlName[new ControlBinding(control.Name)]] = GetControlValue(control, null);
+                // Every binding with this control's name is stored, whatever its part.
+                StoreControlValue(control);
             }
         }
 
@@ -504,7 +502,19 @@ namespace FOG.Project
             Control control = (Control)sender;
             if (CurrentRow != null)
             {
-                CurrentRow[m_fieldIndexByControlName[new ControlBinding(control.Name)]] = GetControlValue(control, null);
+                StoreControlValue(control);
+            }
+        }
+
+        private void StoreControlValue(Control control)
+        {
+            IFogRow row = CurrentRow;
+            foreach (KeyValuePair<ControlBinding, int> kvp in m_fieldIndexByControlName)
+            {
+                if (kvp.Key.ControlName == control.Name)
+                {
+                    row[kvp.Value] = GetControlValue(control, kvp.Key.ControlPart);
+                }
             }
         }
     }
