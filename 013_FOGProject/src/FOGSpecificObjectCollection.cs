@@ -471,13 +471,14 @@ namespace FOG.Project
         }
 
         /// <summary>
-        /// Removes marked rows from the layer and records their IDs for reference cleanup. A
-        /// recorded ID must differ from the object's current ID.
+        /// Removes marked rows from the layer and records their IDs for reference cleanup. The
+        /// stored ID is recorded whether or not the object was renamed.
         /// </summary>
         protected void Delete()
         {
             if (m_project != null)
             {
+                bool failed = false;
                 try
                 {
                     IFogElement dataElement = m_project.Structure[m_fogFClassName];
@@ -490,7 +491,7 @@ namespace FOG.Project
                                 if (section.IsDelete)
                                 {
                                     string oldId = (string)GdbUtils.GetRowValue(feature, dataElement.Fields.FindESRIIndex(m_fogIDFieldName));
-                                    if (oldId != null && !string.Equals(oldId, section.ID))
+                                    if (oldId != null)
                                         m_refUpdater.AddDeletedValue(oldId);
 
                                     cursor.DeleteCurrent();
@@ -500,13 +501,13 @@ namespace FOG.Project
                         }
                     }
                 }
-                catch { }
+                catch { failed = true; }
 
                 // Also drops marked objects that never reached the layer, such as ones added and
                 // deleted before saving. The list copy allows removing while iterating.
                 foreach (var section in new List<IFOGSpecificObject>(m_objects.Values))
                 {
-                    if (section.IsDelete)
+                    if (section.IsDelete && (!failed || section.IsAdd))
                         m_objects.Remove(section.OID);
                 }
             }
@@ -532,12 +533,13 @@ namespace FOG.Project
                         {
                             if (section.IsAdd)
                             {
-                                m_objects.Remove(section.OID);
+                                int tempOid = section.OID;
 
                                 IFeatureBuffer featureBuffer = GdbUtils.CreateFeatureBuffer(fClass);
                                 SetObject(dataElement, featureBuffer, section);
 
                                 section.OID = cursor.InsertFeature(featureBuffer);
+                                m_objects.Remove(tempOid);
                                 section.IsAdd = section.IsUpdate = section.Table.IsUpdate = false;
 
                                 m_objects[section.OID] = section;
