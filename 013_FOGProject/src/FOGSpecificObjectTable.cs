@@ -47,7 +47,7 @@ namespace FOG.Project
                 if (row != null && row.Length != newLength)
                 {
                     int minLength = Math.Min(row.Length, newLength);
-                    int maxLength = Math.Max(row.Length, newLength);
+                    int maxLength = newLength;
 
                     double[] ret = new double[maxLength];
                     for (int i = 0; i < minLength; i++)
