@@ -46,7 +46,7 @@ namespace FOG.Project
         public int Add(double timeInSeconds, double[] values)
         {
             m_timeInSeconds.Add(timeInSeconds);
-            m_values.Add(values);
+            m_values.Add(AdjustArrayLengthToRequired(values, m_dataColumnCount));
             // Borders are only widened here; removals and time changes narrow them through
             // OptionalBorderRefresh.
             m_maxTime = Math.Max(m_maxTime, timeInSeconds);
@@ -63,7 +63,7 @@ namespace FOG.Project
         /// <returns></returns>
         public int Add(double timeInSeconds, double value)
         {
-            // The new row has exactly one column, whatever DataColumnCount is.
+            // The new row is padded or truncated to DataColumnCount like any added row.
             return Add(timeInSeconds, new double[] { value });
         }
         #endregion
