@@ -44,8 +44,8 @@ namespace FOG.Project
             get;
         }
         /// <summary>
-        /// Loads the file on first access. After a failed load the settings are null, and since the
-        /// flag is already set no later access retries.
+        /// Loads the file on first access. After a failed load the settings are null, and the next
+        /// access tries again.
         /// </summary>
         public IFogUserSettings Settings
         {
@@ -74,10 +74,8 @@ namespace FOG.Project
             try {
                 if (m_initialized == false)
                 {
-                    // Set before reading so a failing file is not read again on every access;
-                    // LoadSettings returns true on those later calls even though the settings stay
-                    // null.
-                    m_initialized = true;
+                    // Set only after a successful read, so a failing file is read again on the
+                    // next access.
                     if (m_serializer == null)
                     {
                         m_serializer = new XmlSerializer(typeof(FOGUserSettings));
@@ -88,6 +86,7 @@ namespace FOG.Project
                         reader.Close();
                     }
                     m_recentProjects = new FOGRecentProjects(this);
+                    m_initialized = true;
                 }
                 return true;
             }
@@ -311,7 +310,7 @@ namespace FOG.Project
         }
 
         /// <summary>
-        /// Returns false even when the file is deleted. m_initialized is reset, but with m_xmlFile
+        /// Returns true when the file is deleted. m_initialized is reset, but with m_xmlFile
         /// null a later load fails.
         /// </summary>
         public Boolean Delete()
@@ -323,6 +322,7 @@ namespace FOG.Project
                 m_recentProjects = null;
                 m_xmlFile.Delete();
                 m_xmlFile = null;
+                return true;
             }
             catch (Exception err)
             {
