@@ -49,8 +49,8 @@ namespace FOG.Project
             GeometryType = m_elementDescription.GeometryType;
             IsSiteLayerEmbedded = m_elementDescription.IsSiteLayerEmbedded;
 
-            // With no field descriptions, Fields stays null and reading Fields.ShapeFieldName
-            // below throws.
+            // With no field descriptions, Fields stays null and no shape field name is read
+            // below.
             if (m_elementDescription.Fields != null)
             {
                 InitializeAndValidateElementTable(structure);
@@ -59,7 +59,7 @@ namespace FOG.Project
                 Fields = new FOGFields(this, m_elementDescription.Fields);
             }
 
-            string shapeField = Fields.ShapeFieldName;
+            string shapeField = Fields != null ? Fields.ShapeFieldName : null;
 
             // The index stays -1 when there is no shape field or no table, which
             // EsriGeometryDefinition treats as no geometry.
