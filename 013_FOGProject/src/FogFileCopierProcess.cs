@@ -100,10 +100,12 @@ namespace FOG.Project
 			{
 				m_fileList.Clear();
 				long size = PrepareToCopy(m_sourceDir, m_destinationDir);
-				// Zero covers an empty tree, a failed subfolder creation and an enumeration error
-				// alike, all ending the process with -1.
+				// Zero covers an empty tree and a negative value a failed subfolder creation or an
+				// enumeration error; all end the process with -1, and a failure also marks the error
+				// so that StartProcess reports it (-2).
 				if (size <= 0)
 				{
+					m_errorOccured = size < 0;
 					return -1;
 				}
 				m_progressUI.CountSteps = size;
@@ -153,7 +155,7 @@ namespace FOG.Project
 
 		/// <summary>
 		/// Creates each destination subfolder before recursing into it, so target folders exist
-		/// before any file is copied; returns the summed byte length, or 0 if any subfolder cannot
+		/// before any file is copied; returns the summed byte length, or -1 if any subfolder cannot
 		/// be created.
 		/// </summary>
 		private long PrepareToCopy(DirectoryInfo sourceCurDir, DirectoryInfo destinationCurDir)
@@ -168,9 +170,14 @@ namespace FOG.Project
 					{
 						// Abandons the whole tree; files already added to the list stay but
 						// Started discards the run.
-						return 0;
+						return -1;
 					}
-					totalLength += PrepareToCopy(sourceChildDir, destinationChildDir);
+					long childLength = PrepareToCopy(sourceChildDir, destinationChildDir);
+					if (childLength < 0)
+					{
+						return -1;
+					}
+					totalLength += childLength;
 				}
 				FileInfo[] files = sourceCurDir.GetFiles();
 				m_fileList.AddRange(files);
@@ -183,7 +190,7 @@ namespace FOG.Project
 			catch (Exception exc)
 			{
 				var e = new FOGException(Resources.COPY_PREPARE_FAILURE, exc, true);
-				return 0;
+				return -1;
 			}
 		}
 

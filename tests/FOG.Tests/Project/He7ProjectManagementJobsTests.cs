@@ -78,6 +78,29 @@ namespace FOG.Tests.Project
         }
 
         [Fact]
+        public void A_copy_whose_nested_target_folder_cannot_be_made_reports_an_error_and_copies_nothing()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                string root = Path.Combine(Path.GetDirectoryName(fixture.ProjectFolder), "CopyTree");
+                string source = Path.Combine(root, "Source");
+                string target = Path.Combine(root, "Target");
+                Directory.CreateDirectory(Path.Combine(source, "a", "b"));
+                File.WriteAllText(Path.Combine(source, "top.txt"), "top");
+                File.WriteAllText(Path.Combine(source, "a", "b", "inner.txt"), "inner");
+                // A file where the copy needs the folder a/b.
+                Directory.CreateDirectory(Path.Combine(target, "a"));
+                File.WriteAllText(Path.Combine(target, "a", "b"), "");
+
+                int result = new FOG.Project.FogFileCopierProcess(fixture.Extension.ConfigurationManager,
+                    new DirectoryInfo(source), new DirectoryInfo(target)).StartProcess("Copy");
+
+                Assert.Equal(-2, result);
+                Assert.False(File.Exists(Path.Combine(target, "top.txt")));
+            }
+        }
+
+        [Fact]
         public void A_project_of_an_older_database_version_is_updated_on_yes_and_opens_at_the_current_version()
         {
             using (var fixture = new He7ProjectFixture())
