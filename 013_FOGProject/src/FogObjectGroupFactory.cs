@@ -55,13 +55,14 @@ namespace FOG.Project
                 DatasetRowsUpdater.Initialize(project);
 
                 // Editor handlers are attached only once everything above succeeded; if an earlier
-                // step throws, the catch swallows it and stopping or undoing an edit will not
-                // recheck objects.
+                // step throws, the exception is passed on to the caller and the handlers are not
+                // attached.
                 m_extension.Editor.EditorEvents.OnStopEditing += OnStopEditing;
                 m_extension.Editor.EditorEvents.OnUndo += OnUndo;
             }
             catch (Exception )
             {
+                throw;
             }
 		}
 

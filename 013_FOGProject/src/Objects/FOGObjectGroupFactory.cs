@@ -65,7 +65,10 @@ namespace FOG.Project.Objects
             }
             catch (Exception e)
             {
+                // Passed on to the caller, so a failed step is not left to later forwarders that
+                // find no updater.
                 Trace.WriteLine(e.ToString());
+                throw;
             }
         }
 
