@@ -132,7 +132,7 @@ namespace FOG.Project
 					// the user dropped into the group are ignored.
 					if (!(string.IsNullOrEmpty(name) || !ResultLayers.ContainsKey(name)))
 					{
-						tocLayers.Add(name, name);
+						tocLayers[name] = name;
 					}
 				}
 
