@@ -483,7 +483,8 @@ namespace FOG.Project
                 }
                 set
                 {
-                    m_row.Shape = value;
+                    if (m_row.m_shapeFieldIndex >= 0)
+                        m_row.m_values[m_row.m_shapeFieldIndex] = value;
                 }
             }
             public void Dispose()
