@@ -133,15 +133,15 @@ namespace FOG.Project
 			{
 				// Only active rows are taken out of the index; rows of any other status go
 				// straight to the base collection.
-				string id = row[m_idFieldIndex].ToString();
-                IComparable sortValue = row[m_sortingFieldIndex] as IComparable;
-                if (sortValue == null)
+				string id = m_idFieldIndex >= 0 && m_sortingFieldIndex >= 0 ? row[m_idFieldIndex].ToString() : null;
+                IComparable sortValue = id != null ? row[m_sortingFieldIndex] as IComparable : null;
+                if (id != null && sortValue == null)
                 {
                     throw new ArgumentException("Sorting value is null or is not IComparable");
                 }
 
                 SortedList<IComparable, IFogRow> rows;
-				if (m_rowsById.TryGetValue(id, out rows))
+				if (id != null && m_rowsById.TryGetValue(id, out rows))
 				{
 					rows.Remove(sortValue);
 					if (rows.Count == 0)
@@ -219,10 +219,38 @@ namespace FOG.Project
 						rows = new SortedList<IComparable, IFogRow>();
 						m_rowsById[currentValue.ToString()] = rows;
 					}
-					// Assignment overwrites any row already held under this sort value in the new
-					// id's list.
-					rows[sortValue] = sender;
+					// A row already held under this sort value in the new id's list is kept.
+					IndexMovedRow(rows, sortValue, sender);
 				}
+			}
+			else if (valueIndex == m_sortingFieldIndex)
+			{
+				using (sender.CreateInternalUpdateSession())
+				{
+					SortedList<IComparable, IFogRow> rows;
+					IFogRow held;
+					IComparable oldSortValue = previousValue as IComparable;
+					if (oldSortValue != null && m_rowsById.TryGetValue(sender[m_idFieldIndex].ToString(), out rows)
+						&& rows.TryGetValue(oldSortValue, out held) && held == sender)
+					{
+						rows.Remove(oldSortValue);
+						IndexMovedRow(rows, (IComparable)sender[valueIndex], sender);
+					}
+				}
+			}
+		}
+
+		private void IndexMovedRow(SortedList<IComparable, IFogRow> rows, IComparable sortValue, IFogRow row)
+		{
+			// A row that lands on a sort value already held is kept as a deleted duplicate, as in Add.
+			if (rows.ContainsKey(sortValue) && rows[sortValue] != row)
+			{
+				row.RowStatus = FogRowStatuses.Deleted;
+				row.RowValueChanged -= OnRowValueChanged;
+			}
+			else
+			{
+				rows[sortValue] = row;
 			}
 		}
 
