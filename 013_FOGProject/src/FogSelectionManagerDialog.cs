@@ -176,12 +176,12 @@ namespace FOG.Project {
         }
         try {
           m_wsEditingOperation.StartEditing();
-          m_lvSelections.BeginUpdate();
           // DeleteSelections takes the set number as text because it builds WHERE clauses from the
           // strings it gets.
           DeleteSelections(new [] { selection.ID.ToString() });
           var oid = AddSelection(selection.ID, selection.Name, selection.Description);
           m_wsEditingOperation.StopEditing(Resources.SELECTION_REPLACING);
+          m_lvSelections.BeginUpdate();
           m_lvSelections.Items.Remove(lvItem);
           AddNewListViewItem(new Selection(oid, selection.ID, selection.Name, selection.Description)).Selected = true;
           m_lvSelections.EndUpdate();
@@ -208,15 +208,19 @@ namespace FOG.Project {
             m_lvSelections_SelectedIndexChanged(m_lvSelections, EventArgs.Empty);
           } else {
             var ids = new List<string>(m_lvSelections.SelectedItems.Count);
-            m_lvSelections.BeginUpdate();
-            // Items are removed from the list before the tables change. If the edit aborts, the
-            // list no longer shows sets that are still stored.
+            var lvItems = new List<ListViewItem>(m_lvSelections.SelectedItems.Count);
             foreach (ListViewItem lvItem in m_lvSelections.SelectedItems) {
               ids.Add(lvItem.Text);
-              m_lvSelections.Items.Remove(lvItem);              
+              lvItems.Add(lvItem);
+            }
+            // Items leave the list only after the tables have changed, so a failed delete leaves
+            // the list matching the stored sets.
+            DeleteSelections(ids);
+            m_lvSelections.BeginUpdate();
+            foreach (var lvItem in lvItems) {
+              m_lvSelections.Items.Remove(lvItem);
             }
             m_lvSelections.EndUpdate();
-            DeleteSelections(ids);
           }
           m_wsEditingOperation.StopEditing(Resources.SELECTION_DELETING);
         } catch (Exception ex) {
@@ -585,6 +589,7 @@ namespace FOG.Project {
           GdbUtils.ClearTable(selectionElem.ESRITable, queryFilter);
         }
       } catch (Exception) {
+        throw;
       } finally {
         CommonUtils.ReleaseComObject(queryFilter);
       }
