@@ -654,10 +654,11 @@ namespace FOG.Project {
                         }
                     }
                 } catch (Exception) {
+                    throw;
                 }
 
-                // Deleted items are dropped from memory even if the cursor step threw. A failed
-                // geodatabase delete therefore still loses the in-memory pending deletion.
+                // Deleted items are dropped from memory only after the cursor step succeeds. A failed
+                // geodatabase delete therefore keeps the in-memory pending deletion.
                 foreach (IFogTimeSeries s in new List<IFogTimeSeries>(m_objects.Values)) {
                     if (s.IsDeleted) {
                         m_objects.Remove(s.OID);
@@ -677,11 +678,12 @@ namespace FOG.Project {
                         // geodatabase assigns on insert.
                         foreach (IFogTimeSeries s in new List<IFogTimeSeries>(m_objects.Values)) {
                             if (s.IsRowAdded && !s.IsDeleted) {
-                                m_objects.Remove(s.OID);
+                                int tempOid = s.OID;
 
                                 IFeatureBuffer buffer = GdbUtils.CreateFeatureBuffer(tsfclass);
                                 SetObject(element, buffer, s);
                                 s.OID = cursor.InsertFeature(buffer);
+                                m_objects.Remove(tempOid);
                                 s.IsRowAdded = s.IsUpdated = s.Table.IsUpdated = false;
 
                                 m_objects[s.OID] = s;
@@ -689,6 +691,7 @@ namespace FOG.Project {
                         }
                     }
                 } catch (Exception) {
+                    throw;
                 }
             }
         }
@@ -746,7 +749,7 @@ namespace FOG.Project {
                     }
                 }
             } catch (Exception) {
-                // ignored
+                throw;
             }
         }
 
@@ -772,6 +775,7 @@ namespace FOG.Project {
 
                 featureBuffer.Shape = CreateGeometry(timeSeries.Table);
             } catch (Exception) {
+                throw;
             }
         }
 
