@@ -144,6 +144,9 @@ namespace FOG.Project
         /// <param name="newName">New name</param>
         public void Rename(string oldName, string newName)
         {
+            // An id already used by another provider is refused before the row value is touched.
+            if (oldName != newName && m_rowProviderByStringId.ContainsKey(newName))
+                throw new ArgumentException();
             // Throws KeyNotFoundException if oldName is absent. The dictionary key changes only
             // through the value-changed notification that leads to OnRename.
             m_rowProviderByStringId[oldName].Row[m_idFieldIndex] = newName;

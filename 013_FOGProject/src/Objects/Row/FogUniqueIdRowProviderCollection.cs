@@ -124,6 +124,9 @@ namespace FOG.Project.Objects.Row
 
 		public void Rename(string oldName, string newName)
 		{
+			// An id already used by another provider is refused before the row value is touched.
+			if (oldName != newName && m_rowProviderByStringId.ContainsKey(newName))
+				throw new ArgumentException();
 			// Setting the id field raises a value change, which reaches OnRename and rekeys the
 			// map.
 			m_rowProviderByStringId[oldName].Row[m_idFieldIndex] = newName;
