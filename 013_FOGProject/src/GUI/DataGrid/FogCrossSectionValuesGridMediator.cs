@@ -253,7 +253,7 @@ namespace FOG.Project.GUI.DataGrid
         }
 
         /// <summary>
-        /// The end is clamped to PointCount before removing the inclusive range; for example, start
+        /// The end is clamped to the last point index before removing the inclusive range; for example, start
         /// 1 and end 3 remove 3 points. The removal passes false for scaling, the re-add passes
         /// true. Parsed points are inserted even when none parsed.
         /// </summary>
@@ -263,7 +263,7 @@ namespace FOG.Project.GUI.DataGrid
                 return;
             }
             var parsedPoints = ParsePoints(stringRows);
-            lastPosition = Math.Min(lastPosition, CurrentCrossSection.TableValues.PointCount);
+            lastPosition = Math.Min(lastPosition, CurrentCrossSection.TableValues.PointCount - 1);
             CommandEngine.DoCommand(
                 new FogRemoveTablePointsCommand(firstNewPosition, lastPosition - firstNewPosition + 1, CurrentCrossSection),
                 false);
