@@ -263,9 +263,9 @@ namespace FOG.Project.GUI.DataGrid
             }
 
             var newTablePoints = ParsePoints(stringRows);
-            // The end is clamped to the point count. Selecting rows 2 to 4 gives a removal count
+            // The end is clamped to the last point index. Selecting rows 2 to 4 gives a removal count
             // of 4 - 2 + 1 = 3.
-            lastPosition = Math.Min(lastPosition, CurrentTabularItem.TableValues.PointCount);
+            lastPosition = Math.Min(lastPosition, CurrentTabularItem.TableValues.PointCount - 1);
             var removalCommand = new FogRemoveTablePointsCommand(firstNewPosition, lastPosition - firstNewPosition + 1, CurrentTabularItem);
             // Removal and insertion are two separate commands, so undoing them takes two steps.
             CommandEngine.DoCommand(removalCommand, false);
