@@ -303,7 +303,7 @@ namespace FOG.Project.GUI
                     var listColumn = fogColumn as IFogSpecialObjectTableColumnWithDataSource; ;
                     // Data-source columns bind with value and display members, while lookup
                     // columns bind a plain list.
-                    if (listColumn != null)
+                    if (listColumn != null && !(fogColumn is IFogSpecialObjectTableColumnWithLookup && (fogColumn as IFogSpecialObjectTableColumnWithLookup).Lookup != null))
                     {
                         (column as DataGridViewComboBoxColumn).DataSource = listColumn.DataSource;
                         (column as DataGridViewComboBoxColumn).ValueMember = listColumn.ValueMember;
