@@ -187,7 +187,7 @@ namespace FOG.Project.GUI.PocoStrategies
 
             // Deleting every item clears the list in one call instead of removing items one at a
             // time.
-            if (selectedItems.Count == Items.Count)
+            if (new HashSet<T>(selectedItems).Count == Items.Count)
             {
                 Items.Clear();
                 return;
