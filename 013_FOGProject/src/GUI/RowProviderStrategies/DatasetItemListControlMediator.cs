@@ -315,10 +315,14 @@ namespace FOG.Project.GUI.RowProviderStrategies
 			var namesOfDeletedItem = new HashSet<string>();
 			using (new WaitCursorHelper().Start())
 			{
-				// When everything is selected, the whole collection is cleared and no names are
-				// collected, so the delete event reports an empty set.
-				if (itemsToDelete.Count == Items.Count)
+				// When everything is selected, the names are collected and the whole collection
+				// is cleared.
+				if (new HashSet<T>(itemsToDelete).Count == Items.Count)
 				{
+					foreach (var item in itemsToDelete)
+					{
+						namesOfDeletedItem.Add(((IDistinguishable)item).ID);
+					}
 					Items.RemoveAll();
 				}
 				else
