@@ -44,7 +44,10 @@ namespace FOG.Project.GUI.RowProviderStrategies
             // A value with no button falls through to checking the first button.
             if(ValueBindingsByValue.TryGetValue(itemValue, out var valueBinding))
             {
-                valueBinding.Button.Checked = true;
+                foreach(var b in ValueBindings)
+                {
+                    b.Button.Checked = ReferenceEquals(b, valueBinding);
+                }
                 return;
             }
 
