@@ -40,6 +40,7 @@ namespace FOG.Project {
 
         private bool m_initialization = true;
         private bool m_isServerPathValid;
+        private bool m_showMxdPath;
         private readonly List<string> m_newUserNames = new List<string>();
 
         /// <summary>
@@ -66,6 +67,7 @@ namespace FOG.Project {
                     openProjectGroupBox.Visible = false;
                     PathLabel.Visible = true;
                     mxdFilePath.Visible = true;
+                    m_showMxdPath = true;
                 }
                 else {
                     FormBorderStyle = FormBorderStyle.Sizable;
@@ -83,6 +85,7 @@ namespace FOG.Project {
                 openProjectGroupBox.Height += mxdFilePath.Height + 10;
                 PathLabel.Visible = false;
                 mxdFilePath.Visible = false;
+                m_showMxdPath = false;
             }
         }
 
@@ -239,13 +242,19 @@ namespace FOG.Project {
                     requester.BackColor = Color.Red;
                     requester.ForeColor = Color.White;
                     // Returns before the pair flags are computed, so the other boxes keep their
-                    // colours and m_isServerPathValid keeps its last value.
+                    // colours. m_isServerPathValid is cleared only when the server box is the requester.
+                    if (ReferenceEquals(requester, serverPathTextBox)) {
+                        m_isServerPathValid = false;
+                    }
                     return;
                 }
                 if (!FileSystemContext.Default.HasWriteAccessToDirectory(requester.Text)) {
                     ShowTooltip(requester, toolTip1, Resources.WORKSPACE_FOLDER_MUST_HAVE_WRITE_PERMISSIONS, 5000);
                     requester.BackColor = Color.Red;
                     requester.ForeColor = Color.White;
+                    if (ReferenceEquals(requester, serverPathTextBox)) {
+                        m_isServerPathValid = false;
+                    }
                     return;
                 }
                 if (serverPathTextBox.Text == myPCPathTextBox.Text) {
@@ -316,7 +325,7 @@ namespace FOG.Project {
             if (user != null) {
                 string myPCPath = user.GetValue(DIALOG_ID, MY_PC, m_noValueText);
                 // MXD path. If MXD file opened which path is not included in fog workspace, than workspace checkbox is disabled and not selected.
-                if (mxdFilePath.Visible && !m_projectRepository.IsMxdInWorkspace(m_mxdFilePath, myPCPath)) {
+                if (m_showMxdPath && !m_projectRepository.IsMxdInWorkspace(m_mxdFilePath, myPCPath)) {
                     useWorkspaceCheckBox.Enabled = useWorkspaceCheckBox.Checked = false;
                 }
                 else {
@@ -327,6 +336,8 @@ namespace FOG.Project {
                 singleUserRadioButton.Checked = user.GetValue(DIALOG_ID, SINGLE_USER, false);
                 multiUserRadioButton.Checked = user.GetValue(DIALOG_ID, MULTI_USER, true);
                 userNameComboBox.SelectedItem = user.UserName;
+                // recent projects list
+                PopulateRecentProjectsList(userName, myPCPath == m_noValueText ? string.Empty : myPCPath);
                 LoadCorrectRadioButtonStates(user);
                 openProjectCheckBox.Checked = user.GetValue(DIALOG_ID, OPEN_PROJECT_GROUP, false);
 
@@ -334,8 +345,6 @@ namespace FOG.Project {
                 serverPathTextBox.Text = user.GetValue(DIALOG_ID, SERVER, m_noValueText);
                 externalPathTextBox.Text = user.GetValue(DIALOG_ID, EXTERNAL, m_noValueText);
 
-                // recent projects list
-                PopulateRecentProjectsList(userName, myPCPathTextBox.Text);
                 useWorkspaceCheckBox_CheckedChanged(this, EventArgs.Empty);
             }
         }
@@ -444,8 +453,8 @@ namespace FOG.Project {
         /// </summary>
         private void LoadCorrectRadioButtonStates(IFogUser user) {
             // The list must already be populated before this method reads Items.Count.
-            // LoadSettings calls it before PopulateRecentProjectsList, so the count here still
-            // reflects the previous list.
+            // LoadSettings calls PopulateRecentProjectsList first, so the count here reflects the
+            // current user's list.
             bool useWorkspace = user.GetValue(DIALOG_ID, OPEN_RECENT_PROJECT, false);
             bool openProject = user.GetValue(DIALOG_ID, OPEN_PROJECT, false);
             bool openWorkspace = user.GetValue(DIALOG_ID, OPEN_WORKSPACE, false);
@@ -616,7 +625,7 @@ namespace FOG.Project {
 
                 ValidateWorkspacePaths(myPCPathTextBox);
                 if (userNameComboBox.SelectedItem != null) {
-                    PopulateRecentProjectsList(userNameComboBox.SelectedItem.ToString(), myPCPathTextBox.Text);
+                    PopulateRecentProjectsList(userNameComboBox.SelectedItem.ToString(), MyPC);
                 }
                 SelectProjectRow(openRecentProjectRadioButton.Checked && openProjectCheckBox.Checked);
                 UpdateOkButtonState();
@@ -694,10 +703,10 @@ namespace FOG.Project {
             // Carries the current choice across a mode switch: the option checked in one mode is
             // mirrored to the equivalent option of the other mode.
             if (useWorkspaceCheckBox.Checked) {
-                openWorkspaceRadioButton.Checked = openProjectRadioButton.Checked;
+                openWorkspaceRadioButton.Checked |= openProjectRadioButton.Checked;
             }
             else {
-                openProjectRadioButton.Checked = openWorkspaceRadioButton.Checked;
+                openProjectRadioButton.Checked |= openWorkspaceRadioButton.Checked;
             }
             SelectProjectRow(openRecentProjectRadioButton.Checked && openProjectCheckBox.Checked);
             UpdateOkButtonState();
