@@ -287,7 +287,7 @@ namespace FOG.Project
                         // First parses with the current culture, then retries with the invariant
                         // culture, so for example "1.5" still parses on a system that uses a
                         // decimal comma.
-                        returnValue = Convert.ToSingle(settingsValue);
+                        returnValue = Single.Parse(settingsValue, NumberStyles.Float, CultureInfo.CurrentCulture);
                     }
                     catch 
                     {
@@ -320,8 +320,16 @@ namespace FOG.Project
 
                 if (!String.IsNullOrEmpty(settingsValue))
                 {
-                    // Parsed with the current culture only, unlike the float overload.
-                    returnValue = Convert.ToDouble(settingsValue);
+                    // First parses with the current culture, then retries with the invariant
+                    // culture, as the float overload does.
+                    try
+                    {
+                        returnValue = Double.Parse(settingsValue, NumberStyles.Float, CultureInfo.CurrentCulture);
+                    }
+                    catch
+                    {
+                        returnValue = Convert.ToDouble(settingsValue, CultureInfo.InvariantCulture.NumberFormat);
+                    }
                 }
             }
             catch (Exception)

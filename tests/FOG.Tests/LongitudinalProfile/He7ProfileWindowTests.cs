@@ -84,5 +84,31 @@ namespace FOG.Tests.LongitudinalProfile
                 Assert.False(fixture.Structure.LongitudinalSections.EditorDockableWindow.IsVisible());
             }
         }
+
+        [Fact]
+        public void A_profile_setting_written_with_a_decimal_point_reads_the_same_where_the_decimal_sign_is_a_comma()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                var settings = new FOG.Project.LongitudinalProfileSettingProvider(fixture.Extension.ConfigurationManager.CurrentUser);
+                settings.SetValue("Scale.Vertical", "Factor", "1.5");
+                System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+                float single;
+                double number;
+                try
+                {
+                    System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+                    single = settings.GetValue("Scale.Vertical", "Factor", 0f);
+                    number = settings.GetValue("Scale.Vertical", "Factor", 0d);
+                }
+                finally
+                {
+                    System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+                }
+
+                Assert.Equal(1.5f, single);
+                Assert.Equal(1.5, number);
+            }
+        }
     }
 }
