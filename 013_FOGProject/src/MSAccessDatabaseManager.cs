@@ -45,8 +45,14 @@ namespace FOG.Project
                 createTableSQL.AppendLine(string.Format("CREATE TABLE {0}", QuoteIdentifier(table.TableName)));
                 createTableSQL.AppendLine("(");
 
+                bool firstColumn = true;
                 foreach (var column in table.Columns)
                 {
+                    if (!firstColumn)
+                    {
+                        createTableSQL.Append(", ");
+                    }
+                    firstColumn = false;
                     // Each column is written as its quoted name followed by the size in
                     // parentheses.
                     createTableSQL.AppendFormat("{0} ({1})", QuoteIdentifier(column.ColumnName), column.ColumnSize);
