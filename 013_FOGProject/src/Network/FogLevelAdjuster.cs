@@ -447,7 +447,7 @@ namespace FOG.Project.Network
                         // Manhole ids outside the collected set are skipped. A double.MaxValue
                         // level means no qualifying pipe end was found, so that row is also
                         // skipped.
-                        if (selectedManholes.TryGetValue(manholeId, out level))
+                        if (manholeId != null && selectedManholes.TryGetValue(manholeId, out level))
                         {
                             if (level != double.MaxValue)
                             {
@@ -535,11 +535,11 @@ namespace FOG.Project.Network
 
                         // The ContainsKey guard is needed because a manhole shared by several
                         // pipes would otherwise make Add throw.
-                        if (!excludedManholesBottomLevels.ContainsKey(manholeFromId))
+                        if (manholeFromId != null && !excludedManholesBottomLevels.ContainsKey(manholeFromId))
                         {
                             excludedManholesBottomLevels.Add(manholeFromId, Double.NaN);
                         }
-                        if (!excludedManholesBottomLevels.ContainsKey(manholeToId))
+                        if (manholeToId != null && !excludedManholesBottomLevels.ContainsKey(manholeToId))
                         {
                             excludedManholesBottomLevels.Add(manholeToId, Double.NaN);
                         }
@@ -558,7 +558,7 @@ namespace FOG.Project.Network
                     foreach (IFeature manholeFeature in cursor.Features)
                     {
                         var manholeId = (string)GdbUtils.GetRowValue(manholeFeature, manholesIdField.ESRIIndex);
-                        if (excludedManholesBottomLevels.ContainsKey(manholeId))
+                        if (manholeId != null && excludedManholesBottomLevels.ContainsKey(manholeId))
                         {
                             fogMeasurementTypes manholeBottomLevelStatus = FogValuesConverter.ToMeasurementType(GdbUtils.GetRowValue(manholeFeature, manholesBottomLevelStatusField.ESRIIndex));
                             double manholeBottomLevel = FogValuesConverter.ToDouble(GdbUtils.GetRowValue(manholeFeature, manholesBottomLevelField.ESRIIndex));
@@ -602,7 +602,7 @@ namespace FOG.Project.Network
                         if (FogValuesConverter.ToMeasurementType(GdbUtils.GetRowValue(pipesFeature, pipesFromStatus.ESRIIndex)) != fogMeasurementTypes.NotMeasured)
                         {
                             double fromBottomLevel;
-                            bool fromBottomLevelIsMeasured = excludedManholesBottomLevels.TryGetValue(manholeFromId, out fromBottomLevel) && !double.IsNaN(fromBottomLevel);
+                            bool fromBottomLevelIsMeasured = manholeFromId != null && excludedManholesBottomLevels.TryGetValue(manholeFromId, out fromBottomLevel) && !double.IsNaN(fromBottomLevel);
                             if (fromBottomLevelIsMeasured)
                             {
                                 GdbUtils.SetRowValue(pipesFeature, pipesFromLevel.ESRIIndex, fromBottomLevel);
@@ -621,7 +621,7 @@ namespace FOG.Project.Network
                         if (FogValuesConverter.ToMeasurementType(GdbUtils.GetRowValue(pipesFeature, pipesToStatus.ESRIIndex)) != fogMeasurementTypes.NotMeasured)
                         {
                             double toBottomLevel;
-                            bool toBottomLevelIsMeasured = excludedManholesBottomLevels.TryGetValue(manholeToId, out toBottomLevel) && !double.IsNaN(toBottomLevel);
+                            bool toBottomLevelIsMeasured = manholeToId != null && excludedManholesBottomLevels.TryGetValue(manholeToId, out toBottomLevel) && !double.IsNaN(toBottomLevel);
                             if (toBottomLevelIsMeasured)
                             {
                                 GdbUtils.SetRowValue(pipesFeature, pipesToLevel.ESRIIndex, toBottomLevel);
@@ -787,7 +787,7 @@ namespace FOG.Project.Network
                     {
                         manholeFromId = (string) GdbUtils.GetRowValue(pipesFeature, pipesFromManholeId.ESRIIndex);
                         manholeToId = (string) GdbUtils.GetRowValue(pipesFeature, pipesToManholeId.ESRIIndex);
-                        if (selectedManholes.TryGetValue(manholeFromId, out value))
+                        if (manholeFromId != null && selectedManholes.TryGetValue(manholeFromId, out value))
                         {
                             // A pipe end counts only when its level is not null and its status is
                             // not NoValue. The end's NotMeasured status does not block its use
@@ -804,7 +804,7 @@ namespace FOG.Project.Network
                                 selectedManholes[manholeFromId] = Math.Min(value, FogValuesConverter.ToDouble(levelVal));
                             }
                         }
-                        if (selectedManholes.TryGetValue(manholeToId, out value))
+                        if (manholeToId != null && selectedManholes.TryGetValue(manholeToId, out value))
                         {
                             if (
                                 ((levelVal = GdbUtils.GetRowValue(pipesFeature, pipesToLevel.ESRIIndex)) != null)

@@ -1,6 +1,5 @@
 using System.IO;
 using System.Linq;
-using System.Linq;
 using System.Windows.Forms;
 using ArcMap;
 using ESRI.ArcGIS.Geodatabase;
@@ -116,6 +115,39 @@ namespace FOG.Tests.Network
                 Assert.Equal(10.5, Value(fixture, h1, "FromLevel"));
                 Assert.Null(Value(fixture, h1, "ToLevel"));
                 Assert.Null(Value(fixture, h1, "Slope"));
+            }
+        }
+
+        [Fact]
+        public void Manhole_bottoms_pass_over_a_selected_manhole_without_id()
+        {
+            using (var fixture = new He7ProjectFixture())
+            using (HiddenWindow.TryCreate(fixture.Host.Application, TextWriter.Null))
+            {
+                IFogElement manholes = fixture.Structure["Manhole"];
+                IFogElement pipes = fixture.Structure["Pipe"];
+                IFeature s1 = fixture.AddManhole("S1", 0, 0, 10.8);
+                IFeature s2 = fixture.AddManhole("S2", 30, 0, 10.6);
+                IFeature unnamed = fixture.AddManhole("S3", 60, 0, 10.0);
+                manholes.SetRowValue(s2, "BottomStatus", 0);
+                s2.Store();
+                manholes.SetRowValue(unnamed, manholes.Fields.IDFieldName, null);
+                manholes.SetRowValue(unnamed, "BottomStatus", 0);
+                unnamed.Store();
+                AddPipe(fixture, "H1", s1, s2, 30, 10.5, 10.2);
+                IFeature h2 = AddPipe(fixture, "H2", s2, unnamed, 30, 10.1, 9.9);
+                pipes.SetRowValue(h2, "ToManholeID", null);
+                h2.Store();
+                foreach (IFeature manhole in new[] { s1, s2, unnamed })
+                {
+                    fixture.Select("Manhole", manhole);
+                }
+
+                ICommandResult result = new He7LevelAdjuster(fixture.Extension)
+                    .AdjustManholeLevelsToPipeLevels("Schachtsohlen", AssignmentMode.UpdateNotMeasuredValues, false, false);
+
+                Assert.True(result.Success);
+                Assert.Equal(10.1, Level(fixture, s2));
             }
         }
 

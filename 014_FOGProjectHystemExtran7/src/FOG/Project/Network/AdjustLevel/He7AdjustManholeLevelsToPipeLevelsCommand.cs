@@ -101,7 +101,7 @@ namespace FOG.Project.Network.AdjustLevel
                     ManholeLevels manholeLevels;
                     // Manholes that no qualifying pipe end touched keep double.MaxValue and are
                     // left alone.
-                    if (selectedManholes.TryGetValue(id, out manholeLevels) &&
+                    if (id != null && selectedManholes.TryGetValue(id, out manholeLevels) &&
                         manholeLevels.AdaptedValue != double.MaxValue)
                     {
                         var oldValue = element.GetNullableRowValue<double>(pNodeFeature, modelBottomLevelField.InternalName);
