@@ -230,7 +230,10 @@ namespace FOG.Project.Network
                 foreach (IRow row in cursor.Rows)
                 {
                     string id = fogManholes.GetRowValue<string>(row, StructureConstants.Manholes.MANHOLE_ID);
-                    result[id] = (int)row.OID;
+                    if (id != null)
+                    {
+                        result[id] = (int)row.OID;
+                    }
                 }
             }
             return result;
