@@ -203,9 +203,9 @@ namespace FOG.Project.Network
 
 			//собираем выборку из всех видимых слоев
 			Dictionary<string, HashSet<int>> selectedOidsByGroupNames = new Dictionary<string, HashSet<int>>();
-			// Selected OIDs of every visible layer are gathered first. A linked object that is
-			// already selected is then left out of the dependents, and a selected Manhole or Pipe
-			// moves as a primary instead.
+			// Selected OIDs of every visible layer are gathered first. Outside name-filter mode, a
+			// linked Manhole or Pipe that is already selected is then left out of the dependents,
+			// as it moves as a primary instead.
 			foreach (ParticipatingGroup participatingGroup in m_participatingGroupsByGroupName.Values)
 			{
 				if (participatingGroup.IsVisualizable)
@@ -284,7 +284,9 @@ namespace FOG.Project.Network
 							foreach (IFogObject associatedObject in associatedObjects)
 							{
 								HashSet<int> selectedOids;
-								if (!selectedOidsByGroupNames.TryGetValue(linkGroupName, out selectedOids) ||
+								if (addSelectedByObjectNameFeature ||
+									(linkGroupName != "Manhole" && linkGroupName != "Pipe") ||
+									!selectedOidsByGroupNames.TryGetValue(linkGroupName, out selectedOids) ||
 									!selectedOids.Contains(associatedObject.OID))
 								{
 									//Геометрия зависимого регулируется исходя из перемещения основного объекта
@@ -632,10 +634,15 @@ namespace FOG.Project.Network
 						foreach (var dependentMovingGroupKeyValue in geometricallyDependentObjects)
 						{
 							string dependentGroupName = dependentMovingGroupKeyValue.Key;
+							HashSet<IGeometry> dependentGeometries;
+							if (!geometriesByGroupName.TryGetValue(dependentGroupName, out dependentGeometries))
+							{
+								continue;
+							}
 
 							foreach (MovingObject dependentMovingObject in dependentMovingGroupKeyValue.Value)
 							{
-								geometriesByGroupName[dependentGroupName].Add(dependentMovingObject.Geometry);
+								dependentGeometries.Add(dependentMovingObject.Geometry);
 							}
 						}
 					}
