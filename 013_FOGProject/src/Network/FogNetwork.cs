@@ -107,7 +107,6 @@ namespace FOG.Project.Network
         /// <param name="collectStructures">flag which indicates the necessity to collect structures</param>
         public IFogNetworkPath RestoreExistingNetworkPath(IFogNetworkPathConverter pathConverter, IList<string> manholeIds, IList<string> pipeIds, bool collectStructures)
         {
-            var pathConstructionContext = new NetworkPathConstructionContext(pathConverter, CurrentProject);
             IFogNetworkPath networkPath = new FogNetworkPath();
 
             // Without a project or group factory an empty path is returned rather than an
@@ -116,6 +115,8 @@ namespace FOG.Project.Network
             {
                 return networkPath;
             }
+
+            var pathConstructionContext = new NetworkPathConstructionContext(pathConverter, CurrentProject);
 
             // Manholes go first for the same reason; pipe conversion throws when an end manhole
             // has no stored geometry.
@@ -205,7 +206,7 @@ namespace FOG.Project.Network
 
             // A selection that splits into several pieces leaves elements unreached by the walk;
             // comparing counts with everything converted turns that into a not-continuous error.
-            if (networkPath.Manholes.Count != pathConstructionContext.ConvertedNodesByOid.Count ||
+            if (networkPath.Manholes.Select(m => m.ID).Distinct().Count() != pathConstructionContext.ConvertedNodesByOid.Count ||
                 networkPath.Pipes.Count != pathConstructionContext.ConvertedPipesByOid.Count)
             {
                 throw new ArgumentException(Common.Properties.Resources.PATH_IS_NOT_CONTINOUS);

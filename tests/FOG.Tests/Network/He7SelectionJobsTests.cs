@@ -165,6 +165,30 @@ namespace FOG.Tests.Network
         }
 
         [Fact]
+        public void A_selected_closed_loop_gives_a_path_that_returns_to_its_start_manhole()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFeature s1 = fixture.AddManhole("S1", 0, 0, 12);
+                IFeature s2 = fixture.AddManhole("S2", 30, 0, 11);
+                IFeature s3 = fixture.AddManhole("S3", 30, 30, 10);
+                foreach (IFeature feature in new[] { s1, s2, s3 })
+                {
+                    fixture.Select("Manhole", feature);
+                }
+                fixture.Select("Pipe", fixture.AddPipe("H1", s1, s2));
+                fixture.Select("Pipe", fixture.AddPipe("H2", s2, s3));
+                fixture.Select("Pipe", fixture.AddPipe("H3", s3, s1));
+
+                IFogNetworkPath path = fixture.Structure.Network.CollectSelectionToNetworkPath(null, false);
+
+                Assert.Equal(4, path.Manholes.Count);
+                Assert.Equal(3, path.Pipes.Count);
+                Assert.Equal(path.Manholes[0].ID, path.Manholes[3].ID);
+            }
+        }
+
+        [Fact]
         public void Finding_a_manhole_by_part_of_its_id_ignores_case_and_takes_quotes_literally()
         {
             using (var fixture = new He7ProjectFixture())
