@@ -165,7 +165,7 @@ namespace FOG.Project.Network
                 targetManholeTopLevel = Math.Min(targetManholeTopLevel ?? double.MaxValue, sourceManholeBottomLevel ?? double.MaxValue);
                 // The top level is raised to at least the bottom level computed just above.
                 splittingManholeTopLevel = Math.Max(splittingManholeTopLevel ?? double.MinValue, splittingManholeBottomLevel ?? double.MinValue);
-                manholeBottomLevel = Math.Max(manholeBottomLevel ?? double.MaxValue, targetManholeTopLevel ?? double.MaxValue);
+                manholeBottomLevel = Math.Min(manholeBottomLevel ?? double.MaxValue, targetManholeTopLevel ?? double.MaxValue);
 
                 // Remove unneeded levels
                 if (manholeBottomLevel == double.MaxValue)
