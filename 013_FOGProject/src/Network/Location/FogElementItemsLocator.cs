@@ -33,9 +33,9 @@ namespace FOG.Project.Network.Location
 			}
 
 			var fogObjectGroup = element.FogObjectGroup;
-			var idFieldIndex = element.Fields.FaceIDField.ESRIIndex;
+			var idFieldIndex = element.Fields.IDField.ESRIIndex;
 
-			// A negative index means the face id field is not present in the element's table.
+			// A negative index means the id field is not present in the element's table.
 			if (fogObjectGroup == null || idFieldIndex < 0)
 			{
 				return results;

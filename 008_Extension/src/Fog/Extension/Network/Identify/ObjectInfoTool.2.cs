@@ -293,7 +293,7 @@ namespace FOG.Extension.Network.Identify
             if (fogElement != null)
             {
                 IFogObjectGroup objectGroup = fogElement.FogObjectGroup;
-                int idFieldIndex = fogElement.Fields.FaceIDField.ESRIIndex;
+                int idFieldIndex = fogElement.Fields.IDField.ESRIIndex;
                 if (objectGroup != null && idFieldIndex > -1)
                 {
                     try
