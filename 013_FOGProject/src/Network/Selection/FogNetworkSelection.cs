@@ -641,6 +641,8 @@ namespace FOG.Project.Network.Selection
 
                     // Connection points already selected are skipped, so only additions are made.
                     var selectedOids = new HashSet<int>(CartoUtils.GetSelectedOids(connectionPointLayer));
+                    filter.SubFields = FOGCursor.MakeFieldsList(connectionPoint.Fields.OIDFieldName, connectionPointIdField.ESRIName);
+                    filter.WhereClause = string.Empty;
                     using (var cursor = FOGCursor.MakeSearchCursor(connectionPoint.ESRIFeatureClass, filter))
                     {
                         foreach (IFeature feature in cursor.Features)
