@@ -241,8 +241,8 @@ namespace FOG.Project.Objects
             Control c = Control;
             FogObjectPropertyType dataType = DataType;
 
-            // CommonUtils.IsNull is used for the single-row branches; the no-source CheckBox
-            // branch tests plain null instead.
+            // CommonUtils.IsNull is used for the single-row branches and the no-source Bit
+            // branches alike.
             bool isValueNull = CommonUtils.IsNull(value);
 
             switch (dataType)
@@ -260,7 +260,7 @@ namespace FOG.Project.Objects
                             {
                                 // With no source object the value is read as a number, so 0 gives
                                 // Unchecked and any other number gives Checked.
-                                if (value != null)
+                                if (!isValueNull)
                                 {
                                     ((CheckBox)c).CheckState = Convert.ToInt16(value) == 0 ? CheckState.Unchecked : CheckState.Checked;
                                 }
@@ -279,7 +279,7 @@ namespace FOG.Project.Objects
                             }
                             else
                             {
-                                ((RadioButton)c).Checked = Convert.ToInt16(value) == 0 ? false : true;
+                                ((RadioButton)c).Checked = isValueNull || Convert.ToInt16(value) == 0 ? false : true;
                             }
                         }
                     }
