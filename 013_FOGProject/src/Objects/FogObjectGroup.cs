@@ -302,9 +302,9 @@ namespace FOG.Project.Objects
             return names;
             if (ignoreParentManholesOfPipes)
             {
-                // Skipping filters out pipes whose group's parent group is Manhole, at this level
-                // and at each recursive level below.
-                IncludeInputSelectionInOutputSelectionSkippingParentManholes(names, result);
+                // Skipping filters out the parent manholes of pipes, at this level and at each
+                // recursive level below.
+                IncludeInputSelectionInOutputSelectionSkippingParentManholes(names, result, GroupName);
             }
             else
             {
@@ -322,7 +322,7 @@ namespace FOG.Project.Objects
                 IFOGObjectNameSelection allParentsOfInput = GroupFactory.GetGroup(groupName).GetAllParentNames(inputObjectsOfCurrentGroup, true, ignoreParentManholesOfPipes);
                 if (ignoreParentManholesOfPipes)
                 {
-                    IncludeInputSelectionInOutputSelectionSkippingParentManholes(allParentsOfInput, result);
+                    IncludeInputSelectionInOutputSelectionSkippingParentManholes(allParentsOfInput, result, groupName);
                 }
                 else
                 {
@@ -332,15 +332,15 @@ namespace FOG.Project.Objects
             return result;
         }
 
-        private void IncludeInputSelectionInOutputSelectionSkippingParentManholes(IFOGObjectNameSelection inputSelection, IFOGObjectNameSelection outputSelection)
+        private void IncludeInputSelectionInOutputSelectionSkippingParentManholes(IFOGObjectNameSelection inputSelection, IFOGObjectNameSelection outputSelection, string childGroupName)
         {
             foreach (string groupName in (IEnumerable<string>)inputSelection.GroupNames)
             {
                 foreach (IFOGObjectName objectName in (IEnumerable<IFOGObjectName>)inputSelection.GetAllFromGroup(groupName))
                 {
-                    // Only objects that are in the Pipe group and whose group has Manhole as its
-                    // parent group are left out; everything else is added.
-                    if (!(groupName == "Pipe") || !(objectName.ParentGroup.GroupName == "Manhole"))
+                    // Only manholes that are parents of pipes (childGroupName is the group whose
+                    // parents these are) are left out; everything else is added.
+                    if (!(childGroupName == "Pipe") || !(groupName == "Manhole"))
                         outputSelection.Add(objectName, true);
                 }
             }
