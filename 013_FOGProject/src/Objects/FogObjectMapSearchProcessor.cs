@@ -19,9 +19,8 @@ namespace FOG.Project.Objects
             int locatedObjectId = -1;
             string locatedId = null;
 
-            // Target is dereferenced here, so the Target == null branches below are reached only
-            // if this check does not throw.
-            if (!Target.UsesOidAsId)
+            // When Target is null, the type of the control value decides which branch below applies.
+            if (Target == null ? !(TargetControl.GetValue(fieldName) is int) : !Target.UsesOidAsId)
             {
                 if (Target == null)
                 {
