@@ -289,6 +289,8 @@ namespace FOG.Project.Objects.Links
                     {
                         string associatedName = currentElement.GetRowValue<string>( row, idFieldName );
                         string idStr = currentElement.GetRowValue<string>( row, associationFromFieldName );
+                        if (idStr == null)
+                            continue;
                         fromIds.Add( idStr );
                         if (fromIdsByNames != null)
                         {
