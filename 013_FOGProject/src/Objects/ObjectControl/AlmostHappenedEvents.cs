@@ -69,10 +69,10 @@ namespace FOG.Project.Objects.ObjectControl
                         if (m_almostClickedEventTracker.Waiting)
                         {
                             var buttonToReclick = m_almostClickedEventTracker.GetButtonToReclick();
-                            // The re-click is queued through Invoke so the handler runs on the
+                            // The re-click is queued through BeginInvoke so the handler runs on the
                             // button's UI thread after this message returns. The task is kept so
                             // hit-testing can wait for it.
-                            m_updateTask = Task.Factory.StartNew(() => buttonToReclick.Invoke((Action) (() => OnAlmostClicked(buttonToReclick))));
+                            m_updateTask = Task.Factory.StartNew(() => buttonToReclick.BeginInvoke((Action) (() => OnAlmostClicked(buttonToReclick))));
                         }
                     }
                     else
@@ -89,7 +89,7 @@ namespace FOG.Project.Objects.ObjectControl
                      */
                     if (m_updateTask != null)
                     {
-                        // We are blocking until the re-click is processed (max. 30 sec)
+                        // We are blocking until the re-click is queued (max. 30 sec)
                         using (var w = new WaitCursorHelper())
                         {
                             w.Start(false);
