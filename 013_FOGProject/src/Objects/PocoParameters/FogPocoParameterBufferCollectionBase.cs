@@ -73,7 +73,20 @@ namespace FOG.Project.Objects.PocoParameters
         public void Add(params T[] items)
         {
             foreach (T t in items)
+            {
                 m_itemList.Add(t);
+                RemoveIfDeleted(t);
+            }
+        }
+
+        /// <summary>
+        /// Takes an item that arrived already marked Deleted back out, once the add notification has finished.
+        /// </summary>
+        /// <param name="item">Item just added to the collection</param>
+        private void RemoveIfDeleted(T item)
+        {
+            if (item.Status == FogRowStatuses.Deleted)
+                this.Remove(item);
         }
 
         /// <summary>
@@ -86,14 +99,10 @@ namespace FOG.Project.Objects.PocoParameters
             // so we can always have a registration
             this.SubscribeToChangedEvent(item);
 
-            //Remove objects that are signed as deleted
-            if (item.Status == FogRowStatuses.Deleted)
-            {
-                // An item that arrives already marked Deleted is taken straight back out. Its
-                // removal goes through OnItemRemovedFromCollection, so it lands in the delete
-                // store and raises ItemRemoved instead of staying in the visible list.
-                this.Remove(item);
-            }
+            // An item that arrives already marked Deleted through Add or Insert is taken back out
+            // by RemoveIfDeleted after this notification. Its removal goes through
+            // OnItemRemovedFromCollection, so it lands in the delete store and raises ItemRemoved
+            // instead of staying in the visible list.
         }
 
         /// <summary>
@@ -104,6 +113,7 @@ namespace FOG.Project.Objects.PocoParameters
         public void Insert(int position, T item)
         {
             m_itemList.Insert(position, item);
+            RemoveIfDeleted(item);
         }
 
         /// <summary>
