@@ -38,5 +38,30 @@ namespace FOG.Tests.Parameters
                 Assert.True(stored.Start2DLater);
             }
         }
+
+        [Fact]
+        public void A_removed_item_is_deleted_by_one_save_and_leaves_nothing_to_save()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                var sets = ((IHe7ParameterSetManager)fixture.Structure.ParameterSetManager).ParameterSets;
+                var set = (IFogIndependentParameterSet<IHe7Simulation2D>)sets["Simulation2DParameters"];
+                set.Load();
+                IHe7Simulation2D item = set.Dataset.CreateNewItem();
+                item.AssignId("S2D");
+                set.Dataset.Items.Add(item);
+                FogWorkspaceEditingOperation operation = FogWorkspaceEditingOperation.Create(fixture.Structure.Workspace);
+                operation.StartEditing();
+                Assert.True(set.Save());
+                set.Dataset.Items.Remove(item);
+                Assert.True(set.Save());
+                operation.StopEditing("Parameter set");
+
+                Assert.False(set.Dataset.Items.CheckIfCollectionHasBeenUpdated());
+                set.Unload();
+                set.Load();
+                Assert.DoesNotContain(set.Dataset.Items, i => i.ID == "S2D");
+            }
+        }
     }
 }

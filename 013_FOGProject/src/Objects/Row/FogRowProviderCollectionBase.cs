@@ -245,7 +245,7 @@ namespace FOG.Project.Objects.Row
 
 		private void RemoveFromDeleted(T rowProvider)
 		{
-			m_rowProviderList.RemoveFromInvalid(rowProvider);
+			m_rowProviderList.RemoveFromRemoved(rowProvider);
 		}
 
 		public void RemoveAll()
