@@ -199,7 +199,7 @@ namespace FOG.Project.Objects.Row
 			}
 			else if (e.ListChangedType == ListChangedType.ItemChanged)
 			{
-				var changedItem = m_rowProviderList[e.OldIndex];
+				var changedItem = m_rowProviderList[e.NewIndex];
 				OnListChanged(e.ListChangedType, changedItem);
 			}
 			else if (e.ListChangedType == ListChangedType.Reset)
