@@ -8,7 +8,7 @@ namespace FOG.Project.Objects.Row
 		public bool AreEqualValues(object value1, object value2)
 		{
 			//if both are null we consider them equal
-			if (((value1 == null) || value1.Equals(value2)) && (value1 == value2))
+			if ((value1 == null) ? (value2 == null) : value1.Equals(value2))
 			{
 				return true;
 			}
