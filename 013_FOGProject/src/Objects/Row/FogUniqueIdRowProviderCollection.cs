@@ -58,6 +58,10 @@ namespace FOG.Project.Objects.Row
 		protected override void UpdateRowAction(ESRI.ArcGIS.Geodatabase.IRow row, T fogRow)
 		{
 			base.UpdateRowAction(row, fogRow);
+			if (m_idFieldIndex < 0)
+			{
+				return;
+			}
 			var oldValue = GdbUtils.GetRowValue(row, Element.Fields.FindESRIIndex(m_idFieldName));
 			string oldIdValue = (oldValue == null) ? null : oldValue.ToString();
 			string newIdValue = GetId(fogRow);
@@ -72,6 +76,10 @@ namespace FOG.Project.Objects.Row
 		protected override void DeleteRowAction(ESRI.ArcGIS.Geodatabase.IRow row)
 		{
 			base.DeleteRowAction(row);
+			if (m_idFieldIndex < 0)
+			{
+				return;
+			}
 			var oldValue = GdbUtils.GetRowValue(row, Element.Fields.FindESRIIndex(m_idFieldName));
 			string oldIdValue = (oldValue == null) ? null : oldValue.ToString();
 			m_foreignReferencesUpdater.AddDeletedValue(oldIdValue);
