@@ -59,7 +59,7 @@ namespace FOG.Project.Objects.Synchronization.Rules
                 fogObject = element.FogObjectGroup.FindObjectAmongAlreadyRequested(((IFeature)row).OID);
             
             var geom = ((IFeatureBuffer)row).Shape;
-            if (geom.IsEmpty)
+            if (GeometryUtils.IsNullOrEmpty(geom))
                 return;
 
             // Coordinates are written in the calculation spatial reference, not the layer's own.
