@@ -15,9 +15,9 @@ namespace FOG.Project.Objects.Synchronization.Rules
             if (element.FogObjectGroup == null || element.ESRIFeatureClass == null)
                 return false;
 
-            // The row is cast to IFeatureChanges without a type check, so a row that is not a
-            // feature would throw here.
-            return ((IFeatureChanges)row).ShapeChanged;
+            // A row that does not implement IFeatureChanges is not treated as a shape change.
+            IFeatureChanges changes = row as IFeatureChanges;
+            return changes != null && changes.ShapeChanged;
         }
 
         public override void Apply(IRowBuffer row, IFogElement element)
