@@ -37,7 +37,7 @@ namespace FOG.Project.Profile.Commands.Assign
                     if( isSelectedAll || manhole.IsSelected)
                     {
                         // ==> Значения верхних отметок по данным профиля должны быть установлены для всех выбранных элементов
-                        if (m_profileEditor.GetTopLevelManhole(manhole) == 0)
+                        if ((m_profileEditor.GetTopLevelManhole(manhole) ?? 0) == 0)
                         {
                             result.AddIfNotReported(Resources.SOME_MANHOLE_TOP_LEVELS_ARE_ZERO, true);
                             break;
