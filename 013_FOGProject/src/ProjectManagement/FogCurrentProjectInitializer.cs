@@ -121,9 +121,10 @@ namespace FOG.Project.ProjectManagement
                     editorContext.SaveWithUi(Context.ApplicationWnd);
                 }
 
-                // A locked map reference is never overwritten; equal factory codes count as the
-                // same system and skip the change.
-                if (!Context.FocusMap.SpatialReferenceLocked && mapSpatialReference.FactoryCode != Context.FocusMap.SpatialReference.FactoryCode)
+                // A locked map reference is never overwritten; equal non-zero factory codes count as
+                // the same system and skip the change, while code zero is compared in full.
+                if (!Context.FocusMap.SpatialReferenceLocked && (mapSpatialReference.FactoryCode != Context.FocusMap.SpatialReference.FactoryCode
+                    || (mapSpatialReference.FactoryCode == 0 && !((IClone)mapSpatialReference).IsEqual((IClone)Context.FocusMap.SpatialReference))))
                 {
                     Context.FocusMap.SpatialReference = mapSpatialReference;
                     if (mapSpatialReference is IGeographicCoordinateSystem)
