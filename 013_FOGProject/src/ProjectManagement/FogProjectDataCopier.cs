@@ -267,8 +267,7 @@ namespace FOG.Project.ProjectManagement
         }
 
         /// <summary>
-        /// Uses the project's own database path, so for a restore source and target database
-        /// folders are the same.
+        /// Uses the project's own database path.
         /// </summary>
         private DirectoryInfo GetOrCreateProjectGeodatabaseFolder(IFogProject project)
         {
@@ -338,9 +337,9 @@ namespace FOG.Project.ProjectManagement
                     }
                 }
 
-                // The database folder comes from the source project's path, unlike
-                // CopyProjectDataFromAnotherProject which builds it under the new folder.
-                var newProjectGeodatabaseFolder = GetOrCreateProjectGeodatabaseFolder(sourceProject);
+                // The database folder is built under the new project folder, as in
+                // CopyProjectDataFromAnotherProject.
+                var newProjectGeodatabaseFolder = GetOrCreateNewProjectGeodatabaseFolder(sourceProject, newProjectDir.FullName);
 
                 if (newProjectGeodatabaseFolder == null)
                     return;
