@@ -73,6 +73,7 @@ namespace FOG.Project.ProjectManagement.Update.Subtasks
                         // The suffix is five characters from a hash of the name, so the same name
                         // always gets the same temporary name; the original name is freed for the
                         // copy.
+                        var alienDatasetOriginalName = targetDataset.Name;
                         var alienDatasetTemporaryName = targetDataset.Name + CreateShortHash(targetDataset.Name);
 
                         targetDataset.Rename(alienDatasetTemporaryName);
@@ -81,9 +82,13 @@ namespace FOG.Project.ProjectManagement.Update.Subtasks
                         // dataset's name.
                         var targetDatasetEquivalent = CopyDatasetToWorkspace(templateDataset, workspaceName.Workspace);
 
-                        // If copying failed, the renamed dataset is kept and not deleted, so its
-                        // data is not lost.
-                        if (targetDatasetEquivalent != null)
+                        // If copying failed, the dataset is kept, not deleted, and gets its original
+                        // name back, so its data is not lost.
+                        if (targetDatasetEquivalent == null)
+                        {
+                            targetDataset.Rename(alienDatasetOriginalName);
+                        }
+                        else
                         {
                             CopyDatasetFeaturesIgnoringSpatialReference((IFeatureClass)targetDataset, targetDatasetEquivalent);
                             // Deleted only after its rows were copied; an exception during copying
