@@ -126,6 +126,52 @@ namespace FOG.Tests.Project
         }
 
         [Fact]
+        public void A_field_whose_type_the_update_changes_keeps_its_values_and_its_index()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            try
+            {
+                IWorkspace workspace = GdbUtils.CreateWorkspace(Path.Combine(folder, "Update.gdb"));
+                ITable table = GdbUtils.CreateTable(workspace, "Levels",
+                    new List<IField> { GdbUtils.CreateField("Level", "Level", esriFieldType.esriFieldTypeInteger) });
+                IFields indexFields = new FieldsClass();
+                ((IFieldsEdit)indexFields).AddField(table.Fields.get_Field(table.FindField("Level")));
+                IIndexEdit index = new IndexClass();
+                index.Name_2 = "LevelIdx";
+                index.Fields_2 = indexFields;
+                table.AddIndex((IIndex)index);
+                foreach (int value in new[] { 3, 7 })
+                {
+                    IRow row = table.CreateRow();
+                    row.set_Value(table.FindField("Level"), value);
+                    row.Store();
+                }
+
+                new FOG.Project.ProjectManagement.Update.Subtasks.ChangeFieldType.ExistingFieldUpdater(
+                        new FOG.Project.ProjectManagement.Update.Subtasks.ChangeFieldType.DomainsProvider(
+                            new FOG.Project.ProjectManagement.Update.Subtasks.ChangeFieldType.PlannedDomainChanges(), (IWorkspaceDomains2)workspace),
+                        new SimpleEventLog(), "Update")
+                    .MaybeUpdateOutdatedField(table, GdbUtils.CreateField("Level", "Level"));
+
+                int field = table.FindField("Level");
+                Assert.Equal(esriFieldType.esriFieldTypeDouble, table.Fields.get_Field(field).Type);
+                table.Indexes.FindIndex("LevelIdx", out int indexPosition);
+                Assert.True(indexPosition >= 0);
+                var values = new List<double>();
+                ICursor cursor = table.Search(null, false);
+                for (IRow row = cursor.NextRow(); row != null; row = cursor.NextRow())
+                {
+                    values.Add(System.Convert.ToDouble(row.get_Value(field)));
+                }
+                Assert.Equal(new[] { 3.0, 7.0 }, values.OrderBy(v => v));
+            }
+            finally
+            {
+                try { Directory.Delete(folder, true); } catch (IOException) { }
+            }
+        }
+
+        [Fact]
         public void Cutting_a_project_makes_one_from_the_template_with_the_selected_pipes_their_manholes_and_weirs()
         {
             using (var fixture = new He7ProjectFixture())

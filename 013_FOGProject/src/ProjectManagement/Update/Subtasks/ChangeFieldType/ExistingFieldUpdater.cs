@@ -314,8 +314,8 @@ namespace FOG.Project.ProjectManagement.Update.Subtasks.ChangeFieldType
         }
 
         /// <summary>
-        /// The order is: back up the values by OID, rebuild the indexes, drop and re-add the field,
-        /// then restore the values. A failure after the drop loses the stored values, because the
+        /// The order is: back up the values by OID, drop the indexes, drop and re-add the field,
+        /// rebuild the indexes, then restore the values. A failure after the drop loses the stored values, because the
         /// backup exists only in memory.
         /// </summary>
         void RecreateField(ITable targetTable, int targetFieldIndex, IField templateField, Func<object, object> converter)
@@ -341,8 +341,6 @@ namespace FOG.Project.ProjectManagement.Update.Subtasks.ChangeFieldType
                         {
                             var index = targetTable.Indexes.get_Index(itemIndex);
                             Common.GdbUtils.DeleteIndex(targetTable, index);
-                            index = itemInfo.CreateIndex(targetTable);
-                            targetTable.AddIndex(index);
                         }
                     }
                 }
@@ -356,6 +354,10 @@ namespace FOG.Project.ProjectManagement.Update.Subtasks.ChangeFieldType
                 newField.Domain = m_domainsProvider.GetTargetDomain(templateField.Domain);
 
                 targetTable.AddField((IField)newField);
+                foreach (var itemInfo in tableIndexesInfo)
+                {
+                    targetTable.AddIndex(itemInfo.CreateIndex(targetTable));
+                }
                 // The field is added at a new position, so its old index is no longer valid for
                 // the restore.
                 targetFieldIndex = targetTable.FindField(newField.Name); // index might be changed when new field is added
@@ -425,9 +427,8 @@ namespace FOG.Project.ProjectManagement.Update.Subtasks.ChangeFieldType
         {
             var rowsCount = targetTable.RowCount(null);
             var backup = new FieldValuesBackup(rowsCount);
-            // A row count of -1 skips the backup completely, so values of such tables are not
-            // restored.
-            if (rowsCount > 0)
+            // A row count of -1 means the count is unknown, so the rows are still read.
+            if (rowsCount != 0)
             {
                 using (var cursor = FOGCursor.MakeSearchCursor(targetTable, queryFilter, true))
                 {
