@@ -268,8 +268,11 @@ namespace FOG.Project.ProjectManagement.Update.Subtasks {
                 GdbUtils.CreateQueryFilter(Common.FOGCursor.MakeFieldsList(fieldAltering.TargetDataset.OIDFieldName, fieldAltering.FieldName), string.Empty);
             using (var cursor = Common.FOGCursor.MakeUpdateCursor(fieldAltering.TargetDataset, filter)) {
                 foreach (var row in cursor.Rows) {
-                    // Extract throws when an OID has no stored value, for example a row added
-                    // between backup and restore; that aborts the whole edit session.
+                    // A row with no stored value, for example one added between backup and
+                    // restore, is left as it is so the other rows still get their values back.
+                    if (!fieldBackup.Contains(row.OID)) {
+                        continue;
+                    }
                     row.Value[fieldAltering.FieldIndex] = fieldBackup.Extract(row.OID);
                     cursor.UpdateCurrent();
                 }
@@ -398,6 +401,10 @@ namespace FOG.Project.ProjectManagement.Update.Subtasks {
 
             public object Extract(int oid) {
                 return m_valuesByOid[oid];
+            }
+
+            public bool Contains(int oid) {
+                return m_valuesByOid.ContainsKey(oid);
             }
 
             private readonly IDictionary<int, object> m_valuesByOid = new Dictionary<int, object>();
