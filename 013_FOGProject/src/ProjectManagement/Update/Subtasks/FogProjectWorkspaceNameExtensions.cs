@@ -6,12 +6,15 @@ namespace FOG.Project.ProjectManagement.Update.Subtasks {
     public static class FogProjectWorkspaceNameExtensions {
 
         /// <summary>
-        /// The Name read only checks that the dataset is accessible; a missing dataset still
-        /// returns null, since the null reference raised there is wrapped as
+        /// The Name read only checks that the dataset is accessible; a missing dataset
+        /// returns null before that check, so no null reference is wrapped as
         /// CantAccessDatasetException.
         /// </summary>
         public static IDataset FindCorrespondentTargetDataset(this IFogProjectWorkspaceName workspaceName, IDataset templateDataset) {
             var targetDataset = FindTargetDatasetNoValidation(templateDataset, workspaceName.Workspace);
+            if (targetDataset == null) {
+                return null;
+            }
             try {
                 string targetName = targetDataset.Name;
             }
