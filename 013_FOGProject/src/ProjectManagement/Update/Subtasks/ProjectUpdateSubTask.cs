@@ -258,6 +258,7 @@ namespace FOG.Project.ProjectManagement.Update.Subtasks
                 if (isRelated)
                 {
                     table.DeleteIndex(index);
+                    i--;
                 }
             }
 
