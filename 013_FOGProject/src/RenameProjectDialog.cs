@@ -169,7 +169,8 @@ namespace FOG.Project
 		/// </summary>
 		private void UpdateOKButtonStatus()
 		{
-			okButton.Enabled = (modelNameEditBox.Text.Length > 0) && !m_serverProjectExists && !m_myPCProjectExists;
+			okButton.Enabled = (modelNameEditBox.Text.Length > 0) && !m_serverProjectExists && !m_myPCProjectExists
+				&& modelFullPathEditBox.Text != m_NoValueText;
 		}
 
 		/// <summary>
@@ -279,6 +280,7 @@ namespace FOG.Project
 		/// </param>
 		private void cityComboBox_SelectedIndexChanged(object sender, EventArgs e)
 		{
+            this.LoadModelCatalogueCombo();
             this.modelNameEditBox_TextChanged(modelNameEditBox, EventArgs.Empty);
 		}
 
