@@ -57,9 +57,9 @@ namespace FOG.Project
 					Cursor.Current = Cursors.WaitCursor;
 					base.OnStopSelect(selection);
 					IPoint clickPoint = GeometryUtils.GetCenterPoint(selection.Envelope);
-					// The returned circle is discarded here, so a single click still searches with
-					// the original tiny selection rather than the widened circle.
-					ConstructSearchArea(selection);
+					// A single click is widened to a circle around the click point before
+					// searching.
+					selection = ConstructSearchArea(selection);
 					SelectResultsBySearchPolygon(selection, clickPoint);
 				}
 				finally
