@@ -13,6 +13,7 @@ namespace FOG.Project.Results
         protected ISimulationTimingData m_simulationTimingData;
         protected long m_currentTimeStep;
         private readonly FogSingleStepTimer m_animationTimer = new FogSingleStepTimer();
+        private readonly object m_animationTimerLock = new object();
         private readonly Dispatcher m_dispatcher;
 
         public event ChangeCurrentTimeStep CurrentTimeStepChanged;
@@ -65,7 +66,10 @@ namespace FOG.Project.Results
 
         public void StopTimeAnimation()
         {
-            m_animationTimer.Stop();
+            lock (m_animationTimerLock)
+            {
+                m_animationTimer.Stop();
+            }
             this.IsAnimationMode = false;
         }
 
@@ -78,9 +82,12 @@ namespace FOG.Project.Results
         /// </summary>
         private void OnAnimationTimerElapsed(object state)
         {
-            if (!m_animationTimer.IsInitialized) { return; }
+            lock (m_animationTimerLock)
+            {
+                if (!m_animationTimer.IsInitialized) { return; }
 
-            m_animationTimer.Pause();
+                m_animationTimer.Pause();
+            }
 
             m_dispatcher.BeginInvoke(new InvokeDelegate(MakeAnimationChanges));
         }
