@@ -51,9 +51,10 @@ namespace FOG.Project.Results
 
         private void OnAnimationTimerElapsed(object state)
         {
-            if (this.m_callback != null && this.IsInitialized && this.IsActive)
+            TimerCallback callback = this.m_callback;
+            if (callback != null && this.IsInitialized && this.IsActive)
             {
-                this.m_callback(state);
+                callback(state);
             }
         }
 
