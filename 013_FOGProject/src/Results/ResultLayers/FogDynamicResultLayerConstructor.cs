@@ -69,7 +69,8 @@ namespace FOG.Project.Results.ResultLayers
                     ////////////////////////////////
                     ////// PIPE DIRECTIONS /////////
 
-                    existingLayer.PipeDirections = Structure.Simulation.ResultManager.PipeDirections;
+                    if (Structure.Simulation != null)
+                        existingLayer.PipeDirections = Structure.Simulation.ResultManager.PipeDirections;
 
                     // Unique-value legends are used only for UniqueValues; every other
                     // result type falls back to class breaks.
