@@ -174,7 +174,7 @@ namespace FOG.Project.Settings.Manager
             if (((System.Windows.Forms.Form)sender).DialogResult == System.Windows.Forms.DialogResult.OK)
             {
                 Apply();
-                Store();
+                Store(true);
             }
 
             // Runs on every close, so the next dialog instance gets fresh controls.
@@ -256,6 +256,15 @@ namespace FOG.Project.Settings.Manager
 
         public void Store()
         {
+            Store(false);
+        }
+
+        /// <summary>
+        /// A failure is shown to the user only when reportFailure is set, as when the user accepts
+        /// the dialog; closing a project stores without asking.
+        /// </summary>
+        private void Store(bool reportFailure)
+        {
             //save settings from dialog.
             try
             {
@@ -309,9 +318,12 @@ namespace FOG.Project.Settings.Manager
                     f.Close();
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                if (reportFailure)
+                {
+                    m_parentWnd.ShowErrorMessage(ex.Message);
+                }
             }
         }
 
