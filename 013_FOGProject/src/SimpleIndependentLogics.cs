@@ -43,8 +43,8 @@ namespace FOG.Project
     }
 
     /// <summary>
-    /// Returns {first, last} or {-1, -1} when nothing is selected. Last is always the grid's final
-    /// row index, not the last selected row.
+    /// Returns {first, last} or {-1, -1} when nothing is selected. Last is the highest
+    /// selected row index.
     /// </summary>
     protected int[] FindDataGridSelectionMinAndMaxRowIndices(DataGridView dataGrid)
     {
@@ -67,9 +67,10 @@ namespace FOG.Project
         lastRow = firstRow;
         if (firstRow >= 0)
         {
-          // Walks to RowCount; the decrement then gives RowCount - 1.
-          for (; lastRow < dataGrid.RowCount; ++lastRow) ;
-          --lastRow;
+          // Takes the highest row index among the selected cells.
+          for (int i = 0; i < dataGrid.SelectedCells.Count; ++i)
+            if (lastRow < dataGrid.SelectedCells[i].RowIndex)
+              lastRow = dataGrid.SelectedCells[i].RowIndex;
         }
 
       }
