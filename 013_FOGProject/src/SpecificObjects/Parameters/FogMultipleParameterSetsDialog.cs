@@ -131,14 +131,17 @@ namespace FOG.Project.SpecificObjects.Parameters
 				m_editModeOnlyButtonMediator.Dispose();
 
 				// A modeless dialog gives focus back to the application window.
-				if (!Modal)
+				if (!Modal && Context != null)
 					Context.ActivateApplicationWindow();
 			}
 			catch (Exception ex)
 			{
-				// Context is assigned in AttachToProject; if the load failed before that, this
-				// call itself throws.
-				Context.ShowUnknownErrorMessage(ex);
+				// Context is assigned in AttachToProject; if the load failed before that, the
+				// form shows the message instead.
+				if (Context != null)
+					Context.ShowUnknownErrorMessage(ex);
+				else
+					CommonUtils.ShowUnknownErrorMessage(this, ex);
 			}
 		}
 
