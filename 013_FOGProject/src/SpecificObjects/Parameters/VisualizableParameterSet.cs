@@ -57,6 +57,7 @@ namespace FOG.Project.SpecificObjects.Parameters
             // Rebind control
             if (Control != null)
             {
+                Control.UnbindFromItems();
                 Control = null;
             }
 
