@@ -96,7 +96,8 @@ namespace FOG.Project.SpecificObjects.TabularCommon
                 return;
             }
 
-            if (m_stackUndo.Peek() == null)
+            bool isOpenTransaction = m_stackUndo.Peek() != null;
+            if (!isOpenTransaction)
             {
                 m_stackUndo.Pop();
             }
@@ -108,13 +109,25 @@ namespace FOG.Project.SpecificObjects.TabularCommon
             {
                 // Do() returns the inverse command, which is what Redo later runs.
                 IDoCommand command = m_stackUndo.Pop().Do();
+                if (command == null)
+                {
+                    continue;
+                }
+
                 m_stackRedo.Push(command);
                 undoNames += (string.IsNullOrEmpty(undoNames) ? "" : " + ") + command.CommandName;
             }
 
             m_stackRedoNames.Push(undoNames);
 
-            m_stackUndoNames.Pop();
+            if (isOpenTransaction)
+            {
+                m_currentCommandName = string.Empty;
+            }
+            else
+            {
+                m_stackUndoNames.Pop();
+            }
 
             OnTransactionOccurred(TransactionMode.CommitUndo);
         }
