@@ -92,9 +92,10 @@ namespace FOG.Project.Structure.Descriptions
             if (relationship.OriginFilteringValue != null)
             {
                 description.OriginFilteringValues = new System.Collections.Generic.List<object>();
-                // A string is also IEnumerable, so a string value would be split into its chars
-                // here.
-                if (relationship.OriginFilteringValue is System.Collections.IEnumerable)
+                // A string is also IEnumerable, so a string value is kept whole rather than split
+                // into its chars here.
+                if (relationship.OriginFilteringValue is System.Collections.IEnumerable
+                    && !(relationship.OriginFilteringValue is string))
                 {
                     foreach (var v in (System.Collections.IEnumerable)relationship.OriginFilteringValue)
                     {
