@@ -46,9 +46,8 @@ namespace FOG.Project.Structure
 		/// </returns>
 		public override StructureDescription CreateStuctureDescription()
 		{
-			// The cache is static, so the first factory to load fixes the description for all
-			// instances. Later factories with another assembly or resource get that same cached
-			// result.
+			// The cache is per instance, so each factory loads the description from its own
+			// assembly and resource once and then returns that cached result.
 			if (m_structureDescription == null)
 			{
 				m_structureDescription = DeserializeSubstructureDescription(m_resource, m_assembly);
@@ -87,9 +86,9 @@ namespace FOG.Project.Structure
 
 		/// <summary>
 		///     Structure description.
-		///     Shared for all factories.
+		///     Cached per factory.
 		/// </summary>
-		private static StructureDescription m_structureDescription;
+		private StructureDescription m_structureDescription;
 
 		#endregion Fields
 	}
