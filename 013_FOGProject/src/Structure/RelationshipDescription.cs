@@ -158,17 +158,17 @@ namespace FOG.Project.Structure
         }
 
         /// <summary>
-        /// Uses a subset of the fields Equals compares, so equal objects hash alike. Throws if any
-        /// of the four names is null.
+        /// Uses a subset of the fields Equals compares, so equal objects hash alike. A null name
+        /// hashes as an empty string.
         /// </summary>
         public override int GetHashCode()
         {
             // XOR of the four names: swapping, for example, OriginField and DestinationField
             // between two relationships gives the same hash.
-            return OriginElement.GetHashCode() ^
-                OriginField.GetHashCode() ^
-                DestinationElement.GetHashCode() ^
-                DestinationField.GetHashCode();
+            return (OriginElement ?? string.Empty).GetHashCode() ^
+                (OriginField ?? string.Empty).GetHashCode() ^
+                (DestinationElement ?? string.Empty).GetHashCode() ^
+                (DestinationField ?? string.Empty).GetHashCode();
         }
 
         /// <summary>

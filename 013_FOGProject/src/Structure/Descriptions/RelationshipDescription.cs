@@ -100,12 +100,12 @@ namespace FOG.Project.Structure.Descriptions
         }
 
         /// <summary>
-        /// Throws if OriginElement, OriginField, DestinationElement or DestinationField is null.
+        /// A null name hashes as an empty string.
         /// OriginFilteringField is left out of the hash; equal objects still hash the same.
         /// </summary>
         public override int GetHashCode()
         {
-            return OriginElement.GetHashCode() ^ OriginField.GetHashCode() ^ DestinationElement.GetHashCode() ^ DestinationField.GetHashCode();
+            return (OriginElement ?? string.Empty).GetHashCode() ^ (OriginField ?? string.Empty).GetHashCode() ^ (DestinationElement ?? string.Empty).GetHashCode() ^ (DestinationField ?? string.Empty).GetHashCode();
         }
 
         public RelationshipDescription Clone()
