@@ -96,8 +96,8 @@ namespace FOG.Project.Structure
             if (relationship.OriginFilteringValue != null)
             {
                 result.OriginFilteringValues = new List<object>();
-                // A string is IEnumerable, so a string value would be split into characters here.
-                if (relationship.OriginFilteringValue is IEnumerable)
+                // A string is IEnumerable, but it is kept whole as a single value.
+                if (relationship.OriginFilteringValue is IEnumerable && !(relationship.OriginFilteringValue is string))
                 {
                     foreach (object obj in (IEnumerable)relationship.OriginFilteringValue)
                     {
