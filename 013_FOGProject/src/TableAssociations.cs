@@ -186,11 +186,14 @@ namespace FOG.Project
             var geographicFirst = firstSystem as IGeographicCoordinateSystem;
             var geographicSecond = secondSystem as IGeographicCoordinateSystem;
             // Two geographic systems sharing a datum are accepted even when their extents or names
-            // differ. Datum is compared with ==, so this relies on reference equality of the COM
-            // objects.
+            // differ. Datums are compared by factory code when one is defined, otherwise by name.
             if (geographicFirst != null && geographicSecond != null)
             {
-                return geographicFirst.Datum == geographicSecond.Datum;
+                IDatum datumFirst = geographicFirst.Datum;
+                IDatum datumSecond = geographicSecond.Datum;
+                return datumFirst.FactoryCode != 0
+                    ? datumFirst.FactoryCode == datumSecond.FactoryCode
+                    : string.Equals(datumFirst.Name, datumSecond.Name, StringComparison.OrdinalIgnoreCase);
             }
 
             return false;

@@ -14,7 +14,7 @@ namespace ESRI.ArcGIS.Geometry
         {
         }
 
-        public object Datum => Name;
+        public IDatum Datum => new DatumClass(0, Name);
 
         public IAngularUnit CoordinateUnit => new UnitClass(9102, "Degree", Math.PI / 180);
 

@@ -3,7 +3,7 @@ namespace ESRI.ArcGIS.Geometry
 {
     public interface IGeographicCoordinateSystem : ISpatialReference
     {
-        object Datum { get; }
+        IDatum Datum { get; }
         IAngularUnit CoordinateUnit { get; }
     }
 }
