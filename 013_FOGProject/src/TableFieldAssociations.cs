@@ -64,9 +64,9 @@ namespace FOG.Project
                 if (m_fieldRules.TryGetValue(fogFieldName, out convertingRule) == false)
                 {
                     // Creates an empty converter on first access, so reading an unknown name adds
-                    // an entry to DefinedMappingTargets. Uses m_fogElement directly, so it fails
-                    // if the element was not resolved.
-                    m_fieldRules[fogFieldName] = convertingRule = new FieldDataConverter(m_fogElement.Fields[fogFieldName]);
+                    // an entry to DefinedMappingTargets. Resolves the element through FogElement,
+                    // which retries the lookup if it was not resolved.
+                    m_fieldRules[fogFieldName] = convertingRule = new FieldDataConverter(FogElement.Fields[fogFieldName]);
                 }
                 return convertingRule;
             }
@@ -111,7 +111,7 @@ namespace FOG.Project
                 object extFeatureValue = GdbUtils.GetRowValue(extFeature, extSourceFieldIndex);
 
                 // Конвертация значений атрибутов
-                extFeatureValue = m_fieldRules[FogElement.Fields[fogTargetFieldIdx].InternalName]
+                extFeatureValue = this[FogElement.Fields[fogTargetFieldIdx].InternalName]
                     .ConvertFieldValue(extFeatureValue, extSourceField, fieldFBuffer, options.ConvertValues);
 
                 string extFeatureAsString = extFeatureValue as string;
@@ -213,7 +213,7 @@ namespace FOG.Project
             // supplied converter or names are ignored.
             if (m_fieldRules.TryGetValue(fogFieldName, out convertingRule) == false)
             {
-                m_fieldRules[fogFieldName] = convertingRule = new FieldDataConverter(m_fogElement.Fields[fogFieldName]);
+                m_fieldRules[fogFieldName] = convertingRule = new FieldDataConverter(FogElement.Fields[fogFieldName]);
             }
             return convertingRule;
         }
@@ -234,7 +234,7 @@ namespace FOG.Project
             if (m_fieldRules.TryGetValue(fogFieldName, out convertingRule) == false)
             {
                 m_fieldRules[fogFieldName] = convertingRule
-                    = new FieldDataConverter(m_fogElement.Fields[fogFieldName], extFieldNames);
+                    = new FieldDataConverter(FogElement.Fields[fogFieldName], extFieldNames);
             }
             return convertingRule;
         }

@@ -77,6 +77,25 @@ namespace FOG.Tests.HystemExtran7
         }
 
         [Fact]
+        public void A_mapped_field_without_a_rule_of_its_own_is_copied_with_the_default_conversion()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFeature source = fixture.AddManhole("S1", 0, 0, 10.5);
+                IFogElement manholes = fixture.Structure["Manhole"];
+                string idField = manholes.Fields.IDField.ESRIField.Name;
+                var mapping = new FOG.Common.Utilities.Mapping.SimpleFieldMapping { Source = manholes.ESRITable, Target = manholes.ESRITable };
+                mapping.Map(idField, idField);
+                IFeatureBuffer buffer = manholes.ESRIFeatureClass.CreateFeatureBuffer();
+
+                new TableFieldAssociations("Manhole", "Schacht", fixture.Structure)
+                    .CopyFeatureValues(source, buffer, mapping, new ImportOptions { ConvertValues = true });
+
+                Assert.Equal("S1", buffer.get_Value(manholes.ESRITable.FindField(idField)));
+            }
+        }
+
+        [Fact]
         public void The_wizard_opens_a_geodatabase_by_its_path_with_its_feature_classes()
         {
             using (var fixture = new He7ProjectFixture())
