@@ -98,6 +98,10 @@ namespace FOG.Project.Topology.Controls
                 }
 
                 InnerError = prototype.InnerError;
+                RuleTypeName = prototype.RuleTypeName;
+                AbsoluteErrorArea = prototype.AbsoluteErrorArea;
+                RelativeErrorArea = prototype.RelativeErrorArea;
+                Components = prototype.Components;
             }
 
             #region PROPERTIES
