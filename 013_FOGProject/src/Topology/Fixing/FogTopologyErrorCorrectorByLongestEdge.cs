@@ -55,7 +55,7 @@ namespace FOG.Project.Topology.Fixing
                         {
                             // The feature minus the error leaves the part next to the error, and
                             // intersecting it as lines with the error gives the shared edge.
-                            IGeometry diff = ((ITopologicalOperator)feature.ShapeCopy).Difference(error.Shape);
+                            IGeometry diff = ((ITopologicalOperator)feature.ShapeCopy).Difference(errNp);
                             IGeometry geometry = ((ITopologicalOperator)errNp).Intersect(diff, esriGeometryDimension.esriGeometry1Dimension);
                             // While edgeSpatialReference is still null this projects to null, so
                             // the first lengths stay in the first class's own reference.
