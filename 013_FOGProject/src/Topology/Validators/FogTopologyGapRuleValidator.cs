@@ -86,7 +86,8 @@ namespace FOG.Project.Topology.Validators
                 areaUnit = esriUnits.esriDecimalDegrees;
             }
 
-            double maximalTolerableGapArea = rule.Area.ConvertUnit(esriUnits.esriMeters, areaUnit);
+            double lengthFactor = 1.0.ConvertUnit(esriUnits.esriMeters, areaUnit);
+            double maximalTolerableGapArea = rule.Area * lengthFactor * lengthFactor;
 
             #endregion
 
