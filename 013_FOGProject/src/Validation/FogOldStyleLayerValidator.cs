@@ -136,7 +136,7 @@ namespace FOG.Project.Validation
                                         {
                                             try
                                             {
-                                                var result = def.Validators.First().ValidateLayer((IGeoFeatureLayer)layer, progressBar);
+                                                var result = validator.ValidateLayer((IGeoFeatureLayer)layer, progressBar);
                                                 if (result.AbleToValidate)
                                                 {
                                                     // Only newly built layers that received a feature
