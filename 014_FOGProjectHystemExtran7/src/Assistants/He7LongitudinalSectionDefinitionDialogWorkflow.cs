@@ -50,7 +50,7 @@ namespace FOG.Project.HystemExtran7.Assistants
             // Check Wether a form is already opened
             foreach (var f in Application.OpenForms)
             {
-                if (f.GetType() == typeof(FrmEvdaniaLaengsschnitt))
+                if (f is FrmEvdaniaLaengsschnitt)
                 {
                     ((Form)f).Activate();
                     return;
@@ -195,17 +195,16 @@ namespace FOG.Project.HystemExtran7.Assistants
 
         private void ImportResultsAndDisposeNativeObjectModel(object sender, EventArgs args)
         {
-            // Only confirmation with OK imports. On every other close path the finally block is
-            // skipped, so disposal and unsubscribing happen only after OK.
-            if (((Form)sender).DialogResult != System.Windows.Forms.DialogResult.OK)
-            {
-                return;
-            }
+            // Only confirmation with OK imports. Every close path runs the finally block, so
+            // disposal and unsubscribing always happen.
 
             // Importier bitte deine Objekte
             try
             {
-                ImportResults();
+                if (((Form)sender).DialogResult == System.Windows.Forms.DialogResult.OK)
+                {
+                    ImportResults();
+                }
             }
             catch (FogWorkspaceStartEditingException ex)
             {
@@ -219,7 +218,7 @@ namespace FOG.Project.HystemExtran7.Assistants
             finally
             {
                 // Runs even when the import fails, so the model, the mediator and the form are
-                // always released after a confirmed close.
+                // always released after any close.
                 m_nativeModel.Dispose();
                 m_nativeModel = null;
                 m_closeOnProjectClosedMediator.Dispose();
