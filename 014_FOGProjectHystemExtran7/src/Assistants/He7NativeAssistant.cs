@@ -117,14 +117,15 @@ namespace FOG.Project.HystemExtran7.Assistants
             {
                 m_appContext.ShowInfoMessage(Common.Properties.Resources.USER_CANCELED);
                 editOperation.AbortEditing();
+                return;
             }
             catch (Exception ex)
             {
                 m_appContext.ShowUnknownErrorMessage(ex);
                 editOperation.AbortEditing();
+                return;
             }
-            // Also reached after an abort. StopEditing then runs on an operation that was already
-            // aborted.
+            // Only reached when the import completed without an abort.
             editOperation.StopEditing(editDescription);
         }
 
