@@ -120,6 +120,27 @@ namespace FOG.Tests.Catchment
         }
     
         [Fact]
+        public void Unassigning_a_locked_catchment_by_hand_lifts_its_lock()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFogElement catchments = fixture.Structure["Catchment"];
+                IFeature catchment = fixture.AddArea("Catchment", "E1", 0, 0, 10, 10);
+                catchments.SetRowValue(catchment, "StormInletID", "R1");
+                catchments.SetRowValue(catchment, "LockedAssignment", true);
+                catchment.Store();
+                fixture.AddConnectionPoint("R1", 4, 5, 6, 5, HeSewerType.Storm);
+                var sources = new System.Collections.Generic.Dictionary<IFogElement, System.Collections.Generic.IEnumerable<string>> { { catchments, new[] { "E1" } } };
+
+                new He7SimpleManualAssigner(fixture.Structure).AssignSourcesToTarget(sources, null);
+
+                IRow row = catchments.ESRITable.GetRow(catchment.OID);
+                Assert.Null(catchments.GetRowValue(row, "StormInletID"));
+                Assert.False(catchments.GetNullableRowValue<bool>(row, "LockedAssignment") ?? false);
+            }
+        }
+
+        [Fact]
         public void The_catchment_calculation_hands_the_catchment_link_on_to_its_buildings_and_measures_the_coverage()
         {
             using (var fixture = new He7ProjectFixture())

@@ -85,13 +85,13 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign
 
         public override void SaveAssignmentInFeature(IFogSingleConnectionRunoffAreaAssignment assignment, IFeatureBuffer feature)
         {
-            // A null assignment clears the inlet. The lock flag is only ever set to true here and
-            // never cleared, so an old lock survives reassignment.
+            // A null assignment clears the inlet and leaves the lock flag as it is; any other
+            // assignment rewrites the lock flag.
             string inletId = assignment?.InletId;
             Element.SetRowValue(feature, "StormInletID", inletId);
-            if (inletId != null && assignment.Locked)
+            if (assignment != null)
             {
-                Element.SetRowValue(feature, "LockedAssignment", true);
+                Element.SetRowValue(feature, "LockedAssignment", inletId != null && assignment.Locked);
             }
         }
 

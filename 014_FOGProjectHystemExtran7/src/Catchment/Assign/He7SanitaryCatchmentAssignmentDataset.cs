@@ -135,11 +135,10 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign
             string inletId = assignment?.InletId;
             Element.SetRowValue(feature, "InletID", inletId);
             // Unlike the point source dataset, an empty string still counts as assigned here. A
-            // lock is set only when the assignment is locked, and an existing lock is never
-            // cleared.
-            if ((inletId != null) && assignment.Locked)
+            // null assignment leaves the lock flag as it is; any other assignment rewrites it.
+            if (assignment != null)
             {
-                Element.SetRowValue(feature, "LockedAssignment", true);
+                Element.SetRowValue(feature, "LockedAssignment", (inletId != null) && assignment.Locked);
             }
         }
 
@@ -150,9 +149,9 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign
         {
             string inletId = assignment?.InletId;
             Element.SetRowValue(feature, "InletID", inletId);
-            if ((inletId != null) && assignment.Locked)
+            if (assignment != null)
             {
-                Element.SetRowValue(feature, "LockedAssignment", true);
+                Element.SetRowValue(feature, "LockedAssignment", (inletId != null) && assignment.Locked);
             }
         }
 
