@@ -141,6 +141,31 @@ namespace FOG.Tests.Catchment
         }
 
         [Fact]
+        public void Breaking_the_links_of_the_buildings_spares_a_building_drained_to_a_stormwater_treatment()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFogElement buildings = fixture.Structure["Building"];
+                IFeature free = fixture.AddArea("Building", "G1", 0, 0, 4, 10);
+                buildings.SetRowValue(free, "StormInletID", "R1");
+                free.Store();
+                IFeature treated = fixture.AddArea("Building", "G2", 5, 0, 9, 10);
+                buildings.SetRowValue(treated, "StormInletID", "R1");
+                buildings.SetRowValue(treated, "StormwaterTreatmentID", "T1");
+                treated.Store();
+
+                new FOG.Project.HystemExtran7.Catchment.Connection.He7ConnectionCleaningStrategy
+                {
+                    Structure = fixture.Structure,
+                    SkipAreasWithStormwaterTreatmentConnection = true,
+                }.BreakAllConnections(buildings);
+
+                Assert.Null(buildings.GetRowValue(buildings.ESRITable.GetRow(free.OID), "StormInletID"));
+                Assert.Equal("R1", buildings.GetRowValue(buildings.ESRITable.GetRow(treated.OID), "StormInletID"));
+            }
+        }
+
+        [Fact]
         public void The_catchment_calculation_hands_the_catchment_link_on_to_its_buildings_and_measures_the_coverage()
         {
             using (var fixture = new He7ProjectFixture())

@@ -52,13 +52,12 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign
                                                                    FogQueryConstructor.FieldEquals(
                                                                        Element, LockedFieldName, false));
 
-            // This condition keeps only rows that have a stormwater treatment id, not rows without
-            // one, so this query and the per-row skip in NullifyConnectionPointReference select
-            // opposite rows.
+            // This condition keeps only rows without a stormwater treatment id, the same rows the
+            // per-row skip in NullifyConnectionPointReference lets through.
             if (options.SkipRowsWithStormwaterTreatmentConnection && StormwaterTreatmentFieldName != null)
             {
                 var swTreatmentCondition =
-                    FogQueryConstructor.FieldIsNotNullOrEmptyString(Element, StormwaterTreatmentFieldName);
+                    FogQueryConstructor.FieldIsNullOrEmpty(Element, StormwaterTreatmentFieldName);
 
                 // If the earlier condition came back null, the treatment condition stands alone
                 // instead of being combined with a null.
@@ -145,7 +144,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign
             if (options.SkipRowsWithStormwaterTreatmentConnection && StormwaterTreatmentFieldName != null)
             {
                 var swTreatmentCondition =
-                    FogQueryConstructor.FieldIsNotNullOrEmptyString(Element, StormwaterTreatmentFieldName);
+                    FogQueryConstructor.FieldIsNullOrEmpty(Element, StormwaterTreatmentFieldName);
 
                 filterCondition = filterCondition == null
                                       ? swTreatmentCondition
@@ -187,7 +186,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign
             if (options.SkipRowsWithStormwaterTreatmentConnection && StormwaterTreatmentFieldName != null)
             {
                 var swTreatmentCondition =
-                    FogQueryConstructor.FieldIsNotNullOrEmptyString(Element, StormwaterTreatmentFieldName);
+                    FogQueryConstructor.FieldIsNullOrEmpty(Element, StormwaterTreatmentFieldName);
 
                 filterCondition = filterCondition == null
                                       ? swTreatmentCondition
