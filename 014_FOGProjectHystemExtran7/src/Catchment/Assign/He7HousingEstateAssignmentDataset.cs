@@ -115,12 +115,10 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign
             // A null assignment writes null into the storm inlet field, which clears the link.
             var stormInletId = assignment?.InletId;
             Element.SetRowValue(siteFeature, He7StructureConstants.SiteAreas.STORM_INLET_ID, stormInletId);
-            // The lock flag is only ever set here, never cleared. An unlocked or empty assignment
-            // leaves an earlier true value in place; NullifyPointReferenceToRunoffSource resets
-            // it.
-            if (stormInletId != null && assignment.Locked)
+            // A null assignment leaves the lock flag as it is; any other assignment rewrites it.
+            if (assignment != null)
             {
-                Element.SetRowValue(siteFeature, He7StructureConstants.SiteAreas.LOCKED_ASSIGNMENT, true);
+                Element.SetRowValue(siteFeature, He7StructureConstants.SiteAreas.LOCKED_ASSIGNMENT, stormInletId != null && assignment.Locked);
             }
         }
 

@@ -123,11 +123,10 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign
 
             Element.SetRowValue(feature, "StormInletID", secondId);
 
-            // The lock flag is only ever set here, never cleared. An unlocked or empty assignment
-            // leaves any existing lock in place.
-            if (assignment?.InletId != null && assignment.Locked)
+            // A null assignment leaves the lock flag as it is; any other assignment rewrites it.
+            if (assignment != null)
             {
-                Element.SetRowValue(feature, "LockedAssignment", true);
+                Element.SetRowValue(feature, "LockedAssignment", secondId != null && assignment.Locked);
             }
 
             UpdateGeometry(feature, secondId);

@@ -95,11 +95,15 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign
         {
             string inletId = assignment?.InletId;
             Element.SetRowValue(feature, "InletID", inletId);
-            // LockedAssignment is only ever set to true here. An unlocked or cleared assignment
-            // leaves any earlier lock value in place.
+            // LockedAssignment is set to true for a locked assignment. An unlocked or cleared
+            // assignment sets it to false.
             if ((assignment != null) && !string.IsNullOrEmpty(assignment.InletId) && assignment.Locked)
             {
                 Element.SetRowValue(feature, "LockedAssignment", true);
+            }
+            else
+            {
+                Element.SetRowValue(feature, "LockedAssignment", false);
             }
         }
 
