@@ -158,7 +158,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign
         public override IFogSingleConnectionRunoffAreaAssignment ReadAssignment(IFeatureBuffer feature)
         {
             bool locked = Element.GetNullableRowValue<bool>(feature, "LockedAssignment").GetValueOrDefault();
-            return new He7SingleRunoffAreaAssignment(Element.GetRowValue<string>(feature, Element.Fields.IDFieldName))
+            return new He7SingleRunoffAreaAssignment(Element.GetRowValue<string>(feature, "SanitaryCatchmentID"))
             {
                 InletId = Element.GetRowValue<string>(feature, "InletID"),
                 Locked = locked
