@@ -114,15 +114,17 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Manual.Collectors {
                         if (selectedNamesForIntersectionCheck.Count <= 0) {
                             break;
                         }
-                        if (IsIndependentlyAssignableArea(selectedNames[j])) {
+                        if (IsIndependentlyAssignableArea(selectedNamesForIntersectionCheck[j].Name)) {
                             continue;
                         }
-                        if (GeometryUtils.IsReallyIntersectingArea(siteGeometryCollection.get_Geometry(j), catchmentPolygon)) {
-                            selectedNames.RemoveAt(j);
+                        if (GeometryUtils.IsReallyIntersectingArea(selectedNamesForIntersectionCheck[j].AdaptedGeometry, catchmentPolygon)) {
+                            selectedNamesForIntersectionCheck.RemoveAt(j);
+                            j--;
+                            count--;
                         }
                     }
                     CommonUtils.ReleaseComObject(catchmentPolygon);
-                    if (selectedNames.Count == 0) {
+                    if (selectedNamesForIntersectionCheck.Count == 0) {
                         break;
                     }
                 }
