@@ -46,7 +46,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Manual
             //NOTE: only specific dataset can be cut - process each layer individually.
             foreach (string dataset in catchmentIdsByDataset.DatasetNames)
             {
-                IFogElement element = Structure.GetElementByDatabaseName(dataset);
+                IFogElement element = Structure[dataset];
                 if (element == null)
                     continue;
 
