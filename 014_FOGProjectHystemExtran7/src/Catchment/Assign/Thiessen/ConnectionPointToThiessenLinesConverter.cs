@@ -85,7 +85,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Thiessen
     {
       try
       {
-        return boundaryTopologicalOperator.Intersect((IGeometry) esriPolyline, esriGeometryDimension.esriGeometry2Dimension);
+        return boundaryTopologicalOperator.Intersect((IGeometry) esriPolyline, esriGeometryDimension.esriGeometry1Dimension);
       }
       catch
       {
@@ -104,7 +104,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Thiessen
       {
         try
         {
-          return boundaryTopologicalOperator.Intersect((IGeometry) esriPolyline, esriGeometryDimension.esriGeometry2Dimension);
+          return boundaryTopologicalOperator.Intersect((IGeometry) esriPolyline, esriGeometryDimension.esriGeometry1Dimension);
         }
         catch (Exception ex)
         {
