@@ -157,8 +157,11 @@ namespace FOG.Project.HystemExtran7.Catchment.Calculation
             if (GeometryUtils.IsNullOrEmpty(catchmentShape))
                 return;
 
+            // Project to the local calculation spatial reference as areas are expressed in square meters and not square degrees.
+            var catchmentShapeLocal = catchmentShape.SpatialReference is ESRI.ArcGIS.Geometry.IGeographicCoordinateSystem ? GeometryUtils.CopyAndProject(catchmentShape, m_spatialReference) : catchmentShape;
+
             // Convert from square meters to hectares for this value.
-            double catchmentArea = ((ESRI.ArcGIS.Geometry.IArea)catchmentShape).Area / 10000;
+            double catchmentArea = ((ESRI.ArcGIS.Geometry.IArea)catchmentShapeLocal).Area / 10000;
 
             // Summed local sanitary catchment area.
             TotalSanitaryCatchmentArea += catchmentArea;
