@@ -48,12 +48,12 @@ namespace FOG.Project.HystemExtran7.Catchment.Calculation {
                 RunoffSourceIndexQueryPool = IndexQueryPool
             };
 
-            // The locator returns null when the source layer has no spatial index, so Count would
-            // throw here.
+            // The locator returns null when the source layer has no spatial index; that case
+            // yields the empty summary.
             List<int> sourceFeatureOids = calculateForAreaSource.LocateIntersectingRunoffSourceOids(catchmentFeature);
             // AssignmentDataset is only set by the call above, so this read must stay after it.
             var calcAreaSoucre = calculateForAreaSource.AssignmentDataset;
-            if (sourceFeatureOids.Count > 0)
+            if (sourceFeatureOids != null && sourceFeatureOids.Count > 0)
             {
                 // Linking runs before exclusion, so excluded sources still carry the connection
                 // point reference.
