@@ -121,15 +121,7 @@ namespace evdania.Gesim.Core
                         // Total emission per column is the plant outflow (plant overflow included)
                         // plus the area overflow, truncated to whole kg/a. NO3-N has no area
                         // share.
-                        ss[0] = (int)(summeAb[0]/ss8888 + vars.UEBGEB[0]);
-                        ss[1] = (int)(summeAb[1]/ss8888 + vars.UEBGEB[1]);
-                        ss[2] = (int)(summeAb[3]/ss8888 + vars.UEBGEB[3]);
-                        ss[3] = (int)(summeAb[4]/ss8888 + vars.FBNH4N*vars.UEBGEB[2]);
-                        ss[4] = (int)(summeAb[2]/ss8888 + (1.0d - vars.FBNH4N) * vars.UEBGEB[2]);
-                        ss[5] = (int)(vars.NO3NES[1]/ss8888);
-                        // This is an integer addition: UEBGEB entries hold whole numbers, because
-                        // every assignment to them in this file casts to int.
-                        ss[6] = iges + vars.UEBGEB[2];
+                        SetGesamtemission(vars, summeAb, ss8888, iges, ss);
 
 
                         writer.Write(evdania.Gesim.Core.Properties.Resources.Gesamtemission);
@@ -165,13 +157,7 @@ namespace evdania.Gesim.Core
                         writer.NextLine();
 
                         int iges = (int)(summeAb[4]/ss8888) + (int)(summeAb[2]/ss8888) + (int)(vars.NO3NES[1]/ss8888);
-                        ss[0] = (int)(summeAb[0]/ss8888 + vars.UEBGEB[0]);
-                        ss[1] = (int)(summeAb[1]/ss8888 + vars.UEBGEB[1]);
-                        ss[2] = (int)(summeAb[3]/ss8888 + vars.UEBGEB[3]);
-                        ss[3] = (int)(summeAb[4]/ss8888 + vars.FBNH4N*vars.UEBGEB[2]);
-                        ss[4] = (int)(summeAb[2]/ss8888 + (1.0d - vars.FBNH4N) * vars.UEBGEB[2]);
-                        ss[5] = (int)(vars.NO3NES[1]/ss8888);
-                        ss[6] = iges + vars.UEBGEB[2];
+                        SetGesamtemission(vars, summeAb, ss8888, iges, ss);
 
                         writer.Write(evdania.Gesim.Core.Properties.Resources.Gesamtemission);
                         writer.Write(0);
@@ -317,6 +303,24 @@ namespace evdania.Gesim.Core
         }
 
         /// <summary>
+        /// Fills the total emission row: each load column is the plant outflow divided by
+        /// divisor (NYEAR for annual means, 1 for whole-run totals) plus the area overflow,
+        /// truncated to an integer; the last column adds the area nitrogen to iges. That is an
+        /// integer addition: UEBGEB entries hold whole numbers, because every assignment to them
+        /// in this file casts to int.
+        /// </summary>
+        private static void SetGesamtemission(Vars vars, double[] summeAb, double divisor, int iges, int[] ss)
+        {
+            ss[0] = (int)(summeAb[0]/divisor + vars.UEBGEB[0]);
+            ss[1] = (int)(summeAb[1]/divisor + vars.UEBGEB[1]);
+            ss[2] = (int)(summeAb[3]/divisor + vars.UEBGEB[3]);
+            ss[3] = (int)(summeAb[4]/divisor + vars.FBNH4N * vars.UEBGEB[2]);
+            ss[4] = (int)(summeAb[2]/divisor + (1.0d - vars.FBNH4N) * vars.UEBGEB[2]);
+            ss[5] = (int)(vars.NO3NES[1]/divisor);
+            ss[6] = iges + vars.UEBGEB[2];
+        }
+
+        /// <summary>
         /// This writes the whole-run loads without dividing by NYEAR. It recomputes its own outflow
         /// sums rather than taking them from the caller.
         /// </summary>
@@ -394,13 +398,7 @@ namespace evdania.Gesim.Core
                     // than the truncated exact sum.
                     int iges = (int)(summeAb[4]) + (int)(vars.NO3NES[1]) + (int)(summeAb[2]);
 
-                    ss[0] = (int)(summeAb[0] + vars.UEBGEB[0]);
-                    ss[1] = (int)(summeAb[1] + vars.UEBGEB[1]);
-                    ss[2] = (int)(summeAb[3] + vars.UEBGEB[3]);
-                    ss[3] = (int)(summeAb[4] + vars.FBNH4N * vars.UEBGEB[2]);
-                    ss[4] = (int)(summeAb[2] + (1.0d - vars.FBNH4N) * vars.UEBGEB[2]);
-                    ss[5] = (int)(vars.NO3NES[1]);
-                    ss[6] = iges + vars.UEBGEB[2];
+                    SetGesamtemission(vars, summeAb, 1, iges, ss);
 
                     writer.Write(evdania.Gesim.Core.Properties.Resources.Gesamtemission);
                     writer.Write(0);
@@ -438,13 +436,7 @@ namespace evdania.Gesim.Core
                     writer.NextLine();
 
                     int iges = (int)(summeAb[4]) + (int)(vars.NO3NES[1]) + (int)(summeAb[2]);
-                    ss[0] = (int)(summeAb[0] + vars.UEBGEB[0]);
-                    ss[1] = (int)(summeAb[1] + vars.UEBGEB[1]);
-                    ss[2] = (int)(summeAb[3] + vars.UEBGEB[3]);
-                    ss[3] = (int)(summeAb[4] + vars.FBNH4N * vars.UEBGEB[2]);
-                    ss[4] = (int)(summeAb[2] + (1.0d - vars.FBNH4N) * vars.UEBGEB[2]);
-                    ss[5] = (int)(vars.NO3NES[1]);
-                    ss[6] = iges + vars.UEBGEB[2];
+                    SetGesamtemission(vars, summeAb, 1, iges, ss);
 
                     writer.Write(evdania.Gesim.Core.Properties.Resources.Gesamtemission);
                     writer.Write(0);
@@ -578,13 +570,7 @@ namespace evdania.Gesim.Core
                         // Here the nitrogen sum is truncated once as a whole, not part by part.
                         int iges = (int)(summeAb[4]/ss8888 + summeAb[2]/ss8888 + vars.NO3NES[1]/ss8888);
 
-                        ss[0] = (int)(summeAb[0]/ss8888 + vars.UEBGEB[0]);
-                        ss[1] = (int)(summeAb[1]/ss8888 + vars.UEBGEB[1]);
-                        ss[2] = (int)(summeAb[3]/ss8888 + vars.UEBGEB[3]);
-                        ss[3] = (int)(summeAb[4]/ss8888 + vars.FBNH4N * vars.UEBGEB[2]);
-                        ss[4] = (int)(summeAb[2]/ss8888 + (1.0 - vars.FBNH4N) * vars.UEBGEB[2]);
-                        ss[5] = (int)(vars.NO3NES[1]/ss8888);
-                        ss[6] = iges + vars.UEBGEB[2];
+                        SetGesamtemission(vars, summeAb, ss8888, iges, ss);
 
                         s = " GESAMTEMISSION                           ";
                         for (int i = 0; i < ss.Length; i++)
@@ -622,13 +608,7 @@ namespace evdania.Gesim.Core
                         writer.WriteLine(s);
 
                         int iges = (int)(summeAb[4]/ss8888 + summeAb[2]/ss8888 + vars.NO3NES[1]/ss8888);
-                        ss[0] = (int)(summeAb[0]/ss8888 + vars.UEBGEB[0]);
-                        ss[1] = (int)(summeAb[1]/ss8888 + vars.UEBGEB[1]);
-                        ss[2] = (int)(summeAb[3]/ss8888 + vars.UEBGEB[3]);
-                        ss[3] = (int)(summeAb[4]/ss8888 + vars.FBNH4N * vars.UEBGEB[2]);
-                        ss[4] = (int)(summeAb[2]/ss8888 + (1.0 - vars.FBNH4N) * vars.UEBGEB[2]);
-                        ss[5] = (int)(vars.NO3NES[1]/ss8888);
-                        ss[6] = iges + vars.UEBGEB[2];
+                        SetGesamtemission(vars, summeAb, ss8888, iges, ss);
 
                         s = " GESAMTEMISSION                           ";
 
