@@ -28,17 +28,8 @@ namespace Fog.Extension.Customization.DynamicLayer
         {
             // The single value counts once in the histogram, whatever the number of time steps.
             double key;
-            string text = m_value as string;
-            if (text != null)
-            {
-                if (!double.TryParse(text, out key))
-                    return;
-            }
-            else
-            {
-                key = Convert.ToDouble(m_value);
-            }
-            hystogram.AddValue(key);
+            if (TryGetHystogramValue(m_value, out key))
+                hystogram.AddValue(key);
         }
     }
 }

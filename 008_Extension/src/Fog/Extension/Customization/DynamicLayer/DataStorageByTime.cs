@@ -1,3 +1,4 @@
+using System;
 using FOG.Project.Customization;
 
 namespace Fog.Extension.Customization.DynamicLayer
@@ -13,9 +14,24 @@ namespace Fog.Extension.Customization.DynamicLayer
         /// </summary>
         public abstract bool TryGetValue(long timeMoment, out object value);
         /// <summary>
-        /// Adds every stored value to the histogram; values must convert to double.
+        /// Adds every stored value to the histogram; values must convert to double, and text that
+        /// is no number is left out.
         /// </summary>
         public abstract void AddFriquenciesToHystogram(DynamicResultHystogram hystogram);
+
+        /// <summary>
+        /// Converts a stored value for the histogram; false for text that is no number.
+        /// </summary>
+        protected static bool TryGetHystogramValue(object value, out double number)
+        {
+            string text = value as string;
+            if (text != null)
+            {
+                return double.TryParse(text, out number);
+            }
+            number = Convert.ToDouble(value);
+            return true;
+        }
 
         public static MultiValueDataStorage MakeVariableDataStorage()
         {

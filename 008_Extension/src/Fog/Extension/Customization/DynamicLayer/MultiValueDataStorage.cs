@@ -34,17 +34,8 @@ namespace Fog.Extension.Customization.DynamicLayer
             {
                 // Each time step adds one count, so a value repeated over 3 steps counts 3 times.
                 double value;
-                string text = kvp.Value as string;
-                if (text != null)
-                {
-                    if (!double.TryParse(text, out value))
-                        continue;
-                }
-                else
-                {
-                    value = Convert.ToDouble(kvp.Value);
-                }
-                hystogram.AddValue(value);
+                if (TryGetHystogramValue(kvp.Value, out value))
+                    hystogram.AddValue(value);
             }
         }
     }
