@@ -50,10 +50,10 @@ namespace FOG.Project.HystemExtran7.Catchment.Calculation {
                 RunoffSourceIndexQueryPool = IndexQueryPool
             };
 
-            // A null result here, when the source layer has no spatial index, makes Count throw.
+            // A null result here, when the source layer has no spatial index, leaves the inflow at zero.
             List<int> sourceFeatureOids = calcForPointSource.LocateIntersectingRunoffSourceOids(catchmentFeature);
             var calcInflowSource = calcForPointSource.AssignmentDataset;
-            if (sourceFeatureOids.Count > 0) {
+            if (sourceFeatureOids != null && sourceFeatureOids.Count > 0) {
                 // Inflow is summed before the sources are linked. This pass uses a search cursor
                 // and the linking uses an update cursor.
                 result.ModelInflow = CalculateTotalModelInflow(calcInflowSource, sourceFeatureOids);
