@@ -186,6 +186,33 @@ namespace FOG.Tests.Catchment
                 Assert.Equal(40.0, catchments.GetRowValue(catchments.ESRITable.GetRow(catchment.OID), "AreaCoverageDegree"));
             }
         }
+
+        [Fact]
+        public void The_catchment_calculation_counts_a_virtual_area_but_not_a_virtual_location()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFogElement catchments = fixture.Structure["Catchment"];
+                IFeature catchment = fixture.AddArea("Catchment", "E1", 0, 0, 10, 10);
+                catchments.SetRowValue(catchment, "StormInletID", "R1");
+                catchment.Store();
+                fixture.AddConnectionPoint("R1", 4, 5, 6, 5, HeSewerType.Storm);
+                IFogElement virtualAreas = fixture.Structure["VirtualArea"];
+                IFeature area = fixture.AddArea("VirtualArea", "V1", 1, 1, 3, 3);
+                virtualAreas.SetRowValue(area, "ModelArea", 30.0);
+                area.Store();
+                IFeature location = fixture.AddArea("VirtualArea", "V2", 6, 6, 8, 8);
+                virtualAreas.SetRowValue(location, "ModelArea", 50.0);
+                virtualAreas.SetRowValue(location, "VirtualLocation", true);
+                location.Store();
+
+                IFogSimpleMessages messages = new He7AreaCalculatorFactory(fixture.Structure).Create()
+                    .Calculate(new He7AreaCalculationParameters { CatchmentSet = ECatchmentSet.All });
+
+                Assert.Empty(messages);
+                Assert.Equal(30.0, catchments.GetRowValue(catchments.ESRITable.GetRow(catchment.OID), "AreaCoverageDegree"));
+            }
+        }
     
         [Fact]
         public void The_area_statistics_of_a_selection_recalculate_only_the_selected_catchments()

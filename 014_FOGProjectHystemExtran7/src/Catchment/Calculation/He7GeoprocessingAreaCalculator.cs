@@ -221,7 +221,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Calculation
             var virtualAreaRepresentationConstructor = new He7VirtualAreaPointFeatureClassConstructor(Structure, m_scratchWorkspaceFactory);
 
             // Generate Representation
-            string[] virtualAreaFields = new[] { "Name", "ModelArea", "ParameterSetId" };
+            string[] virtualAreaFields = new[] { "Name", "ModelArea", "ParameterSetId", "VirtualLocation" };
             using (IFogProgressBar p = progressBar.CreateShareCoverer())
             {
                 this.VirtualAreaRepresentationClass = virtualAreaRepresentationConstructor.GetPointFeatureClassForVirtualAreas(
