@@ -166,6 +166,32 @@ namespace FOG.Tests.Catchment
         }
 
         [Fact]
+        public void Breaking_the_links_of_the_selected_buildings_with_none_selected_keeps_their_lines()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                fixture.ShowLayer("Building");
+                fixture.AddPipe("H1", fixture.AddManhole("S1", 20, 5, 10.5), fixture.AddManhole("S2", 30, 5, 10.2));
+                IFogElement buildings = fixture.Structure["Building"];
+                IFeature building = fixture.AddArea("Building", "G1", 0, 0, 4, 10);
+                buildings.SetRowValue(building, "StormInletID", "H1");
+                building.Store();
+                new FOG.Project.HystemExtran7.Catchment.Connection.He7ConnectionGeometryBuilderWorkflow(fixture.Structure, "Build connection geometries")
+                    .BuildForAll(new FOG.Common.ProgressBars.DummyProgressBar());
+
+                new FOG.Project.HystemExtran7.Catchment.Connection.He7ConnectionCleaningStrategy
+                {
+                    Structure = fixture.Structure,
+                    IsAreaSelection = true,
+                    OverrideLockedConnections = true,
+                }.BreakAllConnections(buildings);
+
+                Assert.Equal("H1", buildings.GetRowValue(buildings.ESRITable.GetRow(building.OID), "StormInletID"));
+                Assert.Single(fixture.Features("ConnectionLine"));
+            }
+        }
+
+        [Fact]
         public void The_catchment_calculation_hands_the_catchment_link_on_to_its_buildings_and_measures_the_coverage()
         {
             using (var fixture = new He7ProjectFixture())

@@ -109,11 +109,14 @@ namespace FOG.Project.HystemExtran7.Catchment.Connection
             {
                 var selectedOids = CartoUtils.GetSelectedOids(siteElement.ESRIFeatureLayer);
                 var selectedOidList = selectedOids as IList<int> ?? selectedOids.ToList();
-                // An empty selection leaves the query null, which can fall through to deleting all
-                // lines for the element.
+                // An empty selection leaves no lines to remove for the element.
                 if (selectedOids != null && selectedOidList.Any())
                 {
                     query = FogQueryConstructor.OidInList(siteElement, selectedOidList);
+                }
+                else
+                {
+                    return;
                 }
             }
 
