@@ -122,7 +122,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Construction
                                 continue;
                             }
 
-                            IPolycurve newAreaShapeCopy = GeometryUtils.CreateCopy(oldShape) as IPolycurve;
+                            IPolycurve newAreaShapeCopy = oldShape as IPolycurve;
                             CatchmentShapeDensifier.TryExtraBoundaryPointsToArea(newAreaShapeCopy, boundaryPoints as IPointCollection);
                         }
                     }
