@@ -203,8 +203,8 @@ namespace FOG.Project.HystemExtran7.Catchment.Division
 
             var partsOverlapping = new HashSet<GeometryAndCatchmentOid>();
 
-            // The first part to claim an area is kept. Any later part that is contained by, or
-            // overlaps, the parts already kept is removed.
+            // The first part to claim an area is kept. Any later part that is contained by, covers
+            // or overlaps the parts already kept is removed.
             foreach (GeometryAndCatchmentOid part in DevidedParts)
             {
                 var isNotOverlapping = IsNotOverlapping(partsAsBag, part.Geometry);
@@ -247,7 +247,8 @@ namespace FOG.Project.HystemExtran7.Catchment.Division
             // Parts that only touch the kept parts count as not overlapping.
             var isContain = relationalOperator.Contains(part);
             var isOverlapping = relationalOperator.Overlaps(part);
-            var isNotOverlapping = !isContain && !isOverlapping;
+            var isWithin = relationalOperator.Within(part);
+            var isNotOverlapping = !isContain && !isOverlapping && !isWithin;
 
             return isNotOverlapping;
         }
