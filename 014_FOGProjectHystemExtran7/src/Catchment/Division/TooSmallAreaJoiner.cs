@@ -102,7 +102,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Division
         private int FindPartWithGreatestEdgeLength(DividedSiteArea dividedArea, IPolygon tooSmallPart)
         {
             int greatetesEdgePartIndex = -1;
-            double greatestEdgelength = double.MinValue;
+            double greatestEdgelength = 0;
 
             for (int i = 0; i < dividedArea.DevidedParts.Count; i++)
             {
