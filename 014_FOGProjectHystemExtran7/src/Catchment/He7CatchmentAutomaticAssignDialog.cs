@@ -294,10 +294,10 @@ namespace FOG.Project.HystemExtran7.Catchment
                 InitializeSiteFeatureRelativePositionControl();
 
                 m_mediator.Initialize();
-                m_mediator.CurrentItem = Options;
-                // Whatever source type the caller passed is replaced by Catchment here, after the
-                // controls were filled from Options.
+                // Whatever source type the caller passed is replaced by Catchment here, before the
+                // controls are filled from Options.
                 Options.AssignmentSourceType = AssignmentSourceType.Catchment;
+                m_mediator.CurrentItem = Options;
 
                 // Re-applies the enabled state of the method panels once the bindings have set the
                 // radio buttons.
@@ -631,7 +631,9 @@ namespace FOG.Project.HystemExtran7.Catchment
                     },
               };
 
-            cmbSiteDataAssignmentType.DataSource = siteDataGeneralAssignmentTypes;
+            cmbSiteDataAssignmentType.DataSource = rbAssignSiteByClosestRepresentation.Checked
+                ? siteDataViaRepresentationPointsAssignmentTypes
+                : siteDataGeneralAssignmentTypes;
             cmbSiteDataAssignmentType.ValueMember = "Value";
             cmbSiteDataAssignmentType.DisplayMember = "Name";
 
