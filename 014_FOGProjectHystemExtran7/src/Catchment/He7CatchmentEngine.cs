@@ -567,6 +567,7 @@ namespace FOG.Project.HystemExtran7.Catchment
               if (cursor.GetNext())
               {
                 virtualAreaElement.SetRowValue(cursor.CurrentRow, "VirtualLocation", false);
+                cursor.UpdateCurrent();
               }
             }
           }
