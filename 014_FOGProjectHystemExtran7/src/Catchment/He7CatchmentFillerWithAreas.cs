@@ -245,6 +245,11 @@ namespace FOG.Project.HystemExtran7.Catchment
 								}
 							}
 						}
+
+						if (totalNewAreaToFill <= 0)
+						{
+							continue;
+						}
 					}
 
 					foreach (var singleRingPolygon in singleRingPolygons)
@@ -265,7 +270,7 @@ namespace FOG.Project.HystemExtran7.Catchment
 							// numeric area. Example: numeric area 900, kept rings of 200 and 100
 							// give 600 and 300.
 							valueForModelArea = numericArea * (singleRingArea / totalNewAreaToFill);
-							if (valueForModelArea < Parameters.MinimumArea)
+							if (numericArea * (singleRingArea / totalAreaAmountdAfterDivision) < Parameters.MinimumArea)
 							{
 								continue;
 							}
@@ -415,7 +420,7 @@ namespace FOG.Project.HystemExtran7.Catchment
 					// Catchments with no fill-generated virtual area keep their numeric area
 					// unchanged.
 					var catchmentId = m_model.CatchmentIds[i];
-					if (geometryAreaByOriginCatchment.ContainsKey(catchmentId))
+					if (catchmentId != null && geometryAreaByOriginCatchment.ContainsKey(catchmentId))
 					{
 						var originArea = geometryAreaByOriginCatchment[catchmentId];
 						m_model.NumericCatchmentAreasToFill[i] -= originArea;

@@ -68,6 +68,31 @@ namespace FOG.Tests.Catchment
         }
 
         [Fact]
+        public void Filling_leaves_out_the_pieces_whose_share_of_the_model_area_stays_below_the_minimum()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                fixture.AddArea("Catchment", "E1", 0, 0, 20, 10);
+                fixture.AddArea("Building", "G1", 8, 0, 12, 10);
+                IFogElement virtualAreas = fixture.Structure["VirtualArea"];
+                IFeature virtualArea = fixture.AddArea("VirtualArea", "V1", 1, 1, 3, 3);
+                virtualAreas.SetRowValue(virtualArea, "ModelArea", 90.0);
+                virtualAreas.SetRowValue(virtualArea, "VirtualLocation", false);
+                virtualArea.Store();
+                var filler = new He7CatchmentFillerWithAreas(new CatchmentIntersectionConstructorFactory(),
+                                                             FOG.Common.ArcGisSystem.WorkspaceFactoryContext.Default.GetOrCreateScratchWorkspaceFactory())
+                {
+                    Structure = fixture.Structure,
+                    Parameters = new He7CatchmentsFillingParameters { FillingAreaType = He7CatchmentFillingAreaType.Green, RunoffParameter = "Gruen", MinimumArea = 50 },
+                };
+
+                // 70 of model area left on two pieces of 80: 35 each, below the minimum of 50.
+                Assert.True(filler.Fill().IsSuccess);
+                Assert.Empty(fixture.Features("Green"));
+            }
+        }
+
+        [Fact]
         public void A_new_housing_estate_gives_each_selected_catchment_a_sealed_and_an_unsealed_virtual_area()
         {
             using (var fixture = new He7ProjectFixture())
