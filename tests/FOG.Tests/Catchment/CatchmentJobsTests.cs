@@ -481,6 +481,32 @@ namespace FOG.Tests.Catchment
                 Assert.Equal(0.38, buildings.GetRowValue(stored, "TravelTimeChannel"));
             }
         }
+
+        [Fact]
+        public void The_runoff_concentration_assistant_with_visualization_layers_handles_a_building_and_a_road_of_the_same_id()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                fixture.AddPipe("H1", fixture.AddManhole("S1", 20, 0, 10.5), fixture.AddManhole("S2", 30, 0, 10.2));
+                IFogElement buildings = fixture.Structure["Building"];
+                IFeature building = fixture.AddArea("Building", "F1", 0, 0, 4, 10);
+                buildings.SetRowValue(building, "StormInletID", "H1");
+                building.Store();
+                IFogElement roads = fixture.Structure["Road"];
+                IFeature road = fixture.AddArea("Road", "F1", 0, 12, 4, 22);
+                roads.SetRowValue(road, "StormInletID", "H1");
+                road.Store();
+
+                var assistant = new He7MinimumBoundRunoffConcentrationAssistant(fixture.Structure)
+                {
+                    Parameters = new He7MinimumBoundRunoffConcentrationAssistant.He7MinimumBoundRunoffConcentrationParameters { CreateVisualizationLayers = true },
+                };
+                assistant.Perform(new FOG.Common.ProgressBars.DummyProgressBar());
+
+                Assert.Equal(2.33, buildings.GetRowValue(buildings.ESRITable.GetRow(building.OID), "TravelTimeSurface"));
+                Assert.Equal(2.33, roads.GetRowValue(roads.ESRITable.GetRow(road.OID), "TravelTimeSurface"));
+            }
+        }
     
         [Fact]
         public void Building_connection_geometries_draws_a_line_from_an_assigned_building_to_its_pipe()

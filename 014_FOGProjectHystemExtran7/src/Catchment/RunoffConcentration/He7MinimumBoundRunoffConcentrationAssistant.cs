@@ -257,9 +257,9 @@ namespace FOG.Project.HystemExtran7.Catchment.RunoffConcentration
 						else
 							targetDistance = GetShortestDistanceOfRectanglePointToTarget(minimumBoundingRectangle, targetTreatment, out connectionPipe);
 						// Dictionary.Add throws when the same id appears twice, for example when
-						// the same id exists in two area layers. The rectangle dictionary above is
-						// guarded against this, but this one is not.
-						if (Parameters.CreateVisualizationLayers)
+						// the same id exists in two area layers. As with the rectangle dictionary
+						// above, only the first entry per id is kept.
+						if (Parameters.CreateVisualizationLayers && !m_connectionPipes.ContainsKey(id))
 							m_connectionPipes.Add(id, connectionPipe);
 
 						// Example: 140 m to the target at 0.7 m/s gives 200 s. Division by zero
