@@ -220,9 +220,9 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.AssociationsFactories
 				{
 					ContentType = (short)(FogContentType.SurfaceRunoff | FogContentType.Treatment)
 				};
-			// The field rules name Building as their table, while the main table added below is
-			// VirtualArea.
-			var fieldRules = new TableFieldAssociations("VirtualArea", "Building", this.Structure);
+			// The field rules name VirtualArea as their table, matching the main table added
+			// below.
+			var fieldRules = new TableFieldAssociations("VirtualArea", "VirtualArea", this.Structure);
 			fieldRules.Add("Name", "Name", "ID");
 			fieldRules.Add("StormInletID", "STORM_INLET_ID",
 				"INLET_ID", "Anschlussobjekt", "RegenAnschlussobjekt");
@@ -516,8 +516,8 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.AssociationsFactories
 				{
 					ContentType = (short)FogContentType.FlowElement
 				};
-			// The source table name passed here is the same one used for QController above.
-			var fieldRules = new TableFieldAssociations("HController", "QControler", this.Structure);
+			// The source table name passed here is the same one used for the main table below.
+			var fieldRules = new TableFieldAssociations("HController", "HControler", this.Structure);
 			fieldRules.Add("HControllerID", "Name", "ID");
 			fieldRules.Add("MaxWaterLevel", "MAX_WATER_LEVEL");
 			fieldRules.Add("VariationRate", "VARIATION_RATE");
