@@ -575,12 +575,12 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
 
             fieldRules.Add(He7StructureConstants.Pipes.CROSS_SECTION_SLOPE_LEFT, new[]
                                                                                      {
-                                                                                         "NIEGUNGRECHTS"
+                                                                                         "NIEGUNGLINKS"
                                                                                      });
 
             fieldRules.Add(He7StructureConstants.Pipes.CROSS_SECTION_SLOPE_RIGHT, new[]
                                                                                       {
-                                                                                          "NIEGUNGLINKS"
+                                                                                          "NIEGUNGRECHTS"
                                                                                       });
 
             fieldRules.Add(He7StructureConstants.Pipes.STRUCTURE_TYPE, new[]
@@ -1041,7 +1041,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
                                    {
                                        ContentType = 3
                                    };
-            var tableRule = new TableFieldAssociations(He7StructureConstants.HController.ELEMENT_NAME, "QControler",
+            var tableRule = new TableFieldAssociations(He7StructureConstants.HController.ELEMENT_NAME, "HControler",
                                                        Structure)
                                 {
                                     {

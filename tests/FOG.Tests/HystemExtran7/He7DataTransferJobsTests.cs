@@ -193,6 +193,35 @@ namespace FOG.Tests.HystemExtran7
         }
 
         [Fact]
+        public void The_transfer_of_a_pipe_brings_its_left_and_right_cross_section_slopes_to_their_own_sides()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFeature from = fixture.AddManhole("S1", 0, 0, 10.5), to = fixture.AddManhole("S2", 30, 0, 10.2);
+                IWorkspace workspace = FOG.Common.GdbUtils.CreateWorkspace(Path.Combine(fixture.ProjectFolder, "Pipes.gdb"));
+                IFeatureClass sourcePipes = FOG.Common.GdbUtils.CreateFeatureClass(workspace, "Haltung", esriGeometryType.esriGeometryPolyline,
+                    fixture.Structure["Pipe"].ESRISpatialReference, new[] { "Name", "FM_ID", "TM_ID" }
+                        .Select(field => FOG.Common.GdbUtils.CreateField(field, field, esriFieldType.esriFieldTypeString))
+                        .Concat(new[] { "NIEGUNGLINKS", "NIEGUNGRECHTS" }.Select(field => FOG.Common.GdbUtils.CreateField(field, field))));
+                IFeature sourcePipe = sourcePipes.CreateFeature();
+                var line = new PolylineClass();
+                line.AddPoint((IPoint)from.Shape);
+                line.AddPoint((IPoint)to.Shape);
+                sourcePipe.Shape = line;
+                foreach (var value in new Dictionary<string, object> { { "Name", "H1" }, { "FM_ID", "S1" }, { "TM_ID", "S2" }, { "NIEGUNGLINKS", 0.02 }, { "NIEGUNGRECHTS", 0.05 } })
+                    sourcePipe.set_Value(sourcePipes.FindField(value.Key), value.Value);
+                sourcePipe.Store();
+
+                Transfer(fixture, Open(fixture, workspace.PathName), "Pipe");
+
+                IFogElement pipes = fixture.Structure["Pipe"];
+                IFeature pipe = fixture.Features("Pipe").Single();
+                Assert.Equal(0.02, Convert.ToDouble(pipes.GetRowValue(pipe, "CrossSectionSlopeLeft")), 6);
+                Assert.Equal(0.05, Convert.ToDouble(pipes.GetRowValue(pipe, "CrossSectionSlopeRight")), 6);
+            }
+        }
+
+        [Fact]
         public void The_area_page_of_the_wizard_offers_the_sanitary_catchments_once()
         {
             using (var fixture = new He7ProjectFixture())

@@ -325,8 +325,8 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.AssociationsFactories
 			fieldRules.Add("RoughnessType", "P_ROUGH_TYPE", "Einheit Rauhigkeit");
 			fieldRules.Add("Roughness", "P_ROUGH");
 			fieldRules.Add("Street", "STRASSE");
-			fieldRules.Add("CrossSectionSlopeLeft", "NIEGUNGRECHTS");
-			fieldRules.Add("CrossSectionSlopeRight", "NIEGUNGLINKS");
+			fieldRules.Add("CrossSectionSlopeLeft", "NIEGUNGLINKS");
+			fieldRules.Add("CrossSectionSlopeRight", "NIEGUNGRECHTS");
 			fieldRules.Add("StructureType", "STRUCTURE_TYPE");
 		}
 
