@@ -212,7 +212,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
 
                 if (xCoord.HasValue && yCoord.HasValue)
                 {
-                    var point = GeometryUtils.CreatePoint(xCoord.Value, yCoord.Value, fogElement.ESRISpatialReference);
+                    var point = GeometryUtils.CreatePoint(xCoord.Value, yCoord.Value, m_defaultSpatialReference);
                     featureBuffer.Shape = GeometryUtils.Project<IPoint>(point, fogElement.ESRISpatialReference);
                 }
             }
