@@ -448,7 +448,8 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
 			IFogField structureTypeField = pipe.Fields[ "StructureType" ];
 
 			string fields = FOGCursor.MakeFieldsList(
-				fieldsToReset.Keys.Select( fogField => fogField.ESRIName ).ToArray()
+				fieldsToReset.Keys.Select( fogField => fogField.ESRIName )
+					.Concat( new[] { pipeIdField.ESRIName, structureTypeField.ESRIName } ).Distinct().ToArray()
 				);
 
 			// The IDs are written into a single IN list, so a very large reset set produces one
