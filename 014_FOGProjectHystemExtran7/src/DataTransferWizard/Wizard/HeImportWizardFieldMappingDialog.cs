@@ -308,7 +308,11 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.Wizard
                 UpdateMatchCountAndRequiredFieldsAssociatedInternal();
                 // Converts the count into a whole percentage of the visible rows. For example, 7
                 // matches in 9 rows gives 700 / 9 = 77, because integer division truncates.
-                MatchCount = 100 * MatchCount / dgvFieldMapping.Rows.GetRowCount(DataGridViewElementStates.Visible);
+                int visibleRowCount = dgvFieldMapping.Rows.GetRowCount(DataGridViewElementStates.Visible);
+                if (visibleRowCount > 0)
+                {
+                    MatchCount = 100 * MatchCount / visibleRowCount;
+                }
 
                 if (!AreRequiredFieldsAssociated)
                 {
