@@ -206,8 +206,15 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.Wizard
                     else
                     {
                         DisplayedItem item = (DisplayedItem)this.SelectedItem;
-                        m_treeView.Nodes.Find(item.Name, true).FirstOrDefault(l => l.Tag == item);
-                        m_treeView.SelectedNode = m_treeView.Nodes.Find(item.Name, true).FirstOrDefault(l => l.Tag == item);
+                        if (item != null)
+                        {
+                            m_treeView.Nodes.Find(item.Name, true).FirstOrDefault(l => l.Tag == item);
+                            m_treeView.SelectedNode = m_treeView.Nodes.Find(item.Name, true).FirstOrDefault(l => l.Tag == item);
+                        }
+                        else
+                        {
+                            m_treeView.SelectedNode = null;
+                        }
                     }
                 }
                 finally
@@ -245,9 +252,9 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.Wizard
                         if (!this.Focused)
                         {
                             this.Focus();
-
-                            m_timerAutoFocus.Enabled = false;
                         }
+
+                        m_timerAutoFocus.Enabled = false;
                     });
                 }
 
@@ -375,7 +382,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.Wizard
             this.AutoAdjustControl(true, false, true);
 
             // The cap of 100 is the most ComboBox accepts.
-            this.MaxDropDownItems = Math.Min(100, this.Items.Count);
+            this.MaxDropDownItems = Math.Max(1, Math.Min(100, this.Items.Count));
 
             AutoAdjustCustomDropDownControl();
         }
