@@ -11,11 +11,16 @@ namespace FOG.Project.HystemExtran7.ExportImport
   internal static class DotSpatialPolylineConverter
   {
     /// <summary>
-    /// The spatial reference argument is not used, so geographic shapes are not projected here.
+    /// Geographic shapes are projected into the calculation spatial reference.
     /// </summary>
     public static LineString GetDotSpatialLineStringFromEsriRow(IRowBuffer row, ISpatialReference calculationSpatialReference)
     {
-     return GetLineStringFromSegmentCollection((ISegmentCollection)((IFeatureBuffer)row).Shape);
+     IGeometry shape = ((IFeatureBuffer)row).Shape;
+     if (shape.SpatialReference is IGeographicCoordinateSystem)
+     {
+       shape = GeometryUtils.CopyAndProject(shape, calculationSpatialReference);
+     }
+     return GetLineStringFromSegmentCollection((ISegmentCollection)shape);
     }
 
     public static LineString GetDotSpatialLineStringFromEsriGeometry(IGeometry geometry)
