@@ -181,9 +181,13 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
         {
             // Get "parents".
             var modelHystemParameterSet = model.GetEntity<HystemParametersatzDO>(rainAssignment.HystemId);
-            // Both parents must already exist in the model; a missing set or rain gauge leaves a
-            // null here and the name below then fails.
+            // The parameter set must already exist in the model; an assignment whose rain gauge is
+            // missing from the model is not written.
             var modelRaingauge = model.GetEntity<RegenschreiberDO>(rainAssignment.RaingaugeId);
+            if (modelRaingauge == null)
+            {
+                return;
+            }
 
             var modelRainAssignment = model.CreateEntity<RegenschreiberZuordnungDO>();
 
