@@ -388,9 +388,14 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers
                         var importerMessages = importer.Import(objectModel, modifiedElementsIds);
                         result.Messages.AddMessages(importerMessages);
                         var importedElementType = importer.ElementToImportInto;
-                        result.ModifiedElements.Add(
-                            new KeyValuePair<IFogElement, IEnumerable<string>>(importedElementType,
-                                modifiedElementsIds.ToArray()));
+                        if (importedElementType != null)
+                        {
+                            IEnumerable<string> existingIds;
+                            result.ModifiedElements[importedElementType] =
+                                result.ModifiedElements.TryGetValue(importedElementType, out existingIds)
+                                    ? existingIds.Concat(modifiedElementsIds).ToArray()
+                                    : modifiedElementsIds.ToArray();
+                        }
 
                         // Only traced: running more than 10 steps past the estimate does not stop
                         // the import.
