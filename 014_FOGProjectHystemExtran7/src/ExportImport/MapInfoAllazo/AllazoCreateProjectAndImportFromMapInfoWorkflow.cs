@@ -65,7 +65,14 @@ namespace FOG.Project.HystemExtran7.ExportImport.MapInfoAllazo
             // Subscribed before CreateNewProject, since the change event can fire while the
             // project is being created.
             m_extension.ProjectRepository.OnCurrentProjectChanged += m_currentProjectChangedEventHandler;
-            m_extension.ProjectRepository.CreateNewProject();
+            try
+            {
+                m_extension.ProjectRepository.CreateNewProject();
+            }
+            finally
+            {
+                m_extension.ProjectRepository.OnCurrentProjectChanged -= m_currentProjectChangedEventHandler;
+            }
         }
 
         private void OnCurrentProjectChanged()
