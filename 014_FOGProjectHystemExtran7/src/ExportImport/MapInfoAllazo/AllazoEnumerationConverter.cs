@@ -80,7 +80,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.MapInfoAllazo
                 return EMaterialart.Steingueterra;
             try
             {
-                EMaterialart material = (EMaterialart)Enum.Parse(typeof(EMaterialart), materialart);
+                EMaterialart material = (EMaterialart)Enum.Parse(typeof(EMaterialart), materialart, true);
                 // Enum.Parse accepts numeric strings, so this check rejects numbers that are not
                 // defined members, e.g. "999".
                 if (Enum.IsDefined(typeof(EMaterialart), material))
