@@ -104,9 +104,9 @@ namespace FOG.Project.HystemExtran7.ExportImport.MapInfoAllazo
             var gisId = (int)dataReader[m_iGisId];
             var pipe = m_system.CreateEntity<RohrDO>();
             var haltungsnummer = (string)dataReader[m_iHaltungsnummer];
-            // The pipe name comes from the GIS id, not from Haltungsnummer; Haltungsnummer only
-            // goes into the comment and the metadata.
-            pipe.Name = Convert.ToString(gisId);
+            // The pipe name comes from Haltungsnummer, which also goes into the comment and the
+            // metadata.
+            pipe.Name = haltungsnummer;
 
             // The street key goes through Convert.ToString, so a null value becomes an empty
             // string instead of throwing. The street is stored even when empty but is only
