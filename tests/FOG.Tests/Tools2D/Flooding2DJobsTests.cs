@@ -559,5 +559,34 @@ namespace FOG.Tests.Tools2D
                 Assert.Same(summary, ((FeatureLayer)fixture.Structure["ControlSections"].ESRIFeatureLayer).RelationshipClass.OriginClass);
             }
         }
+
+        [Fact]
+        public void A_control_section_with_fewer_result_rows_than_the_one_before_gets_no_values_of_that_one()
+        {
+            using (var fixture = Open2DProject())
+            using (ArcMap.HiddenWindow.TryCreate(fixture.Host.Application, new StringWriter()))
+            {
+                IWorkspace result = GdbUtils.CreateWorkspace(Path.Combine(fixture.Project.GetWorkspace2D(), "Storm.result", "Result2D.gdb"));
+                foreach (var section in new[] { ("CS_KQ1", new[] { 0.5, 1.5 }), ("CS_KQ2", new[] { 2.5 }) })
+                {
+                    ITable runoff = GdbUtils.CreateTable(result, section.Item1, new List<IField> { GdbUtils.CreateField("Runoff", "Runoff") });
+                    foreach (double value in section.Item2)
+                    {
+                        IRow row = runoff.CreateRow();
+                        row.set_Value(runoff.FindField("Runoff"), value);
+                        row.Store();
+                    }
+                }
+
+                Step(new ControlSectionTableVisualizer(fixture.Structure), "VisualizeControlSectionForResult", "Storm", false);
+
+                ITable summary = GdbUtils.OpenTableFromWorkspace(result, "ControlSectionRunoff");
+                ICursor cursor = summary.Search(null, false);
+                IRow kq2 = cursor.NextRow();
+                while (!"KQ2".Equals(kq2.get_Value(summary.FindField("Kontrollquerschnitt")))) kq2 = cursor.NextRow();
+                Assert.Equal(2.5, Convert.ToDouble(kq2.get_Value(summary.FindField("Abfluss_0"))));
+                Assert.IsType<DBNull>(kq2.get_Value(summary.FindField("Abfluss_1")));
+            }
+        }
     }
 }

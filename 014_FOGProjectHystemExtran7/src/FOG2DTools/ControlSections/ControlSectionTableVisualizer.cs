@@ -201,6 +201,10 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.ControlSections
                 foreach (string key in tableNames)
                 {
                     GdbUtils.SetRowValue(rowBuffer, nameFieldIndex, key);
+                    foreach (int valueFieldIndex in valueFieldIndices.Values)
+                    {
+                        GdbUtils.SetRowValue(rowBuffer, valueFieldIndex, (double?)null);
+                    }
                     IDictionary<int, double?> valueInTimestep = GetValuesFromOriginalTable(tables[key], showVolume);
 
                     foreach(var timestepValue in valueInTimestep)
