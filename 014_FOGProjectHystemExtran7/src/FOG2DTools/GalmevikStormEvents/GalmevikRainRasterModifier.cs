@@ -386,9 +386,9 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.GalmevikStormEvents
                         var pointName = (string)GdbUtils.GetRowValue(feature,pointIdField);
                         GdbUtils.SetRowValue(featureBuffer,outputPointNameFieldIndex,pointName);
                         // Polygons whose reference name has no series are not written, so the
-                        // output holds only changed areas. A null name here would throw in
-                        // ContainsKey.
-                        if (rainSerieByReferencePointName.ContainsKey(pointName))
+                        // output holds only changed areas. Polygons without a reference name are
+                        // skipped as well.
+                        if (pointName != null && rainSerieByReferencePointName.ContainsKey(pointName))
                         {
                             var rainSerie = rainSerieByReferencePointName[pointName];
                             var sum = 0;
