@@ -73,6 +73,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.GalmevikStormEvents
             pnlClipLayer.Enabled = chkClipLayer.Checked;
             // The layer combo gets its map here, since it starts with none.
             comboLayer.Map = ApplicationContext.Current.DefaultMapContext.Map;
+            base.OnLoad(e);
         }
 
         #region UI event handlers
