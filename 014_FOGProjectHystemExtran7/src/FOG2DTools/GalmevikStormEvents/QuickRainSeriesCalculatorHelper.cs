@@ -68,12 +68,16 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.GalmevikStormEvents
 				T cellId = pair.Key;
 
 				double result = 0;
-				// A single pixel is taken as it is, even if it is negative or no-data; only
-				// multi-pixel averages skip such values. An empty list gives zero.
+				// A single pixel is taken as it is unless it is negative or no-data, which gives
+				// zero; multi-pixel averages skip such values. An empty list gives zero.
 				if (pair.Value.Count == 1)
 				{
 					var coordinates = new RasterCoordinates { X = pair.Value[0].X, Y = pair.Value[0].Y };
 					result = values[coordinates.X, coordinates.Y];
+					if (result < 0 || result == noData)
+					{
+						result = 0;
+					}
 				}
 				else if(pair.Value.Count > 1)
 				{
