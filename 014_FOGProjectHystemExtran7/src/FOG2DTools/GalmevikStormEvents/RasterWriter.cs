@@ -122,9 +122,9 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.GalmevikStormEvents
 			{
 				sw.WriteLine(string.Format("NCOLS {0}", width));
 				sw.WriteLine(string.Format("NROWS {0}", height));
-				sw.WriteLine(string.Format("XLLCORNER {0}", extent.XMin));
-				sw.WriteLine(string.Format("YLLCORNER {0}", extent.YMin));
-				sw.WriteLine(string.Format("CELLSIZE {0}", cellSizeX));
+				sw.WriteLine(string.Format(System.Globalization.CultureInfo.InvariantCulture, "XLLCORNER {0}", extent.XMin));
+				sw.WriteLine(string.Format(System.Globalization.CultureInfo.InvariantCulture, "YLLCORNER {0}", extent.YMin));
+				sw.WriteLine(string.Format(System.Globalization.CultureInfo.InvariantCulture, "CELLSIZE {0}", cellSizeX));
 				sw.WriteLine(string.Format("NODATA_VALUE {0}", noDataValue));
 
 				//Iterate all rows
