@@ -33,8 +33,8 @@ internal static class RisoSimTableExtensions
         {
             var input = Serialize(table);
             var fileInfo = new FileInfo(filePath);
-            // CreateText creates the file or overwrites an existing one.
-            streamWriter = fileInfo.CreateText();
+            // The writer creates the file or overwrites an existing one.
+            streamWriter = new StreamWriter(fileInfo.FullName, false, EncodingProvider.Encoding);
             // WriteLine adds a line break after the XML text.
             streamWriter.WriteLine(input);
             streamWriter.Close();
@@ -72,7 +72,7 @@ internal static class RisoSimTableExtensions
 
             // Rewind to the start, or ReadToEnd would return nothing.
             memoryStream.Seek(0L, SeekOrigin.Begin);
-            streamReader = new StreamReader(memoryStream);
+            streamReader = new StreamReader(memoryStream, EncodingProvider.Encoding);
             return streamReader.ReadToEnd();
         }
         finally
