@@ -625,11 +625,10 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.ShapefileProcessing {
                 var consoleOut = new StreamWriter(consoleOutputPath);
                 consoleOut.WriteLine("\"" + ffmpegPath + "\" " + callOptions);
 
-                // The ffmpeg log is read from standard error line by line until the first empty
-                // line or end of stream. The loop stops at the first blank line, so any output
-                // after a blank line is not written to the log file.
+                // The ffmpeg log is read from standard error line by line until the end of the
+                // stream, blank lines included, so all output is written to the log file.
                 string resultState = process.StandardError.ReadLine();
-                while (resultState != null && !string.IsNullOrEmpty(resultState)) {
+                while (resultState != null) {
                     consoleOut.WriteLine(resultState);
                     resultState = process.StandardError.ReadLine();
                 }
