@@ -96,8 +96,9 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.Simulation
                 // after completion and must not be used from later callbacks.
                 m_process.Exited += (sender, args) =>
                 {
-                    m_process.Dispose();
-                    m_process = null;
+                    var exited = (Process)sender;
+                    Interlocked.CompareExchange(ref m_process, null, exited);
+                    exited.Dispose();
                 };
                 m_process.Start();
 
