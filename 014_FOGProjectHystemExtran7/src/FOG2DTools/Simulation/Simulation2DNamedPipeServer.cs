@@ -1,6 +1,7 @@
 using Google.Protobuf;
 using Evdania.Simulation.Messages;
 using System;
+using System.IO;
 using System.IO.Pipes;
 using System.Threading;
 
@@ -110,16 +111,21 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.Simulation
                     const int initialBufferSize = 1024;
 
                     var buffer = new byte[initialBufferSize];
-                    var ar = _pipe.BeginRead(buffer, 0, initialBufferSize, null, null);
-                    // A single read is taken as the whole message: a message longer than 1024
-                    // bytes, or split across writes, is parsed truncated.
-                    var readLength = _pipe.EndRead(ar);
+                    var received = new MemoryStream();
+                    int readLength;
+                    do
+                    {
+                        var ar = _pipe.BeginRead(buffer, 0, initialBufferSize, null, null);
+                        // Reads are repeated until the simulator ends the stream, so longer
+                        // or chunked messages are received whole.
+                        readLength = _pipe.EndRead(ar);
+                        received.Write(buffer, 0, readLength);
+                    }
+                    while (readLength > 0);
 
-                    // can read only the part of the message if the buffer was small
-                    // in most cases it's better to have exact buffer for less data
-                    // to read, at least for small messages
-                    var finalMessageBuffer = new byte[readLength];
-                    Array.Copy(buffer, finalMessageBuffer, readLength);
+                    // the collected chunks are joined into an exact buffer
+                    // for parsing
+                    var finalMessageBuffer = received.ToArray();
                     var message = SimulationFinishedDTO.Parser.ParseFrom(finalMessageBuffer);
 
                     var handler = SimulationFinished;
