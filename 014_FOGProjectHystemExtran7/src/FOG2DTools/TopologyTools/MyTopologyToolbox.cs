@@ -246,6 +246,9 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.TopologyTools
         using (var fogProgressBar = progressBar.CreateShareCoverer())
           bufferedBoundaries = GetBufferedFeatureClass(clipFeatureClass, distance, scratchName, fogProgressBar);
 
+        if (bufferedBoundaries == null)
+          return;
+
         // The boundary counts are checked after buffering because an inward buffer can make small
         // polygons vanish entirely.
         int featureNumbEnv = clipFeatureClass.FeatureCount(null);
