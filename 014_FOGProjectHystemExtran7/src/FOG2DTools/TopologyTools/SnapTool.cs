@@ -89,11 +89,17 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.TopologyTools
 
         /// <summary>
         /// Snaps each vertex of the input features to the nearest target vertex within
-        /// snapTolerance. Features of the input class are not excluded, so the same class can be
-        /// passed as both input and target.
+        /// snapTolerance. A class passed as both input and target has its vertices snapped to each
+        /// other as in SpapVerticesWithinFeatureClass, since each vertex would find itself.
         /// </summary>
         public void SnapVerticesOfFeatureClassToVerticesOfFeatureClass(IFeatureClass inputFeatureClass, IFeatureClass targetFeatureClass, double snapTolerance, IFogProgressBar progressBar)
         {
+            if (ReferenceEquals(inputFeatureClass, targetFeatureClass))
+            {
+                SpapVerticesWithinFeatureClass(inputFeatureClass, snapTolerance, progressBar);
+                return;
+            }
+
             progressBar.PrepareSimpleTaskSharing(2);
             SimpleSpatialIndex<SnapTarget> snapTargetCollection;
 
@@ -173,6 +179,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.TopologyTools
                     foreach (IFeature feature in cursor.Features)
                     {
                         var pointCollection = (IPointCollection)feature.ShapeCopy;
+                        if (pointCollection == null) { shareCoverer.Step(); continue; }
 
                         for (int j = 0; j < pointCollection.PointCount; j++)
                         {
