@@ -28,6 +28,7 @@ using FOG.Project.Network;
 using FOG.Tests.Support;
 using Xunit;
 using InletGenerator = FOG.Project.HystemExtran7.FOG2DTools.InletGenerator.InletGenerator;
+using TrenchTool = FOG.Project.HystemExtran7.FOG2DTools.TrenchTool.TrenchTool;
 
 namespace FOG.Tests.Tools2D
 {
@@ -586,6 +587,45 @@ namespace FOG.Tests.Tools2D
                 while (!"KQ2".Equals(kq2.get_Value(summary.FindField("Kontrollquerschnitt")))) kq2 = cursor.NextRow();
                 Assert.Equal(2.5, Convert.ToDouble(kq2.get_Value(summary.FindField("Abfluss_0"))));
                 Assert.IsType<DBNull>(kq2.get_Value(summary.FindField("Abfluss_1")));
+            }
+        }
+
+        [Fact]
+        public void Each_trench_measure_takes_the_elevation_at_the_middle_of_its_piece_of_the_line()
+        {
+            using (var fixture = Open2DProject())
+            {
+                ISpatialReference spatialReference = fixture.Structure["Measures"].ESRISpatialReference;
+                var fields = new[] { "ZStart", "ZEnd", "Width", "Length" }.Select(name => GdbUtils.CreateField(name, name, esriFieldType.esriFieldTypeDouble)).ToList();
+                IFeatureClass axes = GdbUtils.CreateFeatureClass(fixture.Structure.Workspace, "Axes", esriGeometryType.esriGeometryPolyline, spatialReference, fields);
+                IFeature axis = axes.CreateFeature();
+                IPolyline line = Line(0, 0, 100, 0);
+                line.SpatialReference = spatialReference;
+                axis.Shape = line;
+                axis.set_Value(axes.FindField("ZStart"), 10.0);
+                axis.set_Value(axes.FindField("ZEnd"), 8.0);
+                axis.set_Value(axes.FindField("Width"), 2.0);
+                axis.set_Value(axes.FindField("Length"), 10.0);
+                axis.Store();
+                fixture.Host.Application.MxDocument.FocusMap.AddLayer(CartoUtils.CreateFeatureLayer("Axes", axes));
+
+                fixture.Answer("TrenchToolForm", dialog =>
+                {
+                    var boxes = He7ProjectFixture.Controls(dialog).OfType<System.Windows.Forms.ComboBox>().ToList();
+                    boxes[0].SelectedItem = boxes[0].Items.Cast<object>().First(item => item.ToString() == "Axes");
+                    boxes[1].SelectedItem = "ZStart";
+                    boxes[2].SelectedItem = "ZEnd";
+                    boxes[3].SelectedItem = "Width";
+                    boxes[4].SelectedItem = "Length";
+                    He7ProjectFixture.Controls(dialog).OfType<System.Windows.Forms.Button>().Single(b => b.Text == "OK").PerformClick();
+                }, new TrenchTool(fixture.Structure).CreateTreches);
+
+                // Ten measures of 10 m from 10 down to 8; the second lies from 10 to 20 m, its middle at 15 m.
+                IFogElement measures = fixture.Structure["Measures"];
+                IFeatureCursor cursor = measures.ESRIFeatureClass.Search(null, false);
+                IFeature second = cursor.NextFeature();
+                while (Math.Abs(second.Shape.Envelope.XMin - 10) > 0.001) second = cursor.NextFeature();
+                Assert.Equal(9.7, Convert.ToDouble(measures.GetRowValue(second, "ElevationChange")), 6);
             }
         }
     }

@@ -216,6 +216,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.TrenchTool
             IPolygon currentPolygon = bufferPolygon;
             double currentCutPosition = 0;
             double additionalDistance = 0;
+            double previousCutPosition = 0;
             int measureCounter = 0;
             var isEnabled = false;
             while (!isEnabled)
@@ -249,7 +250,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.TrenchTool
                     divisionLenght = (lineLength - (currentCutPosition + additionalDistance)) / countRemainDivisions;
                 }
                 //add measure
-                var t = currentCutPosition;
+                var t = previousCutPosition;
                 currentCutPosition += additionalDistance;
                 additionalDistance = 0;
                 if (measureCounter != 0)
@@ -276,6 +277,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.TrenchTool
                     });
                 }
                 currentPolygon = (IPolygon)leftPart;
+                previousCutPosition = currentCutPosition;
                 currentCutPosition += divisionLenght;
                 measureCounter++;
                 TrenchToolprogressBar.SetPosition(currentCutPosition);
@@ -340,8 +342,8 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.TrenchTool
         }
 
         /// <summary>
-        /// Tries cuts further along the line in 0.01 steps until one succeeds, giving up after
-        /// 5,000,000 tries; skippedDistance reports how far the cut moved.
+        /// Tries cuts further along the line in 0.01 steps until one succeeds, throwing once the
+        /// shifted cut would pass the line end; skippedDistance reports how far the cut moved.
         /// </summary>
         private void CutPolygon(IPolyline polyline, double currentCutPosition, double segmentLength, TrenchCreationArguments trenchCreationArguments, ITopologicalOperator topo,
                         out IGeometry leftPart, out IGeometry rightPart, out double skippedDistance)
@@ -366,10 +368,10 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.TrenchTool
                 }
                 catch
                 {
-                    if (i < multiplier)
+                    if (i < multiplier && currentCutPosition + (i + 1) * 0.01 <= aLine.Length)
                         i++;
                     else
-                        isSigned = true;
+                        throw new InvalidOperationException($"Line with OID = {trenchCreationArguments.Oid} could not be cut at position {currentCutPosition}");
                 }
             }
         }
