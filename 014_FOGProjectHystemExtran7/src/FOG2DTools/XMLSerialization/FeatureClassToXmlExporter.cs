@@ -44,7 +44,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.XMLSerialization
                     var cElem = workspaceDataElements.GetDatasetDataElement(fc, dinfo);
                     // destinationPath is used as a folder prefix with no separator added, so it
                     // must end in '\'; each file is named after its dataset name.
-                    StoreToFile(cElem, destinationPath + fc + ".xml");
+                    StoreToFile(cElem, destinationPath + fc.Name + ".xml");
                     fc = fcList.Next();
                 }
             }
