@@ -273,10 +273,10 @@ namespace FOG.Project.HystemExtran7.GroupFiltering.Controls
 
          AutoAdjustControl(true, false, true);
          // ComboBox caps this at 100.
-         MaxDropDownItems = Math.Min(
+         MaxDropDownItems = Math.Max(1, Math.Min(
             100,
             m_metaGroupFilterCollection.MetaGroups.Count() + m_metaGroupFilterCollection.GroupsNotContainedInAnyMetaGroup.Count()
-            );
+            ));
 
          AutoAdjustCustomDropDownControl();
       }
