@@ -47,7 +47,8 @@ namespace FOG.Project.HystemExtran7
         gbTreatment.Enabled = baseObject.GetNullableValue<bool>("SewageTreatment") == true;
         // Keeps the treatment group's enabled state in step with later treatment changes on the
         // same basin object.
-        baseObject.TreatmentChanged += delegate(object sender, TreatmentChangedEventArgs args) { gbTreatment.Enabled = args.TreatmentActive; };
+        m_treatmentSource = baseObject;
+        baseObject.TreatmentChanged += OnTreatmentChanged;
       }
       // The curve binding check only runs when a single object is edited. It assumes m_object
       // implements IHe7SimpleTabularDataAssociated and warns once, at construction.
@@ -91,6 +92,13 @@ namespace FOG.Project.HystemExtran7
       base.ApplyValueToControl(name, value);
     }
 
+    private He7BasinBaseObject m_treatmentSource;
+
+    private void OnTreatmentChanged(object sender, TreatmentChangedEventArgs args)
+    {
+      gbTreatment.Enabled = args.TreatmentActive;
+    }
+
     private void btnWaterCurveEdit_Click(object sender, EventArgs e)
     {
       // The level curve belongs to one object, so the editor is not opened while several basins
@@ -128,6 +136,11 @@ namespace FOG.Project.HystemExtran7
     /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
     protected override void Dispose(bool disposing)
     {
+      if (disposing && m_treatmentSource != null)
+      {
+        m_treatmentSource.TreatmentChanged -= OnTreatmentChanged;
+        m_treatmentSource = null;
+      }
       if (disposing && (components != null))
       {
         components.Dispose();

@@ -13,6 +13,11 @@ namespace FOG.Project.HystemExtran7.Objects.Soakaways
         /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
         protected override void Dispose(bool disposing)
         {
+            if ( disposing && m_treatmentSource != null )
+            {
+                m_treatmentSource.TreatmentChanged -= OnTreatmentChanged;
+                m_treatmentSource = null;
+            }
             if ( disposing && (components != null) )
             {
                 components.Dispose( );

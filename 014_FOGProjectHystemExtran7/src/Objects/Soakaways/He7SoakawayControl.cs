@@ -56,10 +56,8 @@ namespace FOG.Project.HystemExtran7.Objects.Soakaways
 
                 // Keeps the treatment group's enabled state in step with later treatment changes
                 // on the same basin object.
-                basinObject.TreatmentChanged += ( sender, args ) =>
-                {
-                    gbTreatment.Enabled = args.TreatmentActive;
-                };
+                m_treatmentSource = basinObject;
+                basinObject.TreatmentChanged += OnTreatmentChanged;
             }
 
             // The warning appears only in single-item editing, and the cast requires m_object to
@@ -72,6 +70,13 @@ namespace FOG.Project.HystemExtran7.Objects.Soakaways
         }
 
         #endregion Constructor
+
+        private He7BasinBaseObject m_treatmentSource;
+
+        private void OnTreatmentChanged( object sender, TreatmentChangedEventArgs args )
+        {
+            gbTreatment.Enabled = args.TreatmentActive;
+        }
 
         public override void ApplyValueToControl( string name, object value )
         {
