@@ -255,12 +255,12 @@ namespace FOG.Project.HystemExtran7
         /// </summary>
         public override void SetValueNoValidation( string propertyName, object value )
         {
+            string oldManholeId = propertyName == "ManholeID" ? this.GetValue( propertyName ) as string : null;
             base.SetValueNoValidation( propertyName, value );
             if ( propertyName == "ManholeID" )
             {
-                // By this point the base call has already stored the new value, so both arguments
-                // carry the new ID.
-                SewageTreatmentDataset.OnParentItemRenamed( this.GetValue( propertyName ) as string, ( String ) value );
+                // The old ID is read before the base call stores the new value.
+                SewageTreatmentDataset.OnParentItemRenamed( oldManholeId, ( String ) value );
             }
             // While the manhole has a basin, soakaway or outlet, the top level and the surface
             // level are treated as one value: writing either one mirrors it to the other. The base

@@ -165,6 +165,33 @@ namespace FOG.Tests.Network
             }
         }
 
+        [Fact]
+        public void Renaming_a_manhole_takes_its_sewage_treatment_along()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFeature s1 = fixture.AddManhole("S1", 0, 0, 10.5);
+                var manhole = (FOG.Project.HystemExtran7.He7ManholeObject)fixture.Structure["Manhole"].FogObjectGroup.GetObject(s1.OID);
+                var treatment = manhole.SewageTreatmentDataset.CreateNewItem();
+                treatment.PollutantName = "CSB";
+                treatment.Type = FOG.Project.HystemExtran7.EHe7SewageTreatmentType.Reduction;
+                manhole.SewageTreatmentDataset.AddToCurrentlyEditable(treatment);
+                manhole.Store();
+
+                manhole.SetValueNoValidation("ManholeID", "S9");
+                manhole.Store();
+
+                IFogElement treatments = fixture.Structure["SewageTreatment"];
+                var owners = new System.Collections.Generic.List<string>();
+                ICursor cursor = treatments.ESRITable.Search(null, false);
+                for (IRow row = cursor.NextRow(); row != null; row = cursor.NextRow())
+                {
+                    owners.Add(treatments.GetRowValue<string>(row, "ManholeId"));
+                }
+                Assert.Equal(new[] { "S9" }, owners);
+            }
+        }
+
         // S1 (measured) and S2, tops at 10.5 and bottoms at 7, take their bottoms 3 m below their tops.
         private static double?[] BottomLevelFromTopLevel(He7ProjectFixture fixture, short s2Status, AssignmentMode mode, params int[] selected)
         {
