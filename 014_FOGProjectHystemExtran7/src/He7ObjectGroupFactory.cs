@@ -72,7 +72,6 @@ namespace FOG.Project.HystemExtran7
             m_objectGroups.Add(new He7BoundaryConditionObjectGroup(project, this));
             m_objectGroups.Add(new He7BreaklineObjectGroup(project, this));
             m_objectGroups.Add(new He7Groundclass2DAreaObjectGroup(project, this));
-            m_objectGroups.Add(new He7Groundclass2DAreaObjectGroup(project, this));
             m_objectGroups.Add(new He7InletObjectGroup(project, this));
             m_objectGroups.Add(new He7MeasureObjectGroup(project, this));
             m_objectGroups.Add(new He7Building2DObjectGroup(project, this));
