@@ -224,7 +224,8 @@ namespace FOG.Project.HystemExtran7
         {
           // For standardized special sections the width is taken from the table size that belongs
           // to the current diameter.
-          crossSectionName.GetSpecialSectionSize(Structure, out double width, out _, (double)GetValue("Diameter"));
+          object diameterValue = GetValue("Diameter");
+          crossSectionName.GetSpecialSectionSize(Structure, out double width, out _, diameterValue != null ? (double)diameterValue : 1);
           base.SetValueNoValidation("Width", width);
         }
       }
