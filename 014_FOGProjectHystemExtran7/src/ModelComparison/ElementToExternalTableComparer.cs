@@ -409,7 +409,7 @@ namespace FOG.Project.HystemExtran7.ModelComparison
                 foreach (IRow row in omittedCursorQuery.Rows)
                 {
                     progressBar.Step();
-                    var id = (string)row.Value[idFieldOmitted];
+                    var id = row.Value[idFieldOmitted] as string;
                     // Rows without an id cannot be matched in the model and are ignored.
                     if (string.IsNullOrEmpty(id))
                     {
