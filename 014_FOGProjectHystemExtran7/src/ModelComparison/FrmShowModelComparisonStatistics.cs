@@ -60,10 +60,13 @@ namespace FOG.Project.HystemExtran7.ModelComparison
 			// Features zählen
 			foreach (IDataset dataset in GdbUtils.GetDatasetsOfType(resultWorkspace, esriDatasetType.esriDTFeatureClass))
 			{
-				// Only names with exactly one underscore count. "T_new" gives table "T" and suffix
-				// "_new", while "A_B_new" splits into three parts and is skipped, so its counts
-				// are not reported.
-				var parts = dataset.Name.Split('_');
+				// Names are split at their last underscore. "T_new" gives table "T" and suffix
+				// "_new", and "A_B_new" gives table "A_B" and suffix "_new". Names without an
+				// underscore are skipped.
+				int lastUnderscore = dataset.Name.LastIndexOf('_');
+				var parts = lastUnderscore >= 0
+					? new[] { dataset.Name.Substring(0, lastUnderscore), dataset.Name.Substring(lastUnderscore + 1) }
+					: new[] { dataset.Name };
 				if (parts.Length == 2)
 				{
 					string tableName = parts[0];
