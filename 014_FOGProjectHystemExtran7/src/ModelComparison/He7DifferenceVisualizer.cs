@@ -142,15 +142,15 @@ namespace FOG.Project.HystemExtran7.ModelComparison
           else if (domains.ContainsKey(attributeName))
           {
             IDomain domain = domains[attributeName];
-            // Convert.ToInt32 turns a null value into 0, so a missing value is looked up as code
-            // 0; a non-numeric string throws a FormatException.
-            string name = GdbUtils.GetDomainNameByValue(Convert.ToInt32(currentValue), domain);
+            // A missing value is not looked up and stays null; a non-numeric string throws a
+            // FormatException.
+            string name = currentValue == null ? null : GdbUtils.GetDomainNameByValue(Convert.ToInt32(currentValue), domain);
             // If the code has no entry in the domain, the raw stored value is kept.
             if (name != null)
             {
               currentValue = name;
             }
-            name = GdbUtils.GetDomainNameByValue(Convert.ToInt32(externalValue), domain);
+            name = externalValue == null ? null : GdbUtils.GetDomainNameByValue(Convert.ToInt32(externalValue), domain);
             if (name != null)
             {
               externalValue = name;
