@@ -367,6 +367,7 @@ namespace FOG.Project.HystemExtran7.Network
 
         private void FOGHystemExtranCreateNetworkPipeDialog_Load(object sender, EventArgs e)
         {
+            SetupControl();
         }
 
         #region Windows Form Designer generated code
