@@ -98,6 +98,9 @@ namespace FOG.Project.HystemExtran7.Network.Statistics
             }
 
             foreach (var element in AreasNumberGroupItemsMapping.Keys.Select(name => Structure[name])) {
+                if (element == null) {
+                    continue;
+                }
 
                 // The cast assumes every runoff source dataset of this model is
                 // IHe7AssignableDataset; anything else throws InvalidCastException.
