@@ -9,6 +9,7 @@ using ESRI.ArcGIS.Geometry;
 using FOG.Common.ProgressBars;
 using FOG.Interfaces;
 using FOG.Project;
+using FOG.Project.HystemExtran7;
 using FOG.Project.HystemExtran7.DataTransferWizard;
 using FOG.Project.HystemExtran7.DataTransferWizard.WorkspaceFactories;
 using FOG.Tests.Support;
@@ -123,6 +124,39 @@ namespace FOG.Tests.HystemExtran7
                 Assert.Equal(2, manholes.RowCount);
                 Assert.Equal(1, fixture.Structure["Pipe"].RowCount);
                 Assert.Equal(30, ((IPoint)manholes.ESRIFeatureClass.GetFeature(FeatureOf(manholes, "S2")).Shape).X, 6);
+            }
+        }
+
+        [Fact]
+        public void A_pipe_that_the_transfer_turns_into_a_pump_loses_its_connection_point()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFogElement pipes = fixture.Structure["Pipe"];
+                IFeature h1 = fixture.AddPipe("H1", fixture.AddManhole("S1", 0, 0, 10.5), fixture.AddManhole("S2", 30, 0, 10.2));
+                pipes.SetRowValue(h1, "StructureType", (short)HePipeStructureType.Pipe);
+                h1.Store();
+                IFogElement points = fixture.Structure["ConnectionPoint"];
+                IFeature point = points.ESRIFeatureClass.CreateFeature();
+                point.Shape = h1.ShapeCopy;
+                points.SetRowValue(point, points.Fields.IDFieldName, "H1");
+                point.Store();
+                // In the source H1 is a pump.
+                HeImportWorkspaceLayer source = Open(fixture, CopyOfProjectDatabase(fixture));
+                ITable sourcePipes = source.TryGetTable(((IDataset)pipes.ESRITable).Name);
+                IRow sourceH1 = sourcePipes.GetRow(h1.OID);
+                sourceH1.set_Value(sourcePipes.FindField(pipes.Fields["StructureType"].ESRIName), (short)HePipeStructureType.Pump);
+                sourceH1.Store();
+                IFogElement pumps = fixture.Structure["Pump"];
+                ITable sourcePumps = source.TryGetTable(((IDataset)pumps.ESRITable).Name);
+                IRow pump = sourcePumps.CreateRow();
+                pump.set_Value(sourcePumps.FindField(pumps.Fields.IDField.ESRIName), "H1");
+                pump.Store();
+
+                Transfer(fixture, source, "Manhole", "Pipe", "Pump");
+
+                Assert.Equal((short)HePipeStructureType.Pump, Convert.ToInt16(pipes.GetRowValue(pipes.ESRITable.GetRow(h1.OID), "StructureType")));
+                Assert.Equal(0, points.RowCount);
             }
         }
 

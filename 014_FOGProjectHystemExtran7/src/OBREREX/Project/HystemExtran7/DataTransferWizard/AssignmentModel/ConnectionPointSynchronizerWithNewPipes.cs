@@ -129,15 +129,17 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.AssignmentModel
 					if ( pipe.Status != ObjectImportStatus.Unchanged )
 					{
 						// Only a plain pipe keeps its point; geometry and runoff totals are
-						// refreshed.
-						if ( ( (HeImportPipeInfo) pipe ).NewStructureType == HePipeStructureType.Pipe )
+						// refreshed. An unset new type (0) keeps the original type, as in the
+						// importer's connection point rule.
+						var heInfo = (HeImportPipeInfo) pipe;
+						if ( heInfo.NewStructureType == HePipeStructureType.Pipe || ( (short)heInfo.NewStructureType == default( short ) && heInfo.OriginalStructureType == HePipeStructureType.Pipe ) )
 						{
 							feature.Shape = CreateConnectionPointLine( pipe, pipeElement );
 
 							AddRunoffSoummary( pipe, (IFeatureBuffer) feature );
 							cursor.UpdateCurrent();
 						}
-						else if ( pipe.Status == ObjectImportStatus.New )
+						else
 						{
 							cursor.DeleteCurrent();
 							orphans.Add( id );
