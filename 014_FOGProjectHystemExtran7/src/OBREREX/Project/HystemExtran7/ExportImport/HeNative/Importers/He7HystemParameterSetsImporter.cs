@@ -119,7 +119,10 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers
             RegenschreiberZuordnungDO[] rainAssignments =  m_modelRainAssignmentsByHystemId[hystem.ID].ToArray();
 
             if (!rainAssignments.Any())
+            {
+                m_rainAssignmentDataset.ReconcileEditableItems();
                 return;
+            }
 
             // Only the first assignment per rain gauge is used. Later duplicates for the same
             // gauge are ignored.
