@@ -45,7 +45,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.MapInfoAllazo
 
 		private void InitializeStreams()
 		{
-			m_fileStream = new FileStream(m_databasePath, FileMode.Open);
+			m_fileStream = new FileStream(m_databasePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
 			// ISO-8859-1 maps each byte to exactly one char, so ReadChar consumes one byte per
 			// field position and field widths stay byte-accurate.
 			m_binaryReader = new BinaryReader(m_fileStream, Encoding.GetEncoding("iso-8859-1"));
@@ -138,9 +138,11 @@ namespace FOG.Project.HystemExtran7.ExportImport.MapInfoAllazo
 				sb.Append(m_binaryReader.ReadChar());
 			}
 
-			// An empty or blank numeric field makes Convert throw; invariant culture keeps the
-			// decimal point independent of the machine locale.
-			return Convert.ToDouble(sb.ToString().Replace("\0","").Trim(' '), CultureInfo.InvariantCulture);
+			// A blank numeric field, dBase's null, reads as 0, which the importers take as a
+			// missing coordinate; invariant culture keeps the decimal point independent of the
+			// machine locale.
+			string text = sb.ToString().Replace("\0","").Trim(' ');
+			return text.Length == 0 ? 0 : Convert.ToDouble(text, CultureInfo.InvariantCulture);
 		}
 
 		private short ReadShort()
