@@ -128,6 +128,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.SegmentAndGroundClassEditing
         /// </summary>
         protected override void OnLoad(EventArgs e)
         {
+            base.OnLoad(e);
             TryShowTableFileContent();
         }
 
