@@ -334,6 +334,14 @@ namespace FOG.Project.HystemExtran7
 
         private void txtStormwaterTreatment_TextChanged(object sender, EventArgs e)
         {
+            if (!txtStormwaterTreatment.Focused)
+            {
+                UpdateConnectionPointAssignmentControlsEnabledState();
+            }
+        }
+
+        private void txtStormwaterTreatment_Leave(object sender, EventArgs e)
+        {
             UpdateConnectionPointAssignmentControlsEnabledState();
         }
 
@@ -1009,6 +1017,7 @@ namespace FOG.Project.HystemExtran7
             resources.ApplyResources(this.txtStormwaterTreatment, "txtStormwaterTreatment");
             this.txtStormwaterTreatment.Name = "txtStormwaterTreatment";
             this.txtStormwaterTreatment.TextChanged += new System.EventHandler(this.txtStormwaterTreatment_TextChanged);
+            this.txtStormwaterTreatment.Leave += new System.EventHandler(this.txtStormwaterTreatment_Leave);
             //
             // btnFindStormwaterTreatmentId
             //

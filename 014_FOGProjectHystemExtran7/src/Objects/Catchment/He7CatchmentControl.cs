@@ -272,6 +272,7 @@ namespace FOG.Project.HystemExtran7.Objects.Catchment
             resources.ApplyResources(this.txtStormwaterTreatment, "txtStormwaterTreatment");
             this.txtStormwaterTreatment.Name = "txtStormwaterTreatment";
             this.txtStormwaterTreatment.TextChanged += new EventHandler(this.txtStormwaterTreatment_TextChanged);
+            this.txtStormwaterTreatment.Leave += new EventHandler(this.txtStormwaterTreatment_Leave);
             // 
             // btnFindStormwaterTreatmentId
             // 
@@ -574,10 +575,18 @@ namespace FOG.Project.HystemExtran7.Objects.Catchment
         }
 
         /// <summary>
-        /// This runs on every text change, so each typed character runs a count query and may
-        /// rewrite the inlet.
+        /// This runs on text changes made while the box has no focus. Typed text is checked
+        /// when the box loses focus.
         /// </summary>
         private void txtStormwaterTreatment_TextChanged(object sender, EventArgs e)
+        {
+            if (!this.txtStormwaterTreatment.Focused)
+            {
+                UpdateConnectionPointAssignmentControlsEnabledState();
+            }
+        }
+
+        private void txtStormwaterTreatment_Leave(object sender, EventArgs e)
         {
             UpdateConnectionPointAssignmentControlsEnabledState();
         }
