@@ -31,11 +31,11 @@ namespace FOG.Project.HystemExtran7.Objects.ControlSection
         {
             // Reuse the previously chosen result only while its "<name>.result" folder still
             // exists in the 2D workspace; otherwise the selector starts with no selection.
-            if (Directory.Exists(Path.Combine(fogObject.Project.GetWorkspace2D(), previouslySelectedResult + ".result")))
+            if (fogObject != null && Directory.Exists(Path.Combine(fogObject.Project.GetWorkspace2D(), previouslySelectedResult + ".result")))
             {
                 this.cmbResult.Initialize(fogObject.Project, previouslySelectedResult);
             }
-            else {
+            else if (fogObject != null) {
                 this.cmbResult.Initialize(fogObject.Project, null);
             }
             this.InitializeControlBindingToElement(objectGroupFactory, groupName);
