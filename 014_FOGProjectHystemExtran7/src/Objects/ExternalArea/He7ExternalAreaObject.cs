@@ -168,11 +168,12 @@ namespace FOG.Project.HystemExtran7.Objects.ExternalArea
             double toHeight = GetNullableValue<double>("ToHeight").GetValueOrDefault();
             double length = GetNullableValue<double>("Length").GetValueOrDefault();
 
-            // A rising flow path or a zero length gives slope 0; the terrain factor is then left
-            // at its previous value.
+            // A rising flow path or a zero length gives slope 0; the terrain factor is then set
+            // to 0 as well.
             if (fromHeight < toHeight || length == 0)
             {
                 SetValueNoValidation(SLOPE, 0d);
+                SetValueNoValidation(OROHYDROGRAPHIC_FACTOR, 0d);
                 return;
             }
 
