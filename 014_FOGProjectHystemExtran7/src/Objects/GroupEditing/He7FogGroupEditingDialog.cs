@@ -56,7 +56,10 @@ namespace FOG.Project.HystemExtran7.Objects.GroupEditing
             try
             {
                 base.OnLoad(e);
-                m_mainStrategy.Initialize();
+                if (m_mainStrategy != null)
+                {
+                    m_mainStrategy.Initialize();
+                }
                 // Offsets the form by half the space left over in the primary screen's working
                 // area; for example, a 1920x1040 area and an 800x600 form give (560, 220).
                 Location = new Point((Screen.PrimaryScreen.WorkingArea.Right - Screen.PrimaryScreen.WorkingArea.Left - Width) / 2,
@@ -73,7 +76,10 @@ namespace FOG.Project.HystemExtran7.Objects.GroupEditing
             base.OnFormClosed(e);
             // Disposed only after base.OnFormClosed has raised FormClosed, so its handlers still
             // see the strategy. GroupEditingSession must be read before this point.
-            m_mainStrategy.Dispose();
+            if (m_mainStrategy != null)
+            {
+                m_mainStrategy.Dispose();
+            }
             m_mainStrategy = null;
         }
 
