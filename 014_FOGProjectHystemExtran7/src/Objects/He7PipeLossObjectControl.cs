@@ -87,6 +87,13 @@ namespace FOG.Project.HystemExtran7.Objects
         btnToRoughnessValue.Visible = false;
         btnToTotal.Visible = false;
       }
+      else
+      {
+        btnSetRoughness.Enabled = true;
+        btnToLossCoefficient.Enabled = true;
+        btnToRoughnessValue.Visible = true;
+        btnToTotal.Visible = true;
+      }
 
       // Initialize Control
       Init(fogObject);
