@@ -136,6 +136,28 @@ namespace FOG.Tests.Project
         }
 
         [Fact]
+        public void Group_editing_the_inflow_of_a_direct_point_source_adds_its_infiltration_to_the_stored_inflow()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFogElement sources = fixture.Structure["PointSource"];
+                IFeature source = fixture.AddPoint("PointSource", "P1", 10, 20);
+                sources.SetRowValue(source, "Source", (short)2);
+                sources.SetRowValue(source, "InfiltrationWater", 10.0);
+                sources.SetRowValue(source, "Factor", 1.0);
+                source.Store();
+
+                IFogGroupEditingContext session = fixture.Structure.StartGroupEditing();
+                IFogElementGroupEditing group = session.GetObjectGroup("PointSource");
+                group.Load(false, null);
+                group.Objects.Single(o => o.OID == source.OID).SetValue("InflowDirect", 2.0);
+                session.Save();
+
+                Assert.Equal(2.2, (double)sources.GetRowValue(sources.ESRITable.GetRow(source.OID), "Inflow"), 6);
+            }
+        }
+
+        [Fact]
         public void Project_settings_stored_in_the_project_folder_are_loaded_back()
         {
             using (var fixture = new He7ProjectFixture())

@@ -134,8 +134,9 @@ internal class InflowAlgoritms
                 algorithm.Infiltration =
                     pointSourceObject.GetNullableValue<double>("InfiltrationWater");
                 algorithm.Population = pointSourceObject.GetNullableValue<double>("Persons");
-                // HasTimePattern is not set here, so it keeps whatever the shared instance got
-                // from an earlier call.
+                // The time pattern is not read here, so HasTimePattern is reset on the shared
+                // instance.
+                algorithm.HasTimePattern = false;
                 algorithm.Factor = factor;
                 return algorithm;
             }
@@ -161,10 +162,9 @@ internal class InflowAlgoritms
         {
             case He7PointSourceSourceType.Direct:
             {
-                // Infiltration is not read in this overload, so the shared instance keeps any
-                // value left from an earlier call.
                 var algorithm = GetOrCreateAlgorithm<DirectInflowAlgorithm>();
                 algorithm.Inflow = pointSourceObject.GetNullableValue<double>("InflowDirect");
+                algorithm.Infiltration = pointSourceObject.GetNullableValue<double>("InfiltrationWater");
                 algorithm.Factor = factor;
                 return algorithm;
             }
@@ -191,8 +191,9 @@ internal class InflowAlgoritms
                 algorithm.Infiltration =
                     pointSourceObject.GetNullableValue<double>("InfiltrationWater");
                 algorithm.Population = pointSourceObject.GetNullableValue<double>("Persons");
-                // HasTimePattern is not set here either, so it keeps the value from an earlier
-                // call on the shared instance.
+                // The time pattern is not read here either, so HasTimePattern is reset on the
+                // shared instance.
+                algorithm.HasTimePattern = false;
                 algorithm.Factor = factor;
                 return algorithm;
             }
