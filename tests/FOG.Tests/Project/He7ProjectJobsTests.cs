@@ -136,6 +136,24 @@ namespace FOG.Tests.Project
         }
 
         [Fact]
+        public void Group_editing_saves_the_independent_assignment_of_a_virtual_area_without_a_virtual_location()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFeature area = fixture.AddArea("VirtualArea", "V1", 0, 0, 10, 10);
+                IFogElement virtualAreas = fixture.Structure["VirtualArea"];
+
+                IFogGroupEditingContext session = fixture.Structure.StartGroupEditing();
+                IFogElementGroupEditing group = session.GetObjectGroup("VirtualArea");
+                group.Load(false, null);
+                group.Objects.Single(o => o.OID == area.OID).SetValue("IndependentAssignment", (short)1);
+                session.Save();
+
+                Assert.Equal((short)1, virtualAreas.GetRowValue(virtualAreas.ESRITable.GetRow(area.OID), "IndependentAssignment"));
+            }
+        }
+
+        [Fact]
         public void Group_editing_the_inflow_of_a_direct_point_source_adds_its_infiltration_to_the_stored_inflow()
         {
             using (var fixture = new He7ProjectFixture())

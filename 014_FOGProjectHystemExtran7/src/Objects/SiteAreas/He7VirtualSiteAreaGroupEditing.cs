@@ -33,7 +33,7 @@ namespace FOG.Project.HystemExtran7.Objects.SiteAreas
           obj.Values.TryGetValue(index, out val);
           // VirtualLocation is stored as a short; null counts as 0. A virtual location forces
           // IndependentAssignment to 1, which agrees with IsIndependentlyAssignable.
-          if ((short)(val ?? 0) != 0)
+          if ((short)(val ?? (short)0) != 0)
           {
             obj.Values[indexInlineAssignment] = (short) 1;
           }
