@@ -1097,6 +1097,7 @@ namespace FOG.Project.HystemExtran7.Objects.StormWaterTreatment
             this.btnDeleteConnection.ImageList = this.imageList1;
             this.btnDeleteConnection.Name = "btnDeleteConnection";
             this.btnDeleteConnection.UseVisualStyleBackColor = true;
+            this.btnDeleteConnection.Click += new System.EventHandler(this.btnDeleteConnection_Click);
             // 
             // imageList1
             // 
