@@ -209,6 +209,7 @@ namespace FOG.Project.HystemExtran7.Objects.StormWaterTreatment
             bool stored = base.Store();
             if (stored)
             {
+                m_coordinatesChanged = false;
                 var newInlet = GetValue<string>(He7StormWaterTreatmentObject.PROPERTY_INLETID);
 
                 // A renamed ID would leave connection lines keyed to the old name, so they are
