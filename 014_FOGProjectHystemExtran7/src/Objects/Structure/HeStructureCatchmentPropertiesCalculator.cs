@@ -411,6 +411,11 @@ namespace FOG.Project.HystemExtran7.Objects.Structure
                 foreach (IFeature feature in cursor.Features)
                 {
                     string id = flaeche.GetRowValue<string>(feature, flaeche.Fields.IDFieldName);
+                    if (string.IsNullOrEmpty(id))
+                    {
+                        continue;
+                    }
+
                     // This lookup spans all five area tables. The same id in, say, Building and
                     // Road is reported as a duplicate even though the tables differ.
                     if (m_flaechen.ContainsKey(id))
@@ -486,6 +491,11 @@ namespace FOG.Project.HystemExtran7.Objects.Structure
                 foreach (IFeature feature in cursor.Features)
                 {
                     string id = einzeleinleiter.GetRowValue<string>(feature, einzeleinleiter.Fields.IDFieldName);
+                    if (string.IsNullOrEmpty(id))
+                    {
+                        continue;
+                    }
+
                     if (m_einzeleinleiter.ContainsKey(id))
                     {
                         throw new FogValidationException(string.Format(Resources.DUPLICATE_NAME_FOUND_IN_TABLE, id, einzeleinleiter.DBName));
