@@ -52,10 +52,11 @@ namespace FOG.Project.HystemExtran7.Objects.Structure
                 // The click arrives in the map's spatial reference, so a copy is projected into
                 // the object's geometry reference before its coordinates are stored. The original
                 // point is left untouched.
-                IPoint projectedPoint = GeometryUtils.Project(GeometryUtils.CreateCopy(point), m_object.Geometry.SpatialReference);
-
                 if (m_object != null)
                 {
+                    ISpatialReference targetReference = m_object.Geometry?.SpatialReference
+                        ?? ((IGeoDataset)m_object.Structure["Bauwerk"].ESRIFeatureClass).SpatialReference;
+                    IPoint projectedPoint = GeometryUtils.Project(GeometryUtils.CreateCopy(point), targetReference);
                     // X and Y are written without validation, so a click never fails on a field
                     // rule. The bound numeric controls still limit what can be typed.
                     m_object.SetValueNoValidation("X", projectedPoint.X);
