@@ -39,6 +39,33 @@ namespace FOG.Tests.Network
         }
 
         [Fact]
+        public void Storing_a_weir_of_a_pipe_makes_the_pipe_row_a_weir_without_slope()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFeature s1 = fixture.AddManhole("S1", 0, 0, 10.5);
+                IFeature s2 = fixture.AddManhole("S2", 30, 0, 10.2);
+                IFeature h1 = AddPipe(fixture, "H1", s1, s2, 30);
+                IFogElement pipes = fixture.Structure["Pipe"];
+                pipes.SetRowValue(h1, "Slope", 1.0);
+                h1.Store();
+                IFogElement weirs = fixture.Structure["Weir"];
+                IFeature w1 = weirs.ESRIFeatureClass.CreateFeature();
+                w1.Shape = h1.ShapeCopy;
+                weirs.SetRowValue(w1, weirs.Fields.IDFieldName, "H1");
+                w1.Store();
+
+                IFogObject weir = weirs.FogObjectGroup.GetObject(w1.OID);
+                ((IFogDynamicObject)weir).SetValue("CrestLevel", 10.8);
+                weir.Store();
+
+                IRow row = pipes.ESRITable.GetRow(h1.OID);
+                Assert.Equal((short)FOG.Project.HystemExtran7.HePipeStructureType.Weir, pipes.GetRowValue(row, "StructureType"));
+                Assert.Equal(0d, pipes.GetRowValue(row, "Slope"));
+            }
+        }
+
+        [Fact]
         public void Pipe_levels_take_the_manhole_invert_levels_except_measured_ones_and_get_their_slope()
         {
             using (var fixture = new He7ProjectFixture())

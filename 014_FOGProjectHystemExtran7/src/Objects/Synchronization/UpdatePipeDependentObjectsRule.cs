@@ -124,6 +124,8 @@ namespace FOG.Project.HystemExtran7.Objects.Synchronization
                                     "Slope",
                                     0d);
                             }
+
+                            cursor.UpdateCurrent();
                         }
                     }
                 }
