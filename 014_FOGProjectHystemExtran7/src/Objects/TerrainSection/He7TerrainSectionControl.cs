@@ -39,16 +39,19 @@ namespace FOG.Project.HystemExtran7.Objects.TerrainSection
         public He7TerrainSectionControl(IFogObject fogObject, string groupName, IFogObjectGroupFactory objectGroupFactory)
             : this()
         {
-            // Preselect the remembered model only if its ".model" folder still exists in the 2D
-            // workspace of this project; otherwise pass null.
-            this.cmbModel.Initialize(fogObject.Project, Directory.Exists(Path.Combine(fogObject.Project.GetWorkspace2D(), previouslySelectedModel + ".model"))
-                                                                    ? previouslySelectedModel
-                                                                    : null);
+            if (fogObject != null)
+            {
+                // Preselect the remembered model only if its ".model" folder still exists in the 2D
+                // workspace of this project; otherwise pass null.
+                this.cmbModel.Initialize(fogObject.Project, Directory.Exists(Path.Combine(fogObject.Project.GetWorkspace2D(), previouslySelectedModel + ".model"))
+                                                                        ? previouslySelectedModel
+                                                                        : null);
 
-            // Same check for the remembered result, against a ".result" folder.
-            this.cmbResult.Initialize(fogObject.Project, Directory.Exists(Path.Combine(fogObject.Project.GetWorkspace2D(), previouslySelectedResult + ".result"))
-                                                                     ? previouslySelectedResult
-                                                                     : null);
+                // Same check for the remembered result, against a ".result" folder.
+                this.cmbResult.Initialize(fogObject.Project, Directory.Exists(Path.Combine(fogObject.Project.GetWorkspace2D(), previouslySelectedResult + ".result"))
+                                                                         ? previouslySelectedResult
+                                                                         : null);
+            }
 
             InitializeControlBindingToElement(objectGroupFactory, groupName);
             this.AddControlStrategy(new FogDataControlStrategy("TerrainSectionID", FogObjectPropertyType.String, this.txtTerrainSectionID));
