@@ -104,7 +104,7 @@ namespace FOG.Project.HystemExtran7.Objects.Valve
 			}
 			else if (name == "EventIndividual")
 			{
-				bool enabled = FogValuesConverter.ToBoolean(value, false);
+				bool enabled = FogValuesConverter.ToBoolean(value, false) && chbEventBalance.Checked;
 				nmBeginFlowValue.Enabled = enabled;
 				nmEndFlowValue.Enabled = enabled;
 				nmSeparationDuration.Enabled = enabled;
