@@ -386,10 +386,6 @@ namespace FOG.Project.HystemExtran7.Project
                     }
                 }
             }
-
-            // This passes meta-group ids where CopyMetaGroupAssignments filters on GroupId, so the
-            // assignment rows it copies depend on how those two id spaces overlap.
-            CopyMetaGroupAssignments(metaGroupNames);
         }
     }
 }

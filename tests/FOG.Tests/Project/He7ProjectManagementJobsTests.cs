@@ -203,6 +203,44 @@ namespace FOG.Tests.Project
             }
         }
 
+        [Fact]
+        public void Cutting_a_project_copies_the_meta_group_assignments_of_the_copied_groups_alone()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFeature pipe = fixture.AddPipe("H1", fixture.AddManhole("S1", 0, 0, 10.5), fixture.AddManhole("S2", 30, 0, 10.2));
+                fixture.Select("Pipe", pipe);
+                // Group A holds the pipe and belongs to meta-group M; a group named M as well
+                // belongs to meta-group X.
+                AddRow(fixture, "GroupFeatures", "ElementType", fixture.Structure["Pipe"].DBName, "ElementId", "H1", "GroupId", "A");
+                AddRow(fixture, "Groups", "GroupId", "A");
+                AddRow(fixture, "Groups", "GroupId", "M");
+                AddRow(fixture, "MetaGroups", "MetaGroupId", "M");
+                AddRow(fixture, "MetaGroups", "MetaGroupId", "X");
+                AddRow(fixture, "MetaGroupAssignments", "MetaGroupId", "M", "GroupId", "A");
+                AddRow(fixture, "MetaGroupAssignments", "MetaGroupId", "X", "GroupId", "M");
+                IFogProjectRepository repository = fixture.Extension.ProjectRepository;
+
+                fixture.Answer("CopyProjectDialog", ClickOk, () => repository.CutProject(fixture.Project));
+                repository.OpenProject(repository.GetProject(Path.Combine(Path.GetDirectoryName(fixture.ProjectFolder), "Model_1", "Model_1.mxd")));
+
+                IFogStructure cut = repository.CurrentProject.Structure;
+                Assert.Equal(1, cut["MetaGroupAssignments"].ESRITable.RowCount(null));
+                Assert.Equal(1, cut["MetaGroups"].ESRITable.RowCount(null));
+            }
+        }
+
+        private static void AddRow(He7ProjectFixture fixture, string elementName, params string[] fieldsAndValues)
+        {
+            IFogElement element = fixture.Structure[elementName];
+            IRow row = element.ESRITable.CreateRow();
+            for (int i = 0; i < fieldsAndValues.Length; i += 2)
+            {
+                element.SetRowValue(row, fieldsAndValues[i], fieldsAndValues[i + 1]);
+            }
+            row.Store();
+        }
+
         private static string PipeId(He7ProjectFixture fixture, IFeature pipe, string field = "PipeID")
         {
             IFogElement pipes = fixture.Structure["Pipe"];
