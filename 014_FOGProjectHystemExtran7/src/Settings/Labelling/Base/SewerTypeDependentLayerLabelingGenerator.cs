@@ -111,14 +111,18 @@ namespace FOG.Project.HystemExtran7.Settings.Labelling.Base
             {
                 var annotationProperties = annotationPropertiesPerType[sewerType];
                 var isNewAnnotationProp = annotationProperties == null;
+                var existingAnnotationProp = annotationProperties;
 
-                // May replace the instance when the label engine kind has changed; only instances
-                // that were null before are added to the collection, so a replaced existing class
-                // is not re-added here.
+                // May replace the instance when the label engine kind has changed; a replaced
+                // existing class is removed and its replacement is added to the collection.
                 ConstructAnnotationForType(sewerType, typeFieldName, ref annotationProperties);
 
-                if (isNewAnnotationProp)
+                if (!ReferenceEquals(existingAnnotationProp, annotationProperties))
                 {
+                    if (!isNewAnnotationProp)
+                    {
+                        annotationPropertiesCollection.Remove(existingAnnotationProp);
+                    }
                     annotationPropertiesCollection.Add(annotationProperties);
                 }
             }

@@ -67,12 +67,17 @@ namespace FOG.Project.HystemExtran7.Settings.Labelling.Base
                 annotationProperties = annotationPropertiesCollection.get_Properties(0);
             }
 
-            // Checked before the call because ConstructSingleAnnotation may replace a null
-            // reference with a new object, which then has to be added to the collection.
-            bool newAnnotationProperties = (annotationProperties == null);
+            // Kept before the call because ConstructSingleAnnotation may replace the reference with
+            // a new object (none yet, or one of the other label engine), which then takes the old
+            // one's place in the collection.
+            IAnnotateLayerProperties existingAnnotationProperties = annotationProperties;
             ConstructSingleAnnotation(ref annotationProperties);
-            if (newAnnotationProperties)
+            if (!ReferenceEquals(existingAnnotationProperties, annotationProperties))
             {
+                if (existingAnnotationProperties != null)
+                {
+                    annotationPropertiesCollection.Remove(existingAnnotationProperties);
+                }
                 annotationPropertiesCollection.Add(annotationProperties);
             }
         }
