@@ -210,9 +210,16 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.CrossingSections
             }
             set
             {
+                var oldTable = m_tableValues as FogCrossSectionTableValues;
+                if (oldTable != null)
+                    oldTable.Modified -= OnTableModified;
                 m_tableValues = value;
-                // Writes to the row only if a table change has already been flagged. Assigning a
-                // new table by itself does not set the flag.
+                var newTable = m_tableValues as FogCrossSectionTableValues;
+                if (newTable != null)
+                    newTable.Modified += OnTableModified;
+                // Assigning a table flags a table change, so the new points are written to the row.
+                if (m_tableValues != null)
+                    SetTableModified();
                 ApplyTableChanges();
             }
         }
