@@ -150,9 +150,9 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.CrossingSections
             if (newCrossSection == null)
             {
                 newCrossSection = dataset.CreateNewItem();
-                // The new item takes the source Name as its ID, so later conversions of the same
+                // The new item takes the source ID as its ID, so later conversions of the same
                 // profile find and overwrite it.
-                newCrossSection.AssignId(crossSection.Name);
+                newCrossSection.AssignId(crossSection.ID);
                 dataset.Items.Add(newCrossSection);
             }
             else
