@@ -123,10 +123,10 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.CrossingSections.Tools
 
         public override bool AcceptMouseEvent(object sender, System.Windows.Forms.MouseEventArgs e, MouseEventType eventType)
         {
-            // Only left mouse-down and mouse-up are accepted, so moves are not filtered through
-            // this check.
+            // Only left mouse-down, mouse-up and double click are accepted, so moves are not
+            // filtered through this check.
             return (e.Button == System.Windows.Forms.MouseButtons.Left)&&((eventType == MouseEventType.MouseDown)
-                                        ||(eventType == MouseEventType.MouseUp));
+                                        ||(eventType == MouseEventType.MouseUp)||(eventType == MouseEventType.DoubleClick));
         }
     }
 }
