@@ -72,6 +72,37 @@ namespace FOG.Tests.Parameters
             }
         }
 
+        [Fact]
+        public void A_cleared_factor_of_a_flow_pattern_counts_as_zero()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFogElement patterns = fixture.Structure["FlowPatterns"];
+                IRow pattern = patterns.ESRITable.CreateRow();
+                patterns.SetRowValue(pattern, "TimePatternID", "F1");
+                pattern.Store();
+                double factor;
+
+                using (HiddenWindow.TryCreate(fixture.Host.Application, new StringWriter()))
+                {
+                    fixture.Structure.ParameterSetManager.Show(null, new FogItemEditorFilter { ElementName = "FlowPatterns", Id = "F1" });
+                    using (Form dialog = CommonUtils.FindOpenedForms<FogMultipleParameterSetsDialog>().Single())
+                    {
+                        var grid = (DataGridView)dialog.Controls.Find("dgvHourlyVariation", true).Single();
+                        DataGridViewColumn factorColumn = grid.Columns.Cast<DataGridViewColumn>().Single(column => !column.ReadOnly);
+                        // What the grid's own parsing stores for a cleared cell.
+                        grid[factorColumn.Index, 0].Value = System.DBNull.Value;
+                        var sets = ((FOG.Project.HystemExtran7.IHe7ParameterSetManager)fixture.Structure.ParameterSetManager).ParameterSets;
+                        var set = (FOG.Project.HystemExtran7.IHe7DryWeatherFlowParameterSet)sets["FlowPatterns"];
+                        factor = set.Dataset.Items.GetById("F1").HourlyVariation[0].Value;
+                        dialog.Close();
+                    }
+                }
+
+                Assert.Equal(0.0, factor);
+            }
+        }
+
         [Theory]
         [InlineData("Groundtypes", "0")]
         [InlineData("SegmentClass", "1")]

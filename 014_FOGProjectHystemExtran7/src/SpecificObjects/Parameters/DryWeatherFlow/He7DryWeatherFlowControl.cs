@@ -387,7 +387,8 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.DryWeatherFlow
 
                         // An empty cell counts as 0. The cast expects a double, as produced by
                         // CellParsing or the column's ValueType.
-                        value = (double)(Grid[e.ColumnIndex, e.RowIndex].Value ?? 0.0);
+                        object cellValue = Grid[e.ColumnIndex, e.RowIndex].Value;
+                        value = cellValue == null || cellValue is DBNull ? 0.0 : (double)cellValue;
                         // Values are stored with 2 decimals, e.g. 1.236 becomes 1.24. The cell
                         // shows the same rounded value that goes into the model.
                         value = Math.Round(value, 2);
