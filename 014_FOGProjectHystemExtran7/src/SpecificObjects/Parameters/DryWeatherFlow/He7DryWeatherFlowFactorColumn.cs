@@ -31,7 +31,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.DryWeatherFlow
             double parsedValue;
             // No sign is allowed, so text with a leading minus fails both parses.
             NumberStyles numberStyles = NumberStyles.AllowLeadingWhite | NumberStyles.AllowTrailingWhite |
-                NumberStyles.AllowDecimalPoint | NumberStyles.AllowThousands | NumberStyles.AllowExponent;
+                NumberStyles.AllowDecimalPoint | NumberStyles.AllowExponent;
             if (double.TryParse(cellValue, numberStyles, CultureInfo.CurrentCulture, out parsedValue)
                 || double.TryParse(cellValue, numberStyles, CultureInfo.InvariantCulture, out parsedValue))
             {
