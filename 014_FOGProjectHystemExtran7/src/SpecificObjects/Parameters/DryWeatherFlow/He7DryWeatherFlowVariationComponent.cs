@@ -50,6 +50,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.DryWeatherFlow
         void ISupportInitialize.EndInit()
         {
             IsBeingInitialized = false;
+            Validate();
             // Shape rebuilds are skipped while initializing, so the shape is rebuilt once here
             // with the final values.
             GenerateNewShape();
