@@ -73,6 +73,39 @@ namespace FOG.Tests.Parameters
         }
 
         [Fact]
+        public void An_extran_set_with_a_hystem_set_and_parallel_calculation_off_keeps_it_off_when_shown()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFogElement hystemSets = fixture.Structure["HystemParameterSets"];
+                IRow hystem = hystemSets.ESRITable.CreateRow();
+                hystemSets.SetRowValue(hystem, "HystemParamID", "H1");
+                hystem.Store();
+                IFogElement extranSets = fixture.Structure["ExtranParameterSets"];
+                IRow extran = extranSets.ESRITable.CreateRow();
+                extranSets.SetRowValue(extran, "ExtranParamID", "E1");
+                extranSets.SetRowValue(extran, "HystemParameterSet", "H1");
+                extranSets.SetRowValue(extran, "ParallelHystemCalculation", false);
+                extran.Store();
+                bool parallel;
+
+                using (HiddenWindow.TryCreate(fixture.Host.Application, new StringWriter()))
+                {
+                    fixture.Structure.ParameterSetManager.Show(null, new FogItemEditorFilter { ElementName = "ExtranParameterSets", Id = "E1" });
+                    using (Form dialog = CommonUtils.FindOpenedForms<FogMultipleParameterSetsDialog>().Single())
+                    {
+                        var sets = ((FOG.Project.HystemExtran7.IHe7ParameterSetManager)fixture.Structure.ParameterSetManager).ParameterSets;
+                        var set = (FOG.Project.HystemExtran7.IHe7ExtranParameterSet)sets["ExtranParameterSets"];
+                        parallel = set.Dataset.Items.GetById("E1").ParallelHystemCalculation;
+                        dialog.Close();
+                    }
+                }
+
+                Assert.False(parallel);
+            }
+        }
+
+        [Fact]
         public void A_cleared_factor_of_a_flow_pattern_counts_as_zero()
         {
             using (var fixture = new He7ProjectFixture())

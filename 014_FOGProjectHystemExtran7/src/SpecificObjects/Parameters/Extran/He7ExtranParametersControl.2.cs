@@ -189,11 +189,11 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Extran
 		private void UpdateCombinedSimulationButtonAndParallelHystemSimulationCheckbox(IHe7Extran item)
 		{
 			// Parallel calculation depends on a Hystem parameter set. A null or empty set id
-			// disables both dependent checkboxes, and the parallel flag follows that state: it is
-			// switched on whenever a set is chosen and off when none is.
+			// disables both dependent checkboxes, and the parallel flag is switched off when no set
+			// is chosen; otherwise the item's own choice is kept.
 			var enable = !string.IsNullOrEmpty(item.HystemParameterSetId);
 			chkParallelHystemCalculation.Enabled = chkNoWaveOutput.Enabled = enable;
-			chkParallelHystemCalculation.Checked = enable;
+			chkParallelHystemCalculation.Checked = enable && item.ParallelHystemCalculation;
 			// The checkbox was set from code, so the mediator is notified explicitly; the stored
 			// ParallelHystemCalculation value can then follow the new checked state.
 			OnControlUpdatedFromCode(chkParallelHystemCalculation);
@@ -233,12 +233,11 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Extran
 		/// <param name="item">The item</param>
 		private void UpdateNoWaveOutputCheckbox(IHe7Extran item)
 		{
-			// No-wave output is only available with parallel calculation, and the stored flag is
-			// forced to the same value. Switching parallel calculation on therefore also switches
-			// no-wave output on, and turning it off clears it.
+			// No-wave output is only available with parallel calculation. Turning parallel
+			// calculation off clears the stored flag; while it is on, the user's choice is kept.
 			var enable = item.ParallelHystemCalculation;
 			chkNoWaveOutput.Enabled = enable;
-			item.NoWaveOutput = enable;
+			item.NoWaveOutput = enable && item.NoWaveOutput;
 		}
 
 		/// <summary>
