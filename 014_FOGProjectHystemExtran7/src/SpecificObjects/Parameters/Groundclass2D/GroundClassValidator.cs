@@ -65,7 +65,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Groundclass2D
         internal static IFogValidationResult ValidateManningStrickler(double value)
         {
             FOGValidationResult validationinfo = null;
-            if (value <= 1)
+            if (value <= 1 || value > manningStricklerCoef_MaxValue)
             {
                 if (value < manningStricklerCoef_MinValue || value > manningStricklerCoef_MaxValue)
                 {
