@@ -15,7 +15,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Groundclass2D
 
             // These column names must match the names tested in GetValue and SetValue, or reads
             // and writes throw InvalidOperationException.
-            base.AddColumn(new FogSpecialObjectTableDateTimeColumn(WATERLEVEL_COLUMN, Resources.WATER_LEVEL) { Units = Common.Properties.Resources.UNIT_M, IsReadOnly = false });
+            base.AddColumn(new FogSpecialObjectTableDoubleColumn(WATERLEVEL_COLUMN, Resources.WATER_LEVEL) { Units = Common.Properties.Resources.UNIT_M, IsReadOnly = false });
             base.AddColumn(new FogSpecialObjectTableDoubleColumn(MANNING_STRICKLER_COLUMN, Resources.Manning_STRICKLER_VALUE) { Units = KstUnit });
             base.UnitX = Common.Properties.Resources.UNIT_M;
             base.UnitY = KstUnit;
@@ -69,11 +69,11 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Groundclass2D
 
         protected override IParseRulesForExternalPaste CreateParseRulesForExternalPaste()
         {
-            // Pasted text is parsed by field position: field 0 fills the water level and field 2
+            // Pasted text is parsed by field position: field 0 fills the water level and field 1
             // fills the roughness value. Both setters also move the point's curve location.
             return new ParseRulesForExternalPaste<IHe7Groundclass2DTabularPoint>()
                 .ConstructDoubleValue(0, (point, value) => point.Waterlevel = value, updatesEsriLocation: true)
-                .ConstructDoubleValue(2, (point, value) => point.ManningStricklerValue = value, updatesEsriLocation: true);
+                .ConstructDoubleValue(1, (point, value) => point.ManningStricklerValue = value, updatesEsriLocation: true);
         }
     }
 }
