@@ -691,6 +691,9 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Hystem
       {
         if ((Hystem == null) || (Hystem.RainRasterId == null))
         {
+          Cells[m_parent.colRainRasterId.Index].Value = null;
+          Cells[m_parent.colRainRasterStart.Index].Value = null;
+          Cells[m_parent.colRainRasterEnd.Index].Value = null;
           return;
         }
         Cells[m_parent.colRainRasterId.Index].Value = Hystem.RainRasterId;
