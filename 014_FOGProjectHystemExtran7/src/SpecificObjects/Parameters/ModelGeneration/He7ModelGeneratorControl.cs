@@ -253,7 +253,10 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.ModelGeneration
         {
             // The folder dialog always opens at the project's 2D workspace.
             this.folderBrowserDialog.SelectedPath = this.Structure.Project.GetWorkspace2D();
-            this.folderBrowserDialog.ShowDialog();
+            if (this.folderBrowserDialog.ShowDialog() != DialogResult.OK)
+            {
+                return;
+            }
             this.textBoxElevationDataDirectory.Text = this.folderBrowserDialog.SelectedPath;
             // The path was written from code, so the item mediator is told explicitly, and the
             // value reaches the item the same way typed text does.
