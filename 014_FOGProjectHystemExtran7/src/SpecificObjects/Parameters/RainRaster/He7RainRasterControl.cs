@@ -161,11 +161,11 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.RainRaster
 
 		public FogHelpCodes HelpCode => FogHelpCodes.ParameterRegenraster;
 		/// <summary>
-		/// Reading CurrentItem.X throws when a mediator exists but no item is selected; the
-		/// null-conditional only covers a missing mediator.
+		/// Reads 0 when there is no mediator or no item is selected; the null-conditionals
+		/// cover both cases.
 		/// </summary>
-		public double X => m_mediator?.CurrentItem.X ?? 0d;
-		public double Y => m_mediator?.CurrentItem.Y ?? 0d;
+		public double X => m_mediator?.CurrentItem?.X ?? 0d;
+		public double Y => m_mediator?.CurrentItem?.Y ?? 0d;
 
 		private void ValidateControl()
 		{
