@@ -964,10 +964,10 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.RainSeries
 				IHe7RainSerieTabularPoint prevTime = (IHe7RainSerieTabularPoint)SelectedTimeSerie.TableValues[position - 1];
 				IHe7RainSerieTabularPoint nextTime = (IHe7RainSerieTabularPoint)SelectedTimeSerie.TableValues[position];
 				
-				// There is no free slot when the neighbours are exactly one interval apart, after
+				// There is no free slot when the neighbours are at most one interval apart, after
 				// rounding the gap to whole minutes. Example: interval 5, prev 10:00, next 10:05 →
 				// rejected; next 10:15 → the new point gets 10:05.
-				if (TimeSerieInterval == Math.Round(nextTime.Time.Subtract(prevTime.Time).TotalMinutes, 0))
+				if (TimeSerieInterval >= Math.Round(nextTime.Time.Subtract(prevTime.Time).TotalMinutes, 0))
 				{
 					throw  new InvalidInsertTablePointPositionException(Resources.NO_PLACE_TO_INSERT_POINT_INTO);
 				}
