@@ -336,14 +336,22 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Simulation2D
             m_hystemParameterSet = extran.HystemParameterSetId;
             m_extranGroup = extran.GroupId;
 
-            // A missing start or end leaves the earlier cached time unchanged.
+            // A missing start or end is cached as DateTime.MinValue.
             if (extran.SimulationStart.HasValue)
             {
                 m_extranStartTime = extran.SimulationStart.Value;
             }
+            else
+            {
+                m_extranStartTime = DateTime.MinValue;
+            }
             if (extran.SimulationEnd.HasValue)
             {
                 m_extranEndTime = extran.SimulationEnd.Value;
+            }
+            else
+            {
+                m_extranEndTime = DateTime.MinValue;
             }
         }
 
@@ -467,7 +475,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Simulation2D
                   // When guid.txt is absent, guid stays null. A protobuf string field is never
                   // null, so a missing file always counts as a mismatch.
                   if (FileSystemContext.Default.FileExists(guidFile)) guid = File.ReadAllText(guidFile);
-                  using(var input = File.Open(rainFileName, FileMode.Open))
+                  using(var input = File.Open(rainFileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                   {
                     var decodedStream = new CodedInputStream(input);
                     // The rain file is a protobuf RainSeries2d message. Its ModelGuid must exactly
