@@ -183,6 +183,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Subcatchments
         // Runs even after a failed load, so with no current item the numeric inputs and the
         // dropdown end up disabled.
         SetControlsEnabled();
+        UpateTimepatternEnabledState();
       }
     }
 
