@@ -103,7 +103,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Profile.Drawers {
       DrawCellFrame(simpleDrawer, captionRectangle, drawingSettings.CellSetting);
       DrawCellFrame(simpleDrawer, unitRectangle, drawingSettings.CellSetting);
 
-      if (row.DataRepresentation == RowDataRepresentationMode.HorizontalSingle || row.DataRepresentation == RowDataRepresentationMode.Hidden) {
+      if (row.DataRepresentation != RowDataRepresentationMode.HorizontalSingle && row.DataRepresentation != RowDataRepresentationMode.Hidden && row.DataRepresentation != RowDataRepresentationMode.VerticalPair) {
         DrawCaptionsLeftAlignedAndUnitsToCenter(simpleDrawer, row, captionRectangle, unitRectangle, drawingSettings);
       }
       else if (row.DataRepresentation == RowDataRepresentationMode.VerticalPair) {
