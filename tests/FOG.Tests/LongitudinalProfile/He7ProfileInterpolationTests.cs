@@ -55,6 +55,23 @@ namespace FOG.Tests.LongitudinalProfile
         }
 
         [Fact]
+        public void A_pipe_without_a_structure_type_keeps_its_length_in_the_profile()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFogElement pipes = fixture.Structure["Pipe"];
+                IFeature pipe = fixture.AddPipe("H1", fixture.AddManhole("S1", 0, 0, 100), fixture.AddManhole("S2", 50, 0, 99.5));
+                pipes.SetRowValue(pipe, "Length", 50.0);
+                pipe.Store();
+
+                ILongitudinalProfileDataset profile = Profile(fixture, new[] { "S1", "S2" }, new[] { "H1" });
+
+                Assert.False(profile.Pipes[0].IsStructure);
+                Assert.Equal(50.0, profile.Pipes[0].Length, 6);
+            }
+        }
+
+        [Fact]
         public void Pipe_bottoms_from_a_slope_fall_from_the_first_level_along_the_profile()
         {
             using (var fixture = new He7ProjectFixture())

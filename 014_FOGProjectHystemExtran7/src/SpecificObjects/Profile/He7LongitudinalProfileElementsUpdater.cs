@@ -183,9 +183,9 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Profile
                 // Check if there are structure pipes
                 HePipeStructureType? structureType
                     = PipeElement.GetNullableRowValue<HePipeStructureType>(feature, "StructureType");
-                // A null StructureType is unequal to Pipe, so a pipe with no structure type is
-                // also treated as a level structure and gets the default length.
-                isLevelStructure = (structureType != HePipeStructureType.Pipe);
+                // A pipe with no structure type is treated as an ordinary pipe and keeps its
+                // length.
+                isLevelStructure = structureType.HasValue && (structureType != HePipeStructureType.Pipe);
 
                 // If yes: set the length to a default value
                 // to look similiar in the long. profile to other structure pipes
