@@ -196,15 +196,14 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.TimeSeries.AbsoluteGeneral
 
         public override ESRI.ArcGIS.esriSystem.WKSPointZ ToEsriPoint()
         {
-            // Integer division truncates to whole hours, so minutes and seconds are lost when a
-            // point is converted; for example 01:30 becomes X = 1.
-            return new ESRI.ArcGIS.esriSystem.WKSPointZ { X = Time.Ticks / System.TimeSpan.TicksPerHour, Y = Value, Z = 0 };
+            // X is the time in fractional hours, so minutes and seconds are kept; for example
+            // 01:30 becomes X = 1.5.
+            return new ESRI.ArcGIS.esriSystem.WKSPointZ { X = (double)Time.Ticks / System.TimeSpan.TicksPerHour, Y = Value, Z = 0 };
         }
 
         public override void FromEsriPoint(ESRI.ArcGIS.esriSystem.WKSPointZ point, Interfaces.IFogDoubleFormater formatter)
         {
-            // Restores the time from hours; because of the truncation above, a round trip does not
-            // preserve sub-hour times.
+            // Restores the time from fractional hours, so a round trip preserves sub-hour times.
             Time = new System.DateTime((long)System.Math.Round(point.X * System.TimeSpan.TicksPerHour));
             Value = formatter.ConvertToValidValue(point.Y);
         }
