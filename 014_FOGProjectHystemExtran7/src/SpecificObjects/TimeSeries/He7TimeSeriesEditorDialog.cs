@@ -432,7 +432,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.TimeSeries
 
         IFogSpecialTablePoint[] pointsToInsert = ParsePoints(stringRows);
 
-        lastPosition = System.Math.Min(lastPosition, SelectedTimeSerie.TableValues.PointCount);
+        lastPosition = System.Math.Min(lastPosition, SelectedTimeSerie.TableValues.PointCount - 1);
         // Both ends are inclusive. For example, first 2 and last 4 remove 3 points.
         int removalCount = (lastPosition - firstNewPosition) + 1;
 
