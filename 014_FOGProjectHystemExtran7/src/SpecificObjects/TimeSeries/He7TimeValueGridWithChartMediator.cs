@@ -177,6 +177,11 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.TimeSeries
 
 		public void AddNewVertex()
 		{
+			if (SelectedTimeSerie == null)
+			{
+				return;
+			}
+
 			IFogSpecialTablePoint newValue = CreateNewValue();
 
 			// The flag stops OnValueTableRowValueChanged from refreshing the chart while the add
@@ -209,6 +214,11 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.TimeSeries
 		public void InsertNewVertexBelow()
 		{
 			int rowIndex = GridStrategy.SelectedRowIndex;
+
+			if (SelectedTimeSerie == null)
+			{
+				return;
+			}
 
 			IFogSpecialTablePoint newValue = CreateNewValueToInsert(rowIndex + 1);
             
