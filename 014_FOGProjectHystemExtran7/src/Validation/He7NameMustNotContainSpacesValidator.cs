@@ -33,7 +33,7 @@ namespace FOG.Project.HystemExtran7.Validation
         {
             // Only the ID field is checked; value is cast to string, so a non-string value throws.
             // Any whitespace counts, tabs and line breaks as well as spaces.
-            if (propertyName == m_idFieldName && ((string)value).Any(char.IsWhiteSpace))
+            if (propertyName == m_idFieldName && value != null && ((string)value).Any(char.IsWhiteSpace))
             {
                 return new FOGValidationResult(Resources.ERROR_NAME_OF_2D_OBJECT_MUST_NOT_CONTAIN_SPACES, false, FogValidationResultTypes.Critical, propertyName, value, sender);
             }
