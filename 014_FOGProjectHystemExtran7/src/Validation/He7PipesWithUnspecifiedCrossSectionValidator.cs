@@ -46,7 +46,7 @@ namespace FOG.Project.HystemExtran7.Validation
                 pipesWithUnspecifiedCrossSectionQueryString);
             // The same query both filters the drawn layer and counts the faulty features below, so
             // the map and the count always agree.
-            featureLayer.DefinitionExpression = definitionQuery;
+            ((IFeatureLayerDefinition) featureLayer).DefinitionExpression = definitionQuery;
             featureLayer.Renderer = new SimpleRenderer();
             ICartographicLineSymbol lineSymbol =
                 GraphicalUtils.CreateCartographicLineSymbol(
