@@ -52,7 +52,7 @@ namespace FOG.Project.HystemExtran7.Validation.Inlet
             { 
                 // Elementname of 2D-elements should not contain any white spaces, because of file names for 2D-results, that are getting problematic
                 // for SYNEX based 2D-Engines
-                if (((string) value).Contains(" "))
+                if (value != null && ((string) value).Contains(" "))
                 {
                     return new FOGValidationResult(Properties.Resources.ERROR_NAME_OF_2D_COUPLING_ELEMENT_MUST_NOT_CONTAIN_SPACES, false,
                         FogValidationResultTypes.Warning, propertyName, value, sender);
