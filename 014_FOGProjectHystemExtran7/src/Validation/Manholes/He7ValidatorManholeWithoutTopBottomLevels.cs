@@ -74,7 +74,7 @@ namespace FOG.Project.HystemExtran7.Validation.Manholes
 
             // The definition expression limits the map layer to the same features that are counted
             // below.
-            featureLayer.DefinitionExpression = queryStatement;
+            ((ESRI.ArcGIS.Carto.IFeatureLayerDefinition)featureLayer).DefinitionExpression = queryStatement;
 
             featureLayer.Renderer = new ESRI.ArcGIS.Carto.SimpleRendererClass();
             ((ESRI.ArcGIS.Carto.ISimpleRenderer)(featureLayer.Renderer)).Symbol =
