@@ -79,7 +79,7 @@ namespace FOG.Project.HystemExtran7.Validation.Manholes
                     var name = sender.GetValue<string>("ManholeID");
                     // The rule is any whitespace character, not only spaces: tabs and line breaks
                     // also fail.
-                    if (name.Any(char.IsWhiteSpace))
+                    if (name != null && name.Any(char.IsWhiteSpace))
                     {
                         return new FOGValidationResult(Resources.ERROR_NAME_OF_2D_COUPLING_ELEMENT_MUST_NOT_CONTAIN_SPACES, false, FogValidationResultTypes.Critical, propertyName, value, sender);
                     }
@@ -123,7 +123,7 @@ namespace FOG.Project.HystemExtran7.Validation.Manholes
             else if (propertyName == "ManholeID")
             {
                 if (sender.GetValue("Coupling2D").ToBoolean(false) &&
-                    ((string)value).Any(char.IsWhiteSpace))
+                    value != null && ((string)value).Any(char.IsWhiteSpace))
                 {
                     return new FOGValidationResult(Resources.ERROR_NAME_OF_2D_COUPLING_ELEMENT_MUST_NOT_CONTAIN_SPACES, false, FogValidationResultTypes.Critical, propertyName, value, sender);
                 }
