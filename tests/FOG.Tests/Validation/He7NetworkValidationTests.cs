@@ -93,6 +93,25 @@ namespace FOG.Tests.Validation
         }
 
         [Fact]
+        public void Checking_parallel_pipes_shows_two_pipes_joining_the_same_manholes_in_opposite_directions()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFeature s1 = fixture.AddManhole("S1", 0, 0, 10.5);
+                IFeature s2 = fixture.AddManhole("S2", 30, 0, 10.2);
+                fixture.AddPipe("H1", s1, s2);
+                fixture.AddPipe("H2", s2, fixture.AddManhole("S3", 60, 0, 9.9));
+                fixture.AddPipe("H3", s2, s1);
+                var validator = new HEValidatorParallelPipes(fixture.Project);
+
+                IFeatureLayer layer = validator.PrepareFeatureLayer();
+                ILayerValidationResult result = validator.ValidateLayer((IGeoFeatureLayer)layer, new Mock<IFogProgressBar>().Object);
+
+                Assert.Equal(2, result.InvalidItemsCount);
+            }
+        }
+
+        [Fact]
         public void Checking_invert_level_changes_shows_the_pipes_whose_ends_differ_at_a_manhole_in_the_shipped_layer()
         {
             using (var fixture = new He7ProjectFixture())

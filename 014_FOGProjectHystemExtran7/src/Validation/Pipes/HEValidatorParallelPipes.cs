@@ -136,23 +136,19 @@ namespace FOG.Project.HystemExtran7.Validation.Pipes
                     String tomh = GdbUtils.GetRowValue( row, toMH.ESRIIndex ) as string;
 
                     Dictionary<String, int> list2;
-                    // If the from manhole has no entry but the to manhole does, the pipe is
-                    // counted under the to manhole so that A-B and B-A pipes share one counter.
-                    if (!list1.TryGetValue(frommh, out list2 ) )
+                    // If the pair is already counted under the to manhole, the pipe is counted
+                    // there so that A-B and B-A pipes share one counter.
+                    if (list1.TryGetValue(tomh, out list2) && list2.ContainsKey( frommh ) )
                     {
-                        if (list1.TryGetValue(tomh, out list2) )
-                        {
-                            // Example: pipes A-B, B-A, A-B give list1[A][B] = 3.
-                            list2[frommh] = list2.ContainsKey( frommh ) ? list2[frommh] + 1 : 1;
-                        }
-                        else
-                        {
-                            list1.Add( frommh, list2 = new Dictionary<string, int>() );
-                            list2.Add( tomh, 1 );
-                        }
+                        // Example: pipes A-B, B-A, A-B give list1[A][B] = 3.
+                        list2[frommh] = list2[frommh] + 1;
                     }
                     else
                     {
+                        if (!list1.TryGetValue(frommh, out list2 ) )
+                        {
+                            list1.Add( frommh, list2 = new Dictionary<string, int>() );
+                        }
                         list2[tomh] = list2.ContainsKey( tomh ) ? list2[tomh] + 1 : 1;
                     }
                 }
