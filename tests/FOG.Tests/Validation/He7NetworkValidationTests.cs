@@ -112,6 +112,31 @@ namespace FOG.Tests.Validation
         }
 
         [Fact]
+        public void Checking_invert_level_steps_passes_over_a_manhole_without_a_name()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFeature s2 = fixture.AddManhole("S2", 30, 0, 10.2);
+                IFogElement pipes = fixture.Structure["Pipe"];
+                foreach (var (pipe, from, to) in new[] { (fixture.AddPipe("H1", fixture.AddManhole("S1", 0, 0, 10.5), s2), 10.5, 10.2),
+                                                         (fixture.AddPipe("H2", s2, fixture.AddManhole("S3", 60, 0, 9.9)), 10.4, 9.9) })
+                {
+                    pipes.SetRowValue(pipe, "StructureType", 1);
+                    pipes.SetRowValue(pipe, "FromLevel", from);
+                    pipes.SetRowValue(pipe, "ToLevel", to);
+                    pipe.Store();
+                }
+                fixture.AddManhole(null, 90, 0, 9.6);
+                var validator = new HeValidatorPipeInvertLevelUpStep(fixture.Project);
+
+                IFeatureLayer layer = validator.PrepareFeatureLayer();
+                ILayerValidationResult result = validator.ValidateLayer((IGeoFeatureLayer)layer, new Mock<IFogProgressBar>().Object);
+
+                Assert.Equal(1, result.InvalidItemsCount);
+            }
+        }
+
+        [Fact]
         public void Checking_invert_level_changes_shows_the_pipes_whose_ends_differ_at_a_manhole_in_the_shipped_layer()
         {
             using (var fixture = new He7ProjectFixture())

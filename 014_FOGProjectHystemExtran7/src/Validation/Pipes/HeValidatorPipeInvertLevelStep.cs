@@ -235,6 +235,7 @@ namespace FOG.Project.HystemExtran7.Validation.Pipes
                         foreach (IFeature manhole in cursor.Features)
                         {
                             string manholeId = manholeResult.GetRowValue<string>(manhole, "ManholeID");
+                            if (manholeId == null) continue;
 
                             // A manhole needs at least one incoming and one outgoing pipe.
                             // Sources, outfalls and manholes without pipes are never reported.
