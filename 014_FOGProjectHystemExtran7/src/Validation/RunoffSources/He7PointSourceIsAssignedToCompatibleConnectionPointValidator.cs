@@ -28,7 +28,7 @@ namespace FOG.Project.HystemExtran7.Validation.RunoffSources
             {
                 // FreshWater sources count as storm runoff; every other sewage type counts as
                 // sanitary.
-                var sourceType = (He7PointSourceSewageType)value == He7PointSourceSewageType.FreshWater
+                var sourceType = ((He7PointSourceSewageType?)value ?? He7PointSourceSewageType.Domestic) == He7PointSourceSewageType.FreshWater
                     ? He7PointRunoffSourceType.Storm
                     : He7PointRunoffSourceType.Sanitary;
                 var inletId = (string)sender.GetValue("InletID");
