@@ -43,7 +43,7 @@ namespace FOG.Project.HystemExtran7.Validation.SiteArea
             }
 
             // Any whitespace character counts, including tabs and non-breaking spaces.
-            if (runoffGeneration2D && name.Any(char.IsWhiteSpace))
+            if (runoffGeneration2D && name != null && name.Any(char.IsWhiteSpace))
             {
                 return new FOGValidationResult(Properties.Resources.ERROR_SITE_AREA_WITH_2D_RUNOFF_GENERATION_NAME_MUST_NOT_CONTAIN_SPACES,
                     false, FogValidationResultTypes.Critical, propertyName, value, sender);
