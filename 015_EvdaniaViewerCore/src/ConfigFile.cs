@@ -159,6 +159,7 @@ namespace Evdania.Viewer.Core
                     }
 
                     XmlDocument includedict = OpenXML(node.InnerText, embedded);
+                    XmlNode after = node;
                     foreach (XmlNode n2 in includedict.DocumentElement.ChildNodes)
                     {
                         XmlNode i = doc.ImportNode(n2, true);
@@ -166,9 +167,10 @@ namespace Evdania.Viewer.Core
                         {
                             if (i.Name == "Tabelle" || i.Name == "Ansicht")
                             {
-                                // Each InsertAfter places the node directly after the include, so
-                                // several inserted nodes end up in reverse order.
-                                n.InsertAfter(i, node);
+                                // Each node is placed after the previously inserted one, so
+                                // several inserted nodes keep their order.
+                                n.InsertAfter(i, after);
+                                after = i;
                                 continue;
                             }
                         }
