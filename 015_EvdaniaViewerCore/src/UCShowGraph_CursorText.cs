@@ -413,7 +413,10 @@ namespace Evdania.Viewer.Core
                     // The bitmap only supplies a Graphics for measuring; its size does not matter.
                     image = new Bitmap(1, 1);
                 }
-                return Graphics.FromImage(image).MeasureString(text, font).Width;
+                using (var graphics = Graphics.FromImage(image))
+                {
+                    return graphics.MeasureString(text, font).Width;
+                }
             }
         }
     }
