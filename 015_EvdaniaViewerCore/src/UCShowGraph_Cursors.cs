@@ -134,9 +134,17 @@ namespace Evdania.Viewer.Core
         internal void RemoveCursor(int no)
         {
             if (no == 0)
+            {
                 _showGraphCursor?.RemoveCursor();
+                if (_showGraphCursor2?.On == true)
+                    _showGraphCursor2.Active = true;
+            }
             if (no == 1)
+            {
                 _showGraphCursor2?.RemoveCursor();
+                if (_showGraphCursor?.On == true)
+                    _showGraphCursor.Active = true;
+            }
             RefreshCursors();
         }
         internal void RefreshCursors(C1.Win.Chart.Interaction.AxisScrollbar scrollbar = null)
