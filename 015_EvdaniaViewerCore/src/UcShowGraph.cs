@@ -817,7 +817,7 @@ namespace Evdania.Viewer.Core
                     // Tables that come from the auswahlisten cache were already cumulated when
                     // they were first loaded. Adding them up again would sum the running total a
                     // second time, so summing only happens while isTabelleNeuGeladen is set.
-                    if (istSumme && isTabelleNeuGeladen)
+                    if (istSumme && isTabelleNeuGeladen && row[0] != DBNull.Value)
                     {
                         sum = sum + (double)row[0];
                         row[0] = sum;
@@ -825,7 +825,7 @@ namespace Evdania.Viewer.Core
                     // Volume curves turn step values into a running total through
                     // KumuliereZeitschrittwerte. The first row has no predecessor, so it keeps sum
                     // = 0, and preValue holds the original value before row[0] is overwritten.
-                    if (istVolumen && isTabelleNeuGeladen)
+                    if (istVolumen && isTabelleNeuGeladen && row[0] != DBNull.Value)
                     {
                         if (preRow != null)
                         {
@@ -1418,9 +1418,12 @@ namespace Evdania.Viewer.Core
                     pSQL = pSQL.Replace("@1", elementName.Replace("'", "''"));
                     // The measured-data item is switched on here but never switched off again in
                     // this method.
-                    if (ViewerManager.Manager.AktuelleDatenbank.DB.ReadSelect(pSQL).HasRows)
+                    using (DbDataReader reader = ViewerManager.Manager.AktuelleDatenbank.DB.ReadSelect(pSQL))
                     {
-                        messdatenEinfügenToolStripMenuItem.Enabled = true;
+                        if (reader.HasRows)
+                        {
+                            messdatenEinfügenToolStripMenuItem.Enabled = true;
+                        }
                     }
                 }
             }
