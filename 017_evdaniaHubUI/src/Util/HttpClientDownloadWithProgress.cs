@@ -59,10 +59,11 @@ public class HttpClientDownloadWithProgress : IDisposable
                 AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate
             };
 
-        if (!string.IsNullOrEmpty(_proxySettings.UserName) &&
+        if (_proxySettings.UseProxy && httpClientHandler.Proxy != null &&
+            !string.IsNullOrEmpty(_proxySettings.UserName) &&
             !string.IsNullOrEmpty(_proxySettings.Password))
         {
-            httpClientHandler.ServerCredentials =
+            httpClientHandler.Proxy.Credentials =
                 new NetworkCredential(_proxySettings.UserName, _proxySettings.Password);
         }
 
