@@ -87,7 +87,7 @@ internal static class RegistryHelper
             return;
         }
 
-        if (key.GetValue("evdania-hub") == null)
+        if (key.GetValue("evdania-hub") == null && value)
         {
             key.SetValue("evdania-hub", assemblyPath);
             Log.Logger.Information("Auto start enabled");
@@ -101,7 +101,7 @@ internal static class RegistryHelper
             }
             else
             {
-                key.DeleteValue("evdania-hub");
+                key.DeleteValue("evdania-hub", false);
                 Log.Logger.Information("Auto start disabled");
             }
         }
@@ -139,9 +139,9 @@ internal static class RegistryHelper
         RegistryKey key = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry64);
         RegistryKey? bmdKey = key.OpenSubKey(@"SOFTWARE\Evdania GmbH\");
 
-        if (bmdKey != null)
+        if (key != null)
         {
-            if (bmdKey.GetSubKeyNames().Any(x => x.Equals(productName, StringComparison.InvariantCultureIgnoreCase)))
+            if (bmdKey != null && bmdKey.GetSubKeyNames().Any(x => x.Equals(productName, StringComparison.InvariantCultureIgnoreCase)))
             {
                 RegistryKey? bmdProductKey = bmdKey.OpenSubKey(productName);
 
