@@ -226,8 +226,11 @@ namespace evdania.Hub.UI.ViewModels
             // non-empty.
             if (!string.IsNullOrEmpty(_proxySettings.UserName) && !string.IsNullOrEmpty(_proxySettings.Password))
             {
-                proxyHttp2Handler.ServerCredentials =
-                    new NetworkCredential(_proxySettings.UserName, _proxySettings.Password);
+                if (proxyHttp2Handler.Proxy != null)
+                {
+                    proxyHttp2Handler.Proxy.Credentials =
+                        new NetworkCredential(_proxySettings.UserName, _proxySettings.Password);
+                }
             }
 
             return new HttpClient(proxyHttp2Handler) { Timeout = TimeSpan.FromSeconds(2) };
