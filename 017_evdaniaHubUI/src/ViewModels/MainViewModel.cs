@@ -636,15 +636,24 @@ internal partial class MainViewModel : ObservableObject, IRecipient<HubSelfUpdat
                 var entryAssemblyLocation = Path.ChangeExtension(Assembly.GetExecutingAssembly().Location, ".exe");
 
                 // "runas" with UseShellExecute triggers the UAC prompt. If the user declines,
-                // Process.Start throws rather than returning. That exception is not caught here,
-                // so it leaves the constructor.
-                var process = Process.Start(new ProcessStartInfo
+                // Process.Start throws rather than returning. That exception is logged and the
+                // process is treated as not started.
+                Process? process;
+                try
+                {
+                    process = Process.Start(new ProcessStartInfo
                                             {
                                                 FileName = entryAssemblyLocation,
                                                 Arguments = "cache-rights --set true",
                                                 Verb = "runas",
                                                 UseShellExecute = true
                                             });
+                }
+                catch (System.ComponentModel.Win32Exception e)
+                {
+                    Log.Logger.Warning(e, "Elevated process for cache rights could not be started");
+                    process = null;
+                }
 
                 // Waiting blocks the UI thread until the elevated child process exits.
                 process?.WaitForExit();
