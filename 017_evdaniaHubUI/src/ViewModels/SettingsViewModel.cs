@@ -365,9 +365,10 @@ namespace evdania.Hub.UI.ViewModels
                     AutomaticDecompression = DecompressionMethods.All
                 };
 
-            if (!string.IsNullOrEmpty(EvdaniaHubConfig.ProxySettings.UserName) &&
+            if (handler.Proxy != null &&
+                !string.IsNullOrEmpty(EvdaniaHubConfig.ProxySettings.UserName) &&
                 !string.IsNullOrEmpty(EvdaniaHubConfig.ProxySettings.Password))
-                handler.ServerCredentials =
+                handler.Proxy.Credentials =
                     new NetworkCredential(EvdaniaHubConfig.ProxySettings.UserName,
                         EvdaniaHubConfig.ProxySettings.Password);
 
@@ -414,7 +415,7 @@ namespace evdania.Hub.UI.ViewModels
                                 {
                                     var arg =
                                         $"install \"{msiFileName}\" \"{directoryName}\"";
-                                    ProcessStartInfo startInfo = new(helperPath, arg)
+                                    ProcessStartInfo startInfo = new(tempHelperPath, arg)
                                     {
                                         UseShellExecute = true,
                                         CreateNoWindow = true,
