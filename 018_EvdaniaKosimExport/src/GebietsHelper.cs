@@ -64,7 +64,7 @@ namespace Evdania.Kosim.Export
 
                     // With load categories, only impervious parameter sets are grouped here; the
                     // non-separated areas are grouped by load category below instead.
-                    m_dictApMitFlaechen = Bauwerk.EinzugsgebietRef.GetFlaechenListe().Where(f => f.ParametersatzRef != null && f.ParametersatzRef.Typ == ETypFlaechenArt.NichtDurchlaessig).GroupBy(o => o.ParametersatzRef).ToDictionary(g => g.Key, g => g.ToList());
+                    m_dictApMitFlaechen = Bauwerk.EinzugsgebietRef.GetFlaechenListe().Where(f => f.ParametersatzRef != null && f.ParametersatzRef.Typ == ETypFlaechenArt.NichtDurchlaessig && f.Typ != ETypFlaechenArt2.Nichtabgetrennt).GroupBy(o => o.ParametersatzRef).ToDictionary(g => g.Key, g => g.ToList());
                     // Every non-separated area is taken, with or without a parameter set, grouped
                     // by its load category.
                     m_dictBelKatMitFlaechen = Bauwerk.EinzugsgebietRef.GetFlaechenListe().Where(f => f.Typ == ETypFlaechenArt2.Nichtabgetrennt).GroupBy(o => o.Belastungskategorie).ToDictionary(g => g.Key, g => g.ToList());

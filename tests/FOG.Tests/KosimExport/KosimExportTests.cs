@@ -197,6 +197,28 @@ namespace FOG.Tests.KosimExport
         }
 
         [Fact]
+        public void Export_with_load_categories_writes_a_combined_area_once()
+        {
+            var system = new ExtranSystem();
+            var bw = Bauwerk(system, "RUE1", EMWBauwerkArtDWAA166.Regenueberlauf, 200, 100, 50);
+            bw.Id = 5;
+            var ezg = system.CreateEntity<EinzugsgebietDO>();
+            ezg.Name = "EZG1";
+            bw.EinzugsgebietRef = ezg;
+            var dach = new AbflussParameterDO { Name = "Dach", Typ = ETypFlaechenArt.Befestigt, SpeicherkonstanteKonstant = true };
+            ezg.ListRefs.Add(new FlaecheDO { Groesse = 2, ParametersatzRef = dach, Typ = ETypFlaechenArt2.Nichtabgetrennt, Belastungskategorie = EBelastungskategorie.A,
+                                             BerechnungSpeicherkonstante = EBerechnungSpeicherkonstante.EingabeFluesszeiten, FliesszeitOberflaeche = 10 });
+            string kdtx = Path.Combine(dir, "belkat.kdtx");
+
+            var export = new Export(system, kdtx, WriteResultDatabase("EXTRAN"), true);
+            typeof(Export).GetMethod("WriteProjektInt", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(export, new object[] { null, null });
+
+            var doc = XDocument.Load(kdtx);
+            string gebiet = (string)Row(doc, "Gebiet", "EZG1").Element("id");
+            Assert.Single(doc.Root.Elements("Flaeche"), f => (string)f.Element("IDGebiet") == gebiet);
+        }
+
+        [Fact]
         public void Export_dialog_offers_load_categories_only_for_the_newest_program_version()
         {
             Exception error = null;
