@@ -99,8 +99,8 @@ namespace Evdania.Kosim.Export
             foreach (var item in stoffGeision)
             {
                 // Mean concentration = load / flow, rounded to 1 decimal, e.g. 0.9 / 0.008 =
-                // 112.5; with no flow at all this divides by zero.
-                dicStoffFracht[item.Name] = Math.Round(dicStoffFracht[item.Name] / fSchmutzwasserZufluss, 1);
+                // 112.5; with no flow at all the concentration is set to 0.
+                dicStoffFracht[item.Name] = fSchmutzwasserZufluss != 0 ? Math.Round(dicStoffFracht[item.Name] / fSchmutzwasserZufluss, 1) : 0;
             }
 
             // create ParametersatzTWAbflussspende

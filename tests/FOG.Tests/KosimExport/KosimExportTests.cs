@@ -219,6 +219,23 @@ namespace FOG.Tests.KosimExport
         }
 
         [Fact]
+        public void Export_of_a_catchment_without_dry_weather_flow_writes_zero_concentrations()
+        {
+            var system = new ExtranSystem();
+            system.CreateEntity<StoffgroesseDO>().Name = "CSB";
+            var bw = Bauwerk(system, "RUE1", EMWBauwerkArtDWAA166.Regenueberlauf, 200, 100, 50);
+            var ezg = system.CreateEntity<EinzugsgebietDO>();
+            ezg.Name = "EZG1";
+            bw.EinzugsgebietRef = ezg;
+            string kdtx = Path.Combine(dir, "notw.kdtx");
+
+            var export = new Export(system, kdtx, WriteResultDatabase("EXTRAN"));
+            typeof(Export).GetMethod("WriteProjektInt", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(export, new object[] { null, null });
+
+            Assert.Equal("0", (string)XDocument.Load(kdtx).Root.Elements("StoffTWElement").Single().Element("Verschmutzung"));
+        }
+
+        [Fact]
         public void Export_dialog_offers_load_categories_only_for_the_newest_program_version()
         {
             Exception error = null;
