@@ -216,7 +216,7 @@ namespace PelraRo
 
                 if (isRegen)
                 {
-                    maxY = double.MinValue;
+                    maxY = 0;
                     maxX = 0;
 
                     foreach (EvdaniaKeyValuePair<DateTime, double?> mw in messdaten.Datenreihe)
@@ -238,6 +238,14 @@ namespace PelraRo
                     // 2.5 gives an axis from 0 to 2.6.
                     chartDaten.AxisY.Max = maxY + 0.1;
                     UpdateGrenzen(messdaten);
+                }
+                else
+                {
+                    chartDaten.AxisY.Reversed = false;
+                    chartDaten.ChartType = C1.Chart.ChartType.Scatter;
+                    chartDaten.AxisX.Position = C1.Chart.Position.Bottom;
+                    chartDaten.AxisY.Min = double.NaN;
+                    chartDaten.AxisY.Max = double.NaN;
                 }
 
                 // The range selector is bound to the new list, and then the filter is cleared so
@@ -588,10 +596,10 @@ namespace PelraRo
 
         private void gridDaten_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyCode == Keys.Delete)
+            if (e.KeyCode == Keys.Delete && cmdDelete.Visible && cmdDelete.Enabled)
             {
-                // The Delete key takes the same path as the delete button, even when that button
-                // is hidden or disabled.
+                // The Delete key takes the same path as the delete button, but only while that
+                // button is shown and enabled.
                 cmdDelete_Click(null, null);
             }
         }
