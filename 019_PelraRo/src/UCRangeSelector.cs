@@ -56,6 +56,7 @@ namespace PelraRo
 
             if (allowRangeSelect)
             {
+                DateTime filterEnd = liste.FilterEnd;
                 // DateTime.MinValue marks an unset filter bound.
                 if (liste.FilterBegin != DateTime.MinValue)
                 {
@@ -65,10 +66,10 @@ namespace PelraRo
                 {
                     rangeSlider.LowerValue = rangeSlider.Minimum;
                 }
-                if (liste.FilterEnd != DateTime.MinValue)
+                if (filterEnd != DateTime.MinValue)
                 {
                     // Uses the same one-second extension as cmdSetFilter_Click.
-                    rangeSlider.UpperValue = liste.FilterEnd.ToOADate() + sekunde;
+                    rangeSlider.UpperValue = filterEnd.ToOADate() + sekunde;
                 }
                 else
                 {
@@ -230,14 +231,20 @@ namespace PelraRo
             // Keeps the two slider assignments from each applying a filter. The filter is set once
             // below.
             settingFilter = true;
-            // Both date fields must hold a value, because a null value makes the cast throw.
-            this.rangeSlider.LowerValue = ((DateTime)txtVon.Value).ToOADate();
-            this.rangeSlider.UpperValue = ((DateTime)txtBis.Value).ToOADate() + sekunde;
-            chart.AxisX.Min = this.rangeSlider.LowerValue;
-            chart.AxisX.Max = this.rangeSlider.UpperValue; 
-            // The filter gets the entered dates without the extra second.
-            liste.SetFilter((DateTime)txtVon.Value, (DateTime)txtBis.Value);
-            settingFilter = false;
+            try
+            {
+                // Both date fields must hold a value, because a null value makes the cast throw.
+                this.rangeSlider.LowerValue = ((DateTime)txtVon.Value).ToOADate();
+                this.rangeSlider.UpperValue = ((DateTime)txtBis.Value).ToOADate() + sekunde;
+                chart.AxisX.Min = this.rangeSlider.LowerValue;
+                chart.AxisX.Max = this.rangeSlider.UpperValue; 
+                // The filter gets the entered dates without the extra second.
+                liste.SetFilter((DateTime)txtVon.Value, (DateTime)txtBis.Value);
+            }
+            finally
+            {
+                settingFilter = false;
+            }
         }
 
 
