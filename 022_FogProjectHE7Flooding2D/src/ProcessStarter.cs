@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Diagnostics;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Google.Protobuf;
 using Fog.Project.HE7Flooding2D.Properties;
 //------------------------------------------------------------------------------------------
@@ -27,7 +28,7 @@ public abstract class ProcessStarter : IProcessStarter
 		var result = "";
 		foreach (var arg in args)
 		{
-			result += " \"" + arg.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
+			result += " \"" + Regex.Replace(Regex.Replace(arg, @"(\\*)""", @"$1$1\"""), @"(\\+)\z", @"$1$1") + "\"";
 		}
 		return result;
 	}

@@ -75,7 +75,7 @@ namespace FOG.Tests.Flooding2D
         public void Arguments_are_quoted_and_escaped_one_by_one()
         {
             var starter = new ShellStarter(@"C:\model dir", "say \"hi\"");
-            Assert.Equal(" \"C:\\\\model dir\" \"say \\\"hi\\\"\"", starter.CommandLine);
+            Assert.Equal(" \"C:\\model dir\" \"say \\\"hi\\\"\"", starter.CommandLine);
         }
 
         [Fact]
