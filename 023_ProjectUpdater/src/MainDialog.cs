@@ -1,5 +1,7 @@
+using System;
 using System.ComponentModel;
 using System.Globalization;
+using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
@@ -19,7 +21,6 @@ namespace ProjectUpdater
         public MainDialog()
         {
             Thread.CurrentThread.CurrentUICulture = FogCultureProvider.GetUiCulture();
-            Thread.CurrentThread.CurrentUICulture = new CultureInfo("de-DE");
             InitializeComponent();
             DataContext = m_databaseUpdator;
         }
@@ -69,16 +70,26 @@ namespace ProjectUpdater
                         // DoWork runs on a thread-pool thread, but the ArcObjects update runs on
                         // its own STA thread. DoWork blocks on Join, so the Result assigned inside
                         // that thread is set before RunWorkerCompleted reads it.
+                        Exception threadError = null;
                         ThreadStart ts = () =>
                         {
-                            ProjectDatabaseUpdator updatorResult = (ProjectDatabaseUpdator) workArgs.Argument;
-                            updatorResult.Update(updatorResult.CurrentUpdator);
-                            workArgs.Result = updatorResult;
+                            try
+                            {
+                                ProjectDatabaseUpdator updatorResult = (ProjectDatabaseUpdator) workArgs.Argument;
+                                updatorResult.Update(updatorResult.CurrentUpdator);
+                                workArgs.Result = updatorResult;
+                            }
+                            catch (Exception ex)
+                            {
+                                threadError = ex;
+                            }
                         };
                         Thread thread = new Thread(ts);
                         thread.SetApartmentState(ApartmentState.STA);
                         thread.Start();
                         thread.Join();
+                        if (threadError != null)
+                            ExceptionDispatchInfo.Capture(threadError).Throw();
                     };
                 m_worker.RunWorkerCompleted += OnUpdateWorkCompleted;
                 m_worker.ProgressChanged +=
@@ -92,6 +103,11 @@ namespace ProjectUpdater
             private void OnUpdateWorkCompleted(object sender, RunWorkerCompletedEventArgs e)
             {
                 Parent.SetWaitingForResults(false);
+                if (e.Error != null)
+                {
+                    ((App)App.Current).ShowCriticalException(e.Error);
+                    return;
+                }
                 ProjectDatabaseUpdator updatorResult = (ProjectDatabaseUpdator) e.Result;
                 Parent.ReportResults(updatorResult);
             }
