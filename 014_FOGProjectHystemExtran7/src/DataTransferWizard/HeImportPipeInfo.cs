@@ -27,6 +27,13 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
         public HePipeStructureType NewStructureType { get; set; }
 
         /// <summary>
+        /// Whether the pipe ends up ordinary. A NewStructureType of 0 means no new type was
+        /// assigned, and then the original type decides.
+        /// </summary>
+        public bool EndsAsOrdinaryPipe =>
+            NewStructureType == HePipeStructureType.Pipe || ( (short)NewStructureType == default( short ) && OriginalStructureType == HePipeStructureType.Pipe );
+
+        /// <summary>
         /// Gets or sets a safe imported type
         /// </summary>
         public HeSewerType Type { get; set; }

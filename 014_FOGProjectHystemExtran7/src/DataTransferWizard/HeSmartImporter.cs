@@ -852,8 +852,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
         {
             string id = (string)fogElement.GetRowValue( featureBuffer, fogElement.Fields.IDFieldName );
             HeImportPipeInfo pipeInfo = (HeImportPipeInfo)Cache.TryGetPipe( id );
-            return pipeInfo != null &&
-                   ( pipeInfo.NewStructureType == HePipeStructureType.Pipe || ( (short)pipeInfo.NewStructureType == default( short ) && pipeInfo.OriginalStructureType == HePipeStructureType.Pipe ) );
+            return pipeInfo != null && pipeInfo.EndsAsOrdinaryPipe;
         }
 
         protected override void FinalizeImport()

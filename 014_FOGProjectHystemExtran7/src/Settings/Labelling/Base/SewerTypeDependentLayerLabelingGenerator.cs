@@ -110,7 +110,6 @@ namespace FOG.Project.HystemExtran7.Settings.Labelling.Base
             foreach (var sewerType in SewerTypes)
             {
                 var annotationProperties = annotationPropertiesPerType[sewerType];
-                var isNewAnnotationProp = annotationProperties == null;
                 var existingAnnotationProp = annotationProperties;
 
                 // May replace the instance when the label engine kind has changed; a replaced
@@ -119,7 +118,7 @@ namespace FOG.Project.HystemExtran7.Settings.Labelling.Base
 
                 if (!ReferenceEquals(existingAnnotationProp, annotationProperties))
                 {
-                    if (!isNewAnnotationProp)
+                    if (existingAnnotationProp != null)
                     {
                         annotationPropertiesCollection.Remove(existingAnnotationProp);
                     }

@@ -129,10 +129,9 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.AssignmentModel
 					if ( pipe.Status != ObjectImportStatus.Unchanged )
 					{
 						// Only a plain pipe keeps its point; geometry and runoff totals are
-						// refreshed. An unset new type (0) keeps the original type, as in the
-						// importer's connection point rule.
-						var heInfo = (HeImportPipeInfo) pipe;
-						if ( heInfo.NewStructureType == HePipeStructureType.Pipe || ( (short)heInfo.NewStructureType == default( short ) && heInfo.OriginalStructureType == HePipeStructureType.Pipe ) )
+						// refreshed. The importer's connection point rule decides which pipe is
+						// plain.
+						if ( ( (HeImportPipeInfo) pipe ).EndsAsOrdinaryPipe )
 						{
 							feature.Shape = CreateConnectionPointLine( pipe, pipeElement );
 
