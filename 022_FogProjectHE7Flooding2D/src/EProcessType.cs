@@ -10,24 +10,4 @@ public enum EProcessType
 	Simulation,
 	Clipper
 }
-//------------------------------------------------------------------------------------------
-public interface IProcessStarter
-{
-	event ProgressEventHandler ProgressChanged;
-	event MessageEventHandler StateChanged;
-	event MessageEventHandler ErrorOccured;
-	event MessageEventHandler WarningOccured;
-	event GisEventHandler GisData;
-	event MessageEventHandler Finished;
-	event MessageEventHandler Exited;
-	/// <summary>
-	/// ProcessStarter implements this as Start(visible_), where true shows a window for the child
-	/// process.
-	/// </summary>
-	bool Start(bool hide_ = true);
-	void Kill();
-	bool IsRunning { get; }
-	string Name { get; }
-	int Id { get; }
-}
 }
