@@ -1246,12 +1246,12 @@ namespace Evdania.Viewer.Core
             foreach (Remember remember in merken)
             {
                 // Tabelle
-                string str1 = remember.tabelle.TableName;
-                string str2 = "_";
+                string tableName = remember.tabelle.TableName;
+                string separator = "_";
                 // CounterIntern is static and shared by all windows, so names stay unique across
                 // windows. The loop moves on until the dataset has no table with that name.
                 int iter = CounterIntern++;
-                string newName = str1 + str2 + iter.ToString();
+                string newName = tableName + separator + iter.ToString();
                 while (dataset.Tables.Contains(newName))
                 {
                     newName = remember.tabelle.TableName + "_" + CounterIntern.ToString();
@@ -1538,9 +1538,9 @@ namespace Evdania.Viewer.Core
             }
 
             // Tabelle  
-            string str1 = "Data_";
+            string namePrefix = "Data_";
             int iter = CounterIntern++;
-            string newName = str1 + iter.ToString();
+            string newName = namePrefix + iter.ToString();
             while (dataset.Tables.Contains(newName))
             {
                 newName = "Data_" + CounterIntern.ToString();
