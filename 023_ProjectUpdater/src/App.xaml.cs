@@ -47,16 +47,12 @@ namespace ProjectUpdater
                 if (IsArcGis100Assembly(assemblyName))
                 {
                     assemblyName.Version = new Version(10, 1, 0, 0);
-                    Assembly resolved;
-                    resolved = Assembly.Load(assemblyName);
-                    return resolved;
+                    return Assembly.Load(assemblyName);
                 }
                 if (IsArcGis101Assembly(assemblyName))
                 {
                     assemblyName.Version = new Version(10, 2, 0, 0);
-                    Assembly resolved;
-                    resolved = Assembly.Load(assemblyName);
-                    return resolved;
+                    return Assembly.Load(assemblyName);
                 }
             }
             catch (Exception ex)
