@@ -171,7 +171,7 @@ namespace PelraRo
             {
                 if (item == (NZeitraum)schrittweite.Value)
                 {
-                    zeitraum = (NZeitraum)Enum.ToObject(typeof(NZeitraum), item);
+                    zeitraum = item;
                 }
             }
 
