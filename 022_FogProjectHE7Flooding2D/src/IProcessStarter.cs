@@ -14,7 +14,7 @@ public interface IProcessStarter
 	/// ProcessStarter implements this as Start(visible_), where true shows a window for the child
 	/// process.
 	/// </summary>
-	bool Start(bool hide_ = true);
+	bool Start(bool visible_ = true);
 	void Kill();
 	bool IsRunning { get; }
 	string Name { get; }
