@@ -129,7 +129,7 @@ namespace Evdania.Kosim.Export
           break;
         case ETypFlaechenArt.Unbefestigt:
           idAbfluss = ParametersatzAbflussUnbefestigt.GetID(ref m_inventoryManager, m_ap.Name); //id des parameters für Fläche
-          if (idAbfluss <= 0) //keine Boden für den Unbef. Fall Siehe KOSIM-636
+          if (idAbfluss <= 0) //keine Boden für den Unbef. Fall
           {
             idAbfluss = ParametersatzAbflussUnbefestigt.Create(ref m_inventoryManager, DatenKind.Planung);
           }

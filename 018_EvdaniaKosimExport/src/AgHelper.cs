@@ -110,7 +110,7 @@ namespace Evdania.Kosim.Export
         {
           // The base inflow is multiplied by 100 before it is passed on as the base runoff rate.
           int idNatAbfparam = abpH.CreatAbflussparameterNat(t.Key,ag.BasisZufluss * 100.0);
-          FlaecheHelper.CreateTeilFlaecheAG(m_inventoryManager, t, ag.Name, agrow.id, nIndexAG, idNatAbfparam); // KOSIM-606
+          FlaecheHelper.CreateTeilFlaecheAG(m_inventoryManager, t, ag.Name, agrow.id, nIndexAG, idNatAbfparam);
         }
         catch (Exception ex)
         {
