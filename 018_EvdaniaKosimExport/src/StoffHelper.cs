@@ -36,7 +36,7 @@ namespace Evdania.Kosim.Export
                 KosimInventory.StoffRWRow retvalRW = StoffRW.GetByRWID(ref inventoryManager, idAP);
                 var one = StoffRWElement.Get(ref inventoryManager, retvalRW.id, id);
                 // handeled as default null values flag : 2
-                one.modus = 2;
+                one.modus = (int)StoffRWModusKind.Null;
                 // Wenn modus 1 dann folgendes    
                 one.CrConst = 0;
                 one.Pab = 0;
