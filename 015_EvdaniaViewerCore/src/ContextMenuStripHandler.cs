@@ -133,7 +133,7 @@ namespace Evdania.Viewer.Core
         protected virtual void ShowItem(ToolStripMenuItem item, int tag)
         {
             // Tags from 1000 up, ElementInfo, are handled by subclasses, not as diagram indices.
-            if (tag >= 1000) return;
+            if (tag >= (int)EMenuItemTagFlag.ElementInfo) return;
 
             XmlNode node = m_DiagrammListe[tag];
             string sql = node.SelectSingleNode("SQL").InnerText;
