@@ -48,7 +48,6 @@ namespace FOG.Common.Utilities
         /// <param name="idFieldName"></param>
         private static void FixDuplicateIds(IFeatureClass featureClass, string idFieldName)
         {
-            //#2800
             var uniqueIds = new HashSet<string>();
             // Holds each id seen more than once; every row with such an id is renamed later,
             // including the first one seen.

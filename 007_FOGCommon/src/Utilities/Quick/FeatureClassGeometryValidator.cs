@@ -36,7 +36,6 @@ namespace FOG.Common.Utilities.Quick
                 return;
             }
 
-            // #1947
             progressBar.PrepareSimpleTaskSharing(featureClasses.Length);
 
 

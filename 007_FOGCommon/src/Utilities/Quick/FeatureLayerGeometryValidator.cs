@@ -38,7 +38,6 @@ namespace FOG.Common.Utilities.Quick
                 return;
             }
 
-            // #1947
             progressBar.PrepareSimpleTaskSharing(featureLayers.Length);
 
 
