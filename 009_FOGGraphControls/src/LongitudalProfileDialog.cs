@@ -565,7 +565,7 @@ namespace FOG.GraphControls
 			{
 				// if the click happened while the application window is not
 				// the foreground window, pass the click on to the toolbar item under the mouse
-				IntPtr windowUnderMouse = (IntPtr)CommonUtils.GetForegroundWindow();
+				IntPtr windowUnderMouse = CommonUtils.GetForegroundWindow();
 				// The click is forwarded only while the application window is not the foreground
 				// window; otherwise the toolbar receives the click itself.
 				if (m_appContext.Application.hWnd != windowUnderMouse.ToInt32())

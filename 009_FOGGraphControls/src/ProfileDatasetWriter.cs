@@ -121,7 +121,7 @@ namespace FOG.GraphControls
                         var fogObject = (IFogAdvancedValidation)objectGroup.GetObject(id);
                         // Every changed id is expected to be in the dataset; a missing one causes
                         // a null dereference that ends up wrapped as a construction error.
-                        var manholeObject = profileDataset.Manholes.FindFirstById(id as string);
+                        var manholeObject = profileDataset.Manholes.FindFirstById(id);
 
                         var res = fogObject.ValidateValue(network.ModelTopLevelFieldName, manholeObject.ChangedTopLevel, null);
                         if (res != null)
@@ -169,7 +169,7 @@ namespace FOG.GraphControls
                         var id = networkEntryEnum.Current;
 
                         var fogObject = objectGroup.GetObject(id);
-                        var manholeObject = ProfileDatasetObject.Manholes.FindFirstById(id as string);
+                        var manholeObject = ProfileDatasetObject.Manholes.FindFirstById(id);
                         fogObject.SetValueNoValidation(network.ModelTopLevelFieldName, manholeObject.ChangedTopLevel);
                         fogObject.SetValueNoValidation(network.ModelTopStatusFieldName, manholeObject.ChangedTopLevelMeasured);
                         fogObject.SetValueNoValidation(network.ModelBottomLevelFieldName, manholeObject.ChangedBottomLevel);
@@ -192,7 +192,7 @@ namespace FOG.GraphControls
 
                 while (manholeEnum.MoveNext())
                 {
-                    var manholeObject = ProfileDatasetObject.Manholes.FindFirstById(manholeEnum.Current as string);
+                    var manholeObject = ProfileDatasetObject.Manholes.FindFirstById(manholeEnum.Current);
 
                     // Restores the dataset's unchanged levels; measured-status flags are not reset
                     // here.
@@ -223,7 +223,7 @@ namespace FOG.GraphControls
                     {
                         var id = pipeEnum.Current;
                         var fogObject = (IFogAdvancedValidation)objectGroup.GetObject(id);
-                        var pipeObject = profileDataset.Pipes.FindFirstById(id as string);
+                        var pipeObject = profileDataset.Pipes.FindFirstById(id);
 
                         // Status values travel with the level so validation can judge a level
                         // against its measured or unmeasured flag.
@@ -302,7 +302,7 @@ namespace FOG.GraphControls
                         var id = pipeEnum.Current;
 
                         var fogObject = objectGroup.GetObject(id);
-                        var pipeObject = ProfileDatasetObject.Pipes.FindFirstById(id as string);
+                        var pipeObject = ProfileDatasetObject.Pipes.FindFirstById(id);
                         // Swaps the ends back into database orientation for reversed pipes, for
                         // both levels and their statuses.
                         double? fromLevel = !pipeObject.IsReverseOrientation
@@ -375,7 +375,7 @@ namespace FOG.GraphControls
 
                 while (pipeEnum.MoveNext())
                 {
-                    var pipeObject = ProfileDatasetObject.Pipes.FindFirstById(pipeEnum.Current as string);
+                    var pipeObject = ProfileDatasetObject.Pipes.FindFirstById(pipeEnum.Current);
 
                     pipeObject.RallbackFromLevel();
                     pipeObject.RallbackToLevel();

@@ -256,7 +256,7 @@ namespace FOG.GraphControls
             if (profileDataset.LongitudinalPath != null)
             {
                 IEnvelope tmp = GeometryUtils.CreateCopy(profileDataset.LongitudinalPath.Envelope);
-                IEnvelope iEnvelope = GeometryUtils.Project(tmp, m_appContext.FocusMap) as IEnvelope;
+                IEnvelope iEnvelope = GeometryUtils.Project(tmp, m_appContext.FocusMap);
                 // 10 is passed as the margin argument of SetMapExtent.
                 m_appContext.DefaultMapContext.SetMapExtent(iEnvelope, 10);
                 m_appContext.DefaultMapContext.Refresh();
@@ -761,7 +761,7 @@ namespace FOG.GraphControls
             {
                 try
                 {
-                    IRasterLayer rasterLayer = (IRasterLayer)m_currentProject.Structure.RasterLayer;
+                    IRasterLayer rasterLayer = m_currentProject.Structure.RasterLayer;
 
                     if (rasterLayer != null)
                     {
