@@ -67,8 +67,7 @@ namespace FOG.Common
             {
                 return null;
             }
-            T? converted = ToType<T?>(value, null);
-            return converted;
+            return ToType<T?>(value, null);
         }
 
         /// <summary>

@@ -172,8 +172,7 @@ namespace Fog.Evdania.Application
 				string internEnvironmentVariable = Environment.GetEnvironmentVariable("HE7intern");
 				// On only when HE7intern is "1", surrounding whitespace allowed; any other value,
 				// such as "true", leaves it off.
-				bool internMode = !string.IsNullOrEmpty(internEnvironmentVariable) && internEnvironmentVariable.Trim() == "1";
-				return internMode;
+				return !string.IsNullOrEmpty(internEnvironmentVariable) && internEnvironmentVariable.Trim() == "1";
 			}
 		}
 	}

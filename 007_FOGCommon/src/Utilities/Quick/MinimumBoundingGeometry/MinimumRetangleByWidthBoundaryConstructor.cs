@@ -54,9 +54,7 @@ namespace FOG.Common.Utilities.Quick.MinimumBoundingGeometry
         // The fixed internal layer name is freed for the next run.
         gpUtils.RemoveInternalLayer(INTERNAL_LAYER_NAME);
 
-        IFeatureClass newFC = (IFeatureClass)gpUtils.OpenFromString(newFCPath);
-
-        return newFC;
+        return (IFeatureClass)gpUtils.OpenFromString(newFCPath);
       }
     }
 

@@ -48,9 +48,7 @@ namespace FOG.Common.Utilities.Quick.Union
                 // The internal layer name is fixed, so it is removed after the tool runs.
                 gpUtils.RemoveInternalLayer(INTERNAL_LAYER_NAME);
 
-                IFeatureClass newFC = (IFeatureClass)gpUtils.OpenFromString(newFCPath);
-
-                return newFC;
+                return (IFeatureClass)gpUtils.OpenFromString(newFCPath);
             }
         }
     }

@@ -55,8 +55,7 @@ namespace FOG.Common.Utilities.Quick.Union
 
                 // The result is opened by name from the scratch workspace that the tool wrote
                 // into.
-                var resultClass = GdbUtils.OpenFeatureClassFromWorkspace((IWorkspace)workspace, workspaceResultClassName);
-                return resultClass;
+                return GdbUtils.OpenFeatureClassFromWorkspace((IWorkspace)workspace, workspaceResultClassName);
             }
         }
     }
