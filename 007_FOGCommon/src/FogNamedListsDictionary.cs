@@ -9,11 +9,11 @@ namespace FOG.Common
 
     public void AddItem(string title, T item)
     {
-      if (!m_containedItems.TryGetValue(title, out List<T> hs))
-        hs = AddNewList(title);
+      if (!m_containedItems.TryGetValue(title, out List<T> items))
+        items = AddNewList(title);
 
       // Lists keep duplicates, unlike the hashset groups.
-      hs.Add(item);
+      items.Add(item);
     }
 
     /// <summary>
@@ -23,10 +23,10 @@ namespace FOG.Common
     {
       m_itemNames.Add(title);
 
-      List<T> hs = list != null ? new List<T>(list) : new List<T>();
+      List<T> items = list != null ? new List<T>(list) : new List<T>();
 
-      m_containedItems.Add(title, hs);
-      return hs;
+      m_containedItems.Add(title, items);
+      return items;
     }
 
     public int Count => m_itemNames.Count;
@@ -39,10 +39,10 @@ namespace FOG.Common
     {
       get
       {
-        if (!m_containedItems.TryGetValue(name, out List<T> hs))
-          hs = AddNewList(name);
+        if (!m_containedItems.TryGetValue(name, out List<T> items))
+          items = AddNewList(name);
 
-        return hs;
+        return items;
       }
     }
 

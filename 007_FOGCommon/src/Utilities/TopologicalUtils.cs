@@ -32,12 +32,12 @@ namespace FOG.Common.Utilities
             var gp = new FogGeoprocessor();
 
             var scratchWorkspace = GdbUtils.GetNewScratchWorkspace;
-            var Output = gp.GetSinglepartFeaturesFormMulitpartFeatures(featureClass, scratchWorkspace, name, progressBar);
+            var singlePartClass = gp.GetSinglepartFeaturesFormMulitpartFeatures(featureClass, scratchWorkspace, name, progressBar);
 
             // Explode can give the same id to parts in different places, so ids are made unique
             // before the class is returned.
-            FixDuplicateIds(Output, idFieldName);
-            return Output;
+            FixDuplicateIds(singlePartClass, idFieldName);
+            return singlePartClass;
         }
 
         /// <summary>
