@@ -100,7 +100,7 @@ namespace Fog.HystemExtran.Extension.Catchment
 				if (!m_startSelect)
 				{
 					// Space toggles between selecting sources and picking a target.
-					if (keyCode == 32)
+					if (keyCode == (int)Keys.Space)
 					{
 						//[space]
 						if (!m_targetMode)
@@ -123,7 +123,7 @@ namespace Fog.HystemExtran.Extension.Catchment
 							UpdateCursor();
 						}
 					}
-					else if (keyCode == 27)
+					else if (keyCode == (int)Keys.Escape)
 					{
 						// Esc-key
 						ClearSelections();
