@@ -441,12 +441,12 @@ namespace FOG.GraphControls.Drawers
                     // FromValue and ToValue are swapped for a reversed pipe, so the line runs left
                     // to right on the profile.
                     double fromValue = pipeObject.IsReverseOrientation ? content.ToValue : content.FromValue;
-                    double toValueLocal1 = pipeObject.IsReverseOrientation ? content.FromValue : content.ToValue;
+                    double doubleResultToValue = pipeObject.IsReverseOrientation ? content.FromValue : content.ToValue;
 
                     // рисуем горизонтальную линию
                     DrawCurveLineForPipe(simpleDrawer,
                         currentDrawingPipe, null, null,
-                        new ResultCurveSegment(fromX, fromValue, toX, toValueLocal1),
+                        new ResultCurveSegment(fromX, fromValue, toX, doubleResultToValue),
                         curveDrawingSettings, currentViewPort);
 
                     // для первой трубы профиля - прямая в начале трубы
@@ -463,7 +463,7 @@ namespace FOG.GraphControls.Drawers
                     {
                         DrawCurveLineForPipe(simpleDrawer,
                             currentDrawingPipe, null, null,
-                            new ResultCurveSegment(pipeObject.FixUpNextX, toValueLocal1, pipeObject.FixUpNextX, toValueLocal1),
+                            new ResultCurveSegment(pipeObject.FixUpNextX, doubleResultToValue, pipeObject.FixUpNextX, doubleResultToValue),
                             curveDrawingSettings, currentViewPort);
                     }
                 }

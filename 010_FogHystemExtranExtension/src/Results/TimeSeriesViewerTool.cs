@@ -64,38 +64,38 @@ namespace Fog.HystemExtran.Extension.Results
         {
             elementName = null;
             id = null;
-            IFogElement element;
+            IFogElement manholeElement;
             // The "Manhole" and "Pipe" keys here must match the element names assigned to
             // elementName below.
-            element = CurrentProject.Structure["Manhole"];
-            IFogElement element2;
-            element2 = CurrentProject.Structure["Pipe"];
-            IFogGroupObjectNamesList sourceByGeometry;
-            sourceByGeometry = new FogElementItemsLocator(element.Structure).Find(element.InternalName, selection);
-            IFogGroupObjectNamesList sourceByGeometry2;
-            sourceByGeometry2 = new FogElementItemsLocator(element.Structure).Find(element2.InternalName, selection);
+            manholeElement = CurrentProject.Structure["Manhole"];
+            IFogElement pipeElement;
+            pipeElement = CurrentProject.Structure["Pipe"];
+            IFogGroupObjectNamesList manholesByGeometry;
+            manholesByGeometry = new FogElementItemsLocator(manholeElement.Structure).Find(manholeElement.InternalName, selection);
+            IFogGroupObjectNamesList pipesByGeometry;
+            pipesByGeometry = new FogElementItemsLocator(manholeElement.Structure).Find(pipeElement.InternalName, selection);
 
-            if (sourceByGeometry.Count == 0 && sourceByGeometry2.Count == 0)
+            if (manholesByGeometry.Count == 0 && pipesByGeometry.Count == 0)
                 return;
             // Exactly one manhole wins, even when pipes are also hit.
-            if (sourceByGeometry.Count == 1)
+            if (manholesByGeometry.Count == 1)
             {
                 elementName = "Manhole";
-                id = sourceByGeometry[0].ID;
+                id = manholesByGeometry[0].ID;
                 return;
             }
-            else if (sourceByGeometry.Count == 0 && sourceByGeometry2.Count == 1)
+            else if (manholesByGeometry.Count == 0 && pipesByGeometry.Count == 1)
             {
                 elementName = "Pipe";
-                id = sourceByGeometry2[0].ID;
+                id = pipesByGeometry[0].ID;
                 return;
             }
 
             // Several manholes, several pipes, or one of each: the user picks from all hits.
             IFOGObjectNameSelection objectsSelected;
             objectsSelected = new FOGObjectNameSelection();
-            objectsSelected.Add(sourceByGeometry);
-            objectsSelected.Add(sourceByGeometry2);
+            objectsSelected.Add(manholesByGeometry);
+            objectsSelected.Add(pipesByGeometry);
 
             using (FOGIntermediateIdentifyForm form = new FOGIntermediateIdentifyForm(CurrentProject, objectsSelected))
             {
