@@ -1040,7 +1040,7 @@ namespace FOG.Common
                     result.Add(part);
                     continue;
                 }
-                IEnvelope hole = ((IGeometry)interiorRings.get_Geometry(0)).Envelope;
+                IEnvelope hole = interiorRings.get_Geometry(0).Envelope;
                 IEnvelope extent = part.Envelope;
                 double x = (hole.XMin + hole.XMax) / 2;
                 IPolyline cutter = CreatePolyline(new[]
