@@ -95,8 +95,7 @@ namespace ESRI.ArcGIS.Geodatabase
 
         public IClone Clone()
         {
-            var copy = (FieldClass)MemberwiseClone();
-            return copy;
+            return (FieldClass)MemberwiseClone();
         }
 
         public void Assign(IClone src)
