@@ -421,7 +421,7 @@ namespace FOG.Tests.Catchment
             {
                 IFogElement pipes = fixture.Structure["Pipe"];
                 IFeature pipe = fixture.AddPipe("H1", fixture.AddManhole("S1", 0, 0, 10.5), fixture.AddManhole("S2", 30, 0, 10.2));
-                pipes.SetRowValue(pipe, "StructureType", 1);
+                pipes.SetRowValue(pipe, "StructureType", (int)HePipeStructureType.Pipe);
                 pipes.SetRowValue(pipe, "Type", (int)HeSewerType.Storm);
                 pipe.Store();
                 fixture.Select("Pipe", pipe);

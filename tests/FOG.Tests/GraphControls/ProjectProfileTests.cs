@@ -133,7 +133,7 @@ namespace FOG.Tests.GraphControls
                 IFeature m1 = fixture.AddManhole("M1", 0, 0, 100), m2 = fixture.AddManhole("M2", 50, 0, 99.5), m3 = fixture.AddManhole("M3", 100, 0, 99);
                 foreach (IFeature pipe in new[] { fixture.AddPipe("P1", m1, m2), fixture.AddPipe("P2", m2, m3) })
                 {
-                    fixture.Structure["Pipe"].SetRowValue(pipe, "StructureType", 1);
+                    fixture.Structure["Pipe"].SetRowValue(pipe, "StructureType", (int)HePipeStructureType.Pipe);
                     fixture.Structure["Pipe"].SetRowValue(pipe, "Length", 50.0);
                     pipe.Store();
                     fixture.Select("Pipe", pipe);

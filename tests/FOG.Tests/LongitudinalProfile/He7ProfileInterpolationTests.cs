@@ -15,7 +15,7 @@ namespace FOG.Tests.LongitudinalProfile
         {
             IFogElement pipes = fixture.Structure["Pipe"];
             IFeature pipe = fixture.AddPipe(id, from, to);
-            pipes.SetRowValue(pipe, "StructureType", 1);
+            pipes.SetRowValue(pipe, "StructureType", (int)HePipeStructureType.Pipe);
             pipes.SetRowValue(pipe, "Length", length);
             pipes.SetRowValue(pipe, "FromLevel", fromLevel);
             pipes.SetRowValue(pipe, "ToLevel", toLevel);

@@ -2,6 +2,7 @@ using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using FOG.Common;
 using FOG.Interfaces;
+using FOG.Project.HystemExtran7;
 using FOG.Tests.Support;
 using Xunit;
 
@@ -53,7 +54,7 @@ namespace FOG.Tests.LongitudinalProfile
                 fixture.Structure["Manhole"].SetRowValue(m1, "TopLevel", 103.0);
                 m1.Store();
                 IFeature p1 = fixture.AddPipe("P1", m1, m2);
-                fixture.Structure["Pipe"].SetRowValue(p1, "StructureType", 1);
+                fixture.Structure["Pipe"].SetRowValue(p1, "StructureType", (int)HePipeStructureType.Pipe);
                 fixture.Structure["Pipe"].SetRowValue(p1, "Length", 50.0);
                 p1.Store();
                 fixture.Select("Manhole", m1);

@@ -4,6 +4,7 @@ using Evdania.Extran.Data.DataObjects;
 using Evdania.HE_Editor.Core;
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Interfaces;
+using FOG.Project.HystemExtran7;
 using FogHeInterfaces;
 using FOG.Tests.Support;
 using Xunit;
@@ -20,7 +21,7 @@ namespace FOG.Tests.LongitudinalProfile
                 IFeature s1 = fixture.AddManhole("S1", 0, 0, 10.5), s2 = fixture.AddManhole("S2", 30, 0, 10.2), s3 = fixture.AddManhole("S3", 60, 0, 10.0);
                 foreach (IFeature pipe in new[] { fixture.AddPipe("H1", s1, s2), fixture.AddPipe("H2", s2, s3) })
                 {
-                    fixture.Structure["Pipe"].SetRowValue(pipe, "StructureType", 1);
+                    fixture.Structure["Pipe"].SetRowValue(pipe, "StructureType", (int)HePipeStructureType.Pipe);
                     pipe.Store();
                     fixture.Select("Pipe", pipe);
                 }

@@ -21,9 +21,9 @@ namespace FOG.Tests.Network
         {
             IFogElement pipes = fixture.Structure["Pipe"];
             IFeature pipe = fixture.AddPipe(id, from, to);
-            pipes.SetRowValue(pipe, "StructureType", 1);
+            pipes.SetRowValue(pipe, "StructureType", (int)FOG.Project.HystemExtran7.HePipeStructureType.Pipe);
             pipes.SetRowValue(pipe, "Length", length);
-            pipes.SetRowValue(pipe, "CrossSectionType", 1);
+            pipes.SetRowValue(pipe, "CrossSectionType", (int)FOG.Project.HystemExtran7.He7StandardCrossSections.Circular);
             pipes.SetRowValue(pipe, "Diameter", 1.0);
             pipes.SetRowValue(pipe, "FromLevel", fromLevel);
             pipes.SetRowValue(pipe, "ToLevel", toLevel);
@@ -103,7 +103,7 @@ namespace FOG.Tests.Network
                 IFeature s3 = fixture.AddManhole("S3", 60, 0, 10.0);
                 foreach (IFeature calculated in new[] { s2, s3 })
                 {
-                    manholes.SetRowValue(calculated, "BottomStatus", 0);
+                    manholes.SetRowValue(calculated, "BottomStatus", (int)fogMeasurementTypes.NotMeasured);
                     calculated.Store();
                 }
                 AddPipe(fixture, "H1", s1, s2, 30, 10.5, 10.2);
@@ -156,10 +156,10 @@ namespace FOG.Tests.Network
                 IFeature s1 = fixture.AddManhole("S1", 0, 0, 10.8);
                 IFeature s2 = fixture.AddManhole("S2", 30, 0, 10.6);
                 IFeature unnamed = fixture.AddManhole("S3", 60, 0, 10.0);
-                manholes.SetRowValue(s2, "BottomStatus", 0);
+                manholes.SetRowValue(s2, "BottomStatus", (int)fogMeasurementTypes.NotMeasured);
                 s2.Store();
                 manholes.SetRowValue(unnamed, manholes.Fields.IDFieldName, null);
-                manholes.SetRowValue(unnamed, "BottomStatus", 0);
+                manholes.SetRowValue(unnamed, "BottomStatus", (int)fogMeasurementTypes.NotMeasured);
                 unnamed.Store();
                 AddPipe(fixture, "H1", s1, s2, 30, 10.5, 10.2);
                 IFeature h2 = AddPipe(fixture, "H2", s2, unnamed, 30, 10.1, 9.9);

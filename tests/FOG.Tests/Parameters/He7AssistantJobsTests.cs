@@ -15,6 +15,7 @@ using ESRI.ArcGIS.Editor;
 using ESRI.ArcGIS.Geodatabase;
 using Fog.HystemExtran.Extension.Parameters;
 using FOG.Interfaces;
+using FOG.Project.HystemExtran7;
 using FogHeInterfaces;
 using FOG.Tests.Support;
 using Xunit;
@@ -30,7 +31,7 @@ namespace FOG.Tests.Parameters
             {
                 IFeature pipe = fixture.AddPipe("H1", fixture.AddManhole("S1", 0, 0, 10.5), fixture.AddManhole("S2", 30, 0, 10.2));
                 IFogElement pipes = fixture.Structure["Pipe"];
-                pipes.SetRowValue(pipe, "StructureType", 1);
+                pipes.SetRowValue(pipe, "StructureType", (int)HePipeStructureType.Pipe);
                 pipes.SetRowValue(pipe, "Length", 30.0);
                 pipe.Store();
                 var output = new StringWriter();

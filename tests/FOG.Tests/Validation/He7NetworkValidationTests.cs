@@ -1,6 +1,7 @@
 using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Interfaces;
+using FOG.Project.HystemExtran7;
 using FOG.Project.HystemExtran7.Validation.Manholes.Pipe;
 using FOG.Project.HystemExtran7.Validation.Network;
 using FOG.Project.HystemExtran7.Validation.Pipes;
@@ -23,7 +24,7 @@ namespace FOG.Tests.Validation
                 IFogElement pipes = fixture.Structure["Pipe"];
                 foreach (var (pipe, from, to) in new[] { (fixture.AddPipe("H1", s1, s2), 10.5, 10.2), (fixture.AddPipe("H2", s2, s3), 10.2, 9.9) })
                 {
-                    pipes.SetRowValue(pipe, "StructureType", 1);
+                    pipes.SetRowValue(pipe, "StructureType", (int)HePipeStructureType.Pipe);
                     pipes.SetRowValue(pipe, "FromLevel", from);
                     pipes.SetRowValue(pipe, "ToLevel", to);
                     pipe.Store();
@@ -50,7 +51,7 @@ namespace FOG.Tests.Validation
                                                          (fixture.AddPipe("H2", s2, s3), null, null),
                                                          (fixture.AddPipe("H3", s3, fixture.AddManhole("S4", 90, 0, 9.6)), null, 9.6) })
                 {
-                    pipes.SetRowValue(pipe, "StructureType", 1);
+                    pipes.SetRowValue(pipe, "StructureType", (int)HePipeStructureType.Pipe);
                     pipes.SetRowValue(pipe, "FromLevel", from);
                     pipes.SetRowValue(pipe, "ToLevel", to);
                     pipe.Store();
@@ -121,7 +122,7 @@ namespace FOG.Tests.Validation
                 foreach (var (pipe, from, to) in new[] { (fixture.AddPipe("H1", fixture.AddManhole("S1", 0, 0, 10.5), s2), 10.5, 10.2),
                                                          (fixture.AddPipe("H2", s2, fixture.AddManhole("S3", 60, 0, 9.9)), 10.4, 9.9) })
                 {
-                    pipes.SetRowValue(pipe, "StructureType", 1);
+                    pipes.SetRowValue(pipe, "StructureType", (int)HePipeStructureType.Pipe);
                     pipes.SetRowValue(pipe, "FromLevel", from);
                     pipes.SetRowValue(pipe, "ToLevel", to);
                     pipe.Store();
@@ -146,7 +147,7 @@ namespace FOG.Tests.Validation
                 foreach (var (pipe, from, to) in new[] { (fixture.AddPipe("H1", fixture.AddManhole("S1", 0, 0, 10.5), s2), 10.5, 10.2),
                                                          (fixture.AddPipe("H2", s2, fixture.AddManhole("S3", 60, 0, 9.9)), 10.0, 9.9) })
                 {
-                    pipes.SetRowValue(pipe, "StructureType", 1);
+                    pipes.SetRowValue(pipe, "StructureType", (int)HePipeStructureType.Pipe);
                     pipes.SetRowValue(pipe, "FromLevel", from);
                     pipes.SetRowValue(pipe, "ToLevel", to);
                     pipe.Store();
