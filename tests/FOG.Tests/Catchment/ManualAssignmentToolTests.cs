@@ -36,7 +36,7 @@ namespace FOG.Tests.Catchment
                 fixture.Answer("NoDialogExpected", dialog => { }, () =>
                 {
                     Drag(fixture, tool, 4, 9, 26, 31);
-                    tool.OnKeyDown(32, 0);
+                    tool.OnKeyDown((int)Keys.Space, 0);
                     Drag(fixture, tool, 19, -1, 21, 1);
                 });
 
@@ -66,7 +66,7 @@ namespace FOG.Tests.Catchment
                 Drag(fixture, tool, 19, -1, 21, 1);
                 var tree = (TreeView)He7ProjectFixture.Controls(dialog).Single(control => control.Name == "trvAssignments");
                 Assert.Equal("H1", tree.Nodes["Catchment_C1"].Nodes.Cast<TreeNode>().Single().Text);
-                tool.OnKeyDown(13, 0);
+                tool.OnKeyDown((int)Keys.Return, 0);
 
                 Assert.Equal(string.Empty, fixture.Output.ToString());
                 IFogElement catchments = fixture.Structure["Catchment"];
@@ -101,7 +101,7 @@ namespace FOG.Tests.Catchment
                     target.Checked = false;
                 }
                 targets.Single(target => target.Text == "C1").Checked = true;
-                tool.OnKeyDown(13, 0);
+                tool.OnKeyDown((int)Keys.Return, 0);
 
                 Assert.Equal(string.Empty, fixture.Output.ToString());
                 IFogElement catchments = fixture.Structure["Catchment"];
