@@ -26,7 +26,7 @@ namespace ArcMap
             if (args.Contains("--help") || args.Contains("-h") || (runAt >= 0 && runAt == args.Length - 1))
             {
                 Console.WriteLine(Usage);
-                return runAt >= 0 ? 2 : 0;
+                return runAt >= 0 ? (int)RunResult.NotRegistered : 0;
             }
 
             string document = args.Where((a, i) => !a.StartsWith("--", StringComparison.Ordinal) && (runAt < 0 || i != runAt + 1)).FirstOrDefault();
