@@ -74,7 +74,7 @@ namespace FOG.Project.GUI
         }
     }
 
-    // DataGrid, parsing and disposal are in DataGridViewStrategy.2.cs.
+    // DataGrid, parsing and disposal are in DataGridViewStrategy.DataGrid.cs.
     public abstract partial class DataGridViewStrategy
     {
         public List<IFogSpecialObjectTableColumn> SpecialColumns
