@@ -209,9 +209,7 @@ namespace FOG.Project
         {
             // The control gets the same data instance, not a copy, so it always reads the current
             // values.
-            var control = new FOGGeneralSettingsControl(m_userSettings);
-
-            return control;
+            return new FOGGeneralSettingsControl(m_userSettings);
         }
 
         #endregion

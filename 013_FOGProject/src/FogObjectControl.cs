@@ -70,8 +70,7 @@ namespace FOG.Project
 
         protected virtual IFogObjectMapSelectionProcessor CreateMapSelectionProcessor()
         {
-            var mapProcessor = new FogObjectSimpleMapSelectionProcessor() { Structure = this.ObjectGroupFactory.Project.Structure };
-            return mapProcessor;
+            return new FogObjectSimpleMapSelectionProcessor() { Structure = this.ObjectGroupFactory.Project.Structure };
         }
 
         protected FOG.Common.ApplicationContext AppContext { get; private set; }

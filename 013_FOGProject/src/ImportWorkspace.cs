@@ -466,8 +466,7 @@ namespace FOG.Project
       if (!supported.Contains(WorkspaceType))
         return null;
 
-      IWorkspaceFactory factory = workspaces.CreateWorkspaceFactory(WorkspaceType);
-      return factory;
+      return workspaces.CreateWorkspaceFactory(WorkspaceType);
     }
 
     private void AddTable(string featureDatasetName, IDataset dataset)

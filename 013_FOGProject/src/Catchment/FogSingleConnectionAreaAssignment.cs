@@ -42,9 +42,7 @@ namespace FOG.Project.Catchment
         /// </summary>
         public IFogRunoffAreaAssignment ChangeAreaId(string newAreaId)
         {
-            IFogRunoffAreaAssignment result = new FogSingleConnectionAreaAssignment(this) {AreaId = newAreaId};
-
-            return result;
+            return new FogSingleConnectionAreaAssignment(this) {AreaId = newAreaId};
         }
         #endregion Methods
 

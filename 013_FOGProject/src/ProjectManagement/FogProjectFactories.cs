@@ -37,8 +37,7 @@ namespace FOG.Project.ProjectManagement
                     AssemblyFileNameFilter = "FOGProject*.dll"
                 };
 
-                var projects = loadContext.Load();
-                return projects;
+                return loadContext.Load();
             }
             catch (Exception ex)
             {

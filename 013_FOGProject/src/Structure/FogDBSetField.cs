@@ -134,8 +134,7 @@ namespace FOG.Project.Structure
 					{
 						// Qualifies the column with the element's table name, using the
 						// workspace's SQL syntax.
-						string qualifiedColumnName = sqlSyntax.QualifyColumnName(layerSet.DBName, ESRIName);
-						return qualifiedColumnName;
+						return sqlSyntax.QualifyColumnName(layerSet.DBName, ESRIName);
 					}
 				}
 

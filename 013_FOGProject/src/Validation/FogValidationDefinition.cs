@@ -57,8 +57,7 @@ namespace FOG.Project.Validation
 
         public static FogValidationDefinition CreateInternalObjectValidator(params IFogValidator[] validators)
         {
-            var newSet = new FogValidationDefinition(validators);
-            return newSet;
+            return new FogValidationDefinition(validators);
         }
 
         public static FogValidationDefinition LayerOnly(string text, params IFogValidator[] validators)

@@ -251,8 +251,7 @@ namespace FOG.Project.GUI.DataGrid
                     parsedTablePoints.Add(vertexToUpdate);
                 }
             }
-            var newPoints = parsedTablePoints.ToArray();
-            return newPoints;
+            return parsedTablePoints.ToArray();
         }
 
         private void ReplaceWithValuesFromClipboard(string[] stringRows, int firstNewPosition, int lastPosition)

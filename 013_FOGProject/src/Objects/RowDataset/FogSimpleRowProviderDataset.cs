@@ -64,8 +64,7 @@ namespace FOG.Project.Objects.RowDataset
             {
                 return FogRowProvidingDatasetLoadingError.NoError;
             }
-            IFogRowProvidingDatasetLoadingError error = new LoadingError(this, rowLoadingErrors);
-            return error;
+            return new LoadingError(this, rowLoadingErrors);
         }
 
         /// <summary>
@@ -138,8 +137,7 @@ namespace FOG.Project.Objects.RowDataset
             // The repository needs the current items before each call so that ids already in use
             // are skipped.
             UniqueIdRepository.Items = Items.AsDistinguishable();
-            var storageName = UniqueIdRepository.GenerateNewUniqueId();
-            return storageName;
+            return UniqueIdRepository.GenerateNewUniqueId();
         }
         
         protected override void InitializeItemsForWholeClass()

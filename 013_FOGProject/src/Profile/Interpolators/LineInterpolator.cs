@@ -112,9 +112,7 @@ namespace FOG.Project.Profile.Interpolators
         /// <returns></returns>
         protected double GetQuadratic(double x)
         {
-            double Result = 0.0;
-
-            return Result;
+            return 0.0;
         }           
         #endregion
     }

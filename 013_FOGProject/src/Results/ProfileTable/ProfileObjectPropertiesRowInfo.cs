@@ -41,8 +41,7 @@ namespace FOG.Project.Results.ProfileTable
 		{
 			try
 			{
-				var objectsValues = valuesProvider.GetUnformattedValues(ownerObject, Name, ElementName, fieldName);
-				return objectsValues;
+				return valuesProvider.GetUnformattedValues(ownerObject, Name, ElementName, fieldName);
 			}
 			catch
 			{

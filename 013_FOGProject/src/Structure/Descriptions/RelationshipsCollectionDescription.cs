@@ -64,8 +64,7 @@ namespace FOG.Project.Structure.Descriptions
         /// </summary>
         private string MakeFullFieldName(string elementName, string fieldName)
         {
-            string fullName = elementName + "." + fieldName;
-            return fullName;
+            return elementName + "." + fieldName;
         }
 
         /// <summary>

@@ -754,9 +754,8 @@ namespace FOG.Project.Topology.Controls
         {
             foreach (TopologyErrorForGrid item in m_errorGridStrategy.Items)
             {
-                TopologyErrorForGrid item1 = item;
-                IFogTopologyError error = item1.InnerError;
-                item1.RelativeErrorArea = GetRelativeAreaSize(error);
+                IFogTopologyError error = item.InnerError;
+                item.RelativeErrorArea = GetRelativeAreaSize(error);
             }
             m_errorGridStrategy.UpdateValues();
         }

@@ -60,8 +60,7 @@ namespace FOG.Project.ProjectManagement.Update.Subtasks
         static IWorkspaceName GetTargetWorkspaceName(IWorkspace targetWorkspace)
         {
             IDataset dataset = (IDataset)targetWorkspace;
-            IWorkspaceName targetWorkspaceName = (IWorkspaceName)dataset.FullName;
-            return targetWorkspaceName;
+            return (IWorkspaceName)dataset.FullName;
         }
 
         static IDatasetName GetSourceDatasetName(IDataset sourceDataset)
