@@ -253,7 +253,7 @@ namespace FOG.Project
 							// Activation is only forced when this dialog is not already the
 							// foreground window, and only when the click lands on a toolbar item.
 							// Clicks anywhere else are passed on unchanged.
-							if (handle.ToInt32() != ((IntPtr)CommonUtils.GetForegroundWindow()).ToInt32())
+							if (handle.ToInt32() != CommonUtils.GetForegroundWindow().ToInt32())
 							{
 								// LParam holds the click point relative to this form. It is
 								// converted to screen coordinates and then into the toolstrip's

@@ -66,7 +66,7 @@ namespace FOG.Project {
 
         private void trvSettings_BeforeSelect(object sender, TreeViewCancelEventArgs e) {
             // Every node's Tag is an IFogSettings set in PopulateTreeeView.
-            var treeNodeTag = ((TreeNode)e.Node).Tag;
+            var treeNodeTag = e.Node.Tag;
             IFogSettings fogSettings = (IFogSettings)treeNodeTag;
             fogSettings.Initialize();
             Control fogSettingsControl;

@@ -95,7 +95,7 @@ namespace FOG.Project
         {
             // The cached row is built from the element and filled from the source row, so the
             // object keeps its own values and does not keep a reference to the caller's row.
-            Row = Element.CreateRow((int)row.OID);
+            Row = Element.CreateRow(row.OID);
             Row.FromRowBuffer(row);
 
             if (CanHaveGeometry)

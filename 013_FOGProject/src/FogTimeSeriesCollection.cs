@@ -331,7 +331,7 @@ namespace FOG.Project {
         /// <returns>OID нового объекта</returns>
         public int Add() {
             // Uses type 1 when there is no type object, and otherwise uses its default.
-            return Add(m_typeObject == null ? (short) 1 : (short) m_typeObject.Default);
+            return Add(m_typeObject == null ? (short) 1 : m_typeObject.Default);
         }
         /// <summary>
         /// Добавить новый объкт

@@ -347,7 +347,7 @@ namespace FOG.Project.Objects.Synchronization
 
         protected string GetFreeObjectName(IFogElement element, string prefix)
         {
-            return ((IFogElement)element).GetNewUniqueId(prefix);
+            return element.GetNewUniqueId(prefix);
         }
 
         public abstract void MovingNetworkElementsStarted();

@@ -23,9 +23,9 @@ namespace FOG.Project.Results.ProfileTable
 		{
 			try
 			{
-				// The provider result is cast to object[]; a null or a failing call yields an
-				// empty array, which callers show as the no-value marker.
-				var objectsValues = (object[])valuesProvider.GetValues(ownerObject, Name, ElementName, FieldNames);
+				// A null result or a failing call yields an empty array, which callers show as the
+				// no-value marker.
+				var objectsValues = valuesProvider.GetValues(ownerObject, Name, ElementName, FieldNames);
 				return objectsValues ?? new object[0];
 			}
 			catch
