@@ -750,9 +750,9 @@ namespace FOG.Project
         {
             // Row 0 serves as the day origin for interval series; this throws on an empty table.
             double firstTime = GetTimeInSeconds(0); // first time is used for interval time series to determine the day
-            double timeStep = TimeStep <= 0 ? 3600 : TimeStep;
+            double timeStep = TimeStep <= 0 ? SECONDS_PER_HOUR : TimeStep;
             var result = new List<double>();
-            var endTime = startTime + 86400;
+            var endTime = startTime + SECONDS_PER_DAY;
             if (m_typeObject.TypeOfEditing != tsEditingType.day) // don't respect interval time series
             {
                 double currentTime = startTime;
