@@ -144,11 +144,11 @@ namespace FOG.Project.Objects.Object
                 {
                     try
                     {
-                        var obj = ((IFogRowProvider)item).Row.Element;
-                        var objectDataset = obj.ESRITable;
+                        var element = ((IFogRowProvider)item).Row.Element;
+                        var objectDataset = element.ESRITable;
                         var row = objectDataset.GetRow(item.OID);
                         // This is needed just for a check for validity of object
-                        if (obj.IsFeatureClass)
+                        if (element.IsFeatureClass)
                         {
                             // Reading the first value makes a missing or broken feature row fail
                             // here with a clear exception, before anything is stored.
