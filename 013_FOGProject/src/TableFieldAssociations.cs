@@ -11,7 +11,7 @@ namespace FOG.Project
     /// <summary>
     /// Class to map single tables
     /// </summary>
-    public class TableFieldAssociations : ITableFieldAssoсiations
+    public class TableFieldAssociations : ITableFieldAssociations
     {
         /// <summary>
         /// The target element is resolved once here; the FogElement property retries the lookup if

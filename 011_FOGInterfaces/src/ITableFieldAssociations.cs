@@ -3,7 +3,7 @@ namespace FOG.Interfaces
     /// <summary>
     /// Holds the name of the external table that fields are associated with.
     /// </summary>
-    public interface ITableFieldAssoсiations
+    public interface ITableFieldAssociations
     {
         /// <summary>
         /// Имя внешней таблицы.
