@@ -588,7 +588,6 @@ namespace FOG.Project.Topology.Validators
                         }
                     }
                     
-                    // PMSUPPORT-3546
                     private void ProcessUsingCurrentSpatialReference(TopologyErrorInfo origin1, TopologyErrorInfo origin2)
                     {
                         var errorIntersection = GetErrorIntersection(origin1.Error.Shape, origin2.Error.Shape);
@@ -605,8 +604,6 @@ namespace FOG.Project.Topology.Validators
                             Result2 = m_differenceCalculator.Difference(origin2.ModifiedGeometry, errorIntersection);
                     }
 
-                    // PMSUPPORT-3529
-                    // PMSUPPORT-3828
                     private void ProcessUsingMoreDetailedSpatialReference(TopologyErrorInfo origin1, TopologyErrorInfo origin2)
                     {
                         var defaultSpatialReference = origin1.Error.Shape.SpatialReference;
@@ -649,7 +646,6 @@ namespace FOG.Project.Topology.Validators
                             Result2 = m_differenceCalculator.Difference(origin2.ModifiedGeometry, errorIntersection, newSpatialReference);
                     }
 
-                    // PMSUPPORT-3546
                     private static IGeometry GetErrorIntersection(IGeometry errorShape, IGeometry internalErrorShape)
                     {
                         if (errorShape.IsNullOrEmpty() || internalErrorShape.IsNullOrEmpty())
@@ -919,7 +915,7 @@ namespace FOG.Project.Topology.Validators
                 IntersectionConstructor.ClusterTolerance = GetClusterTolerance(Participant.TopologyClass.FeatureClass);
 
                 // --- BEGIN ---
-                // PMSUPPORT-2117, https://gis.stackexchange.com/questions/315099/quick-intersection-issues-with-self-intersection-found-only-around-the-first-p
+                // https://gis.stackexchange.com/questions/315099/quick-intersection-issues-with-self-intersection-found-only-around-the-first-p
 
                 // Adds _1 suffix for duplicated fields
                 // Example: OID_1, COVERAGECLASSID_1
