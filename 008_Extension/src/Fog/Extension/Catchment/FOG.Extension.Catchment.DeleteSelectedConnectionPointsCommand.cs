@@ -60,7 +60,7 @@ namespace FOG.Extension.Catchment
                 // The IDs are gathered into a set, so that later membership checks stay cheap per
                 // row and duplicate IDs count once.
                 var catchmentNames = new HashSet<string>();
-                //step 11   getting id-column
+                // getting id-column
                 string catchmentName = CurrentProject.Structure.Catchment.ConnectionPointParent;
                 IFogElement elem = CurrentProject.Structure[catchmentName];
                 IFogField idField = elem.Fields.IDField;
@@ -86,7 +86,7 @@ namespace FOG.Extension.Catchment
                 }
                 CommonUtils.ReleaseComObject(catchmentQuery);
                 catchmentQuery = null;
-                //step 13 getting ID-column, seeking for marked items
+                // getting ID-column, seeking for marked items
                 string connName = FOG.Interfaces.StructureConstants.ConnectionPoints.ELEMENT_NAME;
                 IFogGroupObjectNamesList list = new FOG.Project.FogGroupObjectNamesList();
                 IFogElement elem1 = CurrentProject.Structure[connName];
