@@ -39,7 +39,7 @@ namespace FOG.Extension.ProjectManagement
 				string guid;
 				// The "B" format gives the braced GUID form that a UID value expects.
 				guid = typeof(FOGLongitudinalProfile).GUID.ToString("B");
-				CurrentProject.CloseAllWindows(new UID[] { new UIDClass { Value = (object)guid } });
+				CurrentProject.CloseAllWindows(new UID[] { new UIDClass { Value = guid } });
 			}
 			catch (Exception)
 			{

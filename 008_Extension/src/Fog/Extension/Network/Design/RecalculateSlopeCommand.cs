@@ -94,7 +94,7 @@ namespace Fog.Extension.Network.Design
 							progressBar.Step();
 						}
 					}
-					CommonUtils.ReleaseComObject((object) pipeQueryFilter);
+					CommonUtils.ReleaseComObject(pipeQueryFilter);
 					// The edit is committed before the object group and profiles are refreshed, so
 					// they read the saved values.
 					editingOperation.StopEditing(FOG.Extension.Properties.Resources.RECALCULATE_SLOPE_COMMAND);
