@@ -546,7 +546,7 @@ namespace Fog.Extension.Impl
         {
             // Looks up this button's own command item. The button counts as visible when the bar
             // that holds it is visible, and a missing item gives false.
-            var commandItem = Context.GetCommandItem(ButtonProgID, true, true) as ICommandItem;
+            var commandItem = Context.GetCommandItem(ButtonProgID, true, true);
             return commandItem?.Parent.IsVisible() ?? false;
         }   
         

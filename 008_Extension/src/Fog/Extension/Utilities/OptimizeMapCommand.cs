@@ -43,7 +43,7 @@ namespace Fog.Extension.Utilities
 			{
 				// Seeds the dialog's checkbox with the map's current auto caching state.
 				optimizeMapDialog.AutoCacheMap = IsMapInAutoCachingMode();
-				if (optimizeMapDialog.ShowDialog(Context.ApplicationWnd as IWin32Window) == DialogResult.OK)
+				if (optimizeMapDialog.ShowDialog(Context.ApplicationWnd) == DialogResult.OK)
 				{
 					cacheMap = optimizeMapDialog.CacheMap;
 					updateModelSpaialIndex = optimizeMapDialog.UpdateModelSpatialIndex;

@@ -321,7 +321,7 @@ namespace FOG.Extension.Network.Design
         /// <returns>Index in the backed collection of manholes.</returns>
         public int FindExistingManholeIndexForSnapping(IPoint mapPoint, double snappingTolerance)
         {
-            IPoint manholeCalibratedPoint = mapPoint.CreateCopy() as IPoint;
+            IPoint manholeCalibratedPoint = mapPoint.CreateCopy();
             // The point and the circle are brought into the manhole spatial reference, so
             // containment is tested in the same frame as each candidate.
             manholeCalibratedPoint.Calibrate(m_manholeSpatialReference);
@@ -383,7 +383,7 @@ namespace FOG.Extension.Network.Design
             }
             IPoint geometry = GetManholeGeometry(index);
             // A projected copy is returned, so the stored manhole geometry is never changed.
-            return GeometryUtils.Project(GeometryUtils.CreateCopy(geometry), mapPoint.SpatialReference) as IPoint;
+            return GeometryUtils.Project(GeometryUtils.CreateCopy(geometry), mapPoint.SpatialReference);
         }
         /// <summary>
         /// Gets the number of manholes.
@@ -426,7 +426,7 @@ namespace FOG.Extension.Network.Design
         /// <returns></returns>
         private IPipeToCreateEdit GetPipeEdit(int index)
         {
-            return NewPipes[index] as IPipeToCreateEdit;
+            return NewPipes[index];
         }
         /// <summary>
         /// Gets the manhole at the specified index.

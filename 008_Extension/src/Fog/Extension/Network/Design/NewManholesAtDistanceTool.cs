@@ -337,7 +337,7 @@ namespace Fog.Extension.Network.Design
         private IPoint ToPointAtDistance(int x, int y)
         {
             // A copy is projected so the point owned by the map context stays unchanged.
-            IPoint mapPoint = (IPoint)GeometryUtils.Project(
+            IPoint mapPoint = GeometryUtils.Project(
                 GeometryUtils.CreateCopy(Context.DefaultMapContext.GetMapPointFromMouseCoord(x, y)),
                 m_manholesClass);
 
@@ -358,7 +358,7 @@ namespace Fog.Extension.Network.Design
             // not a ratio.
             line.QueryPoint(esriSegmentExtension.esriExtendTangents, distance, false, projectedPoint);
 
-            return (IPoint)GeometryUtils.Project(GeometryUtils.CreateCopy(projectedPoint), Context.FocusMap);
+            return GeometryUtils.Project(GeometryUtils.CreateCopy(projectedPoint), Context.FocusMap);
         }
 
         private double GetDistanceInCalculationSpatialReferenceUnits()

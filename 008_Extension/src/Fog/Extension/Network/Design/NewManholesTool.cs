@@ -150,7 +150,7 @@ namespace Fog.Extension.Network.Design
 
                 Context.DefaultMapContext.UpdateScreen();
 
-                IPoint projectedPoint = (IPoint)GeometryUtils.Project(GeometryUtils.CreateCopy(mapPoint), m_manholesClass);
+                IPoint projectedPoint = GeometryUtils.Project(GeometryUtils.CreateCopy(mapPoint), m_manholesClass);
                 // The projected copy is calibrated to the map point's reference before the manhole
                 // is created.
                 projectedPoint.Calibrate(mapPoint.SpatialReference);

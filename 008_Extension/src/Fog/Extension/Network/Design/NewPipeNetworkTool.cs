@@ -343,7 +343,7 @@ namespace Fog.Extension.Network.Design
 	        {
                 IPoint manholePoint =
                 GeometryUtils.Project(
-                    GeometryUtils.CreateCopy((IPoint)manholes[manholeIndex].Location),
+                    GeometryUtils.CreateCopy(manholes[manholeIndex].Location),
                     m_mapContext.MapSpatialReference);
 
 	            IExistingManholeReference reference = FindSnappingExistingManhole(manholePoint);

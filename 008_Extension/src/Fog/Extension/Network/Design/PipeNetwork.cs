@@ -95,7 +95,7 @@ namespace Fog.Extension.Network.Design
             }
 
             ValidateFloatingConstructionForUsage();
-            IPoint copy = GeometryUtils.CreateCopy((IPoint)FloatingManhole.Location);
+            IPoint copy = GeometryUtils.CreateCopy(FloatingManhole.Location);
             copy = GetPipeCompatiblePoint(copy);
 
             // Adds a zero-length segment at the current position. Its end vertex then becomes the
@@ -149,7 +149,7 @@ namespace Fog.Extension.Network.Design
             {
                 // A snapped click stores a reference to the earlier manhole's index, so the same
                 // manhole is not created twice.
-                floatingManhole = new ManholeToCreateReference((IPoint)FloatingManhole.Location)
+                floatingManhole = new ManholeToCreateReference(FloatingManhole.Location)
                 {
                     CollectionIndex = snappedManholeIndex,
                 };
@@ -401,7 +401,7 @@ namespace Fog.Extension.Network.Design
         {
             if (manhole != null && manhole.Location != null)
             {
-                IGeometry projectedManhole = GeometryUtils.Project(GeometryUtils.CreateCopy((IPoint)manhole.Location), MapSpatialReference);
+                IGeometry projectedManhole = GeometryUtils.Project(GeometryUtils.CreateCopy(manhole.Location), MapSpatialReference);
                 mapContext.DrawGeometryInActiveView(projectedManhole, mapContext.ManholeSymbol);
             }
         }
