@@ -48,8 +48,7 @@ namespace FOG.Extension.ProjectManagement
 
 		protected override bool IsEnabled()
 		{
-			bool enabled = base.IsEnabled();
-			return enabled;
+			return base.IsEnabled();
 		}
 	}
 }
