@@ -45,7 +45,7 @@ namespace FOG.Extension.Base
                 if (!m_startSelect)
                 {
                     // esc
-                    if (keyCode == 27 && CurrentProject != null)
+                    if (keyCode == (int)Keys.Escape && CurrentProject != null)
                     {
                         // Plain Esc clears only the project's selectable layers; Esc with any
                         // modifier clears every valid feature layer on the map that has a

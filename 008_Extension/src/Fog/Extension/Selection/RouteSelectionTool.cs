@@ -73,7 +73,7 @@ namespace Fog.Extension.Selection
         public override void OnKeyDown(int keyCode, int shift)
         {
             // Key code 27 is Escape.
-            if (keyCode == 27 && m_routeFunctionality != null)
+            if (keyCode == (int)Keys.Escape && m_routeFunctionality != null)
             {
                 m_routeFunctionality.ClearSelection();
             }

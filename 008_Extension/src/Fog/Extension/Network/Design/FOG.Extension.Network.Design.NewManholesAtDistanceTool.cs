@@ -311,7 +311,7 @@ namespace FOG.Extension.Network.Design
             }
 
             // 27 is Escape. It abandons the current start manhole and goes back to selection.
-            if (keyCode == 27)
+            if (keyCode == (int)Keys.Escape)
             {
                 DisposePipeNetwork();
                 base.Context.DefaultMapContext.UpdateScreen();

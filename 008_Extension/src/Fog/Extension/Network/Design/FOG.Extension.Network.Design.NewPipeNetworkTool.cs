@@ -204,17 +204,17 @@ namespace FOG.Extension.Network.Design
             }
             // 8 is Backspace, 27 is Escape and 32 is Space. Backspace removes the last point,
             // Escape clears the chain and Space saves it.
-            if (keyCode == 8 || keyCode == 27 || keyCode == 32) //backspace, escape and space
+            if (keyCode == (int)Keys.Back || keyCode == (int)Keys.Escape || keyCode == (int)Keys.Space) //backspace, escape and space
             {
-                if (keyCode == 8) //backspace
+                if (keyCode == (int)Keys.Back) //backspace
                 {
                     m_pipeNetwork.RallbackLastPoint();
                 }
-                else if (keyCode == 27) //escape
+                else if (keyCode == (int)Keys.Escape) //escape
                 {
                     m_pipeNetwork.DeleteAll();
                 }
-                else if (keyCode == 32)
+                else if (keyCode == (int)Keys.Space)
                 {
                     this.OnDblClick();
                 }

@@ -390,7 +390,7 @@ namespace Fog.Extension.Network.Design
             // Escape is ignored both during selection and while a click is being processed.
             if (base.m_mapSelection != null || m_clicked) return;
 
-            if (keyCode == 27) // 'ESCAPE'
+            if (keyCode == (int)Keys.Escape) // 'ESCAPE'
             {
                 DisposePipeNetwork();
                 Context.DefaultMapContext.UpdateScreen();

@@ -234,7 +234,7 @@ namespace Fog.Extension.Network.Design
             base.OnKeyDown(keyCode, shift);
 
             // 27 is the Escape key code. It cancels the current target and returns to selection.
-            if (keyCode == 27)
+            if (keyCode == (int)Keys.Escape)
             {
                 this.InitializeSelectMode();
                 this.RefreshNetworkLayers();
