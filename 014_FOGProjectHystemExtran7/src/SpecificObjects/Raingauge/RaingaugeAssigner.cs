@@ -254,7 +254,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Raingauge
             {
                 common.Union(raingauge.Point.Envelope);
             }
-            // Issue #7072 - Hay que extender la extensión dada la dificultad de tener la nueva geometría seleccionada en los QueryFilter
+            // Hay que extender la extensión dada la dificultad de tener la nueva geometría seleccionada en los QueryFilter
             if (!common.IsEmpty)
             {
                 // Grown by ten percent around its centre, e.g. 100 by 50 becomes 110 by 55; an

@@ -6,7 +6,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.DryWeatherFlow
     /// Intervall der zeitlichen Werte
     /// </summary>
     /// <remarks>
-    /// Ticket #5235 Ganglinien Schmutzwasser
+    /// Ganglinien Schmutzwasser
     /// </remarks>
     [Serializable]
     internal enum He7DryWeatherFlowSampleInterval

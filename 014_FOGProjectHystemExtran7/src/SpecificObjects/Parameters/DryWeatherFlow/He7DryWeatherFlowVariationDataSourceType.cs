@@ -1,7 +1,7 @@
 namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.DryWeatherFlow
 {
     /// <remarks>
-    /// Ticket #5235 Ganglinien Schmutzwasser
+    /// Ganglinien Schmutzwasser
     /// </remarks>
     internal enum He7DryWeatherFlowVariationDataSourceType
     {

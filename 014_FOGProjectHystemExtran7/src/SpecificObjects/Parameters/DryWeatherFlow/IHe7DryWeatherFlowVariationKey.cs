@@ -6,7 +6,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.DryWeatherFlow
     /// Eindeutige Datenbankbeschreibung einer Schmutzwasserkurve 
     /// </summary>
     /// <remarks>
-    /// Ticket #5235 Ganglinien Schmutzwasser
+    /// Ganglinien Schmutzwasser
     /// </remarks>
    internal interface IHe7DryWeatherFlowVariationKey : IFogUniqueRowId
     {
