@@ -199,13 +199,13 @@ namespace FOG.Project.HystemExtran7.ModelComparison
                         string id = (string)GdbUtils.GetRowValue(row, idxFieldIdHystem);
                         string query = FogQueryConstructor.FieldEquals(element, element.Fields.IDFieldName, id);
                         IQueryFilter queryFilter = GdbUtils.CreateQueryFilter(string.Empty, query);
-                        int num = element.ESRITable.RowCount(queryFilter);
+                        int matchingRowCount = element.ESRITable.RowCount(queryFilter);
                         // Model ids must be unique for an external row to map to one object. A
                         // count of 0 means the object is new.
-                        if (num > 1) {
+                        if (matchingRowCount > 1) {
                             throw new FogValidationException($@"Table or feature class {element.DBName} contains more than one row with Name = {id}");
                         }
-                        if (num == 0) {
+                        if (matchingRowCount == 0) {
                             CopyRowValuesToRowBuffer(row, rowBufferNew);
                             newCursor.InsertRow(rowBufferNew);
                         }

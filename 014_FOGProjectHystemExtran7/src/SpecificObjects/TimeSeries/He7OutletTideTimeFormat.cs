@@ -57,8 +57,8 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.TimeSeries
 			if (column.Name == HOUR_COLUMN)
 			{
 				// Input that does not convert becomes hour 0 with no further range adjustment.
-				int num = FogValuesConverter.ToInteger(value, 0);
-				((IHe7OutletTideTimePoint) tabularItem.TableValues[index]).Hour = num;
+				int hour = FogValuesConverter.ToInteger(value, 0);
+				((IHe7OutletTideTimePoint) tabularItem.TableValues[index]).Hour = hour;
 				return;
 			}
 			if (column.Name == WATER_LEVEL_COLUMN)

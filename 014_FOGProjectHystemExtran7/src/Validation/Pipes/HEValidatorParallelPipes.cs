@@ -124,7 +124,7 @@ namespace FOG.Project.HystemExtran7.Validation.Pipes
             IFogElement element = Structure["Pipe"];
             IFogField fromMH = element.Fields["FromManholeID"];
             IFogField toMH = element.Fields["ToManholeID"];
-            Dictionary<String, Dictionary<String, int>> list1 = new Dictionary<String, Dictionary<String, int>>();
+            Dictionary<String, Dictionary<String, int>> pipeCounts = new Dictionary<String, Dictionary<String, int>>();
             IQueryFilter queryFilter = GdbUtils.CreateQueryFilter( FOGCursor.MakeFieldsList( fromMH.ESRIName, toMH.ESRIName ),
                 String.Format( "({0} IS NOT NULL) AND ({1} IS NOT NULL)", fromMH.ESRIName, toMH.ESRIName ) );
 
@@ -135,21 +135,21 @@ namespace FOG.Project.HystemExtran7.Validation.Pipes
                     String frommh = GdbUtils.GetRowValue(row, fromMH.ESRIIndex) as string;
                     String tomh = GdbUtils.GetRowValue( row, toMH.ESRIIndex ) as string;
 
-                    Dictionary<String, int> list2;
+                    Dictionary<String, int> otherManholeCounts;
                     // If the pair is already counted under the to manhole, the pipe is counted
                     // there so that A-B and B-A pipes share one counter.
-                    if (list1.TryGetValue(tomh, out list2) && list2.ContainsKey( frommh ) )
+                    if (pipeCounts.TryGetValue(tomh, out otherManholeCounts) && otherManholeCounts.ContainsKey( frommh ) )
                     {
-                        // Example: pipes A-B, B-A, A-B give list1[A][B] = 3.
-                        list2[frommh] = list2[frommh] + 1;
+                        // Example: pipes A-B, B-A, A-B give pipeCounts[A][B] = 3.
+                        otherManholeCounts[frommh] = otherManholeCounts[frommh] + 1;
                     }
                     else
                     {
-                        if (!list1.TryGetValue(frommh, out list2 ) )
+                        if (!pipeCounts.TryGetValue(frommh, out otherManholeCounts ) )
                         {
-                            list1.Add( frommh, list2 = new Dictionary<string, int>() );
+                            pipeCounts.Add( frommh, otherManholeCounts = new Dictionary<string, int>() );
                         }
-                        list2[tomh] = list2.ContainsKey( tomh ) ? list2[tomh] + 1 : 1;
+                        otherManholeCounts[tomh] = otherManholeCounts.ContainsKey( tomh ) ? otherManholeCounts[tomh] + 1 : 1;
                     }
                 }
             }
@@ -157,7 +157,7 @@ namespace FOG.Project.HystemExtran7.Validation.Pipes
             // Keys are collected and removed after the loop because a dictionary cannot be changed
             // while it is enumerated.
             List<String> items = new List<String>();
-            foreach( KeyValuePair<String, Dictionary<String, int>> item in list1 )
+            foreach( KeyValuePair<String, Dictionary<String, int>> item in pipeCounts )
             {
                 List<String> toRemove = new List<String>();
                 foreach( KeyValuePair<String, int> item2 in item.Value )
@@ -180,10 +180,10 @@ namespace FOG.Project.HystemExtran7.Validation.Pipes
             }
             foreach( String item in items )
             {
-                list1.Remove( item );
+                pipeCounts.Remove( item );
             }
             CommonUtils.ReleaseComObject( queryFilter );
-            return list1;
+            return pipeCounts;
         }
     }
 }

@@ -526,8 +526,8 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.SegmentAndGroundClassEditing
                 dgvSegmentClasses.InvalidateCell(cell.ColumnIndex,rowIndex);
                 SetDataGridViewCellReadOnly(dgvSegmentClasses.Rows[rowIndex].Cells["dgvSegmentclassValueColumn"],
                     isVisible);
-                var val = dgvSegmentClasses.Columns.IndexOf(dgvSegmentclassValueColumn);
-                dgvSegmentClasses.InvalidateCell(val, rowIndex);
+                var valueColumnIndex = dgvSegmentClasses.Columns.IndexOf(dgvSegmentclassValueColumn);
+                dgvSegmentClasses.InvalidateCell(valueColumnIndex, rowIndex);
             }
         }
 

@@ -76,8 +76,8 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
                             var concentrationValue = ExportedElement.GetRowValueOrDefault<double>(row, "Concentration");
                             if (value == concentrationValue)
                             {
-                                var value1 = ExportedElement.GetRowValue<string>(row, ExportedElement.Fields.IDFieldName);
-                                m_unallowedIds.Add(value1);
+                                var id = ExportedElement.GetRowValue<string>(row, ExportedElement.Fields.IDFieldName);
+                                m_unallowedIds.Add(id);
                             }
                         }
                     }
