@@ -83,7 +83,7 @@ namespace FOG.Project.HystemExtran7.Objects.PipeLoss
 			IFogObject[] associatedObjects = this.PipeObject.GetAssociatedObjects("Manhole").ToArray();
 			// A manhole that matches neither ID is ignored; if no match is found, the native pipe
 			// keeps the manhole references made by the converter.
-			for (int i = 0; i < (int)associatedObjects.Length; i++)
+			for (int i = 0; i < associatedObjects.Length; i++)
 			{
 				IFogObject manhole = associatedObjects[i];
 				if (manhole.ID == this.PipeObject.GetValue<string>("FromManholeID"))
