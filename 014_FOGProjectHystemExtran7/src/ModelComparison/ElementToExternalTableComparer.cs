@@ -318,8 +318,7 @@ namespace FOG.Project.HystemExtran7.ModelComparison
             // Each coordinate is cut to 12 characters so the text fits the report column.
             string x = He7ModelComparer.TruncateLongString(point.X.ToString(CultureInfo.InvariantCulture), 12);
             string y = He7ModelComparer.TruncateLongString(point.Y.ToString(CultureInfo.InvariantCulture), 12);
-            string value = "(" + x + " / " + y + ")";
-            return value;
+            return "(" + x + " / " + y + ")";
         }
 
         public void AddNew(IFogElement element, IWorkspace comparisonWorkspace, ICompositeLayer comparisonGroupLayer,

@@ -20,9 +20,7 @@ namespace FOG.Project.HystemExtran7.Network
                 return base.InstantiateElementFilter ();
             }
 
-            IFogElementSelectionFilter filter = new IgnoreStructureBarersSelectionFilter();
-
-            return filter;
+            return new IgnoreStructureBarersSelectionFilter();
         }
     }
 }

@@ -23,8 +23,7 @@ namespace FOG.Project.HystemExtran7.Objects.VirtualArea
 		#region Overrides
 		protected override IFogObject CreateObjectAsExisting(string parentGroup, IFeature feature, IFogObjectGroup objectGroup, IFogProject project)
 		{
-			var item = new He7VirtualAreaObject(parentGroup, feature, objectGroup, project);
-			return item;
+			return new He7VirtualAreaObject(parentGroup, feature, objectGroup, project);
 		}
 
 		protected override IFogObjectGroupEditing InstantiateGroupEditingManager()

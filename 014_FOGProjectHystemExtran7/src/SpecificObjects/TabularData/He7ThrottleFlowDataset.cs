@@ -32,8 +32,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.TabularData
         protected override IFogDatabaseTableBasedSpecialItem CreateNewItem(IFogRow newItemFogRow)
         {
             // Every row of this dataset becomes a throttle flow item, whatever its content.
-            var newItem = new He7ThrottleFlowItem(newItemFogRow);
-            return newItem;
+            return new He7ThrottleFlowItem(newItemFogRow);
         }
     }
 }

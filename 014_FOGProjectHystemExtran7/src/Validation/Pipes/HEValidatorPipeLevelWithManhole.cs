@@ -188,8 +188,7 @@ namespace FOG.Project.HystemExtran7.Validation.Pipes
         /// </summary>
         private bool IsPipeStructure(IFogObject pipe)
         {
-            bool ret = StructureChecker.HasStructure(pipe);
-            return ret;
+            return StructureChecker.HasStructure(pipe);
 	    }
 
         /// <summary>

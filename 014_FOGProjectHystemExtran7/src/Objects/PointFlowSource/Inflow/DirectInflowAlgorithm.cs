@@ -17,8 +17,6 @@ internal class DirectInflowAlgorithm : InflowAlgorithm
             infiltrationInflow = directInflow * Infiltration.Value / 100;
         }
 
-        var result = new InflowResults(directInflow + infiltrationInflow) { Factor = Factor };
-
-        return result;
+        return new InflowResults(directInflow + infiltrationInflow) { Factor = Factor };
     }
 }

@@ -40,9 +40,7 @@ internal class FreshWaterInflowAlgorithm : InflowAlgorithm
             infiltrationInflow = directInflow * Infiltration.Value / 100;
         }
 
-        var result = new InflowResults(directInflow + infiltrationInflow) { Factor = Factor };
-
-        return result;
+        return new InflowResults(directInflow + infiltrationInflow) { Factor = Factor };
     }
 
     #endregion

@@ -5,8 +5,6 @@ internal class MeasurementDataInflowAlgorith : InflowAlgorithm
     public override InflowResults Calculate()
     {
         // No inflow is calculated here; the result carries only the factor.
-        var result = new InflowResults(0) {Factor = Factor};
-
-        return result;
+        return new InflowResults(0) {Factor = Factor};
     }
 }

@@ -54,8 +54,7 @@ internal class PersonsInflowAlgorithm : InflowAlgorithm
             }
         }
 
-        var result = new InflowResults(infiltrationInflow + directInflow) { Factor = Factor };
-        return result;
+        return new InflowResults(infiltrationInflow + directInflow) { Factor = Factor };
     }
 
     #endregion

@@ -22,8 +22,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Evaporations
 
         public override IFogParameterControl CreateControl()
         {
-            IFogParameterControl control = new He7EvaporationsControl();
-            return control;
+            return new He7EvaporationsControl();
         }
 
         IFogUniqueIdRowProviderDataset<IHe7Evaporation> IHe7EvaporationParameterSet.Dataset

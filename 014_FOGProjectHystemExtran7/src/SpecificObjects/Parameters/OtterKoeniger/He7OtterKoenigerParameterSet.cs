@@ -36,8 +36,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.OtterKoeniger
         {
             // Midnight of today's local date, for example 14:35 becomes 00:00 on the same day.
             DateTime now = DateTime.Now;
-            DateTime result = new DateTime(now.Year, now.Month, now.Day,0,0,0);
-            return result;
+            return new DateTime(now.Year, now.Month, now.Day,0,0,0);
         }
 
         IFogUniqueIdRowProviderDataset<IHe7OtterKoeniger> IHe7OtterKoenigerParameterSet.Dataset

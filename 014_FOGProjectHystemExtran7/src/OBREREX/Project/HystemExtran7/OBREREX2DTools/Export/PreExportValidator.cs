@@ -169,8 +169,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.Export
         }
       }
 
-      bool isOk = (m_errors.Count == 0);
-      return isOk;
+      return m_errors.Count == 0;
     }
 
 
