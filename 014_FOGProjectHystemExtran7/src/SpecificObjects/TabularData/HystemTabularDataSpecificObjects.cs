@@ -42,7 +42,7 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.TabularData
                     data.Add(singleData);
 
                     // 31 is the BasinGeometry type code, which has three columns (H, Ac, As).
-                    if (RenderingType == 31)
+                    if (RenderingType == (short)TypeHystemExtranTabularData.BasinGeometry)
                     {
                         temp = m_table.GetRowValuesForColumns(0, 2);
                         singleData = new FOGTabData2D();

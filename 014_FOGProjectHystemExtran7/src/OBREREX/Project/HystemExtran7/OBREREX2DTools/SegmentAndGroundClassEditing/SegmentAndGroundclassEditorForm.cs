@@ -456,7 +456,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.SegmentAndGroundClassEditing
                     var classType = m_tableFile.segmentclasses[rowIndex].boundarytype;
                     // Types 2 and 4 are the two time-series entries in the type list built when
                     // the table loads.
-                    var isVisible = new[] { 2, 4 }.Contains(classType);
+                    var isVisible = new[] { EHe7BoundaryConditionType.WaterlevelTimeSeries, EHe7BoundaryConditionType.InflowTimeSeries }.Contains((EHe7BoundaryConditionType)classType);
 
                     if (!isVisible)
                         return;
@@ -465,7 +465,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.SegmentAndGroundClassEditing
                         m_tableFile.segmentclasses[rowIndex].time_series_tuple;
 
                     // Type 4 gets the inflow header; every other type gets the water-level header.
-                    var title = classType == 4 ? FOG.Project.HystemExtran7.Properties.Resources.INFLOW + " [" + FOG.Common.Properties.Resources.UNIT_CBM_S + "]" : FOG.Project.HystemExtran7.Properties.Resources.WATERLEVEL + " [" + FOG.Common.Properties.Resources.UNIT_M + "]";
+                    var title = classType == (int)EHe7BoundaryConditionType.InflowTimeSeries ? FOG.Project.HystemExtran7.Properties.Resources.INFLOW + " [" + FOG.Common.Properties.Resources.UNIT_CBM_S + "]" : FOG.Project.HystemExtran7.Properties.Resources.WATERLEVEL + " [" + FOG.Common.Properties.Resources.UNIT_M + "]";
 
                     using (var dialog = new TimeSeriesDialog { ValueColumnHeaderText = title })
                     {
@@ -519,7 +519,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.SegmentAndGroundClassEditing
                 var classType = m_tableFile.segmentclasses[rowIndex].boundarytype;
                 // The button and value cell are re-evaluated from the bound item's type after each
                 // change in the type column.
-                var isVisible = new[] { 2, 4 }.Contains(classType);
+                var isVisible = new[] { EHe7BoundaryConditionType.WaterlevelTimeSeries, EHe7BoundaryConditionType.InflowTimeSeries }.Contains((EHe7BoundaryConditionType)classType);
 
                 var cell = dgvSegmentClasses.Rows[rowIndex].Cells["dgvSegmentclassTimeSeriesColumn"];
                 ((DataGridViewDisableButtonCell)cell).Enabled = isVisible;
