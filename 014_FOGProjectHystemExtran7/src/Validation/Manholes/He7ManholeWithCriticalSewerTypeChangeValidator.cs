@@ -76,7 +76,7 @@ namespace FOG.Project.HystemExtran7.Validation.Manholes
             HashSet<string> result = new HashSet<string>();
             // Only pipes whose StructureType is null or 1 are counted, so other structure types
             // are left out of the type-change check.
-            string manholesOnlyCanConvey1DWhereClause = FogQueryConstructor.Or(FogQueryConstructor.FieldIsNull(pipeElement, "StructureType"), FogQueryConstructor.FieldEquals(pipeElement, "StructureType", 1));
+            string manholesOnlyCanConvey1DWhereClause = FogQueryConstructor.Or(FogQueryConstructor.FieldIsNull(pipeElement, "StructureType"), FogQueryConstructor.FieldEquals(pipeElement, "StructureType", (int)HePipeStructureType.Pipe));
             string pipeTypeWhereClause = FogQueryConstructor.FieldEquals(pipeElement, "Type", (int)pipeType);
             pipeTypeWhereClause = FogQueryConstructor.And(pipeTypeWhereClause, manholesOnlyCanConvey1DWhereClause);
             IQueryFilter queryFilter = GdbUtils.CreateQueryFilter(string.Empty, pipeTypeWhereClause);

@@ -179,7 +179,7 @@ namespace FOG.Project.HystemExtran7.Validation.Pipes
             String pipesFieldList = FogQueryConstructor.MakeFieldsList(pipeResult, false, false, "FromLevel", "ToLevel",
                 "FromManholeID", "ToManholeID", "StructureType");
             // Only rows whose StructureType equals 1 are read.
-            string trueSqlPipe = FogQueryConstructor.FieldEquals(pipeResult, "StructureType", 1);
+            string trueSqlPipe = FogQueryConstructor.FieldEquals(pipeResult, "StructureType", (int)HePipeStructureType.Pipe);
             IQueryFilter pipesQueryFilter = GdbUtils.CreateQueryFilter(pipesFieldList, trueSqlPipe);
             using (var pipes = FOGCursor.MakeSearchCursor(pipeResult, pipesQueryFilter, true))
             {

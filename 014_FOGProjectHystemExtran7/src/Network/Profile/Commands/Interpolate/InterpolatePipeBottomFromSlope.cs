@@ -247,7 +247,7 @@ namespace FOG.Project.HystemExtran7.Network.Profile.Commands.Interpolate {
 
             IFogElement pipeElement = m_structure[FogPredefinedLayerNames.PIPE];
             // Only pipes with StructureType 1 are considered.
-            string layerClause = FogQueryConstructor.FieldEquals(pipeElement, "StructureType", 1);
+            string layerClause = FogQueryConstructor.FieldEquals(pipeElement, "StructureType", (int)HePipeStructureType.Pipe);
             string excludeClause = FogQueryConstructor.Not(FogQueryConstructor.IdFieldInList(pipeElement, pipeElement.Fields.IDFieldName, excludePipes));
 
             // determine the minimum pipe level at from side of the manhole
