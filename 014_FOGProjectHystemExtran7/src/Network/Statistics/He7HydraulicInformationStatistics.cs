@@ -73,10 +73,10 @@ namespace FOG.Project.HystemExtran7.Network.Statistics
                     double? fromLevel = pipesLayerDescription.GetNullableRowValue<double>(pipeFeature, StructureConstants.Pipes.FROM_LEVEL);
                     double? toLevel = pipesLayerDescription.GetNullableRowValue<double>(pipeFeature, StructureConstants.Pipes.TO_LEVEL);
 
-                    var l = pipesLayerDescription.GetNullableRowValue<double>(pipeFeature, StructureConstants.Pipes.LENGTH);
+                    var storedLength = pipesLayerDescription.GetNullableRowValue<double>(pipeFeature, StructureConstants.Pipes.LENGTH);
                     // A pipe with no length still counts for levels and adds 0 to length and
                     // volume.
-                    var laenge = l.HasValue ? l.GetValueOrDefault() : 0.0;
+                    var laenge = storedLength.HasValue ? storedLength.GetValueOrDefault() : 0.0;
                     totalLength += laenge;
 
                     if (crossSectionsValid)
@@ -85,10 +85,10 @@ namespace FOG.Project.HystemExtran7.Network.Statistics
 
                         // A stored cross-section area takes precedence. Only when it is null is
                         // the area computed from the cross-section type.
-                        var a = pipesLayerDescription.GetNullableRowValue<double>(pipeFeature, He7StructureConstants.Pipes.CROSS_SECTION_AREA);
-                        if (a.HasValue)
+                        var storedArea = pipesLayerDescription.GetNullableRowValue<double>(pipeFeature, He7StructureConstants.Pipes.CROSS_SECTION_AREA);
+                        if (storedArea.HasValue)
                         {
-                            area = a.Value;
+                            area = storedArea.Value;
                         }
                         else
                         {
@@ -98,8 +98,8 @@ namespace FOG.Project.HystemExtran7.Network.Statistics
                             // total volume.
                             if (!string.IsNullOrEmpty(csType))
                             {
-                                var aa = crossSectionCalculator.GetArea(pipeFeature);
-                                area = aa.HasValue ? aa.GetValueOrDefault() : double.NaN;
+                                var calculatedArea = crossSectionCalculator.GetArea(pipeFeature);
+                                area = calculatedArea.HasValue ? calculatedArea.GetValueOrDefault() : double.NaN;
                             }
                         }
 

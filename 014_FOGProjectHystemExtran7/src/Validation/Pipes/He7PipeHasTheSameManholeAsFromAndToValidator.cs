@@ -71,12 +71,12 @@ namespace FOG.Project.HystemExtran7.Validation.Pipes
             featureLayer.FeatureClass = pipesForValidation.ESRIFeatureClass;
             // The layer filter and the invalid-item count use the same query, so the count matches
             // the features shown.
-            string s = GetDefinitionQuery();
-            ((IFeatureLayerDefinition)featureLayer).DefinitionExpression = s;
+            string definitionQuery = GetDefinitionQuery();
+            ((IFeatureLayerDefinition)featureLayer).DefinitionExpression = definitionQuery;
 
             // The whole filter is passed as the where clause, with no spatial field set.
             var invalidItemsCount =
-                GdbUtils.GetFeatureCount(featureLayer.FeatureClass, GdbUtils.CreateQueryFilter(String.Empty, s));
+                GdbUtils.GetFeatureCount(featureLayer.FeatureClass, GdbUtils.CreateQueryFilter(String.Empty, definitionQuery));
 
             return new LayerValidationResult() { AbleToValidate = true, InvalidItemsCount = invalidItemsCount };
         }
