@@ -53,9 +53,9 @@ namespace FOG.Project.HystemExtran7.Validation.Manholes
                     int planningState = sender.GetValue("PlanningState").ToInteger(0);
                     // Planning states 3, 4 and 5 rule out coupling. The same set is checked in the
                     // PlanningState branch below, so both lists must change together.
-                    if (planningState == 3 ||
-                        planningState == 4 ||
-                        planningState == 5)
+                    if (planningState == (int)PlanningState.Fictitious ||
+                        planningState == (int)PlanningState.OutOfService ||
+                        planningState == (int)PlanningState.Filled)
                     {
                         return new FOGValidationResult(Resources.ERROR_FICTICIOUS_OUTOFSERVICE_OR_FILLED_MANHOLE_MAY_NOT_BE_USED_FOR_2D_COUPLING,
                             false, FogValidationResultTypes.Critical, propertyName, value, sender);
@@ -96,7 +96,7 @@ namespace FOG.Project.HystemExtran7.Validation.Manholes
             else if (propertyName == "PlanningState")
             {
                 int planningState = value.ToInteger(0);
-                if ((planningState == 3 || planningState == 4 || planningState == 5) && sender.GetValue("Coupling2D").ToBoolean(false))
+                if ((planningState == (int)PlanningState.Fictitious || planningState == (int)PlanningState.OutOfService || planningState == (int)PlanningState.Filled) && sender.GetValue("Coupling2D").ToBoolean(false))
                 {
                     return new FOGValidationResult(Resources.ERROR_COUPLING_MANHOLES_MAY_NOT_BE_FICTICOUS_OUTOFSERVICE_OR_FILLED,
                         false, FogValidationResultTypes.Critical, propertyName, value, sender);
