@@ -13,10 +13,10 @@ namespace FOG.Project.HystemExtran7.ExtensionMethods
         {
             string query = FogQueryConstructor.FieldEquals(element, element.Fields.IDField.InternalName, id);
 
-            using (var enumerator = FOGCursor.MakeSearchCursor(element, GdbUtils.CreateQueryFilter("", query), true))
+            using (var cursor = FOGCursor.MakeSearchCursor(element, GdbUtils.CreateQueryFilter("", query), true))
             {
               // Only the first match is read; duplicates are not detected.
-              return enumerator.GetNext();
+              return cursor.GetNext();
             }
         }
     }

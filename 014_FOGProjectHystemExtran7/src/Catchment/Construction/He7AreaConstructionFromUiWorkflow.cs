@@ -43,10 +43,10 @@ namespace FOG.Project.HystemExtran7.Catchment.Construction
                 return;
             }
 
-            IFogObject obj = objectGroup.GetObject (areaOid);
+            IFogObject areaObject = objectGroup.GetObject (areaOid);
             // The row was just inserted under this OID, so a missing object means the OID does not
             // belong to this group.
-            if (obj == null)
+            if (areaObject == null)
             {
                 throw new ArgumentOutOfRangeException ("areaOid");
             }
@@ -54,7 +54,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Construction
             // The editor needs the ArcMap main window as its owner.
             ApplicationContext appContext = new ApplicationContext (Extension.Application);
 
-            Structure.Editors.Show (appContext.ApplicationWnd, obj);
+            Structure.Editors.Show (appContext.ApplicationWnd, areaObject);
         }
     }
 }

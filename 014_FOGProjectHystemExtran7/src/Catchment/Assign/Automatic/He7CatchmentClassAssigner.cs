@@ -103,19 +103,19 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic
         return;
       // Used by Thiessen assigners to tell originally selected features from others. When
       // selection is not in use the set stays empty, so every feature counts as unselected.
-      HashSet<int> intSet = this.Options.SelectedData ? new HashSet<int>(((IEnumerable<int>) CartoUtils.GetSelectedOids(layer))) : new HashSet<int>();
-      string str1 = string.Empty;
+      HashSet<int> selectedOids = this.Options.SelectedData ? new HashSet<int>(((IEnumerable<int>) CartoUtils.GetSelectedOids(layer))) : new HashSet<int>();
+      string whereClause = string.Empty;
       // For this element type, features that already have a stormwater treatment ID are excluded
       // from assignment.
       if (this.CatchmentDataset.Element.InternalName == "Catchment")
-        str1 = FogQueryConstructor.FieldIsNullOrEmpty(this.CatchmentDataset.Element, "StormwaterTreatmentID");
-      IQueryFilter queryFilter = GdbUtils.CreateQueryFilter(string.Empty, str1);
+        whereClause = FogQueryConstructor.FieldIsNullOrEmpty(this.CatchmentDataset.Element, "StormwaterTreatmentID");
+      IQueryFilter queryFilter = GdbUtils.CreateQueryFilter(string.Empty, whereClause);
       // The progress range counts all selected or all features, ignoring the query filter, so the
       // bar may not reach its maximum.
       int maxRange = this.Options.SelectedData ? CartoUtils.GetSelectedFeatureCount(layer) : GdbUtils.GetFeatureCount(this.CatchmentElement.ESRIFeatureClass);
       this.InitializeProgressor(maxRange);
       this.ProgressDialog.Message = string.Format(Properties.MESSAGE_ELEMENT_WITH_NAME_PROCESSING_TEMPLATE, (object) this.CatchmentElement.DisplayName);
-      HashSet<string> stringSet = new HashSet<string>();
+      HashSet<string> affectedAreaIds = new HashSet<string>();
       IHe7SingleCatchmentAssigner singleCatchmentAssigner = this.CreateAssigner();
       using (FOGCursor fogCursor = this.Options.SelectedData ? FOGCursor.MakeUpdateCursor(layer, queryFilter, CursorOptions.Selected) : FOGCursor.MakeUpdateCursor(this.CatchmentElement.ESRIFeatureClass, queryFilter))
       {
@@ -123,11 +123,11 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic
         {
           singleCatchmentAssigner.CatchmentFeature = feature;
           if (singleCatchmentAssigner is IHe7ThiessenSingleCatchmentAssigner assigner)
-            assigner.IsOrigiallySelected = intSet.Contains(feature.OID);
+            assigner.IsOrigiallySelected = selectedOids.Contains(feature.OID);
           // A feature with an empty ID is skipped without breaking links or stepping progress, and
           // the skip is only flagged in Results.
-          string str2 = (string) GdbUtils.GetRowValue((IRowBuffer) feature, this.CatchmentDataset.IdField.ESRIIndex);
-          if (string.IsNullOrEmpty(str2))
+          string areaId = (string) GdbUtils.GetRowValue((IRowBuffer) feature, this.CatchmentDataset.IdField.ESRIIndex);
+          if (string.IsNullOrEmpty(areaId))
             this.Results.WereSourcesWithEmptyNamesFoundAndIgnored = true;
           else
           {
@@ -137,8 +137,8 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic
               this.BreakConnections(feature);
             if (singleCatchmentAssigner.IsAssignmentPossible((IFeatureBuffer) feature, this.Options.OverrideLockedConnections))
             {
-              if (!stringSet.Contains(str2))
-                stringSet.Add(str2);
+              if (!affectedAreaIds.Contains(areaId))
+                affectedAreaIds.Add(areaId);
               singleCatchmentAssigner.Assign();
               if (singleCatchmentAssigner.NewCatchments != null && singleCatchmentAssigner.NewCatchments.Any<FogCatchmentDescription>())
                 this.Results.NewlyCreatedSources.AddRange((IEnumerable<IRunoffAreaDescription>) singleCatchmentAssigner.NewCatchments);
@@ -152,7 +152,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic
       }
       CommonUtils.ReleaseComObject((object) queryFilter);
       // The projection is deferred, so it is evaluated whenever Results is read.
-      this.Results.ExistingSourcesAffected = stringSet.Select<string, FogRowName>((Func<string, FogRowName>) (areaId => new FogRowName(this.CatchmentElement, areaId)));
+      this.Results.ExistingSourcesAffected = affectedAreaIds.Select<string, FogRowName>((Func<string, FogRowName>) (areaId => new FogRowName(this.CatchmentElement, areaId)));
     }
 
     /// <summary>

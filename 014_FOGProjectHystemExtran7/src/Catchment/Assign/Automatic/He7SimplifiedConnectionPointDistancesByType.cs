@@ -44,29 +44,29 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic
     {
       if (double.IsNaN(distance))
         return;
-      string rowValue = inletElement.GetRowValue<string>((IRowBuffer) connectionPointFeature, "ConnectionPointID");
+      string connectionPointId = inletElement.GetRowValue<string>((IRowBuffer) connectionPointFeature, "ConnectionPointID");
       // Points without a connection point ID can never be assigned, so they are ignored.
-      if (string.IsNullOrEmpty(rowValue))
+      if (string.IsNullOrEmpty(connectionPointId))
         return;
       // A missing type counts as combined.
-      HeSewerType nullable = inletElement.GetNullableRowValue<HeSewerType>((IRowBuffer) connectionPointFeature, "Type").GetValueOrDefault(HeSewerType.Combined);
+      HeSewerType sewerType = inletElement.GetNullableRowValue<HeSewerType>((IRowBuffer) connectionPointFeature, "Type").GetValueOrDefault(HeSewerType.Combined);
       IGeometry geometry = ((He7CatchmentEngine) inletElement.Structure.Catchment).SingleConnectionPointGeometryBuilder.SimplifyConnectionPointGeometry(connectionPointFeature.Shape);
       IHe7SimplifiedConnectionPointDistance pointDistance;
-      if (this.m_connectionPointDistances.TryGetValue(nullable, out pointDistance))
+      if (this.m_connectionPointDistances.TryGetValue(sewerType, out pointDistance))
       {
         if (distance >= pointDistance.Distance)
           return;
       }
       else
-        pointDistance = (IHe7SimplifiedConnectionPointDistance) new He7SimplifiedConnectionPointDistance(rowValue)
+        pointDistance = (IHe7SimplifiedConnectionPointDistance) new He7SimplifiedConnectionPointDistance(connectionPointId)
         {
-          SewerType = nullable,
+          SewerType = sewerType,
           AnchorOnConnectionPoint = geometry
         };
       pointDistance.Distance = distance;
-      pointDistance.Id = rowValue;
+      pointDistance.Id = connectionPointId;
       pointDistance.AnchorOnConnectionPoint = geometry;
-      this.m_connectionPointDistances[nullable] = pointDistance;
+      this.m_connectionPointDistances[sewerType] = pointDistance;
     }
 
     /// <summary>

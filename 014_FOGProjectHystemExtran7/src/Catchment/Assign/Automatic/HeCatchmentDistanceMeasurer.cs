@@ -16,34 +16,34 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic
     /// </summary>
     public double GetDistanceToConnectionPoint(ESRI.ArcGIS.Geometry.IGeometry catchmentGeometryForConnectionPoint, ESRI.ArcGIS.Geometry.IPolyline conPointGeometry)
     {
-      double num = double.NaN;
+      double distance = double.NaN;
       switch (this.RelativePosition)
       {
         case FeatureRelativePosition.CentroidToCentroid:
-          IPoint geometry1 = (IPoint) catchmentGeometryForConnectionPoint;
+          IPoint catchmentCentroid = (IPoint) catchmentGeometryForConnectionPoint;
           // The line midpoint stands in for the connection point centroid. The 0.5 is a ratio
           // because asRatio is true.
-          IPoint asIs = GeometryUtils.CreatePointAsIs(0.0, 0.0, conPointGeometry.SpatialReference);
-          conPointGeometry.QueryPoint(esriSegmentExtension.esriNoExtension, 0.5, true, asIs);
-          num = GeometryUtils.GetDistanceBetweenTwoPoints(geometry1, asIs);
+          IPoint lineMidpoint = GeometryUtils.CreatePointAsIs(0.0, 0.0, conPointGeometry.SpatialReference);
+          conPointGeometry.QueryPoint(esriSegmentExtension.esriNoExtension, 0.5, true, lineMidpoint);
+          distance = GeometryUtils.GetDistanceBetweenTwoPoints(catchmentCentroid, lineMidpoint);
           break;
         case FeatureRelativePosition.CentroidToNearest:
-          IPoint geometry2 = (IPoint) catchmentGeometryForConnectionPoint;
-          num = ((IProximityOperator) conPointGeometry).ReturnDistance((IGeometry) geometry2);
+          IPoint centroid = (IPoint) catchmentGeometryForConnectionPoint;
+          distance = ((IProximityOperator) conPointGeometry).ReturnDistance((IGeometry) centroid);
           break;
         case FeatureRelativePosition.BoundaryToCentroid:
         case FeatureRelativePosition.RepresentationPointToCentroid:
-          IPoint asIs1 = GeometryUtils.CreatePointAsIs(0.0, 0.0, conPointGeometry.SpatialReference);
-          conPointGeometry.QueryPoint(esriSegmentExtension.esriNoExtension, 0.5, true, asIs1);
-          num = ((IProximityOperator) catchmentGeometryForConnectionPoint).ReturnDistance((IGeometry) asIs1);
+          IPoint midpoint = GeometryUtils.CreatePointAsIs(0.0, 0.0, conPointGeometry.SpatialReference);
+          conPointGeometry.QueryPoint(esriSegmentExtension.esriNoExtension, 0.5, true, midpoint);
+          distance = ((IProximityOperator) catchmentGeometryForConnectionPoint).ReturnDistance((IGeometry) midpoint);
           break;
         case FeatureRelativePosition.BoundaryToNearest:
         case FeatureRelativePosition.RepresentationPointToNearest:
-          num = ((IProximityOperator) catchmentGeometryForConnectionPoint).ReturnDistance((IGeometry) conPointGeometry);
+          distance = ((IProximityOperator) catchmentGeometryForConnectionPoint).ReturnDistance((IGeometry) conPointGeometry);
           break;
       }
-      if (double.IsNaN(num))
-        return num;
+      if (double.IsNaN(distance))
+        return distance;
       // CentroidToNearest and BoundaryToNearest are never capped here. With MaxDistance 0, every
       // capped mode rejects any positive distance.
       switch (this.RelativePosition)
@@ -52,14 +52,14 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic
         case FeatureRelativePosition.BoundaryToCentroid:
         case FeatureRelativePosition.RepresentationPointToCentroid:
         case FeatureRelativePosition.RepresentationPointToNearest:
-          if (num > this.MaxDistance)
+          if (distance > this.MaxDistance)
           {
-            num = double.NaN;
+            distance = double.NaN;
             break;
           }
           break;
       }
-      return num;
+      return distance;
     }
   }
 }

@@ -140,13 +140,13 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Thiessen
                             ITopologicalOperator featureShape = (ITopologicalOperator)feature.ShapeCopy;
                             // The cell is converted again for each feature, so each intersection
                             // gets its own geometry object.
-                            IGeometry py = DotSpatialPolygonConverter
+                            IGeometry cellPolygon = DotSpatialPolygonConverter
                                 .CreateEsriPolygonFromDotSpatialMultipolygon(
                                     ((GeoApiPolygon)resultantPolygon.Shape).InternalShape,
                                     Structure.CalculationSpatialReference, AreaElement.ESRISpatialReference);
                             // A 2-dimensional intersection drops parts that only touch along edges
                             // or at points.
-                            var polygon = featureShape.Intersect(py, esriGeometryDimension.esriGeometry2Dimension) as IPolygon;
+                            var polygon = featureShape.Intersect(cellPolygon, esriGeometryDimension.esriGeometry2Dimension) as IPolygon;
 
                             if (polygon != null && !polygon.IsEmpty)
                             {
@@ -158,7 +158,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Thiessen
                                 }
 
                                 string id;
-                                int oid2 = -1;
+                                int pieceOid = -1;
 
                                 // The first piece keeps the parent id and OID; later pieces get
                                 // new ids and OID -1. For example parent A gives A, then A_1, then
@@ -172,10 +172,10 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Thiessen
                                 {
                                     id = parentAreaId;
                                     MaxChildIdUsedByArea[parentAreaId] = 0;
-                                    oid2 = feature.OID;
+                                    pieceOid = feature.OID;
                                 }
 
-                                T areaDescriptor = CreateNewAreaDescription(parentAreaDescriptor, oid2, id, polygon, connectionPointAssignment);
+                                T areaDescriptor = CreateNewAreaDescription(parentAreaDescriptor, pieceOid, id, polygon, connectionPointAssignment);
                                 AreaDescriptionCollection.Add(areaDescriptor);
                             }
                         }

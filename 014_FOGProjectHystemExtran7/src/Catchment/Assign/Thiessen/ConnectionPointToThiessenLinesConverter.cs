@@ -32,45 +32,45 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Thiessen
         int oid = pointFeature.OID;
         // Points with a null or empty ConnectionPointID are skipped entirely and produce no input
         // line.
-        string objA = ConnectionPointElement.GetRowValue<string>(pointFeature, "ConnectionPointID");
-        HeSewerType? nullable = ConnectionPointElement.GetNullableRowValue<HeSewerType>(pointFeature, "Type");
+        string connectionPointId = ConnectionPointElement.GetRowValue<string>(pointFeature, "ConnectionPointID");
+        HeSewerType? sewerTypeValue = ConnectionPointElement.GetNullableRowValue<HeSewerType>(pointFeature, "Type");
         // A null Type falls back to the enum's default value instead of skipping the point.
-        HeSewerType sewerType = nullable.GetValueOrDefault();
-        if (!string.IsNullOrEmpty(objA))
+        HeSewerType sewerType = sewerTypeValue.GetValueOrDefault();
+        if (!string.IsNullOrEmpty(connectionPointId))
         {
           IPolyline shapeCopy = pointFeature.ShapeCopy as IPolyline;
-          bool flag = true;
-          IGeometry geometryed = (IGeometry) null;
+          bool keepLine = true;
+          IGeometry clippedGeometry = (IGeometry) null;
           if (polygonTopologicalOperator != null)
           {
-            geometryed = this.IntersectGeometrySafe(polygonTopologicalOperator, shapeCopy);
+            clippedGeometry = this.IntersectGeometrySafe(polygonTopologicalOperator, shapeCopy);
             // Clipped pieces shorter than the tolerance are dropped, so a point that only touches
             // the boundary adds no line.
-            if (GeometryUtils.IsNullOrEmpty(geometryed) || geometryed is ICurve && ((ICurve) geometryed).Length < tolerance)
-              flag = false;
+            if (GeometryUtils.IsNullOrEmpty(clippedGeometry) || clippedGeometry is ICurve && ((ICurve) clippedGeometry).Length < tolerance)
+              keepLine = false;
           }
           // Only polyline results are converted; other geometry types go to the else branch and
           // are released.
-          if (flag && geometryed is IPolyline)
+          if (keepLine && clippedGeometry is IPolyline)
           {
-            ((ISpatialIndex) geometryed).AllowIndexing = true;
+            ((ISpatialIndex) clippedGeometry).AllowIndexing = true;
             // Projection happens after clipping, so the intersect runs in the bounding polygon's
             // spatial reference.
-            GeometryUtils.Project<IGeometry>(geometryed, this.Structure.CalculationSpatialReference);
+            GeometryUtils.Project<IGeometry>(clippedGeometry, this.Structure.CalculationSpatialReference);
             // Each part becomes its own input line but keeps the feature's OID, so one OID can
             // appear several times.
-            foreach (IPolyline singlePartPolyline in GeometryUtils.ExplodePolylineToSinglePartPolylines((IPolyline) geometryed))
+            foreach (IPolyline singlePartPolyline in GeometryUtils.ExplodePolylineToSinglePartPolylines((IPolyline) clippedGeometry))
             {
-              LineString lineStringFromEsriGeometry1 = DotSpatialPolylineConverter.GetDotSpatialLineStringFromEsriGeometry(singlePartPolyline);
-              HeThiessenInputLine thiessenInputLine = new HeThiessenInputLine(oid, ThiessenGeometry.GeoApiGeometryFactory.GeoApiDefault.CreateEnginePolyline(lineStringFromEsriGeometry1));
-              thiessenInputLine.Id = objA;
+              LineString lineString = DotSpatialPolylineConverter.GetDotSpatialLineStringFromEsriGeometry(singlePartPolyline);
+              HeThiessenInputLine thiessenInputLine = new HeThiessenInputLine(oid, ThiessenGeometry.GeoApiGeometryFactory.GeoApiDefault.CreateEnginePolyline(lineString));
+              thiessenInputLine.Id = connectionPointId;
               thiessenInputLine.SewerType = sewerType;
               HeThiessenInputLine lineStringFromEsriGeometry2 = thiessenInputLine;
               thiessenLinesCollection.Add(lineStringFromEsriGeometry2);
             }
           }
           else
-            CommonUtils.ReleaseComObject((object) geometryed);
+            CommonUtils.ReleaseComObject((object) clippedGeometry);
         }
       }
       return (IEnumerable<HeThiessenInputLine>) thiessenLinesCollection;

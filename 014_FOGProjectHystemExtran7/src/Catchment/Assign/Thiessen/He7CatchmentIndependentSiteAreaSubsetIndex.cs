@@ -49,34 +49,34 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Thiessen
 
     private IQueryFilter ConvertFilterToExcludeCatchmentDependentAreas(IQueryFilter originalFilter)
     {
-      HashSet<int> intSet = new HashSet<int>();
+      HashSet<int> independentAreaOids = new HashSet<int>();
       using (FOGCursor feCursor = this.UseSelection ? 
         FOGCursor.MakeSearchCursor(this.AreaElement.ESRIFeatureLayer, originalFilter, true, CursorOptions.Selected) : 
         FOGCursor.MakeSearchCursor(this.AreaElement.ESRIFeatureClass, originalFilter, true))
       {
         foreach (IFeature feature in feCursor.Features)
         {
-          bool flag = true;
+          bool isFreshWater = true;
           // Point sources that are not fresh water are checked against sanitary catchments; all
           // other sources use the storm catchment indicator.
           if (this.AreaElement.InternalName == "PointSource")
-            flag = this.AreaElement.GetNullableRowValue<He7PointSourceSewageType>(feature, "SewageType").GetValueOrDefault() == He7PointSourceSewageType.FreshWater;
-          if (flag)
+            isFreshWater = this.AreaElement.GetNullableRowValue<He7PointSourceSewageType>(feature, "SewageType").GetValueOrDefault() == He7PointSourceSewageType.FreshWater;
+          if (isFreshWater)
           {
             if (!this.CatchmentIntersectionIndicator.IsRunoffSourceOverlappedByCatchment(this.RunoffDataset, feature))
-              intSet.Add(feature.OID);
+              independentAreaOids.Add(feature.OID);
           }
           else if (!this.SanitaryCatchmentIntersectionIndicator.IsRunoffSourceOverlappedByCatchment(this.RunoffDataset, feature))
-            intSet.Add(feature.OID);
+            independentAreaOids.Add(feature.OID);
         }
       }
       // An empty OID list would make an invalid IN clause, so -1 is added, which no feature
       // matches, and the index ends up empty.
-      if (!intSet.Any<int>())
-        intSet.Add(-1);
+      if (!independentAreaOids.Any<int>())
+        independentAreaOids.Add(-1);
       // Only the original subfields are kept; the original where clause is replaced by the OID
       // list.
-      return GdbUtils.CreateQueryFilter(originalFilter.SubFields, FogQueryConstructor.OidInList(this.AreaElement, (IEnumerable<int>) intSet));
+      return GdbUtils.CreateQueryFilter(originalFilter.SubFields, FogQueryConstructor.OidInList(this.AreaElement, (IEnumerable<int>) independentAreaOids));
     }
   }
 }

@@ -70,7 +70,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Thiessen
       string displayRowTemplate = Resources.MESSAGE_ELEMENT_WITH_NAME_PROCESSING_TEMPLATE;
       IFeatureLayer featureLayer = this.m_areaElement.ESRIFeatureLayer;
       IQueryFilter queryFilter = runoffDataset.CreateAllValidQuery();
-      HashSet<string> stringSet = new HashSet<string>();
+      HashSet<string> affectedAreaIds = new HashSet<string>();
       // The progress total counts all features, but skipped features do not call Step, so the bar
       // may stop short of full.
       int count = this.Options.SelectedData ? runoffDataset.Element.SelectedFeatureCount : runoffDataset.Element.FeatureCount;
@@ -81,10 +81,10 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Thiessen
         {
           IFeature feature1 = feature;
           this.ProgressDialog.ValidateCanceledOnce();
-          string objA = (string) GdbUtils.GetRowValue(feature1, this.m_areaIdField.ESRIIndex);
+          string areaId = (string) GdbUtils.GetRowValue(feature1, this.m_areaIdField.ESRIIndex);
           // Sources without an ID are skipped without stepping progress, and only a flag in the
           // results records this.
-          if (string.IsNullOrEmpty(objA))
+          if (string.IsNullOrEmpty(areaId))
           {
             this.Results.WereSourcesWithEmptyNamesFoundAndIgnored = true;
             continue;
@@ -95,8 +95,8 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Thiessen
             // written back and its ID is reported as affected.
             if (this.IsSiteAreaUnasignable(runoffDataset, feature, this.Options.OverrideLockedConnections))
             {
-              if (!stringSet.Contains(objA))
-                stringSet.Add(objA);
+              if (!affectedAreaIds.Contains(areaId))
+                affectedAreaIds.Add(areaId);
               this.m_featureConnectionBreakingStrategy.BreakConnections(feature);
               foCursor.UpdateCurrent();
               continue;
@@ -115,7 +115,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Thiessen
       }
       CommonUtils.ReleaseComObject((object) queryFilter);
       // The projection is deferred, so m_areaElement is read when the results are enumerated.
-      this.Results.ExistingSourcesAffected = stringSet.Select<string, FogRowName>((Func<string, FogRowName>) (id => new FogRowName(this.m_areaElement, id)));
+      this.Results.ExistingSourcesAffected = affectedAreaIds.Select<string, FogRowName>((Func<string, FogRowName>) (id => new FogRowName(this.m_areaElement, id)));
       this.CompleteResults();
       stopwatch.Stop();
     }
@@ -133,10 +133,10 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Thiessen
         return true;
       if (!runoffDataset.IsAssignmentAllowed(siteFeature))
         return false;
-      bool flag = true;
+      bool isFreshWater = true;
       if (runoffDataset.Element.InternalName == "PointSource")
-        flag = runoffDataset.Element.GetNullableRowValue<He7PointSourceSewageType>(siteFeature, "SewageType").GetValueOrDefault() == He7PointSourceSewageType.FreshWater;
-      if (flag)
+        isFreshWater = runoffDataset.Element.GetNullableRowValue<He7PointSourceSewageType>(siteFeature, "SewageType").GetValueOrDefault() == He7PointSourceSewageType.FreshWater;
+      if (isFreshWater)
       {
         if (this.CatchmentIntersectionIndicator.IsRunoffSourceOverlappedByCatchment(runoffDataset, siteFeature))
           return true;
@@ -177,10 +177,10 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Thiessen
       this.m_maxChildIdUsedByCatchment = new Dictionary<string, int>();
       // The tolerance buffer merges parts that almost touch before the union is split into single
       // parts.
-      IEnumerable<IPolygon> source = GeometryUtils.ExplodePolygonToSinglePartPolygons((IPolygon4) (IPolygon) GeometryUtils.MakeFogToleranceBuffer((IGeometry) this.m_areaIndex.UnitedArea));
-      IPolygon[] array = (source is IPolygon[] ? source : source.ToArray<IPolygon>()) as IPolygon[];
-      this.ProgressDialog.Initialize(this.ProgressDialog.Message, (double) array.Length);
-      foreach (IPolygon unionPart in array)
+      IEnumerable<IPolygon> singlePartPolygons = GeometryUtils.ExplodePolygonToSinglePartPolygons((IPolygon4) (IPolygon) GeometryUtils.MakeFogToleranceBuffer((IGeometry) this.m_areaIndex.UnitedArea));
+      IPolygon[] unionParts = (singlePartPolygons is IPolygon[] ? singlePartPolygons : singlePartPolygons.ToArray<IPolygon>()) as IPolygon[];
+      this.ProgressDialog.Initialize(this.ProgressDialog.Message, (double) unionParts.Length);
+      foreach (IPolygon unionPart in unionParts)
       {
         this.AssignUnionAreaIgnoringBoundaries(unionPart);
         this.ProgressDialog.ValidateCanceledOnce();
@@ -206,21 +206,21 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Thiessen
 
     private HashSet<string> CollectUnassignableAreas()
     {
-      HashSet<string> stringSet = new HashSet<string>();
+      HashSet<string> unassignableAreaIds = new HashSet<string>();
       IQueryFilter queryFilter = GdbUtils.CreateQueryFilter();
       using (FOGCursor foCursor = this.Options.SelectedData ? FOGCursor.MakeSearchCursor(this.m_areaElement.ESRIFeatureLayer, queryFilter, true, CursorOptions.Selected) : FOGCursor.MakeSearchCursor(this.m_areaElement.ESRIFeatureClass, queryFilter, true))
       {
         foreach (IFeature feature in foCursor.Features)
         {
-          string objA = (string) GdbUtils.GetRowValue(feature, this.m_areaIdField.ESRIIndex);
-          if (string.IsNullOrEmpty(objA))
+          string areaId = (string) GdbUtils.GetRowValue(feature, this.m_areaIdField.ESRIIndex);
+          if (string.IsNullOrEmpty(areaId))
             this.Results.WereSourcesWithEmptyNamesFoundAndIgnored = true;
           else if (!this.IsAssignmentPossible(feature, this.Options.OverrideLockedConnections))
-            stringSet.Add(objA);
+            unassignableAreaIds.Add(areaId);
         }
       }
       CommonUtils.ReleaseComObject((object) queryFilter);
-      return stringSet;
+      return unassignableAreaIds;
     }
 
     /// <summary>

@@ -32,10 +32,10 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Thiessen
 
     protected override void AssignAreaByOrdinaryThiessen(IFeature areaFeature)
     {
-            string str = (string)GdbUtils.GetRowValue(areaFeature, m_areaIdField.ESRIIndex);
+            string areaId = (string)GdbUtils.GetRowValue(areaFeature, m_areaIdField.ESRIIndex);
             // This boundary limits both the connection-point search and the Thiessen assigner.
             IGeometry connectionPointsBoundary = ConnectionPoints.GetGeometryForConnectionPoints(areaFeature);
-            He7SiteAreaDescription areaDescription = AreaDescriptionFactory.CreateExistingArea(areaFeature, str, connectionPointsBoundary, m_areaElement);
+            He7SiteAreaDescription areaDescription = AreaDescriptionFactory.CreateExistingArea(areaFeature, areaId, connectionPointsBoundary, m_areaElement);
             areaDescription.Selected = m_selectedAreaOids.Contains(areaFeature.OID);
             // Must run before Search, which uses the filter that this call prepares.
             ConnectionPoints.PrepareSewerTypeCompatibleFilter(connectionPointsBoundary);
@@ -52,8 +52,8 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Thiessen
         };
         // Keeps the UI responsive between areas, since assignment runs on the UI thread.
         Application.DoEvents();
-        string str1 = areaDescription.ID ?? string.Empty;
-        this.AuxiliaryProgressBar.Message = Resources.DATA_PREPARING + " (" + str1 + ")";
+        string descriptionId = areaDescription.ID ?? string.Empty;
+        this.AuxiliaryProgressBar.Message = Resources.DATA_PREPARING + " (" + descriptionId + ")";
         try
         {
           using (new WaitCursorHelper().Start(true))
