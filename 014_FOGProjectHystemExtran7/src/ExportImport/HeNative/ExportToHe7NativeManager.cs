@@ -60,7 +60,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative
 		/// </summary>
 		public IFogMessages Export(string filePath, ExportToHe7NativeOptions exportOptions, IHe7SpecialExportOptions specialExportOptions)
 		{
-			bool flag = FileSystemContext.Default.FileExists(filePath);
+			bool fileExistedBefore = FileSystemContext.Default.FileExists(filePath);
 			try
 			{
 				IFogMessages result = MakeHeNativeObjectModel(filePath, exportOptions, specialExportOptions);
@@ -84,7 +84,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative
 			}
 			catch (Exception)
 			{
-				if (!flag)
+				if (!fileExistedBefore)
 				{
 					FileSystemContext.Default.DeleteFile(filePath);
 				}
@@ -102,17 +102,17 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative
 			Stopwatch stopwatch = new Stopwatch();
 			stopwatch.Start();
 			bool newModel;
-			List<MetagruppenzuordnungDO> list;
+			List<MetagruppenzuordnungDO> metagruppenzuordnungen;
 			using (IQueryFilterPool fogQueryFilterPool = new FogQueryFilterPool())
 			{
-				int num = 0;
-				List<IHe7NativeSectionExporter> list2 = new List<IHe7NativeSectionExporter>();
+				int progressStepsRequired = 0;
+				List<IHe7NativeSectionExporter> sectionExporters = new List<IHe7NativeSectionExporter>();
 				// One filter pool and one unique-id collector are shared by all section exporters,
 				// so ids stay unique across sections.
 				IFogUniqueIdCollector fogUniqueIdCollector = m_project.Structure.NamingPolitics.CreateUniqueIdCollector();
-				using (IFogProgressBar fogProgressBar2 = fogProgressBar.CreateShareCoverer())
+				using (IFogProgressBar preparationProgress = fogProgressBar.CreateShareCoverer())
 				{
-					fogProgressBar2.Initialize(Resources.PREPARING_EXPORT_TO_HE7_NATIVE, exportOptions.SectionOptionsCollection.Count());
+					preparationProgress.Initialize(Resources.PREPARING_EXPORT_TO_HE7_NATIVE, exportOptions.SectionOptionsCollection.Count());
 					foreach (IHeConvertSectionOptions sectionOptions in exportOptions.SectionOptionsCollection)
 					{
 						// Each section type must have a constructor taking the project;
@@ -120,19 +120,19 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative
 						IHe7NativeSectionExporter heNativeSectionExporter = (IHe7NativeSectionExporter)Activator.CreateInstance(sectionOptions.SectionConverterType, m_project);
 						heNativeSectionExporter.SetFilterPool(fogQueryFilterPool);
 						heNativeSectionExporter.SetUniqueIdCollector(fogUniqueIdCollector);
-						list2.Add(heNativeSectionExporter);
+						sectionExporters.Add(heNativeSectionExporter);
 						heNativeSectionExporter.ExportMode = exportOptions.ExportMode;
 						heNativeSectionExporter.Options = sectionOptions;
 						heNativeSectionExporter.SpecialExportOptions = specialExportOptions;
 						// The step estimates from all exporters are summed first so the third
 						// progress share can be sized before any export runs.
-						num += heNativeSectionExporter.EstimateProgressStepsRequired();
-						fogProgressBar2.Step();
+						progressStepsRequired += heNativeSectionExporter.EstimateProgressStepsRequired();
+						preparationProgress.Step();
 					}
 				}
-				using (IFogProgressBar fogProgressBar3 = fogProgressBar.CreateShareCoverer())
+				using (IFogProgressBar openingProgress = fogProgressBar.CreateShareCoverer())
 				{
-					fogProgressBar3.Initialize(Resources.OPENING_HE_MODEL, 1.0);
+					openingProgress.Initialize(Resources.OPENING_HE_MODEL, 1.0);
 					ObjectModel = GetObjectModel(filePath, exportOptions, out newModel);
 					// The coordinate system is written only into a new model; an existing database
 					// keeps its own.
@@ -149,15 +149,15 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative
 					ObjectModel.DoRenameCheck = false;
 					ObjectModel.SetReferences = false;
 					ObjectModel.DoValidation = false;
-					fogProgressBar3.Step();
+					openingProgress.Step();
 				}
-				using (IFogProgressBar fogProgressBar4 = fogProgressBar.CreateShareCoverer())
+				using (IFogProgressBar exportProgress = fogProgressBar.CreateShareCoverer())
 				{
-					fogProgressBar4.Initialize(string.Empty, num);
-					foreach (IHe7NativeSectionExporter currentExporter in list2)
+					exportProgress.Initialize(string.Empty, progressStepsRequired);
+					foreach (IHe7NativeSectionExporter currentExporter in sectionExporters)
 					{
-						currentExporter.ProgressDialog = fogProgressBar4;
-						fogProgressBar4.Message = currentExporter.Name + " ...";
+						currentExporter.ProgressDialog = exportProgress;
+						exportProgress.Message = currentExporter.Name + " ...";
 						foreach (string item in currentExporter.Export(ObjectModel))
 						{
 							fogMessages.Add(new FogMessage
@@ -166,7 +166,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative
 								Text = item
 							});
 						}
-						fogProgressBar4.Step();
+						exportProgress.Step();
 					}
 				}
 			}
@@ -177,9 +177,9 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative
 			ObjectModel.DoValidation = true;
 			// A csWert or cwWert of zero is replaced by 1.0, so later steps never see these values
 			// as zero.
-			foreach (RohrDO item2 in ObjectModel.NativeObjectModel.GetList<RohrDO>())
+			foreach (RohrDO rohr in ObjectModel.NativeObjectModel.GetList<RohrDO>())
 			{
-				HaltungHystemDO haltungHystem = item2.GetHaltungHystem();
+				HaltungHystemDO haltungHystem = rohr.GetHaltungHystem();
 				if (haltungHystem != null)
 				{
 					if (haltungHystem.csWert == 0.0)
@@ -195,34 +195,34 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative
 			// References are resolved once the export is complete, so elements that point at later
 			// sections can still be linked.
 			ObjectModel.NativeObjectModel.CheckAllReferences();
-			foreach (KanteDO item3 in ObjectModel.NativeObjectModel.GetList((KanteDO k) => k.Geometry == null))
+			foreach (KanteDO kante in ObjectModel.NativeObjectModel.GetList((KanteDO k) => k.Geometry == null))
 			{
-				item3.UpdateGeometry();
+				kante.UpdateGeometry();
 			}
 			FillCalculatedFields();
-			list = ObjectModel.NativeObjectModel.GetList<MetagruppenzuordnungDO>();
+			metagruppenzuordnungen = ObjectModel.NativeObjectModel.GetList<MetagruppenzuordnungDO>();
 			// Metagroup assignments whose group reference did not resolve are removed.
-			for (int i = 0; i < list.Count; i++)
+			for (int i = 0; i < metagruppenzuordnungen.Count; i++)
 			{
-				if (list[i].GruppeRef == null)
+				if (metagruppenzuordnungen[i].GruppeRef == null)
 				{
-					ObjectModel.NativeObjectModel.Delete(list[i]);
+					ObjectModel.NativeObjectModel.Delete(metagruppenzuordnungen[i]);
 				}
 			}
 			// Element references are refreshed before the delete below, so only assignments that
 			// still have no element are dropped.
-			foreach (GruppenzuordnungDO item4 in ObjectModel.NativeObjectModel.GetList<GruppenzuordnungDO>())
+			foreach (GruppenzuordnungDO gruppenzuordnung in ObjectModel.NativeObjectModel.GetList<GruppenzuordnungDO>())
 			{
-				item4.CheckElementRef();
+				gruppenzuordnung.CheckElementRef();
 			}
 			ObjectModel.NativeObjectModel.DeleteAll((GruppenzuordnungDO gz) => gz.ElementRef == null);
-			foreach (MetagruppeDO item5 in ObjectModel.NativeObjectModel.GetList<MetagruppeDO>())
+			foreach (MetagruppeDO metagruppe in ObjectModel.NativeObjectModel.GetList<MetagruppeDO>())
 			{
-				item5.UpdateGruppeName();
+				metagruppe.UpdateGruppeName();
 			}
-			foreach (GruppeDO item6 in ObjectModel.NativeObjectModel.GetList<GruppeDO>())
+			foreach (GruppeDO gruppe in ObjectModel.NativeObjectModel.GetList<GruppeDO>())
 			{
-				item6.SyncMetagruppe();
+				gruppe.SyncMetagruppe();
 			}
 			// Metagroups are removed before groups because the metagroup test reads m.Gruppe;
 			// removing groups first could leave that reference unresolved.
@@ -251,14 +251,14 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative
 			IProjectedCoordinateSystem projectedCoordinateSystem = m_project.Structure["Manhole"].ESRISpatialReference as IProjectedCoordinateSystem ?? m_project.Structure.CalculationSpatialReference as IProjectedCoordinateSystem;
 			if (projectedCoordinateSystem != null)
 			{
-				int num = projectedCoordinateSystem.FactoryCode;
-				if (m_esriToEpsgMapping.ContainsKey(num))
+				int epsgCode = projectedCoordinateSystem.FactoryCode;
+				if (m_esriToEpsgMapping.ContainsKey(epsgCode))
 				{
-					num = m_esriToEpsgMapping[num];
+					epsgCode = m_esriToEpsgMapping[epsgCode];
 				}
 				try
 				{
-					return ProjectionInfo.FromEpsgCode(num);
+					return ProjectionInfo.FromEpsgCode(epsgCode);
 				}
 				catch (Exception)
 				{
@@ -285,94 +285,94 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative
 		/// </summary>
 		private void FillCalculatedFields()
 		{
-			foreach (AussengebietDO item in ObjectModel.NativeObjectModel.GetList<AussengebietDO>())
+			foreach (AussengebietDO aussengebiet in ObjectModel.NativeObjectModel.GetList<AussengebietDO>())
 			{
 				try
 				{
-					item.CalcPosition(false);
+					aussengebiet.CalcPosition(false);
 				}
 				catch (Exception ex)
 				{
 					Trace.WriteLine(ex.ToString());
 				}
 			}
-			foreach (EinzeleinleiterDO item2 in ObjectModel.NativeObjectModel.GetList<EinzeleinleiterDO>())
+			foreach (EinzeleinleiterDO einzeleinleiter in ObjectModel.NativeObjectModel.GetList<EinzeleinleiterDO>())
 			{
 				try
 				{
-					item2.BerechneZuflussModell();
+					einzeleinleiter.BerechneZuflussModell();
 				}
-				catch (Exception ex2)
+				catch (Exception ex)
 				{
-					Trace.WriteLine(ex2.ToString());
+					Trace.WriteLine(ex.ToString());
 				}
 			}
 			ExtranSimulationManager extranSimulationManager = new ExtranSimulationManager();
-			foreach (RohrDO item3 in ObjectModel.NativeObjectModel.GetList<RohrDO>())
+			foreach (RohrDO rohr in ObjectModel.NativeObjectModel.GetList<RohrDO>())
 			{
 				try
 				{
-					item3.KonstanterZufluss = item3.GetKonstantenZufluss();
-					extranSimulationManager.CheckRohr(item3);
+					rohr.KonstanterZufluss = rohr.GetKonstantenZufluss();
+					extranSimulationManager.CheckRohr(rohr);
 					// A NaN hydraulic radius is stored as 0.
-					if (double.IsNaN(item3.HydraulischerRadius))
+					if (double.IsNaN(rohr.HydraulischerRadius))
 					{
-						item3.HydraulischerRadius = 0.0;
+						rohr.HydraulischerRadius = 0.0;
 					}
 				}
-				catch (Exception ex3)
+				catch (Exception ex)
 				{
-					Trace.WriteLine(ex3.ToString());
+					Trace.WriteLine(ex.ToString());
 				}
 			}
-			foreach (SpeicherbauwerkDO item4 in ObjectModel.NativeObjectModel.GetList<SpeicherbauwerkDO>())
+			foreach (SpeicherbauwerkDO speicherbauwerk in ObjectModel.NativeObjectModel.GetList<SpeicherbauwerkDO>())
 			{
 				try
 				{
-					VersickerungselementDO versickerungselementDO = item4 as VersickerungselementDO;
-					SpeicherschachtDO speicherschachtDO = item4 as SpeicherschachtDO;
+					VersickerungselementDO versickerungselementDO = speicherbauwerk as VersickerungselementDO;
+					SpeicherschachtDO speicherschachtDO = speicherbauwerk as SpeicherschachtDO;
 					// For trough infiltration and stationary storage shafts, full height starts
 					// from the bottom level and is raised to the bottom level plus the last table
 					// key. Example: Sohlhoehe 100, last key 3 gives a full height of 103. All
 					// other structures use the ground level.
-					bool flag = (versickerungselementDO != null && versickerungselementDO.Typ == EVersickerungselement.MuldenVersickerung) || (speicherschachtDO != null && speicherschachtDO.Typ == ESpeicherschacht.Stationaer);
-					double num = flag ? item4.Sohlhoehe : item4.Gelaendehoehe;
-					if (flag && item4.Tabelle != null && item4.Tabelle.Count > 0 && num < item4.Tabelle.Last().Key + item4.Sohlhoehe)
+					bool startsFromBottom = (versickerungselementDO != null && versickerungselementDO.Typ == EVersickerungselement.MuldenVersickerung) || (speicherschachtDO != null && speicherschachtDO.Typ == ESpeicherschacht.Stationaer);
+					double fullHeight = startsFromBottom ? speicherbauwerk.Sohlhoehe : speicherbauwerk.Gelaendehoehe;
+					if (startsFromBottom && speicherbauwerk.Tabelle != null && speicherbauwerk.Tabelle.Count > 0 && fullHeight < speicherbauwerk.Tabelle.Last().Key + speicherbauwerk.Sohlhoehe)
 					{
-						num = item4.Tabelle.Last().Key + item4.Sohlhoehe;
+						fullHeight = speicherbauwerk.Tabelle.Last().Key + speicherbauwerk.Sohlhoehe;
 					}
-					item4.VolumenVollfuellung = extranSimulationManager.SpeicherschachtGetVolume(item4, num - item4.Sohlhoehe);
-					item4.HoeheVollfuellung = num;
+					speicherbauwerk.VolumenVollfuellung = extranSimulationManager.SpeicherschachtGetVolume(speicherbauwerk, fullHeight - speicherbauwerk.Sohlhoehe);
+					speicherbauwerk.HoeheVollfuellung = fullHeight;
 				}
-				catch (Exception ex4)
+				catch (Exception ex)
 				{
-					Trace.WriteLine(ex4.ToString());
+					Trace.WriteLine(ex.ToString());
 				}
 			}
-			foreach (RegenwasserbehandlungDO item5 in ObjectModel.NativeObjectModel.GetList((RegenwasserbehandlungDO r) => r.Typ == ERegenwasserbehandlungTyp.EinfacherPumpenschacht))
+			foreach (RegenwasserbehandlungDO regenwasserbehandlung in ObjectModel.NativeObjectModel.GetList((RegenwasserbehandlungDO r) => r.Typ == ERegenwasserbehandlungTyp.EinfacherPumpenschacht))
 			{
 				// The throttle rate is at least the minimum. Example: area 2 × spending rate 5 =
 				// 10; with a minimum of 12 the result is 12. A missing rate counts as 0.
-				item5.Drosselleistung = Math.Max(item5.MinDrosselleistung, item5.AngeschlFlaeche * item5.MaxAbflussspende.GetValueOrDefault());
+				regenwasserbehandlung.Drosselleistung = Math.Max(regenwasserbehandlung.MinDrosselleistung, regenwasserbehandlung.AngeschlFlaeche * regenwasserbehandlung.MaxAbflussspende.GetValueOrDefault());
 			}
-			foreach (RegenrasterDO item6 in ObjectModel.NativeObjectModel.GetList<RegenrasterDO>())
+			foreach (RegenrasterDO regenraster in ObjectModel.NativeObjectModel.GetList<RegenrasterDO>())
 			{
-				item6.GetRepositoryInfo(null, null, forceRecalculation: true);
+				regenraster.GetRepositoryInfo(null, null, forceRecalculation: true);
 			}
-			foreach (NotizDO item7 in ObjectModel.NativeObjectModel.GetList<NotizDO>())
+			foreach (NotizDO notiz in ObjectModel.NativeObjectModel.GetList<NotizDO>())
 			{
-				item7.ElementtypDisplay = item7.ElementRef?.GetDisplayName();
+				notiz.ElementtypDisplay = notiz.ElementRef?.GetDisplayName();
 			}
-			foreach (KnotenDO item8 in from k in ObjectModel.NativeObjectModel.GetList<KnotenDO>()
+			foreach (KnotenDO knoten in from k in ObjectModel.NativeObjectModel.GetList<KnotenDO>()
 				where k is ISchachtLangzeitExt
 				select k)
 			{
-				ISchachtLangzeitExt schachtLangzeitExt = item8 as ISchachtLangzeitExt;
-				RisikoklasseDO byName = ObjectModel.NativeObjectModel.GetByName<RisikoklasseDO>(schachtLangzeitExt.SchachtLangzeitExt_Risikoklasse);
-				if (byName != null)
+				ISchachtLangzeitExt schachtLangzeitExt = knoten as ISchachtLangzeitExt;
+				RisikoklasseDO risikoklasse = ObjectModel.NativeObjectModel.GetByName<RisikoklasseDO>(schachtLangzeitExt.SchachtLangzeitExt_Risikoklasse);
+				if (risikoklasse != null)
 				{
-					schachtLangzeitExt.SchachtLangzeitExt_ZulUeberflutungshaeufigkeit = byName.UeberflutHaeufigkeit;
-					schachtLangzeitExt.SchachtLangzeitExt_ZulUeberstauhaeufigkeit = byName.UeberstauHaeufigkeit;
+					schachtLangzeitExt.SchachtLangzeitExt_ZulUeberflutungshaeufigkeit = risikoklasse.UeberflutHaeufigkeit;
+					schachtLangzeitExt.SchachtLangzeitExt_ZulUeberstauhaeufigkeit = risikoklasse.UeberstauHaeufigkeit;
 				}
 				else
 				{
@@ -387,9 +387,9 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative
 			{
 				new NetzStatistik().CreateFromData(ObjectModel.NativeObjectModel, null);
 			}
-			catch (Exception ex5)
+			catch (Exception ex)
 			{
-				Trace.WriteLine(ex5.ToString());
+				Trace.WriteLine(ex.ToString());
 			}
 		}
 
@@ -398,15 +398,15 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative
 		/// </summary>
 		private void ValidateModel(IFogMessages messageList)
 		{
-			List<IHe7NativeObjectModelValidationError> list = ObjectModel.Validate().ToList();
-			if (list.Any())
+			List<IHe7NativeObjectModelValidationError> errors = ObjectModel.Validate().ToList();
+			if (errors.Any())
 			{
-				foreach (IHe7NativeObjectModelValidationError item in list)
+				foreach (IHe7NativeObjectModelValidationError error in errors)
 				{
 					messageList.Add(new FogMessage
 					{
-						Text = item.ToString(),
-						MessageType = item.Typ
+						Text = error.ToString(),
+						MessageType = error.Typ
 					});
 				}
 			}

@@ -51,12 +51,12 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative
                 DatasetPath = datasetPath;
                 this.Import(DatasetPath);
             }
-            catch (FileNotFoundException ex1)
+            catch (FileNotFoundException ex)
             {
                 // A FileNotFoundException becomes the converted exception when TryConvert
                 // recognises it. Otherwise "throw;" rethrows it with its stack unchanged.
                 FogMissingRequiredNetFrameworkException fogException =
-                    FogMissingRequiredNetFrameworkException.TryConvert(ex1);
+                    FogMissingRequiredNetFrameworkException.TryConvert(ex);
                 if (fogException != null)
                 {
                     throw fogException;
@@ -152,10 +152,10 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative
                 DatasetPath = datasetPath;
                 this.ExtranSystem.NewModelDatabase(DatasetPath, "");
             }
-            catch (FileNotFoundException ex1)
+            catch (FileNotFoundException ex)
             {
                 FogMissingRequiredNetFrameworkException fogException =
-                    FogMissingRequiredNetFrameworkException.TryConvert(ex1);
+                    FogMissingRequiredNetFrameworkException.TryConvert(ex);
                 if (fogException != null)
                 {
                     throw fogException;

@@ -128,10 +128,10 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers
                     {
                         // Rows whose ID has no matching entity in the model yield null and are
                         // left unchanged by CantUpdateEntity.
-                        string text = (string)GdbUtils.GetRowValue(row, idFieldIndex);
+                        string id = (string)GdbUtils.GetRowValue(row, idFieldIndex);
                         try
                         {
-                            T entity = GetEntity(text);
+                            T entity = GetEntity(id);
                             if (CantUpdateEntity(entity))
                                 continue;
                             ProgressDialog.Step();
@@ -147,11 +147,11 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers
                         }
                         catch (Exception ex)
                         {
-                            throw new FOG.Project.ExportImport.FogExportImportException(string.Format(FOG.Common.Properties.Resources.IMPORT_ERROR_TEMPLATE, (object)ElementToImportInto.DisplayName, (object)text), ex);
+                            throw new FOG.Project.ExportImport.FogExportImportException(string.Format(FOG.Common.Properties.Resources.IMPORT_ERROR_TEMPLATE, (object)ElementToImportInto.DisplayName, (object)id), ex);
                         }
                         if (ListIdModifiedObjects != null)
                         {
-                            ListIdModifiedObjects.Add(text);
+                            ListIdModifiedObjects.Add(id);
                         }
                     }
                 }
@@ -190,9 +190,9 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers
         protected void AssignToLine(IRowBuffer row, double? x1, double? y1, double? x2, double? y2)
         {
             IFeatureBuffer featureBuffer = (IFeatureBuffer)row;
-            ESRI.ArcGIS.Geometry.IPoint point = GeometryUtils.CreatePoint(x1.GetValueOrDefault(), y1.GetValueOrDefault(), ElementToImportInto.ESRISpatialReference);
-            ESRI.ArcGIS.Geometry.IPoint point2 = GeometryUtils.CreatePoint(x2.GetValueOrDefault(), y2.GetValueOrDefault(), ElementToImportInto.ESRISpatialReference);
-            ESRI.ArcGIS.Geometry.IPolyline polyline = GeometryUtils.CreatePolyline(new ESRI.ArcGIS.Geometry.IPoint[2] { point, point2 });
+            ESRI.ArcGIS.Geometry.IPoint fromPoint = GeometryUtils.CreatePoint(x1.GetValueOrDefault(), y1.GetValueOrDefault(), ElementToImportInto.ESRISpatialReference);
+            ESRI.ArcGIS.Geometry.IPoint toPoint = GeometryUtils.CreatePoint(x2.GetValueOrDefault(), y2.GetValueOrDefault(), ElementToImportInto.ESRISpatialReference);
+            ESRI.ArcGIS.Geometry.IPolyline polyline = GeometryUtils.CreatePolyline(new ESRI.ArcGIS.Geometry.IPoint[2] { fromPoint, toPoint });
             featureBuffer.Shape = (ESRI.ArcGIS.Geometry.IGeometry)polyline;
         }
 
