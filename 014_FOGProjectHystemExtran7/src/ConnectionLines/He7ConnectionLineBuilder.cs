@@ -238,11 +238,11 @@ namespace FOG.Project.HystemExtran7.ConnectionLines
 
                 // Only objects without IndependentAssignment set are removed by the spatial tests.
                 // The others stay in ids.
-                var query1 =
+                var notIndependentQuery =
                     FogQueryConstructor.Not(
                         FogQueryConstructor.FieldIsTrue(sourceElement, idPropertyName));
                         
-                var query = query1;
+                var query = notIndependentQuery;
 
                 if (!string.IsNullOrEmpty(idQuery))
                 {
@@ -263,12 +263,12 @@ namespace FOG.Project.HystemExtran7.ConnectionLines
 
                     query = FogQueryConstructor.And(query, pointSewageQuery);
                     
-                    var filter0 = 
+                    var pointSewageFilter = 
                         GdbUtils.CreateQueryFilter(
                             string.Empty,
                             query);
 
-                    if (sourceElement.ESRIFeatureClass.FeatureCount(filter0) < 1)
+                    if (sourceElement.ESRIFeatureClass.FeatureCount(pointSewageFilter) < 1)
                     {
                         hasPointSewage = false;
                     }
@@ -294,7 +294,7 @@ namespace FOG.Project.HystemExtran7.ConnectionLines
                 }
 
                 // Point sources of any other SewageType are tested against sanitary catchments
-                // instead. The query is rebuilt from query1 so the SewageType 4 condition is
+                // instead. The query is rebuilt from notIndependentQuery so the SewageType 4 condition is
                 // dropped.
                 if (sourceElement.InternalName == "PointSource")
                 {
@@ -304,21 +304,21 @@ namespace FOG.Project.HystemExtran7.ConnectionLines
                             "SewageType",
                             4);
 
-                    // query1 is used here and not query, because query already holds the
+                    // notIndependentQuery is used here and not query, because query already holds the
                     // SewageType = 4 condition.
-                    query = FogQueryConstructor.And(query1, pointSewageQuery);
+                    query = FogQueryConstructor.And(notIndependentQuery, pointSewageQuery);
                     
                     if (!string.IsNullOrEmpty(idQuery))
                     {
 	                    query = FogQueryConstructor.And(query, idQuery);
                     }
 
-                    var filter0 = 
+                    var pointSewageFilter = 
                         GdbUtils.CreateQueryFilter(
                             string.Empty,
                             query);
 
-                    if (sourceElement.ESRIFeatureClass.FeatureCount(filter0) > 0)
+                    if (sourceElement.ESRIFeatureClass.FeatureCount(pointSewageFilter) > 0)
                     {
                         var intersectingPolygonUnion =
                             ((IFogElement)Structure["SanitaryCatchment"]).ESRIFeatureClass
