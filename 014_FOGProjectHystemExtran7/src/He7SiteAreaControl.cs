@@ -300,8 +300,7 @@ namespace FOG.Project.HystemExtran7
             var element = Structure[elementName];
             string qfield = FogQueryConstructor.FieldEquals(element, element.Fields.IDFieldName, id);
             IQueryFilter qfilter = GdbUtils.CreateQueryFilter(string.Empty, qfield);
-            int count = element.ESRIFeatureClass.FeatureCount(qfilter);
-            return count;
+            return element.ESRIFeatureClass.FeatureCount(qfilter);
         }
 
         protected void UpdateConcentrationControls()

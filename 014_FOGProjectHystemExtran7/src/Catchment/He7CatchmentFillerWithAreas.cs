@@ -396,9 +396,7 @@ namespace FOG.Project.HystemExtran7.Catchment
 			// The intersection is limited to the catchments collected in the model.
 			var whereClause = FogQueryConstructor.OidInList(catchmentElement, m_model.CatchmentOids);
 			var intersectionFilter = GdbUtils.CreateQueryFilter(includedFieldNames, whereClause);
-			var intersection = intersectionConstructor.CreateIntersection(intersectionFilter, null);
-
-			return intersection;
+			return intersectionConstructor.CreateIntersection(intersectionFilter, null);
 		}
 
 		private void SubtractNewEstateAreasFromCatchmentArea(IFogProgressBar progressBar)

@@ -33,9 +33,7 @@ namespace FOG.Project.HystemExtran7.ExportImport
         shape = shape.SpatialReference is IGeographicCoordinateSystem ? GeometryUtils.CopyAndProject(shape, calculationSpatialReference) : shape;
         var esripolygon = (IPolygon4) shape;
 
-        var ringCollection = GeometryUtils.GetExteriorRingGeometryCollection(esripolygon);
-        
-        var geometryCollection = ringCollection;
+        var geometryCollection = GeometryUtils.GetExteriorRingGeometryCollection(esripolygon);
 
         var lineStrings = new List<Polygon>();
 
@@ -80,9 +78,7 @@ namespace FOG.Project.HystemExtran7.ExportImport
         // Null is returned when every ring was too small to convert.
         if (lineStrings.Count < 1) return null;
 
-        var tmp = new MultiPolygon(lineStrings.ToArray()) {SRID = -1};
-
-        return tmp;    
+        return new MultiPolygon(lineStrings.ToArray()) {SRID = -1};
       }
 
       private static LinearRing GetLinearRingFromSegmentCollection(ISegmentCollection segmentCollection)

@@ -1141,8 +1141,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.Wizard {
             // ID -1, which no stored row has. An empty selection therefore imports nothing rather
             // than falling back to an unfiltered query.
             var whereClause = selectedOids.Any() ? ((ITable)featureLayer.FeatureClass).OidInList(selectedOids) : ((ITable)featureLayer.FeatureClass).OidEquals(-1);
-            var queryFilter = FOG.Common.GdbUtils.CreateQueryFilter(string.Empty, whereClause);
-            return queryFilter;
+            return FOG.Common.GdbUtils.CreateQueryFilter(string.Empty, whereClause);
         }
 
         private void AppendFilterToAssociations(IDictionary<string, IFogProjectTableImportInfo> associations, LayerSelectionControl layerCombo, CheckBox checkBoxOnlySelected)

@@ -376,11 +376,8 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative
 				}
 				else
 				{
-					ISchachtLangzeitExt schachtLangzeitExt2 = schachtLangzeitExt;
-					ISchachtLangzeitExt schachtLangzeitExt3 = schachtLangzeitExt;
-					double? num2 = null;
-					schachtLangzeitExt3.SchachtLangzeitExt_ZulUeberstauhaeufigkeit = num2;
-					schachtLangzeitExt2.SchachtLangzeitExt_ZulUeberflutungshaeufigkeit = num2;
+					schachtLangzeitExt.SchachtLangzeitExt_ZulUeberstauhaeufigkeit = null;
+					schachtLangzeitExt.SchachtLangzeitExt_ZulUeberflutungshaeufigkeit = null;
 				}
 			}
 			try

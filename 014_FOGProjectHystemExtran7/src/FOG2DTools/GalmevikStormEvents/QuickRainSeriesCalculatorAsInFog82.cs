@@ -174,10 +174,8 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.GalmevikStormEvents
 				var coordinates = new RasterCoordinates { X = pair.Value.X, Y = pair.Value.Y };
 				double value = values[coordinates.X, coordinates.Y];
 
-				double result = value;
-
 				// Example: a stored value of 120 gives 12.0 in the series.
-				rainSeries[cellId][timeIndex] = result * 0.1; // this moves intensity values from mm/h to mm/5min
+				rainSeries[cellId][timeIndex] = value * 0.1; // this moves intensity values from mm/h to mm/5min
 			}
 		}
 

@@ -90,8 +90,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.Simulation
         private NamedPipeServerStream CreateStream()
         {
             //2D simulation manager, only 1 instance is running - 1024 buffer size
-            var baseServer = new NamedPipeServerStream(_pipeName, PipeDirection.InOut, 1, PipeTransmissionMode.Byte, PipeOptions.Asynchronous, 1024, 1024);
-            return baseServer;
+            return new NamedPipeServerStream(_pipeName, PipeDirection.InOut, 1, PipeTransmissionMode.Byte, PipeOptions.Asynchronous, 1024, 1024);
         }
 
         private void ReadFromPipe(object state)

@@ -156,8 +156,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.TopologyTools
         return new List<IFeature>();
       var queryExpression = FogQueryConstructor.IdFieldInList(m_structure["Manhole"], "ManholeID", ids);
       var manholeFilter = GdbUtils.CreateQueryFilter(string.Empty, queryExpression);
-      IEnumerable<IFeature> manholeInOutlet = GdbUtils.GetFeatures(manholeFeatureClass, manholeFilter);
-      return manholeInOutlet;
+      return GdbUtils.GetFeatures(manholeFeatureClass, manholeFilter);
     }
 
     /// <summary>

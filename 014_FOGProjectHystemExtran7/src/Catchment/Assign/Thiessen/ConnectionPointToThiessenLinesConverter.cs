@@ -65,8 +65,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Thiessen
               HeThiessenInputLine thiessenInputLine = new HeThiessenInputLine(oid, ThiessenGeometry.GeoApiGeometryFactory.GeoApiDefault.CreateEnginePolyline(lineString));
               thiessenInputLine.Id = connectionPointId;
               thiessenInputLine.SewerType = sewerType;
-              HeThiessenInputLine lineStringFromEsriGeometry2 = thiessenInputLine;
-              thiessenLinesCollection.Add(lineStringFromEsriGeometry2);
+              thiessenLinesCollection.Add(thiessenInputLine);
             }
           }
           else

@@ -79,9 +79,8 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Thiessen
       {
         foreach (IFeature feature in foCursor.Features)
         {
-          IFeature feature1 = feature;
           this.ProgressDialog.ValidateCanceledOnce();
-          string areaId = (string) GdbUtils.GetRowValue(feature1, this.m_areaIdField.ESRIIndex);
+          string areaId = (string) GdbUtils.GetRowValue(feature, this.m_areaIdField.ESRIIndex);
           // Sources without an ID are skipped without stepping progress, and only a flag in the
           // results records this.
           if (string.IsNullOrEmpty(areaId))

@@ -244,8 +244,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers
             var x = GeometryUtils.IsNullOrEmpty(sourceStructureExtent) ? 0 : sourceStructureExtent.XMax + GeometryUtils.GetDistanceFromMeters(sr, 100);
             var y = GeometryUtils.IsNullOrEmpty(sourceStructureExtent) ? 0 : sourceStructureExtent.YMin;
 
-            var p = GeometryUtils.CreatePointAsIs(x, y, sr);
-            return p;
+            return GeometryUtils.CreatePointAsIs(x, y, sr);
         }
     }
 }

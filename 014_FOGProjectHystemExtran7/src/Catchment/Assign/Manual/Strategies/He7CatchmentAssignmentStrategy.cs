@@ -56,8 +56,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Manual.Strategies
 
         public sealed override string GetIdFrom(IFogConnectionTableRow connectionRow)
         {
-            string id = connectionRow.SourceItemID;
-            return id;
+            return connectionRow.SourceItemID;
         }
 
         public override string GetIdFrom(IFogRunoffSourceAssignment assignment)
@@ -132,8 +131,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Manual.Strategies
             // Only the id field is requested, which keeps the existence check light.
             string fields = FOGCursor.MakeFieldsList(Element, true, false, IdField.InternalName);
             string whereClause = FogQueryConstructor.FieldIsNotNull(IdField.ESRIName);
-            IQueryFilter queryFilter = GdbUtils.CreateQueryFilter(fields, whereClause);
-            return queryFilter;
+            return GdbUtils.CreateQueryFilter(fields, whereClause);
         }
         
         /// <summary>

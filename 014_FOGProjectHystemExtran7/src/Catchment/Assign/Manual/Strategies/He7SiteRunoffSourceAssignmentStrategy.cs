@@ -67,8 +67,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Manual.Strategies
         /// </summary>
         public sealed override string GetIdFrom(IFogConnectionTableRow connectionRow)
         {
-            string id = connectionRow.SourceItemID;
-            return id;
+            return connectionRow.SourceItemID;
         }
 
         public override string GetIdFrom(IFogRunoffSourceAssignment assignment)
@@ -136,8 +135,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Manual.Strategies
             IQueryFilter queryFilter = GdbUtils.CreateQueryFilter(fields, whereClause);
             // The cursor is disposed as soon as the first feature has been read.
             using (FOGCursor cursor = FOGCursor.MakeSearchCursor(layer, queryFilter, true, CursorOptions.Selected)) {
-                bool hasTarget = cursor.Features.Any();
-                return hasTarget;
+                return cursor.Features.Any();
             }
         }
 

@@ -25,8 +25,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Manual.Targets
             if (connectionRow is HeConnectionVisualizationRow) {
                 var heConnectionRow = (HeConnectionVisualizationRow) connectionRow;
                 if (heConnectionRow.AreaDatasetName == Element.DBName) {
-                    string id = connectionRow.SourceItemID;
-                    return id;
+                    return connectionRow.SourceItemID;
                 }
             }
 
