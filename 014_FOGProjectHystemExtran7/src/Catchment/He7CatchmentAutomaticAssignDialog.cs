@@ -381,7 +381,7 @@ namespace FOG.Project.HystemExtran7.Catchment
             var featureClass = pointSource.ESRIFeatureLayer;
             // Storm point sources (sanitary: false) match SewageType 4. The sanitary case takes
             // the negated filter, that is every other value.
-            string query = pointSource.FieldEquals("SewageType", 4);
+            string query = pointSource.FieldEquals("SewageType", (int)He7PointSourceSewageType.FreshWater);
             if (sanitary)
             {
                 query = query.Not();

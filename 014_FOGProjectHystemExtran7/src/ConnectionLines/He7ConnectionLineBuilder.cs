@@ -259,7 +259,7 @@ namespace FOG.Project.HystemExtran7.ConnectionLines
                         FogQueryConstructor.FieldEquals(
                             sourceElement,
                             "SewageType",
-                            4);
+                            (int)He7PointSourceSewageType.FreshWater);
 
                     query = FogQueryConstructor.And(query, pointSewageQuery);
                     
@@ -302,7 +302,7 @@ namespace FOG.Project.HystemExtran7.ConnectionLines
                         FogQueryConstructor.FieldIsNotEqual(
                             sourceElement,
                             "SewageType",
-                            4);
+                            (int)He7PointSourceSewageType.FreshWater);
 
                     // notIndependentQuery is used here and not query, because query already holds the
                     // SewageType = 4 condition.

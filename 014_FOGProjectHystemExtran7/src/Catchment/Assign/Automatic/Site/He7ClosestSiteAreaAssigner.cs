@@ -57,10 +57,10 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic.Site
 			switch (Options.AssignmentSourceType)
 			{
 				case AssignmentSourceType.StormPointSource:
-					whereClause = FogQueryConstructor.FieldEquals(SiteLayer.Element, "SewageType", 4);
+					whereClause = FogQueryConstructor.FieldEquals(SiteLayer.Element, "SewageType", (int)He7PointSourceSewageType.FreshWater);
 					break;
 				case AssignmentSourceType.SanitaryPointSource:
-					whereClause = FogQueryConstructor.FieldIsNotEqual(SiteLayer.Element, "SewageType", 4);
+					whereClause = FogQueryConstructor.FieldIsNotEqual(SiteLayer.Element, "SewageType", (int)He7PointSourceSewageType.FreshWater);
 					break;
 				// Features already tied to a stormwater treatment are left out, except on the
 				// PointSource layer.
