@@ -7,7 +7,7 @@ using FOG.Interfaces;
 
 namespace FOG.Project.HystemExtran7.Catchment.Calculation
 {
-    // FOG-240 / NIS-714: Computes the envelope of the domain to be validated during catchment calculation.
+    // Computes the envelope of the domain to be validated during catchment calculation.
     // This envelope must contain all the elements in the catchment including their data-layer-sets. 
     // Although the catchment structure should provide a means by which this calculation occurs, it is
     // important to ensure a too narrow data extent is not used.

@@ -11,7 +11,7 @@ using FOG.Interfaces;
 
 namespace FOG.Project.HystemExtran7.Catchment.Calculation
 {
-    // FOG-637 - Complete the calculation functions for Independent Point assignments
+    // Complete the calculation functions for Independent Point assignments
     internal sealed class He7IndependentPointRunoffSourceCalculator
     {
         public IFogStructure Structure { get; set; }

@@ -66,8 +66,6 @@ namespace FOG.Project.HystemExtran7.Catchment.Calculation
                     else if ((intersectingCatchmentOids.Length > 1) &&
                              (sourceFeatureShapeForCatchment is IPoint))
                     {
-                        // FOG-696 
-                        // FOG-886 
                         // Point at edge of two, assume unclean data - unsure what nodes will have the boundary intersection
                         // but assume the catchment that it was created from owns the point
                         if (intersectingCatchmentOids[0] == catchmentFeature.OID)

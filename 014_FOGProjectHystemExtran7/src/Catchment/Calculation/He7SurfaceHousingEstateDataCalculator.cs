@@ -20,7 +20,6 @@ namespace FOG.Project.HystemExtran7.Catchment.Calculation
         public He7CalculatedRunoffSummary Calculate(HeConnectionTableRowCollection connections,
             HeSewerType connectionPointType)
         {
-            //FOG-914
             IEnumerable<string> catchmentIds =
                 connections.FindItemsByDatasetName(CatchmentElement.DBName)
                     .Select(conTableRow => conTableRow.CatchmentID)

@@ -41,7 +41,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic
             if (GeometryUtils.IsNullOrEmpty(extent) || GeometryUtils.IsEmptyArea(extent))
             {
                 // Feature is or has a null geometry or has just a section
-                // (because each section was split by geoproc operation; ticket 3422)
+                // (because each section was split by geoproc operation)
                 return; // assign is not possible
             }
 

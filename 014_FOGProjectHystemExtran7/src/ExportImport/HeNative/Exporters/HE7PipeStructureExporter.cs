@@ -25,7 +25,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
 		protected override void Assign(T entity, IRowBuffer row)
 		{
 			entity.Ereignisbilanzierung = ExportedElement.GetRowValueOrDefault<bool>(row, "EventBalance");
-			entity.EreignisIndividuell = ExportedElement.GetRowValueOrDefault<bool>(row, "EventIndividual"); // #9091
+			entity.EreignisIndividuell = ExportedElement.GetRowValueOrDefault<bool>(row, "EventIndividual");
 			entity.EreignisGrenzwertAnfang = ExportedElement.GetRowValueOrDefault<double>(row, "EventLimitValueBegin");
 			entity.EreignisGrenzwertEnde = ExportedElement.GetRowValueOrDefault<double>(row, "EventLimitValueEnd");
 			entity.EreignisTrenndauer = ExportedElement.GetRowValueOrDefault<double>(row, "EventSeparationDuration");

@@ -30,7 +30,6 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
 			base.DoExport(model);
 		}
 
-		// #10388
 		protected override bool IgnoreInserting(IRow row)
 		{
 			// When the option is set, a discharge without an inlet pipe is neither inserted nor
