@@ -203,7 +203,7 @@ namespace FOG.Project.HystemExtran7
                 m_gridStrategy.LookupInitializer = new FogTableColumnLookupStructureInitializer { Structure = structure };
                 m_gridStrategy.SewageTreatmentDataset = SewageTreatmentDataset;
                 m_gridStrategy.Initialize();
-                m_gridStrategy.ManholeId = ((IFogDynamicObject)m_object).GetValue<string>("ManholeID");
+                m_gridStrategy.ManholeId = m_object.GetValue<string>("ManholeID");
                 m_gridStrategy.UpdateValues();
                 UpdateTreatmentEnabled();
             }
@@ -297,7 +297,7 @@ namespace FOG.Project.HystemExtran7
                 // spatial reference. This replaces the wide default range of plus or minus 1e9 set
                 // in InitializeComponent.
                 double xMin, xMax, yMin, yMax;
-                ((IGeoDataset)((IFogDataLayerSet)((IFogDbContext<IFogElement>)Structure)["Manhole"]).ESRIFeatureClass).SpatialReference.GetDomain(out xMin, out xMax, out yMin, out yMax);
+                ((IGeoDataset)((IFogDbContext<IFogElement>)Structure)["Manhole"].ESRIFeatureClass).SpatialReference.GetDomain(out xMin, out xMax, out yMin, out yMax);
 
                 numXCoordinate.Min = xMin;
                 numXCoordinate.Max = xMax;
@@ -1238,8 +1238,8 @@ namespace FOG.Project.HystemExtran7
                     // reference so that the stored X and Y use the same units as the feature
                     // geometry.
                     IPoint projectedPoint = GeometryUtils.Project<IPoint>(GeometryUtils.CreateCopy<IPoint>(point), m_manholeObject.Geometry.SpatialReference);
-                    ((IFogDynamicObject)m_manholeObject).SetValueNoValidation("XCoordinate", projectedPoint.X);
-                    ((IFogDynamicObject)m_manholeObject).SetValueNoValidation("YCoordinate", projectedPoint.Y);
+                    m_manholeObject.SetValueNoValidation("XCoordinate", projectedPoint.X);
+                    m_manholeObject.SetValueNoValidation("YCoordinate", projectedPoint.Y);
                 }
             }
         }

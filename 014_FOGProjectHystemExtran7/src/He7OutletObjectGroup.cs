@@ -109,7 +109,7 @@ namespace FOG.Project.HystemExtran7
 			}
 			public override TimeSeriesTypes? GetCurveType (IFogObject ownerObject)
 			{
-				return GetTimeSerieType (((IFogDynamicObject)ownerObject).GetValue ("Type").ToEnum (OutletType.None));
+				return GetTimeSerieType (ownerObject.GetValue ("Type").ToEnum (OutletType.None));
 			}
 
 			private static TimeSeriesTypes? GetTimeSerieType(OutletType outletType)

@@ -37,7 +37,7 @@ namespace FOG.Project.HystemExtran7
 
     protected override IFogObjectControl InstantiateControl()
     {
-      return new He7PipeControl(this, Group.GroupName, (IFogObjectGroupFactory)Group.GroupFactory);
+      return new He7PipeControl(this, Group.GroupName, Group.GroupFactory);
     }
 
     /// <summary>

@@ -92,7 +92,7 @@ namespace FOG.Project.HystemExtran7
 
             public override TabularDataTypes? GetCurveType(IFogObject ownerObject)
             {
-                var pumpType = FogValuesConverter.ToEnum<PumpType>(((IFogDynamicObject)ownerObject).GetValue("Type"), PumpType.Offline);
+                var pumpType = FogValuesConverter.ToEnum<PumpType>(ownerObject.GetValue("Type"), PumpType.Offline);
                 return GetTabularDataType(pumpType);
             }
 

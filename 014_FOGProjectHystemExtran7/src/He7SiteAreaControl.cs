@@ -220,7 +220,7 @@ namespace FOG.Project.HystemExtran7
                 bool virtualLocation = false;
                 if(m_object is Objects.VirtualArea.He7VirtualAreaObject)
                 {
-                    virtualLocation = FogValuesConverter.ToBoolean(((IFogDynamicObject)m_object).GetValue("VirtualLocation"), false);
+                    virtualLocation = FogValuesConverter.ToBoolean(m_object.GetValue("VirtualLocation"), false);
                 }
 
                 // Outside group editing the inlet can be edited only when the area has a virtual
@@ -361,7 +361,7 @@ namespace FOG.Project.HystemExtran7
         {
             // The cast to object makes this a plain reference null check, bypassing any ==
             // overload on the object type.
-            if (rbModelArea.Checked && (object)m_object != null) {
+            if (rbModelArea.Checked && m_object != null) {
                 double modelAreaInHectares = m_object.GetNullableValue<double>("ModelAreaInHectares").GetValueOrDefault();
                 // The model area must be above zero once it is chosen. For example, a null value
                 // reads as 0, which is below 0.0001 ha, so 0.0001 ha (1 m²) is written instead.
@@ -657,7 +657,7 @@ namespace FOG.Project.HystemExtran7
             this.nmTotalArea.Name = "nmTotalArea";
             this.nmTotalArea.Precision = 4;
             this.nmTotalArea.ReadOnly = true;
-            this.nmTotalArea.Value = (object)null;
+            this.nmTotalArea.Value = null;
             //
             // lblTotalAreaUnits
             //
@@ -671,7 +671,7 @@ namespace FOG.Project.HystemExtran7
             this.nmTravelTimeSurface.Min = -1000000D;
             this.nmTravelTimeSurface.Name = "nmTravelTimeSurface";
             this.nmTravelTimeSurface.Precision = -1;
-            this.nmTravelTimeSurface.Value = (object)null;
+            this.nmTravelTimeSurface.Value = null;
             //
             // imageList1
             //
@@ -688,7 +688,7 @@ namespace FOG.Project.HystemExtran7
             this.nmTravelTimeChannel.Min = -1000000D;
             this.nmTravelTimeChannel.Name = "nmTravelTimeChannel";
             this.nmTravelTimeChannel.Precision = -1;
-            this.nmTravelTimeChannel.Value = (object)null;
+            this.nmTravelTimeChannel.Value = null;
             //
             // nmLagTime
             //
@@ -697,7 +697,7 @@ namespace FOG.Project.HystemExtran7
             this.nmLagTime.Min = -1000000D;
             this.nmLagTime.Name = "nmLagTime";
             this.nmLagTime.Precision = -1;
-            this.nmLagTime.Value = (object)null;
+            this.nmLagTime.Value = null;
             //
             // nmStorageCoefficient
             //
@@ -706,7 +706,7 @@ namespace FOG.Project.HystemExtran7
             this.nmStorageCoefficient.Min = -1000000D;
             this.nmStorageCoefficient.Name = "nmStorageCoefficient";
             this.nmStorageCoefficient.Precision = -1;
-            this.nmStorageCoefficient.Value = (object)null;
+            this.nmStorageCoefficient.Value = null;
             //
             // nmStoragesCount
             //
@@ -716,7 +716,7 @@ namespace FOG.Project.HystemExtran7
             this.nmStoragesCount.Min = int.MinValue;
             this.nmStoragesCount.Name = "nmStoragesCount";
             this.nmStoragesCount.Precision = -1;
-            this.nmStoragesCount.Value = (object)null;
+            this.nmStoragesCount.Value = null;
             //
             // lblTravelTimeSurface
             //
@@ -925,7 +925,7 @@ namespace FOG.Project.HystemExtran7
             this.nmModelArea.Name = "nmModelArea";
             this.nmModelArea.Precision = 4;
             this.nmModelArea.ReadOnly = true;
-            this.nmModelArea.Value = (object)null;
+            this.nmModelArea.Value = null;
             //
             // btnDeleteConnection
             //

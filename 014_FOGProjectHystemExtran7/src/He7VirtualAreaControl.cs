@@ -36,7 +36,7 @@ namespace FOG.Project.HystemExtran7
             {
                 // A virtual location forces independent assignment, so the checkbox is locked
                 // while it is set. A missing value counts as not virtual.
-                chkIndependentAssignment.Enabled = !((IFogDynamicObject)fogObject).GetNullableValue<bool>("VirtualLocation").GetValueOrDefault();
+                chkIndependentAssignment.Enabled = !fogObject.GetNullableValue<bool>("VirtualLocation").GetValueOrDefault();
             }
         }
 

@@ -107,7 +107,7 @@ namespace FOG.Project.HystemExtran7.Assistants
 
         private int CalculatePipeNumber()
         {
-            IFogDataLayerSet pipes = (IFogDataLayerSet)m_structure["Pipe"];
+            IFogDataLayerSet pipes = m_structure["Pipe"];
             var filter = m_parent.GetPipeQueryFilter(m_groupFilterStrategy.SelectedGroup);
             // This counts only rows matching the parent's filter for the selected group, so it
             // matches what the assistant will process.

@@ -49,9 +49,9 @@ namespace FOG.Project.HystemExtran7.BatchRenaming
             // steps plus 5 for manholes (7) or 4 for pipes (6). Adding or removing an update
             // requires changing this number too.
             var heStepsPerManholeIfInternal = 2;
-            if (((IFogDataLayerSet)element).InternalName == "Manhole")
+            if (element.InternalName == "Manhole")
                 heStepsPerManholeIfInternal += 5;
-            else if (((IFogDataLayerSet)element).InternalName == "Pipe")
+            else if (element.InternalName == "Pipe")
                 heStepsPerManholeIfInternal += 4;
 
             progressBar.PrepareSimpleTaskSharing(heStepsPerManholeIfInternal);
@@ -63,7 +63,7 @@ namespace FOG.Project.HystemExtran7.BatchRenaming
             {
                 UpdateNotes(element, manholesToProcess, mapping, subBar);
             }
-            if (((IFogDataLayerSet)element).InternalName == "Manhole")
+            if (element.InternalName == "Manhole")
             {
                 using (var subBar = progressBar.CreateShareCoverer())
                 {
@@ -78,7 +78,7 @@ namespace FOG.Project.HystemExtran7.BatchRenaming
                     UpdateBauwerkKnoten(manholesToProcess, mapping, subBar);
                 }
             }
-            else if (((IFogDataLayerSet)element).InternalName == "Pipe")
+            else if (element.InternalName == "Pipe")
             {
                 using (var subBar = progressBar.CreateShareCoverer())
                 {
@@ -90,9 +90,9 @@ namespace FOG.Project.HystemExtran7.BatchRenaming
                 }
             }
             //NB: manholes and pipes: continuous output
-            if (((IFogDataLayerSet)element).InternalName == "Manhole" || ((IFogDataLayerSet)element).InternalName == "Pipe")
+            if (element.InternalName == "Manhole" || element.InternalName == "Pipe")
             {
-                var isNode = ((IFogDataLayerSet)element).InternalName == "Manhole";
+                var isNode = element.InternalName == "Manhole";
                 using (var subBar = progressBar.CreateShareCoverer())
                 {
                     UpdateExtranReportCurves(manholesToProcess, mapping, subBar, isNode);
@@ -236,29 +236,29 @@ namespace FOG.Project.HystemExtran7.BatchRenaming
             var nameField = "ElementType";
             // Group rows store the element's DBName in ElementType; for manholes the basin, outlet
             // and soakaway types are included too, because they share the manhole id space.
-            var baseQuery = FogQueryConstructor.FieldEquals(element, nameField, ((IFogDataLayerSet)elementToProcess).DBName);
-            if (((IFogDataLayerSet)elementToProcess).InternalName == "Manhole")
+            var baseQuery = FogQueryConstructor.FieldEquals(element, nameField, elementToProcess.DBName);
+            if (elementToProcess.InternalName == "Manhole")
             {
                 var basin = m_structure["Basin"];
                 var outlet = m_structure["Outlet"];
                 var soakaway = m_structure["Soakaway"];
-                baseQuery = FogQueryConstructor.Or(baseQuery, FogQueryConstructor.FieldEquals(element, nameField, ((IFogDataLayerSet)basin).DBName));
-                baseQuery = FogQueryConstructor.Or(baseQuery, FogQueryConstructor.FieldEquals(element, nameField, ((IFogDataLayerSet)soakaway).DBName));
-                baseQuery = FogQueryConstructor.Or(baseQuery, FogQueryConstructor.FieldEquals(element, nameField, ((IFogDataLayerSet)outlet).DBName));
+                baseQuery = FogQueryConstructor.Or(baseQuery, FogQueryConstructor.FieldEquals(element, nameField, basin.DBName));
+                baseQuery = FogQueryConstructor.Or(baseQuery, FogQueryConstructor.FieldEquals(element, nameField, soakaway.DBName));
+                baseQuery = FogQueryConstructor.Or(baseQuery, FogQueryConstructor.FieldEquals(element, nameField, outlet.DBName));
             }
-            if (((IFogDataLayerSet)elementToProcess).InternalName == "Pipe")
+            if (elementToProcess.InternalName == "Pipe")
             {
                 // For pipes the link structure types are included as well, because their ids are
                 // renamed together with pipes.
                 var structureElements = new List<string>
                                         {
-                                            ((IFogDataLayerSet)m_structure["Weir"]).DBName,
-                                            ((IFogDataLayerSet)m_structure["Pump"]).DBName,
-                                            ((IFogDataLayerSet)m_structure["Orifice"]).DBName,
-                                            ((IFogDataLayerSet)m_structure["Throttle"]).DBName,
-                                            ((IFogDataLayerSet)m_structure["Valve"]).DBName,
-                                            ((IFogDataLayerSet)m_structure["QController"]).DBName,
-                                            ((IFogDataLayerSet)m_structure["HController"]).DBName
+                                            m_structure["Weir"].DBName,
+                                            m_structure["Pump"].DBName,
+                                            m_structure["Orifice"].DBName,
+                                            m_structure["Throttle"].DBName,
+                                            m_structure["Valve"].DBName,
+                                            m_structure["QController"].DBName,
+                                            m_structure["HController"].DBName
                                         };
                 var structureQuery = FogQueryConstructor.IdFieldInList(element, nameField, structureElements);
                 baseQuery = FogQueryConstructor.Or(baseQuery, structureQuery);
@@ -280,7 +280,7 @@ namespace FOG.Project.HystemExtran7.BatchRenaming
                 return;
             var element = m_structure["Info"];
             // Unlike group items, notes match on InternalName, not DBName.
-            var baseQuery = FogQueryConstructor.FieldEquals(element, "ElementType", ((IFogDataLayerSet)elementToProcess).InternalName);
+            var baseQuery = FogQueryConstructor.FieldEquals(element, "ElementType", elementToProcess.InternalName);
             UpdateElement(element, "ElementID", itemsToProcess, mapping, progressBar, baseQuery);
         }
 

@@ -40,7 +40,7 @@ namespace FOG.Project.HystemExtran7.Catchment
         {
             var artificialArea = AreaDescriptionFactory.CreateNewArea(id, geometryForConnectionPoint, parentArea);
             artificialArea.Assignment = new He7SingleRunoffAreaAssignment(connectionPointAssignment);
-            ((RunoffAreaDescription)artificialArea).OID = oid;
+            artificialArea.OID = oid;
             return artificialArea;
         }
 

@@ -48,10 +48,10 @@ namespace FOG.Project.HystemExtran7.ConnectionLines
                 return new List<ConnectionComponent>();
 
             var target = ConnectionType.TargetElement;
-            var filterString = (target as IFogDataLayerSet).IdFieldInList(target.Fields.IDField.InternalName, targetIds);
+            var filterString = target.IdFieldInList(target.Fields.IDField.InternalName, targetIds);
             // Pipe targets also fetch the Type field because ReadTarget takes their sewer type
             // from it.
-            var targetFilter = GdbUtils.CreateQueryFilter((target as IFogDataLayerSet).InternalName == "Pipe"
+            var targetFilter = GdbUtils.CreateQueryFilter(target.InternalName == "Pipe"
                     ? FogQueryConstructor.MakeFieldsList(target, addOid: true, addShape: true,
                         target.Fields.IDField.InternalName, "Type")
                     : FogQueryConstructor.MakeFieldsList(target, addOid: true, addShape: true,
@@ -77,8 +77,8 @@ namespace FOG.Project.HystemExtran7.ConnectionLines
 
             var result = new List<ConnectionComponent>();
             // The progress total is the whole layer's feature count, not the filtered count.
-            progressBar.Initialize(progressBar.Message, (target as IFogDataLayerSet).FeatureCount);
-            using (var cursor = (target as IFogDataLayerSet).Search(filter))
+            progressBar.Initialize(progressBar.Message, target.FeatureCount);
+            using (var cursor = target.Search(filter))
                 result.AddRange(cursor.Features.Select(feature =>
                     {
                         progressBar.Step();
@@ -91,14 +91,14 @@ namespace FOG.Project.HystemExtran7.ConnectionLines
         private ConnectionComponent ReadTarget(IFeature targetFeature)
         {
             IFogElement target = ConnectionType.TargetElement;
-            var targetId = (target as IFogDataLayerSet).GetRowValue<string>(targetFeature,
+            var targetId = target.GetRowValue<string>(targetFeature,
                 target.Fields.IDField.InternalName);
             // Pipes take their sewer type from the row, stormwater treatment units are always
             // storm, and any other target layer leaves it null.
             HeSewerType? sewerType = null;
-            if ((target as IFogDataLayerSet).InternalName == "Pipe")
-                sewerType = (target as IFogDataLayerSet).GetNullableRowValue<HeSewerType>(targetFeature, "Type");
-            else if ((target as IFogDataLayerSet).InternalName == "StormwaterTreatment")
+            if (target.InternalName == "Pipe")
+                sewerType = target.GetNullableRowValue<HeSewerType>(targetFeature, "Type");
+            else if (target.InternalName == "StormwaterTreatment")
                 sewerType = HeSewerType.Storm;
             // Targets without an id or geometry cannot anchor a line and are skipped.
             if (targetId == null || targetFeature.Shape.IsNullOrEmpty())
@@ -128,24 +128,24 @@ namespace FOG.Project.HystemExtran7.ConnectionLines
             // Builds one IN clause per foreign key field and ORs them together, so a source
             // matches if any key names a target. With no foreign keys the aggregate stays null.
             var sourceFilter = SourceForeignKeys.Select(targetReferenceInSource =>
-                    (source as IFogDataLayerSet).IdFieldInList(targetReferenceInSource, targetIds))
+                    source.IdFieldInList(targetReferenceInSource, targetIds))
                 .Aggregate((string) null, (current, subquery) =>
                     current == null ? subquery : FogQueryConstructor.Or(current, subquery));
             // For pipe targets, site areas and catchments are limited to rows with no
             // StormwaterTreatmentID, because sources that drain to a treatment unit do not connect
             // straight to a pipe.
-            if ((ConnectionType.TargetElement as IFogDataLayerSet).InternalName == "Pipe")
+            if (ConnectionType.TargetElement.InternalName == "Pipe")
             {
                 var mgr = (He7CatchmentModel) source.Structure.Catchment.CatchmentModel;
                 bool isSiteArea = mgr.IsSiteArea(ConnectionType.SourceElement); 
                 string categoryFilter = null;
                 if (isSiteArea)
                 {
-                    categoryFilter = (source as IFogDataLayerSet).FieldIsNullOrEmpty("StormwaterTreatmentID");
+                    categoryFilter = source.FieldIsNullOrEmpty("StormwaterTreatmentID");
                 }
-                else if ((source as IFogDataLayerSet).InternalName == "Catchment")
+                else if (source.InternalName == "Catchment")
                 {
-                    categoryFilter = (source as IFogDataLayerSet).FieldIsNullOrEmpty("StormwaterTreatmentID");
+                    categoryFilter = source.FieldIsNullOrEmpty("StormwaterTreatmentID");
                 }
                 if (categoryFilter != null)
                     sourceFilter = FogQueryConstructor.And(sourceFilter, categoryFilter);
@@ -169,13 +169,13 @@ namespace FOG.Project.HystemExtran7.ConnectionLines
         private string GetQueryForBauwerkSourcesConnectedToTargets(string[] targetIds)
         {
             var prevNextTable = ((IFogDbContext<IFogElement>) Structure)["BauwerkVorgaengerNachfolger"];
-            var targetsInFilter = (prevNextTable as IFogDataLayerSet).IdFieldInList("BauwerkId", targetIds);
+            var targetsInFilter = prevNextTable.IdFieldInList("BauwerkId", targetIds);
             var targetsFilter = GdbUtils.CreateQueryFilter(string.Empty, targetsInFilter);
             var targetSources = new HashSet<string>();
             using (var cursor = FOGCursor.MakeSearchCursor(prevNextTable, targetsFilter, true))
                 foreach (var row in cursor.Rows)
                 {
-                    var targetSource = (prevNextTable as IFogDataLayerSet).GetRowValue<string>(row,
+                    var targetSource = prevNextTable.GetRowValue<string>(row,
                         "VorgaengerNachfolgerId");
                     // Rows with an empty VorgaengerNachfolgerId name no source and are ignored.
                     if (string.IsNullOrEmpty(targetSource))
@@ -186,8 +186,8 @@ namespace FOG.Project.HystemExtran7.ConnectionLines
             // With no sources found, an always-false filter is used so the query returns nothing
             // instead of every structure.
             string sourcesInFilter = targetSources.Any()
-                ? (bauwerk as IFogDataLayerSet).IdFieldInList("Name", targetSources)
-                : (bauwerk as IFogDataLayerSet).False();
+                ? bauwerk.IdFieldInList("Name", targetSources)
+                : bauwerk.False();
             return sourcesInFilter;
         }
 
@@ -197,7 +197,7 @@ namespace FOG.Project.HystemExtran7.ConnectionLines
                 return new List<ConnectionSource>();
 
             IFogElement source = ConnectionType.SourceElement;
-            string sourceFilter = (source as IFogDataLayerSet).IdFieldInList(source.Fields.IDField.InternalName, sourceIds);
+            string sourceFilter = source.IdFieldInList(source.Fields.IDField.InternalName, sourceIds);
             var filter = GdbUtils.CreateQueryFilter(string.Empty, sourceFilter);
             return ReadSources(filter, new DummyProgressBar());
         }
@@ -216,10 +216,10 @@ namespace FOG.Project.HystemExtran7.ConnectionLines
             // progress bar.
             bool progress = !(progressBar is DummyProgressBar);
             if (progress)
-                progressBar.Initialize(progressBar.Message, (source as IFogDataLayerSet).ESRITable.RowCount(filter));
+                progressBar.Initialize(progressBar.Message, source.ESRITable.RowCount(filter));
 
             var result = new List<ConnectionSource>();
-            using (var cursor = (source as IFogDataLayerSet).Search(filter))
+            using (var cursor = source.Search(filter))
                 result.AddRange(cursor.Features.Select(feature =>
                     {
                         if (progress)
@@ -240,7 +240,7 @@ namespace FOG.Project.HystemExtran7.ConnectionLines
             progressBar.Initialize(progressBar.Message, source.SelectedFeatureCount);
 
             var result = new List<ConnectionSource>();
-            using (var cursor = FOGCursor.MakeSearchCursor((source as IFogDataLayerSet).ESRIFeatureLayer, filter, true,
+            using (var cursor = FOGCursor.MakeSearchCursor(source.ESRIFeatureLayer, filter, true,
                 CursorOptions.Selected))
                 result.AddRange(cursor.Features.Select(feature =>
                     {
@@ -258,7 +258,7 @@ namespace FOG.Project.HystemExtran7.ConnectionLines
                 throw new ArgumentNullException(nameof(feature));
 
             IFogElement source = ConnectionType.SourceElement;
-            string sourceId = (source as IFogDataLayerSet).GetRowValue<string>(feature, source.Fields.IDField.InternalName);
+            string sourceId = source.GetRowValue<string>(feature, source.Fields.IDField.InternalName);
             // Sources with no id or no shape are dropped.
             if (sourceId == null || feature.Shape.IsNullOrEmpty())
                 return null;
@@ -278,7 +278,7 @@ namespace FOG.Project.HystemExtran7.ConnectionLines
             result.SourceShape = result.CanBeConnected ? m_connectionGeometryConstructor.CreateConnectionLineAnchorPoint(feature.Shape) : null;
             foreach (var targetReferenceInSource in SourceForeignKeys)
             {
-                var targetId = (source as IFogDataLayerSet).GetRowValue<string>(feature, targetReferenceInSource);
+                var targetId = source.GetRowValue<string>(feature, targetReferenceInSource);
                 // Several key fields can name the same target, so a target is listed once and a
                 // null key is skipped.
                 if (targetId == null || result.TargetIds.Contains(targetId))
@@ -295,7 +295,7 @@ namespace FOG.Project.HystemExtran7.ConnectionLines
         private ConnectionSource ReadBauwerkSource(IFeature feature)
         {
             IFogElement source = ConnectionType.SourceElement;
-            string sourceId = (source as IFogDataLayerSet).GetRowValue<string>(feature, source.Fields.IDField.InternalName);
+            string sourceId = source.GetRowValue<string>(feature, source.Fields.IDField.InternalName);
             // Structure sources are always treated as connectable.
             var result = new ConnectionSource
             {
@@ -317,13 +317,13 @@ namespace FOG.Project.HystemExtran7.ConnectionLines
         {
             var prevNextTable = ((IFogDbContext<IFogElement>) Structure)["BauwerkVorgaengerNachfolger"];
             var sourceFilter =
-                (prevNextTable as IFogDataLayerSet).FieldEquals("VorgaengerNachfolgerId", sourceId);
+                prevNextTable.FieldEquals("VorgaengerNachfolgerId", sourceId);
             var filter = GdbUtils.CreateQueryFilter(string.Empty, sourceFilter);
             var targetIds = new HashSet<string>();
             using (var cursor = FOGCursor.MakeSearchCursor(prevNextTable, filter, true))
                 foreach (var row in cursor.Rows)
                 {
-                    var targetId = (prevNextTable as IFogDataLayerSet).GetRowValue<string>(row,
+                    var targetId = prevNextTable.GetRowValue<string>(row,
                         "BauwerkId");
                     if (string.IsNullOrEmpty(targetId))
                         continue;
@@ -338,7 +338,7 @@ namespace FOG.Project.HystemExtran7.ConnectionLines
         /// </summary>
         private HeSewerType? GetHeSewerType(IFeature sourceFeature)
         {
-            var sourceLayerInternalName = (ConnectionType.SourceElement as IFogDataLayerSet).InternalName;
+            var sourceLayerInternalName = ConnectionType.SourceElement.InternalName;
             switch (sourceLayerInternalName)
             {
                 case "ExternalAreas":
@@ -353,7 +353,7 @@ namespace FOG.Project.HystemExtran7.ConnectionLines
                 case "SanitaryCatchment":
                     return HeSewerType.Sanitary;
                 case "PointSource":
-                    var sewageType = (ConnectionType.SourceElement as IFogDataLayerSet).GetNullableRowValue<He7PointSourceSewageType>(sourceFeature, "SewageType");
+                    var sewageType = ConnectionType.SourceElement.GetNullableRowValue<He7PointSourceSewageType>(sourceFeature, "SewageType");
                     // Only fresh water point discharges count as storm; every other sewage type is
                     // sanitary.
                     return sewageType.GetValueOrDefault() == He7PointSourceSewageType.FreshWater ? HeSewerType.Storm : HeSewerType.Sanitary;

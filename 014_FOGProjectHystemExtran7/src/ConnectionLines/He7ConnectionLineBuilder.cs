@@ -279,7 +279,7 @@ namespace FOG.Project.HystemExtran7.ConnectionLines
                     // Objects that lie inside the union of all catchments drain through that
                     // catchment, so their ids are removed. An empty union removes nothing.
                     var catchmentUnionGeometry =
-                        ((IFogElement)Structure["Catchment"]).ESRIFeatureClass.MakePolygonUnion(null);
+                        Structure["Catchment"].ESRIFeatureClass.MakePolygonUnion(null);
 
                     if (!catchmentUnionGeometry.IsNullOrEmpty())
                     {
@@ -321,7 +321,7 @@ namespace FOG.Project.HystemExtran7.ConnectionLines
                     if (sourceElement.ESRIFeatureClass.FeatureCount(pointSewageFilter) > 0)
                     {
                         var intersectingPolygonUnion =
-                            ((IFogElement)Structure["SanitaryCatchment"]).ESRIFeatureClass
+                            Structure["SanitaryCatchment"].ESRIFeatureClass
                             .MakePolygonUnion(null);
 
                         if (!intersectingPolygonUnion.IsNullOrEmpty())
@@ -590,7 +590,7 @@ namespace FOG.Project.HystemExtran7.ConnectionLines
             {
 	            // OIDs are mapped back to element ids. Rows whose id is null are dropped.
 	            ids = 
-		            cursor.Rows.Select(row => (object)fogElement.GetRowValue(row, fogElement.Fields.IDFieldName))
+		            cursor.Rows.Select(row => fogElement.GetRowValue(row, fogElement.Fields.IDFieldName))
 		            .Where(id => id != null)
 		            .Select(id => id.ToString()).ToArray();
             }

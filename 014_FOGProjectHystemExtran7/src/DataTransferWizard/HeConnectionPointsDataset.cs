@@ -88,7 +88,7 @@ public class HeConnectionPointsDataset : System.IDisposable
             IFeatureBuffer buffer =
             GdbUtils.CreateFeatureBuffer(connectionPointDataLayer.ESRIFeatureClass);
 
-		buffer.Shape = GeometryUtils.Project(polyline, connectionPointDataLayer.ESRISpatialReference) as IGeometry;
+		buffer.Shape = GeometryUtils.Project(polyline, connectionPointDataLayer.ESRISpatialReference);
         connectionPointDataLayer.SetRowValue( buffer, connectionPointDataLayer.Fields.IDField.InternalName, pipe.ID );
         // Precondition: pipe must be a HeImportPipeInfo, or this cast throws.
         connectionPointDataLayer.SetRowValue( buffer, "Type", (short) ((HeImportPipeInfo)pipe).Type );

@@ -189,7 +189,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
                             {
                                 CadLayerDatasets.Add(
                                     safeLayerName,
-                                    ( IHe7CadLayerDatasetInfo )new CadLayerDatasetInfo( CAD_POLYGON_CLASS_NAME, safeLayerName, CAD_LAYER_FIELD_NAME ) );
+                                    new CadLayerDatasetInfo( CAD_POLYGON_CLASS_NAME, safeLayerName, CAD_LAYER_FIELD_NAME ) );
                             }
                         }
                     }

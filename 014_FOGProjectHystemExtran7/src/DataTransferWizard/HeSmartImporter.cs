@@ -267,7 +267,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
                             } );
                 // The line is built in the manhole reference and then projected to the pipe's
                 // reference.
-                featureBuffer.Shape = (IGeometry)GeometryUtils.Project( geometry, pipeElement.ESRISpatialReference );
+                featureBuffer.Shape = GeometryUtils.Project( geometry, pipeElement.ESRISpatialReference );
             }
             return true;
         }
@@ -358,7 +358,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
 
             // Both helpers already return a point in this reference, so this projection adds no
             // further change.
-            featureBuffer.Shape = (IGeometry)GeometryUtils.Project( shapeCenter, fogElement.ESRISpatialReference );
+            featureBuffer.Shape = GeometryUtils.Project( shapeCenter, fogElement.ESRISpatialReference );
             return true;
         }
 
@@ -422,7 +422,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
                                                                                       GeometryUtils.CreatePoint( pipeInfo.EndX, pipeInfo.EndY, structureSR )
                                                                                   } );
 
-                            feature.Shape = (IGeometry)GeometryUtils.Project( newGeom, pipe.ESRISpatialReference );
+                            feature.Shape = GeometryUtils.Project( newGeom, pipe.ESRISpatialReference );
                             cursor.UpdateCurrent();
                         }
                     }
@@ -545,7 +545,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
                 if ( !CommonUtils.IsNull( x ) && !CommonUtils.IsNull( y ) )
                 {
                     IPoint newPoint = GeometryUtils.CreatePoint( (double)x, (double)y, m_defaultSpatialReference );
-                    featureBuffer.Shape = (IGeometry)GeometryUtils.Project( newPoint, manholeElement.ESRISpatialReference );
+                    featureBuffer.Shape = GeometryUtils.Project( newPoint, manholeElement.ESRISpatialReference );
                 }
                 else if ( featureBuffer.Shape == null )
                 {
@@ -599,7 +599,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
 
             IFogElement manholes = Structure[ "Manhole" ];
             IPoint newPoint = GeometryUtils.CreatePoint( manhole.X, manhole.Y, manholes.ESRISpatialReference );
-            featureBuffer.Shape = (IGeometry)GeometryUtils.Project( newPoint, fogElement.ESRISpatialReference );
+            featureBuffer.Shape = GeometryUtils.Project( newPoint, fogElement.ESRISpatialReference );
             return true;
         }
 
@@ -1497,7 +1497,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard
             HashSet<string> foundStreets = new HashSet<string>();
 
             IFogElement element = Structure[ elementName ];
-            using ( FOGCursor cursor = FOGCursor.MakeSearchCursor( element, (IQueryFilter)null, true ) )
+            using ( FOGCursor cursor = FOGCursor.MakeSearchCursor( element, null, true ) )
             {
                 foreach ( IRow row in cursor.Rows )
                 {

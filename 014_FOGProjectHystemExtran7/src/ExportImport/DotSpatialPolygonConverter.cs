@@ -104,7 +104,7 @@ namespace FOG.Project.HystemExtran7.ExportImport
               for (int jl = 0; jl < segmentNum; jl++)
               {
                   var newPoint = new PointClass();
-                  newPoint.ConstructAlong((ICurve) segment, esriSegmentExtension.esriNoExtension, (jl + 1)*deltaPos, false);
+                  newPoint.ConstructAlong(segment, esriSegmentExtension.esriNoExtension, (jl + 1)*deltaPos, false);
                   var point = (IPoint) newPoint;
                   coordinates.Add(new Coordinate(point.X, point.Y));
               }

@@ -46,7 +46,7 @@ namespace FOG.Project.HystemExtran7.ExportImport
                 for (int seg = 0; seg < segmentNum; seg++)
                 {
                     var newPoint = new PointClass();
-                    newPoint.ConstructAlong((ICurve)segment, esriSegmentExtension.esriNoExtension, (seg + 1) * deltaPos, false);
+                    newPoint.ConstructAlong(segment, esriSegmentExtension.esriNoExtension, (seg + 1) * deltaPos, false);
                     var point = (IPoint)newPoint;
                     coordinates.Add(new Coordinate(point.X, point.Y));
                 }

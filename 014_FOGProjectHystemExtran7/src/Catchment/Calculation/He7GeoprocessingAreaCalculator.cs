@@ -1171,7 +1171,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Calculation
             }
 
             ISpatialReference settingsSpatialReference = Structure.CalculationSpatialReference;
-            var projectedArea = GeometryUtils.Project((IGeometry)siteFeature.ShapeCopy, settingsSpatialReference);
+            var projectedArea = GeometryUtils.Project(siteFeature.ShapeCopy, settingsSpatialReference);
 
             // Virtual areas always use their model area, because their representation is a point
             // and has no usable shape area.
@@ -1211,7 +1211,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Calculation
             }
 
             ISpatialReference settingsSpatialReference = Structure.CalculationSpatialReference;
-            var projectedArea = GeometryUtils.Project((IGeometry)catchmentFeature.ShapeCopy, settingsSpatialReference);
+            var projectedArea = GeometryUtils.Project(catchmentFeature.ShapeCopy, settingsSpatialReference);
             runoffSummaries[inletId].AddSanitaryCatchment(projectedArea);
             CommonUtils.ReleaseComObject(projectedArea);
         }

@@ -280,14 +280,14 @@ namespace FOG.Project.HystemExtran7.Catchment.Construction
                     if (modelAreaAdapter.GeometricAreasWithModelArea.Contains(type.Element.InternalName))
                     {
                         string originalCachmentId = splitCatchmentContext.GetOriginalAreaIdBySplitAreaId(areaNewId);
-                        RunoffAreaDescriptionDecorator areaFromCache = (RunoffAreaDescriptionDecorator)splitCatchmentContext.TryGetAreaToSplit(originalCachmentId);
+                        RunoffAreaDescriptionDecorator areaFromCache = splitCatchmentContext.TryGetAreaToSplit(originalCachmentId);
                         
                         // Scales ModelArea by the part's share of the parent's geometric area.
                         modelAreaAdapter.AdaptParameters(parameters, areaFromCache.Row, geometry);
                     }
                     parameters.ShowDialog = false;
                     // Links the new row to the area it was split from.
-                    parameters.ParentRow = ((RunoffAreaDescriptionDecorator)newAreaDescription).ParentArea.Row;
+                    parameters.ParentRow = newAreaDescription.ParentArea.Row;
 
                     parametersGeometryDictionary.Add(parameters, geometry);
                 }

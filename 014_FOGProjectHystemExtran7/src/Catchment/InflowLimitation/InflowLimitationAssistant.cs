@@ -100,7 +100,7 @@ namespace FOG.Project.HystemExtran7.Catchment.InflowLimitation
             // than a query; empty IDs are left out and can never match.
             var pipeIds = new System.Collections.Generic.HashSet<string>();
             IFogElement pipeElement = ((IFogDbContext<IFogElement>) m_structure)["Pipe"];
-            using (FOGCursor cursor = FOGCursor.MakeSearchCursor(pipeElement, (IQueryFilter) null, true))
+            using (FOGCursor cursor = FOGCursor.MakeSearchCursor(pipeElement, null, true))
             {
                 foreach (IRow row in cursor.Rows)
                 {

@@ -86,7 +86,7 @@ namespace FOG.Project.HystemExtran7.Catchment.InflowLimitation
         {
             // Both the new element and the catchment update belong to one edit operation, so a
             // failure in either leaves the workspace unchanged.
-            var editingOperation = FogWorkspaceEditingOperation.Create(((IFogDbContext)Structure).Workspace);
+            var editingOperation = FogWorkspaceEditingOperation.Create(Structure.Workspace);
 
             try
             {

@@ -98,7 +98,7 @@ namespace FOG.Project.HystemExtran7.Catchment.RunoffConcentration
 					// The 20000 here only caps the note about how many messages are shown. It does
 					// not trim the list itself.
 					if (declarationMessages.Count > 20000)
-						form.Message = string.Format("Dialog only shows {0} of {1} errors / warnings", (Int32)20000, declarationMessages.Count);
+						form.Message = string.Format("Dialog only shows {0} of {1} errors / warnings", 20000, declarationMessages.Count);
 					form.ShowDialog(Structure.Project.OwnerHWnd);
 				}
 				// Any reference to a missing treatment or pipe, or any duplicate id, stops the run

@@ -205,7 +205,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.Wizard {
 
             // The project's Manhole spatial reference is the default for the network and area
             // panels and the comparison target for CAD imports.
-            m_originalSpatialReference = ((IFogProject)m_project).Structure["Manhole"].ESRISpatialReference;
+            m_originalSpatialReference = m_project.Structure["Manhole"].ESRISpatialReference;
             m_mediator.CreateNetworkControls(m_pnlNetwork, m_originalSpatialReference);
             m_mediator.CreateAuxiliaryImportTableControls(m_pnlAuxiliaries);
             // The ConnectionPoint group stays disabled until a database workspace is opened on the
@@ -252,7 +252,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.Wizard {
             bool hasUnmappedFields;
             m_mediator.CheckPanelErrors(m_pnlArea, out hasIncompatibleSpatialReferences, out hasUnmappedFields);
             if(m_areaWorkspaceLayer.Workspace.WorkspaceType == ImportWorkspaceType.CAD) {
-                hasUnmappedFields = !((ICompareCoordinateSystems)(((IFogProject)m_project).Structure["Manhole"].ESRISpatialReference)).IsEqualNoVCS(m_mediator.GetPanelSpatialReference(m_pnlArea));
+                hasUnmappedFields = !((ICompareCoordinateSystems)(m_project.Structure["Manhole"].ESRISpatialReference)).IsEqualNoVCS(m_mediator.GetPanelSpatialReference(m_pnlArea));
             }
             DialogResult message = ShowErrorMessages(hasIncompatibleSpatialReferences, hasUnmappedFields);
             return !(hasUnmappedFields) || message == DialogResult.Yes;
@@ -451,7 +451,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.Wizard {
                 if(spatialReference != null) {
                     m_mediator.SetPanelSpatialReference(m_pnlArea, spatialReference);
                     m_txtOriginalSpatialReference.Text = spatialReference.Name;
-                    SetWrongSpatialReferenceWarning(!(SpatialReferenceUtils.AreSpatialReferencesCompatible(spatialReference, ((IFogProject)m_project).Structure["Manhole"].ESRISpatialReference)));
+                    SetWrongSpatialReferenceWarning(!(SpatialReferenceUtils.AreSpatialReferencesCompatible(spatialReference, m_project.Structure["Manhole"].ESRISpatialReference)));
                 }
             }
             catch {
@@ -693,7 +693,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.Wizard {
             // When there is no usable CAD reference, including an unknown coordinate system, the
             // panel falls back to the Manhole reference.
             if(cadSpatialReference == null || cadSpatialReference is IUnknownCoordinateSystem) {
-                cadSpatialReference = ((IFogProject)m_project).Structure["Manhole"].ESRISpatialReference;
+                cadSpatialReference = m_project.Structure["Manhole"].ESRISpatialReference;
             }
             m_mediator.SetPanelSpatialReference(owner, cadSpatialReference);
         }
@@ -1085,7 +1085,7 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.Wizard {
         /// table cannot go into a target that is a feature class. Table to table always passes.
         /// </summary>
         public bool ValidateDoShapeTypesMatch(ITable source, string targetElementName) {
-            IFogElement target = ((IFogProject)m_project).Structure[targetElementName];
+            IFogElement target = m_project.Structure[targetElementName];
             if(source is IFeatureClass) {
                 if(target.ESRIFeatureClass == null) {
                     return false;

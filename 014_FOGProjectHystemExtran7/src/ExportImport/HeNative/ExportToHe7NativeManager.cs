@@ -232,7 +232,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative
 			// database keeps its own metadata.
 			if (newModel)
 			{
-				ObjectModel.NativeObjectModel.Projektbezeichnung = ((IFogProjectWorkspaceLocation)m_project.Metadata).ModelName;
+				ObjectModel.NativeObjectModel.Projektbezeichnung = m_project.Metadata.ModelName;
 				(ObjectModel.NativeObjectModel as ExtranSystem)?.SetVariable("Kommentar", m_project.Metadata.Description);
 				if (!string.IsNullOrEmpty(m_project.Metadata.TimeZoneId))
 				{

@@ -24,7 +24,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative
 		public He7MetaGroupImporter(IFogStructure structure) : base(structure)
 		{
 			ElementToImportInto = Structure["MetaGroups"];
-			Name = ((IFogDataLayerSet)ElementToImportInto).DBName;
+			Name = ElementToImportInto.DBName;
 		}
 
 		#region implemented abstract members of He7EntityImporter
@@ -34,7 +34,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative
 			base.ClearTable(model);
 			// Assignments belong to meta groups, so both tables are emptied together; otherwise
 			// old assignments would remain pointing at replaced groups.
-			GdbUtils.ClearTable(((IFogDataLayerSet)Structure["MetaGroupAssignments"]).ESRITable);
+			GdbUtils.ClearTable(Structure["MetaGroupAssignments"].ESRITable);
 		}
 
 		protected override void DoImport(IHe7NativeObjectModel model)
@@ -65,7 +65,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative
 		private IHe7MetaGroup CreateMetaGroup(IRowBuffer row)
 		{
 			return new He7MetaGroup(
-				((IFogDataLayerSet)ElementToImportInto).CreateNewRow()
+				ElementToImportInto.CreateNewRow()
 			);
 		}
 

@@ -49,12 +49,12 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative
             {
                 // Areas without a pipe, or whose pipe lacks either end manhole, are skipped rather
                 // than failing on the cast chain.
-                if (area.HaltungRef != null && ((KanteDO)area.HaltungRef).SchachtObenRef != null && ((KanteDO)area.HaltungRef).SchachtUntenRef != null)
+                if (area.HaltungRef != null && area.HaltungRef.SchachtObenRef != null && area.HaltungRef.SchachtUntenRef != null)
                 {
-                    double? xUp = ((KanteDO)area.HaltungRef).SchachtObenRef.XKoordinate;
-                    double? yUp = ((KanteDO)area.HaltungRef).SchachtObenRef.YKoordinate;
-                    double? xDown = ((KanteDO)area.HaltungRef).SchachtUntenRef.XKoordinate;
-                    double? yDown = ((KanteDO)area.HaltungRef).SchachtUntenRef.YKoordinate;
+                    double? xUp = area.HaltungRef.SchachtObenRef.XKoordinate;
+                    double? yUp = area.HaltungRef.SchachtObenRef.YKoordinate;
+                    double? xDown = area.HaltungRef.SchachtUntenRef.XKoordinate;
+                    double? yDown = area.HaltungRef.SchachtUntenRef.YKoordinate;
                     if (xUp.HasValue && xDown.HasValue && yUp.HasValue && yDown.HasValue)
                     {
                         double pipeLength = FOG.Common.GeometryUtils.GetDistanceBetweenTwoPoints(xUp.Value, yUp.Value, xDown.Value, yDown.Value);

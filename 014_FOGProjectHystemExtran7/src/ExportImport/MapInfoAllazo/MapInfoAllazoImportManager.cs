@@ -204,7 +204,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.MapInfoAllazo
 
 				var metaDataWorkspace = GdbUtils.CreateWorkspace(Path.Combine(m_structure.Project.ProjectPath, MetaDataGeodatabaseName), WorkspaceType.FileGdb);
 
-				ISpatialReference sr = ((IFogDataLayerSet)((IFogDbContext<IFogElement>)m_structure)["Manhole"]).ESRISpatialReference;
+				ISpatialReference sr = ((IFogDbContext<IFogElement>)m_structure)["Manhole"].ESRISpatialReference;
 				// These calls come after the finally block and are reached only on success; the
 				// importers are non-null there.
 				var pointFeatureClass = importer2.CreateMetaDataFeatureClass(metaDataWorkspace, sr);
@@ -276,7 +276,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.MapInfoAllazo
 			}
 			// Connection lines are added by hand because none of the section importers yields
 			// their feature class.
-			result.Add(((IFogDataLayerSet)((IFogDbContext<IFogElement>)m_structure)["ConnectionLine"]).ESRIFeatureClass);
+			result.Add(((IFogDbContext<IFogElement>)m_structure)["ConnectionLine"].ESRIFeatureClass);
 
 			return result;
 		}
@@ -303,7 +303,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.MapInfoAllazo
 
 		private void ZoomToManholeLayerExtent()
 		{
-			IEnvelope envelope = GdbUtils.GetCommonEnvelope(((IFogDataLayerSet)((IFogDbContext<IFogElement>)m_structure)["Manhole"]).ESRIFeatureClass);
+			IEnvelope envelope = GdbUtils.GetCommonEnvelope(((IFogDbContext<IFogElement>)m_structure)["Manhole"].ESRIFeatureClass);
 			envelope.Project(m_appContext.FocusMap.SpatialReference);
 			// The envelope is projected into the map's spatial reference first, so the extent
 			// matches what is on screen.

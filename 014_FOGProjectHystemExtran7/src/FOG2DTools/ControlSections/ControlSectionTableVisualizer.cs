@@ -203,7 +203,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.ControlSections
                     GdbUtils.SetRowValue(rowBuffer, nameFieldIndex, key);
                     foreach (int valueFieldIndex in valueFieldIndices.Values)
                     {
-                        GdbUtils.SetRowValue(rowBuffer, valueFieldIndex, (double?)null);
+                        GdbUtils.SetRowValue(rowBuffer, valueFieldIndex, null);
                     }
                     IDictionary<int, double?> valueInTimestep = GetValuesFromOriginalTable(tables[key], showVolume);
 

@@ -859,7 +859,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.Export
                     }
                     else
                     {
-                        foreach (IHe7Groundclass2DTabularPoint groundclassTabularPoint in ((IFogTableBasedSpecialItem)groundclass).TableValues)
+                        foreach (IHe7Groundclass2DTabularPoint groundclassTabularPoint in groundclass.TableValues)
                         {
                             var groundclassTabularNode = classNode.OwnerDocument.CreateElement("manning_by_waterlevel");
                             classNode.AppendChild(groundclassTabularNode);
@@ -916,7 +916,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.Export
                     if (segmentclass.BoundaryConditionType == EHe7BoundaryConditionType.InflowTimeSeries ||
                         segmentclass.BoundaryConditionType == EHe7BoundaryConditionType.WaterlevelTimeSeries)
                     {
-                        foreach (IHe7SegmentClassTabularPoint tuple in ((IFogTableBasedSpecialItem)segmentclass).TableValues)
+                        foreach (IHe7SegmentClassTabularPoint tuple in segmentclass.TableValues)
                         {
                             var tuplenode = classNode.OwnerDocument.CreateElement("time_series_tuple");
                             classNode.AppendChild(tuplenode);
@@ -1095,7 +1095,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.Export
 
             int inletCount = 0;
 
-            using (FOGCursor cursor = FOGCursor.MakeSearchCursor(inlets, (IQueryFilter)null, true))
+            using (FOGCursor cursor = FOGCursor.MakeSearchCursor(inlets, null, true))
             {
                 //Werte prüfen -> throw FOGException wenn Fehler auftritt
 
@@ -1190,7 +1190,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.Export
                     //Breite der Rohr
                     var sWidth = pipes.GetNullableRowValue<double>(cursor.CurrentRow, "Width");
                     if (sWidth != null)
-                        width = (sWidth as double?) ?? 1.0;
+                        width = sWidth ?? 1.0;
 
                     string fromManholeID = pipes.GetRowValue<string>(cursor.CurrentRow, "FromManholeID");
 

@@ -88,7 +88,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.GalmevikStormEvents
             var topoFc =
                 GdbUtils.OpenFeatureClassFromWorkspace(
                     GdbUtils.OpenWorkspaceFromFile(Path.Combine(modelDirectoryPath, "Model2D.gdb")), "Topo");
-            var rasterWorkspace = (IRasterWorkspaceEx)GdbUtils.OpenGeodatabaseBasedRaterWorkspace(galmevikGeodatabasePath);
+            var rasterWorkspace = GdbUtils.OpenGeodatabaseBasedRaterWorkspace(galmevikGeodatabasePath);
 
             IHe7RainSeries2DCalculator rainSeriesCalculator;
             // Any method other than the two simple variants falls back to the full

@@ -60,7 +60,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.GalmevikStormEvents
                 // back to the structure's "Boundaries" layer set.
                 if (m_clipFeatureClass == null)
                 {
-                    m_clipFeatureClass = ((IFogDataLayerSet)((IFogDbContext<IFogElement>)m_structure)["Boundaries"]).ESRIFeatureClass;
+                    m_clipFeatureClass = ((IFogDbContext<IFogElement>)m_structure)["Boundaries"].ESRIFeatureClass;
                 }
             }
 

@@ -75,7 +75,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.GalmevikStormEvents
 				// changing it alone writes nothing.
 				pixelBlock.set_PixelData(0, pixelData);
 				IPnt pnt = rasterCursor.TopLeft;
-				rasterEditWrite.Write(pnt, (IPixelBlock) pixelBlock);
+				rasterEditWrite.Write(pnt, pixelBlock);
 			} while (rasterCursor.Next());
 
 			rasterEditWrite.Refresh();

@@ -121,7 +121,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.ProcessManagement
             ISpatialReference spatialRef;
             // A projected building layer's reference is preferred, so map units stay metric; a
             // geographic one falls back to the calculation's spatial reference.
-            ISpatialReference buildingSpatialRef = ((IFogDataLayerSet)((IFogDbContext<IFogElement>)m_structure)["Buildings"]).ESRISpatialReference;
+            ISpatialReference buildingSpatialRef = ((IFogDbContext<IFogElement>)m_structure)["Buildings"].ESRISpatialReference;
             if (buildingSpatialRef is IProjectedCoordinateSystem)
             {
                 spatialRef = buildingSpatialRef;

@@ -226,7 +226,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.ResultsAsRaster
                 fillSymbol.Color = colors[i];
 
                 classifyRenderer.set_Break(i, breaks[i]);
-                classifyRenderer.set_Symbol(i, (ISymbol) fillSymbol);
+                classifyRenderer.set_Symbol(i, fillSymbol);
             }
 
             // Closes the top class at 10000; values above it fall outside every class.

@@ -495,7 +495,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.ShapefileProcessing {
                 fontType.InvokeMember("Size", BindingFlags.SetProperty, null, charFont, new object[] { 13m });
                 fontInfoProperty.SetValue(markerSymbol, charFont);
 
-                classBreaksRenderer.set_Symbol(i, (ISymbol) markerSymbol);
+                classBreaksRenderer.set_Symbol(i, markerSymbol);
             }
         }
 
@@ -1106,7 +1106,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.ShapefileProcessing {
             floodHazardRenderer.set_Label("3", Resources.HIGH + " (30-50 cm)");
             floodHazardRenderer.set_Label("4", Resources.VERY_HIGH + " (>50 cm)");
 
-            ((IGeoFeatureLayer) floodHazardLayer).Renderer = (IFeatureRenderer) floodHazardRenderer;
+            ((IGeoFeatureLayer) floodHazardLayer).Renderer = floodHazardRenderer;
             m_mapContext.Map.AddLayer(floodHazardLayer);
         }
 

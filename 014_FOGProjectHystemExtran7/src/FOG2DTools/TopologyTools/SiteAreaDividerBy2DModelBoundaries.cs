@@ -61,10 +61,10 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.TopologyTools
             // Some updated elements have no feature layer on the map, and only those with a layer
             // can be redrawn.
             var updatedLayers = divider.UpdatedElements
-                .Where(element => ((IFogDataLayerSet)element).ESRIFeatureLayer != null);
+                .Where(element => element.ESRIFeatureLayer != null);
             foreach (var updatedElement in updatedLayers)
             {
-                m_appContext.DefaultMapContext.Refresh(((IFogDataLayerSet)updatedElement).ESRIFeatureLayer);
+                m_appContext.DefaultMapContext.Refresh(updatedElement.ESRIFeatureLayer);
             }
         }
     }

@@ -56,7 +56,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.TopologyTools
 
             using (new WaitCursorHelper().Start(false))
             {
-                var editingOperation = FogWorkspaceEditingOperation.Create(((IFogDbContext)m_structure).Workspace);
+                var editingOperation = FogWorkspaceEditingOperation.Create(m_structure.Workspace);
 
                 editingOperation.StartEditing();
 

@@ -82,19 +82,19 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.XMLSerialization
             IRecordSet2 recordset = ConvertToRecordset(fc);
             // The whole recordset, including rows, is serialized to a string in memory before it
             // is parsed.
-            string s = ((IXMLSerializer)new XMLSerializerClass()).SaveToString(recordset, null, null);
+            string s = new XMLSerializerClass().SaveToString(recordset, null, null);
             return XElement.Parse(s);
         }
 
         public static XElement StoreAsXml(IDataElement deFeatureClass)
         {
-            string s = ((IXMLSerializer)new XMLSerializerClass()).SaveToString(deFeatureClass, null, null);
+            string s = new XMLSerializerClass().SaveToString(deFeatureClass, null, null);
             return XElement.Parse(s);
         }
 
         private static IRecordSet2 ConvertToRecordset(IFeatureClass fc)
         {
-            IRecordSetInit recordSet = new RecordSetClass() as IRecordSetInit;
+            IRecordSetInit recordSet = new RecordSetClass();
             // A null query filter passes the full table to the recordset.
             recordSet.SetSourceTable(fc as ITable, null);
             return ((IRecordSet2)recordSet);

@@ -61,7 +61,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.XMLSerialization
 
          // setup the filter
          IGxObjectFilter pObjectFilter = new GxFilterFeatureClassesClass();
-         IGxObjectFilterCollection pObjectFilterCol = ( IGxObjectFilterCollection ) pGxDialog;
+         IGxObjectFilterCollection pObjectFilterCol = pGxDialog;
          // True makes this filter the dialog's default.
          pObjectFilterCol.AddFilter( pObjectFilter, true );
 

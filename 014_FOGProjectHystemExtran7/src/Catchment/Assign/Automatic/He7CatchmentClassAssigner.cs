@@ -103,7 +103,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic
         return;
       // Used by Thiessen assigners to tell originally selected features from others. When
       // selection is not in use the set stays empty, so every feature counts as unselected.
-      HashSet<int> selectedOids = this.Options.SelectedData ? new HashSet<int>(((IEnumerable<int>) CartoUtils.GetSelectedOids(layer))) : new HashSet<int>();
+      HashSet<int> selectedOids = this.Options.SelectedData ? new HashSet<int>(CartoUtils.GetSelectedOids(layer)) : new HashSet<int>();
       string whereClause = string.Empty;
       // For this element type, features that already have a stormwater treatment ID are excluded
       // from assignment.
@@ -114,7 +114,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic
       // bar may not reach its maximum.
       int maxRange = this.Options.SelectedData ? CartoUtils.GetSelectedFeatureCount(layer) : GdbUtils.GetFeatureCount(this.CatchmentElement.ESRIFeatureClass);
       this.InitializeProgressor(maxRange);
-      this.ProgressDialog.Message = string.Format(Properties.MESSAGE_ELEMENT_WITH_NAME_PROCESSING_TEMPLATE, (object) this.CatchmentElement.DisplayName);
+      this.ProgressDialog.Message = string.Format(Properties.MESSAGE_ELEMENT_WITH_NAME_PROCESSING_TEMPLATE, this.CatchmentElement.DisplayName);
       HashSet<string> affectedAreaIds = new HashSet<string>();
       IHe7SingleCatchmentAssigner singleCatchmentAssigner = this.CreateAssigner();
       using (FOGCursor fogCursor = this.Options.SelectedData ? FOGCursor.MakeUpdateCursor(layer, queryFilter, CursorOptions.Selected) : FOGCursor.MakeUpdateCursor(this.CatchmentElement.ESRIFeatureClass, queryFilter))
@@ -126,7 +126,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic
             assigner.IsOrigiallySelected = selectedOids.Contains(feature.OID);
           // A feature with an empty ID is skipped without breaking links or stepping progress, and
           // the skip is only flagged in Results.
-          string areaId = (string) GdbUtils.GetRowValue((IRowBuffer) feature, this.CatchmentDataset.IdField.ESRIIndex);
+          string areaId = (string) GdbUtils.GetRowValue(feature, this.CatchmentDataset.IdField.ESRIIndex);
           if (string.IsNullOrEmpty(areaId))
             this.Results.WereSourcesWithEmptyNamesFoundAndIgnored = true;
           else
@@ -141,7 +141,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic
                 affectedAreaIds.Add(areaId);
               singleCatchmentAssigner.Assign();
               if (singleCatchmentAssigner.NewCatchments != null && singleCatchmentAssigner.NewCatchments.Any<FogCatchmentDescription>())
-                this.Results.NewlyCreatedSources.AddRange((IEnumerable<IRunoffAreaDescription>) singleCatchmentAssigner.NewCatchments);
+                this.Results.NewlyCreatedSources.AddRange(singleCatchmentAssigner.NewCatchments);
               // Writes the feature back only after a successful assignment.
               fogCursor.UpdateCurrent();
             }
@@ -150,9 +150,9 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic
           }
         }
       }
-      CommonUtils.ReleaseComObject((object) queryFilter);
+      CommonUtils.ReleaseComObject(queryFilter);
       // The projection is deferred, so it is evaluated whenever Results is read.
-      this.Results.ExistingSourcesAffected = affectedAreaIds.Select<string, FogRowName>((Func<string, FogRowName>) (areaId => new FogRowName(this.CatchmentElement, areaId)));
+      this.Results.ExistingSourcesAffected = affectedAreaIds.Select<string, FogRowName>(areaId => new FogRowName(this.CatchmentElement, areaId));
     }
 
     /// <summary>
@@ -170,7 +170,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic
             Structure = this.Structure
           };
           connectionTypeDictionary.Prepare();
-          return (IHe7SingleCatchmentAssigner) new He7ClosestSingleCatchmentAssigner()
+          return new He7ClosestSingleCatchmentAssigner()
           {
             CatchmentDataset = this.CatchmentDataset,
             ConnectionPoints = this.ConnectionPoints,
@@ -186,7 +186,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic
             }
           };
         case CatchmentAssigningMethod.Thiessen:
-          return (IHe7SingleCatchmentAssigner) new He7ThiessenSingleCatchmentAssigner()
+          return new He7ThiessenSingleCatchmentAssigner()
           {
             Structure = this.Structure,
             CatchmentDataset = this.CatchmentDataset,
@@ -215,7 +215,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic
 
     public void InitializeAssignmentParameters()
     {
-      this.Results = (IHeRunoffSourceClassAssignerResults) new HeRunoffSourceClassAssignerResults();
+      this.Results = new HeRunoffSourceClassAssignerResults();
       this.CatchmentDataset = (IHe7AssignableDataset) this.Structure.Catchment.CatchmentModel.CreateRunoffSourceDataset(this.CatchmentElement);
       this.m_featureConnectionBreakingStrategy = new FOG.Project.HystemExtran7.Catchment.Connection.IndividualFeatureConnectionBreakingStrategy()
       {
@@ -224,6 +224,6 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic
       };
     }
 
-    public void InitializeProgressor(int maxRange) => this.ProgressDialog.Initialize(Properties.ASSIGNING, (double) maxRange);
+    public void InitializeProgressor(int maxRange) => this.ProgressDialog.Initialize(Properties.ASSIGNING, maxRange);
   }
 }

@@ -17,7 +17,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic
     {
       // Null, empty or zero-area geometry gives null, so callers must handle a missing
       // representation.
-      return GeometryUtils.IsNullOrEmpty(catchmentGeometryForConnectionPoint) || ((IArea) catchmentGeometryForConnectionPoint).Area == 0.0 ? (ESRI.ArcGIS.Geometry.IGeometry) null : this.DoConstructRepresentationGeometry(catchmentGeometryForConnectionPoint);
+      return GeometryUtils.IsNullOrEmpty(catchmentGeometryForConnectionPoint) || ((IArea) catchmentGeometryForConnectionPoint).Area == 0.0 ? null : this.DoConstructRepresentationGeometry(catchmentGeometryForConnectionPoint);
     }
 
     private ESRI.ArcGIS.Geometry.IGeometry DoConstructRepresentationGeometry(

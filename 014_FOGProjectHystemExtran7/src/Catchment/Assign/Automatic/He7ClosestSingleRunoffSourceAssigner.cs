@@ -26,7 +26,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic
                 return false;
             }
 
-            IFogSingleConnectionRunoffAreaAssignment assignment = ((IHe7AssignableDataset)SourceDataset).ReadAssignment(areaRow);
+            IFogSingleConnectionRunoffAreaAssignment assignment = SourceDataset.ReadAssignment(areaRow);
             if (!overwriteLockedConnections && assignment.Locked)
             {
                 return false;
@@ -106,7 +106,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic
 
         private bool IsAssignmentImpossible()
         {
-            if (!((IHe7AssignableDataset)SourceDataset).IsAssignmentAllowed(SourceFeature))
+            if (!SourceDataset.IsAssignmentAllowed(SourceFeature))
             {
                 return true;
             }

@@ -17,7 +17,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic
       {
         if (areaAssignment.CanAssign)
         {
-          this.AddConnection((IFogSingleConnectionRunoffAreaAssignment) areaAssignment, pointDistance);
+          this.AddConnection(areaAssignment, pointDistance);
           break;
         }
       }

@@ -14,7 +14,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic
     {
       // The point list may be null when nothing is found or the query fails, and it is handed on
       // as-is.
-      return GeometryUtils.CreateMultipoint((IEnumerable<IPoint>) this.GetWithinPoints(featureGeometry, representationFeatureClass));
+      return GeometryUtils.CreateMultipoint(this.GetWithinPoints(featureGeometry, representationFeatureClass));
     }
 
     private IEnumerable<IPoint> GetWithinPoints(
@@ -22,13 +22,13 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic
       ESRI.ArcGIS.Geodatabase.IFeatureClass representationPointClass)
     {
       ISpatialReference spatialReference = siteFeatureGeometry.SpatialReference;
-      List<IPoint> pointList = (List<IPoint>) null;
+      List<IPoint> pointList = null;
       try
       {
         // The geometry is projected to the point class so the Contains query compares like
         // coordinates. Each found point is projected back to the original reference.
         ESRI.ArcGIS.Geometry.IGeometry queryFilterGeometry = GeometryUtils.CopyAndProject<ESRI.ArcGIS.Geometry.IGeometry>(siteFeatureGeometry, representationPointClass);
-        using (FOGCursor fogCursor = FOGCursor.MakeSearchCursor(GdbUtils.PerformSpatialQuery(representationPointClass, queryFilterGeometry, esriSpatialRelEnum.esriSpatialRelContains, (string) null)))
+        using (FOGCursor fogCursor = FOGCursor.MakeSearchCursor(GdbUtils.PerformSpatialQuery(representationPointClass, queryFilterGeometry, esriSpatialRelEnum.esriSpatialRelContains, null)))
         {
           foreach (IFeature feature in fogCursor.Features)
           {
@@ -42,7 +42,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic
       catch (Exception)
       {
       }
-      return (IEnumerable<IPoint>) pointList;
+      return pointList;
     }
   }
 }

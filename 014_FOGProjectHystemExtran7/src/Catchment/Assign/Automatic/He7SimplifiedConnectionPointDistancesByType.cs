@@ -28,7 +28,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic
           return;
       }
       else
-        pointDistance = (IHe7SimplifiedConnectionPointDistance) new He7SimplifiedConnectionPointDistance(connectionPointId)
+        pointDistance = new He7SimplifiedConnectionPointDistance(connectionPointId)
         {
           SewerType = sewerType
         };
@@ -44,12 +44,12 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic
     {
       if (double.IsNaN(distance))
         return;
-      string connectionPointId = inletElement.GetRowValue<string>((IRowBuffer) connectionPointFeature, "ConnectionPointID");
+      string connectionPointId = inletElement.GetRowValue<string>(connectionPointFeature, "ConnectionPointID");
       // Points without a connection point ID can never be assigned, so they are ignored.
       if (string.IsNullOrEmpty(connectionPointId))
         return;
       // A missing type counts as combined.
-      HeSewerType sewerType = inletElement.GetNullableRowValue<HeSewerType>((IRowBuffer) connectionPointFeature, "Type").GetValueOrDefault(HeSewerType.Combined);
+      HeSewerType sewerType = inletElement.GetNullableRowValue<HeSewerType>(connectionPointFeature, "Type").GetValueOrDefault(HeSewerType.Combined);
       IGeometry geometry = ((He7CatchmentEngine) inletElement.Structure.Catchment).SingleConnectionPointGeometryBuilder.SimplifyConnectionPointGeometry(connectionPointFeature.Shape);
       IHe7SimplifiedConnectionPointDistance pointDistance;
       if (this.m_connectionPointDistances.TryGetValue(sewerType, out pointDistance))
@@ -58,7 +58,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic
           return;
       }
       else
-        pointDistance = (IHe7SimplifiedConnectionPointDistance) new He7SimplifiedConnectionPointDistance(connectionPointId)
+        pointDistance = new He7SimplifiedConnectionPointDistance(connectionPointId)
         {
           SewerType = sewerType,
           AnchorOnConnectionPoint = geometry
@@ -73,7 +73,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic
     /// Sorted ascending by distance. For example, storm at 12 and combined at 5 give combined
     /// first.
     /// </summary>
-    public IList<IHe7SimplifiedConnectionPointDistance> GetSorted() => (IList<IHe7SimplifiedConnectionPointDistance>) ((IEnumerable<IHe7SimplifiedConnectionPointDistance>) this.m_connectionPointDistances.Values).OrderBy<IHe7SimplifiedConnectionPointDistance, double>((Func<IHe7SimplifiedConnectionPointDistance, double>) (pointDistance => pointDistance.Distance)).ToList<IHe7SimplifiedConnectionPointDistance>();
+    public IList<IHe7SimplifiedConnectionPointDistance> GetSorted() => this.m_connectionPointDistances.Values.OrderBy<IHe7SimplifiedConnectionPointDistance, double>(pointDistance => pointDistance.Distance).ToList<IHe7SimplifiedConnectionPointDistance>();
 
     public bool IsEmpty => this.m_connectionPointDistances.Count == 0;
   }

@@ -29,17 +29,17 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic
           break;
         case FeatureRelativePosition.CentroidToNearest:
           IPoint centroid = (IPoint) catchmentGeometryForConnectionPoint;
-          distance = ((IProximityOperator) conPointGeometry).ReturnDistance((IGeometry) centroid);
+          distance = ((IProximityOperator) conPointGeometry).ReturnDistance(centroid);
           break;
         case FeatureRelativePosition.BoundaryToCentroid:
         case FeatureRelativePosition.RepresentationPointToCentroid:
           IPoint midpoint = GeometryUtils.CreatePointAsIs(0.0, 0.0, conPointGeometry.SpatialReference);
           conPointGeometry.QueryPoint(esriSegmentExtension.esriNoExtension, 0.5, true, midpoint);
-          distance = ((IProximityOperator) catchmentGeometryForConnectionPoint).ReturnDistance((IGeometry) midpoint);
+          distance = ((IProximityOperator) catchmentGeometryForConnectionPoint).ReturnDistance(midpoint);
           break;
         case FeatureRelativePosition.BoundaryToNearest:
         case FeatureRelativePosition.RepresentationPointToNearest:
-          distance = ((IProximityOperator) catchmentGeometryForConnectionPoint).ReturnDistance((IGeometry) conPointGeometry);
+          distance = ((IProximityOperator) catchmentGeometryForConnectionPoint).ReturnDistance(conPointGeometry);
           break;
       }
       if (double.IsNaN(distance))

@@ -311,7 +311,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.SimpleManual
             return m_catchmentIntersectionIndicator.IsRunoffSourceOverlappedByCatchment( sourceDataset, source );
          }
 
-         if (((IHe7AssignableDataset) sourceDataset).GetAllowedConnectionsDiapason((IFeatureBuffer)source) == HeSewerType.Storm)
+         if (sourceDataset.GetAllowedConnectionsDiapason((IFeatureBuffer)source) == HeSewerType.Storm)
          {
             return m_catchmentIntersectionIndicator.IsRunoffSourceOverlappedByCatchment( sourceDataset, source );
          }
@@ -378,7 +378,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.SimpleManual
          foreach ( string sourceName in m_sourcesAssignableToStormwaterTreatment )
          {
             // Assumes every name in the assignable list exists as an element in the structure.
-            IFogElement sourceElement = m_structure[(string)sourceName];
+            IFogElement sourceElement = m_structure[sourceName];
             string sourceIdQueryObjects = FogQueryConstructor.IdFieldInList( 
                sourceElement, GetStormwaterTreatmentFieldName(sourceElement), stormwaterTreatmentIds);
 

@@ -40,7 +40,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Thiessen
         {
           IPolyline shapeCopy = pointFeature.ShapeCopy as IPolyline;
           bool keepLine = true;
-          IGeometry clippedGeometry = (IGeometry) null;
+          IGeometry clippedGeometry = null;
           if (polygonTopologicalOperator != null)
           {
             clippedGeometry = this.IntersectGeometrySafe(polygonTopologicalOperator, shapeCopy);
@@ -69,10 +69,10 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Thiessen
             }
           }
           else
-            CommonUtils.ReleaseComObject((object) clippedGeometry);
+            CommonUtils.ReleaseComObject(clippedGeometry);
         }
       }
-      return (IEnumerable<HeThiessenInputLine>) thiessenLinesCollection;
+      return thiessenLinesCollection;
     }
 
     /// <summary>
@@ -84,7 +84,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Thiessen
     {
       try
       {
-        return boundaryTopologicalOperator.Intersect((IGeometry) esriPolyline, esriGeometryDimension.esriGeometry1Dimension);
+        return boundaryTopologicalOperator.Intersect(esriPolyline, esriGeometryDimension.esriGeometry1Dimension);
       }
       catch
       {
@@ -95,7 +95,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Thiessen
     private IGeometry HandleErroneousGeometryIntersection(
       ITopologicalOperator boundaryTopologicalOperator, IPolyline esriPolyline)
     {
-      Exception exception = (Exception) null;
+      Exception exception = null;
       
       // Up to five more attempts 100 ms apart, so a persistent failure costs about half a second
       // before the throw.
@@ -103,7 +103,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Thiessen
       {
         try
         {
-          return boundaryTopologicalOperator.Intersect((IGeometry) esriPolyline, esriGeometryDimension.esriGeometry1Dimension);
+          return boundaryTopologicalOperator.Intersect(esriPolyline, esriGeometryDimension.esriGeometry1Dimension);
         }
         catch (Exception ex)
         {

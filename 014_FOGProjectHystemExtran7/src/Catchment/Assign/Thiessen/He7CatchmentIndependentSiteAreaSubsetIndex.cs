@@ -29,7 +29,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Thiessen
         this.m_runoffDataset = value;
         // Setting the dataset also sets AreaElement, so RunoffDataset must be assigned before
         // Initialize.
-        this.AreaElement = value != null ? value.Element : (IFogElement) null;
+        this.AreaElement = value != null ? value.Element : null;
       }
     }
 
@@ -76,7 +76,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Thiessen
         independentAreaOids.Add(-1);
       // Only the original subfields are kept; the original where clause is replaced by the OID
       // list.
-      return GdbUtils.CreateQueryFilter(originalFilter.SubFields, FogQueryConstructor.OidInList(this.AreaElement, (IEnumerable<int>) independentAreaOids));
+      return GdbUtils.CreateQueryFilter(originalFilter.SubFields, FogQueryConstructor.OidInList(this.AreaElement, independentAreaOids));
     }
   }
 }

@@ -63,7 +63,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Thiessen
     {
       // A dummy bar is used so subclasses can report to the auxiliary bar without null checks.
       if (this.AuxiliaryProgressBar == null)
-        this.AuxiliaryProgressBar = (IFogProgressBar) new DummyProgressBar();
+        this.AuxiliaryProgressBar = new DummyProgressBar();
       Stopwatch stopwatch = new Stopwatch();
       stopwatch.Start();
       this.Initialize(runoffDataset);
@@ -74,7 +74,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Thiessen
       // The progress total counts all features, but skipped features do not call Step, so the bar
       // may stop short of full.
       int count = this.Options.SelectedData ? runoffDataset.Element.SelectedFeatureCount : runoffDataset.Element.FeatureCount;
-      this.ProgressDialog.Initialize(string.Format(displayRowTemplate, (object) this.m_areaElement.DisplayName), (double) count);
+      this.ProgressDialog.Initialize(string.Format(displayRowTemplate, this.m_areaElement.DisplayName), count);
       using (FOGCursor foCursor = this.Options.SelectedData ? FOGCursor.MakeUpdateCursor(featureLayer, queryFilter, CursorOptions.Selected) : FOGCursor.MakeUpdateCursor(this.m_areaElement.ESRIFeatureClass, queryFilter))
       {
         foreach (IFeature feature in foCursor.Features)
@@ -112,9 +112,9 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Thiessen
           this.ProgressDialog.Step();
         }
       }
-      CommonUtils.ReleaseComObject((object) queryFilter);
+      CommonUtils.ReleaseComObject(queryFilter);
       // The projection is deferred, so m_areaElement is read when the results are enumerated.
-      this.Results.ExistingSourcesAffected = affectedAreaIds.Select<string, FogRowName>((Func<string, FogRowName>) (id => new FogRowName(this.m_areaElement, id)));
+      this.Results.ExistingSourcesAffected = affectedAreaIds.Select<string, FogRowName>(id => new FogRowName(this.m_areaElement, id));
       this.CompleteResults();
       stopwatch.Stop();
     }
@@ -168,7 +168,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Thiessen
       if (this.Options.SelectedData && featureLayer == null)
         return;
       this.m_areaIndex = this.CollectAreaIndex();
-      this.ProgressDialog.Message = string.Format(displayRowTemplate, (object) this.m_areaElement.DisplayName);
+      this.ProgressDialog.Message = string.Format(displayRowTemplate, this.m_areaElement.DisplayName);
       // Must run after Initialize, because IsAssignmentPossible needs RunoffDataset and Options.
       this.m_unassignableAreas = this.CollectUnassignableAreas();
       // Child-ID counters are reset for each run so that new sub-area IDs carry over between union
@@ -176,9 +176,9 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Thiessen
       this.m_maxChildIdUsedByCatchment = new Dictionary<string, int>();
       // The tolerance buffer merges parts that almost touch before the union is split into single
       // parts.
-      IEnumerable<IPolygon> singlePartPolygons = GeometryUtils.ExplodePolygonToSinglePartPolygons((IPolygon4) (IPolygon) GeometryUtils.MakeFogToleranceBuffer((IGeometry) this.m_areaIndex.UnitedArea));
+      IEnumerable<IPolygon> singlePartPolygons = GeometryUtils.ExplodePolygonToSinglePartPolygons((IPolygon4) (IPolygon) GeometryUtils.MakeFogToleranceBuffer(this.m_areaIndex.UnitedArea));
       IPolygon[] unionParts = (singlePartPolygons is IPolygon[] ? singlePartPolygons : singlePartPolygons.ToArray<IPolygon>()) as IPolygon[];
-      this.ProgressDialog.Initialize(this.ProgressDialog.Message, (double) unionParts.Length);
+      this.ProgressDialog.Initialize(this.ProgressDialog.Message, unionParts.Length);
       foreach (IPolygon unionPart in unionParts)
       {
         this.AssignUnionAreaIgnoringBoundaries(unionPart);
@@ -192,7 +192,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Thiessen
       IEnvelope additionalQueryExtent = null)
     {
       IQueryFilter allValidQuery = this.RunoffDataset.CreateAllValidQuery();
-      HeRunoffAreaSubsetIndex areaSubsetIndex = (HeRunoffAreaSubsetIndex) new He7CatchmentIndependentSiteAreaSubsetIndex()
+      HeRunoffAreaSubsetIndex areaSubsetIndex = new He7CatchmentIndependentSiteAreaSubsetIndex()
       {
         RunoffDataset = this.RunoffDataset,
         CatchmentIntersectionIndicator = this.CatchmentIntersectionIndicator,
@@ -218,7 +218,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Thiessen
             unassignableAreaIds.Add(areaId);
         }
       }
-      CommonUtils.ReleaseComObject((object) queryFilter);
+      CommonUtils.ReleaseComObject(queryFilter);
       return unassignableAreaIds;
     }
 
@@ -239,9 +239,9 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Thiessen
       this.RunoffDataset = runoffDataset;
       this.m_areaElement = this.RunoffDataset.Element;
       IFeatureLayer featureLayer = this.m_areaElement.ESRIFeatureLayer;
-      this.m_selectedAreaOids = featureLayer != null ? new HashSet<int>((IEnumerable<int>) CartoUtils.GetSelectedOids(featureLayer)) : new HashSet<int>();
+      this.m_selectedAreaOids = featureLayer != null ? new HashSet<int>(CartoUtils.GetSelectedOids(featureLayer)) : new HashSet<int>();
       this.m_areaIdField = this.m_areaElement.Fields.IDField;
-      this.Results = (IHeRunoffSourceClassAssignerResults) new FOG.Project.HystemExtran7.Catchment.Assign.Automatic.HeRunoffSourceClassAssignerResults();
+      this.Results = new FOG.Project.HystemExtran7.Catchment.Assign.Automatic.HeRunoffSourceClassAssignerResults();
       IndividualFeatureConnectionBreakingStrategy connectionBreakingStrategy = new IndividualFeatureConnectionBreakingStrategy();
       connectionBreakingStrategy.SourceDataset = runoffDataset;
       connectionBreakingStrategy.OverrideLockedConnections = this.Options.OverrideLockedConnections;
@@ -260,7 +260,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Thiessen
       // points outside the areas still take part.
       IEnvelope extentForInletsCompatibleWithSewerType = this.ConnectionPoints.GetExtentForInletsCompatibleWithSewerType();
       this.m_areaIndex = this.CollectAreaIndex(extentForInletsCompatibleWithSewerType);
-      this.ProgressDialog.Message = string.Format(displayRowTemplate, (object) this.m_areaElement.DisplayName);
+      this.ProgressDialog.Message = string.Format(displayRowTemplate, this.m_areaElement.DisplayName);
       this.m_unassignableAreas = this.CollectUnassignableAreas();
       this.m_maxChildIdUsedByCatchment = new Dictionary<string, int>();
       IEnvelope envelope = this.m_areaIndex.UnitedArea.Envelope;

@@ -17,7 +17,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Thiessen
   /// </summary>
   internal class He7SiteStormAreaClassThiessenAssigner : He7SiteAreaClassThiessenAssigner
   {
-    public He7SiteStormAreaClassThiessenAssigner(IFogStructure structure) : base(structure) => this.AreaDescriptionFactory = (IFogRunoffAreaDescriptionFactory<He7SiteAreaDescription>) new He7SiteAreaDescriptionFactory();
+    public He7SiteStormAreaClassThiessenAssigner(IFogStructure structure) : base(structure) => this.AreaDescriptionFactory = new He7SiteAreaDescriptionFactory();
 
     private IFogRunoffAreaDescriptionFactory<He7SiteAreaDescription> AreaDescriptionFactory { get; set; }
 
@@ -106,6 +106,6 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Thiessen
     /// <summary>
     /// Appends, so calling this twice in one run would duplicate entries.
     /// </summary>
-    protected override void CompleteResults() => this.Results.NewlyCreatedSources.AddRange((IEnumerable<IRunoffAreaDescription>) this.NewSiteAreas);
+    protected override void CompleteResults() => this.Results.NewlyCreatedSources.AddRange(this.NewSiteAreas);
   }
 }

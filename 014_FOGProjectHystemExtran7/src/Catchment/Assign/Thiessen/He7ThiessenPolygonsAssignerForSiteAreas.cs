@@ -10,16 +10,16 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Thiessen
   internal class He7ThiessenPolygonsAssignerForSiteAreas : 
     ThiessenPolygonsAssigner<He7SiteAreaDescription>
   {
-    public He7ThiessenPolygonsAssignerForSiteAreas(IFogStructure structure) : base(structure) => this.AreaDescriptionFactory = (IFogRunoffAreaDescriptionFactory<He7SiteAreaDescription>) new He7SiteAreaDescriptionFactory();
+    public He7ThiessenPolygonsAssignerForSiteAreas(IFogStructure structure) : base(structure) => this.AreaDescriptionFactory = new He7SiteAreaDescriptionFactory();
 
     protected override He7SiteAreaDescription CreateNewAreaDescription(
       He7SiteAreaDescription parentArea, int oid, string id, IGeometry geometryForConnectionPoint, 
       IHe7PartialAreaAssignment connectionPointAssignment)
     {
-      He7SiteAreaDescription newArea = this.AreaDescriptionFactory.CreateNewArea(id, geometryForConnectionPoint, (IRunoffAreaDescription) parentArea);
+      He7SiteAreaDescription newArea = this.AreaDescriptionFactory.CreateNewArea(id, geometryForConnectionPoint, parentArea);
       newArea.OID = oid;
       // A null point assignment leaves the sub-area unassigned rather than failing.
-      newArea.Assignment = connectionPointAssignment != null ? new He7SingleRunoffAreaAssignment(connectionPointAssignment) : (He7SingleRunoffAreaAssignment) null;
+      newArea.Assignment = connectionPointAssignment != null ? new He7SingleRunoffAreaAssignment(connectionPointAssignment) : null;
       return newArea;
     }
   }

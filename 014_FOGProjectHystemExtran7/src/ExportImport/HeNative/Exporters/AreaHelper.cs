@@ -17,7 +17,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
             // first. Square metres times 0.0001 gives hectares, rounded to 4 places: 12345.6 m²
             // gives 1.2346 ha.
             return (double) Math.Round((decimal) (((IArea) (geometry.SpatialReference is IGeographicCoordinateSystem
-                                                     ? ((IGeometry) geometry).CopyAndProject(calculationSpatialReference)
+                                                     ? geometry.CopyAndProject(calculationSpatialReference)
                                                      : geometry)).Area*0.0001), 4);
         }
     }

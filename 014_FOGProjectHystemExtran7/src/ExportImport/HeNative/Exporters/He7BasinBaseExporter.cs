@@ -50,7 +50,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
             // for every row.
             base.DoExport(model);
 
-            ((IDisposable)m_tabularData.Items).Dispose();
+            m_tabularData.Items.Dispose();
             // Cleared after disposal so that nothing reads the disposed items after this export.
             m_tabularData = null;
 

@@ -52,7 +52,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
 			m_cnAreaDataset = new He7CnAreaDataset(Structure);
 			m_cnAreaDataset.LoadData();
 			// The cast requires the model to return a List; any other IList type throws here.
-			m_pollutantBase = (List<StoffgroesseDO>)model.GetList<StoffgroesseDO>();
+			m_pollutantBase = model.GetList<StoffgroesseDO>();
 
 			base.DoExport(model);
 

@@ -80,7 +80,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
         {
             // Trailing whitespace is removed, which matters for padded fixed-width text fields. A
             // null id becomes empty and is rejected above.
-            return ConvertRowIdToString(row.GetRowValue(ExportedElement.Fields.IDField.ESRIIndex))?.TrimEnd((char[]) null) ?? string.Empty;
+            return ConvertRowIdToString(row.GetRowValue(ExportedElement.Fields.IDField.ESRIIndex))?.TrimEnd(null) ?? string.Empty;
         }
 
         protected virtual string ConvertRowIdToString(object rowID)

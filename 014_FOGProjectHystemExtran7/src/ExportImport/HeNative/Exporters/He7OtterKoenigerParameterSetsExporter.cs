@@ -91,13 +91,13 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
         protected override void OnMainItemInserted(IHe7NativeObjectModel model, IRow row, OtterKoenigerParametersatzDO item)
         {
             // The row is re-wrapped here to get the set id and load its events.
-            IHe7OtterKoeniger otterKoeniger = CreateOtterKoenigerParameterSet((IRowBuffer)row);
+            IHe7OtterKoeniger otterKoeniger = CreateOtterKoenigerParameterSet(row);
             InsertOtterKoenigerEvents(model, otterKoeniger);
         }
 
         protected override void OnMainItemUpdated(IHe7NativeObjectModel model, IRow row, OtterKoenigerParametersatzDO item)
         {
-            IHe7OtterKoeniger otterKoeniger = CreateOtterKoenigerParameterSet((IRowBuffer)row);
+            IHe7OtterKoeniger otterKoeniger = CreateOtterKoenigerParameterSet(row);
             UpdateOtterKoenigerEvents(model, otterKoeniger);
         }
 

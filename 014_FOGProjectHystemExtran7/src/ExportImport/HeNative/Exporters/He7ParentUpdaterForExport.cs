@@ -42,7 +42,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
                 foreach (IRow row in cursor.Rows)
                 {
                     string name = (string)row.GetRowValue(indexOfIDField);
-                    name = name?.TrimEnd((char[]) null) ?? string.Empty;
+                    name = name?.TrimEnd(null) ?? string.Empty;
                     T entity = structuresByName[name];
                     Assign(entity, row);
                     ProgressDialog.Step();

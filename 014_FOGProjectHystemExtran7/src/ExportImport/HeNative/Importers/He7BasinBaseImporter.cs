@@ -139,7 +139,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers
             {
                 // Only entities for which the subclass asks for tabular data get their height-area
                 // table written; others leave any existing item untouched.
-                AssignTabularData(entity as SpeicherbauwerkDO);
+                AssignTabularData(entity);
             }
         }
 

@@ -28,7 +28,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers
         protected override void ClearTable(IHe7NativeObjectModel model)
         {
             base.ClearTable(model);
-            GdbUtils.ClearTable(((IFogDataLayerSet)Structure["OtterKoenigerEvent"]).ESRITable);
+            GdbUtils.ClearTable(Structure["OtterKoenigerEvent"].ESRITable);
         }
 
         /// <summary>
@@ -78,7 +78,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers
         /// </summary>
         private IHe7OtterKoeniger CreateOtterKoenigerParameterSet(ESRI.ArcGIS.Geodatabase.IRowBuffer row)
         {
-            return new He7OtterKoeniger( ((IFogDataLayerSet)ElementToImportInto).CreateNewRow() );
+            return new He7OtterKoeniger( ElementToImportInto.CreateNewRow() );
         }
 
         /// <summary>

@@ -42,21 +42,21 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers
 
 		protected override void Assign(T entity, IRowBuffer row)
 		{
-			base.ElementToImportInto.SetRowValue(row, "PipeID", ((EvdaniaObjektDO)entity).Name);
-			base.ElementToImportInto.SetRowValue(row, "Remark", ((EvdaniaObjektDO)entity).Kommentar);
-			base.ElementToImportInto.SetRowValue(row, "AdditionalText1", ((KanteDO)entity).Zusatztext1);
-			base.ElementToImportInto.SetRowValue(row, "AdditionalText2", ((KanteDO)entity).Zusatztext2);
-			base.ElementToImportInto.SetRowValue(row, "FromManholeID", ((KanteDO)entity).SchachtOben);
-			base.ElementToImportInto.SetRowValue(row, "ToManholeID", ((KanteDO)entity).SchachtUnten);
+			base.ElementToImportInto.SetRowValue(row, "PipeID", entity.Name);
+			base.ElementToImportInto.SetRowValue(row, "Remark", entity.Kommentar);
+			base.ElementToImportInto.SetRowValue(row, "AdditionalText1", entity.Zusatztext1);
+			base.ElementToImportInto.SetRowValue(row, "AdditionalText2", entity.Zusatztext2);
+			base.ElementToImportInto.SetRowValue(row, "FromManholeID", entity.SchachtOben);
+			base.ElementToImportInto.SetRowValue(row, "ToManholeID", entity.SchachtUnten);
 			base.ElementToImportInto.SetRowValue(row, "CrossSectionType", He7StandardCrossSections.Circular);
 			base.ElementToImportInto.SetRowValue(row, "SpecialCrossSectionId", null);
-			base.ElementToImportInto.SetRowValue(row, "PlanningState", (short)((ElementDO)entity).Planungsstatus);
-			base.ElementToImportInto.SetRowValue(row, "StructureType", GetPipeStructureType(((EvdaniaObjektDO)entity).Name));
+			base.ElementToImportInto.SetRowValue(row, "PlanningState", (short)entity.Planungsstatus);
+			base.ElementToImportInto.SetRowValue(row, "StructureType", GetPipeStructureType(entity.Name));
 			base.ElementToImportInto.SetRowValue(row, "Type", null);
-			KnotenDO schachtObenRef = ((KanteDO)entity).SchachtObenRef;
-			KnotenDO schachtUntenRef = ((KanteDO)entity).SchachtUntenRef;
-			IPoint2D fromCoordinates = ManholeCoordinateLocator.GetNodeCoordinates(((KanteDO)entity).SchachtObenRef, ((KanteDO)entity).SchachtOben, ImportMode);
-			IPoint2D toCoordinates = ManholeCoordinateLocator.GetNodeCoordinates(((KanteDO)entity).SchachtUntenRef, ((KanteDO)entity).SchachtUnten, ImportMode);
+			KnotenDO schachtObenRef = entity.SchachtObenRef;
+			KnotenDO schachtUntenRef = entity.SchachtUntenRef;
+			IPoint2D fromCoordinates = ManholeCoordinateLocator.GetNodeCoordinates(entity.SchachtObenRef, entity.SchachtOben, ImportMode);
+			IPoint2D toCoordinates = ManholeCoordinateLocator.GetNodeCoordinates(entity.SchachtUntenRef, entity.SchachtUnten, ImportMode);
 			// An outfall with no known position is placed relative to the known end, but only for
 			// weirs; every other pipe keeps a null end point.
 			if (fromCoordinates != null && toCoordinates == null && entity is WehrDO && schachtUntenRef is AuslassDO)

@@ -18,7 +18,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers
 
 		protected override void Assign(RohrDO entity, IRowBuffer row)
 		{
-			base.ElementToImportInto.SetRowValue(row, "Name", ((EvdaniaObjektDO)entity).Name);
+			base.ElementToImportInto.SetRowValue(row, "Name", entity.Name);
 			base.ElementToImportInto.SetRowValue(row, "FactorFull", entity.HaltungVerlustExt_FaktorVoll);
 			base.ElementToImportInto.SetRowValue(row, "LengthSinglePipe", entity.HaltungVerlustExt_EinzelrohrLaenge);
 			base.ElementToImportInto.SetRowValue(row, "NumberSinglePipe", entity.HaltungVerlustExt_EinzelrohrAnzahl);

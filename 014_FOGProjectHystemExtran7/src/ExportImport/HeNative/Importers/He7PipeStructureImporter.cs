@@ -52,9 +52,9 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers
 		/// </summary>
 		protected sealed override bool HasParentButNoStructureOfSameClass(T entity)
 		{
-			if (m_geodatabaseCache.IsPipe(((EvdaniaObjektDO)entity).Name))
+			if (m_geodatabaseCache.IsPipe(entity.Name))
 			{
-				return !m_structureTypes.IsExistingInGeodatabaseCache<T>(m_geodatabaseCache, ((EvdaniaObjektDO)entity).Name);
+				return !m_structureTypes.IsExistingInGeodatabaseCache<T>(m_geodatabaseCache, entity.Name);
 			}
 			return false;
 		}
@@ -65,7 +65,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers
 		/// </summary>
 		protected override void EliminateConcurrentStructures(T entity)
 		{
-			m_structureTypes.AddConcurrentStructuresToDeleting<T>(m_geodatabaseCache, ((EvdaniaObjektDO)entity).Name, DeletingTask);
+			m_structureTypes.AddConcurrentStructuresToDeleting<T>(m_geodatabaseCache, entity.Name, DeletingTask);
 			if (HasParentButNoStructureOfSameClass(entity))
 			{
 				UpdateGroupAssignmentsForEntity(entity);
@@ -73,13 +73,13 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers
 			// Pipes themselves keep their connection point; for any other structure the point is
 			// deleted, every field that refers to it is set to null, and its connection lines are
 			// removed so nothing still points at the deleted row.
-			if (!(entity is RohrDO) && m_geodatabaseCache.HasConnectionPoint(((EvdaniaObjektDO)entity).Name))
+			if (!(entity is RohrDO) && m_geodatabaseCache.HasConnectionPoint(entity.Name))
 			{
-				DeletingTask.RegisterForDelete("ConnectionPoint", ((EvdaniaObjektDO)entity).Name);
+				DeletingTask.RegisterForDelete("ConnectionPoint", entity.Name);
 				foreach (IFogRelationship destinationRelationship in base.Structure["ConnectionPoint"].Fields.IDField.DestinationRelationships)
 				{
 					IFogElement element = (IFogElement)destinationRelationship.DestinationElement;
-					string whereClause = FogQueryConstructor.FieldEquals(element, destinationRelationship.DestinationFieldName, ((EvdaniaObjektDO)entity).Name);
+					string whereClause = FogQueryConstructor.FieldEquals(element, destinationRelationship.DestinationFieldName, entity.Name);
 					IQueryFilter queryFilter = FOG.Common.GdbUtils.CreateQueryFilter(string.Empty, whereClause);
 					using (FOGCursor cursor = FOGCursor.MakeUpdateCursor(element.ESRIFeatureClass, queryFilter))
 					{
@@ -91,7 +91,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers
 					}
 				}
 				He7ConnectionLineBuilder connectionLineBuilder = new He7ConnectionLineBuilder(base.Structure);
-				connectionLineBuilder.DeleteAllConnectionsForTargetObject(base.Structure[ParentElementName], ((EvdaniaObjektDO)entity).Name);
+				connectionLineBuilder.DeleteAllConnectionsForTargetObject(base.Structure[ParentElementName], entity.Name);
 			}
 		}
 
@@ -101,11 +101,11 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers
 		{
 			base.Assign(entity, row);
 			AssignCenterPoint(entity, row);
-			base.ElementToImportInto.SetRowValue(row, "EventBalance", ((KanteDO)entity).Ereignisbilanzierung);
-			base.ElementToImportInto.SetRowValue(row, "EventIndividual", ((KanteDO)entity).EreignisIndividuell);
-			base.ElementToImportInto.SetRowValue(row, "EventLimitValueBegin", ((KanteDO)entity).EreignisGrenzwertAnfang);
-			base.ElementToImportInto.SetRowValue(row, "EventLimitValueEnd", ((KanteDO)entity).EreignisGrenzwertEnde);
-			base.ElementToImportInto.SetRowValue(row, "EventSeparationDuration", ((KanteDO)entity).EreignisTrenndauer);
+			base.ElementToImportInto.SetRowValue(row, "EventBalance", entity.Ereignisbilanzierung);
+			base.ElementToImportInto.SetRowValue(row, "EventIndividual", entity.EreignisIndividuell);
+			base.ElementToImportInto.SetRowValue(row, "EventLimitValueBegin", entity.EreignisGrenzwertAnfang);
+			base.ElementToImportInto.SetRowValue(row, "EventLimitValueEnd", entity.EreignisGrenzwertEnde);
+			base.ElementToImportInto.SetRowValue(row, "EventSeparationDuration", entity.EreignisTrenndauer);
 		}
 
 		/// <summary>
@@ -114,8 +114,8 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers
 		/// </summary>
 		protected virtual void AssignCenterPoint(T entity, IRowBuffer row)
 		{
-			IPoint2D fromCoordinates = ManholeCoordinateLocator.GetNodeCoordinates(((KanteDO)entity).SchachtObenRef, ((KanteDO)entity).SchachtOben, ImportMode);
-			IPoint2D toCoordinates = ManholeCoordinateLocator.GetNodeCoordinates(((KanteDO)entity).SchachtUntenRef, ((KanteDO)entity).SchachtUnten, ImportMode);
+			IPoint2D fromCoordinates = ManholeCoordinateLocator.GetNodeCoordinates(entity.SchachtObenRef, entity.SchachtOben, ImportMode);
+			IPoint2D toCoordinates = ManholeCoordinateLocator.GetNodeCoordinates(entity.SchachtUntenRef, entity.SchachtUnten, ImportMode);
 			AssignToMiddlePoint(row, fromCoordinates?.X, fromCoordinates?.Y, toCoordinates?.X, toCoordinates?.Y);
 		}
 	}

@@ -46,13 +46,13 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers
 
 		protected override void Assign(EinzeleinleiterDO entity, IRowBuffer row)
 		{
-			base.ElementToImportInto.SetRowValue(row, "Name", ((EvdaniaObjektDO)entity).Name);
+			base.ElementToImportInto.SetRowValue(row, "Name", entity.Name);
 			base.ElementToImportInto.SetRowValue(row, "XCoord", entity.XKoordinate);
 			base.ElementToImportInto.SetRowValue(row, "YCoord", entity.YKoordinate);
 			base.ElementToImportInto.SetRowValue(row, "SewageType", (short)He7NativeDomainsConverter.GetHePointSourceSewageType(entity.Abwasserart));
 			base.ElementToImportInto.SetRowValue(row, "AccountingPeriod", entity.Abrechnungszeitraum);
 			base.ElementToImportInto.SetRowValue(row, "Deduction", entity.Abzug);
-			base.ElementToImportInto.SetRowValue(row, "Comments", ((EvdaniaObjektDO)entity).Kommentar);
+			base.ElementToImportInto.SetRowValue(row, "Comments", entity.Kommentar);
 			base.ElementToImportInto.SetRowValue(row, "Persons", entity.Einwohner);
 			base.ElementToImportInto.SetRowValue(row, "Factor", entity.Faktor);
 			base.ElementToImportInto.SetRowValue(row, "InfiltrationWater", entity.Fremdwasserzuschlag);
@@ -89,21 +89,21 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers
 			// parent exists even though it has no entries.
 			if (entity.Stoffzuordnung == null || !entity.Stoffzuordnung.Any())
 			{
-				m_pollutantsWriter.RegisterParentId(((EvdaniaObjektDO)entity).Name);
+				m_pollutantsWriter.RegisterParentId(entity.Name);
 				return;
 			}
 			foreach (StoffEinzeleinleiterDO item in entity.Stoffzuordnung)
 			{
 				PollutantProperties pollutantProperties = new PollutantProperties
 				{
-					Name = ((EvdaniaObjektDO)item).Name,
-					PointSourceId = ((EvdaniaObjektDO)entity).Name,
+					Name = item.Name,
+					PointSourceId = entity.Name,
 					PollutantName = item.Stoff,
 					Concentration = item.Konzentration,
 					TimePatternId = item.Zeitmuster,
-					Comments = ((EvdaniaObjektDO)item).Kommentar
+					Comments = item.Kommentar
 				};
-				m_pollutantsWriter.AddPollutantProperties(((EvdaniaObjektDO)entity).Name, pollutantProperties);
+				m_pollutantsWriter.AddPollutantProperties(entity.Name, pollutantProperties);
 			}
 		}
 	}

@@ -19,8 +19,8 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers
 
 		protected override void Assign(StoffgroesseDO entity, IRowBuffer row)
 		{
-			base.ElementToImportInto.SetRowValue(row, "Name", ((EvdaniaObjektDO)entity).Name);
-			base.ElementToImportInto.SetRowValue(row, "Remark", ((EvdaniaObjektDO)entity).Kommentar);
+			base.ElementToImportInto.SetRowValue(row, "Name", entity.Name);
+			base.ElementToImportInto.SetRowValue(row, "Remark", entity.Kommentar);
 			base.ElementToImportInto.SetRowValue(row, "RainWaterConcentration", entity.Regenwasserkonzentration);
 			base.ElementToImportInto.SetRowValue(row, "DryWeatherConcentration", entity.Trockenwetterkonzentration);
 			base.ElementToImportInto.SetRowValue(row, "PotentialPollutionLoadStart", entity.SchmutzfrachtpotenzialStart);

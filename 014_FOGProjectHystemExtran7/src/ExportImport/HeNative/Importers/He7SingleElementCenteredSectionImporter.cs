@@ -89,11 +89,11 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers
                     {
                         // This case gets its own message explaining that the spatial index grid
                         // rejected the geometry in edit mode.
-                        throw new FOG.Project.ExportImport.FogExportImportException(string.Format(FOG.Common.Properties.Resources.IMPORT_ERROR_TEMPLATE, (object)ElementToImportInto.DBName, (object)item.Name) + "." + Environment.NewLine + FOG.Common.Properties.Resources.THE_SPATIAL_INDEX_DOES_NOT_ALLOW_TO_IMPORT_THIS_ENTITY + "." + Environment.NewLine + Environment.NewLine + FOG.Project.HystemExtran7.Properties.Resources.FAILED_TO_IMPORT_DURING_EDIT_MODE_WITH_SPATIAL_INDEX_CONSERVED, ex);
+                        throw new FOG.Project.ExportImport.FogExportImportException(string.Format(FOG.Common.Properties.Resources.IMPORT_ERROR_TEMPLATE, ElementToImportInto.DBName, item.Name) + "." + Environment.NewLine + FOG.Common.Properties.Resources.THE_SPATIAL_INDEX_DOES_NOT_ALLOW_TO_IMPORT_THIS_ENTITY + "." + Environment.NewLine + Environment.NewLine + FOG.Project.HystemExtran7.Properties.Resources.FAILED_TO_IMPORT_DURING_EDIT_MODE_WITH_SPATIAL_INDEX_CONSERVED, ex);
                     }
                     catch (Exception ex)
                     {
-                        throw new FOG.Project.ExportImport.FogExportImportException(string.Format(FOG.Common.Properties.Resources.IMPORT_ERROR_TEMPLATE, (object)ElementToImportInto.DBName, (object)item.Name), ex);
+                        throw new FOG.Project.ExportImport.FogExportImportException(string.Format(FOG.Common.Properties.Resources.IMPORT_ERROR_TEMPLATE, ElementToImportInto.DBName, item.Name), ex);
                     }
                     // Only entities that were written reach this point; skipped ones hit continue
                     // and failures throw.
@@ -147,7 +147,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers
                         }
                         catch (Exception ex)
                         {
-                            throw new FOG.Project.ExportImport.FogExportImportException(string.Format(FOG.Common.Properties.Resources.IMPORT_ERROR_TEMPLATE, (object)ElementToImportInto.DisplayName, (object)id), ex);
+                            throw new FOG.Project.ExportImport.FogExportImportException(string.Format(FOG.Common.Properties.Resources.IMPORT_ERROR_TEMPLATE, ElementToImportInto.DisplayName, id), ex);
                         }
                         if (ListIdModifiedObjects != null)
                         {
@@ -163,7 +163,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers
 
         protected virtual bool CantUpdateEntity(T entity)
         {
-            return !IsUpdateOperation || (object)entity == null;
+            return !IsUpdateOperation || entity == null;
         }
 
         protected virtual T GetEntity(string id)
@@ -177,7 +177,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers
             // Missing coordinates become 0, so a null x or y places the point on the axis rather
             // than failing.
             ESRI.ArcGIS.Geometry.IPoint point = GeometryUtils.CreatePoint(x.GetValueOrDefault(), y.GetValueOrDefault(), ElementToImportInto.ESRISpatialReference);
-            featureBuffer.Shape = (ESRI.ArcGIS.Geometry.IGeometry)point;
+            featureBuffer.Shape = point;
         }
 
         protected void AssignToMiddlePoint(IRowBuffer row, double? x1, double? y1, double? x2, double? y2)
@@ -193,7 +193,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers
             ESRI.ArcGIS.Geometry.IPoint fromPoint = GeometryUtils.CreatePoint(x1.GetValueOrDefault(), y1.GetValueOrDefault(), ElementToImportInto.ESRISpatialReference);
             ESRI.ArcGIS.Geometry.IPoint toPoint = GeometryUtils.CreatePoint(x2.GetValueOrDefault(), y2.GetValueOrDefault(), ElementToImportInto.ESRISpatialReference);
             ESRI.ArcGIS.Geometry.IPolyline polyline = GeometryUtils.CreatePolyline(new ESRI.ArcGIS.Geometry.IPoint[2] { fromPoint, toPoint });
-            featureBuffer.Shape = (ESRI.ArcGIS.Geometry.IGeometry)polyline;
+            featureBuffer.Shape = polyline;
         }
 
         protected void CollectIdsExistingInTargetDatabase()
@@ -250,7 +250,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers
         {
             // Filters out rows without an ID; filters come from a pool and must be returned with
             // FreeQueryFilter.
-            return FilterPool.RequestQueryFilter(string.Empty, string.Format("{0} IS NOT NULL", (object)ElementToImportInto.Fields.IDField.ESRIName));
+            return FilterPool.RequestQueryFilter(string.Empty, string.Format("{0} IS NOT NULL", ElementToImportInto.Fields.IDField.ESRIName));
         }
 
         protected void FreeQueryFilter(IQueryFilter queryFilter)

@@ -211,7 +211,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.ResultDiagrams.TerrainSectionResu
                 for (int j = 0; j < iterations; j++)
                 {
                     IPoint point = new PointClass();
-                    ((IConstructPoint)point).ConstructAlong((ICurve)segment, esriSegmentExtension.esriNoExtension, (j + 1) * distance, false);
+                    ((IConstructPoint)point).ConstructAlong(segment, esriSegmentExtension.esriNoExtension, (j + 1) * distance, false);
 
                     points.Add(point);
                 }

@@ -59,7 +59,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic.Catchment
         public void AssignCatchments()
         {
             InitializeAssignmentParameters();
-            var resultLayer = ((IFogDataLayerSet)CatchmentElement).ESRIFeatureLayer;
+            var resultLayer = CatchmentElement.ESRIFeatureLayer;
             // Only the selected-data path needs the layer: the full-class path reads the feature
             // class instead.
             if (Options.SelectedData && resultLayer is null) return;
@@ -70,7 +70,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic.Catchment
             // area it is initialised with zero steps.
             var achtungstep = areasIndex.UnitedArea.IsEmpty ? 0 : 1;
             ProgressDialog.Initialize(FOG.Common.Properties.Resources.ASSIGNING, achtungstep);
-            ProgressDialog.Message = string.Format(FOG.Common.Properties.Resources.MESSAGE_ELEMENT_WITH_NAME_PROCESSING_TEMPLATE, ((IFogDataLayerSet)CatchmentElement).DisplayName);
+            ProgressDialog.Message = string.Format(FOG.Common.Properties.Resources.MESSAGE_ELEMENT_WITH_NAME_PROCESSING_TEMPLATE, CatchmentElement.DisplayName);
 
             var unassignableSourceIds = CollectUnassignableCatchments();
             
@@ -128,11 +128,11 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic.Catchment
             // With SelectedData the layer is searched so that only the selection is visited;
             // otherwise every row of the feature class is scanned.
             using (var sourceCursor = Options.SelectedData
-                                          ? FOGCursor.MakeSearchCursor(((IFogDataLayerSet)CatchmentElement).ESRIFeatureLayer, catchmentScanningFilter, true, CursorOptions.Selected)
-                                          : FOGCursor.MakeSearchCursor(((IFogDataLayerSet)CatchmentElement).ESRIFeatureClass, catchmentScanningFilter, true))
+                                          ? FOGCursor.MakeSearchCursor(CatchmentElement.ESRIFeatureLayer, catchmentScanningFilter, true, CursorOptions.Selected)
+                                          : FOGCursor.MakeSearchCursor(CatchmentElement.ESRIFeatureClass, catchmentScanningFilter, true))
                 foreach (var sourceFeature in sourceCursor.Features)
                 {
-                    var sourceId = (string)GdbUtils.GetRowValue(sourceFeature, ((IDbSetField)CatchmentDataset.IdField).ESRIIndex);
+                    var sourceId = (string)GdbUtils.GetRowValue(sourceFeature, CatchmentDataset.IdField.ESRIIndex);
                     if (string.IsNullOrEmpty(sourceId))
                     {
                         Results.WereSourcesWithEmptyNamesFoundAndIgnored = true;

@@ -48,7 +48,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic.Catchment
 
         protected override void DoAssign()
         {
-            var catchmentName = (string)GdbUtils.GetRowValue(CatchmentFeature, ((IDbSetField)m_catchmentIdField).ESRIIndex);
+            var catchmentName = (string)GdbUtils.GetRowValue(CatchmentFeature, m_catchmentIdField.ESRIIndex);
             var newBorder = ConnectionPoints.GetGeometryForConnectionPoints(CatchmentFeature);
             // A catchment whose connection-point geometry is null, empty or of zero area is left
             // untouched and creates nothing.
@@ -78,7 +78,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic.Catchment
         {
             var assigner = new He7ThiessenPolygonsAssignerForCatchments(Structure)
                            {
-                               AreaFeatureClass = ((IFogDataLayerSet)thiessenPolygonAssignContext.CatchmentElement).ESRIFeatureClass,
+                               AreaFeatureClass = thiessenPolygonAssignContext.CatchmentElement.ESRIFeatureClass,
                                ConnectionPointElement = ConnectionPointElement,
                                AreaDescriptionCollection = thiessenPolygonAssignContext.CatchmentsCollection,
                                ConnectionPointsBoundary = thiessenPolygonAssignContext.ConnectionPointsBoundary,

@@ -181,7 +181,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic.Site
 			{
 				distance = 0;
 			}
-			return ((IFogDataLayerSet)ConnectionPoints.ConnectionPointElement).ESRISpatialReference.GetDistanceFromMeters(distance);
+			return ConnectionPoints.ConnectionPointElement.ESRISpatialReference.GetDistanceFromMeters(distance);
 		}
 	}
 }

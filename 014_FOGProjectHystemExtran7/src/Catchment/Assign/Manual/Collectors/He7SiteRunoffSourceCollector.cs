@@ -15,7 +15,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Manual.Collectors {
             bool isIndependentAssignment = RunoffDataset.IsCatchmentIndependentAssignment(feature);
             // The feature is cast to IFeatureBuffer here, so the dataset must be an
             // IHe7AssignableDataset or this cast throws.
-            var hydSourceType = ((IHe7AssignableDataset)this.RunoffDataset).GetAllowedConnectionsDiapason((IFeatureBuffer)feature);
+            var hydSourceType = this.RunoffDataset.GetAllowedConnectionsDiapason((IFeatureBuffer)feature);
             return new He7SimplifiedSourceDescriptionForAssignment(feature.OID, rowName) {
                 Geometry = feature.ShapeCopy,
                 IsIndependentAssignment = isIndependentAssignment,

@@ -86,7 +86,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Manual.Errors {
             bool isIndependentAssignment = RunoffDataset.IsCatchmentIndependentAssignment(feature);
             // The allowed pipe type is read before the id is checked, so the cast to
             // IFeatureBuffer runs even for rows that get no description.
-            var sourceType = ((IHe7AssignableDataset) RunoffDataset).GetAllowedConnectionsDiapason((IFeatureBuffer) feature);
+            var sourceType = RunoffDataset.GetAllowedConnectionsDiapason((IFeatureBuffer) feature);
             if (string.IsNullOrEmpty(id)) {
                 return null;
             }
@@ -173,7 +173,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Manual.Errors {
                             string.Format(Resources.WARNING_SITE_AREA_ASSIGNED_TO_SANITARY_PIPE, areaId, connectionType.ConnectionId)
                     });
                 } else if (connectionType.SewerType != HeSewerType.Combined &&
-                           (connectionType.SewerType != ((IHe7AssignableDataset) RunoffDataset).GetAllowedConnectionsDiapason(areaId))) {
+                           (connectionType.SewerType != RunoffDataset.GetAllowedConnectionsDiapason(areaId))) {
                     FoundErrors.Add(new AssignmentError {
                         FeatureId = areaId,
                         ErrorText = string.Format(Resources.POINT_SOURCE_ASSIGNED_TO_WRONG_PIPE_TYPE, areaId)

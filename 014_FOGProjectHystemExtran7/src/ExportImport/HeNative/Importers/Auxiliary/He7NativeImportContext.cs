@@ -95,7 +95,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers.Auxiliary {
                 // Если есть.
                 if (null != FilterPool) {
                     // Разрушаем.
-                    ((IDisposable)FilterPool).Dispose();
+                    FilterPool.Dispose();
                 }
                 // Подавляем.
                 GC.SuppressFinalize(this);

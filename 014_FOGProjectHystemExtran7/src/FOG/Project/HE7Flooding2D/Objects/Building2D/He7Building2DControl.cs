@@ -24,12 +24,12 @@ namespace Fog.Project.HE7Flooding2D.Objects.Building2D
             this.InitializeControlBindingToElement(objectGroupFactory, groupName);
             // Segment class values are picked from the SegmentClass2D table.
             FogControlLookupSource lookupSource = new FogControlLookupSource("SegmentClass2D");
-            this.AddControlStrategy(new FogDataControlStrategy("SegmentClass", FogObjectPropertyType.String, (Control)this.cmbSegmentclass)
+            this.AddControlStrategy(new FogDataControlStrategy("SegmentClass", FogObjectPropertyType.String, this.cmbSegmentclass)
             {
                 Lookup = lookupSource
             });
-            this.AddControlStrategy(new FogDataControlStrategy("Name", FogObjectPropertyType.String, (Control)this.txtName));
-            this.AddControlStrategy(new FogFindControlStrategy("Name", "Buildings", (Control)this.btnNameFind));
+            this.AddControlStrategy(new FogDataControlStrategy("Name", FogObjectPropertyType.String, this.txtName));
+            this.AddControlStrategy(new FogFindControlStrategy("Name", "Buildings", this.btnNameFind));
 
             // Built after the data strategies so the parameter combobox strategy works against the
             // bound structure.
@@ -88,7 +88,7 @@ namespace Fog.Project.HE7Flooding2D.Objects.Building2D
 
         private void InitializeComponent()
         {
-            this.components = (IContainer)new Container();
+            this.components = new Container();
             ComponentResourceManager componentResourceManager = new ComponentResourceManager(typeof(He7Building2DControl));
             this.btnEditSegmentclass = new Button();
             this.cmbSegmentclass = new FOGTableFieldControl(this.components);
@@ -98,38 +98,38 @@ namespace Fog.Project.HE7Flooding2D.Objects.Building2D
             this.imageList1 = new ImageList(this.components);
             this.btnNameFind = new Button();
             this.SuspendLayout();
-            componentResourceManager.ApplyResources((object)this.btnEditSegmentclass, "btnEditSegmentclass");
+            componentResourceManager.ApplyResources(this.btnEditSegmentclass, "btnEditSegmentclass");
             this.btnEditSegmentclass.Name = "btnEditSegmentclass";
             this.btnEditSegmentclass.UseVisualStyleBackColor = true;
-            componentResourceManager.ApplyResources((object)this.cmbSegmentclass, "cmbSegmentclass");
+            componentResourceManager.ApplyResources(this.cmbSegmentclass, "cmbSegmentclass");
             this.cmbSegmentclass.CanNullValue = true;
             this.cmbSegmentclass.DropDownStyle = ComboBoxStyle.DropDownList;
             this.cmbSegmentclass.FormattingEnabled = true;
             this.cmbSegmentclass.Name = "cmbSegmentclass";
             this.cmbSegmentclass.UniqueValues = false;
-            componentResourceManager.ApplyResources((object)this.label1, "label1");
+            componentResourceManager.ApplyResources(this.label1, "label1");
             this.label1.Name = "label1";
             this.txtName.Editable = true;
-            componentResourceManager.ApplyResources((object)this.txtName, "txtName");
+            componentResourceManager.ApplyResources(this.txtName, "txtName");
             this.txtName.Name = "txtName";
-            this.txtName.Value = (object)"";
-            componentResourceManager.ApplyResources((object)this.lblCatchmentID, "lblCatchmentID");
+            this.txtName.Value = "";
+            componentResourceManager.ApplyResources(this.lblCatchmentID, "lblCatchmentID");
             this.lblCatchmentID.Name = "lblCatchmentID";
             this.imageList1.ImageStream = (ImageListStreamer)componentResourceManager.GetObject("imageList1.ImageStream");
             this.imageList1.TransparentColor = System.Drawing.Color.Transparent;
             this.imageList1.Images.SetKeyName(0, "find.png");
-            componentResourceManager.ApplyResources((object)this.btnNameFind, "btnNameFind");
+            componentResourceManager.ApplyResources(this.btnNameFind, "btnNameFind");
             this.btnNameFind.ImageList = this.imageList1;
             this.btnNameFind.Name = "btnNameFind";
             this.btnNameFind.UseVisualStyleBackColor = true;
-            componentResourceManager.ApplyResources((object)this, "$this");
+            componentResourceManager.ApplyResources(this, "$this");
             this.AutoScaleMode = AutoScaleMode.Font;
-            this.Controls.Add((Control)this.btnNameFind);
-            this.Controls.Add((Control)this.btnEditSegmentclass);
-            this.Controls.Add((Control)this.cmbSegmentclass);
-            this.Controls.Add((Control)this.label1);
-            this.Controls.Add((Control)this.txtName);
-            this.Controls.Add((Control)this.lblCatchmentID);
+            this.Controls.Add(this.btnNameFind);
+            this.Controls.Add(this.btnEditSegmentclass);
+            this.Controls.Add(this.cmbSegmentclass);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.txtName);
+            this.Controls.Add(this.lblCatchmentID);
             this.Name = nameof(He7Building2DControl);
             this.ResumeLayout(false);
             this.PerformLayout();
