@@ -115,8 +115,8 @@ namespace FOG.Project.HystemExtran7.Assistants
             {
                 foreach (var row in cursor.Rows)
                 {
-                    var temp = evdaniaSystem.CreateEntity<T>();
-                    temp.Name = inputElem.GetRowValue<string>(row, idFieldName);
+                    var entity = evdaniaSystem.CreateEntity<T>();
+                    entity.Name = inputElem.GetRowValue<string>(row, idFieldName);
                 }
             }
         }

@@ -206,11 +206,11 @@ namespace FOG.Project.HystemExtran7.Catchment.RunoffConcentration
 
 						String id = element.GetRowValue<String>(feature, element.Fields.IDFieldName);
 
-						IArea feature_ = feature.Shape as IArea;
+						IArea shapeArea = feature.Shape as IArea;
 						// Shapes that are not areas, and areas under 1 square unit, are skipped
 						// and counted as ignored. They get no entry in the time dictionaries, so
 						// the update pass leaves them unchanged.
-						if (feature_ == null || feature_.Area < 1)
+						if (shapeArea == null || shapeArea.Area < 1)
 						{
 							NumberOfItemsIgnored++;
 							continue;
