@@ -190,7 +190,7 @@ namespace FOG.Project.HystemExtran7.BatchRenaming
         {
             var element = m_structure["TabularData"];
             // Only TabularData rows of Type 1 are tied to manholes.
-            var baseQuery = FogQueryConstructor.FieldEquals(element, "Type", 1);
+            var baseQuery = FogQueryConstructor.FieldEquals(element, "Type", (int)TabularDataTypes.BasinSurface);
             UpdateElement(element, "CurveID", manholesToProcess, mapping, progressBar, baseQuery);
         }
         /// <summary>
@@ -203,7 +203,7 @@ namespace FOG.Project.HystemExtran7.BatchRenaming
         {
             var element = m_structure["TabularData"];
             // Type values 2, 3 and 4 are the TabularData rows tied to pipes.
-            var relevantTypes = new List<int>{4, 3, 2};
+            var relevantTypes = new List<int>{(int)TabularDataTypes.ThrottleCurve, (int)TabularDataTypes.PumpingCurveOnOff, (int)TabularDataTypes.PumpingCurveRefLine};
             var baseQuery = FogQueryConstructor.FieldInList(element, "Type", relevantTypes);
             UpdateElement(element, "CurveID", pipesToProcess, mapping, progressBar, baseQuery);
         }
@@ -218,8 +218,8 @@ namespace FOG.Project.HystemExtran7.BatchRenaming
         {
             var element = m_structure["TimeSeriesSet"];
             // Time series of Type 1 or 2 are the ones renamed for manholes.
-            var baseQuery = FogQueryConstructor.FieldEquals(element, "Type", 1);
-            baseQuery = FogQueryConstructor.Or(baseQuery, FogQueryConstructor.FieldEquals(element, "Type", 2));
+            var baseQuery = FogQueryConstructor.FieldEquals(element, "Type", (int)TimeSeriesTypes.OutletLevelHours);
+            baseQuery = FogQueryConstructor.Or(baseQuery, FogQueryConstructor.FieldEquals(element, "Type", (int)TimeSeriesTypes.OutletLevelTimestamp));
             UpdateElement(element, "CurveID", manholesToProcess, mapping, progressBar, baseQuery);
         }
 

@@ -139,7 +139,7 @@ namespace FOG.Project.HystemExtran7.Catchment.InflowLimitation
                     ((ESRI.ArcGIS.Geodatabase.IFeatureBuffer)buffer).Shape = GeometryUtils.CreateCopy(parameter.Location);
 
                     element.SetRowValue(buffer, "StormwaterTreatmentID", parameter.Id);
-                    element.SetRowValue(buffer, "Type", 4);
+                    element.SetRowValue(buffer, "Type", (int)StormwaterTreatmentType.DischargeLimitation);
                     element.SetRowValue(buffer, "MinThrottleFlowRate", parameter.RainFlowLimitation);
                     element.SetRowValue(buffer, "InletID", parameter.Pipe);
                 }
