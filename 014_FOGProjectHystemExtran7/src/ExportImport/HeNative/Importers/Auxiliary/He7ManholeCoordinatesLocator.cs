@@ -54,8 +54,8 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Importers.Auxiliary
             }
 
             // Non-node entities fall back to a cached manhole position when a name is given and
-            // the mode is not the zero value.
-            if (importMode != 0 && !String.IsNullOrEmpty(knotenName))
+            // the mode is not NewOrReplace.
+            if (importMode != He7NativeImportExportMode.NewOrReplace && !String.IsNullOrEmpty(knotenName))
             {
                 return GetExistingManholeCoordinates(knotenName);
             }
