@@ -11,8 +11,7 @@ public interface IProcessStarter
 	event MessageEventHandler Finished;
 	event MessageEventHandler Exited;
 	/// <summary>
-	/// ProcessStarter implements this as Start(visible_), where true shows a window for the child
-	/// process.
+	/// True shows a window for the child process.
 	/// </summary>
 	bool Start(bool visible_ = true);
 	void Kill();
