@@ -9,7 +9,6 @@ using ESRI.ArcGIS.ADF.CATIDs;
 using FogHeInterfaces;
 using FOG.Common;
 using FOG.Interfaces;
-using FOG.Project.HystemExtran7.Design.FOG.Project.HystemExtran7.Design;
 using FOG.Project.HystemExtran7.Design;
 using ESRI.ArcGIS.Geometry;
 

@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using FOG.Project.HystemExtran7.Design.FOG.Project.HystemExtran7.Design;
+using FOG.Project.HystemExtran7.Design;
 using Fog.Extension.Impl;
 using FOG.Interfaces;
 using ESRI.ArcGIS.Geometry;

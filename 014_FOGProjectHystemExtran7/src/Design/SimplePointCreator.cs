@@ -7,7 +7,7 @@ using FOG.Common;
 using FOG.Interfaces;
 using FOG.Project.Structure;
 
-namespace FOG.Project.HystemExtran7.Design.FOG.Project.HystemExtran7.Design
+namespace FOG.Project.HystemExtran7.Design
 {
     /// <summary>
     /// Inserts single point features with a fresh unique ID into a point element.

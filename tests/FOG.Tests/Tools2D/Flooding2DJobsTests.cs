@@ -13,7 +13,7 @@ using FOG.Common.ProgressBars;
 using FOG.Interfaces;
 using FOG.Project.HystemExtran7.Catchment;
 using FOG.Project.HystemExtran7.Catchment.Division;
-using FOG.Project.HystemExtran7.Design.FOG.Project.HystemExtran7.Design;
+using FOG.Project.HystemExtran7.Design;
 using FOG.Project.HystemExtran7.FOG2DTools;
 using FOG.Project.HystemExtran7.FOG2DTools.ControlSections;
 using FOG.Project.HystemExtran7.FOG2DTools.AutomaticAssignment;
