@@ -154,7 +154,7 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.GalmevikStormEvents
 							}
 							else
 							{
-								values[rasterPixelX, rasterPixelY] = 0; // see (CORE-4248)
+								values[rasterPixelX, rasterPixelY] = 0;
 							}
 						}
 					}
