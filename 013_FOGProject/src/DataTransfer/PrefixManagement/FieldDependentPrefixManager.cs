@@ -26,9 +26,10 @@ namespace FOG.Project.DataTransfer.PrefixManagement
             {
                 string rowValue = fogElement.GetRowValue<string>(featureBuffer, fieldDependentSynonymRule.FieldName);
                 string masterFieldValue = fogElement.GetRowValue<string>(featureBuffer, fieldDependentSynonymRule.MasterFieldName);
-                // A master value with no rule makes the dictionary indexer throw. Rules therefore
-                // need to cover every master value that can occur.
-                string newValue = fieldDependentSynonymRule.Synonyms[masterFieldValue].GetByTypeSynonym(rowValue);
+                // A null master value, or one that no rule covers, leaves the field as it is.
+                FOGStringSynonymDictionary<string> synonyms;
+                if (masterFieldValue == null || !fieldDependentSynonymRule.Synonyms.TryGetValue(masterFieldValue, out synonyms)) continue;
+                string newValue = synonyms.GetByTypeSynonym(rowValue);
 
                 if (!string.IsNullOrEmpty(newValue))
                 {
