@@ -60,11 +60,11 @@ namespace FOG.Project
 		{
 			IFogField destinationField = field.Origin.OriginField;
 
-			// The first time an element is seen, only an empty list is created and the method
-			// returns; later calls clone a matching entry.
+			// The first time an element is seen, its list is created with a clone of this field's
+			// origin; later calls add one unless a relationship to this field is already listed.
 			if (destinationField.Destinations != null && !destinationField.Destinations.ContainsKey(element.FOGName))
 			{
-				destinationField.Destinations.Add(element.FOGName, new List<IFogRelationship>());
+				destinationField.Destinations.Add(element.FOGName, new List<IFogRelationship> { field.Origin.Clone() });
 				return;
 			}
 
@@ -73,9 +73,10 @@ namespace FOG.Project
 					r.DestinationElementName == element.FOGName &&
 					r.DestinationFieldName == field.FOGName)
 				{
-					destinationField.Destinations[element.FOGName].Add(r.Clone());
-					break;
+					return;
 				}
+
+			destinationField.Destinations[element.FOGName].Add(field.Origin.Clone());
 		}
 
 		private static void UpdateReverseRelationships(IFogElement element, IFogField field)
