@@ -314,12 +314,12 @@ namespace FOG.Project
                         #endregion
                         #region inserting new items
 
-                        // Only sections with no OID yet (below 0) are inserted. A section that is
-                        // both added and deleted also matches here, so it is inserted as well.
+                        // Only sections with no OID yet (below 0) are inserted. A section that was
+                        // added and then deleted has no row and is skipped.
                         itemsToRemove = m_sections.FindAll(
                             delegate(IFogLongitudinalSection item)
                             {
-                                return (item != null && (item.IsAdded && item.OID < 0));
+                                return (item != null && (item.IsAdded && !item.IsDeleted && item.OID < 0));
                             });
                         if (itemsToRemove.Count > 0)
                         {

@@ -46,6 +46,22 @@ namespace FOG.Tests.LongitudinalProfile
             }
         }
 
+        [Fact]
+        public void A_new_section_removed_or_cleared_before_saving_is_not_stored()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFogLongitudinalSectionCollection sections = fixture.Structure.LongitudinalSections;
+                sections.Remove(sections.Add());
+                sections.Add();
+                sections.Clear();
+
+                Assert.True(sections.Save());
+                sections.Load();
+                Assert.Empty(sections);
+            }
+        }
+
         private static void Click(Form dialog, string text) =>
             He7ProjectFixture.Controls(dialog).OfType<Button>().Single(b => b.Text == text).PerformClick();
     }
