@@ -28,8 +28,7 @@ namespace FOG.Project.Structure.Core
 
         public override int FeatureCount
         {
-            // Reports the count of the whole feature class, not only the selected features.
-            get { return Element.FeatureCount; }
+            get { return Element.SelectedFeatureCount; }
         }
     }
 }
