@@ -136,8 +136,7 @@ namespace FOG.Project
             }
 
             /// <summary>
-            /// Indexed mode takes a snapshot. Rows added to the parent afterwards are not seen, and
-            /// rows with Assigned false are included, unlike the fallback lookups.
+            /// Indexed mode takes a snapshot. Rows added to the parent afterwards are not seen.
             /// </summary>
             public void PrepareIndexedAccess(int approximateRequestCount)
             {
@@ -171,9 +170,8 @@ namespace FOG.Project
 
 
             /// <summary>
-            /// In indexed mode the caller receives the index's own shared collection, so adding to
-            /// the result changes later lookups. A key that is not found yields a fresh empty
-            /// collection.
+            /// Like the fallback lookups, only rows with Assigned true are returned. A key that is
+            /// not found yields a fresh empty collection.
             /// </summary>
             protected IFogConnectionTableRowCollection FindItemsByKey(string key)
             {
@@ -186,7 +184,7 @@ namespace FOG.Project
                     IFogConnectionTableRowCollection collection;
                     if (m_collectionsByConnectionPointId.TryGetValue(key, out collection))
                     {
-                        return collection;
+                        return m_parent.CreateInstance(collection.Where(row => row.Assigned));
                     }
                     else
                     {
