@@ -180,6 +180,13 @@ namespace FOG.Project
 		public override void Clear()
 		{
 			base.Clear();
+			foreach (SortedList<IComparable, IFogRow> rows in m_rowsById.Values)
+			{
+				foreach (IFogRow row in rows.Values)
+				{
+					row.RowValueChanged -= OnRowValueChanged;
+				}
+			}
 			m_rowsById.Clear();
 		}
 

@@ -126,6 +126,13 @@ namespace FOG.Project
         public override void Clear()
 		{
 			base.Clear();
+			foreach (IList<IFogRow> rows in m_rowsById.Values)
+			{
+				foreach (IFogRow row in rows)
+				{
+					row.RowValueChanged -= OnRowValueChanged;
+				}
+			}
 			m_rowsById.Clear();
 		}
 

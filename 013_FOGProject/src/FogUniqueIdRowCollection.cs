@@ -73,6 +73,10 @@ namespace FOG.Project
         public override void Clear()
         {
             base.Clear();
+            foreach (IFogRow row in m_rowById.Values)
+            {
+                row.RowValueChanged -= OnRowValueChanged;
+            }
             m_rowById.Clear();
         }
 
