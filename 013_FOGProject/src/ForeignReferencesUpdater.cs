@@ -88,8 +88,9 @@ namespace FOG.Project
 								try
 								{
 									// Stored values are converted to T before the lookup. Values
-									// that cannot be converted throw InvalidCastException, are
-									// caught and skipped, and the field is left unchanged.
+									// that cannot be converted throw InvalidCastException,
+									// FormatException or OverflowException, are caught and
+									// skipped, and the field is left unchanged.
 									var k = (T) Convert.ChangeType(nvalue, tvalue);
 
 									object newValue;
@@ -101,6 +102,8 @@ namespace FOG.Project
 									}
 								}
 								catch (InvalidCastException) {}
+								catch (FormatException) {}
+								catch (OverflowException) {}
 							}
 						}
 

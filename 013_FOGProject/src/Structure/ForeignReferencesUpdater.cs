@@ -236,6 +236,10 @@ namespace FOG.Project.Structure
                     }
                     catch ( InvalidCastException )
                     {}
+                    catch ( FormatException )
+                    {}
+                    catch ( OverflowException )
+                    {}
                 }
             }
 
@@ -275,6 +279,10 @@ namespace FOG.Project.Structure
                                 }
                             }
                             catch ( InvalidCastException )
+                            {}
+                            catch ( FormatException )
+                            {}
+                            catch ( OverflowException )
                             {}
                         }
                     }
