@@ -53,17 +53,17 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.Cad
         protected abstract void SetCatchmentValues(IFeatureBuffer catchmentBuffer, ImportPipeInfo pipe, IFogElement catchmentElement, double perviousArea);
 
         /// <summary>
-        /// NewLinesOnly accepts only pipes that already have assigned catchments, while
-        /// ModifiedLines accepts only pipes that have none. All other modes accept every pipe.
+        /// NewLinesOnly accepts only pipes that have no assigned catchments yet, while
+        /// ModifiedLines accepts only pipes that already have some. All other modes accept every pipe.
         /// </summary>
         private bool CanNotAddCatchment(string pipeId)
         {
             switch (ImportContext.TransferMode)
             {
                 case ImportDataTransferMode.NewLinesOnly:
-                    return !AssignmentsByInlet.ContainsName(pipeId);
-                case ImportDataTransferMode.ModifiedLines:
                     return AssignmentsByInlet.ContainsName(pipeId);
+                case ImportDataTransferMode.ModifiedLines:
+                    return !AssignmentsByInlet.ContainsName(pipeId);
             }
             return false;
         }
