@@ -242,25 +242,25 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign.Automatic
                     );
 
                 simplifiedRunoffAreaAssignment.StormInletId = closestApplicableStormConnectionPoint.Id;
+            }
 
-                //connect sanitary if sanitary not connected yet, not storm source and there can exist sanitary connection point
-                if (!existingConnectionTypes.Contains(HeSewerType.Sanitary) &&
-                    runoffSource.SewerType != HeSewerType.Storm &&
-                    closestApplicableSanitaryConnectionPoint != null)
-                {
-                    connectionsToCreate.Add
-                        (
-                            new HeConnectionTableRow
-                                (-1,
-                                 closestApplicableSanitaryConnectionPoint.Id,
-                                 runoffSource.AreaType.Element.DBName,
-                                 runoffSource.AreaId,
-                                 false,
-                                 true)
-                        );
+            //connect sanitary if sanitary not connected yet, not storm source and there can exist sanitary connection point
+            if (!existingConnectionTypes.Contains(HeSewerType.Sanitary) &&
+                runoffSource.SewerType != HeSewerType.Storm &&
+                closestApplicableSanitaryConnectionPoint != null)
+            {
+                connectionsToCreate.Add
+                    (
+                        new HeConnectionTableRow
+                            (-1,
+                             closestApplicableSanitaryConnectionPoint.Id,
+                             runoffSource.AreaType.Element.DBName,
+                             runoffSource.AreaId,
+                             false,
+                             true)
+                    );
 
-                    simplifiedRunoffAreaAssignment.SanitaryInletId = closestApplicableSanitaryConnectionPoint.Id;
-                }
+                simplifiedRunoffAreaAssignment.SanitaryInletId = closestApplicableSanitaryConnectionPoint.Id;
             }
 
             // The result can hold an empty list; the caller treats that as nothing to do.
