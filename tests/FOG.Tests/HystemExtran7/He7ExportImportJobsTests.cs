@@ -115,6 +115,34 @@ namespace FOG.Tests.HystemExtran7
         }
 
         [Fact]
+        public void Exporting_a_structure_in_update_mode_replaces_its_nodes_in_the_database_and_doubles_none()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                string path = Path.Combine(fixture.ProjectFolder, "Existing.idbm");
+                var existing = new He7NativeObjectModel();
+                existing.New(path);
+                existing.CreateEntity<BauwerkDO>("B1");
+                BauwerkKnotenDO old = existing.CreateEntity<BauwerkKnotenDO>();
+                old.Bauwerk = "B1";
+                old.Knoten = "S1";
+                existing.Save();
+                existing.Close();
+                fixture.AddArea("Bauwerk", "B1", 0, 0, 10, 10);
+                IFeature node = fixture.AddPoint("BauwerkKnoten", "K1", 5, 5);
+                fixture.Structure["BauwerkKnoten"].SetRowValue(node, "BauwerkId", "B1");
+                fixture.Structure["BauwerkKnoten"].SetRowValue(node, "KnotenId", "S2");
+                node.Store();
+
+                Export(fixture, path, He7NativeImportExportMode.Update);
+
+                var model = new He7NativeObjectModel();
+                model.Load(path, null);
+                Assert.Equal(new[] { "B1|S2" }, model.GetList<BauwerkKnotenDO>().Select(n => n.Bauwerk + "|" + n.Knoten));
+            }
+        }
+
+        [Fact]
         public void Two_manholes_of_one_name_stop_the_export_and_leave_no_database_behind()
         {
             using (var fixture = new He7ProjectFixture())

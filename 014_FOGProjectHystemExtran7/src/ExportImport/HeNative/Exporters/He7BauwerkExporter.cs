@@ -150,8 +150,8 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Exporters
                 {
                     foreach (var item in existing)
                     {
-                        // Deletion is by structure name, once for each existing item.
-                        model.DeleteEntity<T>(bauwerkName);
+                        // Each existing item is deleted itself, as the structure name is not its name.
+                        model.NativeObjectModel.Delete((IBusinessEntity)item);
                     }
                 }
             }
