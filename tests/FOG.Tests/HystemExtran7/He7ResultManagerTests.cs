@@ -51,6 +51,36 @@ namespace FOG.Tests.HystemExtran7
         }
 
         [Fact]
+        public void Importing_a_long_term_series_database_loads_the_long_term_values_of_its_manholes()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                fixture.AddManhole("S1", 0, 0, 10.5);
+                string database = WriteResultDatabase(fixture.ProjectFolder, "Serie.idbr", "LZ-HE-SERIE", 11.25);
+                var data = new DataSet();
+                data.ReadXml(database, XmlReadMode.ReadSchema);
+                DataTable longTerm = data.Tables.Add("LANGZEITDATENKNOTEN");
+                longTerm.Columns.Add("bezeichnung", typeof(string));
+                longTerm.Columns.Add("einstauHaeufigkeit", typeof(double));
+                longTerm.Rows.Add("S1", 0.5);
+                data.WriteXml(database, XmlWriteMode.WriteSchema);
+                IFogResultManager manager = fixture.Structure.Simulation.ResultManager;
+
+                using (HiddenWindow.TryCreate(fixture.Host.Application, new StringWriter()))
+                {
+                    manager.ImportResult(database, new ResultImportOptions { LoadResultsImmediately = true });
+                }
+
+                IFogElement results = fixture.Structure["ResultsManhole"];
+                using (FOGCursor cursor = FOGCursor.MakeSearchCursor(results.ESRITable, null, true))
+                {
+                    Assert.True(cursor.GetNext());
+                    Assert.Equal(0.5, Convert.ToDouble(results.GetRowValue(cursor.CurrentRow, "LzFillingFrequency")), 3);
+                }
+            }
+        }
+
+        [Fact]
         public void Closing_the_project_releases_the_loaded_result()
         {
             using (var fixture = new He7ProjectFixture())

@@ -46,6 +46,9 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Results
                                         resultTypes.Contains( He7ResultType.LZ_HE_EINZEL );
             bool aImportDryWeatherOrLongTermResult = resultTypes.Contains( He7ResultType.HYSTEM ) ||
                                                      resultTypes.Contains( He7ResultType.LZ_HE_SERIE );
+            // Long-term node values are read with the hydrodynamic results and for a long-term
+            // series.
+            bool aImportLongTermResult = aImportMaxWaterLevel || resultTypes.Contains( He7ResultType.LZ_HE_SERIE );
 
             // With none of the relevant result types requested, nothing is read and the progress
             // bar is left untouched.
@@ -58,7 +61,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Results
             List<StammdatenElement> aStammdatenElement = GetStammdatenElement();
             List<StammdatenKnoten>  aStammKnoten       = GetStammKnoten();
 
-            if (aImportMaxWaterLevel)
+            if (aImportLongTermResult)
             {
                 // The weights give the dry-weather share ten times the progress of each other
                 // pass. With three shares that is 1/12, 10/12 and 1/12.
@@ -89,7 +92,7 @@ namespace FOG.Project.HystemExtran7.ExportImport.HeNative.Results
             }
 
             // The long-term share exists only when the three-weight layout was prepared.
-            if (aImportMaxWaterLevel)
+            if (aImportLongTermResult)
             {
                 using (IFogProgressBar aShareCoverer = progressBar.CreateShareCoverer())
                 {
