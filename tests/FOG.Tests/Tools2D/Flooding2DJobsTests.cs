@@ -183,6 +183,41 @@ namespace FOG.Tests.Tools2D
         }
 
         [Fact]
+        public void The_intersection_of_the_model_cells_with_a_rain_raster_carries_the_cell_id_and_the_rain_value()
+        {
+            using (var fixture = Open2DProject())
+            {
+                ISpatialReference spatialReference = fixture.Structure["Measures"].ESRISpatialReference;
+                string gdb = Path.Combine(fixture.ProjectFolder, "Oak.gdb");
+                GdbUtils.CreateWorkspace(gdb);
+                // 2 x 2 cells of 10 m, each with a rain value of 5.
+                IRasterDataset dataset = ((IRasterWorkspace2)GdbUtils.OpenGeodatabaseBasedRaterWorkspace(gdb)).CreateRasterDataset(
+                    "oak05", "GRID", GeometryUtils.CreatePointAsIs(0, 0), 2, 2, 10, 10, 1, rstPixelType.PT_LONG, spatialReference, true);
+                IRaster raster = ((IRasterDataset2)dataset).CreateFullRaster();
+                var size = new PntClass();
+                size.SetCoords(2, 2);
+                var block = (IPixelBlock3)raster.CreatePixelBlock(size);
+                block.set_PixelData(0, new[,] { { 5, 5 }, { 5, 5 } });
+                ((IRasterEdit)raster).Write(new PntClass(), block);
+                ((IRasterEdit)raster).Refresh();
+                var fields = new List<IField> { GdbUtils.CreateField("ID", "ID", esriFieldType.esriFieldTypeInteger) };
+                IFeatureClass topo = GdbUtils.CreateFeatureClass(fixture.Structure.Workspace, "Topo", esriGeometryType.esriGeometryPolygon, spatialReference, fields);
+                IFeature cell = topo.CreateFeature();
+                cell.Shape = GeometryUtils.CreateRectanglePolygon(((IRasterProps)raster).Extent);
+                cell.set_Value(topo.FindField("ID"), 7);
+                cell.Store();
+                IFeatureClass rain = new RasterFeatureClassProvider().CreateRasterFeatureClass(dataset, "oak05", new DummyProgressBar());
+
+                // The step of the rain series calculation whose pieces are then summed by cell id and rain value.
+                var intersection = (IFeatureClass)Step(new RainSeriesCalculator(), "CreateIntersectedFeatureClass", topo, rain, new DummyProgressBar());
+
+                IFeature piece = intersection.Search(null, false).NextFeature();
+                Assert.Equal(7, Convert.ToInt32(piece.get_Value(intersection.FindField("ID"))));
+                Assert.Equal(5, Convert.ToInt32(piece.get_Value(intersection.FindField("gridcode"))));
+            }
+        }
+
+        [Fact]
         public void A_feature_class_is_exported_as_xml_with_its_features()
         {
             using (var fixture = Open2DProject())

@@ -116,9 +116,9 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.GalmevikStormEvents
 			quickIntersectionClassConstructor.ContainerClass = modelFeatureClass;
 			quickIntersectionClassConstructor.InnerClass = rasterFeatureClass;
 			quickIntersectionClassConstructor.ProgressBar = progressBar;
-			// No attributes are joined here, yet the summing step reads "ID" and "gridcode" from
-			// the output, so it depends on those fields being present in the intersection result.
-			quickIntersectionClassConstructor.AttributeJoiningPolicy = QuickIntersectionAttributes.OnlyOid;
+			// All attributes are joined, as the summing step reads "ID" and "gridcode" from the
+			// output.
+			quickIntersectionClassConstructor.AttributeJoiningPolicy = QuickIntersectionAttributes.All;
 			quickIntersectionClassConstructor.OutputGeometryType = QuickIntersectionOutputGeometry.SameAsInput;
 			// The cluster tolerance comes from the model's spatial reference, so both inputs are
 			// snapped at the model's resolution.
