@@ -29,6 +29,7 @@ using FOG.Tests.Support;
 using Xunit;
 using InletGenerator = FOG.Project.HystemExtran7.FOG2DTools.InletGenerator.InletGenerator;
 using TrenchTool = FOG.Project.HystemExtran7.FOG2DTools.TrenchTool.TrenchTool;
+using InfiltrationSwaleTool = FOG.Project.HystemExtran7.FOG2DTools.InfiltrationSwaleTool.InfiltrationSwaleTool;
 
 namespace FOG.Tests.Tools2D
 {
@@ -622,6 +623,44 @@ namespace FOG.Tests.Tools2D
                 while (!"KQ2".Equals(kq2.get_Value(summary.FindField("Kontrollquerschnitt")))) kq2 = cursor.NextRow();
                 Assert.Equal(2.5, Convert.ToDouble(kq2.get_Value(summary.FindField("Abfluss_0"))));
                 Assert.IsType<DBNull>(kq2.get_Value(summary.FindField("Abfluss_1")));
+            }
+        }
+
+        [Fact]
+        public void A_swale_without_an_elevation_change_gives_a_measure_without_one()
+        {
+            using (var fixture = Open2DProject())
+            {
+                foreach (string elementName in new[] { "RunoffParameters", "Groundtypes" })
+                {
+                    IFogElement element = fixture.Structure[elementName];
+                    IRow row = element.ESRITable.CreateRow();
+                    element.SetRowValue(row, element.Fields.IDFieldName, "1");
+                    row.Store();
+                }
+                ISpatialReference spatialReference = fixture.Structure["Measures"].ESRISpatialReference;
+                var fields = new List<IField> { GdbUtils.CreateField("Depth", "Depth", esriFieldType.esriFieldTypeDouble) };
+                IFeatureClass swales = GdbUtils.CreateFeatureClass(fixture.Structure.Workspace, "Swales", esriGeometryType.esriGeometryPolygon, spatialReference, fields);
+                foreach (var (x, depth) in new (double, object)[] { (0, -0.5), (20, DBNull.Value) })
+                {
+                    IFeature swale = swales.CreateFeature();
+                    swale.Shape = Flooding2DElements.Square(x, 0, 10);
+                    swale.set_Value(swales.FindField("Depth"), depth);
+                    swale.Store();
+                }
+                fixture.Host.Application.MxDocument.FocusMap.AddLayer(CartoUtils.CreateFeatureLayer("Swales", swales));
+
+                fixture.Answer("InfiltrationSwaleToolForm", dialog =>
+                {
+                    var boxes = He7ProjectFixture.Controls(dialog).OfType<System.Windows.Forms.ComboBox>().ToList();
+                    boxes[0].SelectedItem = boxes[0].Items.Cast<object>().First(item => item.ToString() == "Swales");
+                    boxes[1].SelectedItem = "Depth";
+                    He7ProjectFixture.Controls(dialog).OfType<System.Windows.Forms.Button>().Single(b => b.Text == "OK").PerformClick();
+                }, new InfiltrationSwaleTool(fixture.Structure).CreateSwales);
+
+                IFogElement measures = fixture.Structure["Measures"];
+                Assert.Equal(new object[] { -0.5, null },
+                             fixture.Features("Measures").OrderBy(f => f.Shape.Envelope.XMin).Select(f => measures.GetRowValue(f, "ElevationChange")));
             }
         }
 

@@ -232,13 +232,11 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.InfiltrationSwaleTool
             using (var searchCursor = FOGCursor.MakeSearchCursor(layerClass, null, true))
             using (var insertCursor = FOGCursor.MakeInsertCursor(element.ESRIFeatureClass, true))
             {
-                // One buffer is reused for every inserted feature; the shape and id are
-                // overwritten each time, and mapped fields are written only when the source value
-                // is not null.
-                var buffer = GdbUtils.CreateFeatureBuffer(element.ESRIFeatureClass);
-
+                // Each inserted feature gets a new buffer, and mapped fields are written only
+                // when the source value is not null.
                 foreach (var row in searchCursor.Features)
                 {
+                    var buffer = GdbUtils.CreateFeatureBuffer(element.ESRIFeatureClass);
                     buffer.Shape = row.ShapeCopy;
                     string newId = element.GetNewUniqueId();
                     element.SetRowValue(buffer, element.Fields.IDFieldName, newId);
