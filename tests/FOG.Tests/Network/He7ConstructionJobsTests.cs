@@ -112,6 +112,67 @@ namespace FOG.Tests.Network
             }
         }
 
+        [Theory]
+        [InlineData(typeof(NewManholesTool))]
+        [InlineData(typeof(FOG.Extension.Network.Design.NewManholesTool))]
+        public void A_manhole_clicked_in_a_map_of_a_coarser_coordinate_system_is_stored_on_the_grid_of_the_manholes(Type toolType)
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                // The map's coordinate system rounds to 10 m; the manholes' class keeps its own, fine grid.
+                ISpatialReference mapReference = new SpatialReferenceEnvironmentClass().CreateProjectedCoordinateSystem(25832);
+                ((ISpatialReferenceResolution)mapReference).set_XYResolution(true, 10);
+                fixture.Host.Application.MxDocument.FocusMap.SpatialReference = mapReference;
+                ((IMxDocument)fixture.Host.Application.Document).ActiveView.Extent = new EnvelopeClass { XMin = -10, YMin = -50, XMax = 110, YMax = 50 };
+                ((IEditor)fixture.Host.Application.FindExtensionByName("ESRI Object Editor")).StartEditing(fixture.Workspace);
+                var item = (HostCommandItem)fixture.Host.Application.HostCommandBars.Find(fixture.Host.Registrar.Find(toolType.FullName).ClsidText);
+                var tool = (ITool)item.EnsureCommand();
+                typeof(Fog.Extension.Impl.FogBaseMxCommandItem).GetMethod("OnClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tool, null);
+                ((IMxApplication)fixture.Host.Application).Display.DisplayTransformation.FromMapPoint(GeometryUtils.CreatePointAsIs(12.3, 5.3), out int x, out int y);
+                IPoint clicked = new ApplicationContext(fixture.Host.Application).DefaultMapContext.GetMapPointFromMouseCoord(x, y);
+
+                fixture.Answer("NoDialogExpected", dialog => { }, () => tool.OnMouseDown(1, 0, x, y));
+
+                Assert.Equal(string.Empty, fixture.Output.ToString());
+                IFeature manhole = fixture.Structure["Manhole"].ESRIFeatureClass.Search(null, false).NextFeature();
+                var stored = (IPoint)manhole.Shape;
+                Assert.True(Math.Abs(stored.X - clicked.X) < 0.01 && Math.Abs(stored.Y - clicked.Y) < 0.01, stored.X + " " + stored.Y + " for " + clicked.X + " " + clicked.Y);
+            }
+        }
+
+        [Theory]
+        [InlineData(typeof(SplitPipeByNewManholeTool))]
+        [InlineData(typeof(FOG.Extension.Network.Design.SplitPipeByNewManholeTool))]
+        public void A_manhole_splitting_a_pipe_in_a_map_of_a_coarser_coordinate_system_is_stored_on_the_pipe(Type toolType)
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                fixture.AddPipe("H1", fixture.AddManhole("S1", 0, 0, 10), fixture.AddManhole("S2", 100, 37, 9));
+                // The map's coordinate system rounds to 10 m; the manholes' class keeps its own, fine grid.
+                ISpatialReference mapReference = new SpatialReferenceEnvironmentClass().CreateProjectedCoordinateSystem(25832);
+                ((ISpatialReferenceResolution)mapReference).set_XYResolution(true, 10);
+                fixture.Host.Application.MxDocument.FocusMap.SpatialReference = mapReference;
+                ((IMxDocument)fixture.Host.Application.Document).ActiveView.Extent = new EnvelopeClass { XMin = -10, YMin = -50, XMax = 110, YMax = 50 };
+                ((IEditor)fixture.Host.Application.FindExtensionByName("ESRI Object Editor")).StartEditing(fixture.Workspace);
+                var item = (HostCommandItem)fixture.Host.Application.HostCommandBars.Find(fixture.Host.Registrar.Find(toolType.FullName).ClsidText);
+                var tool = (ITool)item.EnsureCommand();
+                typeof(Fog.Extension.Impl.FogBaseMxCommandItem).GetMethod("OnClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tool, null);
+                ((IMxApplication)fixture.Host.Application).Display.DisplayTransformation.FromMapPoint(GeometryUtils.CreatePointAsIs(32.4, 11.988), out int x, out int y);
+
+                fixture.Answer("NoDialogExpected", dialog => { }, () => tool.OnMouseDown(1, 0, x, y));
+
+                Assert.Equal(string.Empty, fixture.Output.ToString());
+                IFogElement manholes = fixture.Structure["Manhole"];
+                Assert.Equal(3, manholes.RowCount);
+                IFeatureCursor cursor = manholes.ESRIFeatureClass.Search(null, false);
+                for (IFeature m = cursor.NextFeature(); m != null; m = cursor.NextFeature())
+                {
+                    var at = (IPoint)m.Shape;
+                    Assert.True(Math.Abs(at.Y - at.X * 0.37) < 0.01, manholes.GetRowValue(m, "ManholeID") + " at " + at.X + " " + at.Y);
+                }
+            }
+        }
+
         [Fact]
         public void Moving_the_selected_manhole_moves_it_alone()
         {

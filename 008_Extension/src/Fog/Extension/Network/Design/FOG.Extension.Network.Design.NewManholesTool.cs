@@ -120,9 +120,9 @@ namespace FOG.Extension.Network.Design
                 if (existingManholeReference != null) return;
                 Context.DefaultMapContext.UpdateScreen();
                 // A copy is projected into the manholes class's spatial reference, leaving the map
-                // point unchanged. The copy is then calibrated against the map point's reference.
+                // point unchanged. The copy is then calibrated against the class's reference.
                 IPoint projectedPoint = GeometryUtils.Project(GeometryUtils.CreateCopy(point), m_manholesClass);
-                GeometryUtils.Calibrate(projectedPoint, point.SpatialReference);
+                GeometryUtils.Calibrate(projectedPoint, m_manholesClass);
                 CurrentProject.Structure.Network.CreateSeparateManhole(
                     new FogNewManholeSource { ManholeToCreate = new NewManholeToCreate(projectedPoint) });
                 // The new manhole is added to the snapping cache so the next mouse move can snap

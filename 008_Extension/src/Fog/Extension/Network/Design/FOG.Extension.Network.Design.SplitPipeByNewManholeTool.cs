@@ -106,7 +106,7 @@ namespace FOG.Extension.Network.Design
 
       // Because geometry of new manhole is stored with easting/northing values of the current sourt reference we ahve to do this:
       IPoint correctManholePoint = Common.GeometryUtils.CopyAndProject<IPoint>(rawSplitPoint, m_manholeElement.ESRISpatialReference);
-      Common.GeometryUtils.Calibrate(correctManholePoint, rawSplitPoint.SpatialReference); // M-Value in newNodePoint is needed in HasPipeEndPointNearby
+      Common.GeometryUtils.Calibrate(correctManholePoint, m_manholeElement.ESRISpatialReference); // M-Value in newNodePoint is needed in HasPipeEndPointNearby
 
       Common.FogWorkspaceEditingOperation editing = null;
       try

@@ -151,9 +151,9 @@ namespace Fog.Extension.Network.Design
                 Context.DefaultMapContext.UpdateScreen();
 
                 IPoint projectedPoint = GeometryUtils.Project(GeometryUtils.CreateCopy(mapPoint), m_manholesClass);
-                // The projected copy is calibrated to the map point's reference before the manhole
-                // is created.
-                projectedPoint.Calibrate(mapPoint.SpatialReference);
+                // The projected copy is calibrated to the manholes class's reference before the
+                // manhole is created.
+                projectedPoint.Calibrate(m_manholesClass);
                 
                 CurrentProject.Structure.Network.CreateSeparateManhole(
                     new FogNewManholeSource()

@@ -131,9 +131,9 @@ namespace Fog.Extension.Network.Design
             Context.DefaultMapContext.UpdateScreen();
             
             // The snapped point is copied into the manhole layer's spatial reference, then
-            // calibrated against the map point's reference.
+            // calibrated there.
             IPoint potentialManholePoint = GeometryUtils.CopyAndProject(mapPoint, m_manholeElement.ESRISpatialReference);
-            GeometryUtils.Calibrate(potentialManholePoint, mapPoint.SpatialReference);
+            GeometryUtils.Calibrate(potentialManholePoint, m_manholeElement.ESRISpatialReference);
 
             FogWorkspaceEditingOperation editingOperation = null;
             try
@@ -191,7 +191,7 @@ namespace Fog.Extension.Network.Design
             if (m_pipeSnappingAgent.SnapPoint(mapPoint))
             {
                 IPoint toSplitPoint = GeometryUtils.CopyAndProject(mapPoint, m_manholeElement.ESRISpatialReference);
-                GeometryUtils.Calibrate(toSplitPoint, mapPoint.SpatialReference);
+                GeometryUtils.Calibrate(toSplitPoint, m_manholeElement.ESRISpatialReference);
                 
                 if (FindPipeToSplit(toSplitPoint) >= 0) // Found a pipe to split.
                 {
