@@ -65,9 +65,10 @@ namespace FOG.GraphControls.CoordinatePrimitive
 		public ViewPort2D(IDomain2D physicalPort, Rectangle devicePort)
 		{
 			m_physicalPort = physicalPort;
-			// The physical port is stored here without the size restriction, and the deltas stay
-			// zero until DevicePort or PhysicalPort is assigned.
+			// The physical port is stored here without the size restriction; the deltas are
+			// calculated at once, so conversions work before DevicePort or PhysicalPort is assigned.
 			m_devicePort = NormRect(devicePort);
+			RecalculatePhysicalToDeviceRatio();
 			IsRestrictionUsed = true;
 		}
 
@@ -170,8 +171,8 @@ namespace FOG.GraphControls.CoordinatePrimitive
 			get { return m_physicalPort; }
 			set
 			{
-				// While the stored port is null, assignments are ignored completely. With only the
-				// shown constructors, that happens only when null is passed in.
+				// While the stored port is null, assignments are ignored completely. The constructors
+				// replace a null port by the default one, so that does not happen.
 				if (m_physicalPort != null)
 				{
 					// A null or empty value keeps the current port, but the deltas are still

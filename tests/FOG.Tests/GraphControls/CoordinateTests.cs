@@ -23,6 +23,16 @@ namespace FOG.Tests.GraphControls
         }
 
         [Fact]
+        public void A_new_2d_view_port_maps_its_ports_before_any_port_is_assigned()
+        {
+            var viewPort = new ViewPort2D(new Domain2D(100, 10, 50, 5), new Rectangle(40, 20, 200, 100));
+
+            Assert.Equal(new Point(240, 20), viewPort.ConvertToDevice(150, 15));
+            Assert.Equal(125, viewPort.ConvertToPhysical(new Point(140, 70)).X, 6);
+            Assert.Equal(new Point(50, 50), new ViewPort2D().ConvertToDevice(50, 50));
+        }
+
+        [Fact]
         public void A_reverse_1d_view_port_puts_the_physical_minimum_at_the_far_end_of_the_device_interval()
         {
             var viewPort = new ViewPort1D(0, 100, 10, 400, TypeViewPortDirection.Reverse);
