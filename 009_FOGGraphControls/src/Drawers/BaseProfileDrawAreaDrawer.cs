@@ -891,7 +891,7 @@ namespace FOG.GraphControls.Drawers
             // A segment with equal X at both ends marks a value change at a manhole.
             if (curveSegment.FromX == curveSegment.ToX)
             {
-                DrawCurveValueChangeAtManhole(curveSegment.FromX, fromPoint, toPoint, pipeObject, manholeWidth);
+                DrawCurveValueChangeAtManhole(curveSegment.FromX, ref fromPoint, ref toPoint, pipeObject, manholeWidth);
             }
 
             // рисуем кривую
@@ -905,15 +905,14 @@ namespace FOG.GraphControls.Drawers
             }
         }
 
-        private static void DrawCurveValueChangeAtManhole(double fromX, Point fromPoint, Point toPoint, IPipeObject pipeObject,
+        private static void DrawCurveValueChangeAtManhole(double fromX, ref Point fromPoint, ref Point toPoint, IPipeObject pipeObject,
             int manholeWidth)
         {
             if (fromX == pipeObject.FixUpX || fromX == pipeObject.FixUpNextX)
             {
                 // Moves the start point 2 * manholeWidth px outward, left at the pipe start and
-                // right at its end. Point is a struct and both points are copies, so the caller's
-                // fromPoint and toPoint stay unchanged and the line DrawCurveValueChangeAtManhole
-                // shapes is never drawn.
+                // right at its end. Both points are the caller's, so the line it then draws is
+                // the one shaped here.
                 fromPoint.X = fromX == pipeObject.FixUpX
                     ? fromPoint.X - 2 * manholeWidth
                     : fromPoint.X + 2 * manholeWidth;

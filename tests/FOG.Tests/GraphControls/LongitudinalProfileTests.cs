@@ -9,6 +9,7 @@ using ESRI.ArcGIS.Display;
 using ESRI.ArcGIS.Geometry;
 using FOG.GraphControls.Controls.Layout;
 using FOG.Interfaces;
+using FOG.Interfaces.Settings;
 using Xunit;
 
 namespace FOG.Tests.GraphControls
@@ -60,6 +61,43 @@ namespace FOG.Tests.GraphControls
             }
         }
     
+        [Fact]
+        public void A_pipe_curve_is_drawn_on_over_the_manhole_at_the_start_of_the_profile()
+        {
+            using (var dialog = new LongitudalProfileDialog { Size = new Size(800, 500) })
+            using (var bitmap = new Bitmap(600, 400))
+            using (Graphics graphics = Graphics.FromImage(bitmap))
+            {
+                // No project open: the profile manager sets the engine so.
+                BaseSetting.CurrentEngine = ProjectTypes.Unknown;
+                ((ILongitudalProfileDialog)dialog).CurrentProject = null;
+                var settings = new ProfileDialogSetting("fogLP");
+                settings.DiscardAllValuesToDefaults();
+                IFogContentPresentationSettings content = settings.ControlSettings.WorkArea.ContentPresentationSettings;
+                content.Pipe.Line.Color = Color.Lime;
+                ((CurveSetSetting)content.CurveLegend.CurveSet).AddCurve("Flow", "Flow", true, ProjectTypes.Unknown);
+                content.CurveLegend.CurveSet.GetCurve("Flow").Line.Color = Color.Magenta;
+                dialog.Settings = settings;
+                LongitudinalProfileDataset profile = TwoManholesAndAPipe();
+                profile.ResultElementSet.AddNewPipeCurveResultElement("Flow", "Flow", profile.MainProfileUnit).AddResultValue("H1", 98.5);
+                dialog.LoadData(profile);
+                dialog.ZoomAll();
+
+                dialog.DrawToCustomRectangle(graphics, new Rectangle(0, 0, 600, 400), false);
+
+                int FirstX(Color colour)
+                {
+                    for (int x = 0; x < 600; x++)
+                        for (int y = 0; y < 400; y++)
+                            if (bitmap.GetPixel(x, y).ToArgb() == colour.ToArgb())
+                                return x;
+                    return -1;
+                }
+                // The pipe starts at the manhole's right side; the curve goes on over the manhole.
+                Assert.True(FirstX(Color.Magenta) < FirstX(Color.Lime) - 2, FirstX(Color.Magenta) + " " + FirstX(Color.Lime));
+            }
+        }
+
         private static IDomain2D EmptyProfileShown()
         {
             using (var dialog = new LongitudalProfileDialog { Size = new Size(800, 500) })
