@@ -38,6 +38,23 @@ namespace FOG.Tests.Network
             return source;
         }
 
+        /// <summary>
+        /// Starts editing in a map whose coordinate system rounds to 10 m, while the manholes' class
+        /// keeps its own, fine grid, and clicks the tool.
+        /// </summary>
+        private static ITool ToolInACoarserMap(He7ProjectFixture fixture, Type toolType)
+        {
+            ISpatialReference mapReference = new SpatialReferenceEnvironmentClass().CreateProjectedCoordinateSystem(25832);
+            ((ISpatialReferenceResolution)mapReference).set_XYResolution(true, 10);
+            fixture.Host.Application.MxDocument.FocusMap.SpatialReference = mapReference;
+            ((IMxDocument)fixture.Host.Application.Document).ActiveView.Extent = new EnvelopeClass { XMin = -10, YMin = -50, XMax = 110, YMax = 50 };
+            ((IEditor)fixture.Host.Application.FindExtensionByName("ESRI Object Editor")).StartEditing(fixture.Workspace);
+            var item = (HostCommandItem)fixture.Host.Application.HostCommandBars.Find(fixture.Host.Registrar.Find(toolType.FullName).ClsidText);
+            var tool = (ITool)item.EnsureCommand();
+            typeof(Fog.Extension.Impl.FogBaseMxCommandItem).GetMethod("OnClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tool, null);
+            return tool;
+        }
+
         private static List<string> PipeLevels(He7ProjectFixture fixture)
         {
             IFogElement pipes = fixture.Structure["Pipe"];
@@ -119,15 +136,7 @@ namespace FOG.Tests.Network
         {
             using (var fixture = new He7ProjectFixture())
             {
-                // The map's coordinate system rounds to 10 m; the manholes' class keeps its own, fine grid.
-                ISpatialReference mapReference = new SpatialReferenceEnvironmentClass().CreateProjectedCoordinateSystem(25832);
-                ((ISpatialReferenceResolution)mapReference).set_XYResolution(true, 10);
-                fixture.Host.Application.MxDocument.FocusMap.SpatialReference = mapReference;
-                ((IMxDocument)fixture.Host.Application.Document).ActiveView.Extent = new EnvelopeClass { XMin = -10, YMin = -50, XMax = 110, YMax = 50 };
-                ((IEditor)fixture.Host.Application.FindExtensionByName("ESRI Object Editor")).StartEditing(fixture.Workspace);
-                var item = (HostCommandItem)fixture.Host.Application.HostCommandBars.Find(fixture.Host.Registrar.Find(toolType.FullName).ClsidText);
-                var tool = (ITool)item.EnsureCommand();
-                typeof(Fog.Extension.Impl.FogBaseMxCommandItem).GetMethod("OnClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tool, null);
+                ITool tool = ToolInACoarserMap(fixture, toolType);
                 ((IMxApplication)fixture.Host.Application).Display.DisplayTransformation.FromMapPoint(GeometryUtils.CreatePointAsIs(12.3, 5.3), out int x, out int y);
                 IPoint clicked = new ApplicationContext(fixture.Host.Application).DefaultMapContext.GetMapPointFromMouseCoord(x, y);
 
@@ -148,15 +157,7 @@ namespace FOG.Tests.Network
             using (var fixture = new He7ProjectFixture())
             {
                 fixture.AddPipe("H1", fixture.AddManhole("S1", 0, 0, 10), fixture.AddManhole("S2", 100, 37, 9));
-                // The map's coordinate system rounds to 10 m; the manholes' class keeps its own, fine grid.
-                ISpatialReference mapReference = new SpatialReferenceEnvironmentClass().CreateProjectedCoordinateSystem(25832);
-                ((ISpatialReferenceResolution)mapReference).set_XYResolution(true, 10);
-                fixture.Host.Application.MxDocument.FocusMap.SpatialReference = mapReference;
-                ((IMxDocument)fixture.Host.Application.Document).ActiveView.Extent = new EnvelopeClass { XMin = -10, YMin = -50, XMax = 110, YMax = 50 };
-                ((IEditor)fixture.Host.Application.FindExtensionByName("ESRI Object Editor")).StartEditing(fixture.Workspace);
-                var item = (HostCommandItem)fixture.Host.Application.HostCommandBars.Find(fixture.Host.Registrar.Find(toolType.FullName).ClsidText);
-                var tool = (ITool)item.EnsureCommand();
-                typeof(Fog.Extension.Impl.FogBaseMxCommandItem).GetMethod("OnClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tool, null);
+                ITool tool = ToolInACoarserMap(fixture, toolType);
                 ((IMxApplication)fixture.Host.Application).Display.DisplayTransformation.FromMapPoint(GeometryUtils.CreatePointAsIs(32.4, 11.988), out int x, out int y);
 
                 fixture.Answer("NoDialogExpected", dialog => { }, () => tool.OnMouseDown(1, 0, x, y));
