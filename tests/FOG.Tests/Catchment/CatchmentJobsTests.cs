@@ -531,6 +531,33 @@ namespace FOG.Tests.Catchment
         }
 
         [Fact]
+        public void The_soakaway_editor_lists_the_types_of_the_type_field_and_saves_the_chosen_one()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                var types = new CodedValueDomainClass { Name = "SoakawayType", FieldType = esriFieldType.esriFieldTypeSmallInteger };
+                types.AddCode((short)0, "Infiltration basin");
+                types.AddCode((short)1, "Infiltration manhole");
+                types.AddCode((short)2, "Infiltration ditch");
+                IFogElement soakaways = fixture.Structure["Soakaway"];
+                ((IClassSchemaEdit)soakaways.ESRIFeatureClass).AlterDomain("Type", types);
+                fixture.AddManhole("S1", 0, 0, 10.5);
+                IFeature soakaway = fixture.AddPoint("Soakaway", "S1", 0, 0);
+                soakaways.SetRowValue(soakaway, "BasinID", "S1");
+                soakaways.SetRowValue(soakaway, "Type", (short)1);
+                soakaway.Store();
+
+                IFogObject edited = soakaways.FogObjectGroup.GetObject(soakaway.OID);
+                var typeList = He7ProjectFixture.Controls(edited.CreateAndStoreNewControl()).OfType<FOGDomainControl>().Single(c => c.Name == "cmbType");
+                Assert.Equal("Infiltration manhole", typeList.Text);
+                typeList.SelectedIndex = 2;
+                edited.Store();
+
+                Assert.Equal((short)2, soakaways.GetRowValue(soakaways.ESRITable.GetRow(soakaway.OID), "Type"));
+            }
+        }
+
+        [Fact]
         public void Creating_a_disjoint_catchment_leaves_out_what_an_existing_catchment_covers()
         {
             using (var fixture = new He7ProjectFixture())

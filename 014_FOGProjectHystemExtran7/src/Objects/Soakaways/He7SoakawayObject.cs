@@ -34,7 +34,7 @@ namespace FOG.Project.HystemExtran7.Objects.Soakaways
         {
             // Soakaway-specific properties are registered before the base initialization runs, so
             // they come ahead of the inherited basin properties.
-            AddProperty(new InternalProperty("Type", FOG.Interfaces.FogObjectPropertyType.Double));
+            AddProperty(new InternalProperty("Type", FOG.Interfaces.FogObjectPropertyType.Domain));
             AddProperty(new InternalProperty("DitchLength", FOG.Interfaces.FogObjectPropertyType.Double));
             AddProperty(new InternalProperty("DitchWidth", FOG.Interfaces.FogObjectPropertyType.Double));
             AddProperty(new InternalProperty("DitchHeight", FOG.Interfaces.FogObjectPropertyType.Double));
