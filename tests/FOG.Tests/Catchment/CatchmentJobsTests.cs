@@ -531,6 +531,28 @@ namespace FOG.Tests.Catchment
         }
 
         [Fact]
+        public void Renaming_an_assigned_building_in_its_editor_keeps_its_connection_line_under_the_new_name()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                fixture.AddPipe("H1", fixture.AddManhole("S1", 20, 5, 10.5), fixture.AddManhole("S2", 30, 5, 10.2));
+                IFogElement buildings = fixture.Structure["Building"];
+                IFeature building = fixture.AddArea("Building", "G1", 0, 0, 4, 10);
+                buildings.SetRowValue(building, "StormInletID", "H1");
+                building.Store();
+                new FOG.Project.HystemExtran7.Catchment.Connection.He7ConnectionGeometryBuilderWorkflow(fixture.Structure, "Build connection geometries")
+                    .BuildForAll(new FOG.Common.ProgressBars.DummyProgressBar());
+
+                IFogObject edited = buildings.FogObjectGroup.GetObject(building.OID);
+                edited.SetValueNoValidation(buildings.Fields.IDFieldName, "G9");
+                edited.Store();
+
+                IFogElement lines = fixture.Structure["ConnectionLine"];
+                Assert.Equal("G9", lines.GetRowValue(Assert.Single(fixture.Features("ConnectionLine")), "NameObjectFrom"));
+            }
+        }
+
+        [Fact]
         public void The_soakaway_editor_lists_the_types_of_the_type_field_and_saves_the_chosen_one()
         {
             using (var fixture = new He7ProjectFixture())

@@ -50,8 +50,8 @@ namespace FOG.Project.HystemExtran7.Objects.RunoffSource
 
         public override bool Store()
         {
-            // The stored key and assignment are captured before the base save overwrites them; the
-            // visualization is updated afterwards from that snapshot.
+            // The stored key is captured before the base save overwrites it; the visualization is
+            // updated afterwards from the saved assignment.
             var savingSession = ConnectionsModel.OnObjectSaving();
 
             bool result = base.Store();

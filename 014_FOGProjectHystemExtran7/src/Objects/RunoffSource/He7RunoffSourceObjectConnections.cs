@@ -95,7 +95,7 @@ namespace FOG.Project.HystemExtran7.Objects.RunoffSource
 
         /// <summary>
         /// Holds what is needed between the saving and saved callbacks: the key value stored before
-        /// the save and the assignment read then.
+        /// the save; the assignment is read after it, under the saved key.
         /// </summary>
         public class ObjectSavingSession
         {
@@ -118,12 +118,12 @@ namespace FOG.Project.HystemExtran7.Objects.RunoffSource
                 // Reads the stored key, not the edited one, so a renamed object can still find its
                 // previous line.
                 m_previousId = (string)Object.GetStoredValue(Object.Group.KeyField);
-
-                m_newAssignment = m_connections.ReadFactualAssignment();
             }
 
             public void OnObjectSaved()
             {
+                m_newAssignment = m_connections.ReadFactualAssignment();
+
                 m_connections.UpdateAssignmentVisualization(m_newAssignment, m_previousId);
             }
         }
