@@ -49,7 +49,7 @@ namespace FOG.Project.HystemExtran7.Validation.RunoffSources
 
             // The check applies only to settlement-type sources with a non-empty inlet id.
             if (!string.IsNullOrEmpty(connectionId) && pointSourceSourceType == He7PointSourceSourceType.SettlementType
-                && ConnectionPointAlreadyHasPointSourceOfTypeSettlementType(connectionId))
+                && ConnectionPointAlreadyHasPointSourceOfTypeSettlementType(connectionId, sender.OID))
             {
                 return new FOGValidationResult(
                     string.Format(Properties.Resources.POINT_FLOW_SOURCE_OF_TYPE_SETTLEMENT_TYPE_ALREADY_EXISTS_FOR_PIPE,
@@ -61,10 +61,10 @@ namespace FOG.Project.HystemExtran7.Validation.RunoffSources
         }
 
         /// <summary>
-        /// Returns true when any stored point flow source already has this inlet and the settlement
-        /// type. The stored row of the object being validated also counts if it already matches.
+        /// Returns true when any other stored point flow source already has this inlet and the
+        /// settlement type. The stored row of the object being validated (its OID) is left out.
         /// </summary>
-        private bool ConnectionPointAlreadyHasPointSourceOfTypeSettlementType(string connectionPointId)
+        private bool ConnectionPointAlreadyHasPointSourceOfTypeSettlementType(string connectionPointId, int ownOid)
         {
             IFogElement pointFlowSourceStructure = Structure[He7StructureConstants.PointFlowSource.ELEMENT_NAME];
 
@@ -75,7 +75,8 @@ namespace FOG.Project.HystemExtran7.Validation.RunoffSources
                                                                He7StructureConstants.PointFlowSource.INLET_ID, connectionPointId),
                                         FogQueryConstructor.FieldEquals(pointFlowSourceStructure, 
                                                                He7StructureConstants.PointFlowSource.SOURCE, 
-                                                               (int)He7PointSourceSourceType.SettlementType)));
+                                                               (int)He7PointSourceSourceType.SettlementType),
+                                        FogQueryConstructor.FieldIsNotEqual(pointFlowSourceStructure.ESRITable.OIDFieldName, ownOid)));
             // The first match is enough, and the using block releases the cursor on every path.
             using (FOGCursor cursor = FOGCursor.MakeSearchCursor(pointFlowSourceStructure.ESRIFeatureClass, queryFilter, true))
             {
