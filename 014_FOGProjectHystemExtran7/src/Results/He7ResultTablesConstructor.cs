@@ -159,9 +159,9 @@ namespace FOG.Project.HystemExtran7.Results
                     result[pipeId][FOGHystemExtranEntryType.MaxPipeFlow] =
                         (float?)simulationStatistic.MaxFlow;
                     result[pipeId][FOGHystemExtranEntryType.MaxPipeUpperWaterLevel] =
-                        (float?)simulationStatistic.ToManholeMaxWaterLevel;
-                    result[pipeId][FOGHystemExtranEntryType.MaxPipeLowerWaterLevel] =
                         (float?)simulationStatistic.FromManholeMaxWaterLevel;
+                    result[pipeId][FOGHystemExtranEntryType.MaxPipeLowerWaterLevel] =
+                        (float?)simulationStatistic.ToManholeMaxWaterLevel;
                     result[pipeId][FOGHystemExtranEntryType.MaxPipeVelocity] =
                         (float?)simulationStatistic.MaxVelocity;
                     result[pipeId][FOGHystemExtranEntryType.PipeDwfFlow] =
@@ -169,9 +169,9 @@ namespace FOG.Project.HystemExtran7.Results
                     result[pipeId][FOGHystemExtranEntryType.PipeDwfVelocity] =
                         (float?)simulationStatistic.DryWeatherVelocity;
                     result[pipeId][FOGHystemExtranEntryType.MaxPipeDwfUpperWaterLevel] =
-                        (float?)toDwl;
-                    result[pipeId][FOGHystemExtranEntryType.MaxPipeDwfLowerWaterLevel] =
                         (float?)fromDwl;
+                    result[pipeId][FOGHystemExtranEntryType.MaxPipeDwfLowerWaterLevel] =
+                        (float?)toDwl;
                     result[pipeId][FOGHystemExtranEntryType.PipeDesignCapacity] =
                         (float?)simulationStatistic.FlowRateAtMaxFillingRate;
                     result[pipeId][FOGHystemExtranEntryType.PipeDesignVelocity] =

@@ -81,6 +81,44 @@ namespace FOG.Tests.HystemExtran7
         }
 
         [Fact]
+        public void Importing_a_result_database_writes_the_water_levels_of_a_pipe_at_its_own_ends()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                fixture.AddPipe("H1", fixture.AddManhole("S1", 0, 0, 10.5), fixture.AddManhole("S2", 10, 0, 10.0));
+                string database = WriteResultDatabase(fixture.ProjectFolder, "Regen.idbr", "EXTRAN", 11.25);
+                var data = new DataSet();
+                data.ReadXml(database, XmlReadMode.ReadSchema);
+                DataTable pipes = data.Tables.Add("MAXDATENKANTE");
+                pipes.Columns.Add("bezeichnung", typeof(string));
+                pipes.Columns.Add("wasserstandOben", typeof(double));
+                pipes.Columns.Add("wasserstandUnten", typeof(double));
+                pipes.Rows.Add("H1", 11.25, 10.75);
+                DataTable dryWeather = data.Tables.Add("STAMMDATENKNOTEN");
+                dryWeather.Columns.Add("bezeichnung", typeof(string));
+                dryWeather.Columns.Add("hTrocken", typeof(double));
+                dryWeather.Rows.Add("S1", 10.6);
+                dryWeather.Rows.Add("S2", 10.1);
+                data.WriteXml(database, XmlWriteMode.WriteSchema);
+
+                using (HiddenWindow.TryCreate(fixture.Host.Application, new StringWriter()))
+                {
+                    fixture.Structure.Simulation.ResultManager.ImportResult(database, new ResultImportOptions { LoadResultsImmediately = true });
+                }
+
+                IFogElement results = fixture.Structure["ResultsPipe"];
+                using (FOGCursor cursor = FOGCursor.MakeSearchCursor(results.ESRITable, null, true))
+                {
+                    Assert.True(cursor.GetNext());
+                    Assert.Equal(11.25, Convert.ToDouble(results.GetRowValue(cursor.CurrentRow, "FromManholeMaxWaterLevel")), 3);
+                    Assert.Equal(10.75, Convert.ToDouble(results.GetRowValue(cursor.CurrentRow, "ToManholeMaxWaterLevel")), 3);
+                    Assert.Equal(10.6, Convert.ToDouble(results.GetRowValue(cursor.CurrentRow, "DryWeatherFromManholeWaterLevel")), 3);
+                    Assert.Equal(10.1, Convert.ToDouble(results.GetRowValue(cursor.CurrentRow, "DryWeatherToManholeWaterLevel")), 3);
+                }
+            }
+        }
+
+        [Fact]
         public void Closing_the_project_releases_the_loaded_result()
         {
             using (var fixture = new He7ProjectFixture())
