@@ -74,6 +74,24 @@ namespace FOG.Tests.Tools2D
         }
 
         [Fact]
+        public void A_2D_simulation_end_that_cannot_be_read_from_the_pipe_is_reported_as_an_error()
+        {
+            string name = "fog2d" + Guid.NewGuid().ToString("N");
+            Simulation2DEventArgs end = null;
+            var server = new Simulation2DNamedPipeServer(name);
+            server.SimulationFinished += (sender, args) => end = args;
+            server.Start();
+            using (var simulator = new System.IO.Pipes.NamedPipeClientStream(".", name, System.IO.Pipes.PipeDirection.Out))
+            {
+                simulator.Connect(10000);
+                simulator.Write(new byte[] { 0xFF, 0xFF }, 0, 2);
+            }
+
+            Assert.True(Until(() => end != null));
+            Assert.True(end.Data.Error);
+        }
+
+        [Fact]
         public void The_model_generator_started_on_the_control_file_reports_its_end()
         {
             using (var fixture = new He7ProjectFixture())

@@ -135,8 +135,10 @@ namespace FOG.Project.HystemExtran7.FOG2DTools.Simulation
                     break;
                 }
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                // A lost pipe or an unreadable message still ends the simulation, as an error.
+                SimulationFinished?.Invoke(this, new Simulation2DEventArgs(new SimulationFinishedDTO { Error = true, Message = e.Message }));
             }
         }
         private static SimulationFinishedDTO ReadMessage(PipeStream stream)
