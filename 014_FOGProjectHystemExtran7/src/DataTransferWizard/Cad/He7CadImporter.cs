@@ -59,7 +59,14 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.Cad
                                    AssociationsFactory = m_associationsFactory,
                                    Options = m_options
                                };
-            importer.ImportFromCAD();
+            try
+            {
+                importer.ImportFromCAD();
+            }
+            finally
+            {
+                m_temporalCadGeodatabase = importer.CadGeodatabase;
+            }
         }
 
         private CadImportContext GetImportContext()

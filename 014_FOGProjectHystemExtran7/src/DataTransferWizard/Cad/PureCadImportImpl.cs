@@ -25,6 +25,11 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.Cad
         public IFogImportOptions Options { get; set; }
 
         /// <summary>
+        /// The staging geodatabase of the import, once created; the importer disposes it when it finishes.
+        /// </summary>
+        public TemporalCadGeodatabase CadGeodatabase => (m_cadGeodatabaseContent as HeTemporalCadGeodatabaseContent)?.CadGeodatabase;
+
+        /// <summary>
         /// Builds the staging geodatabase, sizes the progress bar from the matching feature counts,
         /// then copies each mapped CAD layer into its network layer.
         /// </summary>
