@@ -318,9 +318,13 @@ namespace FOG.Project
                     DirectoryInfo existingModelDir = m_fileSystem.CreateNewModelDatabaseDirectory(txtFullPath.Text);
                     NewProjectParameters.NewProjectDir = existingModelDir.Parent;
                 }
-                catch (Exception)
+                catch (Exception exception)
                 {
                     m_fileSystem.UndoDirectoryCreation();
+                    // Nothing was made: the user learns why, and the caller gets no OK.
+                    CommonUtils.ShowMessage(this, exception.Message, Resources.CREATE_NEW_PROJECT, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    DialogResult = DialogResult.Cancel;
+                    return;
                 }
 
                 try

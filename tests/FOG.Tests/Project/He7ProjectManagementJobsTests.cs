@@ -39,6 +39,26 @@ namespace FOG.Tests.Project
         }
 
         [Fact]
+        public void A_new_project_whose_folder_cannot_be_made_is_refused_with_the_reason()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                // A file of the new project's name stands where its folder would be made.
+                File.WriteAllText(Path.Combine(Path.GetDirectoryName(fixture.ProjectFolder), "Blocked"), "");
+
+                fixture.Answer("NewProjectDialog", dialog =>
+                {
+                    He7ProjectFixture.Controls(dialog).OfType<CheckBox>().Single(c => c.Name == "chbAddTimeStamp").Checked = false;
+                    He7ProjectFixture.Controls(dialog).OfType<TextBox>().Single(c => c.Name == "txtProjectName").Text = "Blocked";
+                    ClickOk(dialog);
+                }, fixture.Extension.ProjectRepository.CreateNewProject);
+
+                Assert.Contains("Blocked", fixture.Output.ToString());
+                Assert.Same(fixture.Project, fixture.Extension.ProjectRepository.CurrentProject);
+            }
+        }
+
+        [Fact]
         public void A_closed_project_opens_again_with_its_data()
         {
             using (var fixture = new He7ProjectFixture())
