@@ -331,14 +331,16 @@ namespace FOG.Project
                 {
                     FogProjectDefaultTemplateName templateName = new FogProjectDefaultTemplateName(SelectedEngineType, m_configManager.CurrentTemplateLanguage);
                     string templateGdbPath = m_configManager.GetDefaultModelTemplateGdbPath(templateName);
-                    // An empty template path goes to the same rollback as a failed template
-                    // lookup.
-                    if (String.IsNullOrEmpty(templateGdbPath))
-                        throw new Exception();
+                    // A missing template goes to the same rollback as a failed template lookup.
+                    if (!Directory.Exists(templateGdbPath))
+                        throw new Exception(string.Format(Resources.CANT_FIND_TEMPLATES, templateGdbPath));
                 }
-                catch (Exception)
+                catch (Exception exception)
                 {
                     m_fileSystem.UndoDirectoryCreation();
+                    CommonUtils.ShowMessage(this, exception.Message, Resources.CREATE_NEW_PROJECT, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    DialogResult = DialogResult.Cancel;
+                    return;
                 }
 
                 // Accept directory creation.

@@ -59,6 +59,35 @@ namespace FOG.Tests.Project
         }
 
         [Fact]
+        public void A_new_project_without_the_default_template_is_refused_and_leaves_no_folder()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFogConfigurationManager configuration = fixture.Extension.ConfigurationManager;
+                string template = configuration.GetDefaultModelTemplateGdbPath(
+                    new FogProjectDefaultTemplateName(ProjectTypes.HystemExtran7, configuration.CurrentTemplateLanguage));
+                Directory.Move(template, template + "_away");
+                try
+                {
+                    fixture.Answer("NewProjectDialog", dialog =>
+                    {
+                        He7ProjectFixture.Controls(dialog).OfType<CheckBox>().Single(c => c.Name == "chbAddTimeStamp").Checked = false;
+                        He7ProjectFixture.Controls(dialog).OfType<TextBox>().Single(c => c.Name == "txtProjectName").Text = "NoTemplate";
+                        // OK, as the dialog's OK button sets it.
+                        dialog.DialogResult = DialogResult.OK;
+                    }, fixture.Extension.ProjectRepository.CreateNewProject);
+                }
+                finally
+                {
+                    Directory.Move(template + "_away", template);
+                }
+
+                Assert.False(Directory.Exists(Path.Combine(Path.GetDirectoryName(fixture.ProjectFolder), "NoTemplate")));
+                Assert.Same(fixture.Project, fixture.Extension.ProjectRepository.CurrentProject);
+            }
+        }
+
+        [Fact]
         public void A_closed_project_opens_again_with_its_data()
         {
             using (var fixture = new He7ProjectFixture())
