@@ -239,9 +239,6 @@ namespace FOG.Project
       if (Workspace == null)
         return;
 
-      // Copies are dropped before COM objects are released and the workspace is closed.
-      RepairOriginalMdbTables();
-
       // Make sure there won't be any COM-references left by releasing any ITable, leaving no holding references
       // for the Workspace
       foreach (IDictionary<string, ITable> idict in FeatureClasses.Values)
@@ -255,6 +252,9 @@ namespace FOG.Project
 
       CommonUtils.ReleaseComObject(Workspace);
       Workspace = null;
+
+      // Copies are dropped only once the workspace no longer holds them.
+      RepairOriginalMdbTables();
     }
 
     #endregion
