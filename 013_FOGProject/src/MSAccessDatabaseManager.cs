@@ -53,9 +53,8 @@ namespace FOG.Project
                         createTableSQL.Append(", ");
                     }
                     firstColumn = false;
-                    // Each column is written as its quoted name followed by the size in
-                    // parentheses.
-                    createTableSQL.AppendFormat("{0} ({1})", QuoteIdentifier(column.ColumnName), column.ColumnSize);
+                    // Each column is written as its quoted name followed by its Jet type.
+                    createTableSQL.AppendFormat("{0} {1}", QuoteIdentifier(column.ColumnName), GetJetTypeName(column));
                     if (column.IsUnique)
                     {
                         createTableSQL.Append(" UNIQUE");
@@ -124,6 +123,31 @@ namespace FOG.Project
         private static string QuoteIdentifier(string name)
         {
             return "[" + (name ?? string.Empty).Replace("]", "]]") + "]";
+        }
+
+        /// <summary>
+        /// The Jet SQL type of a column from its OLE DB provider type. Text and binary columns
+        /// carry their size, long ones become MEMO or LONGBINARY.
+        /// </summary>
+        private static string GetJetTypeName(DatabaseColumn column)
+        {
+            switch ((OleDbType)column.ProviderType)
+            {
+                case OleDbType.Boolean: return "BIT";
+                case OleDbType.UnsignedTinyInt: return "BYTE";
+                case OleDbType.SmallInt: return "SHORT";
+                case OleDbType.Integer: return "LONG";
+                case OleDbType.Single: return "SINGLE";
+                case OleDbType.Double: return "DOUBLE";
+                case OleDbType.Currency: return "CURRENCY";
+                case OleDbType.Date: return "DATETIME";
+                case OleDbType.Guid: return "GUID";
+                case OleDbType.Numeric: return string.Format("DECIMAL ({0}, {1})", column.NumericPrecision, column.NumericScale);
+                case OleDbType.Binary:
+                case OleDbType.VarBinary:
+                case OleDbType.LongVarBinary: return column.IsLong ? "LONGBINARY" : string.Format("BINARY ({0})", column.ColumnSize);
+                default: return column.IsLong ? "MEMO" : string.Format("TEXT ({0})", column.ColumnSize);
+            }
         }
 
         #endregion
