@@ -205,6 +205,12 @@ namespace FOG.Project
                     });
                 if (itemPos > -1)
                 {
+                    // The list and each section's OID and flags as they are before Save, given
+                    // back when the edit operation is aborted.
+                    List<IFogLongitudinalSection> savedSections = new List<IFogLongitudinalSection>(m_sections);
+                    List<Tuple<IFogLongitudinalSection, int, bool, bool, bool>> savedStates = m_sections.FindAll(
+                        delegate(IFogLongitudinalSection item) { return item != null; }).ConvertAll(
+                        delegate(IFogLongitudinalSection item) { return Tuple.Create(item, item.OID, item.IsAdded, item.IsDeleted, item.IsUpdated); });
                     FogWorkspaceEditingOperation _operation =
                         FogWorkspaceEditingOperation.Create(m_project.Structure.Workspace);
                     _operation.StartEditing();
@@ -353,14 +359,23 @@ namespace FOG.Project
                         #endregion
                         // All three passes run inside one edit operation, so any exception aborts
                         // every delete, update and insert together and Save returns false.
-                        // In-memory flags that were already cleared before the failure are not
-                        // restored.
+                        // The sections then get back the list, OIDs and flags they had before, so
+                        // the next Save writes them again.
                         _operation.StopEditing("Longitudinal sections updating");
                         bResult = true;
                     }
                     catch (Exception)
                     {
                         _operation.AbortEditing();
+                        m_sections.Clear();
+                        m_sections.AddRange(savedSections);
+                        foreach (Tuple<IFogLongitudinalSection, int, bool, bool, bool> state in savedStates)
+                        {
+                            state.Item1.OID = state.Item2;
+                            state.Item1.IsAdded = state.Item3;
+                            state.Item1.IsDeleted = state.Item4;
+                            state.Item1.IsUpdated = state.Item5;
+                        }
                     }
                 }
             }

@@ -62,6 +62,24 @@ namespace FOG.Tests.LongitudinalProfile
             }
         }
 
+        [Fact]
+        public void A_save_that_fails_on_one_section_leaves_the_others_to_be_stored_by_the_next_save()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFogLongitudinalSectionCollection sections = fixture.Structure.LongitudinalSections;
+                sections.Add().Name = "Main";
+                IFogLongitudinalSection second = sections.Add();
+                second.Name = new string('x', 256);
+
+                Assert.False(sections.Save());
+                second.Name = "Side";
+                Assert.True(sections.Save());
+                sections.Load();
+                Assert.Equal(new[] { "Main", "Side" }, sections.Select(section => section.Name).ToArray());
+            }
+        }
+
         private static void Click(Form dialog, string text) =>
             He7ProjectFixture.Controls(dialog).OfType<Button>().Single(b => b.Text == text).PerformClick();
     }
