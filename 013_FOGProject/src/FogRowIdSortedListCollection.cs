@@ -264,6 +264,13 @@ namespace FOG.Project
 		public override void Dispose()
 		{
 			base.Dispose();
+			foreach (SortedList<IComparable, IFogRow> rows in m_rowsById.Values)
+			{
+				foreach (IFogRow row in rows.Values)
+				{
+					row.RowValueChanged -= OnRowValueChanged;
+				}
+			}
 			// After Dispose the index is gone, so any further call that touches it throws.
 			m_rowsById = null;
 		}

@@ -178,6 +178,13 @@ namespace FOG.Project
 		public override void Dispose()
 		{
 			base.Dispose();
+			foreach (IList<IFogRow> rows in m_rowsById.Values)
+			{
+				foreach (IFogRow row in rows)
+				{
+					row.RowValueChanged -= OnRowValueChanged;
+				}
+			}
 			// After Dispose the index is gone, so further calls that touch it throw.
 			m_rowsById = null;
 		}

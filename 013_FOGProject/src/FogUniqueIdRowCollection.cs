@@ -137,6 +137,10 @@ namespace FOG.Project
 		public override void Dispose()
 		{
 			base.Dispose();
+			foreach (IFogRow row in m_rowById.Values)
+			{
+				row.RowValueChanged -= OnRowValueChanged;
+			}
 			m_rowById = null;
 		}
 	}
