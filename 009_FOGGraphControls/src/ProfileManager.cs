@@ -827,7 +827,10 @@ namespace FOG.GraphControls
 
         public void ReloadProfileNetworkValues()
         {
-            ReloadProfileKeepExtent(false);
+            if (DockableWindow.IsVisible())
+            {
+                ReloadProfileKeepExtent(false);
+            }
         }
 
         /// <summary>

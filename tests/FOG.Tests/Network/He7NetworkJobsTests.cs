@@ -1,7 +1,9 @@
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using ArcMap;
+using ESRI.ArcGIS.Editor;
 using ESRI.ArcGIS.Geodatabase;
 using FOG.GraphControls.Controls.CrossSection;
 using FOG.Interfaces;
@@ -189,6 +191,30 @@ namespace FOG.Tests.Network
                 pipe.SetValueNoValidation("FromLevel", 10.5);
 
                 Assert.Null(pipe.GetValue("Slope"));
+            }
+        }
+
+        [Fact]
+        public void Recalculating_slopes_stores_them_and_shows_an_error_only_when_it_fails()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFeature h1 = AddPipe(fixture, "H1", fixture.AddManhole("S1", 0, 0, 10.5), fixture.AddManhole("S2", 30, 0, 10.2), 30, 10.5, 10.2);
+                ((IEditor)fixture.Host.Application.FindExtensionByName("ESRI Object Editor")).StartEditing(fixture.Workspace);
+                string progId = typeof(Fog.HystemExtran.Extension.Network.Design.RecalculateSlopeCommand).FullName;
+                object command = ((HostCommandItem)fixture.Host.Application.HostCommandBars.Find(fixture.Host.Registrar.Find(progId).ClsidText)).EnsureCommand();
+                string caption = null;
+                System.Action click = () => fixture.Answer("MessageBoxForm", dialog => { caption = dialog.Text; dialog.Close(); }, () =>
+                    typeof(Fog.Extension.Impl.FogBaseMxCommandItem).GetMethod("OnClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(command, null));
+
+                click();
+                Assert.Null(caption);
+                Assert.Equal(1.0, Value(fixture, h1, "Slope"));
+
+                // The user removed the pipes layer from the map: the command finds no layer to update.
+                fixture.Host.Application.MxDocument.FocusMap.DeleteLayer(fixture.Structure["Pipe"].ESRIFeatureLayer);
+                click();
+                Assert.Equal(FOG.Common.Properties.Resources.ERROR_CAPTION, caption);
             }
         }
 

@@ -95,11 +95,12 @@ namespace FOG.Extension.Network.Design
           this.Extension.ProfileManager.ReloadProfileNetworkValues();
         }
       }
-      catch
+      catch (Exception exp)
       {
         // Any failure rolls back the whole edit, so no pipe keeps a partly written slope; the
-        // exception is swallowed.
+        // exception is shown to the user.
         editing.AbortEditing();
+        Context.ShowUnknownErrorMessage(exp);
       }
       finally
       {

@@ -102,10 +102,11 @@ namespace Fog.Extension.Network.Design
 					Extension.ProfileManager.ReloadProfileNetworkValues();
 				}
 			}
-			catch
+			catch (System.Exception exp)
 			{
-				// Any failure rolls back the whole operation and is not reported to the user.
+				// Any failure rolls back the whole operation and is reported to the user.
 				editingOperation.AbortEditing();
+				Context.ShowUnknownErrorMessage(exp);
 			}
 			finally
 			{
