@@ -2,6 +2,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using ArcMap;
+using ESRI.ArcGIS.Editor;
 using ESRI.ArcGIS.Geodatabase;
 using FOG.Common;
 using FOG.Interfaces;
@@ -133,6 +134,28 @@ namespace FOG.Tests.Parameters
                 }
 
                 Assert.Equal(0.0, factor);
+            }
+        }
+
+        [Fact]
+        public void A_rain_raster_added_and_renamed_in_the_dialog_before_a_save_is_stored_under_its_new_name()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                ((IEditor)fixture.Host.Application.FindExtensionByName("ESRI Object Editor")).StartEditing(fixture.Workspace);
+                fixture.Answer("FogMultipleParameterSetsDialog", dialog => { }, () =>
+                {
+                    fixture.Structure.ParameterSetManager.Show(null, new FogItemEditorFilter { ElementName = "RainRaster" });
+                    Form dialog = CommonUtils.FindOpenedForms<FogMultipleParameterSetsDialog>().Single();
+                    foreach (var step in new[] { new[] { "btnAdd", "R1" }, new[] { "btnRename", "R2" } })
+                        fixture.Answer("EnterStringValueForm", prompt => { ((EnterStringValueForm)prompt).valueTextBox.Text = step[1]; prompt.DialogResult = DialogResult.OK; },
+                            ((Button)dialog.Controls.Find(step[0], true).Single()).PerformClick);
+                    ((Button)dialog.Controls.Find("btnOK", true).Single()).PerformClick();
+                });
+
+                IFogElement rasters = fixture.Structure["RainRaster"];
+                using (FOGCursor cursor = FOGCursor.MakeSearchCursor(rasters, null, true))
+                    Assert.Equal(new[] { "R2" }, cursor.Rows.Select(row => rasters.GetRowValue<string>(row, "Name")).ToArray());
             }
         }
 

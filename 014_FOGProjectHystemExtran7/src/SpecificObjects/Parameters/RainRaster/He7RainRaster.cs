@@ -196,11 +196,11 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.RainRaster
         }
 
         /// <summary>
-        /// A new row is marked Modified; rows in any other status are left unchanged.
+        /// An unchanged row is marked Modified; rows in any other status keep it.
         /// </summary>
         void IFogParameterBuffer.SetModified()
         {
-            if (Row.RowStatus == FogRowStatuses.Created)
+            if (Row.RowStatus == FogRowStatuses.Unchanged)
             {
                 Row.RowStatus = FogRowStatuses.Modified;
             }
