@@ -159,6 +159,41 @@ namespace FOG.Tests.Parameters
             }
         }
 
+        [Fact]
+        public void Picking_another_collection_in_the_groups_dialog_keeps_the_group_picked_in_the_collection_before()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                foreach (string[] values in new[] { new[] { "Groups", "GroupId", "G1" }, new[] { "Groups", "GroupId", "G2" }, new[] { "MetaGroups", "MetaGroupId", "M1" },
+                    new[] { "MetaGroups", "MetaGroupId", "M2" }, new[] { "MetaGroupAssignments", "MetaGroupId", "M1", "GroupId", "G1" }, new[] { "MetaGroupAssignments", "MetaGroupId", "M2", "GroupId", "G2" } })
+                {
+                    IFogElement element = fixture.Structure[values[0]];
+                    IRow row = element.ESRITable.CreateRow();
+                    for (int i = 1; i < values.Length; i += 2)
+                        element.SetRowValue(row, values[i], values[i + 1]);
+                    row.Store();
+                }
+
+                fixture.Structure.Network.Selection.ShowSelectionManager();
+                using (Form dialog = CommonUtils.FindOpenedForms<Form>().Single(form => form.GetType().Name == "He7GroupsDialog"))
+                {
+                    Control collections = dialog.Controls.Find("ctrlMetaGroups", true).Single();
+                    var collectionList = (ListBox)collections.Controls.Find("lbItems", true).Single();
+                    var groupList = (ListBox)dialog.Controls.Find("ctrlGroups", true).Single().Controls.Find("lbItems", true).Single();
+                    collectionList.ClearSelected();
+                    collectionList.SelectedIndex = collectionList.FindStringExact("M1");
+                    // The user picks the collection's group G1 in its grid, then the collection M2.
+                    var grid = (DataGridView)collections.Controls.Find("dgvGoups", true).Single();
+                    grid.ClearSelection();
+                    grid.Rows[0].Selected = true;
+                    collectionList.ClearSelected();
+                    collectionList.SelectedIndex = collectionList.FindStringExact("M2");
+                    Assert.Equal(new[] { "G1" }, groupList.SelectedItems.Cast<object>().Select(groupList.GetItemText));
+                    dialog.Close();
+                }
+            }
+        }
+
         [Theory]
         [InlineData("Groundtypes", "0")]
         [InlineData("SegmentClass", "1")]

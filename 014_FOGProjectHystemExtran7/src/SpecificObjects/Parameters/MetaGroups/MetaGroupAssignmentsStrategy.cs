@@ -79,6 +79,9 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.MetaGroups
 		/// <inheritdoc cref="GridStrategy.UpdateValues" />
 		public override void UpdateValues()
 		{
+			// Events stay off from the detach until the new source is bound, so the parent does
+			// not react to the grid's in-between state.
+			m_parent.SwitchEventsOff();
 			// The grid is detached first so it does not read the editable list while that list is
 			// reconciled and refilled.
 			DataGrid.DataSource = null;
@@ -87,9 +90,6 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.MetaGroups
 			AssignmentDataset.ReconcileEditableItems();
 			AssignmentDataset.InitializeEditableItemsForParent(CurrentItem);
 
-			// Events stay off while the new source binds, so the parent does not react to the
-			// grid's in-between state.
-			m_parent.SwitchEventsOff();
 			DataGrid.CurrentCell = null;
 			AssignNewDataSource();
 			m_parent.SwitchEventsOn();
