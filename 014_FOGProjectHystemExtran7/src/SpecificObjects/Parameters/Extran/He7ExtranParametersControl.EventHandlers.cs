@@ -418,9 +418,6 @@ namespace FOG.Project.HystemExtran7.SpecificObjects.Parameters.Extran
         protected override void UpdateDefaultButton()
         {
             base.UpdateDefaultButton();
-            // Releases the mediators and strategies every time the default button updates, so they
-            // are gone by the time Dispose runs.
-            DisposeMediators();
         }
 
         private void cmbGroupIdForCurves_SelectedIndexChanged(object sender, EventArgs e)
