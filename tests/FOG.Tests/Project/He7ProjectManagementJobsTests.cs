@@ -19,6 +19,12 @@ namespace FOG.Tests.Project
         private static void ClickOk(Form dialog) =>
             He7ProjectFixture.Controls(dialog).OfType<Button>().First(b => b.Text == "OK").PerformClick();
 
+        private static void NameNewProject(Form dialog, string name)
+        {
+            He7ProjectFixture.Controls(dialog).OfType<CheckBox>().Single(c => c.Name == "chbAddTimeStamp").Checked = false;
+            He7ProjectFixture.Controls(dialog).OfType<TextBox>().Single(c => c.Name == "txtProjectName").Text = name;
+        }
+
         [Fact]
         public void A_new_project_is_made_from_the_template_and_becomes_current_with_its_layers_and_without_an_update()
         {
@@ -48,8 +54,7 @@ namespace FOG.Tests.Project
 
                 fixture.Answer("NewProjectDialog", dialog =>
                 {
-                    He7ProjectFixture.Controls(dialog).OfType<CheckBox>().Single(c => c.Name == "chbAddTimeStamp").Checked = false;
-                    He7ProjectFixture.Controls(dialog).OfType<TextBox>().Single(c => c.Name == "txtProjectName").Text = "Blocked";
+                    NameNewProject(dialog, "Blocked");
                     ClickOk(dialog);
                 }, fixture.Extension.ProjectRepository.CreateNewProject);
 
@@ -71,8 +76,7 @@ namespace FOG.Tests.Project
                 {
                     fixture.Answer("NewProjectDialog", dialog =>
                     {
-                        He7ProjectFixture.Controls(dialog).OfType<CheckBox>().Single(c => c.Name == "chbAddTimeStamp").Checked = false;
-                        He7ProjectFixture.Controls(dialog).OfType<TextBox>().Single(c => c.Name == "txtProjectName").Text = "NoTemplate";
+                        NameNewProject(dialog, "NoTemplate");
                         // OK, as the dialog's OK button sets it.
                         dialog.DialogResult = DialogResult.OK;
                     }, fixture.Extension.ProjectRepository.CreateNewProject);
