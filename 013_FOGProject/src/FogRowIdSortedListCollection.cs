@@ -180,6 +180,15 @@ namespace FOG.Project
 		public override void Clear()
 		{
 			base.Clear();
+			DetachRows();
+			m_rowsById.Clear();
+		}
+
+		/// <summary>
+		/// Takes the id change handler off every indexed row.
+		/// </summary>
+		private void DetachRows()
+		{
 			foreach (SortedList<IComparable, IFogRow> rows in m_rowsById.Values)
 			{
 				foreach (IFogRow row in rows.Values)
@@ -187,7 +196,6 @@ namespace FOG.Project
 					row.RowValueChanged -= OnRowValueChanged;
 				}
 			}
-			m_rowsById.Clear();
 		}
 
 		protected override IFogRowCollection MakeNewCollection()
@@ -264,13 +272,7 @@ namespace FOG.Project
 		public override void Dispose()
 		{
 			base.Dispose();
-			foreach (SortedList<IComparable, IFogRow> rows in m_rowsById.Values)
-			{
-				foreach (IFogRow row in rows.Values)
-				{
-					row.RowValueChanged -= OnRowValueChanged;
-				}
-			}
+			DetachRows();
 			// After Dispose the index is gone, so any further call that touches it throws.
 			m_rowsById = null;
 		}

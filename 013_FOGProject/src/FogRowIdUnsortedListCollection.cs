@@ -126,6 +126,15 @@ namespace FOG.Project
         public override void Clear()
 		{
 			base.Clear();
+			DetachRows();
+			m_rowsById.Clear();
+		}
+
+		/// <summary>
+		/// Takes the id change handler off every indexed row.
+		/// </summary>
+		private void DetachRows()
+		{
 			foreach (IList<IFogRow> rows in m_rowsById.Values)
 			{
 				foreach (IFogRow row in rows)
@@ -133,7 +142,6 @@ namespace FOG.Project
 					row.RowValueChanged -= OnRowValueChanged;
 				}
 			}
-			m_rowsById.Clear();
 		}
 
 		protected override IFogRowCollection MakeNewCollection()
@@ -178,13 +186,7 @@ namespace FOG.Project
 		public override void Dispose()
 		{
 			base.Dispose();
-			foreach (IList<IFogRow> rows in m_rowsById.Values)
-			{
-				foreach (IFogRow row in rows)
-				{
-					row.RowValueChanged -= OnRowValueChanged;
-				}
-			}
+			DetachRows();
 			// After Dispose the index is gone, so further calls that touch it throw.
 			m_rowsById = null;
 		}

@@ -73,11 +73,19 @@ namespace FOG.Project
         public override void Clear()
         {
             base.Clear();
+            DetachRows();
+            m_rowById.Clear();
+        }
+
+        /// <summary>
+        /// Takes the id change handler off every indexed row.
+        /// </summary>
+        private void DetachRows()
+        {
             foreach (IFogRow row in m_rowById.Values)
             {
                 row.RowValueChanged -= OnRowValueChanged;
             }
-            m_rowById.Clear();
         }
 
         /// <summary>
@@ -137,10 +145,7 @@ namespace FOG.Project
 		public override void Dispose()
 		{
 			base.Dispose();
-			foreach (IFogRow row in m_rowById.Values)
-			{
-				row.RowValueChanged -= OnRowValueChanged;
-			}
+			DetachRows();
 			m_rowById = null;
 		}
 	}
