@@ -525,19 +525,24 @@ namespace FOG.GraphControls.CoordinatePrimitive
 		/// </summary>
 		public bool Zoom(double alpha)
 		{
-			// Zooming changes the port without recalculating the deltas. They are refreshed only
-			// on the next DevicePort or PhysicalPort assignment.
-			return PhysicalPort.Zoom(alpha);
+			// The port is zoomed in place, so the deltas are recalculated for the new size.
+			bool result = PhysicalPort.Zoom(alpha);
+			RecalculatePhysicalToDeviceRatio();
+			return result;
 		}
 
 		public bool ZoomX(double alpha)
 		{
-			return PhysicalPort.ZoomX(alpha);
+			bool result = PhysicalPort.ZoomX(alpha);
+			RecalculatePhysicalToDeviceRatio();
+			return result;
 		}
 
 		public bool ZoomY(double alpha)
 		{
-			return PhysicalPort.ZoomY(alpha);
+			bool result = PhysicalPort.ZoomY(alpha);
+			RecalculatePhysicalToDeviceRatio();
+			return result;
 		}
 
 		/// <summary>
@@ -549,7 +554,9 @@ namespace FOG.GraphControls.CoordinatePrimitive
 			{
 				return false;
 			}
-			return PhysicalPort.ZoomIn(domain2D);
+			bool result = PhysicalPort.ZoomIn(domain2D);
+			RecalculatePhysicalToDeviceRatio();
+			return result;
 		}
 
 		/// <summary>
@@ -561,7 +568,9 @@ namespace FOG.GraphControls.CoordinatePrimitive
 			{
 				return false;
 			}
-			return PhysicalPort.ZoomOut(domain2D);
+			bool result = PhysicalPort.ZoomOut(domain2D);
+			RecalculatePhysicalToDeviceRatio();
+			return result;
 		}
 
 		/// <summary>
@@ -573,7 +582,9 @@ namespace FOG.GraphControls.CoordinatePrimitive
 			{
 				return false;
 			}
-			return PhysicalPort.ZoomToSize(size);
+			bool result = PhysicalPort.ZoomToSize(size);
+			RecalculatePhysicalToDeviceRatio();
+			return result;
 		}
 
 		/// <summary>

@@ -33,6 +33,21 @@ namespace FOG.Tests.GraphControls
         }
 
         [Fact]
+        public void A_zoomed_2d_view_port_converts_like_one_built_on_the_zoomed_port()
+        {
+            var device = new Rectangle(0, 0, 200, 100);
+            var viewPort = new ViewPort2D(new Domain2D(0, 0, 100, 100), device);
+
+            Assert.True(viewPort.Zoom(2));
+            var zoomed = new ViewPort2D(new Domain2D(-50, -50, 200, 200), device);
+            Assert.Equal(zoomed.ConvertToDevice(50, 50), viewPort.ConvertToDevice(50, 50));
+
+            Assert.True(viewPort.ZoomIn(new Domain2D(10, 20, 40, 30)));
+            var zoomedIn = new ViewPort2D(new Domain2D(10, 20, 40, 30), device);
+            Assert.Equal(zoomedIn.ConvertToDevice(30, 35), viewPort.ConvertToDevice(30, 35));
+        }
+
+        [Fact]
         public void A_reverse_1d_view_port_puts_the_physical_minimum_at_the_far_end_of_the_device_interval()
         {
             var viewPort = new ViewPort1D(0, 100, 10, 400, TypeViewPortDirection.Reverse);
