@@ -293,9 +293,9 @@ namespace FOG.GraphControls.CoordinatePrimitive
 		{
 			if (point2D != null)
 			{
-				// The physical port is widened in place, and the deltas are not recalculated
-				// afterwards.
+				// The physical port is widened in place, so the deltas are recalculated for it.
 				m_physicalPort.UnionWith(point2D);
+				RecalculatePhysicalToDeviceRatio();
 			}
 		}
 
@@ -307,6 +307,7 @@ namespace FOG.GraphControls.CoordinatePrimitive
 			if (domain2D != null)
 			{
 				m_physicalPort.UnionWith(domain2D);
+				RecalculatePhysicalToDeviceRatio();
 			}
 		}
 

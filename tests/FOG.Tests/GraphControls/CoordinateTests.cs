@@ -48,6 +48,18 @@ namespace FOG.Tests.GraphControls
         }
 
         [Fact]
+        public void A_2d_view_port_widened_by_a_point_converts_like_one_built_on_the_wider_port()
+        {
+            var device = new Rectangle(0, 0, 200, 100);
+            var viewPort = new ViewPort2D(new Domain2D(0, 0, 100, 100), device);
+
+            viewPort.AddToVisiblePort(new Point2D(300, 400));
+
+            var widened = new ViewPort2D(new Domain2D(0, 0, 300, 400), device);
+            Assert.Equal(widened.ConvertToDevice(150, 200), viewPort.ConvertToDevice(150, 200));
+        }
+
+        [Fact]
         public void A_reverse_1d_view_port_puts_the_physical_minimum_at_the_far_end_of_the_device_interval()
         {
             var viewPort = new ViewPort1D(0, 100, 10, 400, TypeViewPortDirection.Reverse);
