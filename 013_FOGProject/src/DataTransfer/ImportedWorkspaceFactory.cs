@@ -366,9 +366,13 @@ namespace FOG.Project.DataTransfer
 
             public virtual ImportWorkspaceType TrySeparateDatasetName(ref string workspacePath, out string datasetName)
             {
-                // A path that does not exist on disk is rejected before any factory is created.
+                // A path that does not exist on disk is rejected before any factory is created; a
+                // dataset inside a geodatabase is checked by the geodatabase's file or ".gdb" folder.
+                string container = Path.GetDirectoryName(workspacePath);
                 if (!File.Exists(workspacePath) &&
-                    !Directory.Exists(workspacePath))
+                    !Directory.Exists(workspacePath) &&
+                    !File.Exists(container) &&
+                    !(Directory.Exists(container) && string.Equals(Path.GetExtension(container), ".gdb", StringComparison.OrdinalIgnoreCase)))
                     throw new FogImportFromWorkspaceException(Resources.INVALID_PATH_WARNING);
 
                 var factories = GetSupportedFactories();

@@ -109,6 +109,21 @@ namespace FOG.Tests.HystemExtran7
         }
 
         [Fact]
+        public void The_wizard_opens_a_path_to_a_dataset_inside_a_geodatabase_as_that_geodatabase()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                string path = CopyOfProjectDatabase(fixture);
+                Open(fixture, path);
+
+                HeImportWorkspaceLayer source = Open(fixture, Path.Combine(path, "Schacht"));
+
+                Assert.Equal(ImportWorkspaceType.GDB, source.Workspace.WorkspaceType);
+                Assert.Contains("Schacht", source.ExternalFeatureClasses.Keys);
+            }
+        }
+
+        [Fact]
         public void The_transfer_from_a_geodatabase_of_the_same_schema_brings_the_manholes_and_pipes_with_their_shapes()
         {
             using (var fixture = new He7ProjectFixture())

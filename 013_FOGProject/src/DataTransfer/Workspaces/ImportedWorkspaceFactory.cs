@@ -381,9 +381,14 @@ namespace FOG.Project.DataTransfer.Workspaces
 
             public virtual ImportWorkspaceType TrySeparateDatasetName(ref string workspacePath, out string datasetName)
             {
-                // The path must be an existing file or directory.
+                // The path must be an existing file or directory, or a dataset inside a
+                // geodatabase whose file or ".gdb" directory exists.
+                string container = System.IO.Path.GetDirectoryName(workspacePath);
                 if (!FileSystemContext.Default.FileExists(workspacePath) &&
-                    !FileSystemContext.Default.DirectoryExists(workspacePath))
+                    !FileSystemContext.Default.DirectoryExists(workspacePath) &&
+                    !FileSystemContext.Default.FileExists(container) &&
+                    !(FileSystemContext.Default.DirectoryExists(container) &&
+                      string.Equals(System.IO.Path.GetExtension(container), ".gdb", StringComparison.OrdinalIgnoreCase)))
                 {
                     throw new FogImportFromWorkspaceException(Common.Properties.Resources.INVALID_PATH_WARNING);
                 }
