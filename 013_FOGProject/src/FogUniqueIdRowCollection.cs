@@ -136,8 +136,18 @@ namespace FOG.Project
                     object currentValue = sender[valueIndex];
                     //Remove the sender from its old id list
                     m_rowById.Remove(previousValue.ToString());
-                    //Add the sender to its new id in the list
-                    m_rowById[currentValue.ToString()] = sender;
+                    // A row that lands on an id another row holds is kept as a deleted duplicate,
+                    // as in Add, so the other row stays indexed.
+                    if (m_rowById.ContainsKey(currentValue.ToString()))
+                    {
+                        sender.RowStatus = FogRowStatuses.Deleted;
+                        sender.RowValueChanged -= OnRowValueChanged;
+                    }
+                    else
+                    {
+                        //Add the sender to its new id in the list
+                        m_rowById[currentValue.ToString()] = sender;
+                    }
                 }
             }
         }
