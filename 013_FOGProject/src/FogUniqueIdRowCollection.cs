@@ -59,9 +59,9 @@ namespace FOG.Project
 
         public override void Remove(IFogRow row)
         {
-            // Only active rows are taken out of the index; the base collection removes the row
-            // whatever its status.
-            if (row.RowStatus != FogRowStatuses.Deleted)
+            // Only active rows are taken out of the index, which an element without an id field
+            // does not have; the base collection removes the row whatever its status.
+            if (m_idFieldIndex >= 0 && row.RowStatus != FogRowStatuses.Deleted)
             {
                 string id = row[m_idFieldIndex].ToString();
                 m_rowById.Remove(id);
