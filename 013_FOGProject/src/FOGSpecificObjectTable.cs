@@ -195,7 +195,7 @@ namespace FOG.Project
         {
             if (index >= 0 && index < RowCount)
             {
-                m_table[index] = value;
+                m_table[index] = ResizeArrayWithDefaultFillingIfNecessary(value, ColumnCount);
                 IsUpdate = true;
             }
         }

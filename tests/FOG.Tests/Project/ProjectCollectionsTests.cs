@@ -1,4 +1,6 @@
 using ESRI.ArcGIS.Geodatabase;
+using FOG.Interfaces;
+using FOG.Project;
 using FOG.Project.Structure.Core;
 using FOG.Tests.Support;
 using Xunit;
@@ -21,6 +23,20 @@ namespace FOG.Tests.Project
 
                 Assert.Equal(1, selector.FeatureCount);
             }
+        }
+
+        [Fact]
+        public void A_point_table_set_with_a_shorter_point_clones_every_point()
+        {
+            var table = new FOGSpecificObjectTable(3);
+            table.Add(new[] { 0.0, 10, 12 });
+            table.Add(new[] { 1.0, 20, 24 });
+            table.Set(0, new[] { 0.5, 11 });
+
+            IFOGSpecificObjectTable clone = table.Clone();
+
+            Assert.Equal(2, clone.RowCount);
+            Assert.Equal(new[] { 0.5, 11, 0 }, clone.Get(0));
         }
     }
 }
