@@ -809,7 +809,7 @@ namespace FOG.Project
                     }
                 }
             }
-            catch { }
+            catch { throw; }
             candinates.Sort();
             int i = 0;
             int iTestV = StartID;

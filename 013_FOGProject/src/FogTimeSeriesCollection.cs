@@ -613,7 +613,7 @@ namespace FOG.Project {
                     }
                 }
             } catch (Exception) {
-
+                throw;
             }
             numList.Sort();
             int foundCount = 0;//счетчик той переменной, что определяет, сколько нужно найти свободных идетификаторов 
