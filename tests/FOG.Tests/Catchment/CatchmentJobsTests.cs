@@ -191,6 +191,28 @@ namespace FOG.Tests.Catchment
         }
 
         [Fact]
+        public void Clearing_the_links_to_a_connection_point_clears_a_building_with_no_lock_value_and_spares_a_locked_one()
+        {
+            using (var fixture = new He7ProjectFixture())
+            {
+                IFogElement buildings = fixture.Structure["Building"];
+                IFeature free = fixture.AddArea("Building", "G1", 0, 0, 4, 10);
+                buildings.SetRowValue(free, "StormInletID", "R1");
+                free.Store();
+                IFeature locked = fixture.AddArea("Building", "G2", 5, 0, 9, 10);
+                buildings.SetRowValue(locked, "StormInletID", "R1");
+                buildings.SetRowValue(locked, "LockedAssignment", true);
+                locked.Store();
+
+                ((IHe7CatchmentModel)fixture.Structure.Catchment.CatchmentModel).CreateRunoffSourceDataset(buildings).NullifyConnectionPointReferences(
+                    new[] { "R1" }, new FOG.Common.ProgressBars.DummyProgressBar(), new FOG.Project.HystemExtran7.Catchment.Assign.He7NullifyConnectionPointReferenceOptions());
+
+                Assert.Null(buildings.GetRowValue(buildings.ESRITable.GetRow(free.OID), "StormInletID"));
+                Assert.Equal("R1", buildings.GetRowValue(buildings.ESRITable.GetRow(locked.OID), "StormInletID"));
+            }
+        }
+
+        [Fact]
         public void Breaking_the_links_of_the_selected_buildings_with_none_selected_keeps_their_lines()
         {
             using (var fixture = new He7ProjectFixture())

@@ -49,7 +49,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign
             string filterCondition = options.OverrideLocked || LockedFieldName is null
                                          ? inletIdFieldsCondition
                                          : FogQueryConstructor.And(inletIdFieldsCondition,
-                                                                   FogQueryConstructor.FieldEquals(
+                                                                   FogQueryConstructor.FieldIsNullOrEquals(
                                                                        Element, LockedFieldName, false));
 
             // This condition keeps only rows without a stormwater treatment id, the same rows the
@@ -138,7 +138,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign
             string filterCondition = options.OverrideLocked || LockedFieldName is null
                                          ? idFieldsCondition
                                          : FogQueryConstructor.And(idFieldsCondition,
-                                                                   FogQueryConstructor.FieldEquals(
+                                                                   FogQueryConstructor.FieldIsNullOrEquals(
                                                                        Element, LockedFieldName, false));
 
             if (options.SkipRowsWithStormwaterTreatmentConnection && StormwaterTreatmentFieldName != null)
@@ -175,7 +175,7 @@ namespace FOG.Project.HystemExtran7.Catchment.Assign
         public void NullifyConnectionPointReferences(IFogProgressBar progressBar,
                                                      IHe7NullifyConnectionPointReferenceOptions options)
         {
-            // Unlike the id-based overloads, a null lock value is also accepted here. With no lock
+            // As in the id-based overloads, a null lock value counts as unlocked. With no lock
             // filter the condition stays null and every row is visited.
             string filterCondition = options.OverrideLocked || LockedFieldName is null
                                          ? null
