@@ -358,6 +358,20 @@ namespace FOG.Project.DataTransfer.Workspaces
         protected class WorkspaceAnalyzer
         {
             /// <summary>
+            /// Whether the path is an existing file or directory, or a dataset inside a
+            /// geodatabase whose file or ".gdb" directory exists.
+            /// </summary>
+            protected static bool IsExistingPathOrGeodatabaseDataset(string workspacePath)
+            {
+                string container = System.IO.Path.GetDirectoryName(workspacePath);
+                return FileSystemContext.Default.FileExists(workspacePath) ||
+                       FileSystemContext.Default.DirectoryExists(workspacePath) ||
+                       FileSystemContext.Default.FileExists(container) ||
+                       (FileSystemContext.Default.DirectoryExists(container) &&
+                        string.Equals(System.IO.Path.GetExtension(container), ".gdb", StringComparison.OrdinalIgnoreCase));
+            }
+
+            /// <summary>
             /// Factories are matched by COM class ID. Anything unmatched is reported as Cad, so
             /// Unknown is never returned here.
             /// </summary>
@@ -381,14 +395,7 @@ namespace FOG.Project.DataTransfer.Workspaces
 
             public virtual ImportWorkspaceType TrySeparateDatasetName(ref string workspacePath, out string datasetName)
             {
-                // The path must be an existing file or directory, or a dataset inside a
-                // geodatabase whose file or ".gdb" directory exists.
-                string container = System.IO.Path.GetDirectoryName(workspacePath);
-                if (!FileSystemContext.Default.FileExists(workspacePath) &&
-                    !FileSystemContext.Default.DirectoryExists(workspacePath) &&
-                    !FileSystemContext.Default.FileExists(container) &&
-                    !(FileSystemContext.Default.DirectoryExists(container) &&
-                      string.Equals(System.IO.Path.GetExtension(container), ".gdb", StringComparison.OrdinalIgnoreCase)))
+                if (!IsExistingPathOrGeodatabaseDataset(workspacePath))
                 {
                     throw new FogImportFromWorkspaceException(Common.Properties.Resources.INVALID_PATH_WARNING);
                 }

@@ -85,11 +85,8 @@ namespace FOG.Project.HystemExtran7.DataTransferWizard.WorkspaceFactories
             /// </summary>
             public override ImportWorkspaceType TrySeparateDatasetName(ref string workspacePath, out string datasetName)
             {
-                // Fails early with a readable message before any COM factory is consulted; a
-                // dataset inside a geodatabase is checked by the geodatabase's file or ".gdb" folder.
-                string container = Path.GetDirectoryName(workspacePath);
-                if (!File.Exists(workspacePath) && !Directory.Exists(workspacePath) && !File.Exists(container) &&
-                    !(Directory.Exists(container) && string.Equals(Path.GetExtension(container), ".gdb", System.StringComparison.OrdinalIgnoreCase)))
+                // Fails early with a readable message before any COM factory is consulted.
+                if (!IsExistingPathOrGeodatabaseDataset(workspacePath))
                     throw new FogImportFromWorkspaceException(Common.Properties.Resources.INVALID_PATH_WARNING);
 
                 var allFactories = GetSupportedFactories();
